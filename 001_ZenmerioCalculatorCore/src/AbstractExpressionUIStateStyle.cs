@@ -1,0 +1,262 @@
+using Zenmerio.Common.Handles;
+using Zenmerio.Common.Colors;
+using Zenmerio.Common.Maths;
+using Zenmerio.Common;
+using System.Drawing;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Graphics;
+
+
+namespace Zenmerio.Calculator.Core
+{
+    /// <summary>
+    /// Style attributes of an expression state, stored in the owned attribute dictionary through
+    /// handle accessors.
+    /// </summary>
+    public class ExpressionUIStateAttributes : AttributeDictionaryOwner
+    {
+        public ExpressionUIStateAttributes(ExpressionUIStateAttributes cloneMe) : base(cloneMe)
+        {
+        }
+
+        public override AttributeDictionaryOwner Clone()
+        {
+            return CloneExpressionUIStateAttributes();
+        }
+
+        public ExpressionUIStateAttributes()
+        {
+        }
+
+        public ExpressionStyleSheet StyleSheet { get; set; }
+
+        public HorizontalAlignmentEnum? HorizontalAlignmentQ
+        {
+            get { return HandleGetHorizontalAlignmentQ(); }
+            set { HandleSetHorizontalAlignmentQ(value); }
+        }
+
+        public VerticalAlignmentEnum? VerticalAlignmentQ
+        {
+            get { return HandleGetVerticalAlignmentQ(); }
+            set { HandleSetVerticalAlignmentQ(value); }
+        }
+
+        public PCLFont Font
+        {
+            get { return HandleGetFont(); }
+            set { HandleSetFont(value); }
+        }
+
+        public Color? TextColor
+        {
+            get { return HandleGetTextColorQ(); }
+            set { HandleSetTextColorQ(value); }
+        }
+
+        public Color? BackgroundColor
+        {
+            get { return HandleGetBackgroundColorQ(); }
+            set { HandleSetBackgroundColorQ(value); }
+        }
+
+        public ExpressionUIStateAttributes CloneExpressionUIStateAttributes()
+        {
+            var retval = new ExpressionUIStateAttributes(this);
+            return retval;
+        }
+
+        /// <summary>
+        /// Returns null for null input, so callers may copy attributes that were never set.
+        /// </summary>
+        public static ExpressionUIStateAttributes CloneOrNull(ExpressionUIStateAttributes otherAttributes)
+        {
+            ExpressionUIStateAttributes retval = null;
+            if (otherAttributes != null)
+            {
+                retval = otherAttributes.CloneExpressionUIStateAttributes();
+            }
+            return retval;
+        }
+    }
+
+    public abstract class StyleSheet<TTarget>
+    {
+        //Style sheets go bottom up. The leaf expression doesn't first try to get its style variables from the parent expression. The expression just tries to get its own settings. Then later, when the parent is rendered, the parent overrides the style settings from values contributed by its child elements. When the children are eventually measured and drawn, the style elements already will be updated correctly.
+
+        public abstract HorizontalAlignmentEnum? GetHorizontalAlignmentQ(TTarget target);
+        public abstract VerticalAlignmentEnum? GetVerticalAlignmentQ(TTarget target);
+        public abstract Color? GetBackgroundColorQ(TTarget taget); //q is for question since all these methods return a nullable type
+        public abstract PCLFont GetFontQ(TTarget target);
+        public abstract Color? GetTextColorQ(TTarget target);
+        public abstract ThicknessF? GetPaddingQ(TTarget target);
+
+        public abstract void Apply(TTarget target);
+        public abstract LineBreakMode? GetLineBreakModeQ(TTarget target);
+    }
+
+    public static class StyleSheetAdditions
+    {
+        public static HorizontalAlignmentEnum GetHorizontalAlignment<TTarget>(this StyleSheet<TTarget> sheet, TTarget target)
+        {
+            // The sheet value may be null; SafeWithCheck turns it into a non-null value.
+            var containingexpressionhorzalign = sheet.GetHorizontalAlignmentQ(target);
+            var myalign = containingexpressionhorzalign.SafeWithCheck();
+            return myalign;
+        }
+
+        public static VerticalAlignmentEnum GetVerticalAlignment<TTarget>(this StyleSheet<TTarget> sheet, TTarget target)
+        {
+            var containingexpressionvertalign = sheet.GetVerticalAlignmentQ(target);
+            var myalign = containingexpressionvertalign.SafeWithCheck();
+            return myalign;
+        }
+
+        /// <summary>
+        /// Same as GetPadding; both read the padding value.
+        /// </summary>
+        public static ThicknessF GetThickness<TTarget>(this StyleSheet<TTarget> sheet, TTarget target)
+        {
+            var containingexpressionthickness = sheet.GetPaddingQ(target);
+            var mythickness = containingexpressionthickness.SafeWithCheck();
+            return mythickness;
+        }
+
+        public static Color GetTextColor<TTarget>(this StyleSheet<TTarget> sheet, TTarget target)
+        {
+            var containingexpressioncolor = sheet.GetTextColorQ(target);
+            var mycolor = containingexpressioncolor.SafeWithCheck();
+            return mycolor;
+        }
+
+        public static Color GetBackgroundColor<TTarget>(this StyleSheet<TTarget> sheet, TTarget target)
+        {
+            var containingexpressioncolor = sheet.GetBackgroundColorQ(target);
+            var mycolor = containingexpressioncolor.SafeWithCheck();
+            return mycolor;
+        }
+
+        public static PCLFont GetFont<TTarget>(this StyleSheet<TTarget> sheet, TTarget target)
+        {
+            var containingexpressionfont = sheet.GetFontQ(target);
+            var myfont = containingexpressionfont.SafeWithCheck();
+            return myfont;
+        }
+
+        public static ThicknessF GetPadding<TTarget>(this StyleSheet<TTarget> sheet, TTarget target)
+        {
+            var containingexpressionthickness = sheet.GetPaddingQ(target);
+            var mythickness = containingexpressionthickness.SafeWithCheck();
+            return mythickness;
+        }
+
+        public static LineBreakMode GetLineBreakMode<TTarget>(this StyleSheet<TTarget> sheet, TTarget target)
+        {
+            var containingexpressionlinebreakmode = sheet.GetLineBreakModeQ(target);
+            var mylinebreakmode = containingexpressionlinebreakmode.SafeWithCheck();
+            return mylinebreakmode;
+        }
+
+    }
+
+    public static class StyleSheets
+    {        private static ExpressionStyleSheet LastResort { get; } = new ExpressionStyleSheet();
+
+        public static ExpressionStyleSheet CalculatorCurrentExpression { get; } =
+            new CalculatorCurrentExpressionStyleSheet();
+
+        public static ExpressionStyleSheet CalculatorInput { get; } = new CalculatorInputStyleSheet();
+        public static ExpressionStyleSheet CalculatorOutput { get; } = new CalculatorOutputStyleSheet();
+
+        public static ExpressionStyleSheet Equation { get; } = new EquationStyleSheet();
+
+        public static ExpressionStyleSheet Matrix { get; } = new MatrixStyleSheet();
+
+        public static ExpressionStyleSheet ComputedTriangleSolverField { get; } =
+            new ComputedTriangleSolverFieldStyleSheet();
+
+        public static ExpressionStyleSheet EnteredTriangleSolverField { get; } = new EnteredTriangleSolverFieldStyleSheet();
+        public static ExpressionStyleSheet Monomial { get; } = new MonomialStyleSheet();
+        public static ExpressionStyleSheet Table { get; } = new TableStyleSheet();
+        public static ExpressionStyleSheet DatasetTopRow { get; } = new DatasetStyleSheet(true);
+        public static ExpressionStyleSheet DatasetNotTopRow { get; } = new DatasetStyleSheet(false);
+
+        public static ExpressionStyleSheet EquationListItem(System.Drawing.Color textColor)
+        {
+            return new EquationListItemStyleSheet(textColor);
+        }
+
+        /// <summary>
+        /// The default sheet used when no other applies; it is shared, so every caller gets the
+        /// same instance.
+        /// </summary>
+        public static ExpressionStyleSheet GetLastResort()
+        {
+            return LastResort;
+        }
+
+    }
+
+    /// <summary>
+    /// Base sheet with fixed defaults: white centered text on black, no wrapping and the smallish
+    /// editable font. Subclasses override single values.
+    /// </summary>
+    public class ExpressionStyleSheet : StyleSheet<AbstractExpressionUIState>
+    {
+        public ExpressionStyleSheet()
+        {
+        }
+
+        public override void Apply(AbstractExpressionUIState target)
+        {
+            // Applying just stores the sheet on the state; values are read from it later.
+            target.SetStyleSheet(this);
+        }
+
+        public override Color? GetBackgroundColorQ(AbstractExpressionUIState taget)
+        {
+            return Color.Black;
+        }
+
+        public override Color? GetTextColorQ(AbstractExpressionUIState target)
+        {
+            return Color.White;
+        }
+
+        public override LineBreakMode? GetLineBreakModeQ(AbstractExpressionUIState target)
+        {
+            return LineBreakMode.NoWrap;
+        }
+
+        public override PCLFont GetFontQ(AbstractExpressionUIState target)
+        {
+            return PCLFonts.SmallishEditableExpressionFont;
+        }
+
+        public override ThicknessF? GetPaddingQ(AbstractExpressionUIState target)
+        {
+            // Uses GetFontQ, so a subclass that changes the font also changes this padding.
+            var myfont = GetFontQ(target);
+            // Top and bottom padding is a fifth of the font's point size, with none at the sides.
+            // For example, 20 point text gives 4 above and 4 below.
+            var padding = (0.2f*myfont.PointSize).RoundToFloat();
+            var retval = new ThicknessF(0, padding, 0, padding);
+            return retval;
+        }
+
+        public override HorizontalAlignmentEnum? GetHorizontalAlignmentQ(AbstractExpressionUIState target)
+        {
+            return HorizontalAlignmentEnum.Center;
+        }
+
+        public override VerticalAlignmentEnum? GetVerticalAlignmentQ(AbstractExpressionUIState target)
+        {
+            return VerticalAlignmentEnum.Center;
+        }
+
+        public virtual Color GetGhostedTextColor(AbstractExpressionUIState target)
+        {
+            return Color.Gray;
+        }
+    }
+}

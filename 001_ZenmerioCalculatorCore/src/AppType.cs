@@ -1,0 +1,52 @@
+using Zenmerio.Calculator.Core.Calculator;
+using Zenmerio.Calculator.Core.Calculator.Initializations;
+using Zenmerio.Common;
+
+namespace Zenmerio.Calculator.Core
+{
+	/**
+	 * Manages contexts
+	 */
+	public abstract class AppType
+	{
+		public abstract TabContext CreateTabContext();
+
+		public abstract bool NeedsReferenceDatabase();
+
+		public abstract string GetAppName();
+
+		/// <summary>
+		/// Defaults to false, so only subclasses that override it get the stand-alone solver
+		/// keyboard.
+		/// </summary>
+		public virtual bool WantsStandAloneSolverKeyboard()
+		{
+			return false;
+		}
+
+		/**
+		 * Default = return null
+		 */
+		public virtual TitleBarInfo GetTriangleSolverTitleBarInfo()
+		{
+			return null;
+		}
+	}
+
+	/**
+	 * Case where there are multiple AppTypes in the same instance of an App.  E.g. Zenmerio Math and Tablet App.
+	 * Determines which tabs get compiled.
+	 */
+	public static class AppTypes
+	{
+		/// <summary>
+		/// Current stays null until assigned; the three shared instances below are created once,
+		/// when AppTypes is first used.
+		/// </summary>
+		public static AppType Current { get; set; }
+		public static AppType Calculator = new CalculatorAppType();
+		public static AppType TriangleSolver = new TriangleSolverAppType();
+		public static AppType DaysBetweenDates = new DaysBetweenDatesAppType();
+	}
+
+}

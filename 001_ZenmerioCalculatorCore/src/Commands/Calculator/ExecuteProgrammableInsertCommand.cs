@@ -1,0 +1,65 @@
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+
+
+
+
+namespace Zenmerio.Calculator.Core.Commands.Calculator
+{
+	/// <summary>
+	/// Inserts the text the user has programmed for a named key.
+	/// </summary>
+	public class ExecuteProgrammableInsertCommand : CommandBase<ICurrentExpressionContext>
+	{
+		public ExecuteProgrammableInsertCommand(string keypressName)
+		{
+			this.KeypressName = keypressName;
+		}
+
+		public string KeypressName { get; set; }
+
+		/// <summary>
+		/// Read from settings on every access, so it always reflects the current programming.
+		/// </summary>
+		public string ProgrammedString
+		{
+			get
+			{
+				var name = this.KeypressName;
+				var programmed = Settings.S.ProgrammableInsertCommandLookups.ProgrammedCommandForKeypress(name);
+				return programmed;
+			}
+		}
+
+		/// <summary>
+		/// Executable only while programmable keys are enabled and a string is programmed for this
+		/// key.
+		/// </summary>
+		public override bool CanExecute(IActionContext context, object data = null)
+		{
+			bool ret = false;
+			var enabled = Settings.S.ProgrammableKeysEnabled;
+			if(enabled)
+			{
+				var programmed = ProgrammedString;
+				ret = programmed != null;
+			}
+			return ret;
+		}
+
+		protected override void Execute(ICurrentExpressionContext context, object data)
+		{
+			var programmed = ProgrammedString;
+			// Checked again because the settings can change between CanExecute and Execute.
+			if (programmed != null)
+			{
+				var sub = new ProgrammableInsertCommand(programmed);
+				sub.ExecuteAndUpdate(context);
+			}
+		}
+
+		public override void UndoImplementation(ICurrentExpressionContext context, object data)
+		{
+		}
+	}
+}

@@ -1,0 +1,41 @@
+using System.Linq;
+using Newtonsoft.Json;
+using Zenmerio.Common;
+
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Calculator.Core.Commands.GenericProperties;
+
+namespace Zenmerio.Calculator.Core.Commands.Calculator
+{
+    public class InsertTokenExpressionCommand : CommandBase<CalculatorContext>
+    {
+        public InsertTokenExpressionCommand() : base() { }
+
+        /// <summary>
+        /// Data that is not a TokenExpression does nothing. Every token is cloned, so the source
+        /// expression is never shared with the current one.
+        /// </summary>
+        protected override void Execute(CalculatorContext context, object data = null)
+        {
+            TokenExpression tokenExpression = data as TokenExpression;
+            if(tokenExpression != null)
+            {
+                TokenExpressionGenericPropertyStore exp = context.GetCurrentExpression();
+                foreach (ITreeToken token in tokenExpression.Select(t => t.Clone()))
+                {
+                    // Each insert moves the cursor forward, so the tokens keep their original
+                    // order.
+                    exp.Value.InsertTokenAtCursorPosition(token);
+                }
+                // Observers are told once, after all tokens are inserted.
+                exp.Notify();
+            }
+        }
+
+        public override void UndoImplementation(CalculatorContext context, object data = null)
+        {
+        }
+    }
+}

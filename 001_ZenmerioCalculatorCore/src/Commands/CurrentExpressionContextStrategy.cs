@@ -1,0 +1,16 @@
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Expressions;
+using Zenmerio.Calculator.Core.Expressions.Parser;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
+
+namespace Zenmerio.Calculator.Core.Commands
+{
+    /// <summary>
+    /// Base for the clear and deletion strategies run against the current expression.
+    /// </summary>
+    public abstract class CurrentExpressionContextStrategy
+    {
+        public abstract void Execute(ICurrentExpressionContext context
+            , object data = null);
+    }
+}

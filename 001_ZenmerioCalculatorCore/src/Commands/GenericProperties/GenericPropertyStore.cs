@@ -1,0 +1,3 @@
+namespace Zenmerio.Calculator.Core.Commands.GenericProperties
+{
+}

@@ -1,0 +1,30 @@
+using Zenmerio.Common.Commands;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Calculator.Core.Contexts;
+
+namespace Zenmerio.Calculator.Core.Commands
+{
+	internal class MatrixAddRowCommand : CommandBase<EditMatrixContext>
+	{
+		#region implemented abstract members of CommandBase
+		/// <summary>
+		/// This always reports success. The row is added only when really is true, so a dry run
+		/// changes nothing.
+		/// </summary>
+		public override bool DoExecute (EditMatrixContext context, object data, bool really)
+		{
+			if (really) {
+				context.AddRow ();
+			}
+			return true;
+		}
+		#endregion
+
+		#region implemented abstract members of CommandBase
+		public override UndoHandling GetUndoHandling (IActionContext target)
+		{
+			return UndoHandlings.Snapshot;
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,66 @@
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
+using System;
+
+namespace Zenmerio.Calculator.Core.Commands
+{
+    /// <summary>
+    /// Moves the text cursor within the current expression first and changes field only when the
+    /// cursor cannot move further that way.
+    /// </summary>
+    public class MoveCursorOrFieldCommand : CommandBase<IMoveFieldHorizontallyCurrentExpressionContext>
+    {
+        public MoveCursorOrFieldCommand(HorizontalDirection direction)
+        {
+            Direction = direction;
+        }
+
+        public HorizontalDirection Direction { get; set; }
+
+        protected override void Execute(IMoveFieldHorizontallyCurrentExpressionContext context, object data = null)
+        {
+            var direction = Direction;
+            var moveSuccess = false;
+
+            // The expression is read once here and the same instance is moved below.
+            var exp = context.GetCurrentExpression().Value;
+
+            switch (direction)
+            {
+                case (HorizontalDirection.Left):
+                    moveSuccess = exp.MoveCursorLeft();
+                    break;
+                case (HorizontalDirection.Right):
+                    moveSuccess = exp.MoveCursorRight();
+                    break;
+
+            }
+
+            // A false result is taken to mean the cursor sits at that edge, so focus passes to the
+            // neighbouring field instead.
+            if (moveSuccess)
+            {
+                // Listeners are notified only after a cursor move; a field change takes the other
+                // branch and sends no notification from here.
+                context.GetCurrentExpression().Notify();
+            }
+            else
+            {
+                switch (direction)
+                {
+                    case (HorizontalDirection.Left):
+                        context.MoveFieldLeft();
+                        break;
+                    case (HorizontalDirection.Right):
+                        context.MoveFieldRight();
+                        break;
+                }
+            }
+        }
+
+        public override void UndoImplementation(IMoveFieldHorizontallyCurrentExpressionContext context, object data = null)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+
+namespace Zenmerio.Calculator.Core.Commands
+{
+/// <summary>
+/// Moves the cursor one step left, by a delta of -1.
+/// </summary>
+public class TokenExpressionCursorMoverLeft : TokenExpressionCursorMoverDelta
+{
+    public TokenExpressionCursorMoverLeft() : base(-1)
+    {
+    }
+}
+
+
+/// <summary>
+/// Moves the cursor one step right, by a delta of +1.
+/// </summary>
+public class TokenExpressionCursorMoverRight : TokenExpressionCursorMoverDelta
+{
+    public TokenExpressionCursorMoverRight() : base(+1)
+    {
+    }
+}
+
+}

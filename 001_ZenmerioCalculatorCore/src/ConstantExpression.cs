@@ -1,0 +1,7 @@
+namespace Zenmerio.Calculator.Core
+{
+    /// <summary>
+    /// Preset expression contents; Empty is a separate choice from Zero.
+    /// </summary>
+    public enum ConstantExpression { Empty, Zero, One}
+}

@@ -1,0 +1,202 @@
+using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Calculator.Core.ListView;
+using Zenmerio.Common;
+using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Maths;
+using Zenmerio.Common.Notifications;
+using System;
+using System.Collections.Generic;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+
+namespace Zenmerio.Calculator.Core.Contexts
+{
+    public abstract class AbstractListScreenContext : AbstractScreenContext, IListScreenContext, IListSelectionHandler
+    {
+        #region Caching
+
+		private ListViewSectionModel _CacheModel;
+
+			 /// <summary>
+			 /// List items are cached by key for the life of the context and are never evicted
+			 /// here.
+			 /// </summary>
+			 private Dictionary<string, IListItem> _CacheListItems { get; }
+		= new Dictionary<string, IListItem>();
+
+
+
+		public IListItem GetOrCreateListItem(string key, Func<IListItem> getter)
+		{
+			var dict = _CacheListItems;
+
+			var result = dict.GetValueOrDefault(key);
+
+			// A null result means a missing key, and a cached null value, are both rebuilt by the
+			// getter.
+			if (result == null)
+			{
+				result = getter();
+				dict[key] = result;
+			}
+
+			return result;
+		}
+
+		#endregion Caching
+
+		#region IListSelectionHandler
+
+		public virtual void SelectItem(IListItem selectedItem, int position, object data = null)
+		{
+			var action = selectedItem.GetSelectionAction();
+			action.PerformInContext(this);
+		}
+
+		#endregion IListSelectionHandler
+
+        protected override IElement GetCacheElement()
+        {
+            return _CacheModel;
+        }
+
+        /// <summary>
+        /// Runs after every create or row reload so the minimum row height is set again on each
+        /// model.
+        /// </summary>
+        public virtual void AfterCreateOrUpdateModel(ListViewSectionModel model)
+        {
+            model.MinimumRowHeight = ListViewModelStatics.DefaultMinimumRowHeight;
+        }
+
+        public virtual ListViewSectionModel CreateModel()
+        {
+            var cacheModel = _CacheModel;
+
+            if(cacheModel != null)
+            {
+                // CreateModel is expected to run only when no model is cached; the update branch
+                // below still handles the cached case.
+                CommonDebug.ShouldNeverHappenBreakpoint();
+            }
+
+            var rows = GetRowsForModel();
+            var titleBarInfo = GetTitleBarInfo();
+
+			if (cacheModel == null)
+			{
+
+				cacheModel = new ListViewSectionModel(rows, titleBarInfo, this);
+				
+			}
+			else
+			{
+				cacheModel.TitleBarInfo = titleBarInfo;
+				cacheModel.Clear();
+
+				foreach (var row in rows)
+				{
+					cacheModel.Add(row);
+				}
+			}
+
+			var screen = Screen.MainScreen;
+
+			// Subclasses can adjust the model here before it is returned.
+			AfterCreateOrUpdateModel(cacheModel);
+
+            return cacheModel;
+        }
+
+        public virtual ListViewSectionModel GetModel()
+        {
+            var model = _CacheModel;
+
+            // The first call builds and caches the model; later calls return the same instance
+            // until it is cleared or reloaded.
+            if(model == null)
+            {
+                model = CreateModel();
+                _CacheModel = model;
+            }
+
+            return model;
+        }
+
+        public abstract IEnumerable<IListItem> GetRowsForModel();
+
+		protected override IElement CreateElement()
+		{
+			var model = CreateModel();
+			return model;
+		}
+
+		public override IElement GetContentElement()
+		{
+			var model = GetModel();
+			var content = model;
+			return content;
+		}
+
+		/// <summary>
+		/// Reuses the cached model when there is one, so rows change in place and the cached model
+		/// is replaced with what CreateOrUpdate returns.
+		/// </summary>
+		public void ReloadCacheModelRows()
+		{
+			var cacheModel = _CacheModel;
+			var titleBarInfo = GetTitleBarInfo();
+			var rows = GetRowsForModel();
+
+			var newModel = ListViewSectionModel.CreateOrUpdate(rows, titleBarInfo, this, cacheModel);
+			_CacheModel = newModel;
+			AfterCreateOrUpdateModel(newModel);
+		}
+
+		public override void OnPause()
+		{
+			// GetModel builds the model if none is cached, so the scroll offset can always be
+			// stored before the base pause.
+			var model = GetModel();
+			model.CacheNativeScrollOffset();
+			base.OnPause();
+		}
+
+		public override void UpdateModelOnResume()
+		{
+			var reloadType = GetReloadTypeOnResume();
+
+			switch (reloadType)
+			{
+				case ReloadType.None:
+					{
+						ResumeElement();
+					}
+					break;
+				case ReloadType.Full:
+					{
+						// Only the list model is cleared; the next GetModel builds it again, and
+						// ResumeElement is not called because nothing is left to resume.
+						_CacheModel = null;
+					}
+					break;
+				case ReloadType.ListViewRows:
+					{
+						ReloadCacheModelRows();
+						// Rows are reloaded before the tree is resumed, so the resumed tree shows
+						// the new rows.
+						ResumeElement();
+					}
+					break;
+				default:
+					{
+						// Any other reload type falls back to the base handling, which clears
+						// nothing for unknown values.
+						base.UpdateModelOnResume();
+					}
+					break;
+			}
+		}
+       
+    }
+}

@@ -1,0 +1,15 @@
+using Zenmerio.Calculator.Core.Actions;
+using Zenmerio.Calculator.Core.Contexts.LoadSave;
+using Zenmerio.Common;
+using Zenmerio.Common.Actions;
+using Zenmerio.Common.CommandLine;
+using Zenmerio.Common.CommandLine.CommandMakers;
+using Zenmerio.Common.FileSystem;
+using Zenmerio.Common.Graphics.ListView;
+using System.Drawing;
+using static Zenmerio.Common.CommandLine.CommandMakers.Extensions;
+using Setting = Zenmerio.Common.Graphics.Setting;
+
+namespace Zenmerio.Calculator.Core.Contexts.Calculator.LoadPickers
+{
+}

@@ -1,0 +1,305 @@
+using System;
+using Zenmerio.Calculator.Core.Actions;
+using Zenmerio.Calculator.Core.Commands;
+using Zenmerio.Calculator.Core.Commands.Calculator;
+using Zenmerio.Calculator.Core.Commands.GenericProperties;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Calculator.Core.Contexts.UnitConverter;
+using Zenmerio.Calculator.Core.Expressions;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
+using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Common;
+
+namespace Zenmerio.Calculator.Core.Contexts
+{
+    /// <summary>
+    /// Base for contexts that edit a token expression. While ProgrammingState is not No, fired
+    /// actions go to key programming instead of the normal handlers.
+    /// </summary>
+    public abstract class EditableExpressionContext : CurrentExpressionContext, IUnitConverterContextOwner, IMoveCursorLeftRightContext, IParenMatchingContext, IKeyProgrammingActionContext
+    {
+        #region ctor
+        public EditableExpressionContext()
+        {
+            // Every new context starts with the right-paren key in the Smiley state until
+            // UpdateEqualsRightParenKey or UpdateKeyboard changes it.
+            this.RightParenKeyState = Zenmerio.Calculator.Core.Commands.Calculator.EqualsRightParenKeyState.Smiley;
+        } 
+        #endregion
+
+        #region calculator states
+        public EqualsRightParenKeyState RightParenKeyState
+        {
+            get;
+            set;
+        } 
+        #endregion
+
+        #region unit converter interface
+        private UnitConverterContext _UnitConverterContext
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Created on first request and kept for the life of this context, with this context as its
+        /// owner.
+        /// </summary>
+        public UnitConverterContext GetUnitConverterContext()
+        {
+            if (_UnitConverterContext == null)
+            {
+                _UnitConverterContext = new UnitConverterContext(this);
+            }
+            return _UnitConverterContext;
+        }
+        #endregion
+
+        #region cursor interface
+        /// <summary>
+        /// Moves the cursor with the given mover while respecting this context's legality tester,
+        /// so subclasses that override the tester also restrict arrow moves.
+        /// </summary>
+        public bool MoveCursor(TokenExpressionCursorMover mover)
+        {
+            var state = GetCurrentExpression();
+            var expression = state.Value;
+            var tester = GetCursorIndexLegalityTester();
+            var result = mover.MoveCursor(expression, tester);
+            return result;
+        }
+
+        public bool MoveCursorLeft()
+        {
+            var mover = TokenExpressionCursorMovers.Left;
+            var result = MoveCursor(mover);
+            return result;
+        }
+
+        public bool MoveCursorRight()
+        {
+            var mover = TokenExpressionCursorMovers.Right;
+            var result = MoveCursor(mover);
+            return result;
+        }
+
+
+        public void NotifyExpressionChanges()
+        {
+            var state = GetCurrentExpression();
+            state.Notify();
+        }
+
+        
+        #endregion
+
+        #region current expression context
+        /// <summary>
+        /// On first access this builds the store from GetInitialTokenExpression, so the cursor is
+        /// already placed legally. Changes then call CurrentExpressionWasChanged on this context.
+        /// </summary>
+        public override TokenExpressionGenericPropertyStore GetCurrentExpression()
+        {
+            if (_CurrentExpression == null)
+            {
+                var tokens = GetInitialTokenExpression();
+                var core = GetCoreCallback();
+                _CurrentExpression = TokenExpressionGenericPropertyStore.Create(state => { this.CurrentExpressionWasChanged(state); }, tokens, core);
+            }
+            return _CurrentExpression;
+        }
+
+        public override void CurrentExpressionWasChanged(IGetDisplay<AbstractExpressionUIState> getDisplay)
+        {
+            // When the cached element is not an ExpressionWithKeyboardElement, the change is
+            // ignored and no display is built.
+            var element = this.GetCacheElement() as ExpressionWithKeyboardElement;
+            if (element != null)
+            {
+                var display = getDisplay.GetDisplay();
+                element.UpdateCurrentExpression(display);
+            }
+        }
+
+
+        protected IUpdateableKeyboardElement GetUpdateableKeyboardElement()
+        {
+            var element = this.GetCacheElement();
+            var updateable = element as IUpdateableKeyboardElement;
+            return updateable;
+        }
+
+        /// <summary>
+        /// The base version always returns a new empty expression; subclasses return an existing
+        /// one instead.
+        /// </summary>
+        public virtual TokenExpression GetOrCreateTokenExpression()
+        {
+            var result = new TokenExpression();
+            return result;
+        }
+        
+        public TokenExpression GetInitialTokenExpression()
+        {
+            var result = this.GetOrCreateTokenExpression();
+            this.SetInitialCursorPosition(result);
+            return result;
+        }
+        
+        /// <summary>
+        /// The base callback does nothing; subclasses supply one to react to changes in the
+        /// expression core.
+        /// </summary>
+        protected virtual Action GetCoreCallback()
+        {
+            return ActionFactory.NoOp;
+        }
+
+        private TokenExpressionGenericPropertyStore _CurrentExpression;
+
+        #endregion
+
+        #region moving ads down
+        public override float GetAdTopMarginCoefficient()
+        {
+            return 0.06f;
+        } 
+        #endregion
+
+        #region key programming interface
+        public string ProgrammingString { get; set; }
+
+        public ProgrammingType ProgrammingState { get; set; }
+
+        public void UpdateEqualsRightParenKey(EqualsRightParenKeyState state)
+        {
+            this.RightParenKeyState = state;
+            var element = this.GetUpdateableKeyboardElement();
+            if (element != null)
+            {
+                element.UpdateRightParenKey(state);
+            }
+        }
+
+        /// <summary>
+        /// Unlike the update methods, this and the two begin methods do not check for a null
+        /// keyboard element, so they need a keyboard element to be cached.
+        /// </summary>
+        public virtual void CancelKeyProgramming()
+        {
+            this.ProgrammingState = ProgrammingType.No;
+            var element = this.GetUpdateableKeyboardElement();
+            element.RemoveProgrammingOverlay();
+            // ProgrammingString is cleared only on cancel, not when deprogramming begins.
+            this.ProgrammingString = null;
+        }
+
+        public virtual void BeginKeyProgramming(string programString)
+        {
+            this.ProgrammingString = programString;
+            this.ProgrammingState = ProgrammingType.Program;
+            var element = this.GetUpdateableKeyboardElement();
+            var display = ProgrammableInsertCommandLookups.ProgramDisplayString(programString);
+            element.ShowProgrammingOverlay(display);
+        }
+
+        public virtual void BeginKeyDeprogramming()
+        {
+            this.ProgrammingState = ProgrammingType.Deprogram;
+            var element = this.GetUpdateableKeyboardElement();
+            element.ShowDeprogrammingOverlay();
+        }
+
+        public void UpdateEKey(EKeyState state)
+        {
+            var element = this.GetUpdateableKeyboardElement();
+            if (element != null)
+            {
+                element.UpdateEKey(state);
+            }
+        }
+
+        private void UpdateOperatorKeys()
+        {
+            var element = this.GetUpdateableKeyboardElement();
+            if (element != null)
+            {
+                var programming = this.ProgrammingState;
+                element.UpdateOperatorKeys(programming);
+            }
+        }
+        #endregion
+
+        /// <summary>
+        /// The base update runs first, then the right-paren, E and operator keys, which read state
+        /// that this class keeps.
+        /// </summary>
+        public override void UpdateKeyboard()
+        {
+            base.UpdateKeyboard();
+
+            RightParenKeyUpdater.UpdateRightParenKey(this);
+            EKeyUpdater.UpdateEKey(this);
+            UpdateOperatorKeys();
+        }
+
+        #region action firing
+        public override void FireAction(IAction action, object data)
+        {
+            var programming = this.ProgrammingState;
+            switch (programming)
+            {
+                case ProgrammingType.No:
+                    base.FireAction(action, data);
+                    break;
+                default:
+                    // Any state other than No, including Deprogram, sends the action to the
+                    // manager together with the current programming string.
+                    var manage = this.ProgrammingString;
+                    KeyProgrammingActionManager.HandleAction(action, this, manage);
+                    break;
+            }
+        } 
+        #endregion
+
+        #region bookmarking
+        public override bool IsBookmark()
+        {
+            return true;
+        } 
+        #endregion
+
+        #region cursor position helpers
+        #region index lagality tester
+        public virtual CursorIndexLegalityTester GetCursorIndexLegalityTester()
+        {
+            return CursorIndexLegalityTesters.Default;
+        }
+        #endregion
+
+        #region initial mover
+        /// <summary>
+        /// The initial cursor position comes from the left mover, so a new expression's cursor is
+        /// moved left to the nearest legal index.
+        /// </summary>
+        public TokenExpressionCursorMover GetInitialCursorMover()
+        {
+            return TokenExpressionCursorMovers.Left;
+        }
+        #endregion
+
+        public void UpdateCursorPosition(TokenExpression expression, TokenExpressionCursorMover mover)
+        {
+            var tester = this.GetCursorIndexLegalityTester();
+            mover.MoveCursorToLegalPosition(expression, tester);
+        }
+
+        public void SetInitialCursorPosition(TokenExpression expression)
+        {
+            var mover = this.GetInitialCursorMover();
+            this.UpdateCursorPosition(expression, mover);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,26 @@
+using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Gestures;
+using Zenmerio.Common.SystemKeyboard;
+using System.Drawing;
+using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Calculator.Core.Actions;
+using Zenmerio.Common.FileSystem;
+using static Zenmerio.Common.CommandLine.CommandMakers.Extensions;
+using Setting = Zenmerio.Common.Graphics.Setting;
+
+namespace Zenmerio.Calculator.Core.Contexts.LoadSave
+{
+	/// <summary>
+	/// Screen context that remembers whether a path has been copied.
+	/// </summary>
+	internal interface IPathCopied : IScreenContext
+    {
+        bool PathCopied();
+        /// <summary>
+        /// Sets the copied flag that PathCopied reads back.
+        /// </summary>
+        void SetPathCopied(bool value);
+    }
+}

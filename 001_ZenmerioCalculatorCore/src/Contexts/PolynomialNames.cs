@@ -1,0 +1,50 @@
+using Zenmerio.Common;
+using System.Linq;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
+using Zenmerio.Common.Buttons;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Input;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics.Buttons;
+using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Common.Graphics.MenuBar;
+using Zenmerio.Common.Graphics.Layouts;
+using Zenmerio.Calculator.Core.Expressions;
+using Zenmerio.Calculator.Core.Graphics;
+
+namespace Zenmerio.Calculator.Core.Contexts
+{
+    internal static class PolynomialNames
+    {
+        /// <summary>
+        /// Degrees 0 to 5 have their own names, and withWordPolynomial is ignored for them. Other
+        /// degrees are built from an ordinal; for example, 7 with the word gives "7th degree
+        /// polynomial".
+        /// </summary>
+        public static string PolynomialDegreeName(int degree, bool withWordPolynomial)
+        {
+            switch (degree)
+            {
+                case 0:
+                    return "Constant";
+                case 1:
+                    return "Linear";
+                case 2:
+                    return "Quadratic";
+                case 3:
+                    return "Cubic";
+                case 4:
+                    return "Quartic";
+                case 5:
+                    return "Quintic";
+                default:
+                    {
+                        string suffix = degree.NthSuffix();
+                        string b = withWordPolynomial ? " degree polynomial" : " degree";
+                        return string.Concat(degree, suffix, b);
+                    }
+            }
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using Zenmerio.Calculator.Core;
+using Zenmerio.Calculator.Core.Backend;
+using Zenmerio.Calculator.Core.Backend.History;
+using Zenmerio.Calculator.Core.Backend.History.UIState;
+using Zenmerio.Calculator.Core.Commands.Bookmarking;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Calculator.Core.Drawing;
+using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Calculator.Core.Maths.GraphDrawing;
+using Zenmerio.Calculator.Core.Maths.Logging;
+using Zenmerio.Calculator.Core.Maths.Settings;
+using Zenmerio.Calculator.Core.Request;
+using Zenmerio.Common;
+
+namespace Zenmerio.Calculator.Core.Contexts
+{
+	/// <summary>
+	/// Scatter plot screen. It reports the Graph context type, the same as the function graph
+	/// screen.
+	/// </summary>
+	public class ScatterPlotScreenContext
+		: GenericPlotScreenContext
+	{
+		public ScatterPlotScreenContext() { }
+
+
+		public override ScreenContextType GetScreenContextType() {
+			return ScreenContextType.Graph;
+		}
+
+		public override bool IsBookmark() {
+			return true;
+		}
+
+		/// <summary>
+		/// On resume this asks for a full reload, not just list rows as settings screens do.
+		/// </summary>
+		public override ReloadType GetReloadTypeOnResume()
+		{
+			return ReloadType.Full;
+		}
+
+		/// <summary>
+		/// The element is built from the dataset that is current when it is created.
+		/// </summary>
+		protected override IElement CreateElement()
+		{
+			var dnf = this.DatasetAndFriends;
+			var el = new Maths.GraphDrawing.ScatterPlotElement(dnf, 7.5);
+			return el;
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Contexts.UnitConverter;
+using Zenmerio.Calculator.Core.Stacks;
+using Zenmerio.Common;
+using Zenmerio.Calculator.Core.Commands;
+using Zenmerio.Calculator.Core.Commands.VariableAssignment;
+using Zenmerio.Calculator.Core.Graphics.Framework.Invalidation;
+using Zenmerio.Common.Notifications;
+
+namespace Zenmerio.Calculator.Core.Contexts
+{
+    /// <summary>
+    /// A tab with a fixed title and tab type. Every call to GetRootContext builds a fresh
+    /// TableContext, and the main context is ignored.
+    /// </summary>
+    public class TableTab : Tab
+    {
+        public TableTab() {}
+
+        public override string DisplayString
+        {
+            get { return "Table"; }
+        }
+
+        public override TabType TabType
+        {
+            get { return TabType.Table; }
+        }
+
+        public override IScreenContext GetRootContext(MainContext mc)
+        {
+            return new TableContext();
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using Zenmerio.Common;
+using Zenmerio.Calculator.Core.Graphics;
+using System.Drawing;
+
+namespace Zenmerio.Calculator.Core
+{
+    /// <summary>
+    /// Style for equation list items. Every target gets the same font, a smart middle alignment,
+    /// word wrap, and the colour given in the constructor.
+    /// </summary>
+    class EquationListItemStyleSheet : EquationStyleSheet
+    {
+        public EquationListItemStyleSheet(System.Drawing.Color textColor)
+        {
+            TextColor = textColor;
+        }
+
+        public Color TextColor { get; set; }
+
+        public override VerticalAlignmentEnum? GetVerticalAlignmentQ(Contexts.AbstractExpressionUIState target)
+        {
+            return Common.VerticalAlignmentEnum.VerySmartMiddle;
+        }
+
+        public override PCLFont GetFontQ(Contexts.AbstractExpressionUIState target)
+        {
+            return PCLFonts.EquationListItemFont;
+        }
+
+        public override Color? GetTextColorQ(Contexts.AbstractExpressionUIState target)
+        {
+            return TextColor;
+        }
+
+        public override LineBreakMode? GetLineBreakModeQ(Contexts.AbstractExpressionUIState target)
+        {
+            return LineBreakMode.WordWrap;
+        }
+    }
+}

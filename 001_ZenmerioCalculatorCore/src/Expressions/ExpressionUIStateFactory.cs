@@ -1,0 +1,17 @@
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
+using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Common;
+using Zenmerio.Common.Control.Graphics;
+using Drawing = System.Drawing;
+
+namespace Zenmerio.Calculator.Core.Expressions
+{
+	public abstract partial class ExpressionUIStateFactory : IExpressionUIStateFactory
+	{
+		/// <summary>
+		/// Base for factories that turn tree tokens into display states.
+		/// </summary>
+		protected ExpressionUIStateFactory()
+		{ }
+	}
+}

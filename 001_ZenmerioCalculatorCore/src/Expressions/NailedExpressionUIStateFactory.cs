@@ -1,0 +1,10 @@
+using Zenmerio.Common.Graphics.Expressions;
+
+namespace Zenmerio.Calculator.Core.Expressions
+{
+	public partial class NailedExpressionUIStateFactory :
+		ExpressionUIStateFactory
+	{
+		
+	}
+}

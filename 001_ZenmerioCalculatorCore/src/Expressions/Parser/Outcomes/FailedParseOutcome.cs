@@ -1,0 +1,13 @@
+namespace Zenmerio.Calculator.Core.Expressions.Parser.Outcomes
+{
+	internal class FailedParseOutcome : ParseOutcome
+    {
+		public override bool ExpressionWasEmpty
+        {
+			get
+            {
+				return false;
+			}
+        }
+    }
+}

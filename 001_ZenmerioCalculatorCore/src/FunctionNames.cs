@@ -1,0 +1,10 @@
+using Zenmerio.Common;
+
+namespace Zenmerio.Calculator.Core
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class FunctionNames
+    {}
+}

@@ -1,0 +1,24 @@
+namespace Zenmerio.Calculator.Core.Functions
+{
+    /// <summary>
+    /// Continuity kinds; the Boolean ones apply only to Boolean functions.
+    /// </summary>
+    public enum ContinuityType
+    {
+        // Available for all functions
+        Constant,
+        Continuous,
+        MaybeNotContinuous,
+
+        // Available for Boolean functions only
+        BooleanOpen,
+        BooleanClosed,
+        BooleanUnknown,
+        BooleanNegating,
+
+        /// <summary>
+        /// Marks a parse error, not a real kind of continuity.
+        /// </summary>
+        ParseError
+    }
+}

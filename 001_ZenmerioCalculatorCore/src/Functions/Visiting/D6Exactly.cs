@@ -1,0 +1,29 @@
+using Zenmerio.Calculator.Core.Expressions.Parser;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
+
+namespace Zenmerio.Calculator.Core.Functions.Visiting
+{
+    /// <summary>
+    /// Two-argument six-sided dice probability computed by FunctionImplementations.D6Exactly.
+    /// </summary>
+    internal class D6Exactly : UnwrappingFunction
+    {
+        protected override void Fxx(double x, double y)
+        {
+            var result = FunctionImplementations.D6Exactly(x, y);
+            _SetResult(result);
+        }
+
+        public override string FunctionName => "D6Exactly";
+
+        public override string GetParserName()
+        {
+            return "D6Exactly";
+        }
+
+        public override ContinuityType AlwaysContinuous(int inputIndex, int totalInputs)
+        {
+            return ContinuityType.MaybeNotContinuous;
+        }
+    }
+}

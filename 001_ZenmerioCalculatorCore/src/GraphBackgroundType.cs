@@ -1,0 +1,18 @@
+#region Using directives
+
+
+#endregion
+
+namespace Zenmerio.Calculator.Core
+{
+    /// <summary>
+    /// The color of the plane where graphs are drawn.
+    /// </summary>
+    public enum GraphBackgroundType
+    {
+        /// <summary>
+        /// Only these two background colors are offered; there is no custom color.
+        /// </summary>
+        White, Black
+    }
+}

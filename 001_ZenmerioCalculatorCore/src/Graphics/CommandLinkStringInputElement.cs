@@ -1,0 +1,40 @@
+using Zenmerio.Calculator.Core.Commands;
+using Zenmerio.Calculator.Core.Commands.GenericProperties;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Common;
+
+namespace Zenmerio.Calculator.Core.Graphics
+{
+	/// <summary>
+	/// A text input field whose value is read from, and written to, a shared TextWithCursor
+	/// property.
+	/// </summary>
+	public class CommandLinkStringInputElement : TextInputElement
+	{
+		public CommandLinkStringInputElement(GenericProperty<TextWithCursor> link)
+		{
+			CommandLink = link;
+			TextInputType = TextInputType.Text;
+		}
+		public GenericProperty<TextWithCursor> CommandLink { get; set; }
+
+		public override void GetTextFromModel()
+		{	
+			GenericProperty<TextWithCursor> link = CommandLink;
+			TextWithCursor TWC = link.Value;
+			string ret = TWC.GetText();
+			Text = ret;
+		}
+
+		public override bool SendTextToModel(string text)
+		{
+			GenericProperty<TextWithCursor> link = CommandLink;
+			// Each send replaces the linked value with a new instance and puts the cursor at the
+			// end, so the previous cursor position is lost.
+			TextWithCursor value = new TextWithCursor(text,text.Length);
+			link.Value = value;
+			return true;
+		}
+
+	}
+}

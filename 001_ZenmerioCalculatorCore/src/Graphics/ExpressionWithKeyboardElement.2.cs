@@ -1,0 +1,997 @@
+using Zenmerio.Calculator.Core.Commands.Calculator;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Calculator.Core.Expressions.General;
+using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Calculator.Core.Graphics.General;
+using Zenmerio.Calculator.Core.Graphics.Native;
+using Zenmerio.Calculator.Core.Keyboard;
+using Zenmerio.Calculator.Core.Java.Calculator;
+using Zenmerio.Calculator.Resources;
+using Zenmerio.Common;
+using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Maths;
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+
+namespace Zenmerio.Calculator.Core.Graphics
+{
+
+    /// <summary>
+    /// Lays out an expression display stacked directly above a keyboard, and lets subclasses
+    /// relabel and re-image the programmable, equals/right-paren and e keys.
+    /// </summary>
+    public abstract class ExpressionWithKeyboardElement: ElementWithOrientationDependentKeyboard, IUpdateableKeyboardElement
+    {
+
+
+
+        public ExpressionWithKeyboardElement(ICurrentExpressionContext context)  : base(context)
+        {
+            this.Initialize(context);
+        }
+
+
+
+        public IElement OverlayElement { get; set; }
+
+        private EditableExpressionContext EditableExpressionContext => this.Context as EditableExpressionContext;
+
+        public IExpressionElement Display { get; set; }
+
+
+
+        protected abstract AbstractExpressionElementFactory GetExpressionElementFactory();
+
+        public abstract ExpressionStyleSheet GetStyleSheet();
+
+
+
+        /// <summary>
+        /// Children are created here, from the base constructor path, so anything a subclass
+        /// override reads must already be usable before the subclass constructor body runs.
+        /// </summary>
+        protected virtual void Initialize(ICurrentExpressionContext context)
+
+        {
+
+            DisplayMode = DeviceDisplayMode.NoMode;
+
+
+
+            // A null context only triggers a debug break; CreateChildren then dereferences it, so
+            // callers must pass a non-null context.
+            if (context == null)
+
+            {
+
+                CommonDebug.BreakPoint("No context!", new InvalidOperationException());
+
+            }
+
+
+
+            CreateChildren(context);
+
+            this.BackgroundColor = Color.Black;
+
+        }
+
+
+
+        public void CreateChildren(ICurrentExpressionContext context)
+
+        {
+
+            var expr = context.GetCurrentExpression();
+
+            var display = expr.GetDisplay();
+
+            // Retries GetDisplay once when the first call returns null; a second null is passed
+            // straight on to CreateDisplay.
+            if (display == null)
+
+            {
+
+                display = expr.GetDisplay();
+
+            }
+
+
+
+            CreateDisplay(display);
+
+        }
+
+
+
+        public virtual IExpressionElement CreateDisplay(AbstractExpressionUIState state)
+
+        {
+
+            Display = this.CreateExpressionElement(state);
+
+
+
+            return Display;
+
+        }
+
+
+
+        public virtual ScrollDirection ExpressionScrollDirection => ScrollDirection.Horizontal;
+
+        public virtual IExpressionElement CreateExpressionElement(AbstractExpressionUIState state)
+
+        {
+
+            var styleSheet = this.GetStyleSheet();
+
+
+
+            // The style sheet is applied to the state before the element is built, so the element
+            // is created with the styled state.
+            styleSheet.Apply(state);
+
+
+
+            var factory = this.GetExpressionElementFactory();
+
+
+
+            var editableContext = this.EditableExpressionContext;
+
+
+
+            var direction = ExpressionScrollDirection;
+
+            var ret = factory.CreateGenericExpressionElement(
+
+                state: state,
+
+                context: editableContext,
+
+                scrollDirection: direction,
+
+                wantsAnimation: true
+
+                );
+
+
+
+            // This reads through EditableExpressionContext, which is null unless Context is an
+            // EditableExpressionContext, so this path needs that context type.
+            var expr = editableContext.GetCurrentExpression();
+
+            CalculatorThreadInfo.IsMainThread();
+
+            // Only front-end listeners are notified, so the new element picks up the current
+            // expression without re-running non-UI change handling.
+            expr.NotifyChangesFrontEndOnly();
+
+
+
+            return ret;
+
+        }
+
+
+
+        protected virtual float DisplayHeight(SizeF assigned) => Display.Measured.Height;
+
+
+
+        /// <summary>
+        /// Keyboard gets whatever height the display leaves over, e.g. 800 assigned minus a 200
+        /// display gives at most 600.
+        /// </summary>
+        public virtual float KeyboardMaxHeight(SizeF assigned)
+
+        {
+
+            var height = assigned.Height;
+
+            var displayHeight = this.DisplayHeight(assigned);
+
+            var keyboardHeight = height - displayHeight;
+
+            return keyboardHeight;
+
+        }
+
+
+
+        /// <summary>
+        /// Caps the keyboard at its measured preferred height, e.g. max 600 with a preferred 450
+        /// gives 450; any leftover space ends up above the display.
+        /// </summary>
+        public virtual float KeyboardHeight(SizeF assigned)
+
+        {
+
+            var ret = this.KeyboardMaxHeight(assigned);
+
+
+
+            var keyboardPreferredSize = Keyboard.Measured;
+
+            if (keyboardPreferredSize.Height < ret)
+
+            {
+
+                ret = keyboardPreferredSize.Height;
+
+            }
+
+
+
+            return ret;
+
+        }
+
+
+
+        public override IEnumerable<IElement> GetDefaultChildren()
+
+        {
+
+            var keyboard = Keyboard;
+
+            var display = Display;
+
+
+
+            var ret = new List<IElement>();
+
+            // Keyboard may be null here; Display is always added, even when null.
+            if (keyboard != null)
+
+            {
+
+                ret.Add(keyboard);
+
+            }
+
+
+
+            ret.Add(display);
+
+            return ret;
+
+        }
+
+
+
+        /// <summary>
+        /// Keyboard is bottom-aligned: with Height 800 and keyboard 450 its top is at y 350.
+        /// </summary>
+        protected float YKeyboardTop(SizeF assigned) => Height - KeyboardHeight(assigned);
+
+
+
+        /// <summary>
+        /// Display sits flush on top of the keyboard: with keyboard top 350 and display 200 it
+        /// spans y 150 to 350.
+        /// </summary>
+        protected virtual RectangleF DisplayFrame(SizeF assigned)
+
+        {
+
+            var displayHeight = DisplayHeight(assigned);
+
+
+
+            var kbdYTop = YKeyboardTop(assigned);
+
+            var selfWidth = Width;
+
+
+
+            var y = kbdYTop - displayHeight;
+
+            const float x = 0;
+
+
+
+            var displayFrame = new RectangleF(x, y, selfWidth, displayHeight);
+
+
+
+            return displayFrame;
+
+
+
+        }
+
+
+
+        /// <summary>
+        /// Width and Height must be set first because YKeyboardTop and DisplayFrame read Height.
+        /// </summary>
+        public override void UnadjustedArrangeChildren(SizeF assigned)
+
+        {
+
+            this.Width = assigned.Width;
+
+            this.Height = assigned.Height;
+
+
+
+            var internalWidth = Arranged.Width;
+
+
+
+            var keyboardHeight = this.KeyboardHeight(assigned);
+
+
+
+            var yKeyboardTop = YKeyboardTop(assigned);
+
+
+
+            var keyboardFrame = new RectangleF(
+
+                0,
+
+                yKeyboardTop,
+
+                internalWidth,
+
+                keyboardHeight
+
+                );
+
+
+
+            // Keyboard is laid out before the display because subclasses may derive the display
+            // frame from the keyboard height.
+            Keyboard.Layout(keyboardFrame);
+
+
+
+            var displayFrame = DisplayFrame(assigned);
+
+
+
+            Display.Arrange(displayFrame);
+
+
+
+        }
+
+
+
+        public override void Measure(SizeF available)
+
+        {
+
+            base.Measure(available);
+
+        }
+
+
+
+        #region Programmable Keys
+
+
+
+        #region Keyboard
+
+
+
+        #region Key States
+
+
+
+        /// <summary>
+        /// Any state other than Equals falls back to the right-paren image.
+        /// </summary>
+        string EqualsRightParenKeyBitmapFilename(EqualsRightParenKeyState state)
+
+        {
+
+            switch (state)
+
+            {
+
+                case EqualsRightParenKeyState.Equals:
+
+                    return "buttonBTall";
+
+
+
+                default:  //Most likely right paren
+
+                    return "buttonc";
+
+
+
+            }
+
+        }
+
+
+
+
+
+        string OperatorKeyFilename(bool programming)
+
+        {
+
+            var curve = programming ? "buttonq" : "buttona";
+
+            return curve;
+
+        }
+
+
+
+        string EqualsRightParenKeyBitmapPath(EqualsRightParenKeyState state)
+
+        {
+
+            var fn = EqualsRightParenKeyBitmapFilename(state);
+
+            var path = $"KeyboardLayouts.Images.{fn}";
+
+
+
+            return path;
+
+        }
+
+
+
+        string OperatorKeyBitmapPath(bool programming)
+
+        {
+
+            var fn = OperatorKeyFilename(programming);
+
+            var path = $"KeyboardLayouts.Images.{fn}";
+
+
+
+            return path;
+
+        }
+
+
+
+        #endregion
+
+
+
+        #region Key Text
+
+
+
+        public abstract string EqualsRightParenKeyText(EqualsRightParenKeyState state);
+
+
+
+        /// <summary>
+        /// Built from every enum value, so a button can be found by any label it might currently
+        /// carry, whatever state it was last set to.
+        /// </summary>
+        public HashSet<string> PossibleEqualsRightParenKeyTexts
+
+        {
+
+            get
+
+            {
+
+                var ret = new HashSet<string>();
+
+
+
+                var enumTypes = Enum.GetValues(typeof(EqualsRightParenKeyState));
+
+
+
+                foreach (EqualsRightParenKeyState enumValue in enumTypes)
+
+                {
+
+                    var text = EqualsRightParenKeyText(enumValue);
+
+
+
+                    ret.Add(text);
+
+                }
+
+
+                return ret;
+
+            }
+
+        }
+
+
+
+        #endregion
+
+
+
+        #region Get Keys
+
+
+
+        /// <summary>
+        /// Returns the first matching button, or null when there is no keyboard or no match; the
+        /// debug break fires in both cases and callers must handle null.
+        /// </summary>
+        public ButtonElement FirstButton(Func<ButtonElement, bool> condition)
+
+        {
+
+
+            ButtonElement ret = null;
+
+            var kbdElement = this.KeyboardElement;
+
+
+
+            if (kbdElement != null)
+
+            {
+
+
+
+                var buttons = kbdElement.Buttons;
+
+                var texts = this.PossibleEqualsRightParenKeyTexts;
+
+                ret = buttons.FirstOrDefault(b => condition(b));
+
+            }
+
+
+
+            if (ret == null)
+
+            {
+
+                CommonDebug.NotFoundBreakPoint();
+
+            }
+
+
+
+            return ret;
+
+        }
+
+
+
+        public ButtonElement EqualsRightParenButton
+
+        {
+
+            get
+
+            {
+
+                var texts = this.PossibleEqualsRightParenKeyTexts;
+
+
+
+                var ret = FirstButton(b => texts.Contains(b.Text));
+
+
+
+                return ret;
+
+            }
+
+        }
+
+
+
+        /// <summary>
+        /// Matches on the "e " prefix, so the label text must keep that leading form for the key to
+        /// be found after relabelling.
+        /// </summary>
+        public ButtonElement EButton
+
+        {
+
+            get
+
+            {
+
+                var ret = FirstButton(b => b.Text.StartsWith("e "));
+
+
+
+                return ret;
+
+            }
+
+        }
+
+
+
+        #endregion
+
+
+
+        #region Update Keys
+
+
+
+        /// <summary>
+        /// While programming every programmable key is highlighted; while deprogramming only keys
+        /// that already hold a command are.
+        /// </summary>
+        public bool ShouldHighlightProgrammableButton(string buttonName, ProgrammingType state)
+
+        {
+
+            switch (state)
+
+            {
+
+                case ProgrammingType.No:
+
+                    return false;
+
+                case ProgrammingType.Program:
+
+                    return true;
+
+                // Reads the global Settings.S rather than any per-element state.
+                case ProgrammingType.Deprogram:
+
+                    var settings = Settings.S;
+
+                    var lookups = settings.ProgrammableInsertCommandLookups;
+
+                    var programmed = lookups.ProgrammedCommandForKeypress(buttonName);
+
+                    var ret = programmed != null;
+
+                    return ret;
+
+                default:
+
+                    CommonDebug.UnexpectedInputBreakpoint();
+
+                    throw new NotImplementedException();
+
+            }
+
+        }
+
+
+
+        public void UpdateCurrentExpression(AbstractExpressionUIState state)
+
+        {
+
+            var element = this.Display;
+
+
+
+            var invalidation = InvalidationTypes.Now;
+
+
+
+            var styleSheet = this.GetStyleSheet();
+
+            styleSheet.Apply(state);
+
+
+
+            IExpressionElementAdditions.Update(this.Display, state: state, invalidation: invalidation);
+
+        }
+
+
+
+        public void UpdateOperatorKeys(ProgrammingType state)
+        {
+            var settings = Settings.S;
+
+            var lookups = settings.ProgrammableInsertCommandLookups;
+
+            var keyNames = lookups.ProgrammableKeypressNames;
+
+
+
+            var onImagePath = OperatorKeyBitmapPath(programming: true);
+
+            var offImagePath = OperatorKeyBitmapPath(programming: false);
+
+
+
+            foreach (var keyName in keyNames)
+
+            {
+
+                var title = KeyLookups.KeyTextForName(keyName);
+
+                // Matches by prefix because a programmed key's text has a command suffix appended
+                // after the title.
+                var programmableButton = FirstButton(b => b.Text.StartsWith(title));
+
+                if (programmableButton != null)
+
+                {
+
+                    var highlight = ShouldHighlightProgrammableButton(keyName, state);
+
+                    var imagePath = highlight ? onImagePath : offImagePath;
+
+
+
+                    programmableButton.BitmapPath = imagePath;
+
+                    // When programmable keys are disabled only the image changes and the label is
+                    // left as it was.
+                    var keysEnabled = Settings.S.ProgrammableKeysEnabled;
+
+                    if (keysEnabled)
+
+                    {
+
+                        var programmedCommand = lookups.ProgrammedCommandForKeypress(keyName);
+
+                        var text = title;
+
+                        if (programmedCommand != null)
+
+                        {
+
+                            var overCommand = ProgrammableInsertCommandLookups.ProgramDisplayString(programmedCommand);
+
+                            // The command label is cut to at most three characters, e.g. "sin("
+                            // becomes "sin", giving button text like "F1 sin".
+                            var overCommandPrefix = overCommand.Length < 3 ? overCommand : overCommand.Substring(0, 3);
+
+                            text += " " + overCommandPrefix;
+
+                        }
+
+
+
+                        programmableButton.Text = text;
+
+                    }
+
+
+
+                    programmableButton.Invalidate();
+
+                }
+
+            }
+
+        }
+
+
+
+        public void UpdateEKey(EKeyState state)
+
+        {
+
+
+
+            var eButton = EButton;
+
+            if (eButton != null)
+
+            {
+
+                var eKeyText = EKeyUpdater.EKeyText(state);
+
+
+
+                eButton.Text = eKeyText;
+
+                eButton.Invalidate();
+
+            }
+
+
+
+        }
+
+
+
+        public void UpdateRightParenKey(EqualsRightParenKeyState state)
+
+        {
+
+            var button = EqualsRightParenButton;
+
+
+
+            if (button != null)
+
+            {
+
+                var display = EqualsRightParenKeyText(state);
+
+
+
+                button.Text = display;
+
+
+
+                var path = EqualsRightParenKeyBitmapPath(state);
+
+
+
+                button.BitmapPath = path;
+
+                button.Invalidate();
+
+            }
+
+
+
+        }
+
+
+
+        #endregion
+
+
+
+        #endregion
+
+
+
+        #region Programming Entry Overlay
+
+
+
+        public static float GetProgrammingOverlayInset() => ScreenAdditions.ScreenInches(Screen.MainScreen, 0.2f);
+
+
+
+        /// <summary>
+        /// Overlay is inset on all sides but takes its measured height rather than the full inset
+        /// height, so it hugs the top.
+        /// </summary>
+        public void LayoutProgrammingOverlay(IElement element)
+
+        {
+
+            var bounds = Arranged.Size;
+
+
+
+            var inset = GetProgrammingOverlayInset();
+
+
+
+            var sizeAvailable = new SizeF(
+
+                bounds.Width - 2 * inset,
+
+                bounds.Height - 2 * inset);
+
+
+
+            element.Measure(sizeAvailable);
+
+
+
+            var preferredSizeF = element.Measured;
+
+            var overlayHeight = preferredSizeF.Height;
+
+
+
+            var frame = new RectangleF(
+
+                inset,
+
+                inset,
+
+                sizeAvailable.Width,
+
+                preferredSizeF.Height);
+
+
+
+            element.Arrange(frame);
+
+        }
+
+
+
+        /// <summary>
+        /// The overlay is laid out before being added to the native container; if there is no
+        /// container it is stored and laid out but never shown.
+        /// </summary>
+        public void ShowProgrammingOverlay(string programString)
+
+        {
+
+            var element = ProgrammingOverlayElement.ElementForProgramming(programString);
+
+
+
+            OverlayElement = element;
+
+
+
+            LayoutProgrammingOverlay(element);
+
+
+
+            var container = this.GetNativeContainerElement();
+
+            container?.AddNativeChild(element);
+
+        }
+
+
+
+        /// <summary>
+        /// OverlayElement is not cleared after removal, so calling this again removes the same
+        /// element again.
+        /// </summary>
+        public void RemoveProgrammingOverlay()
+
+        {
+
+            var ret = OverlayElement;
+
+            if (ret != null)
+
+            {
+
+                var container = this.GetNativeContainerElement();
+
+                container?.RemoveNativeChild(ret);
+
+            }
+
+        }
+
+
+
+        public void ShowDeprogrammingOverlay()
+
+        {
+
+            var element = ProgrammingOverlayElement.ElementForDeprogramming();
+
+
+
+            OverlayElement = element;
+
+
+
+            LayoutProgrammingOverlay(element);
+
+
+
+            var container = this.GetNativeContainerElement();
+
+            container?.AddNativeChild(element);
+
+        }
+
+
+
+        #endregion
+
+
+
+        #endregion
+
+
+
+    }
+
+}

@@ -1,0 +1,69 @@
+using System.Drawing;
+using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Maths;
+
+namespace Zenmerio.Calculator.Core.Graphics.Framework
+{
+    /// <summary>
+    /// Layout wrapper that shrinks the available or assigned rectangle by Insets before handing it
+    /// to the element.
+    /// </summary>
+    public class ElementWithInsets : ILayout
+    {
+        public ElementWithInsets(IElement element, ThicknessF insets)
+        {
+            this.Element = element;
+            Insets = insets;
+        }
+
+        public IElement Element { get; set; }
+
+        public ThicknessF Insets { get; set; }
+
+        public void Layout(RectangleF available)
+        {
+            var insets = Insets;
+            var insetAvailable = available.Inset(insets);
+
+            var element = Element;
+
+            element.Layout(insetAvailable);
+        }
+
+        public void Arrange(RectangleF assigned)
+        {
+            var insets = Insets;
+            var insetAssigned = assigned.Inset(insets);
+
+            var element = Element;
+            element.Arrange(insetAssigned);
+        }
+
+        /// <summary>
+        /// Measure subtracts the total inset size rather than insetting a rectangle; the result is
+        /// left unclamped, so insets larger than the space give negative sizes.
+        /// </summary>
+        public void Measure(SizeF available)
+        {
+            var element = Element;
+            var thicknessSizeF = Insets.SizeF();
+            var remainingSize = available.Minus(thicknessSizeF);
+            element.Measure(remainingSize);
+        }
+
+        /// <summary>
+        /// Debug text: wrapper name, element name and insets.
+        /// </summary>
+        public override string ToString()
+        {
+            var debugName = ObjectNamer.NameForObject(this);
+
+            var elementName = ObjectNamer.NameForObject(Element);
+
+            var shortStringInsets = Insets.ToShortString();
+
+            var result = debugName + " " + elementName + " " + shortStringInsets;
+            return result;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Zenmerio.Calculator.Core.Gestures;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Common.SystemKeyboard;
+using Zenmerio.Common.Maths;
+
+namespace Zenmerio.Calculator.Core.Graphics.Framework
+{
+	/**
+	 * An element surrounding another element, with a consistent margin.
+	 */
+	public interface IBorderedElement : IElement, ILayout, IBindAccessory, IBindSelectItem, ITouchHandler, IGetNativeScrollOffset, IHideSystemKeyboard, IRequestArrangeStrategy, IRequestMeasureStrategy
+	{
+		/// <summary>
+		/// Padding is the margin on each side around the wrapped element, given as a ThicknessF.
+		/// </summary>
+		ThicknessF Padding { get; set; }
+	}
+}

@@ -1,0 +1,15 @@
+using System.Drawing;
+
+namespace Zenmerio.Calculator.Core.Graphics.Framework
+{
+    public interface IScrollContentElement : IElement
+    {
+        /// <summary>
+        /// Scroll direction of the parent scroll container that this content sits in.
+        /// </summary>
+        ScrollDirection ParentScrollDirection { get; set; }
+
+        SizeF ParentSizeForIsScrolling { get; set; }
+
+    }
+}

@@ -1,0 +1,17 @@
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Common.Graphics;
+
+namespace Zenmerio.Calculator.Core.Graphics
+{
+	using Common;
+	using Common.Graphics.Expressions;
+
+	public class GridExpressionElementFactory : AbstractExpressionElementFactory<ConcreteExpressionUIStateGrid, ExpressionGridElement>
+	{
+		/// <summary>
+		/// Grid content is created with zero thickness, so no extra spacing is added around the
+		/// grid by this factory.
+		/// </summary>
+		public override ExpressionGridElement CreateExpressionContentElement(IElement parent, ConcreteExpressionUIStateGrid state, ICurrentExpressionContext context) => new ExpressionGridElement(parent, state, context, ThicknessF.Zero);
+	}
+}

@@ -1,0 +1,22 @@
+using System.Drawing;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Common;
+using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Common.IO;
+
+namespace Zenmerio.Calculator.Core.Graphics
+{
+	/// <summary>
+	/// An expression layout node that can be styled, measured and queried for text and cursor.
+	/// </summary>
+	public interface IExpressionUIStateLayoutNode : IGetMinAscentDescent, IGetCursorInfo, IStylable, IGetExpressionUIState, IGetText, ILayoutNode
+	{
+		/// <summary>
+		/// Clears the layout tree.
+		/// </summary>
+		/// <param name="childTypes">Child types.</param>
+		void ClearLayoutTree(ElementChildTypes childTypes);
+	}
+}

@@ -1,0 +1,15 @@
+using Zenmerio.Calculator.Core.Graphics.Framework;
+
+namespace Zenmerio.Calculator.Core.Graphics
+{
+	/**
+	 * An object which responds to item selections within IPickerElement.
+	 */
+	public interface IPickerSelectionHandler
+	{
+		/// <summary>
+		/// column and row are indices within the picker.
+		/// </summary>
+		void PickerItemSelected (int column, int row);
+	}
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace Zenmerio.Calculator.Core.Graphics.Native
+{
+    public interface INativeDatePickerElement : INativeElement
+    {
+        /// <summary>
+        /// Sets the selected date.
+        /// </summary>
+        /// <param name="date">The date.</param>
+        void SetSelectedDate(DateTime date, bool animated);
+    }
+}

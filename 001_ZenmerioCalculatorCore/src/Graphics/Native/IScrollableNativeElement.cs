@@ -1,0 +1,12 @@
+using System.Drawing;
+
+namespace Zenmerio.Calculator.Core.Graphics.Native
+{
+    public interface IScrollableNativeElement : INativeElement, IGetNativeScrollOffset
+    {
+        /// <summary>
+        /// Called when the model asks the native view to scroll.
+        /// </summary>
+        void ModelRequestsScroll();
+    }
+}

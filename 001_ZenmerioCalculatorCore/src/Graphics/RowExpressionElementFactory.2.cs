@@ -1,0 +1,18 @@
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Calculator.Core.Graphics.Framework;
+
+namespace Zenmerio.Calculator.Core.Graphics
+{
+/// <summary>
+/// Builds row elements from list UI states.
+/// </summary>
+public class RowExpressionElementFactory : AbstractExpressionElementFactory<ExpressionUIStateList, ExpressionRowElement>
+{
+    public override ExpressionRowElement CreateExpressionContentElement(ExpressionUIStateList state, ICurrentExpressionContext context, ScrollDirection direction, bool movesCursorWhenTouched)
+    {
+        var result = new ExpressionRowElement(state, context, direction, movesCursorWhenTouched);
+        return result;
+    }
+}
+}

@@ -1,0 +1,112 @@
+using System.Drawing;
+using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Common;
+using Zenmerio.Common.Handles;
+using Zenmerio.Common.Timers;
+
+namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
+{
+    /// <summary>
+    /// Test container that grows its content every two seconds to exercise scrolling, remeasurement
+    /// and invalidation from a timer thread.
+    /// </summary>
+    public class ExperienceTestScrollContainerElement : ScrollElement<ExperienceTestScrollContentElement>
+    {
+        public ExperienceTestScrollContainerElement() : base(ScrollDirection.Both)
+        {
+            BackgroundColor = Color.RosyBrown;
+            var content = new ExperienceTestScrollContentElement();
+            ContentElement = content;
+            // The starting content size is 400 by 500; each timer tick adds 100 to both.
+            ContentWidth = 400;
+            ContentHeight = 500;
+            content.Width = ContentWidth;
+            content.Height = ContentHeight;
+
+            // First fires after 2000 ms and then every 2000 ms; the timer is kept in a property so
+            // it stays referenced.
+            Timer mytimer = new Timer(o => GrowContent(), null, 2000, 2000,false);
+            MyTimer = mytimer;
+        }
+
+        private Timer MyTimer { get; set; }
+
+        public float ContentWidth { get; set; }
+        public float ContentHeight { get; set; }
+
+        public void GrowContent()
+        {
+            var elem = ContentElement;
+            ContentWidth += 100;
+            ContentHeight += 100;
+
+            // Setting both min and max to the same value forces the content to exactly this size
+            // when measured.
+            elem.MaxWidth = ContentWidth;
+            elem.MinWidth = ContentWidth;
+            elem.MaxHeight = ContentHeight;
+            elem.MinHeight = ContentHeight;
+
+            // The tree is remeasured before invalidating, so the redraw uses the new size.
+            RemeasureTree();
+            elem.Invalidate();
+        }
+
+
+        public override SizeL DoUnadjustedMeasureSelfAfterMeasuringChildren(SizeF internalAvailable)
+        {
+            //This experiment is done to check the threading and the basic mechanics of scrolling and invalidation.
+            return new SizeL(internalAvailable);
+        }
+    }
+}
+
+namespace Zenmerio.Calculator.Core
+{
+    /// <summary>
+    /// Scrollable test content drawn as a background with two stripes and a label.
+    /// </summary>
+    public class ExperienceTestScrollContentElement : ScrollContentElement
+    {
+        public ExperienceTestScrollContentElement() : base(ScrollDirection.Both)
+        {
+            BackgroundColor = Color.Salmon;
+        }
+
+        public override void Arrange(RectangleF assigned)
+        {
+            base.Arrange(assigned);
+            var extent = Arranged;
+        }
+
+        public void DrawStripes(GraphicsContext g)
+        {
+            var box = Arranged;
+            var size = box.Size;
+            // Each stripe is a quarter of the height thick and centered at one and three quarters
+            // of the height. For example, a height of 500 gives 125 wide lines at y 125 and 375.
+            float height = size.Height / 4;
+            float width = size.Width;
+
+            g.SetStrokeWidth(height);
+            g.DrawLine(0, height, width, height, Color.Tan);
+            g.DrawPath();
+
+            g.DrawLine(0, 3*height, width, 3*height, Color.Yellow);
+            g.DrawPath();
+
+            var font = PCLFonts.AdjustedProportionalFont(1.4f, false, false);
+            AttributedString mystring = new AttributedString("Test Scroll Element",font, Color.White);
+            g.DrawText(mystring, 100, 100);
+        }
+
+
+
+        public override void Draw(GraphicsContext g)
+        {
+            base.Draw(g);
+            DrawStripes(g);
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.Drawing;
+using Zenmerio.Common;
+using Zenmerio.Common.Graphics;
+
+namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
+{
+    /// <summary>
+    /// Column with an explanatory caption above the drawing-comparison panel.
+    /// </summary>
+    public class TestDrawingElement : ColumnElement<IElement>
+    {
+        public const string UpperText = "The left and right sides are drawn with different commands, but they should look the same.";
+        public TestDrawingElement()
+            : base(CreateChildren())
+        {
+        }
+        static IEnumerable<IElement> CreateChildren()
+        {
+            IElement text = TextElements.CreateOrUpdate(UpperText, CommonFonts.ProportionalFont(1.2f));
+            {
+                IElement content = new TestDrawingContentElement();
+                yield return text;
+                yield return content;
+            }
+        }
+    }
+}

@@ -1,0 +1,240 @@
+using System;
+using System.Drawing;
+using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Common;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Calculator.Core.Gestures;
+
+namespace Zenmerio.Calculator.Core.Graphics
+{
+	public class TextWithHintElement : BorderedElement, ITextWithHintElement, IGetNativeScrollOffset
+	{
+		/// <summary>
+		/// Top and bottom margins scale with the text font size, while left and right margins scale
+		/// with the base font size from settings.
+		/// </summary>
+		public const float topMarginProportion = 0.5f;
+		public const float bottomMarginProportion = 0.5f;
+		public const float LeftMarginProportion = 1.26f;
+		public const float RightMarginProportion = 1.26f;
+
+		public TextWithHintElement (string text, string hint) : this(new TextWithHint(text, hint))
+		{
+		}
+
+		public TextWithHintElement(TextWithHint twh){
+			TextWithHint = twh;
+			// The padding is computed once, when the element is built. Setting TextFont or
+			// HintFont later does not recompute it.
+			Padding = computePadding;
+
+
+		}
+
+		public TextWithHint TextWithHint{ get; set; }
+
+		public string Text{
+			get {
+				var twh = TextWithHint;
+				var retVal = twh.Text;
+				return retVal;
+			}
+		}
+
+		public string Hint{
+			get {
+				var twh = TextWithHint;
+				var retVal = twh.Hint;
+				return retVal;
+			}
+		}
+
+		private ThicknessF computePadding {
+			get
+			{
+				var textFont = TextFont;
+				var pixelTextHeight = textFont.PointSize;
+
+				var baseFontPointSize = Settings.S.BaseFontSize;
+				// rr is given the left proportion and ll the right one. Both are 1.26, so swapping
+				// them changes nothing.
+				const float rr = LeftMarginProportion;
+				const float ll = RightMarginProportion;
+				const float bb = bottomMarginProportion;
+				const float tt = topMarginProportion;
+				var right = baseFontPointSize * rr;
+				var left = baseFontPointSize * ll;
+				// For example, with a 20 pt text font this gives 10 at the top and 10 at the
+				// bottom.
+				var bottom = pixelTextHeight * bb;
+				var top = pixelTextHeight * tt;
+				var t = new ThicknessF (left: left, right: right, top: top, bottom: bottom);
+				return t;
+			}
+		}
+
+		PCLFont _TextFontOverride { get; set; }
+		PCLFont _HintFontOverride { get; set; }
+		public PCLFont TextFont {
+			get { 
+				var retVal = _TextFontOverride ?? PCLFonts.DefaultFunctionsSettingsFont;
+				return retVal;
+			}
+			set {
+				_TextFontOverride = value;
+			}
+		}
+		public PCLFont HintFont {
+			get { 
+				var retVal = _HintFontOverride ?? PCLFonts.DefaultHintFont;
+				return retVal;
+			}
+			set {
+				_HintFontOverride = value;
+			}
+		}
+
+
+		public AttributedString AttributedText{
+			get{
+				var text = Text;
+				var font = TextFont;
+				var color = Color.Black;
+				var attributedString = new AttributedString (text, font, color);
+				return attributedString;
+			}
+		}
+
+		public Color HintColor{
+			get{
+				return Color.FromArgb (25, 25, 25);
+			}
+		}
+
+		public AttributedString AttributedHint{
+			get{
+				var text = Hint;
+				var font = HintFont;
+				var color = HintColor;
+				var attributedString = new AttributedString (text, font, color);
+				return attributedString;
+			}
+		}
+
+		/// <summary>
+		/// Three text-font sizes of width are kept free for an accessory. For example, a 16 pt font
+		/// reserves 48.
+		/// </summary>
+		public float MaxAccessoryWidth {
+			get {
+				var textSize = TextFont.PointSize;
+				var retVal = textSize * 3;
+				return retVal;
+			}
+		}
+
+		/// <summary>
+		/// Throws when the padding plus the accessory reserve is wider than the total width given.
+		/// </summary>
+		public LinearMeasure MaxTextWidth(float totalWidthIncludingPadding){
+			var horizontalPadding = Padding.LinearWidth ();
+			var accessoryWidth = MaxAccessoryWidth;
+			var maxTextWidth = totalWidthIncludingPadding - horizontalPadding - accessoryWidth;
+			if (maxTextWidth < 0) {
+				throw new InvalidOperationException ();
+			}
+			return maxTextWidth;
+		}
+
+		public float TextHeight(float maxTextWidth){
+			var attributedText = this.AttributedText;
+			var h = Settings.TS.BoundingHeight (attributedText, maxTextWidth);
+			return h;
+		}
+
+		public float HintHeight(float maxHintWidth){
+			var attributedText = this.AttributedHint;
+			var h = Settings.TS.BoundingHeight (attributedText, maxHintWidth);
+			return h;
+		}
+
+		public override SizeL DoUnadjustedMeasureSelfAfterMeasuringChildren (System.Drawing.SizeF internalAvailable)
+		{
+			var totalWidth = internalAvailable.Width;
+			var maxTextWidth = MaxTextWidth (totalWidth);
+			var textHeight = TextHeight (maxTextWidth);
+			// The hint wraps to the same width as the text.
+			var hintHeight = HintHeight (maxTextWidth);
+			var totalHeight = textHeight + hintHeight;
+			var size = new SizeL (totalWidth, totalHeight);
+			return size;
+		}
+
+		public float ContentAndMarginHeight(float width){
+			var maxTextWidth = MaxTextWidth (width);
+			var textHeight = TextHeight (maxTextWidth);
+			var hintHeight = HintHeight (maxTextWidth);
+			var vertPadding = Padding.LinearHeight ();
+			var total = textHeight + hintHeight + vertPadding;
+			return total;
+		}
+
+		public float ContentY ()
+		{
+			var arrangedWidth = Arranged.Width;
+			var maxTextWidth = MaxTextWidth (arrangedWidth);
+			var arrangedHeight = this.InternalArrangedHeight ();
+			var textHeight = TextHeight (maxTextWidth);
+			var hintHeight = HintHeight (maxTextWidth);
+			var contentHeight = textHeight + hintHeight;
+			// The text and hint block is centred vertically inside the arranged height. Unlike the
+			// history row, a negative offset is allowed here.
+			var ret = (arrangedHeight - contentHeight) / 2f;
+			return ret;
+		}
+
+		public float TextY(){
+			var contentY = ContentY ();
+			var textFont = TextFont;
+			// The baseline y is the top of the block plus the font's ascent.
+			var ascent = TextSizingAdditions.Ascent (Settings.TS, textFont);
+			var ret = contentY + ascent;
+			return ret;
+		}
+
+		public float HintY(){
+			var arrangedWidth = Arranged.Width;
+			var contentY = ContentY ();
+			var maxTextWidth = MaxTextWidth (arrangedWidth);
+			var textHeight = TextHeight (maxTextWidth);
+			var hintFont = HintFont;
+			var ascent = TextSizingAdditions.Ascent (Settings.TS, hintFont);
+			// The hint baseline is placed below the full wrapped text height, plus the hint font's
+			// own ascent.
+			var ret = contentY + textHeight + ascent;
+			return ret;
+		}
+
+		public override void Draw (GraphicsContext g)
+		{
+			base.Draw (g);
+			var arrangedWidth = Arranged.Width;
+			var attributedText = AttributedText;
+			var attributedHint = AttributedHint;
+			var maxTextWidth = MaxTextWidth (arrangedWidth);
+			var textY = TextY ();
+			var hintY = HintY ();
+			g.DrawTextImplementation (attributedText, x: 0f, y: textY, maxWidth: maxTextWidth);
+			g.DrawTextImplementation (attributedHint, x: 0f, y: hintY, maxWidth: maxTextWidth);
+		}
+
+		public override string ToString ()
+		{
+			var txt = Text;
+			var hin = Hint;
+			var str = "TextWithHint " + txt + " " + hin;
+			return str;
+		}
+
+	}
+}

@@ -1,0 +1,12 @@
+using Zenmerio.Calculator.Core.Models;
+
+namespace Zenmerio.Calculator.Core
+{
+    /// <summary>
+    /// Takes the window model from another object and applies it here.
+    /// </summary>
+    public interface IApplyWindowModel
+    {
+        void ApplyWindowModel(IGetWindowModel window);
+    }
+}

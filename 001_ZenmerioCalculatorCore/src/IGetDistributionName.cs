@@ -1,0 +1,10 @@
+namespace Zenmerio.Calculator.Core
+{
+    public interface IGetDistributionName
+    {
+        /// <summary>
+        /// Returns the distribution name as plain text.
+        /// </summary>
+        string GetDistributionName();
+    }
+}

@@ -1,0 +1,12 @@
+using System.Drawing;
+
+namespace Zenmerio.Calculator.Core
+{
+	public interface IGetNativeScrollOffset
+	{
+		/// <summary>
+		/// The offset is reported by the native platform view, as a PointF.
+		/// </summary>
+		PointF GetNativeScrollOffset ();
+	}
+}

@@ -1,0 +1,12 @@
+using Zenmerio.Calculator.Core.Expressions.Parser;
+
+namespace Zenmerio.Calculator.Core
+{
+    /// <summary>
+    /// Internal only; reports which numerical wrapper strategy the implementer uses.
+    /// </summary>
+    interface IGetNumericalWrapperStrategy
+    {
+        NumericalWrapperStrategy GetNumericalWrapperStrategy();
+    }
+}

@@ -1,0 +1,12 @@
+using Zenmerio.Calculator.Core.Models;
+
+namespace Zenmerio.Calculator.Core
+{
+    /// <summary>
+    /// Supplies the window model that IApplyWindowModel consumes.
+    /// </summary>
+    public interface IGetWindowModel
+    {
+        CalculatorWindowModel GetWindowModel();
+    }
+}

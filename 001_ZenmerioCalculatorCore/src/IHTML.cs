@@ -1,0 +1,10 @@
+namespace Zenmerio.Calculator.Core
+{
+	public interface IHTML
+	{
+		/// <summary>
+		/// Returns the HTML as one string.
+		/// </summary>
+		string GetHTML ();
+	}
+}

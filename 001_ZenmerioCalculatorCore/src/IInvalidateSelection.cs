@@ -1,0 +1,10 @@
+namespace Zenmerio.Calculator.Core
+{
+	public interface IInvalidateSelection
+	{
+		/// <summary>
+		/// Tells the implementer that its selection is no longer valid.
+		/// </summary>
+		void InvalidateSelection ();
+	}
+}

@@ -1,0 +1,13 @@
+using Zenmerio.Calculator.Core.Backend;
+using Zenmerio.Calculator.Core.Commands.Backend;
+
+namespace Zenmerio.Calculator.Core
+{
+	public static class ImageMetrics
+	{
+		/// <summary>
+		/// Stays an empty size until something assigns it.
+		/// </summary>
+		public static System.Drawing.Size TabBarIconDesiredSize { get; set; }
+	}
+}

@@ -1,0 +1,12 @@
+using System.Drawing;
+
+namespace Zenmerio.Calculator.Core.ListView
+{
+    public interface IScrollViewScrollPosition : IGenericScrollPosition
+    {
+        /// <summary>
+        /// Rectangle that the scroll view should bring into view.
+        /// </summary>
+        RectangleF GetScrollToRect();
+    }
+}

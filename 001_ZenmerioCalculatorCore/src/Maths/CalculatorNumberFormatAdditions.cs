@@ -1,0 +1,42 @@
+using System;
+using System.Numerics;
+
+using Zenmerio.Common;
+using Zenmerio.Common.Maths;
+using Zenmerio.Common.Maths.DisplayStrings;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
+using Zenmerio.Calculator.Core.Expressions.User;
+using Zenmerio.Calculator.Core.Expressions.Parser;
+
+namespace Zenmerio.Calculator.Core.Maths
+{
+  /// <summary>
+  /// Formats numbers for display; the overloads taking a window read the decimal options from it at
+  /// each call, so they track the current settings.
+  /// </summary>
+  static class CalculatorNumberFormatAdditions
+  {
+    public static string DisplayString(double value, NumberDisplaySettings settings)
+    {
+      // Wraps the double as a token so the token's own formatting is used with the explicit
+      // settings passed in.
+      var tokenForValue = Wrappers.Double(value);
+      return tokenForValue.DisplayStringWithSettings(settings);
+    }
+    public static string DisplayStringWithCurrentSettings(SigFigDouble value, IGetWindowModel window)
+    {
+      DecimalDisplayOptions options = window.GetDecimalDisplayOptionsViaWM();
+      return value.DisplayString(options);
+    }
+    public static string DisplayStringWithCurrentSettings(double value, IGetWindowModel window)
+    {
+      DecimalDisplayOptions options = window.GetDecimalDisplayOptionsViaWM();
+      return value.DisplayString(options);
+    }
+    public static string DecimalDisplayStringWithCurrentSettings(Complex value, IGetWindowModel window)
+    {
+      DecimalDisplayOptions options = window.GetDecimalDisplayOptionsViaWM();
+      return value.DisplayString(options);
+    }
+  }
+}

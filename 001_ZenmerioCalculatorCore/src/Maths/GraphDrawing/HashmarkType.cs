@@ -1,0 +1,15 @@
+using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Threading;
+using Zenmerio.Common;
+
+namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
+{
+    /// <summary>
+    /// Trig hashmarks are placed differently from default ones.
+    /// </summary>
+    public enum HashmarkType
+    {
+        Default,
+        Trig
+    }
+}

@@ -1,0 +1,17 @@
+using Zenmerio.Calculator.Core.Commands.GraphDrawing;
+using Zenmerio.Calculator.Core.Maths.Functions;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Exceptions.Strings;
+using Zenmerio.Common.Plist;
+
+namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
+{
+    internal interface IGetGraphInfoActionScreenContext : IGetGraphInfo, IActionScreenContext, IGetScaleAdjustmentMode
+    {
+        /// <summary>
+        /// The zoom mode the current command asks for, used alongside the scale adjustment mode.
+        /// </summary>
+        GraphZoomMode GetCommandZoomMode();
+    }
+}

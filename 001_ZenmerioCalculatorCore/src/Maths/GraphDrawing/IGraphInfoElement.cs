@@ -1,0 +1,13 @@
+using Zenmerio.Calculator.Core;
+using Zenmerio.Calculator.Core.Graphics.Framework;
+
+namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
+{
+    /// <summary>
+    /// Element that shows a graph together with its GraphInfo.
+    /// </summary>
+    public interface IGraphInfoElement : IElement, ILayout
+    {
+        GraphInfo GraphInfo { get; set; }
+    }
+}

@@ -1,0 +1,51 @@
+using Zenmerio.Common;
+using System.Drawing;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Common.Maths;
+using Zenmerio.Calculator.Core.Graphics;
+
+namespace Zenmerio.Calculator.Core
+{
+    /// <summary>
+    /// Matrix cells use the text-grid font with baseline alignment. Text cells are centred and
+    /// other cells left-aligned.
+    /// </summary>
+    class MatrixStyleSheet : ExpressionStyleSheet
+    {
+        public override Color GetGhostedTextColor(AbstractExpressionUIState target)
+        {
+            return Color.White;
+        }
+
+        public override HorizontalAlignmentEnum? GetHorizontalAlignmentQ(AbstractExpressionUIState target)
+        {
+            if (target.IsText)
+            {
+                return HorizontalAlignmentEnum.Center;
+            }
+            else
+            {
+                return HorizontalAlignmentEnum.Left;
+            }
+        }
+
+        public override VerticalAlignmentEnum? GetVerticalAlignmentQ(AbstractExpressionUIState target)
+        {
+            return VerticalAlignmentEnum.Baseline;
+        }
+
+        public override PCLFont GetFontQ(AbstractExpressionUIState target)
+        {
+            return PCLFonts.TextGridFont;
+        }
+
+        /// <summary>
+        /// The base styling runs first, and then every empty slot shows a ghosted "0".
+        /// </summary>
+        public override void Apply(AbstractExpressionUIState target)
+        {
+ 	        base.Apply(target);
+            target.SetAllGhostedText("0");
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using Zenmerio.Calculator.Core.Complex;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Expressions.Equations;
+using Zenmerio.Calculator.Core.Expressions.Equations.Names;
+using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Calculator.Core.Settings;
+using Zenmerio.Common;
+using Zenmerio.Common.Maths;
+using System.Drawing;
+
+
+namespace Zenmerio.Calculator.Core
+{
+    class MonomialStyleSheet : ExpressionStyleSheet
+    {
+        public override VerticalAlignmentEnum? GetVerticalAlignmentQ(AbstractExpressionUIState target)
+        {
+            return VerticalAlignmentEnum.Bottom;
+        }
+
+        public override HorizontalAlignmentEnum? GetHorizontalAlignmentQ(AbstractExpressionUIState target)
+        {
+            return HorizontalAlignmentEnum.Right;
+        }
+
+        public override Color? GetTextColorQ(AbstractExpressionUIState target)
+        {
+            return Color.Black;
+        }
+
+        public override Color? GetBackgroundColorQ(AbstractExpressionUIState taget)
+        {
+            return Color.White;
+        }
+
+        public override PCLFont GetFontQ(AbstractExpressionUIState target)
+        {
+            return PCLFonts.PolynomialSolverFont;
+        }
+
+        public override void Apply(AbstractExpressionUIState target)
+        {
+            base.Apply(target);
+            TextExpressionUIState textTarget = target as TextExpressionUIState;
+            if (textTarget != null)
+            {
+                textTarget.GhostedText = "0";
+            }
+        }
+    }
+}

@@ -1,0 +1,148 @@
+using System.Collections.Generic;
+using Zenmerio.Calculator.Core;
+using Zenmerio.Calculator.Core.Commands;
+using Zenmerio.Calculator.Core.Backend;
+using Zenmerio.Calculator.Core.Commands.Calculator;
+using Zenmerio.Calculator.Core.Commands.GenericProperties;
+using Zenmerio.Calculator.Core.Commands.History;
+using Zenmerio.Calculator.Core.Commands.Lists;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Calculator.Core.ListView;
+using Zenmerio.Calculator.Core.ListView.ListItem;
+using Zenmerio.Calculator.Core.Maths.Graphing;
+using Zenmerio.Common;
+
+namespace Zenmerio.Calculator.Core
+{
+	/// <summary>
+	/// Settings screen for the current dataset's statistics plot. Which rows appear depends on the
+	/// selected plot type.
+	/// </summary>
+	public class StatsPlotSettingsContext
+		: AbstractSettingsScreenContext
+	{
+		#region Init
+
+		public StatsPlotSettingsContext() { }
+		
+		public override TitleBarInfo GetTitleBarInfo() {
+			return new TitleBarInfo("Plot Settings", null);
+		}
+
+		#endregion
+		#region Current Stuff
+		
+		/// <summary>
+		/// This is read from StaticStatsDatasets on every access, so rows are built from whatever
+		/// dataset is current at that moment.
+		/// </summary>
+		Calculator.Core.Maths.Stats.DatasetAndFriends DatasetAndFriends {
+			get {
+				var dnf = StaticStatsDatasets.DatasetAndFriends;
+				return dnf;
+			}
+		}
+
+		Calculator.Core.Maths.Stats.DatasetUnivarPlotSettings UnivarSettings {
+			get {
+				var dnf = DatasetAndFriends;
+				var settings = dnf.UnivarPlotSettings;
+				return settings;
+			}
+		}
+
+		#endregion
+		#region View Model Setup
+		
+		/// <summary>
+		/// Histogram rows in display order: title, variable column, bin width, fixed bin width,
+		/// round opposite.
+		/// </summary>
+		List<IListItem> GetHistogramRowsForModel()
+		{
+			var settings = UnivarSettings;
+			var dnf = DatasetAndFriends;
+
+			var titleRow = StatsPlotSettingsListItemFactory.HistogramTitleRow();
+			var binRow = StatsPlotSettingsListItemFactory.HistogramBinWidthRow(settings);
+			var fixedBinRow = StatsPlotSettingsListItemFactory.HistogramFixedBinWidthRow(settings);
+			var roundOppRow = StatsPlotSettingsListItemFactory.RoundOppositeRow(settings);
+			var varRow = StatsPlotSettingsListItemFactory.UnivarColumnRow(dnf);
+			var rows = new List<IListItem> { titleRow, varRow, binRow, fixedBinRow, roundOppRow };
+			return rows;
+		}
+
+		List<IListItem> GetScatterPlotRowsForModel()
+		{
+			var dnf = DatasetAndFriends;
+			var settings = dnf.BivarPlotSettings;
+
+			var titleRow = StatsPlotSettingsListItemFactory.ScatterPlotTitleRow();
+			var xRow = StatsPlotSettingsListItemFactory.XColumnRow(dnf);
+			var yRow = StatsPlotSettingsListItemFactory.YColumnRow(dnf);
+			var regRow = StatsPlotSettingsListItemFactory.RegressionRow(settings);
+			var rows = new List<IListItem> { titleRow, xRow, yRow, regRow};
+			return rows;
+		}
+
+		List<IListItem> GetBoxAndWhiskerPlotRowsForModel()
+		{
+			var dnf = DatasetAndFriends;
+			var settings = dnf.UnivarPlotSettings;
+
+			var titleRow = StatsPlotSettingsListItemFactory.BoxAndWhickerPlotTitleRow();
+			var varRow = StatsPlotSettingsListItemFactory.UnivarColumnRow(dnf);
+			var rows = new List<IListItem> { titleRow, varRow };
+			return rows;
+		}
+
+		/// <summary>
+		/// The plot type and dataset rows always come first, followed by the rows for the selected
+		/// plot type. A plot type the switch does not list adds nothing beyond those two rows.
+		/// </summary>
+		public override IEnumerable<IListItem> GetRowsForModel() {
+			var dnf = DatasetAndFriends;
+
+			var typeRow = StatsPlotSettingsListItemFactory.PlotTypeRow(dnf);
+			var dsRow = StatsPlotSettingsListItemFactory.DatasetRow();
+
+			var rows = new List<IListItem> { typeRow, dsRow };
+
+			switch (dnf.PlotType) {
+				case StatsPlotType.Histogram:
+					var hRows = GetHistogramRowsForModel();
+					rows.AddRange(hRows);
+					break;
+				case StatsPlotType.Scatter:
+					var sRows = GetScatterPlotRowsForModel();
+					rows.AddRange(sRows);
+					break;
+				case StatsPlotType.BoxAndWhisker:
+					var wRows = GetBoxAndWhiskerPlotRowsForModel();
+					rows.AddRange(wRows);
+					break;
+				default: break;
+			}
+			// Any null row from a factory is dropped here, so the list view never receives a null
+			// item.
+			rows.RemoveAll(item => item == null);
+			return rows;
+		}
+
+		#endregion
+		#region Saves and Un-Loads
+		
+		/// <summary>
+		/// When the screen pauses, the cache is cleared first and then the current dataset is
+		/// saved.
+		/// </summary>
+		public override void OnPause()
+		{
+			StaticStatsDatasets.ClearCache();
+			StaticStatsDatasets.SaveCurrentDatasetAndFriends();
+		}
+
+		#endregion
+	}
+}

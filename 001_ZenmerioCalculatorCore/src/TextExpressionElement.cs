@@ -1,0 +1,16 @@
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Calculator.Core.Graphics.Framework;
+
+namespace Zenmerio.Calculator.Core
+{
+public class TextExpressionElement : ExpressionElement<TextExpressionContentElement>
+{
+    /// <summary>
+    /// Always scrolls horizontally; only the cursor-on-touch behaviour can be chosen.
+    /// </summary>
+    public TextExpressionElement(TextExpressionUIState state, ICurrentExpressionContext context, bool movesCursorWhenTouched) : base(new TextExpressionContentElement(state, context, ScrollDirection.Horizontal, movesCursorWhenTouched))
+    {
+    }
+}
+}

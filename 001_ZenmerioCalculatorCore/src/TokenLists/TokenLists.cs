@@ -1,0 +1,15 @@
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
+
+namespace Zenmerio.Calculator.Core.TokenLists
+{
+    public static class TokenLists
+    {
+        /// <summary>
+        /// Returns null, so callers get no constants list from this.
+        /// </summary>
+        static public InsertionTokenList GenerateConstantsList()
+        {
+            return null;
+        }
+    }
+}

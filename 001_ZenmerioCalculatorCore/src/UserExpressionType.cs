@@ -1,0 +1,28 @@
+namespace Zenmerio.Calculator.Core
+{
+    /// <summary>
+    /// How a user expression is shown: as a graph, as a list, or as a stat plot guess.
+    /// </summary>
+    internal enum UserExpressionDisplayType
+    {
+        Graph,
+        List,
+        StatPlotGuess
+    }
+
+    /// <summary>
+    /// Kind of a user expression; None marks an expression of no kind.
+    /// </summary>
+    public enum UserExpressionType
+    {
+        Function,
+        Polar,
+        Parametric,
+        Complex_Parametric,
+        Implicit_Function,
+        Inequality,
+        Guess_My_Function_Game,
+        None,
+        Constants
+    }
+}

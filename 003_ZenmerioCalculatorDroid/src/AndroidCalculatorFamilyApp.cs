@@ -1,0 +1,66 @@
+using System;
+using Android.Content;
+using Zenmerio.Common;
+using Zenmerio.Calculator.Core;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Purchase;
+using Zenmerio.Common.Contexts;
+
+namespace Zenmerio.Calculator.Droid
+{
+	/// <summary>
+	/// Android calculator family app.
+	/// </summary>
+	public class AndroidCalculatorFamilyApp : AndroidApp, IPlatformCalculatorFamilyApp
+	{
+		public AndroidCalculatorFamilyApp() : base() {		}
+
+		/// <summary>
+		/// Gets or sets the calculator ad text.
+		/// </summary>
+		/// <value>The calculator ad text.</value>
+		public string CalculatorAdText { get; set; }
+
+		/// <summary>
+		/// Loads the calculator ad text from a string resource.
+		/// </summary>
+		/// <param name="activity">Android Context.</param>
+		public virtual void LoadCalculatorAdText (Context activity)
+		{
+			AppType appType = AndroidStartupTasks.GetAppType(activity);
+			// The resource id is a raw integer, so it must match the generated resource constant
+			// of the app being built.
+			string adText = activity.Resources.GetString(2131034165);
+			// Every "%APPNAME%" is replaced with the capitalized app name; a null resource string
+			// leaves the ad text null.
+			this.CalculatorAdText = adText == null ? null : adText.Replace("%APPNAME%", this.GetCapitalizedAppName());
+		}
+
+		/// <summary>
+		/// The base startup runs first, so the app name is set up before the ad text is loaded.
+		/// </summary>
+		public override void MainThreadDroidStartup (AppType app, IMainContext mc, Context droidContext)
+		{
+			base.MainThreadDroidStartup (app, mc, droidContext);
+			this.LoadCalculatorAdText (droidContext);
+		}
+
+		/// <summary>
+		/// Gets the unit converter style this app will use.
+		/// </summary>
+		/// <returns>The unit converter style.</returns>
+		public UnitConverterStyleInfo GetUnitConverterStyle ()
+		{
+			return UnitConverterStyleInfo.CoreInfo;
+		}
+
+		public override IScrollContentElement GetPurchaseContentElement (IScreenContext ignored)
+		{
+			// Pro calculators get the ad-free purchase element and all other apps get the plain
+			// one; the screen context is not used.
+			AndroidPurchaseElementState state = CalculatorAppType.IsProCalculator () ?
+				AndroidPurchaseElementState.AdFree : AndroidPurchaseElementState.Plain;
+			return new AndroidPurchaseElement (state);
+		}
+	}
+}

@@ -1,0 +1,53 @@
+using Android.Graphics;
+
+using Zenmerio.Common;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.SystemTools;
+
+namespace Zenmerio.Calculator.Droid {
+    public static class PaintAdditions {
+        /// <summary>
+        /// Sets the paint's color and font from the attributed string.
+        /// </summary>
+        public static void PrepareToDraw(this Android.Graphics.Paint paint, IAttributedString attributedString)
+        {
+            var color = attributedString.GetTextColor();
+
+            paint.SetARGB(color.A, color.R, color.G, color.B);
+
+            paint.SetFont(attributedString.GetFont(true));
+
+        }
+
+        /// <summary>
+        /// A non-bold font leaves the paint's current typeface unchanged.
+        /// </summary>
+        public static void SetFont(this Paint paint, CoreFont font) {
+            paint.TextSize = font.GetPointSize();
+            if (font.GetBold()) paint.SetTypeface(Typeface.DefaultBold);
+        }
+
+        /// <summary>
+        /// Multiply sets only the color, the same as Normal. Only Screen sets a color filter; other
+        /// modes leave any earlier filter on the paint.
+        /// </summary>
+        public static void SetCoreBlendMode(this Paint p, BlendMode mode, global::Android.Graphics.Color color) {
+            switch (mode)
+            {
+                case BlendMode.Normal:
+                default:
+                    p.Color = color;
+                    break;
+                case BlendMode.Multiply:
+                    p.Color = color;
+                    break;
+                case BlendMode.Screen:
+                    var filter = new PorterDuffColorFilter(color, PorterDuff.Mode.Screen);
+                    p.Color = color;
+                    p.SetColorFilter(filter);
+                    break;
+            }
+        }
+
+    }
+}

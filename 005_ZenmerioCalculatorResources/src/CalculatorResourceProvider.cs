@@ -1,0 +1,66 @@
+using Zenmerio.Common.Portable.Resources;
+using System.Reflection;
+
+namespace Zenmerio.Calculator.Resources
+{
+	public class CalculatorResourceProvider : ResourceProvider
+	{
+		public CalculatorResourceProvider()
+		{
+		}
+
+		/// <summary>
+		/// Resources are looked up in the assembly that holds this class, so embedded files must be
+		/// compiled into it.
+		/// </summary>
+		protected override Assembly CurrentAssembly
+		{
+			get
+			{
+				return typeof(CalculatorResourceProvider).GetTypeInfo().Assembly;
+			}
+		}
+
+		/// <summary>
+		/// Picks the version whose width is nearest requestedWidth. Returns null when no resource
+		/// matches the prefix.
+		/// </summary>
+		public ImageVersion SelectImageVersion(string prefix, int requestedWidth)
+		{
+
+			Assembly assembly = CurrentAssembly;
+			
+			var width = new ImageVersionWidthErrorFinder(requestedWidth);
+			var answer = ImageVersionSelector.SelectImageVersion(assembly, prefix, width);
+			return answer;
+
+		}
+
+		public ImageVersion SelectImageVersion(string prefix, IImageVersionErrorFinder errorFinder)
+		{
+			Assembly assembly = CurrentAssembly;
+			var answer = ImageVersionSelector.SelectImageVersion(assembly, prefix, errorFinder);
+			return answer;
+		}
+
+
+		/// <summary>
+		/// Creates a fresh provider on each call and reads the whole resource into one string.
+		/// </summary>
+		public static string StringFromFile(string resourcePath)
+		{
+
+
+			CalculatorResourceProvider resources = new CalculatorResourceProvider();
+
+			var stream = resources.GetResourceReader(resourcePath, true);
+			var xmlText = stream.ReadToEnd();
+			return xmlText;
+
+
+		}
+
+	}
+
+
+}

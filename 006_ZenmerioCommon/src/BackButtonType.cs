@@ -1,0 +1,12 @@
+namespace Zenmerio.Common
+{
+    /// <summary>
+    /// Which UI element provides the back button.
+    /// </summary>
+    public enum BackButtonType
+    {
+        OsProvided,
+        Toolbar,
+        TitleBar
+    }
+}

@@ -1,0 +1,13 @@
+namespace Zenmerio.Common
+{
+    /// <summary>
+    /// Values combine as bits: CanCacheOrRestore 3 is CanCache 1 plus CanRestore 2.
+    /// </summary>
+    public enum CacheRestoreState
+    {
+        Empty = 0,
+        CanCache = 1,
+        CanRestore = 2,
+        CanCacheOrRestore = 3
+    }
+}

@@ -1,0 +1,14 @@
+namespace Zenmerio.Common
+{
+    public enum CommonPurchaseState
+    {
+        Unknown,
+        Purchased,
+        NotPurchased,
+        Invalid,
+        /// <summary>
+        /// Product is valid but whether it was bought is not yet known.
+        /// </summary>
+        ValidButPurchaseStatusUnknown
+    }
+}

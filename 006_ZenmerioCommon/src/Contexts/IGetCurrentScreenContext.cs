@@ -1,0 +1,10 @@
+namespace Zenmerio.Common.Contexts
+{
+    public interface IGetCurrentScreenContext
+    {
+        /// <summary>
+        /// Returns the screen context currently active.
+        /// </summary>
+        IScreenContext DoGetCurrentScreenContext();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zenmerio.Common.Contexts
+{
+    public interface IInfoString
+    {
+        /// <summary>
+        /// Short informational string about the context.
+        /// </summary>
+        string InfoString();
+    }
+}

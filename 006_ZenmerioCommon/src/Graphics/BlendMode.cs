@@ -1,0 +1,12 @@
+namespace Zenmerio.Common.Graphics
+{
+	/// <summary>
+	/// None leaves drawing unblended; Multiply and Screen select those blend modes.
+	/// </summary>
+	public enum BlendMode
+	{
+		None,
+		Multiply,
+		Screen
+	}
+}

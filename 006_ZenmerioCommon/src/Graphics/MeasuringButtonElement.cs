@@ -1,0 +1,47 @@
+using System;
+
+using Zenmerio.Common.Maths;
+
+using System.Drawing; 
+
+namespace Zenmerio.Common.Graphics {
+	/// <summary>
+	/// This class is an image with some padding and possible foreground text or image.
+	/// </summary>
+	public class MeasuringButtonElement : ButtonElement {
+
+		public MeasuringButtonElement(AttributedString attributedText, string bitmapPath, Action pressAction = null, string foregroundImagePath = null) 
+            : base(attributedText, bitmapPath, pressAction, foregroundImagePath) {
+			
+		}
+
+        /// <summary>
+        /// Text bounds are taken with float.NaN passed to BoundingRectangle, then text padding is
+        /// added on both axes.
+        /// </summary>
+        SizeL TextSize(SizeF internalAvailable) { 
+			AttributedString at = AttributedText;
+			var fontContext = OperatingSystem.TS;
+			SizeF rSize = TextSizingAdditions.BoundingRectangle(fontContext, at, false, float.NaN).Size;
+
+			SizeF plusPadding = TextPadding.LinearSize();
+            SizeF total = rSize.Plus(plusPadding);
+			return total.ToSizeL();
+		}
+
+		/// <summary>
+		/// Uses the text-plus-padding size only when both sides are positive, and the bitmap size
+		/// otherwise.
+		/// </summary>
+		public override SizeL DoUnadjustedMeasure(SizeF internalAvailable) { 
+			SizeL size1 = TextSize(internalAvailable); 
+            return (size1.Width > 0.0f && size1.Height > 0.0f) ? size1 : BitmapSize(internalAvailable).ToSizeL();
+		}
+
+		public override bool MeasuresSelf() {
+			return true;
+		}		
+		
+	}
+	
+}

@@ -1,0 +1,12 @@
+namespace Zenmerio.Common
+{
+    public interface IFontProvider
+    {
+        CommonFont GetFont();
+        /// <summary>
+        /// A point size override pairs with ClearPointSizeOverride.
+        /// </summary>
+        void SetPointSizeOverride(float size);
+        void ClearPointSizeOverride();
+    }
+}

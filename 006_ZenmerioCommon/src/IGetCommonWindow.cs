@@ -1,0 +1,10 @@
+namespace Zenmerio.Common
+{
+    public interface IGetCommonWindow
+    {
+        /// <summary>
+        /// Gives the platform-neutral window hosting this object.
+        /// </summary>
+        IWindow GetCommonWindow();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zenmerio.Common
+{
+    public interface IGetConjunction
+    {
+        /// <summary>
+        /// Returns the conjunction word used when composing text.
+        /// </summary>
+        string GetConjunction();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zenmerio.Common
+{
+    public interface IGetMinDescent
+    {
+        /// <summary>
+        /// Minimum descent to reserve below the baseline.
+        /// </summary>
+        float GetMinDescent();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zenmerio.Common
+{
+    public interface IGetNoun
+    {
+        /// <summary>
+        /// Noun describing this object, for composing messages.
+        /// </summary>
+        string GetNoun();
+    }
+}

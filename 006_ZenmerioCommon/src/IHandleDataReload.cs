@@ -1,0 +1,10 @@
+namespace Zenmerio.Common
+{
+    public interface IHandleDataReload
+    {
+        /// <summary>
+        /// Called after the underlying data has been reloaded.
+        /// </summary>
+        void HandleDataReload();
+    }
+}

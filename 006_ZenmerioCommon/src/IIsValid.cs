@@ -1,0 +1,10 @@
+namespace Zenmerio.Common
+{
+    public interface IIsValid
+    {
+        /// <summary>
+        /// Reports whether the object is currently valid.
+        /// </summary>
+        bool IsValid();
+    }
+}

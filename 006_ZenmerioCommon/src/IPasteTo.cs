@@ -1,0 +1,12 @@
+using Zenmerio.Common.Actions;
+
+namespace Zenmerio.Common
+{
+    public interface IPasteTo
+    {
+        /// <summary>
+        /// Receives a paste described by a PasteAction.
+        /// </summary>
+        void PasteTo(PasteAction pasteMe);
+    }
+}

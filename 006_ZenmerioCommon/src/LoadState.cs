@@ -1,0 +1,7 @@
+namespace Zenmerio.Common
+{
+    /// <summary>
+    /// Progress of a load, from NotStarted through Loading to Loaded.
+    /// </summary>
+    public enum LoadState { NotStarted, Loading, Loaded }
+}

@@ -1,0 +1,12 @@
+namespace Zenmerio.Common.Maths
+{
+    /// <summary>
+    /// Selects how number text is parsed; EmptyToZero reads empty input as zero.
+    /// </summary>
+    public enum NumberParseHandling
+    {
+        Default,
+        Coefficient,
+        EmptyToZero,
+    }
+}

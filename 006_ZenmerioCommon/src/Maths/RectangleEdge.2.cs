@@ -1,0 +1,13 @@
+namespace Zenmerio.Common.Maths
+{
+    /// <summary>
+    /// Names one side of a rectangle.
+    /// </summary>
+    public enum RectangleEdge
+    {
+        Left,
+        Top,
+        Right,
+        Bottom
+    }
+}

@@ -1,0 +1,14 @@
+namespace Zenmerio.Common.Maths
+{
+    public static class SizeLAdditions
+    {
+        /// <summary>
+        /// Either dimension being empty is enough to make the whole size empty.
+        /// </summary>
+        public static bool IsEmpty(this SizeL size)
+        {
+            bool result = size.Width.IsEmpty || size.Height.IsEmpty;
+            return result;
+        }
+    }
+}

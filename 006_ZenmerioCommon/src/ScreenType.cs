@@ -1,0 +1,12 @@
+namespace Zenmerio.Common
+{
+    /// <summary>
+    /// Device size class for picking layout.
+    /// </summary>
+    public enum ScreenType
+    {
+        Phone,
+        SmallTablet,
+        BigTablet
+    }
+}

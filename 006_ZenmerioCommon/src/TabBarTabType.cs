@@ -1,0 +1,11 @@
+namespace Zenmerio.Common
+{
+    /// <summary>
+    /// How a tab bar tab shows its label and icon.
+    /// </summary>
+    public enum TabBarTabType
+    {
+        TextLeftOfIcon,
+        IconOnly
+    }
+}

@@ -1,0 +1,48 @@
+using Zenmerio.Common;
+using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Files;
+
+namespace Zenmerio.Common.UserData
+{
+	public static class StoreLoadStateAdditions
+	{
+		/// <summary>
+		/// Tables may be read on the main thread only once the first load has finished; unknown
+		/// states give false.
+		/// </summary>
+		public static bool CanGetTablesOnMainThread(this StoreLoadState state)
+		{
+			switch (state) 
+			{
+			case StoreLoadState.Unloaded:
+				return false;
+			case StoreLoadState.InitialLoadInProgress:
+				return false;
+			case StoreLoadState.SecondLoadInProgress:
+				return true;
+			case StoreLoadState.FileStoreLoadComplete:
+				return true;
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Saving before the first load completes is refused, so a partly loaded store is not
+		/// written out.
+		/// </summary>
+		public static bool ShouldSaveOnRequest(this StoreLoadState state){
+			switch (state) 
+			{
+			case StoreLoadState.Unloaded:
+				return false;
+			case StoreLoadState.InitialLoadInProgress:
+				return false;
+			case StoreLoadState.SecondLoadInProgress:
+				return true;
+			case StoreLoadState.FileStoreLoadComplete:
+				return true;
+			}
+			return false;
+		}
+	}
+}

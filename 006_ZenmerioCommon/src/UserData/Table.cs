@@ -1,0 +1,295 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using Zenmerio.Common;
+using Zenmerio.Common.Files;
+using Zenmerio.Common.Debugging;
+using System.Data;
+
+
+namespace Zenmerio.Common.UserData
+{
+	public abstract class Table<TSQLitePayload, TEntry, TId> : ITable where TEntry : TableEntry<TSQLitePayload, TId>, new()
+	{
+		public abstract ITable CloneTable();
+
+		public void Clear()
+		{
+			Entries.Clear();
+		}
+
+		public void Visit(ITableAcceptor acceptor, object data)
+		{
+			acceptor.Accept<TSQLitePayload, TEntry, TId>(this, data);
+		}
+
+		public TId GetUnknownId()
+		{
+			return this.TableInfo.GetDefaultId();
+		}
+
+		public ITableInfo GetTableInfo()
+		{
+			return this.TableInfo;
+		}
+
+		public bool CouldHaveUnloadedRows { get; set; }
+
+		public bool HasDirtyRows { get; set; }
+
+		/// <summary>
+		/// Under the entries lock: a missing key with a null value is ignored; a changed value
+		/// marks the row Dirty unless it was never stored.
+		/// </summary>
+		public void SetValue(string key, GenericAttribute value)
+		{
+			var entries = Entries;
+			lock (entries)
+			{
+				TEntry entry;
+				entries.TryGetValue(key, out entry);
+				if (entry == null && value != null)
+				{
+					entry = CreateNewEntry(key);
+					entry.Payload = value;
+				}
+				else if (entry != null)
+				{
+					var oldValue = entry.Payload;
+					// Equal values leave the row and HasDirtyRows untouched.
+					if (!GenericAttributeAdditions.AttributesAreEqual(value, oldValue, true))
+					{
+						entry.Payload = value;
+						if (entry.SyncState != SyncState.NotInTable)
+						{
+							entry.SyncState = SyncState.Dirty;
+						}
+						HasDirtyRows = true;
+					}
+				}
+			}
+		}
+
+		public Dictionary<string, TEntry> Entries { get; set; }
+
+		public bool ContainsKey(string key)
+		{
+			return Entries.ContainsKey(key);
+		}
+
+		public int RowCount()
+		{
+			return Entries?.Count ?? 0;
+		}
+
+		public Table(TableInfo<TId> info)
+		{
+			this.TableInfo = info;
+			Entries = new Dictionary<string, TEntry>();
+			HasDirtyRows = false;
+			// New tables assume stored rows may not yet be loaded.
+			CouldHaveUnloadedRows = true;
+		}
+
+		public TableInfo<TId> TableInfo { get; set; }
+
+		public virtual string GetName()
+		{
+			return this.TableInfo.GetName();
+		}
+
+		public virtual TSQLitePayload TryGetSQLitePayloadForKey(string key)
+		{
+			var entries = Entries;
+			var result = default(TSQLitePayload);
+			if (entries.ContainsKey(key))
+			{
+				result = entries[key].SQLitePayload;
+			}
+			return result;
+		}
+
+		public virtual TSQLitePayload TryGetOLDSQLitePayloadForKey(string key)
+		{
+			var entries = Entries;
+			var result = default(TSQLitePayload);
+			if (entries.ContainsKey(key))
+			{
+				result = entries[key].OldSQLitePayload;
+			}
+			return result;
+		}
+
+		public virtual GenericAttribute ValueForKey(string key)
+		{
+			var entries = Entries;
+			GenericAttribute result = null;
+			if (entries.ContainsKey(key))
+			{
+				result = entries[key].Payload;
+			}
+			return result;
+		}
+
+		public virtual GenericAttribute ValueForKey(string key, Func<GenericAttribute> onFailure)
+		{
+			var entries = Entries;
+			GenericAttribute result = null;
+			if (entries.ContainsKey(key))
+			{
+				result = entries[key].Payload;
+			}
+			if (result == null)
+			{
+				result = onFailure();
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Rows with a null key or null value are left out of the result.
+		/// </summary>
+		public Dictionary<string, object> ToDictionary(bool recursively)
+		{
+			var result = new Dictionary<string, object>();
+			foreach (var entry in Entries.Values)
+			{
+				var key = entry.Key;
+				var payload = entry.Payload;
+				object value;
+				if (recursively)
+				{
+					value = (payload != null) ? payload.ToNonAttributeObjectRecursively(false) : null;
+				}
+				else
+				{
+					value = (payload != null) ? payload.PayloadObject : null;
+				}
+				if (key != null && value != null)
+				{
+					result[key] = value;
+				}
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// A hard load clears existing rows first; otherwise loaded keys overwrite and other rows
+		/// stay.
+		/// </summary>
+		public void Load(Dictionary<string, object> loadMe, bool hard)
+		{
+			if (hard)
+			{
+				Entries.Clear();
+			}
+			foreach (var pair in loadMe)
+			{
+				var key = pair.Key;
+				var value = pair.Value;
+				GetOrCreateEntry(key).LoadFilePayload(value);
+			}
+		}
+
+		/// <summary>
+		/// New rows are NotInTable with the unknown id, and the table is flagged dirty.
+		/// </summary>
+		public TEntry CreateNewEntry(string key)
+		{
+			var entry = new TEntry();
+			entry.Key = key;
+			entry.ID = GetUnknownId();
+			entry.SyncState = SyncState.NotInTable;
+			Entries[key] = entry;
+			HasDirtyRows = true;
+			return entry;
+		}
+
+		public TEntry GetOrCreateEntry(string key)
+		{
+			TEntry entry;
+			if (Entries.ContainsKey(key))
+			{
+				entry = Entries[key];
+			}
+			else
+			{
+				entry = CreateNewEntry(key);
+			}
+			return entry;
+		}
+	}
+
+	public static class TableAdditions
+	{
+		public static IEnumerable<TEntry> GetEntriesEnumerable<TSQLitePayload, TEntry, TId>(this Table<TSQLitePayload, TEntry, TId> This) where 
+		TEntry : TableEntry<TSQLitePayload, TId>, new()
+		{
+
+            // The lock covers only building the lazy query, not its later enumeration.
+            var aTableDict = This.Entries;
+            lock (aTableDict)
+            {
+                var array = aTableDict.Select(pair => pair.Value);
+                return array;
+            }
+		}
+
+		/// <summary>
+		/// Fills only keys the table lacks, and the backup is fetched at most once, only when such
+		/// a key exists.
+		/// </summary>
+		public static void MergeValues<TSQLitePayload, TEntry, TId>(this Table<TSQLitePayload, TEntry, TId> table, Func<Table<TSQLitePayload, TEntry, TId>> getBackupTable , params string[] keys) where 
+		TEntry : TableEntry<TSQLitePayload, TId>, new()
+		{
+            Table<TSQLitePayload, TEntry, TId> backupTable = null;
+            
+            foreach (var key in keys)
+			{
+				if (table.ContainsKey(key) == false)
+				{
+                    backupTable = backupTable ?? getBackupTable();
+                    if (backupTable.ContainsKey(key))
+					{
+                        // remeber to .remove from the backup table
+                        // so that when loading from different tables
+                        // one item is not loaded in two different tables
+                        // and then overwritten when refreshed
+                        var backupEntry = backupTable.Entries[key];
+                        table.Entries[key] = backupEntry;
+                        // The entry is moved, not copied, so both tables never hold the same row.
+                        backupTable.Entries.Remove (key);
+					}
+				}
+			}
+		}
+
+	}
+
+
+	
+
+	public static class TableColumnTypeAdditions
+	{
+		public static string ColumnCreationString (this TableColumnType This)
+		{
+			switch (This) 
+			{
+			case TableColumnType.IntegerPrimaryKeyType:
+				return "INTEGER NOT NULL PRIMARY KEY";
+			case TableColumnType.BooleanType:
+				return "NUMERIC";
+			case TableColumnType.FloatType:
+			case TableColumnType.DoubleType:
+				return "REAL";
+			case TableColumnType.StringType:
+				return "NVARCHAR(50)";
+			case TableColumnType.IntegerType:
+				return "INT";
+			}
+			// Unknown column types fall back to text.
+			return "NVARCHAR(50)";
+		}
+	}
+}

@@ -1,0 +1,6 @@
+using Zenmerio.Common;
+using Zenmerio.Common.UserData;
+
+namespace Zenmerio.DataLayer.UserData
+{
+}

@@ -1,0 +1,54 @@
+using System;
+
+using Zenmerio.Common;
+using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Geometry;
+using Zenmerio.Common.Graphics.Native;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.ListView;
+using Common = Zenmerio.Common;
+
+using Android.Content;
+using Android.Views;
+using Android.Graphics;
+using Android.Renderscripts;
+using Android.Animation;
+using Android.Runtime;
+using Android.Content.PM;
+
+namespace Zenmerio.Droid
+	{
+	public static class AndroidIInvalidateAdditions
+		{
+		/// <summary>
+		/// Needs the view's context to be an Activity; any other context is recorded and the action
+		/// is dropped.
+		/// </summary>
+		public static void RunOnUIThread<TView>(this TView view, Action action)
+			where TView : global::Android.Views.View
+            {
+			try
+				{
+				Android.App.Activity activity = null;
+				try
+					{
+					activity = ((Android.App.Activity)view.Context);
+					}
+				catch (Exception) { }
+				var ok = activity != null;
+				if (ok)
+					{
+					activity.RunOnUiThread(()=>{action();});
+					}
+				else
+					{
+					CommonDebug.RecordOperation("Not updating invalid", view);
+					}
+				}
+			catch (Exception ouch)
+				{
+				ouch.HandleViaOS();
+				}
+            }
+		}
+	}

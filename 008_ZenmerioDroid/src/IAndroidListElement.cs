@@ -1,0 +1,13 @@
+using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Common.Graphics.Native;
+
+namespace Zenmerio.Droid
+{
+    /// <summary>
+    /// Adds model-driven selection to the shared native list contract.
+    /// </summary>
+    public interface IAndroidListElement : INativeListElement
+    {
+        void SetFrontEndSelectionFromScrollModel(Common.Graphics.ListView.ListViewScrollModel scrollModel);
+    }
+}

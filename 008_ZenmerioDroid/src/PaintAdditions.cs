@@ -1,0 +1,61 @@
+using System.Drawing;
+
+using Common = Zenmerio.Common;
+using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Graphics;
+
+using AT = Android.Text;
+using AM = Android.Graphics;
+using GD = Android.Graphics.Drawables;
+
+namespace Zenmerio.Droid
+	{
+	public static class PaintAdditions
+		{
+		public static void PrepareToDraw(this AM.Paint paint, Common.IAttributedString attributedString)
+			{
+			var color = attributedString.GetTextColor();
+			paint.SetARGB(color.A, color.R, color.G, color.B);
+			paint.SetFont(attributedString.GetFont(true));
+			}
+
+		/// <summary>
+		/// Bold sets the typeface, but non-bold leaves any earlier typeface on the paint, so a
+		/// reused paint can stay bold.
+		/// </summary>
+		public static void SetFont(this AM.Paint paint, Common.CommonFont font)
+			{
+			paint.TextSize = font.GetPointSize();
+			if (font.GetBold())
+				paint.SetTypeface(AM.Typeface.DefaultBold);
+			}
+
+		public static void SetCoreBlendMode(this AM.Paint p, Common.Graphics.BlendMode mode, AM.Color color)
+			{
+			switch (mode)
+				{
+				// Logical currently draws the same as Normal. Only Highlight adds a Screen colour
+				// filter, and that filter stays on the paint for later draws.
+				case Common.Graphics.BlendMode.Normal:
+				default:
+					{
+					p.Color = color;
+					break;
+					}
+				case Common.Graphics.BlendMode.Logical:
+					{
+					p.Color = color;
+					break;
+					}
+				case Common.Graphics.BlendMode.Highlight:
+					{
+					var filter = new AM.PorterDuffColorFilter(color, AM.PorterDuff.Mode.Screen);
+					p.Color = color;
+					p.SetColorFilter(filter);
+					break;
+					}
+				}
+			}
+		}
+
+	}
