@@ -1,5 +1,3 @@
-using Zenmerio.Common.Handles;
-using Zenmerio.Common.Colors;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common;
 using System.Drawing;

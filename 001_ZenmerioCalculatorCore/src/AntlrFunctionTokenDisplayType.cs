@@ -1,4 +1,3 @@
-using Zenmerio.Calculator.Core.Expressions.FunctionTokens;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 
 namespace Zenmerio.Calculator.Core

@@ -1,5 +1,3 @@
-using Zenmerio.Calculator.Core.Calculator;
-using Zenmerio.Calculator.Core.Calculator.Initializations;
 using Zenmerio.Common;
 
 namespace Zenmerio.Calculator.Core

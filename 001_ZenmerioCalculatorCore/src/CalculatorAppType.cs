@@ -2,7 +2,6 @@ namespace Zenmerio.Calculator.Core
 {
 	using System.Collections.Generic;
 
-	using Zenmerio.Calculator.ActionsPerKeypress;
 	using Zenmerio.Calculator.Core;
 	using Zenmerio.Calculator.Core.Contexts;
 	using Zenmerio.Calculator.Core.Keyboard;

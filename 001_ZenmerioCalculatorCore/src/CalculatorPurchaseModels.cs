@@ -3,8 +3,6 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.ReferenceResources;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Geometry;
-using Zenmerio.Common.Resources.Bundles;
 using Zenmerio.Model.ReferenceEditor;
 
 namespace Zenmerio.Calculator.Core

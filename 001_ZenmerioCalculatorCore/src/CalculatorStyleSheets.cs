@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Msg;
 using System.Collections.Concurrent;
 using System.Drawing;
 using Zenmerio.Common.Graphics.ListView;

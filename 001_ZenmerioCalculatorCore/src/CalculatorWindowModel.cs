@@ -11,7 +11,6 @@ namespace Zenmerio.Calculator.Core
 	using Zenmerio.Calculator.Core.Expressions.Parser;
 	using Zenmerio.Common.UserData;
 	using Zenmerio.DataLayer.UserData;
-	using Zenmerio.Calculator.Core.Parsing;
 	using Zenmerio.Common.Maths.DisplayStrings;
 	using Zenmerio.Calculator.Core.Expressions.User;
 	using Zenmerio.Calculator.Core.Maths;

@@ -1,6 +1,5 @@
 using Zenmerio.Common;
 using Zenmerio.Common.Resources;
-using Zenmerio.Common.Screen;
 using System.Collections.Generic;
 using System.Numerics;
 

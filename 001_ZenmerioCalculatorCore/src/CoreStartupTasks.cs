@@ -1,12 +1,8 @@
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.Calculator;
 using Zenmerio.Common;
-using Zenmerio.Common.Contexts.Graphing;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics.ListView;
-using Zenmerio.Common.Graphics.Physical;
-using Zenmerio.Common.Threads;
-using Zenmerio.Resources;
 using Zenmerio.Common.Resources;
 using System;
 using System.Threading.Tasks;

@@ -1,14 +1,12 @@
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Graphics.ListView;
-using Zenmerio.Common.Text;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.History;
 using Zenmerio.Common;
 
 namespace Zenmerio.Calculator.Core

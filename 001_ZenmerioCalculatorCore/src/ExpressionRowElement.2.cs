@@ -7,7 +7,6 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common;
-using Zenmerio.Common.Handles;
 using Zenmerio.Common.Maths;
 
 namespace Zenmerio.Calculator.Core

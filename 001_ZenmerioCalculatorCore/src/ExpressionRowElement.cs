@@ -1,13 +1,10 @@
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.History;
-using Zenmerio.Calculator.Resources.Style;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Graphics.MeasureFamily;
 using Zenmerio.Common.Graphics.Native;
-using Zenmerio.Common.Text;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

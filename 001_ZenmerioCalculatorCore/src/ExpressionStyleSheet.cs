@@ -1,7 +1,6 @@
 using System.Drawing;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics.Expressions;
-using Zenmerio.Calculator.Core.Graphics.Framework.StyleTypes;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 

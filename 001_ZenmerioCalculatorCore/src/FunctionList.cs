@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Expressions;
-using Zenmerio.Calculator.Core.Importer;
 using Zenmerio.Calculator.Core.Notifications;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics.ListView;
-using Zenmerio.Common.InfixPrefix;
 using Zenmerio.Common.Notifications;
 
 

@@ -1,7 +1,5 @@
-using Zenmerio.Calculator.Core.Controller.KeyBehavior;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.Operations;
 using Zenmerio.Calculator.Core.SettingsUI;
 using Zenmerio.Common;
 using Zenmerio.Common.Commands;

@@ -1,15 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using Zenmerio.Calculator.Core.Backend;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Commands.Calculator;
-using Zenmerio.Calculator.Core.Commands.Resources;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.ListView;
-using Zenmerio.Calculator.Core.ListView.ListItem;
-using Zenmerio.Calculator.Core.Maths.Settings;
 using Zenmerio.Calculator.Core.SettingsUI;
-using Zenmerio.Calculator.Core.UtilityFunctions;
 using Zenmerio.Common;
 using Zenmerio.Common.Notifications;
 

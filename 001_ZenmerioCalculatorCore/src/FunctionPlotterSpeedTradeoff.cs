@@ -1,6 +1,5 @@
 using System;
 using Zenmerio.Common;
-using Zenmerio.Common.Extensions;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Numerics;
-using Zenmerio.Calculator.Core.Expressions.Algorithms;
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Expressions.Parser;
-using Zenmerio.Common.FloatStuff;
 using Zenmerio.Calculator.Core.Functions;
 using Zenmerio.Calculator.Core.Functions.Visiting;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;

@@ -1,7 +1,6 @@
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Notifications;
-using Zenmerio.Common.Screen;
 using Zenmerio.Common.UserData;
 using Zenmerio.DataLayer.UserData;
 using System;

@@ -1,9 +1,7 @@
 using System;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Utilities;
 using Zenmerio.Calculator.Core.Maths.GraphDrawing;
-using Zenmerio.Common.Primitives.Matrices;
 
 namespace Zenmerio.Calculator.Core
 {

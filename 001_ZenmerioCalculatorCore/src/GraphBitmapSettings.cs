@@ -1,10 +1,8 @@
 using Zenmerio.Calculator.Core.Maths;
 using Zenmerio.Common;
 using Zenmerio.Common.UserData;
-using Zenmerio.Calculator.Core.Precision;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Calculator.Core.Expressions;
-using Zenmerio.Common.Generics;
 
 namespace Zenmerio.Calculator.Core { 
 	/// <summary>

@@ -7,9 +7,7 @@ using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
-using Zenmerio.Common.IntegerWrappers.Index;
 using Zenmerio.Common.Navigation;
-using Zenmerio.Common.Numbers;
 using Zenmerio.Common.Notifications;
 
 #endregion

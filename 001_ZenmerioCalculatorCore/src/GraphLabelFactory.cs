@@ -1,9 +1,6 @@
 using Zenmerio.Calculator.Core.Expressions;
-using Zenmerio.Calculator.Core.Expressions.Evaluation;
-using Zenmerio.Calculator.Core.Expressions.Model.Parsing;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.User;
-using Zenmerio.Calculator.Core.Resources;
 using Zenmerio.Common;
 
 namespace Zenmerio.Calculator.Core

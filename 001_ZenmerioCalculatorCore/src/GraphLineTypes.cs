@@ -4,10 +4,8 @@ using System.Drawing;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Calculator.Core.Maths.GraphDrawing;
 using Zenmerio.Calculator.Core.Expressions.Parser;
-using Zenmerio.Calculator.Core.Expressions.Model.Parsing;
 using Zenmerio.Calculator.Core.Expressions.User;
 using Zenmerio.Common;
-using Zenmerio.Calculator.Core.Expressions.Evaluation;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Functions;
 

@@ -4,8 +4,6 @@ using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Maths;
 using Zenmerio.Common;
-using Zenmerio.Common.Base;
-using Zenmerio.Common.Generics;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Common.UserData;

@@ -7,7 +7,6 @@ using Zenmerio.Calculator.Core.Expressions.User;
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Calculator.Core.Expressions.Model.Parsing;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Expressions;
 

@@ -1,4 +1,3 @@
-using Zenmerio.Calculator.Core.Expressions.ExpressionLists;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 
 namespace Zenmerio.Calculator.Core

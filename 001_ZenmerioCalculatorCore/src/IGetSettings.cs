@@ -1,4 +1,3 @@
-using Zenmerio.Calculator.Core.Models;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -6,14 +6,12 @@ namespace Zenmerio.Calculator.Core
 	using Zenmerio.Calculator.Core.Contexts;
 	using Zenmerio.Calculator.Core.Expressions;
 	using Zenmerio.Common;
-	using Zenmerio.Common.Attributes;
 	using Zenmerio.Common.Debugging;
 	using Zenmerio.Common.Notifications;
 	using Zenmerio.Calculator.Core.Expressions.Parser;
 	using Zenmerio.Common.UserData;
 	using Zenmerio.DataLayer;
 	using Zenmerio.DataLayer.UserData;
-	using Zenmerio.Calculator.Core.Parsing;
 	using Zenmerio.Common.Maths.DisplayStrings;
 	using Zenmerio.Calculator.Core.Expressions.User;
 	using Zenmerio.Calculator.Core.Expressions.TreeTokens;

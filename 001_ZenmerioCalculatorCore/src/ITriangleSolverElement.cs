@@ -5,7 +5,6 @@ using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Expressions.TreeVisitors;
-using Zenmerio.Calculator.Core.Maths.Accelerometer;
 using Zenmerio.Calculator.Core.Maths.TriangleSolver;
 using Zenmerio.Common;
 using Zenmerio.Common.Actions;
@@ -17,7 +16,6 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Resources.Buttons;
 using Zenmerio.Common.SystemKeyboard;
 using Setting = Zenmerio.Common.Graphics.Setting;
 

@@ -1,5 +1,3 @@
-using Zenmerio.Calculator.Core.Backend;
-using Zenmerio.Calculator.Core.Commands.Backend;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -2,30 +2,19 @@ namespace Zenmerio.Calculator.Core
 {
     using Zenmerio.Common;
     using Zenmerio.Common.Debugging;
-    using Zenmerio.Common.DictionaryExtensions;
     using Zenmerio.Common.Graphics;
     using Zenmerio.Common.Gestures;
     using System.Collections.Generic;
     using System.Drawing;
     using Zenmerio.Common.Graphics.Native;
-    using Zenmerio.Common.Gestures.Actions;
     using Zenmerio.Common.SystemKeyboard;
-    using Zenmerio.Calculator.Core.Swipes;
     using Zenmerio.Calculator.Core.Contexts;
     using Zenmerio.Common.Contexts;
-    using Zenmerio.Platform.Resources;
     using Zenmerio.Calculator.Resources;
-    using Zenmerio.Calculator.Core.Displayability;
-    using Zenmerio.Common.Graphics.ControllerProperties;
     using Zenmerio.Common.Graphics.ListView;
     using Zenmerio.Calculator.Core.Graphics;
     using System.Linq;
-    using Zenmerio.Common.Models;
-    using Zenmerio.Common.Logging;
-    using Zenmerio.Common.Models.UpdateTime;
-    using Zenmerio.Calculator.Core.Interfaces;
     using Zenmerio.Calculator.Core.Keyboard;
-    using Zenmerio.Common.Graphics.ScrollableElements;
 
     public partial class KeyboardElement : Element, IKeyboardElement, IHideSystemKeyboard, IScrollerVisibilityChanged, IGetKeyboardElement, IGetKeyboard, IExpandFontToSize
     {

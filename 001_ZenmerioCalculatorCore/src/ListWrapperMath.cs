@@ -9,9 +9,7 @@ using static Zenmerio.Common.Maths.NumberFormatAdditions;
 using static Zenmerio.Common.Maths.DisplayStrings.DecimalDisplayOptionsFactory;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using static Zenmerio.Common.ComplexAdditions;
-using Zenmerio.Calculator.Core.Expressions.TreeTokens.BinaryTokens;
 using static Zenmerio.Common.ListAdditions;
-using Zenmerio.Common.Maths.Calculus;
 
 namespace Zenmerio.Calculator.Core
 {

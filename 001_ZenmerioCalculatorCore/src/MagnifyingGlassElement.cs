@@ -2,10 +2,7 @@ using System;
 using System.Drawing;
 using Splat;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.ExtensionMethods;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Graphics.Paths;
-using Zenmerio.Common.Graphics.Styles;
 using Zenmerio.Common.Maths;
 namespace Zenmerio.Calculator.Core
 {

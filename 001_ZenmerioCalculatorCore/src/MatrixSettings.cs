@@ -6,7 +6,6 @@ using DictionaryOperation = Zenmerio.Common.DictionaryOperation;
 using BoolAttribute = Zenmerio.Common.Attributes.BooleanAttribute;
 using Zenmerio.Calculator.Core.Expressions;
 using Newtonsoft.Json;
-using Zenmerio.Calculator.Core.Expressions.BuiltInFunctions;
 
 namespace Zenmerio.Calculator.Core {
 	/// <summary>

@@ -9,11 +9,9 @@ using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.ListView;
-using Zenmerio.Calculator.Core.Purchasing;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.SystemKeyboard;
-using Zenmerio.Drawing;
 using ScrollDirection = Zenmerio.Calculator.Core.Graphics.Framework.ScrollDirection;
 
 namespace Zenmerio.Calculator.Core

@@ -1,9 +1,6 @@
-using Zenmerio.Calculator.Core.Complex;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Expressions.Equations;
-using Zenmerio.Calculator.Core.Expressions.Equations.Names;
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.Settings;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using System.Drawing;

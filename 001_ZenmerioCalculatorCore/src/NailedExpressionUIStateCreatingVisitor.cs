@@ -9,7 +9,6 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics.Expressions;
-using Zenmerio.Common.StringGetters;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -1,6 +1,5 @@
 using Zenmerio.Calculator.Core.Expressions.TreeVisitors;
 using Zenmerio.Common;
-using Zenmerio.Common.Attributes;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Zenmerio.Calculator.Core.SettingsUI;
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
-using Zenmerio.Common.DoublesHaveIntPrecision;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.ListPick;

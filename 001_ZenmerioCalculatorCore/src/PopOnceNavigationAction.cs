@@ -1,10 +1,8 @@
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Graphics.Framework;
-using Zenmerio.Common.Advanced;
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Notifications;
-using Zenmerio.Calculator.Core.Shortcuts;
 
 namespace Zenmerio.Calculator.Core
 {

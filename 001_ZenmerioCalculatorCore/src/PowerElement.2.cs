@@ -4,9 +4,7 @@ using System.Linq;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common;
-using Zenmerio.Common.Adornments;
 using Zenmerio.Common.Maths;
-using Zenmerio.Drawing;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -1,7 +1,5 @@
 using Zenmerio.Common;
-using Zenmerio.Common.Geometry;
 using Zenmerio.Model.ReferenceEditor;
-using Zenmerio.Common.Resources.Bundles;
 using Zenmerio.Calculator.Core.Contexts;
 
 namespace Zenmerio.Calculator.Core

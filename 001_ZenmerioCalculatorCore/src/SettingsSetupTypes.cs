@@ -1,4 +1,3 @@
-using Zenmerio.Common.Collections.DictionaryOperating;
 
 using Zenmerio.Common.UserData;
 using Zenmerio.Common;

@@ -1,8 +1,6 @@
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.Operations.UsingInputting;
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
-using Zenmerio.Common.Logging;
 using Zenmerio.Common.Navigation;
 using Zenmerio.Common.Tabs;
 using Zenmerio.DataLayer;

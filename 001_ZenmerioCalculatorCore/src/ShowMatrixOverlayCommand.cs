@@ -6,7 +6,6 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Calculator.Core.Expressions;
-using Zenmerio.Common.Exceptions;
 
 namespace Zenmerio.Calculator.Core {
 	internal class ShowMatrixOverlayCommand : CommandBase<IWindowActionScreenContext> {

@@ -1,16 +1,11 @@
 using System.Collections.Generic;
 using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Commands;
-using Zenmerio.Calculator.Core.Backend;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
-using Zenmerio.Calculator.Core.Commands.History;
-using Zenmerio.Calculator.Core.Commands.Lists;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.ListView;
-using Zenmerio.Calculator.Core.ListView.ListItem;
-using Zenmerio.Calculator.Core.Maths.Graphing;
 using Zenmerio.Common;
 
 namespace Zenmerio.Calculator.Core

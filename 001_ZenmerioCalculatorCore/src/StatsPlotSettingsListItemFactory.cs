@@ -9,7 +9,6 @@ using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Calculator.Core.Maths.Stats;
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
-using Zenmerio.Common.DoublesHaveIntPrecision;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.ListPick;

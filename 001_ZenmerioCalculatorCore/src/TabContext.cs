@@ -3,16 +3,9 @@ using System.Collections.Generic;
 using Zenmerio.Common.Debugging;
 
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
-using Zenmerio.Calculator.Core.Expressions.Evaluation;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Calculator.Core.Expressions.Trees;
 using Zenmerio.Calculator.Core.Functions;
 using Zenmerio.Calculator.Core.Functions.Visiting;
-using Zenmerio.Calculator.Core.Functions.Categories;
-using Zenmerio.Calculator.Core.Functions.Categories.Algebra;
-using Zenmerio.Calculator.Core.Functions.Categories.Analysis;
-using Zenmerio.Calculator.Core.Functions.Categories.Geometry;
-using Zenmerio.Calculator.Core.Functions.Categories.Graphs;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 

@@ -13,12 +13,10 @@ using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Maths;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Contexts;
-using Zenmerio.Common.Expressions.Tokens;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common.Graphics.Expressions;
-using Zenmerio.Common.Stats.Tables;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -1,16 +1,11 @@
 using System.Collections.Concurrent;
 using System.Drawing;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.History;
-using Zenmerio.Calculator.Core.NumericOutput;
 using Zenmerio.Common;
-using Zenmerio.Common.ExpressionParsing;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Graphics.ListView;
-using Zenmerio.Common.Numerics;
 using Zenmerio.Calculator.Resources;
-using Zenmerio.Common.Numerics.Model.Trigonometry;
 using Zenmerio.Common.SystemKeyboard;
 using AngleMeasureType = Zenmerio.Common.Numerics.Model.Trigonometry.AngleMeasureType;
 using static System.Linq.Expressions.Expression;

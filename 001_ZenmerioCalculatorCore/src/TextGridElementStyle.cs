@@ -4,7 +4,6 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Functions;
 using Zenmerio.Calculator.Core.Functions.Visiting;
-using Zenmerio.Calculator.Core.LibraryFunctions;
 using Zenmerio.Calculator.Core.Maths;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
@@ -17,7 +16,6 @@ using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Maths.DisplayStrings;
-using Zenmerio.Common.Resources.Buttons;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -1,6 +1,5 @@
 using System.Drawing;
 using Zenmerio.Common;
-using Zenmerio.Common.Bits;
 
 namespace Zenmerio.Calculator.Core
 {

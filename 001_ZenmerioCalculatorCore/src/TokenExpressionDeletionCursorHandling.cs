@@ -1,6 +1,5 @@
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Common.Exceptions;
 
 namespace Zenmerio.Calculator.Core {
 	/// <summary>

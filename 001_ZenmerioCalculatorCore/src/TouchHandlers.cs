@@ -7,10 +7,8 @@ using Zenmerio.Calculator.Core.Maths;
 using Zenmerio.Calculator.Core.Maths.GraphDrawing;
 using Zenmerio.Calculator.Core.Maths.GraphDrawing.Extras;
 using Zenmerio.Calculator.Core.Maths.Stats;
-using Zenmerio.Calculator.Core.Lists;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Common.Mathematics;
 using System.Linq;
 
 namespace Zenmerio.Calculator.Core

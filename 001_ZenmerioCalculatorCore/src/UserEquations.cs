@@ -6,7 +6,6 @@ using Zenmerio.Common.Maths;
 using System.Collections.Generic;
 using System.Linq;
 using Zenmerio.Calculator.Core.Expressions.Parser;
-using Zenmerio.Common.Expressions.Tokens;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -1,5 +1,4 @@
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Calculator.Core.Functions.Infos;
 using Zenmerio.Common.Collections;
 using Zenmerio.Common.Debugging;
 

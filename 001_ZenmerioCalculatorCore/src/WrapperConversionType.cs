@@ -6,7 +6,6 @@ using Zenmerio.Common.Maths.Numbers;
 using Zenmerio.Common.Maths.DisplayStrings;
 using System.Numerics;
 using Zenmerio.Calculator.Core.Maths;
-using Zenmerio.Calculator.Core.Expressions.Parser.Constitutor;
 
 namespace Zenmerio.Calculator.Core
 {

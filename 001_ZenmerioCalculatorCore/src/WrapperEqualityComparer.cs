@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Numerics;
 using Zenmerio.Calculator.Core.Functions.Visiting;
-using Zenmerio.Calculator.Core.Functions.Visiting.FunctionWrappers;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Maths;

@@ -1,18 +1,13 @@
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Expressions.Parser;
-using Zenmerio.Calculator.Core.Expressions.Parser.Constitutor;
 using Zenmerio.Common;
-using Zenmerio.Common.CommandLine;
-using Zenmerio.Common.CommandLine.CommandMakers;
 using Zenmerio.Common.Gestures;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Calculator.Core.Functions;
-using Zenmerio.Calculator.Core.Maths.ErrorCalculation;
 using System.Numerics;
 using Zenmerio.Common.Maths.Numbers;
-using Zenmerio.Common.Resources.Buttons;
 using Zenmerio.Common.Maths.DisplayStrings;
 using Fraction = Zenmerio.Common.Maths.Numbers.Fraction<System.Numerics.BigInteger>;
 

@@ -5,12 +5,9 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Graphics.Native;
-using Zenmerio.Calculator.Core.Graphics.Text;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Notifications;
-using Zenmerio.Common.Reflection;
-using Zenmerio.Common.Screen;
 using Splat;
 using System.Drawing;
 

@@ -11,7 +11,6 @@ using Zenmerio.Common.Maths;
 using Zenmerio.Common.Notifications;
 using Color = Android.Graphics.Color;
 using Zenmerio.Common.Graphics.Native;
-using Zenmerio.Common.Screen;
 using Splat;
 
 namespace Zenmerio.Calculator.Droid

@@ -11,10 +11,8 @@ using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Measure;
 using Zenmerio.Common.Graphics.ListView;
 using ALayout = Android.Widget.FrameLayout;
-using Zenmerio.Common.Native;
 using System.Drawing;
 
 namespace Zenmerio.Calculator.Droid

@@ -8,9 +8,6 @@ using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Measure;
-using Zenmerio.Common.Drawing;
-using Zenmerio.Common.Native;
 using System.Drawing;
 
 namespace Zenmerio.Calculator.Droid

@@ -8,7 +8,6 @@ using Android.Views;
 
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Graphics.BasicElements;
 
 using Zenmerio.Calculator.Core.Graphics;
 

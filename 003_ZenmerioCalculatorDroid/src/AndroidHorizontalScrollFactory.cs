@@ -7,7 +7,6 @@ using Android.Views;
 
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Graphics.BasicElements;
 
 namespace Zenmerio.Calculator.Droid
 {

@@ -9,7 +9,6 @@ using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Notifications;
 using Android.Widget;
-using Zenmerio.Common.Screen;
 using Color = System.Drawing.Color;
 namespace Zenmerio.Calculator.Droid
 {

@@ -19,7 +19,6 @@ using Zenmerio.Calculator.Core;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Notifications;
-using Zenmerio.Common.Diagnostics;
 using System.Threading.Tasks;
 
 namespace Zenmerio.Calculator.Droid

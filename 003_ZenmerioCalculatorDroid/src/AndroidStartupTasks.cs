@@ -8,7 +8,6 @@ using Zenmerio.Common.Debugging;
 using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Contexts;
 
-using Zenmerio.Common.FileSystems;
 
 
 namespace Zenmerio.Calculator.Droid

@@ -8,12 +8,9 @@ using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Debugging; using UnhandledException=System.Exception;
-using Zenmerio.Common.Graphics.Drawing;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Notifications;
-using Zenmerio.Common.Purchasing;
-using Zenmerio.Common.Screen;
 using Object=Java.Lang.Object;
 namespace Zenmerio.Calculator.Droid
 {

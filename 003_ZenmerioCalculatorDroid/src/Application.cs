@@ -11,13 +11,9 @@ using Splat;
 
 using Zenmerio.Common.Contexts;
 using Zenmerio.Calculator.Core;
-using Zenmerio.Common.DataContainer;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Factories;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Graphics.Views;
 using Zenmerio.Common.Notifications;
-using Zenmerio.Common.Preferences;
 
 
 namespace Zenmerio.Calculator.Droid

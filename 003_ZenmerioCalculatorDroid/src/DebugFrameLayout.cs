@@ -12,7 +12,6 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics.Tabs;
-using Zenmerio.Common.Graphics.BasicElements;
 
 using Zenmerio.Calculator.Core.Graphics;
 

@@ -2,7 +2,6 @@ using Android.Graphics;
 
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.SystemTools;
 
 namespace Zenmerio.Calculator.Droid {
     public static class PaintAdditions {

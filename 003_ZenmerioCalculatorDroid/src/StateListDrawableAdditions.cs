@@ -3,7 +3,6 @@ using System.Drawing;
 
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using Zenmerio.Common.SystemTools;
 using Splat;
 
 namespace Zenmerio.Calculator.Droid {

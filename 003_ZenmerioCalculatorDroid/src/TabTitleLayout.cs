@@ -10,13 +10,11 @@ using Zenmerio.Calculator.Core;
 using Zenmerio.Common.Debugging; using UnhandledException=System.Exception;
 
 using Zenmerio.Common;
-using Zenmerio.Common.Graphics.Drawing;
 using Zenmerio.Common.Graphics.Tabs;
 using Zenmerio.Common.Notifications;
 using Android.Views.InputMethods;
 using Android.Graphics.Drawables.Shapes;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Screen;
 
 namespace Zenmerio.Calculator.Droid
 {

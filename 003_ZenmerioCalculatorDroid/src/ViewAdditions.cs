@@ -8,7 +8,6 @@ using Zenmerio.Calculator.Core.Notifications;
 using Zenmerio.Calculator.Droid;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Dispatch;
 using Zenmerio.Common.Maths;
 using Splat;
 using System;

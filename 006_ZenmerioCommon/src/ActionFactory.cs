@@ -1,7 +1,6 @@
 using Zenmerio.Common.Actions;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Parsers;
 
 namespace Zenmerio.Common
 {

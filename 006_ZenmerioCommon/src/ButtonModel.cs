@@ -1,7 +1,6 @@
 using System;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Commands;
-using Zenmerio.Common.Language;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ImageVersions;

@@ -1,4 +1,3 @@
-using Zenmerio.Common.Parsers;
 
 namespace Zenmerio.Common
 {

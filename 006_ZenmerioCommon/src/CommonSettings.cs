@@ -1,5 +1,4 @@
 using System;
-using Android.Widget;
 
 namespace Zenmerio.Common
 {

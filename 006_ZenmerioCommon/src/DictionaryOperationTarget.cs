@@ -1,5 +1,4 @@
 using System;
-using TelbeMex.DotNetStandard.WindowsSpecific.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.UserData;
 

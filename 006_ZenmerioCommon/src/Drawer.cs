@@ -1,4 +1,3 @@
-using Zenmerio.Common.Drawing;
 using Zenmerio.Common.Graphics;
 using Splat;
 using System.Drawing;

@@ -1,4 +1,3 @@
-using Zenmerio.Common.Strings;
 using System;
 
 namespace Zenmerio.Common

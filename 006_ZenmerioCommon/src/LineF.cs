@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using TelbeMex.DotNetStandard.WindowsSpecific.Common;
 
 namespace Zenmerio.Common
 {

@@ -1,4 +1,3 @@
-using Zenmerio.Common.Bridge;
 using System;
 using System.Threading.Tasks;
 

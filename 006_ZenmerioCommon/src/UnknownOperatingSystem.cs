@@ -1,5 +1,4 @@
 using System;
-using Zenmerio.Common.Drawing;
 using Zenmerio.Common.Resources;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;

@@ -1,5 +1,3 @@
-using Zenmerio.Common.Exceptions;
-using Zenmerio.Common.Tree;
 
 namespace Zenmerio.DataLayer
 {

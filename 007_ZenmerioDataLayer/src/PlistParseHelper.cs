@@ -4,8 +4,6 @@ using System.IO;
 using System.Collections.Generic;
 using Zenmerio.Common;
 using Zenmerio.Common.Resources;
-using Zenmerio.Common.CollectionsAndLists;
-using Zenmerio.Common.IO;
 
 
 namespace Zenmerio.DataLayer

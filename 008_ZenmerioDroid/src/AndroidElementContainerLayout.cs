@@ -7,7 +7,6 @@ using Android.Widget;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
-using Zenmerio.Common.Implementations;
 using SizeF = System.Drawing.SizeF;
 
 namespace Zenmerio.Droid

@@ -11,11 +11,8 @@ using Android.Views;
 using Android.Widget;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Drawing;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
-using Zenmerio.Common.Graphics.UI;
-using Zenmerio.Common.Implementations;
 using Splat;
 
 namespace Zenmerio.Droid

@@ -11,7 +11,6 @@ using System.Drawing;
 
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Drawing;
 
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;

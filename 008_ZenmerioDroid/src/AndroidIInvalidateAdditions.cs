@@ -2,7 +2,6 @@ using System;
 
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Geometry;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;

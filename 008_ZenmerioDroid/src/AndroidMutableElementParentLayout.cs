@@ -7,7 +7,6 @@ using Android.Util;
 using Android.Views;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
-using Zenmerio.Droid.Graphics;
 
 namespace Zenmerio.Droid
 {

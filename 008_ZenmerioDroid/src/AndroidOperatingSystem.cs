@@ -9,7 +9,6 @@ using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.DataLayer.UserData;
 using Java.IO;
-using Zenmerio.AppleDroid;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;

@@ -11,7 +11,6 @@ using Zenmerio.Common.Actions;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
-using Zenmerio.Common.Screen;
 using Zenmerio.Common.Contexts;
 using CommonException = Zenmerio.Common.Exceptions.CommonException;
 using Android.Support.V4.App;

@@ -15,7 +15,6 @@ using Zenmerio.Common;
 using Zenmerio.Common.Actions;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Users;
 using Zenmerio.Common.Graphics.Native;
 
 namespace Zenmerio.Droid

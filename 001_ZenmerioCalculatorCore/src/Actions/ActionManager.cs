@@ -2,8 +2,6 @@ using Zenmerio.Calculator.Core.Debugging;
 using Zenmerio.Calculator.Core.Commands;
 using System.Collections.Generic;
 using System.Linq;
-using Zenmerio.Calculator.Core.Contexts.MainContext;
-using Zenmerio.Calculator.Core.FormulaComponents;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Actions

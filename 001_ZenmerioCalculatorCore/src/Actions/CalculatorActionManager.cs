@@ -7,7 +7,6 @@ using Zenmerio.Common;
 using Zenmerio.Common.Actions;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
-using Zenmerio.Common.Platform;
 
 namespace Zenmerio.Calculator.Core.Actions
 {

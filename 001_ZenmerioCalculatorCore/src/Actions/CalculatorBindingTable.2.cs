@@ -1,5 +1,3 @@
-using Zenmerio.Calculator.Core.Functions.Plotting;
-using Zenmerio.Calculator.Core.Commands.GraphCommands;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Common.Actions;
 using Zenmerio.Common.Commands;

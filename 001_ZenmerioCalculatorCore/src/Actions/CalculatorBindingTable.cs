@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Zenmerio.Calculator.Core.Functions.Plotting;
-using Zenmerio.Calculator.Core.Commands.GraphCommands;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Common.Actions;
 using Zenmerio.Common.Commands;

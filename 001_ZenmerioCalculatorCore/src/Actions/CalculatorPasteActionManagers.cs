@@ -1,6 +1,5 @@
 using Zenmerio.Common.Actions;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Calculator.Core.GenericProperties;
 using Zenmerio.Common;
 
 namespace Zenmerio.Calculator.Core.Actions

@@ -1,13 +1,9 @@
 using Zenmerio.Common;
-using Zenmerio.Common.App;
 using Zenmerio.Common.Actions;
 using Zenmerio.Common.Commands;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.Expressions.BasicExpressions;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Functions;
-using Zenmerio.Calculator.Core.Symbols;
-using Zenmerio.Resources;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Contexts;

@@ -1,14 +1,10 @@
 using Zenmerio.Common;
-using Zenmerio.Common.App;
 using Zenmerio.Common.Actions;
 using Zenmerio.Common.Commands;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.Expressions.BasicExpressions;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Functions;
-using Zenmerio.Calculator.Core.Symbols;
-using Zenmerio.Resources;
 
 namespace Zenmerio.Calculator.Core.Actions {
     /// <summary>

@@ -1,7 +1,6 @@
 namespace Zenmerio.Calculator.Core.Commands
 {
     using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
-    using Zenmerio.Common.Exceptions;
     using Zenmerio.Common.Notifications;
     
     /// <summary>

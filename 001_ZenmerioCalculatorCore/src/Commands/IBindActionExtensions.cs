@@ -7,10 +7,8 @@ using Zenmerio.Calculator.Core.Graphics.Expressions;
 using Zenmerio.Common;
 using Zenmerio.Common.Actions;
 using Zenmerio.Common.Commands;
-using Zenmerio.Common.Commands.Collections;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.EventListeners;
 using Zenmerio.Common.GenericProperties;
 using Zenmerio.Common.Graphics;
 

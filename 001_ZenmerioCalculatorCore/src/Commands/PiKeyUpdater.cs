@@ -1,8 +1,5 @@
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.Graphics.Settings;
-using Zenmerio.Common.Commands.Collections;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Graphics.Panels;
 
 
 namespace Zenmerio.Calculator.Core.Commands

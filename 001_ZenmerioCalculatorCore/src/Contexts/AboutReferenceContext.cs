@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.Dependencies;
-using Zenmerio.Calculator.Core.Management;
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics.ListView;

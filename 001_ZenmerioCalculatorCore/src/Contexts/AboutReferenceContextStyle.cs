@@ -7,17 +7,10 @@ using Zenmerio.Common;
 using Zenmerio.Common.Actions;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
-using Zenmerio.Common.FileSystem;
 using Zenmerio.Common.Gestures;
-using Zenmerio.Common.Gestures.MouseWheel;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Graphics.Buttons;
-using Zenmerio.Common.Graphics.Keyboard;
 using Zenmerio.Common.Graphics.ListView;
-using Zenmerio.Common.Graphics.ListView.SearchBar;
 using Zenmerio.Common.SystemKeyboard;
-using Zenmerio.Common.Testing;
-using Zenmerio.Common.CommandLine;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -1,9 +1,7 @@
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.Graphics.Arithmetic;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.ListView;
-using Zenmerio.Calculator.Core.SpawnedCalculator;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Notifications;

@@ -1,9 +1,6 @@
-using Zenmerio.Calculator.Core.Backend;
 using Zenmerio.Calculator.Core.Commands;
-using Zenmerio.Calculator.Core.Commands.Backend;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.Backend.History;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Common;
 

@@ -7,18 +7,13 @@ using Zenmerio.Calculator.Core.Graphics;
 
 using Zenmerio.Calculator.Core.Graphics.Framework;
 
-using Zenmerio.Calculator.Core.TokenInputView;
 
-using Zenmerio.Calculator.Core.Window;
 
 using Zenmerio.Calculator.Core.ListView;
 
-using Zenmerio.Calculator.Core.Commands.Table;
 
 
-using Zenmerio.Calculator.Core.CustomFunctions;
 
-using Zenmerio.Calculator.Core.WrittenExpression;
 
 namespace Zenmerio.Calculator.Core.Contexts {
     /// <summary>

@@ -6,7 +6,6 @@ using Zenmerio.Common;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Contexts;
-using Zenmerio.Common.Graphics.Html;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -1,15 +1,11 @@
 using Zenmerio.Common;
-using Zenmerio.Common.CopyPaste;
 using Zenmerio.Common.GenericProperties;
 using Zenmerio.Calculator.Core.Expressions;
-using Zenmerio.Calculator.Core.Expressions.Strings;
-using Zenmerio.Calculator.Core.Exceptions;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Common.Actions;
 using System.Linq;
 using Zenmerio.Common.Collections;
-using Zenmerio.Common.Views;
 
 namespace Zenmerio.Calculator.Core.Contexts {
   internal static class CalculatorContextAdditions {

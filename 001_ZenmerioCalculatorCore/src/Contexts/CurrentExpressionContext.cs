@@ -4,7 +4,6 @@ using DrawingPoint = System.Drawing.Point;
 using DrawingRectangle = System.Drawing.Rectangle;
 
 using Zenmerio.Common;
-using Zenmerio.Common.ActionNames;
 using Zenmerio.Common.Actions;
 using static Zenmerio.Common.ActionNames.EditActionNames;
 
@@ -15,16 +14,12 @@ using Zenmerio.Common.GenericProperties;
 
 using Zenmerio.Common.Graphics.Expressions;
 
-using Zenmerio.Common.Graphics.GraphicalExpressions;
-using Zenmerio.Common.Graphics.GraphicalExpressions.ReferenceImplementations;
 
 using Zenmerio.Common.Commands;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Calculator.Core.Expressions;
-using Zenmerio.Calculator.Core.Expressions.ScreenContexts;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Calculator.Core.Expressions.TreeTokens.ReferenceImplementations;
 
 using static Zenmerio.Common.Debugging.CommonDebug;
 

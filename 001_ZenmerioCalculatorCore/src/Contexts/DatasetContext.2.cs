@@ -1,7 +1,5 @@
 using Zenmerio.Calculator.Core.Commands;
-using Zenmerio.Calculator.Core.Commands.BasicCommands;
 using Zenmerio.Calculator.Core.Commands.Calculator;
-using Zenmerio.Calculator.Core.Commands.CalculatorScreenCommands;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Expressions;
@@ -10,7 +8,6 @@ using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Graphics.Grid;
 using Zenmerio.Calculator.Core.Graphics.Stats;
-using Zenmerio.Calculator.Core.Graphics.Styles;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Calculator.Core.Maths.Stats;
 using Zenmerio.Common;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Zenmerio.Calculator.Core.Graphics.Plotting;
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics.ListView;

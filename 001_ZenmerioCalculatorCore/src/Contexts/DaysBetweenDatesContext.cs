@@ -6,8 +6,6 @@ using System.Collections.Generic;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Graphics;
 using System;
-using Zenmerio.Calculator.Core.Exceptions;
-using Zenmerio.Common.CopyPaste;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
@@ -17,7 +15,6 @@ using Zenmerio.Calculator.Core.Actions;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Bars;
 using Zenmerio.Calculator.Core.Commands;
-using Zenmerio.Calculator.Core.Commands.Settings;
 using Zenmerio.Common.Commands;
 using Zenmerio.Calculator.Core.Contexts.Calculator;
 

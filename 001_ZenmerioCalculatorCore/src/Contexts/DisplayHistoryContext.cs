@@ -1,15 +1,12 @@
 using System;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
-using Zenmerio.Calculator.Core.RealValues;
 using MathNet.Numerics;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Common.Collections;
-using Zenmerio.Calculator.Core.Equality;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Calculator.Core.ExpressionEvaluators;
 using Zenmerio.Calculator.Core.Actions;
 
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;

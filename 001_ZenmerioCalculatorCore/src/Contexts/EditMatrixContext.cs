@@ -2,7 +2,6 @@ using System.Drawing;
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Graphics.Elements;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Calculator.Core.Actions;
@@ -10,8 +9,6 @@ using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Expressions.User;
 using Zenmerio.Calculator.Core.Graphics.Matrix;
-using Zenmerio.Calculator.Core.Graphics.RightParenKeyUpdaters;
-using Zenmerio.Common.Graphics.GestureRecognizers;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

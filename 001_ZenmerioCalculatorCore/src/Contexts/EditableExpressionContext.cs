@@ -5,10 +5,7 @@ using System.Drawing;
 
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Expressions;
-using Zenmerio.Common.Expressions.Kernel;
 using Zenmerio.Common.Actions;
-using Zenmerio.Common.Graphics.Gestures;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Gestures;
 using Zenmerio.Common.Collections;

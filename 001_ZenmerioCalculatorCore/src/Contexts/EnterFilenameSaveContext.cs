@@ -1,6 +1,5 @@
 using Zenmerio.Calculator.Core.SettingsUI;
 using Zenmerio.Common;
-using Zenmerio.Common.Disambiguation;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Notifications;

@@ -11,10 +11,7 @@ using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.Commands.Graphing;
-using Zenmerio.Calculator.Core.Graphing.ZoomAndTranslate;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Common.PushersAndPullers;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

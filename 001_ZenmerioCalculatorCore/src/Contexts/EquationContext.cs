@@ -9,7 +9,6 @@ using Zenmerio.Common.Actions;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Bars;
 using Zenmerio.Common.Graphics.Expressions;
-using Zenmerio.Common.Graphics.TextLines;
 
 using Zenmerio.Calculator.Core.Actions;
 using Zenmerio.Calculator.Core.Expressions;

@@ -2,13 +2,11 @@ using System.Linq;
 using System.Collections.Generic;
 using Zenmerio.Calculator.Core.Expressions.User;
 using Zenmerio.Common;
-using Zenmerio.Common.CopyPaste;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Common.ListPick;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Contexts.ContextViews;
 
 namespace Zenmerio.Calculator.Core.Contexts {
   using Zenmerio.Calculator.Core.Commands.GenericProperties;

@@ -6,7 +6,6 @@ namespace Zenmerio.Calculator.Core.Contexts
     using Common.Graphics;
     using Common.Graphics.ListView;
     using Common.Navigation;
-    using Common.Storage;
     using System.Collections.Generic;
 
     /// <summary>

@@ -1,6 +1,5 @@
 using Zenmerio.Common.Contexts;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
-using Zenmerio.Calculator.Core.Resources;
 
 
 using System.Collections.Generic;

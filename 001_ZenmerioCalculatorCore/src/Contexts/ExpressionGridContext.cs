@@ -10,15 +10,10 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics.Expressions;
 
-using Zenmerio.Common.Graphics.GraphicalExpressions;
-using Zenmerio.Common.Graphics.GraphicalExpressions.ReferenceImplementations;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Calculator.Core.Expressions;
-using Zenmerio.Calculator.Core.Expressions.Contexts;
-using Zenmerio.Calculator.Core.Expressions.ScreenContexts;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Calculator.Core.Expressions.TreeTokens.ReferenceImplementations;
 
 using static Zenmerio.Common.Debugging.CommonDebug;
 

@@ -1,15 +1,10 @@
 using Zenmerio.Common;
 
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Calculator.Core.Expressions.TreeTokens.Visiting;
-using Zenmerio.Calculator.Core.Expressions.Trees.Visiting;
-using Zenmerio.Calculator.Core.Expressions.Trees;
 using Zenmerio.Calculator.Core.Functions;
-using Zenmerio.Calculator.Core.Functions.Additions;
 using Zenmerio.Calculator.Core.Functions.Visiting;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Common.Drawing;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -5,9 +5,7 @@ using Zenmerio.Common.Graphics.Bars;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Navigation;
 using Zenmerio.Calculator.Core.SettingsUI;
-using Zenmerio.Calculator.Core.Setup;
 using Zenmerio.Common.Timers;
-using Zenmerio.Common.Disambiguation;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Common.Graphics;
 

@@ -6,8 +6,6 @@ using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Calculator.Core.Expressions.User;
-using Zenmerio.Calculator.Core.Expressions.User.ExpressionAdditions;
-using Zenmerio.Calculator.Core.Expressions.Exprs;
 using Zenmerio.Common.Commands;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Expressions;

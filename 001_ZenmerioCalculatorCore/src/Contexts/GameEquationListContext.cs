@@ -8,7 +8,6 @@ using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Expressions.User;
-using Zenmerio.Calculator.Core.Expressions.Additions;
 using Zenmerio.Calculator.Core.ListView;
 
 namespace Zenmerio.Calculator.Core.Contexts

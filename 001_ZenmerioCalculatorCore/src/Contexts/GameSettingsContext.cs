@@ -6,7 +6,7 @@ using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Expressions.User;
 using Zenmerio.Common.Maths;
-using Zenmerio.Calculator.Core.Maths.GuessMyFunctionGame.PatternExpressionGenerators;
+using static Zenmerio.Calculator.Core.Maths.GuessMyFunctionGame.PatternExpressionGenerators;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

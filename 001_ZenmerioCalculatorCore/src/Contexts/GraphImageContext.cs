@@ -4,8 +4,6 @@ using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Graphics.BasicDrawers;
-using Zenmerio.Common.Graphics.Datatypes;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Maths;
 using System;

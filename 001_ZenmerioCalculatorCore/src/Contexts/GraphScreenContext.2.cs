@@ -1,20 +1,11 @@
 using System.Collections.Generic;
 using Zenmerio.Calculator.Core;
-using Zenmerio.Calculator.Core.Backend;
-using Zenmerio.Calculator.Core.Backend.History;
-using Zenmerio.Calculator.Core.Backend.History.UIState;
-using Zenmerio.Calculator.Core.Commands.Bookmarking;
-using Zenmerio.Calculator.Core.Commands.Navigation;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
-using Zenmerio.Calculator.Core.Drawing;
 using Zenmerio.Calculator.Core.Expressions.Equations;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Maths.GraphDrawing;
-using Zenmerio.Calculator.Core.Maths.Logging;
-using Zenmerio.Calculator.Core.Maths.Settings;
 using Zenmerio.Calculator.Core.Maths.Stats;
-using Zenmerio.Calculator.Core.Request;
 using Zenmerio.Common;
 using Zenmerio.Common.Notifications;
 

@@ -1,9 +1,7 @@
-using Zenmerio.Calculator.Core.Commands.ListManagement.ListField;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.ListView;
-using Zenmerio.Calculator.Core.ListView.ElementCenter;
 using Zenmerio.Common;
 using Zenmerio.Common.Collections;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;

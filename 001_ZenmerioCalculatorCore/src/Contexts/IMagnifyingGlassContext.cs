@@ -1,9 +1,7 @@
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
-using Zenmerio.Common.Graphics.Drawing;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.SystemKeyboard;
-using Zenmerio.Common.Testing;
 using System.Collections.Generic;
 using System.Drawing;
 

@@ -6,7 +6,6 @@ using Zenmerio.Common;
 using Zenmerio.Common.Gestures;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.SystemKeyboard;
-using Zenmerio.Common.Testing;
 using Zenmerio.Common.Debugging;
 
 namespace Zenmerio.Calculator.Core.Contexts

@@ -1,4 +1,3 @@
-using Zenmerio.Calculator.Core.ListView.ElementCenter;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

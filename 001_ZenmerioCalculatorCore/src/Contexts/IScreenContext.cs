@@ -1,12 +1,8 @@
-using Zenmerio.Calculator.Core.Calculator;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.Commands.SelectItem;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Maths;
-using Zenmerio.Common.Bits;
-using Zenmerio.Common.Files;
 using Zenmerio.Common.Gestures;
 using Zenmerio.Common;
 using Zenmerio.Common.Notifications;

@@ -2,12 +2,10 @@ using Zenmerio.Calculator.Core.Actions;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Expressions.Parser;
-using Zenmerio.Calculator.Core.Expressions.Parser.Constitutor;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Expressions.TreeVisitors;
 using Zenmerio.Calculator.Core.Functions;
 using Zenmerio.Common.Actions;
-using Zenmerio.Common.CommandLine.CommandMakers;
 
 
 namespace Zenmerio.Calculator.Core.Contexts

@@ -8,7 +8,6 @@ namespace Zenmerio.Calculator.Core.Contexts
     using Common.Graphics.Native;
     using Common.ListPick;
     using Common.Navigation;
-    using Common.Storage;
     using System;
     using System.Collections.Generic;
     using System.Drawing;

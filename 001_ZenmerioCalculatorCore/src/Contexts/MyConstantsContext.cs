@@ -3,7 +3,6 @@ using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Calculator.Core.FunctionList;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common;
 

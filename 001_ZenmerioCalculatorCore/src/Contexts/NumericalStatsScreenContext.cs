@@ -1,6 +1,4 @@
-using Zenmerio.Calculator.Core.Common;
 using Zenmerio.Calculator.Core.Maths.Stats;
-using Zenmerio.Calculator.Core.Settings;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Calculator.Core.SettingsUI;
 using Zenmerio.Common.Maths.DisplayStrings;
@@ -10,7 +8,6 @@ using System.Linq;
 using System.Collections.Generic;
 using Zenmerio.Common.Navigation;
 using Zenmerio.Common.Maths;
-using Zenmerio.MathExpressions;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -1,6 +1,5 @@
 namespace Zenmerio.Calculator.Core.Contexts
 {
-    using Calculator.Resources.Strings;
     using Common;
     using Common.Contexts;
     using Common.Graphics;

@@ -1,15 +1,10 @@
 using Zenmerio.Common;
 using System.Linq;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Common.Buttons;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Input;
 using Zenmerio.Common.Contexts;
-using Zenmerio.Common.Graphics.Buttons;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Graphics.ListView;
-using Zenmerio.Common.Graphics.MenuBar;
-using Zenmerio.Common.Graphics.Layouts;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Graphics;
 

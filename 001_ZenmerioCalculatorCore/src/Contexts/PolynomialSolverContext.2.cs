@@ -4,7 +4,6 @@ using System.Linq;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.Graphics.Animation;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Calculator.Core.Maths;

@@ -1,4 +1,3 @@
-using Zenmerio.Common.AttributedStringBuilding;
 using Zenmerio.Common.Debugging;
 
 namespace Zenmerio.Calculator.Core.Contexts

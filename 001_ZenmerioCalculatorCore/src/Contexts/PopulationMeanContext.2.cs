@@ -4,24 +4,17 @@ using System.Collections.Generic;
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Orientations;
-using Zenmerio.Common.Expressions;
-using Zenmerio.Common.Graphics.Scratches;
 using Zenmerio.Common.Notifications;
 
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Graphics.Animations;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Graphics.ListView;
 
-using Zenmerio.Common.Maths.Histograms;
 using Zenmerio.Common.Resources;
 
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.Graphics.ListView;
-using Zenmerio.Calculator.Core.Graphics.Resources;
 using Zenmerio.Calculator.Core.Maths.Stats;
 
 using Zenmerio.Calculator.Resources;

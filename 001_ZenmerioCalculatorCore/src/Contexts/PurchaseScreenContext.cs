@@ -3,7 +3,6 @@ using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Purchase;
 using System;
-using Zenmerio.Common.AppEnvironment;
 
 namespace Zenmerio.Calculator.Core.Contexts
 { 

@@ -6,16 +6,13 @@ using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.GenericProperties;
-using Zenmerio.Calculator.Core.Commands.Visitors;
 using Zenmerio.Calculator.Core.Functions.Visiting;
 using Zenmerio.Calculator.Core.Maths;
 using Zenmerio.Calculator.Core.Graphics.Matrix;
 using Zenmerio.Calculator.Core.Actions;
-using Zenmerio.Calculator.Core.Heading;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Maths.Numbers;
-using Zenmerio.Calculator.Core.Jumps;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -14,8 +14,6 @@ using Newtonsoft.Json;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Resources;
 using Zenmerio.Model.ReferenceEditor;
-using Zenmerio.Common.Graphics.RichText;
-using Zenmerio.Calculator.Core.RichTextHandling;
 
 
 namespace Zenmerio.Calculator.Core.Contexts

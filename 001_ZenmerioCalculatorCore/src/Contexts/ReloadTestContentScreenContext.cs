@@ -4,18 +4,10 @@ using Zenmerio.Common.GenericProperties;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Expressions;
-using Zenmerio.Calculator.Core.Commands.ReservedFunctionCommands;
-using Zenmerio.Calculator.Core.Expressions.Units;
 using Zenmerio.Calculator.Core.Graphics.TestGraphics;
-using Zenmerio.Common.AttributeDisplayStrings;
-using Zenmerio.Common.Graphics.Animation;
 using Zenmerio.Common.Graphics.Expressions;
-using Zenmerio.Common.Contexts.ResultTypes;
 using Zenmerio.Common.Graphics;
 using System.Drawing;
-using Zenmerio.Calculator.Core.Graphics.Keyboards;
-using Zenmerio.Calculator.Core.Graphics.Labels;
-using Zenmerio.Calculator.Core.Labels;
 using Zenmerio.Common.Debugging;
 
 namespace Zenmerio.Calculator.Core.Contexts

@@ -1,15 +1,7 @@
 using Zenmerio.Calculator.Core;
-using Zenmerio.Calculator.Core.Backend;
-using Zenmerio.Calculator.Core.Backend.History;
-using Zenmerio.Calculator.Core.Backend.History.UIState;
-using Zenmerio.Calculator.Core.Commands.Bookmarking;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
-using Zenmerio.Calculator.Core.Drawing;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Maths.GraphDrawing;
-using Zenmerio.Calculator.Core.Maths.Logging;
-using Zenmerio.Calculator.Core.Maths.Settings;
-using Zenmerio.Calculator.Core.Request;
 using Zenmerio.Common;
 
 namespace Zenmerio.Calculator.Core.Contexts

@@ -12,7 +12,6 @@ using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Common.Actions;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Functions;
-using Zenmerio.Common.FileSystem;
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 

@@ -1,11 +1,6 @@
 using Zenmerio.Common;
-using Zenmerio.Common.Imaging;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Calculator.Core.Expressions.TreeTokens.Visiting;
-using Zenmerio.Calculator.Core.Expressions.Trees.Visiting;
-using Zenmerio.Calculator.Core.Expressions.Trees;
 using Zenmerio.Calculator.Core.Functions;
-using Zenmerio.Calculator.Core.Functions.Additions;
 using Zenmerio.Calculator.Core.Functions.Visiting;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Contexts;

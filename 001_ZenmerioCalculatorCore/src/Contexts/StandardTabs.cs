@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics.Tabs;
 
-using Zenmerio.Calculator.Core.Screens;
 using Zenmerio.Calculator.Core.Tabs;
-using Zenmerio.Calculator.Core.Screens.Calculator;
-using Zenmerio.Calculator.Core.Screens.FrontEndTest;
 using Zenmerio.Calculator.Core.Contexts;
 
 namespace Zenmerio.Calculator.Core.Contexts

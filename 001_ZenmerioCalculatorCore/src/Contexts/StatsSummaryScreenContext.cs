@@ -14,7 +14,6 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Navigation;
-using Zenmerio.Common.PreferenceList;
 using Zenmerio.Common.UserData;
 
 namespace Zenmerio.Calculator.Core.Contexts

@@ -18,7 +18,6 @@ using Zenmerio.Calculator.Core.Actions;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Calculator.Core.Graphics.RightParenKeyUpdaters;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -2,7 +2,6 @@ namespace Zenmerio.Calculator.Core.Contexts
 {
     using System;
 
-    using Zenmerio.Calculator.Core.Contexts.Ads;
     using Zenmerio.Common.Debugging;
 
     /// <summary>

@@ -2,11 +2,8 @@ using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.UnitConverter;
-using Zenmerio.Calculator.Core.Stacks;
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Commands;
-using Zenmerio.Calculator.Core.Commands.VariableAssignment;
-using Zenmerio.Calculator.Core.Graphics.Framework.Invalidation;
 using Zenmerio.Common.Notifications;
 
 namespace Zenmerio.Calculator.Core.Contexts

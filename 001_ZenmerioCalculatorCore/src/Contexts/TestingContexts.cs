@@ -6,38 +6,22 @@ using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Calculator.Core.Graphics.TestGraphics;
-using Zenmerio.Calculator.Core.Appshaus;
-using Zenmerio.Common.Analysis;
-using Zenmerio.Calculator.Core.Parsing;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Calculator.Core.SettingsUI;
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Common.Files;
 using Newtonsoft.Json;
-using Zenmerio.Common.WebInterface;
-using Zenmerio.Calculator.Core.Compatibility;
-using Zenmerio.Common.Serialization;
-using Zenmerio.Calculator.Core.SharedUI;
-using Zenmerio.Common.Synchronization;
-using Zenmerio.Common.Relationships;
 using Zenmerio.Common.Graphics.Bars;
 #if BUILDING_FOR_XAMARIN_IOS || BUILDING_FOR_XAMARIN_ANDROID
 using Zenmerio.Common.Graphics.Android_iOS;
 #endif
 using Zenmerio.Common.Graphics.ListView;
-using Zenmerio.Common.Graphics.ListView.Selectable;
-using Zenmerio.Common.Jatex;
 using System.Numerics;
-using Zenmerio.Common.Arithmetic;
 using Newtonsoft.Json.Serialization;
-using Zenmerio.Calculator.Core.Arithmetic;
 using Antlr4.Runtime;
 using Zenmerio.Calculator.Core.Debugging;
 #if BUILDING_FOR_XAMARIN_ANDROID
 using Zenmerio.Common.Graphics.Android;
 #endif
-using Zenmerio.Common.Analytics;
-using Zenmerio.Calculator.Core.Contexts.Testing;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -1,8 +1,5 @@
 using Zenmerio.Calculator.Core.Actions;
-using Zenmerio.Calculator.Core.Actions.ActionCoordinators;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Calculator.Core.Expressions.TreeTokens.Order;
-using Zenmerio.Calculator.Core.Graphics.Cursor;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common;
 

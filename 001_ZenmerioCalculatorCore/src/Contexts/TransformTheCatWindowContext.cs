@@ -1,5 +1,4 @@
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.Management;
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.DataLayer.UserData;

@@ -1,6 +1,5 @@
 using Zenmerio.Common.Notifications;
 using Zenmerio.Common.Maths;
-using Zenmerio.Calculator.Core.Persistence;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;

@@ -9,9 +9,7 @@ using Zenmerio.Calculator.Core.Contexts.Calculator;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.Gui;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.CrossDependencyInterfaces;
 
 namespace Zenmerio.Calculator.Core.Display
 {

@@ -1,7 +1,5 @@
 using System;
 
-using Zenmerio.Calculator.Expressions;
-using Zenmerio.Common.DisplayStrings.Attribute;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Calculator.Core.Expressions.User;
 using Drawing = System.Drawing;

@@ -1,6 +1,5 @@
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.ListView;
-using Zenmerio.Calculator.Core.Serialization;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Graphics.ListView;

@@ -1,7 +1,6 @@
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common;
-using Zenmerio.Common.Control.Graphics;
 using Drawing = System.Drawing;
 
 namespace Zenmerio.Calculator.Core.Expressions

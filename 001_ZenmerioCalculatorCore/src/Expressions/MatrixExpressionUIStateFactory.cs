@@ -5,14 +5,9 @@ using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Orientations;
-using Zenmerio.Common.Expressions;
 
 using Zenmerio.Calculator.Core;
-using Zenmerio.Calculator.Core.Graphics.ListView;
-using Zenmerio.Calculator.Core.Graphics.Resources;
 using Zenmerio.Calculator.Core.Maths;
-using Zenmerio.Calculator.Core.Maths.Arithmetic;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Expressions.Parser;

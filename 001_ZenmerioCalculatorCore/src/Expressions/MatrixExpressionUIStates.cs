@@ -3,16 +3,11 @@ using System.Collections.Generic;
 
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Calculator.Expressions;
 using Zenmerio.Common;
-using Zenmerio.Common.DisplayStrings.Attribute;
-using Zenmerio.Common.Editing;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
 
 using System;
-using Zenmerio.Common.Functions.Numerical.GridLists.General;
-using Zenmerio.Calculator.Core.Commands.CommonExpressionKeySets;
 
 namespace Zenmerio.Calculator.Core.Expressions
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common;
-using Zenmerio.Calculator.Core.Tokenizing;
-using Zenmerio.Calculator.Core.Calculating;
 
 namespace Zenmerio.Calculator.Core.Expressions
 {

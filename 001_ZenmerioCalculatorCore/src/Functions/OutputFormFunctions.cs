@@ -1,6 +1,5 @@
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Calculator.Core.Functions.Util;
 using Zenmerio.Calculator.Core.Functions.Visiting;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;

@@ -1,6 +1,5 @@
 using System;
 
-using AngleEnums;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;

@@ -1,13 +1,11 @@
 using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common;
-using Zenmerio.Common.Animation;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
 using System.Drawing;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Collections;
-using Zenmerio.Common.Graphics.Drawers;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

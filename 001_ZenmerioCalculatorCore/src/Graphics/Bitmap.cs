@@ -6,7 +6,6 @@ using Splat;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Portable.System;
 using Zenmerio.Common.Portable.Resources;
 using Zenmerio.Calculator.Resources;
 

@@ -1,4 +1,3 @@
-using Zenmerio.Common.Bits;
 using Zenmerio.Common;
 
 namespace Zenmerio.Calculator.Core.Graphics

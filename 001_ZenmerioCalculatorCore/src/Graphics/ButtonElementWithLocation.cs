@@ -1,7 +1,6 @@
 using Zenmerio.Common;
 using System.Drawing;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Browsing;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Calculator.Core.Keyboard;

@@ -2,7 +2,6 @@ using Zenmerio.Common;
 using System.Drawing;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
-using Zenmerio.Common.Graphics.Browsers;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Contexts;

@@ -1,8 +1,6 @@
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.ContextTypes;
 using Zenmerio.Calculator.Core.Graphics.Framework;
-using Zenmerio.Calculator.Core.Graphics.Widgets;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Common.Collections;
 using Zenmerio.Common.Maths;
@@ -12,7 +10,6 @@ using System.Drawing;
 using System.Linq;
 
 namespace Zenmerio.Calculator.Core.Graphics {
-	using Core.ContextTypes;
 	using Core.ListView;
 	using Contexts;
 	using Keyboard;

@@ -11,7 +11,6 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Calculator.Core.ListView;
-using Zenmerio.Common.Mathematics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

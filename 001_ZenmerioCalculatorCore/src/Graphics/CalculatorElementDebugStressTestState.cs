@@ -1,12 +1,10 @@
 using Zenmerio.Common;
-using Zenmerio.Common.Serialization;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Zenmerio.Calculator.Core.Maths;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Commands;
-using Zenmerio.Common.Browsing;
 using Zenmerio.Common.Debugging;
 
 namespace Zenmerio.Calculator.Core.Graphics

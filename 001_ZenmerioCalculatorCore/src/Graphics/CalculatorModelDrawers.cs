@@ -1,5 +1,4 @@
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Graphics.InfiniteGraph;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

@@ -1,12 +1,9 @@
-using Zenmerio.Calculator.Core.Translation;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Graphics.Native;
-using Zenmerio.Calculator.Core.Commands.KeyboardSpecial;
-using AntlrPlayground;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

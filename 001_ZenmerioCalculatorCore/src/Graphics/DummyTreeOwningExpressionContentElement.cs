@@ -5,7 +5,6 @@ using System.Drawing;
 
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.MathML;
 
 using Zenmerio.Common;
 using Zenmerio.Common.Actions;

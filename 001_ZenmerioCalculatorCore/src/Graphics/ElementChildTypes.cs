@@ -1,7 +1,6 @@
 namespace Zenmerio.Calculator.Core.Graphics
 {
 	using Zenmerio.Calculator.Core.Graphics.Framework;
-	using Zenmerio.Common.Bits;
 	using Zenmerio.Common;
 
 	/**

@@ -2,7 +2,6 @@ using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Expressions.Equations;
 using Zenmerio.Calculator.Core.Graphics.Framework;
-using Zenmerio.Calculator.Core.Graphics.General;
 using Zenmerio.Calculator.Core.Keyboard;
 using Zenmerio.Calculator.Resources;
 using Zenmerio.Common;

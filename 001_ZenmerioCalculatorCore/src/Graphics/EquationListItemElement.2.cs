@@ -4,7 +4,6 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Expressions.Equations;
 using Zenmerio.Calculator.Core.Graphics.Expressions;
 using Zenmerio.Calculator.Core.Graphics.Framework;
-using Zenmerio.Calculator.Core.Graphics.General;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using Zenmerio.Calculator.Core.Expressions.User;
 using Zenmerio.Calculator.Core.Menus;
 using Zenmerio.Common;
 using Zenmerio.Common.Commands;
-using Zenmerio.Common.Drawing.ExpressionDrawing;
 using Zenmerio.Common.GenericProperties;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;

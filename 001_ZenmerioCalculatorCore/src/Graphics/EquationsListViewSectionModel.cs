@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 
-using Zenmerio.Common.Orientations;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
-using Zenmerio.Common.Tags;
 
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Expressions.Parser;

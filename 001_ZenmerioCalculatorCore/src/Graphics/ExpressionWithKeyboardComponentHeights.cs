@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using static Zenmerio.Calculator.Core.Graphics.ExpressionWithKeyboardElement;
 using Zenmerio.Common.Graphics.Bars;
-using Zenmerio.Common.Graphics.ReferenceIdentifiers;
 using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics

@@ -1,12 +1,9 @@
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
-using Zenmerio.Calculator.Core.Expressions.General;
 using Zenmerio.Calculator.Core.Graphics.Framework;
-using Zenmerio.Calculator.Core.Graphics.General;
 using Zenmerio.Calculator.Core.Graphics.Native;
 using Zenmerio.Calculator.Core.Keyboard;
-using Zenmerio.Calculator.Core.Java.Calculator;
 using Zenmerio.Calculator.Resources;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;

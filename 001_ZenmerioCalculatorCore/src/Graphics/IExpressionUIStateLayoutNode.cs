@@ -4,7 +4,6 @@ using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
-using Zenmerio.Common.IO;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Zenmerio.Calculator.Core.Commands.PhysicalConstants;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ImageVersions;
 

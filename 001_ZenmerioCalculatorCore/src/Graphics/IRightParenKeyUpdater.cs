@@ -1,5 +1,4 @@
 using Zenmerio.Calculator.Core.Commands;
-using Zenmerio.Calculator.Core.Commands.KeyboardSpecial;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;

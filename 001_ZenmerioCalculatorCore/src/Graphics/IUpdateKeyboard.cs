@@ -1,7 +1,6 @@
 using System.Drawing;
 using Zenmerio.Calculator.Core.Commands.Calculator;
-using Zenmerio.Calculator.Core.Commands.Calculator.Derivative;
-using Zenmerio.Calculator.Core.Commands.PiKeyUpdater;
+using static Zenmerio.Calculator.Core.Commands.PiKeyUpdater;
 using Zenmerio.Calculator.Core.Keyboard;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics.Native;

@@ -2,9 +2,7 @@ using System.Drawing;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Graphics.Drawers;
 using Zenmerio.Common.Resources;
-using Zenmerio.Common.Serialization;
 using Splat;
 
 

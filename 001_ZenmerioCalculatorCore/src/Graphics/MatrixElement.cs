@@ -1,13 +1,10 @@
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
-using Zenmerio.Calculator.Core.Expressions.ParseTree;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Graphics.Grid;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.DrawingFramework;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Settings;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using Zenmerio.Calculator.Core.Commands;
-using Zenmerio.Calculator.Core.Commands.PolynomialSolver;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;

@@ -7,7 +7,6 @@ using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
-using Zenmerio.Common.Measurements;
 using Zenmerio.Calculator.Core.Contexts;
 
 namespace Zenmerio.Calculator.Core.Graphics

@@ -5,7 +5,6 @@ using System.Linq;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Calculator.Core.Maths;
-using Zenmerio.Common.Measurements;
 
 namespace Zenmerio.Calculator.Core.Graphics {
     partial class PolynomialSolutionElement : WindowModelElement

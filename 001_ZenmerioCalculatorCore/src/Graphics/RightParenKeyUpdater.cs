@@ -5,7 +5,6 @@ using System.Linq;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common;
-using Zenmerio.Calculator.Core.Control;
 using Zenmerio.Common.Graphics.ImageVersions;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Expressions;

@@ -1,6 +1,5 @@
 using System.Drawing;
 
-using Zenmerio.Calculator.Core.Maths.Utilities;
 using Zenmerio.Calculator.Core.Graphics.Expressions;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using Zenmerio.Calculator.Core.Graphics.Framework;
-using Zenmerio.Calculator.Core.RegularExpressions;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Resources;
-using Zenmerio.Calculator.Core.ResourceLibraries;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

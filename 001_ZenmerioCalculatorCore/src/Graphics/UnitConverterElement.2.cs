@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using Zenmerio.Common.Advanced;
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.UnitConverter;

@@ -2,7 +2,6 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Maths.UnitConverter;
 using Zenmerio.Calculator.Resources;
 using Zenmerio.Common;
-using Zenmerio.Common.Assertions;
 using Zenmerio.Common.Maths;
 using System.Collections.Generic;
 using System.Drawing;

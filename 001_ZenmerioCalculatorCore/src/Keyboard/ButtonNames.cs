@@ -1,6 +1,5 @@
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.Plist.Actions;
 using Zenmerio.Common;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Graphics;

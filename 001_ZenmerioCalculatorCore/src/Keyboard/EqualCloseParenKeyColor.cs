@@ -1,7 +1,6 @@
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Calculator.Core.Commands.KeyboardSpecial;
 
 namespace Zenmerio.Calculator.Core.Keyboard
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Zenmerio.Calculator.Core.Expressions.Equations;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Common.Expressions;
 using System.Drawing;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common;

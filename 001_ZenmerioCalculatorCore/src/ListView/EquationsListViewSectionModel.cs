@@ -2,19 +2,14 @@ using System.Drawing;
 using System.Collections.Generic;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Notifications;
-using Zenmerio.Common.TextLayout;
-using Zenmerio.Calculator.Core.Maths.Fractions;
 using Zenmerio.Calculator.Resources;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common.Maths;
-using Zenmerio.Calculator.Core.Contexts.Main;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Calculator.DataLayer;
-using Zenmerio.Common.Assertions;
-using Zenmerio.Calculator.Core.SQL;
 
 
 namespace Zenmerio.Calculator.Core.ListView

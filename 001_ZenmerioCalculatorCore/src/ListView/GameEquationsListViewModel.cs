@@ -1,6 +1,4 @@
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.GuessMyFunction;
-using Zenmerio.Calculator.Core.Serialization;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;

@@ -1,10 +1,8 @@
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.Calculator;
 using Zenmerio.Calculator.Core.Display;
-using Zenmerio.Calculator.Core.Display.SS.Concrete;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Calculator.Core.Expressions.UIStates;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Menus;
 using Zenmerio.Common;

@@ -14,11 +14,8 @@ using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.Equations;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.ListPick;
-using Zenmerio.Calculator.Core.Expressions.Graphers;
 using Zenmerio.Calculator.Core.SettingsUI;
 using Zenmerio.Calculator.Resources;
-using Zenmerio.Calculator.Core.UINavigation;
-using Zenmerio.Calculator.Core.SpecificPolynomialSolvers;
 using Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame;
 
 using Zenmerio.DataLayer.SQLite;

@@ -1,5 +1,4 @@
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.Maths.EquationSparser;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Maths;
 using System.Diagnostics.CodeAnalysis;

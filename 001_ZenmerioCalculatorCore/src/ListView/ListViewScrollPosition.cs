@@ -5,7 +5,6 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Calculator.Core.Graphics.Native;
-using Zenmerio.Common.Assertions;
 using static Zenmerio.Common.Debugging.CommonDebug;
 using System.Diagnostics.CodeAnalysis;
 

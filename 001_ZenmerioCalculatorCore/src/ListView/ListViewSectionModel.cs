@@ -14,8 +14,6 @@ using Zenmerio.Common.SystemKeyboard;
 using System.Diagnostics;
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Gestures;
-using Zenmerio.Calculator.Core.Contexts.Results;
-using Zenmerio.Calculator.Core.Utilities;
 using System.Drawing;
 
 namespace Zenmerio.Calculator.Core.ListView

@@ -1,4 +1,3 @@
-using Zenmerio.Common.Assertions;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Debugging;
 using System.Diagnostics.CodeAnalysis;

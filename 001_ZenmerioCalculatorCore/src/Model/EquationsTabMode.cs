@@ -5,7 +5,6 @@ using System.Numerics;
 
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Design;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Debugging;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Zenmerio.Calculator.Core.IOSAndroidAdditions;
 
 namespace Zenmerio.Calculator.Core.Model
 {

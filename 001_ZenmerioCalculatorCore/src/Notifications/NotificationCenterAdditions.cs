@@ -1,5 +1,4 @@
 using Zenmerio.Common.Notifications;
-using Zenmerio.Calculator.Data;
 using Zenmerio.Calculator.Core.Contexts;
 using System.Diagnostics;
 using Zenmerio.Common.Debugging;

@@ -1,5 +1,3 @@
-using Zenmerio.Calculator.Core.Actions.ActionCoordinators;
-using Zenmerio.Calculator.Core.Actions.ActionDefaults;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Common;
 

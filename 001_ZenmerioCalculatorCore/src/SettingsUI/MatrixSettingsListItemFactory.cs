@@ -2,19 +2,12 @@ using System;
 using System.Collections.Generic;
 using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Actions;
-using Zenmerio.Calculator.Core.Actions.ActionCoordinators;
-using Zenmerio.Calculator.Core.Actions.ActionDefaults;
-using Zenmerio.Calculator.Core.Commands.Expressions;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Expressions;
-using Zenmerio.Calculator.Core.Expressions.Models;
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.Graphics.Basic;
 using Zenmerio.Calculator.Core.Graphics.Matrix;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Common;
-using Zenmerio.Common.Maths.Linear;
-using Zenmerio.Common.OS;
 using Zenmerio.Common.Notifications;
 
 namespace Zenmerio.Calculator.Core.SettingsUI

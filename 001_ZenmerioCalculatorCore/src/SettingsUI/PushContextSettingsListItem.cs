@@ -5,7 +5,6 @@ using Zenmerio.Common;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Calculator.Core.ListView;
-using Zenmerio.Common.AttributedStringBuilding;
 using System;
 
 namespace Zenmerio.Calculator.Core.SettingsUI

@@ -2,16 +2,11 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Notifications;
-using Zenmerio.Calculator.Core.Serialization;
 using Zenmerio.Common;
-using Zenmerio.Common.Assertions;
-using Zenmerio.Common.NSAdditions;
 using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Common.Notifications;
-using Zenmerio.Calculator.Core.Graphics.Images;
 using Zenmerio.Calculator.DataLayer;
-using Zenmerio.Calculator.Core.SQL;
 using System;
 
 namespace Zenmerio.Calculator.Core.SettingsUI

@@ -1,7 +1,6 @@
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.ListPick;
 using Zenmerio.Calculator.Core.ListView;
-using Zenmerio.Calculator.Core.Native;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Maths.DisplayStrings;

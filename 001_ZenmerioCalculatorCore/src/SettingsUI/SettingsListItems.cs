@@ -4,7 +4,6 @@ using System.Linq;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Keyboard;
 using Zenmerio.Common;
-using Zenmerio.Common.AppEnvironment;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;

@@ -1,5 +1,4 @@
 using Zenmerio.Calculator.Core.ListPick;
-using Zenmerio.Calculator.Core.Native;
 
 namespace Zenmerio.Calculator.Core.SettingsUI
 {

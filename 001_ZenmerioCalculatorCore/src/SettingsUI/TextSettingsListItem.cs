@@ -1,7 +1,6 @@
 using System;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
-using Zenmerio.Calculator.Core.Stacks;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Common;

@@ -1,6 +1,3 @@
-using Zenmerio.Calculator.Core.Resources.Strings;
-using Zenmerio.Common.TextEditorUI;
-using Zenmerio.Calculator.Core.Contexts.CustomContexts;
 using Zenmerio.Calculator.Core.SettingsUI;
 using Zenmerio.Calculator.Core.Contexts;
 

@@ -8,9 +8,7 @@ using Android.Views;
 using Android.Widget;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common;
-using Zenmerio.Common.Android.Debugging;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Graphics.Native.Android.Views;
 
 namespace Zenmerio.Calculator.Droid.Debugging
 {

@@ -5,7 +5,6 @@ using Android.Widget;
 using Android.OS;
 using Android.Content;
 using System;
-using Zenmerio.Common.Graphics.Decorators;
 
 namespace Zenmerio.Calculator.Droid.ViewFactories
 {

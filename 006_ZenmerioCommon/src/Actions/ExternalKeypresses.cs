@@ -1,5 +1,3 @@
-using Zenmerio.Common.Keyboards;
-using Zenmerio.Common.Keyboards.ImplementedKeys.External;
 
 namespace Zenmerio.Common.Actions
 {

@@ -1,6 +1,4 @@
 using System;
-using Zenmerio.Common.Extensions;
-using Zenmerio.Common.LogStatic;
 
 namespace Zenmerio.Common.Actions
 {

@@ -1,5 +1,3 @@
-using Zenmerio.Common.Extensions;
-using Zenmerio.Common.LogStatic;
 
 namespace Zenmerio.Common.Actions
 {

@@ -1,8 +1,5 @@
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
-using Zenmerio.Common.Extensions;
-using Zenmerio.Common.Helpers;
-using Zenmerio.Common.LogStatic;
 
 namespace Zenmerio.Common.Actions
 {

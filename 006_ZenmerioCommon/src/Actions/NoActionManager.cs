@@ -1,6 +1,5 @@
 using System;
 using Zenmerio.Common.Contexts;
-using Zenmerio.Common.Extensions;
 
 namespace Zenmerio.Common.Actions
 {

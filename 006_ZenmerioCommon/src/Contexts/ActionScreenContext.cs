@@ -1,13 +1,8 @@
 using Zenmerio.Common.Actions;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Memory;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.LogStatic;
-using Zenmerio.Common.Dialogs;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Notifications;
-using Zenmerio.Common.Queue;
-using Zenmerio.Common.Helpers;
 
 namespace Zenmerio.Common.Contexts
 {

@@ -1,12 +1,8 @@
 using System;
 
-using Zenmerio.Common.Queue;
 using Zenmerio.Common.Actions;
-using Zenmerio.Common.Extensions;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.LogStatic;
 using System.Threading.Tasks;
-using Zenmerio.Common.Memory;
 using System.Threading;
 
 namespace Zenmerio.Common.Contexts

@@ -1,9 +1,6 @@
-using Zenmerio.Common.LogStatic;
-using Zenmerio.Common.Animation;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Tabs;
-using Zenmerio.Common.Memory;
 
 namespace Zenmerio.Common.Contexts
 {

@@ -1,18 +1,12 @@
 using System.Drawing;
 using System.Linq;
-using Zenmerio.Common.Animation;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Extensions;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Bars;
 using Zenmerio.Common.Graphics.Native;
-using Zenmerio.Common.LogStatic;
-using Zenmerio.Common.MultitaskingScreens;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Common.Tabs;
 using Zenmerio.Common.Timers;
-using Zenmerio.Common.Tables;
-using Zenmerio.Common.Memory;
 
 namespace Zenmerio.Common.Contexts
 {

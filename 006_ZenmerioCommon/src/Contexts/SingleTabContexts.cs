@@ -1,6 +1,5 @@
 using System;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.People;
 using Zenmerio.Common.Tabs;
 
 namespace Zenmerio.Common.Contexts {

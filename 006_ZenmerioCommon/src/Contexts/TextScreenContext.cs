@@ -4,7 +4,6 @@ using Zenmerio.Common.Actions;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Framework;
-using Zenmerio.Common.People;
 
 namespace Zenmerio.Common.Contexts {
 

@@ -3,9 +3,7 @@ using Zenmerio.Common.Actions;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Bars;
-using Zenmerio.Common.RefreshTracking;
 using Zenmerio.Common.Timers;
-using Zenmerio.Common.Users;
 
 namespace Zenmerio.Common.Contexts {
     /// <summary>

@@ -1,5 +1,4 @@
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.ReflectionUtils;
 
 namespace Zenmerio.Common.Graphics
 {

@@ -9,25 +9,14 @@ using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.SystemKeyboard;
 using System.Collections;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Extensions;
-using Zenmerio.Common.Singletons;
-using Zenmerio.Common.Cells;
 using Zenmerio.Common.Timers;
-using Zenmerio.Common.Graphics.Datatypes;
 using Zenmerio.Common.Resources;
-using Zenmerio.Common.ListView;
 using Zenmerio.Common.Graphics.Nailing;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics.ImageVersions;
-using Zenmerio.Common.Copying;
 using Zenmerio.Common.Commands;
-using Zenmerio.Common.Graphics.Highlighting;
 using Zenmerio.Common.Contexts;
 
-using Zenmerio.Common.Graphics.Keyboards;
-using Zenmerio.Common.Graphics.Lists;
-using Zenmerio.Common.Graphics.Robustly;
-using Zenmerio.Common.Graphics.Test;
 
 namespace Zenmerio.Common.Graphics
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using Zenmerio.Common.GenericProperties;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Debugging.Models;
 
 namespace Zenmerio.Common.Graphics
 {

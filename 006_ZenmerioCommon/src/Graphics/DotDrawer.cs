@@ -1,5 +1,4 @@
 using System.Drawing;
-using Zenmerio.Common.Drawers;
 
 namespace Zenmerio.Common.Graphics
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 
 using MathNet.Numerics.LinearAlgebra;
 
-using Zenmerio.Common.TypeAdditions;
 using Zenmerio.Common.Maths;
 using Splat;
 using Zenmerio.Common.Debugging;

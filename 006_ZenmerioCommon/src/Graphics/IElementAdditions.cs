@@ -9,7 +9,6 @@ using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Zenmerio.Common.Graphics.Performing;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Timers;
 using Timer = Zenmerio.Common.Timers.Timer;

@@ -1,4 +1,3 @@
-using Zenmerio.Common.Graphics.ImageVersions.Requests;
 using Zenmerio.Common.Resources;
 using System.Drawing;
 

@@ -3,7 +3,6 @@ using System.Drawing;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Graphics.Grid;
 using Zenmerio.Common.Graphics.ImageVersions;
-using Zenmerio.Common.Graphics.ImageVersions.Requests;
 using Zenmerio.Common.Resources;
 
 namespace Zenmerio.Common.Graphics

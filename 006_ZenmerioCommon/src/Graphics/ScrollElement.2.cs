@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Linq;
-using Zenmerio.Common.Graphics.UnknownParentList;
 
 namespace Zenmerio.Common.Graphics
 {

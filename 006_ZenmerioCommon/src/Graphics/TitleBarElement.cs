@@ -7,18 +7,10 @@ using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Gestures;
-using Zenmerio.Common.ListView;
 using Zenmerio.Common.Graphics.Nailing;
 using Zenmerio.Common.Graphics.ListView;
-using Zenmerio.Common.Copying;
 using Zenmerio.Common.Commands;
-using Zenmerio.Common.Graphics.Highlighting;
 using Zenmerio.Common.Contexts;
-using Zenmerio.Common.Graphics.Keyboards;
-using Zenmerio.Common.Graphics.Lists;
-using Zenmerio.Common.Graphics.Robustly;
-using Zenmerio.Common.Graphics.Size;
-using Zenmerio.Common.Graphics.Test;
 
 namespace Zenmerio.Common.Graphics
 {

@@ -1,4 +1,3 @@
-using Zenmerio.Common.Library;
 using System;
 
 namespace Zenmerio.Common.Internet

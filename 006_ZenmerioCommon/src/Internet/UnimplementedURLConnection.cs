@@ -1,4 +1,3 @@
-using Zenmerio.Common.Library;
 using System;
 using System.IO;
 

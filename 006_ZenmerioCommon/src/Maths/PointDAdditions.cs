@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Zenmerio.Common.Drawing;
 
 namespace Zenmerio.Common.Maths
 {

@@ -1,12 +1,8 @@
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Drawers;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Graphics.AttributedText;
 using Zenmerio.Common.Graphics.Tabs;
-using Zenmerio.Common.MversionedSerialization;
 using Zenmerio.Common.Navigation;
-using Zenmerio.Common.Services;
 
 using System.Diagnostics; 
 

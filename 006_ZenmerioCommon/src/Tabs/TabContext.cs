@@ -1,4 +1,3 @@
-using Zenmerio.Common.Contexts.TransformedContexts;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Files;
 
 namespace Zenmerio.Common.UserData
 {

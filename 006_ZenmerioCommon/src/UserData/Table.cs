@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Zenmerio.Common;
-using Zenmerio.Common.Files;
 using Zenmerio.Common.Debugging;
 using System.Data;
 

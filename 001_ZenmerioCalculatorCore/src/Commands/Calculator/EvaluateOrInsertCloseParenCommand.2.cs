@@ -3,9 +3,7 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
     using Zenmerio.Calculator.Core.Contexts;
     using Zenmerio.Calculator.Core.Contexts.Calculator;
     using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
-    using Zenmerio.Calculator.Core.DeveloperOptions;
     using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-    using Zenmerio.Common.Exceptions;
     using Zenmerio.Common.Maths.DisplayStrings;
     using Zenmerio.Common.Notifications;
 

@@ -11,7 +11,6 @@ using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Functions.Visiting;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Calculator.Core.Contexts.Calculator;
-using Zenmerio.Calculator.Core.Expressions.Wrapper;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common.Graphics;
 

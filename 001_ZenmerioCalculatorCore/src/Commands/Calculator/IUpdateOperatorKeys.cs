@@ -1,5 +1,4 @@
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Common.CommandLine.CommandMakers;
 using Zenmerio.Common.Maths;
 
 namespace Zenmerio.Calculator.Core.Commands.Calculator

@@ -1,5 +1,4 @@
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Calculator.Core.Extensions;
 
 namespace Zenmerio.Calculator.Core.Commands.Calculator
 {

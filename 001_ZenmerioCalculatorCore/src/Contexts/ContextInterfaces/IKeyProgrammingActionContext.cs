@@ -1,4 +1,3 @@
-using Zenmerio.Calculator.Core.Calculator;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Commands;

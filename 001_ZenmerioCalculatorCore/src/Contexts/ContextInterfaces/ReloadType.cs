@@ -1,4 +1,3 @@
-using Zenmerio.Calculator.Core.Contexts.ListManagement.ListItem;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.ListView;

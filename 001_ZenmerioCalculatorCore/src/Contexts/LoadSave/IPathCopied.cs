@@ -6,7 +6,6 @@ using System.Drawing;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Actions;
-using Zenmerio.Common.FileSystem;
 using static Zenmerio.Common.CommandLine.CommandMakers.Extensions;
 using Setting = Zenmerio.Common.Graphics.Setting;
 

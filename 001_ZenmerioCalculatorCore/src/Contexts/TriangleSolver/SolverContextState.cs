@@ -1,12 +1,9 @@
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Expressions.Parser;
-using Zenmerio.Calculator.Core.Expressions.Parser.Constitutor;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Functions;
-using Zenmerio.Calculator.Core.Maths.ErrorCalculation;
 using Zenmerio.Common;
-using Zenmerio.Common.CommandLine.CommandMakers;
 using Zenmerio.Common.Gestures;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.Contexts.Disk;
 using Zenmerio.Calculator.Core.Maths.TriangleSolver;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Common;

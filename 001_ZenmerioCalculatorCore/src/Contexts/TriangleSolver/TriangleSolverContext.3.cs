@@ -1,23 +1,16 @@
 using System;
 
 using Zenmerio.Calculator.Core.Graphics.TriangleSolver;
-using Zenmerio.Calculator.Core.Maths.Triangles;
 using Zenmerio.Calculator.Core.Graphics.TriangleSolver;
 using Zenmerio.Calculator.Resources;
 using Zenmerio.Calculator.Core.Maths;
-using Zenmerio.Calculator.Core.Maths.SimpleDoubles;
-using Zenmerio.Calculator.Core.Division;
-using Zenmerio.Calculator.Core.Contexts.GeneralContexts;
 
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Maths.TriangleSolver;
 using Zenmerio.Calculator.Core.Graphics.Framework;
-using Zenmerio.Calculator.Core.Graphics.ExpressionElements;
-using Zenmerio.Calculator.Core.Maths.Functions;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
-using Zenmerio.Calculator.Core.Commands.ExpressionCommands.Permission;
 
 namespace Zenmerio.Calculator.Core.Contexts.TriangleSolver
 {

@@ -6,26 +6,18 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Functions;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Maths;
-using Zenmerio.Calculator.Core.Maths.ErrorCalculation;
-using Zenmerio.Calculator.Core.Maths.Logging;
-using Zenmerio.Calculator.Core.Maths.SolutionExplanation;
 using Zenmerio.Common;
 using Zenmerio.Common.Actions;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Gestures;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Graphics.Accessibility;
 using Zenmerio.Common.Graphics.Bars;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics.Native;
-using Zenmerio.Common.SolverCore;
 using Zenmerio.Common.SystemKeyboard;
 using System.Runtime.CompilerServices;
-using Zenmerio.Common.CommandLine.CommandMakers;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Resources.Buttons;
-using Zenmerio.Common.Resources.Fonts;
 
 namespace Zenmerio.Calculator.Core.Contexts.TriangleSolver
 {

@@ -8,24 +8,20 @@ using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
-using Zenmerio.Common.Graphics.TextElements;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Common.UserData;
-using Zenmerio.Common.UserInteraction;
 
 using Zenmerio.DataLayer.UserData;
 
 using Zenmerio.Calculator.Core.Actions;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
-using Zenmerio.Calculator.Core.Contexts.Equations;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Functions.Visiting;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Maths;
-using Zenmerio.Calculator.Core.Maths.NumberClasses;
 using Zenmerio.Calculator.Core.Maths.UnitConverter;
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Functions;
-using Zenmerio.Calculator.Core.LibraryFunctions;
 using Zenmerio.Common;
 
 namespace Zenmerio.Calculator.Core.Expressions.Parser

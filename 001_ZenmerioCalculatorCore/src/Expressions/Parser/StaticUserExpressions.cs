@@ -1,11 +1,9 @@
 using Antlr4.Runtime;
 using Zenmerio.Calculator.Core.Expressions.Equations;
-using Zenmerio.Calculator.Core.Expressions.EvaluationMethods;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Notifications;
-using Zenmerio.DataLayer.Expressions;
 using Zenmerio.DataLayer.SQLite;
 using Newtonsoft.Json;
 using System;

@@ -1,6 +1,5 @@
 using Antlr4.Runtime.Misc;
 using Zenmerio.Common;
-using Zenmerio.Common.Displayable.DisplayValueEncodingAttributes;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Maths.DisplayStrings;
 using Zenmerio.Common.Maths.Numbers;

@@ -2,7 +2,6 @@ using System.Numerics;
 using Antlr4.Runtime.Misc;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Common;
-using Zenmerio.Common.Logging;
 namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
 {
     /// <summary>

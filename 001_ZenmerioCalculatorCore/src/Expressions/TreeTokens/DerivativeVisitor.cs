@@ -1,5 +1,4 @@
 using System.Linq;
-using Zenmerio.Common.Logging;
 namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
 {
     /// <summary>

@@ -3,8 +3,6 @@ using System.Numerics;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.TreeVisitors;
 using Zenmerio.Common;
-using Zenmerio.Common.BigIntegerAdditions;
-using Zenmerio.Common.DeepCopying;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Maths.DisplayStrings;
 using Zenmerio.Common.Maths.Numbers;

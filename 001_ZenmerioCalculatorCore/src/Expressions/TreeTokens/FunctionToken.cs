@@ -3,8 +3,6 @@ using Zenmerio.Common.Debugging;
 using Zenmerio.Calculator.Core.Functions.Visiting;
 using Zenmerio.Calculator.Core.Expressions.TreeVisitors;
 using Zenmerio.Common;
-using Zenmerio.Calculator.Core.Customization;
-using Zenmerio.Calculator.Core.ProgramModes;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using static Zenmerio.Calculator.Core.ProgramModes.ProgramAdditions;
 

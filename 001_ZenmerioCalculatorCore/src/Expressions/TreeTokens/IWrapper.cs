@@ -1,5 +1,4 @@
 using Zenmerio.Calculator.Core.Functions;
-using Zenmerio.Common.Attributes;
 using System.Collections.Generic;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;

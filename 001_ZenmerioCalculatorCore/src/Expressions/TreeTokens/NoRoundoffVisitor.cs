@@ -1,4 +1,3 @@
-using Zenmerio.Common.Logging;
 namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Logging;
 namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
 {
     /// <summary>

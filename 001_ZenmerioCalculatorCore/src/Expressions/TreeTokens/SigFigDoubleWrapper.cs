@@ -2,7 +2,6 @@ using System.Numerics;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.TreeVisitors;
 using Zenmerio.Common;
-using Zenmerio.Common.DeepCopying;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Maths.DisplayStrings;
 

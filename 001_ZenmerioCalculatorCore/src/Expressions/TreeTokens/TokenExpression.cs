@@ -7,7 +7,6 @@ using Zenmerio.Calculator.Core.Expressions.TreeVisitors;
 using Zenmerio.Calculator.Core.Graphing;
 using Zenmerio.Calculator.Core.Json;
 using Zenmerio.Common;
-using Zenmerio.Common.Logging;
 using Newtonsoft.Json;
 namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
 {

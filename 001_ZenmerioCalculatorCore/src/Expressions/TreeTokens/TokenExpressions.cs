@@ -1,10 +1,7 @@
-using Zenmerio.Calculator.Core.Customization;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.TreeVisitors;
-using Zenmerio.Calculator.Core.Operators.TokenExpressions;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;

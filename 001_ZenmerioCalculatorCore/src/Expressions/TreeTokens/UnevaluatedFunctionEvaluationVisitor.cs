@@ -5,7 +5,6 @@ using Antlr4.Runtime.Misc;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Functions.Visiting;
 using Zenmerio.Common;
-using Zenmerio.Common.Logging;
 namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
 {
     /// <summary>

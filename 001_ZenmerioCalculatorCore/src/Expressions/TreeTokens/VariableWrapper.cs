@@ -1,6 +1,5 @@
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Common;
-using Zenmerio.Common.DeepCopying;
 
 namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
 {

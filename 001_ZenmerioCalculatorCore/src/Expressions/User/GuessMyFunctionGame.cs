@@ -1,6 +1,6 @@
 using System.Collections;
 
-using Zenmerio.Calculator.Core.Maths.GuessMyFunctionGame.PatternExpressionGenerators;
+using static Zenmerio.Calculator.Core.Maths.GuessMyFunctionGame.PatternExpressionGenerators;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 

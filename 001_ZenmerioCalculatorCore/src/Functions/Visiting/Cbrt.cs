@@ -7,7 +7,6 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Functions;
 using Zenmerio.Common;
 using static Zenmerio.Calculator.Core.Expressions.Parser.FunctionImplementations;
-using Zenmerio.Common.Algorithms;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Maths.Numbers;
 

@@ -12,7 +12,6 @@ using Zenmerio.Calculator.Resources;
 using Zenmerio.Common.Maths.Numbers;
 using MathNet.Numerics.LinearAlgebra.Factorization;
 using MathNet.Numerics.LinearAlgebra;
-using Zenmerio.Calculator.Core.Serialization;
 
 namespace Zenmerio.Calculator.Core.Functions.Visiting
 {

@@ -4,12 +4,10 @@ using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Expressions.Parser;
-using Zenmerio.Calculator.Core.Graphs;
 using Zenmerio.Calculator.Core.Functions;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common.Debugging;
 
-using Zenmerio.Common.Imaging;
 
 namespace Zenmerio.Calculator.Core.Functions.Visiting
 {

@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using Zenmerio.Calculator.Core.Expressions.Lexing;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common.Maths.Numbers;

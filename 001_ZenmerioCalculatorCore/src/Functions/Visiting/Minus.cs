@@ -1,5 +1,4 @@
 using MathNet.Numerics.LinearAlgebra;
-using Zenmerio.Calculator.Core.Expressions.Lexing;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common;

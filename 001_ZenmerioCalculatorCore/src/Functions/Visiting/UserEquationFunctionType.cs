@@ -1,13 +1,6 @@
-using Zenmerio.Calculator.Core.Functions.Visiting.Internal;
-using Zenmerio.Calculator.Core.Functions.Visiting.Internal.ComplexTo;
-using Zenmerio.Calculator.Core.Functions.Visiting.Internal.FloattingPointTo;
-using Zenmerio.Calculator.Core.Maths.Equations;
-using Zenmerio.Calculator.Core.Plist.Actions.GraphDrawingActions;
-using Zenmerio.Calculator.Core.Translation;
 using Zenmerio.Common;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Debugging;
-using AntlrPlayground;
 
 namespace Zenmerio.Calculator.Core.Functions.Visiting
 {

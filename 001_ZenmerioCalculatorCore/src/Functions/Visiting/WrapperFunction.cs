@@ -3,15 +3,11 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Maths;
-using Zenmerio.Calculator.Core.Maths.Calculus;
 using Zenmerio.Common;
-using Zenmerio.Common.CommandLine.CommandMakers;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.SystemKeyboard;
 using System.Collections.Generic;
 using System.Numerics;
-using Zenmerio.Calculator.Core.Maths.Statistics;
-using Zenmerio.Common.Testing;
 using Zenmerio.Calculator.Core.Expressions.TreeVisitors;
 
 namespace Zenmerio.Calculator.Core.Functions.Visiting

@@ -5,7 +5,6 @@ using Zenmerio.Calculator.Core.Graphics.Purchase;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Common.Parsing;
 
 namespace Zenmerio.Calculator.Core.Graphics.Bars
 {

@@ -3,14 +3,9 @@ using System.Drawing;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Native;
 using Zenmerio.Calculator.Core.Graphics.Native;
 using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Calculator.Core.Graphics.Framework;
-using Zenmerio.Common.Exceptions;
-using Zenmerio.Calculator.Core.GesturesDebugging;
-using Zenmerio.Calculator.Core.GesturesDebug;
-using Zenmerio.Calculator.Data;
 using Zenmerio.Calculator.Core.Notifications;
 using Zenmerio.Common.Gestures;
 

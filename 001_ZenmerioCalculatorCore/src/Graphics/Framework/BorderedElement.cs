@@ -1,7 +1,6 @@
 using System.Drawing;
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Graphics.Framework;
-using Zenmerio.Calculator.Core.Colors;
 using Zenmerio.Calculator.Core.Graphics.Native;
 
 namespace Zenmerio.Calculator.Core.Graphics.Framework

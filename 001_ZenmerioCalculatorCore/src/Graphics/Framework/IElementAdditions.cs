@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 
 using Zenmerio.Common;
-using Zenmerio.Calculator.Core.Colors;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Common.Debugging;

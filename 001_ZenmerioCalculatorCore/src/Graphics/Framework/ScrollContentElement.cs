@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Linq;
 using Zenmerio.Common;
-using Zenmerio.Common.Assertions;
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Common.SystemKeyboard;

@@ -1,10 +1,8 @@
-using Zenmerio.Common.CSharpSucks;
 using System.Drawing;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using static Zenmerio.Common.Debugging.CommonDebug;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Assertions;
 
 namespace Zenmerio.Calculator.Core.Graphics.Framework
 {

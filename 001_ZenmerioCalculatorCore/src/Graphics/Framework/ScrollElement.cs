@@ -6,7 +6,6 @@ using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Calculator.Core.Graphics.Native;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Common;
-using Zenmerio.Common.Assertions;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.SystemKeyboard;

@@ -1,5 +1,4 @@
 using Zenmerio.Common.Graphics;
-using ZenmerioDotNet;
 using System.Collections.Generic;
 using System.Drawing;
 

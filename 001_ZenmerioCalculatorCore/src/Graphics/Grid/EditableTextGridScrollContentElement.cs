@@ -1,17 +1,13 @@
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.EditableTextGrid;
-using Zenmerio.Calculator.Core.TV;
 using Zenmerio.Common.Graphics.Grid;
 using System;
 using System.Collections.Generic;
 using Zenmerio.Common.Contexts;
-using Zenmerio.Common.Expressions;
 using Zenmerio.Common.Commands;
 using System.Drawing;
 using Zenmerio.Common.Graphics.Expressions;
-using ZenmerioDotNet;
 
 namespace Zenmerio.Calculator.Core.Graphics.Grid
 {

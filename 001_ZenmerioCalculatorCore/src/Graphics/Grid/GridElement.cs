@@ -1,6 +1,5 @@
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
-using ZenmerioDotNet;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

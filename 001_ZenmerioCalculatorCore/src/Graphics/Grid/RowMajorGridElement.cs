@@ -1,6 +1,5 @@
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Grid;
-using ZenmerioDotNet;
 using System.Collections.Generic;
 using System.Drawing;
 

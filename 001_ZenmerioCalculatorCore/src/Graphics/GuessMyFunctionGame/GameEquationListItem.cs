@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Navigation;
-using Zenmerio.Common.Parsing;
-using Zenmerio.Calculator.Core.Navigation;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Calculator.Core.Expressions.User;
 using Zenmerio.Calculator.Core.Expressions;

@@ -4,7 +4,6 @@ using System.Drawing;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Expressions.User;
-using Zenmerio.Calculator.Core.TV;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common;

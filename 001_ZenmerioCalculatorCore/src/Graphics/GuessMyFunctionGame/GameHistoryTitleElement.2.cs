@@ -4,11 +4,7 @@ using System.Drawing;
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Notifications;
-using Zenmerio.Calculator.Core.GesturesDebug;
-using Zenmerio.Calculator.Core.GesturesDebugging;
-using Zenmerio.Common.Exceptions;
 using Zenmerio.Common.Gestures;
-using Zenmerio.Common.Native;
 
 
 namespace Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame

@@ -1,7 +1,6 @@
 using Zenmerio.Common.Commands;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Keyboard;
-using Zenmerio.Calculator.Core.Translation;
 
 namespace Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame
 {

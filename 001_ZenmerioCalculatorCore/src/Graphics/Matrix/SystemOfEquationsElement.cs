@@ -2,7 +2,6 @@ using System.Drawing;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.Graphics.CalculatorContainer;
 using Zenmerio.Calculator.Core.Keyboard;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;

@@ -1,8 +1,6 @@
 using System;
 using Zenmerio.Calculator.Core.Graphics.Framework;
-using Zenmerio.Calculator.Core.Graphics.Layouts;
 using Zenmerio.Common;
-using Zenmerio.Calculator.Core.Graphics.Text;
 using System.Drawing;
 
 namespace Zenmerio.Calculator.Core.Graphics.Native

@@ -1,13 +1,5 @@
-using Zenmerio.Common.Drawing;
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Graphics.Framework;
-using Zenmerio.Common.DataStructures.ObjectPool;
-using Zenmerio.Common.Drawing.Fonts;
-using Zenmerio.Calculator.Core.Utilities;
-using Zenmerio.Common.Cpu;
-using Zenmerio.Common.DataStructures.Caches;
-using Zenmerio.Common.Screen;
-using Zenmerio.Common.Utilities;
 using Zenmerio.Calculator.Resources;
 using System.Drawing;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;

@@ -3,25 +3,15 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.Graphics.ElementEvents;
 using Zenmerio.Calculator.Core.Graphics.Expressions;
-using Zenmerio.Calculator.Core.Graphics.DialogElements;
 using Zenmerio.Calculator.Core.Graphics.Grid;
-using Zenmerio.Calculator.Core.Graphics.Menus;
 using Zenmerio.Calculator.Core.Keyboard;
-using Zenmerio.Calculator.Core.Keyboard.LiveLogic;
-using Zenmerio.Calculator.Core.Maths.SpecializedNumbers;
 using Zenmerio.Calculator.Core.Maths.Stats;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Collections.NumberRange;
 using Zenmerio.Common;
-using Zenmerio.Common.Collections.TwoDimensional;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
-using Zenmerio.Common.Graphics.Visitors;
-using Zenmerio.Calculator.Core.Graphics.ExpressionElements;
 using Container = Zenmerio.Calculator.Core.IoC.Container;
-using Zenmerio.Calculator.Core.Analysis.Options;
 using Zenmerio.Calculator.ReferenceResources;
 
 

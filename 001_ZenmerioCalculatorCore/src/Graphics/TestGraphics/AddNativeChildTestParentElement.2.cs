@@ -2,13 +2,9 @@ using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Maths.Numerical;
-using Zenmerio.MathExpressions;
-using Zenmerio.Common.Graphics.Geometry;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using Zenmerio.Calculator.Core.Maths.MathMLDisplay;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {

@@ -2,7 +2,6 @@ using System.Drawing;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common;
-using Zenmerio.Common.Handles;
 using Zenmerio.Common.Timers;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics

@@ -2,9 +2,6 @@ using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Maths.Numerical;
-using Zenmerio.Common.Storage;
-using Zenmerio.MathExpressions;
 using System;
 using System.Drawing;
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics

@@ -2,8 +2,6 @@ using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Maths.Numerical;
-using Zenmerio.MathExpressions;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Orientations;
-using Zenmerio.Common.Tags;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {

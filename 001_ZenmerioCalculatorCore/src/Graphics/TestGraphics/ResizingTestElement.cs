@@ -4,10 +4,7 @@ using System.Collections.Generic;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Bars;
-using Zenmerio.Common.Graphics.Assemblers;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Orientations;
-using Zenmerio.Common.Tags;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {

@@ -4,9 +4,7 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Resources;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.ExtensionMethods;
 using Zenmerio.Common.Graphics.ImageVersions;
-using Zenmerio.Common.OperatorPrecedence;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {

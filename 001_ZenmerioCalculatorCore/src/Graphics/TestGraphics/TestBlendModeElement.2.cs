@@ -4,8 +4,6 @@ using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Orientations;
-using Zenmerio.Common.Tags;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {

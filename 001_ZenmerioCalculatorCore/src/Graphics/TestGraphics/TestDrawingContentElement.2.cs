@@ -4,7 +4,6 @@ using System.Linq;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.ExtensionMethods;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {

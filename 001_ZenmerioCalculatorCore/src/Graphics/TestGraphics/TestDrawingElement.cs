@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common;
 using System.Drawing;
-using Zenmerio.Calculator.Core.Base;
 
 using static Zenmerio.Calculator.Core.Graphics.TestGraphics.GraphicsUtils;
 

@@ -1,12 +1,8 @@
 using System;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Graphics.Paths;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.OperatorPrecedence;
 using System.Drawing;
-using Zenmerio.Common.ExtensionMethods;
-using Android.Content;
 using Zenmerio.Common.Graphics.ImageVersions;
 
 

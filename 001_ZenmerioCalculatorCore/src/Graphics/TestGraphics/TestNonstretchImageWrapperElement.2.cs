@@ -5,7 +5,6 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ImageVersions;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Resources;
-using Zenmerio.Common.ExtensionMethods;
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {
     /// <summary>

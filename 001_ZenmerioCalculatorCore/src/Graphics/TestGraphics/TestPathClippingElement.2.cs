@@ -1,6 +1,5 @@
 using System.Drawing;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Graphics.Paths;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {

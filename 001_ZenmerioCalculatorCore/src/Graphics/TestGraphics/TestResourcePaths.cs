@@ -1,4 +1,3 @@
-using Zenmerio.Common.IO;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {

@@ -5,7 +5,6 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Tags;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {

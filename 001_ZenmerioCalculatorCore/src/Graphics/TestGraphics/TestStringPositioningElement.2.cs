@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using Zenmerio.Calculator.Core.Graphics.Framework;
-using Zenmerio.Calculator.Core.Graphics.Layouts;
 using Zenmerio.Common;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics

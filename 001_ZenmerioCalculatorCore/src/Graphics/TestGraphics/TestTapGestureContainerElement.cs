@@ -4,7 +4,6 @@ using System.Drawing;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common;
 using static Zenmerio.Common.Graphics.GraphicsContextAdditions;
-using Zenmerio.Calculator.Core.Base;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {

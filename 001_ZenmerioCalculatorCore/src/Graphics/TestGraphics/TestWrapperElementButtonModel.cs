@@ -3,11 +3,7 @@ using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Graphics.Layout;
-using Zenmerio.Common.GraphicsModel;
 using Zenmerio.Common.Navigation;
-using Zenmerio.Common.ParseColor;
-using Zenmerio.Common.Parsing;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {

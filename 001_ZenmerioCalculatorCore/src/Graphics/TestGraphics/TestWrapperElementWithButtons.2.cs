@@ -1,15 +1,8 @@
-using Zenmerio.Calculator.Core.Common;
-using Zenmerio.Calculator.Core.Maths.Calculations;
-using Zenmerio.Calculator.Core.Parser;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths.DisplayStrings;
-using Zenmerio.Common.Maths.Numerical;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Graphics.Geometry;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Maths;
-using Zenmerio.MathExpressions;
-using Zenmerio.Common.Maths.VectorsAndMatrices;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Numerics;

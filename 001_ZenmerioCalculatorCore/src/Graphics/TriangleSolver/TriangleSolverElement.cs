@@ -4,19 +4,16 @@ using System.Linq;
 
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.Graphics.Library;
 using Zenmerio.Calculator.Core.Keyboard;
 using Zenmerio.Calculator.Core.Maths.TriangleSolver;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
-using Zenmerio.Common.Graphics.ExpressionTeX;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Maths.DisplayStrings;
-using Zenmerio.Common.Text;
 
 namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 {

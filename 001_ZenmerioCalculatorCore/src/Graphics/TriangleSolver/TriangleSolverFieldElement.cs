@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using System.Drawing;
-using Zenmerio.Calculator.Core.Graphics.ElementEvents;
 using Zenmerio.Calculator.Core.Graphics.Expressions;
-using Zenmerio.Calculator.Core.Layouts;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
-using Zenmerio.Calculator.Core.Graphics.ExpressionElements;
 
 
 namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver

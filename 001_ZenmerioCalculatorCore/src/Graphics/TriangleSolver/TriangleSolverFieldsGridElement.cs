@@ -1,16 +1,11 @@
 using System.Collections.Generic;
 using System.Drawing;
-using Zenmerio.Calculator.Core.Analysis.ExpressionTrees;
-using Zenmerio.Calculator.Core.Graphics.CalculationAlerts;
 using Zenmerio.Calculator.Core.Maths.TriangleSolver;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Calculator.Core.Expressions.TreeTokens.PrimitiveValues;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
-using Zenmerio.Common.Graphics.Visitors;
-using Zenmerio.Calculator.Core.Graphics.ExpressionElements;
 using Zenmerio.Calculator.ReferenceResources;
 
 

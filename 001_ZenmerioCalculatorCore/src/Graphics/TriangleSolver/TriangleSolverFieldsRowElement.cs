@@ -1,19 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using Zenmerio.Calculator.Core.Graphics.ElementEvents;
 using Zenmerio.Calculator.Core.Graphics.Expressions;
-using Zenmerio.Calculator.Core.Graphics.Greek;
-using Zenmerio.Calculator.Core.Layouts;
 using Zenmerio.Calculator.Core.Maths.TriangleSolver;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
-using Zenmerio.Common.Graphics.Visitors;
-using Zenmerio.Calculator.Core.Graphics.ExpressionElements;
 
-using Zenmerio.Calculator.Core.Analysis.ExpressionTrees;
-using Zenmerio.Calculator.Core.Rendering.ExpressionElements;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 
 namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver

@@ -1,5 +1,4 @@
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.ListView.BoolList;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics.ListView.Factories;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using System.Numerics;
 using Zenmerio.Calculator.Core.Expressions.Equations;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Calculator.Core.Language;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Calculator.Core.Contexts;

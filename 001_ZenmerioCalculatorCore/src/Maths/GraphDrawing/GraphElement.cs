@@ -21,7 +21,6 @@ using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Graphics.Native;
-using Zenmerio.Common.Graphics.Text;
 using Zenmerio.Common.Gestures;
 using Zenmerio.Common.Notifications;
 

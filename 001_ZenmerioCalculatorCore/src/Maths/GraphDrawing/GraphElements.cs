@@ -5,8 +5,6 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.User;
-using Zenmerio.Calculator.Core.Expressions.UserExpressions.Angle;
-using Zenmerio.Calculator.Core.Internationalization;
 using Zenmerio.Calculator.Core.Maths.GraphDrawing.Extras;
 using Zenmerio.Calculator.Core.Maths.ScaleAdjustment;
 using Zenmerio.Common;

@@ -1,6 +1,5 @@
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.Serialization;
 using Zenmerio.Common;
 using Zenmerio.Common.Gestures;
 using Zenmerio.Common.Graphics;

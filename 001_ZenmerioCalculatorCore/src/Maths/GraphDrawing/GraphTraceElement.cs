@@ -1,7 +1,6 @@
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Screen;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,5 +1,4 @@
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Threading;
 using Zenmerio.Common;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing

@@ -1,25 +1,16 @@
-using Zenmerio.Calculator.Core.Plist.Actions;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common;
-using Zenmerio.Common.Plist;
-using Zenmerio.Calculator.Core.Plist.Actions.Exceptions;
 
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Files;
 using Zenmerio.Common.Graphics.Native;
-using Zenmerio.Calculator.Core.Graphics.GestureRecognition;
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.Plist.Actions.GraphDrawingActions;
 using Zenmerio.Common.Commands;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Keyboard;
 using Zenmerio.Common.Gestures;
 using Zenmerio.Common.Graphics.ListView;
-using Zenmerio.Common.Graphics.Native.NativeComponents;
 using Zenmerio.Common.Graphics.Expressions;
-using Zenmerio.Common.Graphics.NativeComponentsContentLazy;
-using Zenmerio.Common.Generations;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 {

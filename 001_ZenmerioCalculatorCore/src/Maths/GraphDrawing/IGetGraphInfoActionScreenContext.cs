@@ -1,9 +1,5 @@
-using Zenmerio.Calculator.Core.Commands.GraphDrawing;
-using Zenmerio.Calculator.Core.Maths.Functions;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Exceptions.Strings;
-using Zenmerio.Common.Plist;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 {

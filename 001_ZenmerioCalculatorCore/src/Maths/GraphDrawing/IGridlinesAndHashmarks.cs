@@ -1,24 +1,14 @@
-using Zenmerio.Calculator.Core.Plist.Actions;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common;
-using Zenmerio.Common.Plist;
 using System.Drawing;
-using Zenmerio.Calculator.Core.Translation;
 using Zenmerio.Common.Graphics;
 
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.Maths.Equations;
-using Zenmerio.Calculator.Core.Plist.Actions.Exceptions;
 
 using Zenmerio.Common.Graphics.Native;
-using Zenmerio.Calculator.Core.Maths.Functions;
-using Zenmerio.Calculator.Core.Maths.Expressions;
-using Zenmerio.Calculator.Core.Commands.GraphDrawing;
 using Zenmerio.Calculator.Core.Keyboard;
 using Zenmerio.Common.Graphics.ListView;
-using Zenmerio.Common.Actions.Screenshots;
-using Zenmerio.Common.Threading;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 {

@@ -1,4 +1,3 @@
-using Zenmerio.Calculator.Core.Translation;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using System.Drawing;

@@ -1,8 +1,5 @@
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Calculator.Core.Maths.Functions;
-using Zenmerio.Calculator.Core.Plist.Actions.Exceptions;
-using AntlrPlayground;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Calculator.Core.Execution;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Newtonsoft.Json;

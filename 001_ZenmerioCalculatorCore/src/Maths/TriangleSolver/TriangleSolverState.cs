@@ -1,11 +1,9 @@
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Keyboard;
-using Zenmerio.Calculator.Core.Translation;
 using Zenmerio.Common;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.IO;
 
 namespace Zenmerio.Calculator.Core.Maths.TriangleSolver
 {

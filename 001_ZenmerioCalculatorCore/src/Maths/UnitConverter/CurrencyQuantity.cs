@@ -1,5 +1,4 @@
 using System;
-using Zenmerio.Calculator.Core.Maths.Calculator.Conversions;
 using Zenmerio.Common;
 
 namespace Zenmerio.Calculator.Core.Maths.UnitConverter

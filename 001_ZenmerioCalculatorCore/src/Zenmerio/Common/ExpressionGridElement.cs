@@ -4,7 +4,6 @@ using System.Linq;
 using System.Drawing;
 using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.Exceptions;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common;
 using Zenmerio.Common.Commands;
@@ -12,7 +11,6 @@ using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Gestures;
-using Zenmerio.Common.Graphics.Native.NativeComponents;
 
 namespace Zenmerio.Common
 {

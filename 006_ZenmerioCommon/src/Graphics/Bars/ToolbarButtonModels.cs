@@ -2,7 +2,6 @@ namespace Zenmerio.Common.Graphics.Bars {
     using System;
     using System.Drawing;
 
-    using Text;
 
     public static class ToolbarButtonModels {
         public static ToolbarButtonModel Create(

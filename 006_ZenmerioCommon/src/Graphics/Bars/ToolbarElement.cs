@@ -2,7 +2,6 @@ namespace Zenmerio.Common.Graphics.Bars {
     using System.Drawing;
 
     using Common.Graphics;
-    using Common.Graphics.Linear;
 
     using Contexts;
 

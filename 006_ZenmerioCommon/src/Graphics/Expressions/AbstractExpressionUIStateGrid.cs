@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Zenmerio.Common.Attributes;
 using System.Linq;
 
 namespace Zenmerio.Common.Graphics.Expressions

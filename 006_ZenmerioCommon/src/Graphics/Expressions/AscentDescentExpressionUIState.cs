@@ -1,4 +1,3 @@
-using Zenmerio.Common.Attributes.Debugging;
 
 namespace Zenmerio.Common.Graphics.Expressions
 {

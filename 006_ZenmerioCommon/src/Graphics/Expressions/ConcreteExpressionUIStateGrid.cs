@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Zenmerio.Common.Attributes;
 using Zenmerio.Common.Debugging;
 using System.Linq;
 using Drawing = System.Drawing;

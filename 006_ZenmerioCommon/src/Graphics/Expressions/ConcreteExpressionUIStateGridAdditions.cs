@@ -2,7 +2,6 @@ using Zenmerio.Common.Debugging;
 using MathNet.Numerics.LinearAlgebra;
 using System;
 using System.Collections.Generic;
-using Zenmerio.Common.Attributes;
 using Mat = MathNet.Numerics.LinearAlgebra.Matrix<double>;
 
 namespace Zenmerio.Common.Graphics.Expressions

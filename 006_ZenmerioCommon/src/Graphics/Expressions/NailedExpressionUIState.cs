@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics.Nailing;
-using Zenmerio.Common.Text;
 
 #endregion
 

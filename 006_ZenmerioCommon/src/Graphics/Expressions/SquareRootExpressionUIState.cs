@@ -3,7 +3,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Geometry;
 
 #endregion
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Geometry;
 
 #endregion
 

@@ -1,4 +1,3 @@
-using Zenmerio.Common.Attributes.Debugging;
 using Zenmerio.Common.Debugging;
 using System;
 using Drawing = System.Drawing;

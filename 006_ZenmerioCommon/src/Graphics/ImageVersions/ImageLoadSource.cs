@@ -1,6 +1,4 @@
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Graphics.Anchoring;
-using Zenmerio.Common.Graphics.Drawing;
 using Zenmerio.Common.Resources;
 
 namespace Zenmerio.Common.Graphics.ImageVersions

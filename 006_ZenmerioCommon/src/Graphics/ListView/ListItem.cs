@@ -5,7 +5,6 @@ using Zenmerio.Common.Contexts;
 using Zenmerio.Common.GenericProperties;
 using Zenmerio.Common.ListPick;
 using Zenmerio.Common.Navigation;
-using Zenmerio.Common.Storage;
 
 namespace Zenmerio.Common.Graphics.ListView
 {

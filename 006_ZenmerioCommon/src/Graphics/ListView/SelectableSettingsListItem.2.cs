@@ -2,7 +2,6 @@ using System;
 using System.Drawing; 
 
 
-using Zenmerio.Common.Drawers;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Maths;

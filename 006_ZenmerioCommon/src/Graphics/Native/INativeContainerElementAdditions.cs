@@ -1,5 +1,4 @@
 using System.Drawing;
-using Zenmerio.Common.Graphics.Layouts;
 
 namespace Zenmerio.Common.Graphics.Native
 {

@@ -3,7 +3,6 @@ using System;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Navigation;
-using Zenmerio.Common.Drawers;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Contexts; 
 

@@ -1,5 +1,3 @@
-using Zenmerio.Common.Functions;
-using Zenmerio.Common.Library;
 
 namespace Zenmerio.Common.Maths.DisplayStrings
 {

@@ -1,4 +1,3 @@
-using Zenmerio.Common.Functions;
 
 namespace Zenmerio.Common.Maths.DisplayStrings
 {

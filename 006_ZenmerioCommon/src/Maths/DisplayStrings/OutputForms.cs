@@ -1,6 +1,4 @@
-using Zenmerio.Common.Functions;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Common.Library;
 using System.Collections.Generic;
 using System.Linq;
 

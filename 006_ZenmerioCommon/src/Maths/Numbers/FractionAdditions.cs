@@ -1,4 +1,3 @@
-using Zenmerio.Common.Library;
 using Zenmerio.Common.Maths.DisplayStrings;
 using Zenmerio.Common.Maths.Numbers;
 

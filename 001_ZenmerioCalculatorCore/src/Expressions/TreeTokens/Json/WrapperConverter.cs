@@ -1,16 +1,10 @@
 using Newtonsoft.Json;
 using System;
 using Zenmerio.Common;
-using Zenmerio.Serialization.Json;
 
 using Zenmerio.Calculator.Core.Expressions.TreeTokens.Json;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.Expressions.Evaluation;
-using Zenmerio.Calculator.Core.Expressions.Trees;
-using Zenmerio.Calculator.Core.Expressions.Trees.Optimization;
 using Zenmerio.Calculator.Core.Functions;
-using Zenmerio.Calculator.Core.Functions.Categories;
-using Zenmerio.Calculator.Core.Graphs;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Common.Maths.DisplayStrings;

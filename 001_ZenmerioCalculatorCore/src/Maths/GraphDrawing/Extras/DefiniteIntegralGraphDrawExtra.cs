@@ -1,10 +1,6 @@
-using Zenmerio.Calculator.Core.Expressions.Evaluated;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.User;
 using Zenmerio.Calculator.Core.Maths.Stats;
-using Zenmerio.Calculator.Core.Maths.TypeWrappers;
-using Zenmerio.Calculator.Core.PricingModel;
-using Zenmerio.Calculator.Core.ScreenModel;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Maths;

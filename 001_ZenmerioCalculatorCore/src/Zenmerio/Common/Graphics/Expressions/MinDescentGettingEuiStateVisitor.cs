@@ -1,5 +1,4 @@
 using System;
-using Zenmerio.Calculator.Core.Expressions.UIStates;
 using Zenmerio.Calculator.Core;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
