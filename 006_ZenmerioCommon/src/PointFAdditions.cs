@@ -1,0 +1,43 @@
+using System;
+using System.Drawing;
+
+namespace Zenmerio.Common
+{
+	public static class PointFAdditions
+	{
+		/// <summary>
+		/// The unset marker: both coordinates NaN.
+		/// </summary>
+		public static PointF NaN { get; } = new PointF(float.NaN, float.NaN);
+
+		public static bool IsNaN(this PointF point)
+		{
+			return float.IsNaN(point.X) || float.IsNaN(point.Y);
+		}
+
+		public static PointF Plus(this PointF point, PointF other)
+		{
+			return new PointF(point.X + other.X, point.Y + other.Y);
+		}
+
+		public static PointF Minus(this PointF point, PointF other)
+		{
+			return new PointF(point.X - other.X, point.Y - other.Y);
+		}
+
+		public static PointF Times(this PointF point, float factor)
+		{
+			return new PointF(point.X * factor, point.Y * factor);
+		}
+
+		public static float Length(this PointF point)
+		{
+			return (float)Math.Sqrt(point.X * point.X + point.Y * point.Y);
+		}
+
+		public static float Distance(this PointF point, PointF other)
+		{
+			return point.Minus(other).Length();
+		}
+	}
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Drawing;
+using Zenmerio.Common.Maths;
+
+namespace Zenmerio.Common
+{
+	public static class SizeFAdditions
+	{
+		/// <summary>
+		/// The unset marker: both sides NaN.
+		/// </summary>
+		public static SizeF NaN { get; } = new SizeF(float.NaN, float.NaN);
+
+		public static bool IsNaN(this SizeF size)
+		{
+			return float.IsNaN(size.Width) || float.IsNaN(size.Height);
+		}
+
+		/// <summary>
+		/// Both sides finite and not negative.
+		/// </summary>
+		public static bool IsSane(this SizeF size)
+		{
+			return size.Width.IsFinite() && size.Height.IsFinite() && size.Width >= 0 && size.Height >= 0;
+		}
+
+		public static SizeL ToSizeL(this SizeF size)
+		{
+			return new SizeL(size);
+		}
+
+		public static RectangleF ToRectangleF(this SizeF size)
+		{
+			return new RectangleF(PointF.Empty, size);
+		}
+
+		public static SizeF Plus(this SizeF size, SizeF other)
+		{
+			return new SizeF(size.Width + other.Width, size.Height + other.Height);
+		}
+
+		/// <summary>
+		/// The smallest size holding both: the larger width by the larger height.
+		/// </summary>
+		public static SizeF Union(this SizeF size, SizeF other)
+		{
+			return new SizeF(Math.Max(size.Width, other.Width), Math.Max(size.Height, other.Height));
+		}
+
+		/// <summary>
+		/// Two sizes side by side: widths add, the taller height wins.
+		/// </summary>
+		public static SizeF CombineInRow(SizeF left, SizeF right)
+		{
+			return new SizeF(left.Width + right.Width, Math.Max(left.Height, right.Height));
+		}
+
+		public static SizeF FromDoubles(double width, double height)
+		{
+			return new SizeF((float)width, (float)height);
+		}
+
+		public static SizeF MultiplyAndRound(this SizeF size, float factor)
+		{
+			return new SizeF(size.Width.MultiplyAndRound(factor), size.Height.MultiplyAndRound(factor));
+		}
+	}
+}
