@@ -2,20 +2,54 @@ using System.Drawing;
 
 using Zenmerio.Common;
 
-namespace Zenmerio.Calculator.Core
+namespace Zenmerio.Common
 {
     /// <summary>
     /// Platform text measurement. The Raw methods measure text directly, with maxWidth limiting the
-    /// wrap width when it is given.
+    /// wrap width when it is given (NaN: no wrapping). TextSizingAdditions rounds the raw sizes
+    /// to whole units for layout.
     /// </summary>
     public abstract class TextSizing
     {
+        /// <summary>
+        /// The sizing that layout and drawing use; a platform's sizing built with makeCurrent
+        /// takes this place.
+        /// </summary>
+        public static TextSizing Current { get; set; }
+
+        protected TextSizing() : this(false)
+        {
+        }
+
+        protected TextSizing(bool makeCurrent)
+        {
+            if (makeCurrent)
+            {
+                Current = this;
+            }
+        }
+
         #region Methods
 
-        public abstract RectangleF RawBoundingRectangle(AttributedString s, float? maxWidth = null);
-        public abstract float RawAscent(PCLFont font);
-        public abstract float RawDescent(PCLFont font);
-        public abstract float CursorAdvance(AttributedString s);
+        public abstract RectangleF RawBoundingRectangle(IAttributedString s, bool useDrawingFont, float maxWidth = float.NaN);
+        public abstract float RawAscent(CommonFont font);
+        public abstract float RawDescent(CommonFont font);
+
+        /// <summary>
+        /// How far the cursor moves past the text drawn with its drawing font. By default, the
+        /// single-line width.
+        /// </summary>
+        public virtual float CursorAdvance(IAttributedString s)
+        {
+            return RawBoundingRectangle(s, true).Width;
+        }
+
+        /// <summary>
+        /// Platforms that cache measurements empty the caches here.
+        /// </summary>
+        public virtual void ClearCache()
+        {
+        }
 
         #endregion Methods
     }

@@ -165,7 +165,7 @@ namespace Zenmerio.Common
 		/// <summary>
 		/// The label set for screen readers, else the text itself.
 		/// </summary>
-		public string GetAccessibilityLabel(bool tryHard)
+		public string GetAccessibilityLabel(bool tryHard = false)
 		{
 			var label = GetAttributes(false)?.AccessibilityLabel;
 			return label ?? Text;

@@ -1,0 +1,31 @@
+namespace Zenmerio.Common.Graphics
+{
+	/// <summary>
+	/// What a screen reader says for an element: its label, and whether it is static text rather
+	/// than something to act on.
+	/// </summary>
+	public class AccessibilityInfo
+	{
+		public AccessibilityInfo(string label, bool isStaticText)
+		{
+			Label = label ?? "";
+			IsStaticText = isStaticText;
+		}
+
+		public string Label { get; }
+
+		public bool IsStaticText { get; }
+
+		public bool IsEmpty => Label.Length == 0;
+
+		public string GetAccessibilityLabel()
+		{
+			return Label;
+		}
+
+		public override string ToString()
+		{
+			return Label;
+		}
+	}
+}
