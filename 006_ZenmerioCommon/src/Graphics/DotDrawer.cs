@@ -16,7 +16,7 @@ namespace Zenmerio.Common.Graphics
 		public virtual float GetDotRadius(DotDrawerModel model)
 		{
             var cm = DotStatics.DotRadiusCM(model.RadiusInput);
-			var converted = Screen.MainScreen.ScreenCM * cm;
+			var converted = Screen.MainScreen.ScreenCM(cm);
             return converted;
 		}
 
