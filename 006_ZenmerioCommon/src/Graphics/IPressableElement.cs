@@ -1,0 +1,9 @@
+namespace Zenmerio.Common.Graphics
+{
+	/// <summary>
+	/// An element the user can press, such as a button.
+	/// </summary>
+	public interface IPressableElement : IElement
+	{
+	}
+}

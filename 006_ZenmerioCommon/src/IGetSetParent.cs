@@ -1,0 +1,6 @@
+namespace Zenmerio.Common
+{
+	public interface IGetSetParent<T> : IGetParent<T>, ISetParent<T>
+	{
+	}
+}

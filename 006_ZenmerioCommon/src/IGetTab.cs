@@ -1,0 +1,9 @@
+using Zenmerio.Common.Tabs;
+
+namespace Zenmerio.Common
+{
+	public interface IGetTab
+	{
+		Tab GetTab();
+	}
+}
