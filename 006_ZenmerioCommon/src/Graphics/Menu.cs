@@ -72,7 +72,7 @@ namespace Zenmerio.Common.Graphics
                 this.RemoveNativeChild(child);
                 Child = newScrollElement;
                 ArrangeChildrenIfPossible();
-                AddNativeChild(newScrollElement);
+                this.AddNativeChild(newScrollElement);
             }
         }
     }
