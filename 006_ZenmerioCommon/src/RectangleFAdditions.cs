@@ -3,7 +3,7 @@ using System.Drawing;
 
 namespace Zenmerio.Common
 {
-	public static class RectangleFAdditions
+	public static partial class RectangleFAdditions
 	{
 		/// <summary>
 		/// The unset marker: every field NaN.
@@ -69,32 +69,6 @@ namespace Zenmerio.Common
 			var left = Math.Min(p1.X, p2.X);
 			var top = Math.Min(p1.Y, p2.Y);
 			return new RectangleF(left, top, Math.Abs(p1.X - p2.X), Math.Abs(p1.Y - p2.Y));
-		}
-
-		public static RectangleF FromIntervals(IntervalF xInterval, IntervalF yInterval)
-		{
-			return new RectangleF(xInterval.Start, yInterval.Start, xInterval.Width, yInterval.Width);
-		}
-
-		public static IntervalF XInterval(this RectangleF rect)
-		{
-			return new IntervalF(rect.X, rect.Width);
-		}
-
-		public static IntervalF YInterval(this RectangleF rect)
-		{
-			return new IntervalF(rect.Y, rect.Height);
-		}
-
-		/// <summary>
-		/// The origin a viewport at viewportOrigin must scroll to so that toRect shows, moving
-		/// each axis as little as possible (see IntervalFAdditions.ScrollTarget).
-		/// </summary>
-		public static PointF ScrollTarget(RectangleF viewportRect, PointF viewportOrigin, RectangleF toRect)
-		{
-			var x = viewportRect.XInterval().ScrollTarget(viewportOrigin.X, toRect.XInterval());
-			var y = viewportRect.YInterval().ScrollTarget(viewportOrigin.Y, toRect.YInterval());
-			return new PointF(x, y);
 		}
 
 		/// <summary>

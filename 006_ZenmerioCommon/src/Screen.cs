@@ -7,7 +7,7 @@ namespace Zenmerio.Common
 	/// A display: its size in drawing units and how many of them make an inch. The platform
 	/// supplies a subclass and startup sets MainScreen.
 	/// </summary>
-	public abstract class Screen
+	public abstract partial class Screen
 	{
 		/// <summary>
 		/// Set once by the platform at startup, before any size in inches or centimetres is read.
@@ -47,37 +47,6 @@ namespace Zenmerio.Common
 				var diagonalUnits = Math.Sqrt((double)size.Width * size.Width + (double)size.Height * size.Height) / Scale;
 				return (float)(diagonalUnits / ScreenInch);
 			}
-		}
-
-		ScreenExtras _Extras { get; set; }
-
-		/// <summary>
-		/// Created on first read.
-		/// </summary>
-		public ScreenExtras Extras
-		{
-			get
-			{
-				if (_Extras == null)
-				{
-					_Extras = new ScreenExtras();
-				}
-				return _Extras;
-			}
-		}
-
-		FullScreenWindow _SharedFullScreenWindow { get; set; }
-
-		/// <summary>
-		/// The one window covering this whole screen, created on first call.
-		/// </summary>
-		public FullScreenWindow SharedFullScreenWindow()
-		{
-			if (_SharedFullScreenWindow == null)
-			{
-				_SharedFullScreenWindow = new FullScreenWindow(this);
-			}
-			return _SharedFullScreenWindow;
 		}
 	}
 }
