@@ -10,4 +10,13 @@ namespace Zenmerio.Common.Graphics
 		TModel GetSpecificDrawerModel();
 		IDrawer GetDrawer();
 	}
+
+	/// <summary>
+	/// An element drawn from a drawer model of any type, by its drawer.
+	/// </summary>
+	public interface IDrawerElement : IElement, IStylable, IGetDrawerModel
+	{
+		IDrawerModel GetSpecificDrawerModel();
+		IDrawer GetDrawer();
+	}
 }

@@ -1,15 +1,15 @@
 using System.Collections.Generic;
 using System.Drawing;
-using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Common.Graphics;
 
-namespace Zenmerio.Calculator.Core.Graphics.Native
+namespace Zenmerio.Common.Graphics.Native
 {
     /// <summary>
     /// Platform-native view that mirrors one framework element, which GetModel returns.
     /// </summary>
     public interface INativeElement
     {
-        ICollection<INativeElement> GetNativeElementChildren();
+        IEnumerable<INativeElement> GetNativeElementChildren();
 
         IElement GetModel();
 
@@ -21,8 +21,6 @@ namespace Zenmerio.Calculator.Core.Graphics.Native
         /// Pulls the current layout from the model into the native view.
         /// </summary>
         void UpdateLayoutFromModel();
-
-        void DidCreate();
 
         void DebugLog(params int[] delays);
     }

@@ -1,7 +1,7 @@
 using System.Linq;
-using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Common.Graphics;
 
-namespace Zenmerio.Calculator.Core.Graphics.Native
+namespace Zenmerio.Common.Graphics.Native
 {
     /// <summary>
     /// The IElement overloads speak in framework elements. The generic interface adds overloads

@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
-using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Common.Graphics;
 
-namespace Zenmerio.Calculator.Core.Graphics.Native
+namespace Zenmerio.Common.Graphics.Native
 {
     /// <summary>
     /// Non-generic base interface; it lets callers create a native view for any element without
