@@ -31,6 +31,14 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// Finite, with a size that is not negative.
+		/// </summary>
+		public static bool IsSane(this RectangleF rect)
+		{
+			return rect.IsFinite() && rect.Width >= 0 && rect.Height >= 0;
+		}
+
+		/// <summary>
 		/// The union, where a NaN rectangle counts as nothing: the union with NaN is the other
 		/// rectangle, and two NaNs give NaN.
 		/// </summary>

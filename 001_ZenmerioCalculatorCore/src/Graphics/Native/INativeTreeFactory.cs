@@ -9,9 +9,10 @@ namespace Zenmerio.Common.Graphics.Native
     public interface INativeTreeFactory<TRootNativeView, TRootNativeContainer> where TRootNativeContainer : TRootNativeView
     {
         /// <summary>
-        /// Gets the native container for an BaseElement, then sets up its ancestors,
-        /// reusing native containers for existing framework BaseElements.
+        /// Builds the native tree for an element under parent and adds it there, reusing native
+        /// containers for existing framework elements; with bounds, the tree is laid out in them.
         /// </summary>
-        TRootNativeView GetNativeContainer(IElement element, TRootNativeContainer parent);
+        TRootNativeView CreateAndAddGenericNativeTree(IElement element, TRootNativeContainer parent);
+        TRootNativeView CreateAndAddGenericNativeTree(IElement element, TRootNativeContainer parent, System.Drawing.RectangleF bounds);
     }
 }
