@@ -1,6 +1,6 @@
 using System.Drawing;
 
-namespace Zenmerio.Calculator.Core
+namespace Zenmerio.Common
 {
 	public interface IGetNativeScrollOffset
 	{

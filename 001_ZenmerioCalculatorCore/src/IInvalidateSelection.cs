@@ -1,4 +1,4 @@
-namespace Zenmerio.Calculator.Core
+namespace Zenmerio.Common
 {
 	public interface IInvalidateSelection
 	{

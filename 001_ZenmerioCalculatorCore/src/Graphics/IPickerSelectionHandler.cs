@@ -1,6 +1,6 @@
-using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Common.Graphics;
 
-namespace Zenmerio.Calculator.Core.Graphics
+namespace Zenmerio.Common.Graphics.Picker
 {
 	/**
 	 * An object which responds to item selections within IPickerElement.

@@ -1,6 +1,6 @@
 using System.Drawing;
 
-namespace Zenmerio.Calculator.Core.ListView
+namespace Zenmerio.Common.Graphics.ListView
 {
     public interface IScrollViewScrollPosition : IGenericScrollPosition
     {

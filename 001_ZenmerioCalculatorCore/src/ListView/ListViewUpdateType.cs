@@ -1,6 +1,6 @@
 using Zenmerio.Calculator.Core.ListView;
 
-namespace Zenmerio.Calculator.Core.ListView
+namespace Zenmerio.Common.Graphics.ListView
 {
     /// <summary>
     /// How much of a list view needs refreshing; All covers the whole list.

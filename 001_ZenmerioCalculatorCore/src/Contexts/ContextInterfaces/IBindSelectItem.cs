@@ -1,4 +1,4 @@
-namespace Zenmerio.Calculator.Core.Contexts.ContextInterfaces
+namespace Zenmerio.Common.Graphics.ListView
 {
 	public interface ISelectItem
 	{

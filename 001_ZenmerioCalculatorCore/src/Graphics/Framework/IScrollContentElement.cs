@@ -1,6 +1,6 @@
 using System.Drawing;
 
-namespace Zenmerio.Calculator.Core.Graphics.Framework
+namespace Zenmerio.Common.Graphics
 {
     public interface IScrollContentElement : IElement
     {

@@ -1,13 +1,13 @@
 using System.Drawing;
-using Zenmerio.Calculator.Core.ListView;
+using Zenmerio.Common.Graphics.ListView;
 
-namespace Zenmerio.Calculator.Core.Graphics.Native
+namespace Zenmerio.Common.Graphics.Native
 {
     /// <summary>
-    /// Native list view; it can say which rows are visible and gives the section model that its
-    /// rows come from.
+    /// Native list view; it can say which rows are visible and gives the list model that its rows
+    /// come from (GetListViewModel), their leading and the size of the whole content.
     /// </summary>
-    public interface INativeListElement : INativeElement, IInvalidateSelection, IGetNativeScrollOffset
+    public interface INativeListElement : INativeElement, IGetListViewModel, IGetRowLeading, IGetArranged
     {
         /// <summary>
         /// This returns the topmost row that is (at least) partially visible.
@@ -16,8 +16,8 @@ namespace Zenmerio.Calculator.Core.Graphics.Native
         int GetTopVisibleRow();
 
         /// <summary>
-        /// Returns the model for the ListView.
+        /// The size of all rows together, of which the view shows a part.
         /// </summary>
-        ListViewSectionModel GetListViewSectionModel();
+        SizeF GetScrollContentSize();
     }
 }
