@@ -2,7 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using TContent = Zenmerio.Common.IElement;
+using TContent = Zenmerio.Common.Graphics.IElement;
 #endregion
 namespace Zenmerio.Common.Graphics
 {

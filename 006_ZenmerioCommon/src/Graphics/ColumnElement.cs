@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using TEntry = Zenmerio.Common.IElement;
+using TEntry = Zenmerio.Common.Graphics.IElement;
 #endregion
 
 

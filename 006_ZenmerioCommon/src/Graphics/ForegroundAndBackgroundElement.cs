@@ -2,8 +2,8 @@
 using System;
 using System.Linq;
 using System.Drawing;
-using TForeground = Zenmerio.Common.IElement;
-using TBackground = Zenmerio.Common.IElement;
+using TForeground = Zenmerio.Common.Graphics.IElement;
+using TBackground = Zenmerio.Common.Graphics.IElement;
 #endregion
 
 namespace Zenmerio.Common.Graphics

@@ -1,7 +1,7 @@
 #region
 using System;
 using System.Collections.Generic;
-using TContent = Zenmerio.Common.IElement;
+using TContent = Zenmerio.Common.Graphics.IElement;
 using System.Drawing;
 #endregion
 namespace Zenmerio.Common.Graphics
