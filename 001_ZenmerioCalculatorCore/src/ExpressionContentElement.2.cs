@@ -16,8 +16,7 @@ namespace Zenmerio.Calculator.Core {
     /// Scrollable content that shows an expression state, taking its background and text colour
     /// from that state's style sheet.
     /// </summary>
-    public abstract class ExpressionContentElement : ScrollContentElement
-        , IExpressionElement,  IGetNativeScrollOffset, IHideSystemKeyboard
+    public abstract partial class ExpressionContentElement : IExpressionElement,IGetNativeScrollOffset,IHideSystemKeyboard
     {
 
 		protected AbstractExpressionUIState ExpressionUIState { get; set; }
@@ -44,13 +43,6 @@ namespace Zenmerio.Calculator.Core {
 
 		protected ICurrentExpressionContext _Context { get; set; }
 
-        public Color? GetForegroundColor()
-        {
-			var state = ExpressionUIState;
-            var result = state.TextColor as Color?;
-            return result;
-        }
-
 		public virtual void PrepareNotifyCursorChanges()
 		{
 			
@@ -61,11 +53,6 @@ namespace Zenmerio.Calculator.Core {
 		public abstract bool CanUpdate(AbstractExpressionUIState state);
 
 		public abstract void PrepareUpdate(AbstractExpressionUIState state, InvalidationType invalidate);
-
-		protected virtual void UpdateCursor(TextExpressionUIState state, bool invalidate)
-		{
-
-		}
 
     }
 }

@@ -13,7 +13,7 @@ namespace Zenmerio.Calculator.Core
     /// IList; every list member forwards to Children, so Children must be set before any of them is
     /// used.
     /// </summary>
-    public abstract class ExpressionListElement<TEntry> : ExpressionContentElement, IList<TEntry> where TEntry : IExpressionElement
+    public abstract partial class ExpressionListElement<TEntry> where TEntry : IExpressionElement
     {
         public ExpressionListElement(ExpressionUIStateList stateList, IEnumerable<TEntry> children, ICurrentExpressionContext context, ScrollDirection direction, bool movesCursorWhenTouched) : base(stateList, context, direction, movesCursorWhenTouched)
         {
@@ -61,95 +61,12 @@ namespace Zenmerio.Calculator.Core
             }
         }
 
-        public int IndexOf(TEntry item)
-        {
-            return Children.IndexOf(item);
-        }
-
-        public void Insert(int index, TEntry item)
-        {
-            Children.Insert(index, item);
-        }
-
-        public void RemoveAt(int index)
-        {
-            Children.RemoveAt(index);
-        }
-
-        public TEntry this[int index]
-        {
-            get
-            {
-                return Children[index];
-            }
-            set
-            {
-                Children[index] = value;
-            }
-        }
-
-        public void Add(TEntry item)
-        {
-            Children.Add(item);
-        }
-
-        public void Clear()
-        {
-            Children.Clear();
-        }
-
-        public bool Contains(TEntry item)
-        {
-            return Children.Contains(item);
-        }
-
-        public void CopyTo(TEntry[] array, int arrayIndex)
-        {
-            Children.CopyTo(array, arrayIndex);
-        }
-
-        public bool Remove(TEntry item)
-        {
-            return Children.Remove(item);
-        }
-
-        public int Count
-        {
-            get
-            {
-                return Children.Count;
-            }
-        }
-
-        /// <summary>
-        /// Always writable, so callers may add and remove children freely.
-        /// </summary>
-        public bool IsReadOnly
-        {
-            get
-            {
-                return false;
-            }
-        }
-
         public override void PrepareNotifyCursorChanges()
         {
             foreach (IExpressionElement child in Children)
             {
                 child.PrepareNotifyCursorChanges();
             }
-        }
-
-        public IEnumerator<TEntry> GetEnumerator()
-        {
-            return Children.GetEnumerator();
-        }
-
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
-        {
-            System.Collections.IEnumerable circlist = Children;
-            var retval = circlist.GetEnumerator();
-            return retval;
         }
     }
 }

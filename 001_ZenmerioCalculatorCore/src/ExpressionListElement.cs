@@ -15,7 +15,7 @@ namespace Zenmerio.Calculator.Core
     /// Base for elements made of child expressions, exposing the children as a mutable list whose
     /// edits change the layout children directly.
     /// </summary>
-    public abstract class ExpressionListElement<TEntry> : ExpressionContentElement, IList<TEntry> where TEntry : IExpressionElement
+    public abstract partial class ExpressionListElement<TEntry> : ExpressionContentElement, IList<TEntry> where TEntry : IExpressionElement
        
     {
         protected override IEnumerable<IElement> DoGetDefaultChildren()

@@ -15,7 +15,7 @@ namespace Zenmerio.Calculator.Core
     /// A horizontal row of expression elements built one per child of the state list, in the same
     /// order.
     /// </summary>
-    public class ExpressionRowElement : ExpressionListElement<IExpressionElement>
+    public partial class ExpressionRowElement
     {
         public ExpressionRowElement(ExpressionUIStateList list, ICurrentExpressionContext context, ScrollDirection direction, bool movesCursorWhenTouched) : base(list, null, context, direction, movesCursorWhenTouched)
         {
@@ -95,38 +95,6 @@ namespace Zenmerio.Calculator.Core
                 }
             }
             return retval;
-        }
-
-
-        public override SizeL DoUnadjustedMeasureSelfAfterMeasuringChildren(SizeF internalAvailable)
-        {
-            var retval = IElementAdditions.MeasureSelfAsRowAfterMeasuringChildren(this, internalAvailable);
-            return retval;
-        }
-
-        public override void UnadjustedArrangeChildren(SizeF internalSize)
-        {
-            var circlist  = Children;
-            var totalWidth = circlist.Sum(e => e.Measured.Width);
-            var mylayout = HorizontalAlignment;
-            var lead = mylayout.Multiplier();
-            // Spare width times the alignment multiplier gives the left offset. For example, a 300
-            // wide area with 200 of content leaves 100, so the first child starts at 100 times the
-            // multiplier; a negative value results when content is wider than the area.
-            var tofill = lead * (internalSize.Width - totalWidth);
-            var x = tofill;
-
-            foreach (var item in circlist)
-            {
-                var extent = item.Measured;
-                // Widths are rounded up to whole units, so the next child starts at a whole-unit
-                // step past the last and the row can end slightly wider than the measured total.
-                var possiblewidth = (int)Math.Ceiling(extent.Width);
-                var next = new RectangleF(x, 0, possiblewidth, extent.Height);
-                item.Arrange(next);
-                x = next.Right;
-            }
-           
         }
 
     }

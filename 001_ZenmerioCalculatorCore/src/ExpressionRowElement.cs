@@ -17,7 +17,7 @@ namespace Zenmerio.Calculator.Core
     /// <summary>
     /// Lays child expressions side by side, with the layout strategy chosen from the list state.
     /// </summary>
-    public  class ExpressionRowElement: ExpressionListElement<IExpressionElement>
+    public  partial class ExpressionRowElement: ExpressionListElement<IExpressionElement>
     {
 
         /// <summary>

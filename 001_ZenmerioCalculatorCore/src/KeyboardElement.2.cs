@@ -15,7 +15,7 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 
 namespace Zenmerio.Calculator.Core
 {
-	public class KeyboardElement : Zenmerio.Calculator.Core.Graphics.Framework.Element
+	public partial class KeyboardElement
 	{
 		public KeyboardElement (Zenmerio.Calculator.Core.Keyboard.KeyboardGroup whichKeyboard, Zenmerio.Calculator.Core.Graphics.DeviceDisplayMode mode, IActionContext context) 
 			: this(KeyboardLayoutEngine.GetKeyboard (whichKeyboard, mode), context)
@@ -59,10 +59,6 @@ namespace Zenmerio.Calculator.Core
 			get;
 			set;
 		}
-		public List<ButtonElementWithLocation> LocatedButtons{
-			get;
-			set;
-		}
 		public KeyboardLayout KeyboardLayout{
 			get;
 			set;
@@ -77,69 +73,8 @@ namespace Zenmerio.Calculator.Core
 			set;
 
 		}
-		public KeyboardGeometry GeometryWithSize(SizeF sizeF){
-			var size = sizeF.ToSize ();
-			var geometry = new KeyboardGeometry (GeometryConfig, size, NRows, NColumns);
-			return geometry;
-		}
-		public List<ButtonElement> Buttons {
-			get {
-				var locatedButtons = LocatedButtons;
-				var buttons = locatedButtons.Select (bwl => bwl.ButtonElement).ToList ();
-				return buttons;
-			}
-		}
 
-		public Rectangle FrameForLocatedButton (ButtonElementWithLocation button, Size keyboardSize)
-		{
-			return new Rectangle ();
-		}
-
-		public override void UnadjustedArrangeChildren (SizeF arranged)
-		{
-		
-			var buttons = LocatedButtons;
-			var config = GeometryConfig;
-			var iarranged = arranged.ToSize ();
-			var geom = GeometryWithSize (iarranged);
-			
-			foreach (ButtonElementWithLocation button in buttons) {
-				var frame = button.LocationRowsColumns;
-				var frameInPoints = geom.FrameForLocation(frame);
-				
-
-
-
-				var buttonElement = button.ButtonElement;
-				
-				buttonElement.Layout (frameInPoints);
-
-
-			}
-		}
-		public override Zenmerio.Common.Maths.SizeL DoUnadjustedMeasureSelfAfterMeasuringChildren (SizeF available)
-		{
-			var natural = base.DoUnadjustedMeasureSelfAfterMeasuringChildren (available);
-			var width = (float)natural.Width;
-			var height = (float)natural.Height;
-			var preferredRatio = GeometryConfig.MinSuggestedWidthToHeightRatio;
-			var heightGivenWidth = width / preferredRatio;
-
-			
-			if (height > heightGivenWidth) {
-				natural.Height = (float)(int)heightGivenWidth;
-			}
-			
-			return natural;
-
-		}
-		public void SetupDebugNotifications ()
-		{
 #if DEBUG
-			NotificationCenter
-				.DefaultCenter
-				.AddWeakObserverOnMainThread (NotificationKey.RequestDebugKeypress, this.DebugKeypress);
 #endif
-		}
 	}
 }

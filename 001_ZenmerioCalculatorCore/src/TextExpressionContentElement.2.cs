@@ -20,8 +20,7 @@ namespace Zenmerio.Calculator.Core {
 	/// position, moves on a one-finger touch and forwards system keyboard input to whatever context
 	/// asked for it.
 	/// </summary>
-	public class TextExpressionContentElement : ExpressionContentElement,
-		IExpressionElement, IHandleSystemKeypress {
+	public partial class TextExpressionContentElement : 		IExpressionElement,IHandleSystemKeypress {
 
 		CursorElement _Cursor;
 
@@ -41,30 +40,9 @@ namespace Zenmerio.Calculator.Core {
 			InvalidationType invalidate = InvalidationTypes.None;
 			PrepareUpdate(state, invalidate);
 		}
+
 		#endregion
-
 		#region Text Properties
-
-		public AttributedString AttributedText {
-			get {
-				TextExpressionUIState state = GetTextExpressionUIState();
-				AttributedString text = state.GetAttributedText();
-				return text;
-			}
-		}
-
-		public TextExpressionUIState GetTextExpressionUIState() {
-			var state = this.ExpressionUIState as TextExpressionUIState;
-			return state;
-		}
-
-		public string Text {
-			get {
-				TextExpressionUIState state = GetTextExpressionUIState();
-				string text = state.GetDisplayText();
-				return text;
-			}
-		}
 		#endregion
 
 		// Override because the cursor could change...

@@ -16,8 +16,7 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// Calculator screen context that owns the expression history and persists it as JSON under one
     /// key in the misc key/value table.
     /// </summary>
-    public class CalculatorContext : EditableExpressionContext, ISaveLoad, ContextInterfaces.IClearAllActionContext,
-        ContextInterfaces.ICurrentExpressionContext
+    internal partial class CalculatorContext : ContextInterfaces.IClearAllActionContext,ContextInterfaces.ICurrentExpressionContext
     {
         /// <summary>
         /// The history context must exist before anything reads DisplayHistory or registers a
@@ -26,19 +25,6 @@ namespace Zenmerio.Calculator.Core.Contexts
         public CalculatorContext()
         {
             CreateDisplayHistoryContext();
-        }
-
-        public void ClearAll()
-        {
-            var expression = GetCurrentExpression();
-
-            expression.Value.Clear();
-
-            // The current expression is cleared first and notified last, so listeners see the
-            // emptied expression and the cleared history together.
-            History.HistoryStore.ClearAll(true);
-
-            expression.Notify();
         }
 
         Task<CalculatorElement> ElementTask { get; set; }
@@ -62,42 +48,12 @@ namespace Zenmerio.Calculator.Core.Contexts
             }
         }
 
-        /// <summary>
-        /// Without a started task the element is built synchronously here; otherwise this blocks
-        /// until the background load and build finish, and a fault in that task surfaces from Wait.
-        /// </summary>
-        protected override IElement CreateElement()
-        {
-            var elementTask = ElementTask;
-            if (elementTask == null)
-            {
-                return new CalculatorElement(this);
-            }
-            else
-            {
-                elementTask.Wait();
-                var toReturn = elementTask.Result;
-                return toReturn;
-            }
-        }
-
-        public void CreateDisplayHistoryContext()
-        {
-            History = new DisplayHistoryContext(this);
-        }
-
         public void RegisterHistoryCallback(Action<IGetDisplay<ManagedListWithUpdates<IListItem>>> setHistoryList)
         {
             History.HistoryStore.NotifyDisplay = setHistoryList;
         }
 
         #region History
-
-        public CalculatorHistoryGenericPropertyStore DisplayHistory
-        {
-            get { return History.HistoryStore; }
-            set { History.HistoryStore = value; }
-        }
 
         public DisplayHistoryContext History { get; private set; }
 
@@ -112,8 +68,6 @@ namespace Zenmerio.Calculator.Core.Contexts
         {
             return true;
         }
-
-        public override bool IsBookmark() { return true; }
 
         #region Save/Load stuff
 
@@ -152,17 +106,6 @@ namespace Zenmerio.Calculator.Core.Contexts
 
                 DisplayHistory = decodedHistory as CalculatorHistoryGenericPropertyStore;
             }
-        }
-
-        public void LoadFromDB()
-        {
-            const string key = HistoryStoreKey;
-            var table = SQLiteTables.GetMiscTable();
-            // Returns null when the key is absent, which LoadFromDB(string) treats as nothing to
-            // load.
-            string unsafeEncodedHistory = table.TryGetPayloadForKey(key);
-
-            LoadFromDB(unsafeEncodedHistory);
         }
 
         #endregion Save/Load stuff

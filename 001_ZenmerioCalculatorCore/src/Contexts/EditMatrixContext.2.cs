@@ -19,20 +19,13 @@ namespace Zenmerio.Calculator.Core.Contexts
 	/// Editing screen for a named matrix. Key handling switches between default and resize bindings
 	/// depending on the edit mode.
 	/// </summary>
-	public class EditMatrixContext : EditableExpressionContext, ISave, ITappableGrid, Zenmerio.Calculator.Core.Contexts.ContextInterfaces.IMoveUpDownContext
+	partial class EditMatrixContext : ISave,ITappableGrid,Zenmerio.Calculator.Core.Contexts.ContextInterfaces.IMoveUpDownContext
 	{
 		#region IContextSwitchDestination
 
 		#region Matrix-Specific
 
 		private MatrixEditMode Mode { get; set; }
-
-		public MatrixEditElement GetMatrixEditElement()
-		{
-			IElement element = GetCacheElement();
-			MatrixEditElement castElement = element as MatrixEditElement;
-			return castElement;
-		}
 
 		public MatrixEditMode GetMode()
 		{
@@ -93,20 +86,6 @@ namespace Zenmerio.Calculator.Core.Contexts
 		}
 
 		public string MatrixName { get; set; }
-
-		/// <summary>
-		/// Looked up by name on every access, so renaming MatrixName points the screen at a
-		/// different matrix.
-		/// </summary>
-		public UserExpression UserExpression
-		{
-			get
-			{
-				string name = MatrixName;
-				UserExpression returnValue = StaticUserExpressions.MatrixNamed(name);
-				return returnValue;
-			}
-		}
 
 		public override CursorIndexLegalityTester GetCursorIndexLegalityTester()
 		{
@@ -181,14 +160,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		}
 
 		#endregion IScreenContext
-
 		#region LowerContext
-
-		protected override IElement CreateElement()
-		{
-			IElement returnValue = new MatrixEditElement(this);
-			return returnValue;
-		}
 
 		#endregion LowerContext
 

@@ -15,7 +15,7 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// <summary>
     /// Edits the matrix stored under MatrixName and allows it to be resized.
     /// </summary>
-    class EditMatrixContext : GenericEditMatrixContext
+    partial class EditMatrixContext : GenericEditMatrixContext
     {
         protected EditMatrixContext(IGetWindowModel getStore)
             : base(getStore)

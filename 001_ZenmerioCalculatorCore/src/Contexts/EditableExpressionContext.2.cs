@@ -16,7 +16,7 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// Base for contexts that edit a token expression. While ProgrammingState is not No, fired
     /// actions go to key programming instead of the normal handlers.
     /// </summary>
-    public abstract class EditableExpressionContext : CurrentExpressionContext, IUnitConverterContextOwner, IMoveCursorLeftRightContext, IParenMatchingContext, IKeyProgrammingActionContext
+    abstract partial class EditableExpressionContext : IMoveCursorLeftRightContext,IParenMatchingContext,IKeyProgrammingActionContext
     {
         #region ctor
         public EditableExpressionContext()
@@ -40,19 +40,6 @@ namespace Zenmerio.Calculator.Core.Contexts
         {
             get;
             set;
-        }
-
-        /// <summary>
-        /// Created on first request and kept for the life of this context, with this context as its
-        /// owner.
-        /// </summary>
-        public UnitConverterContext GetUnitConverterContext()
-        {
-            if (_UnitConverterContext == null)
-            {
-                _UnitConverterContext = new UnitConverterContext(this);
-            }
-            return _UnitConverterContext;
         }
         #endregion
 
@@ -159,12 +146,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         private TokenExpressionGenericPropertyStore _CurrentExpression;
 
         #endregion
-
         #region moving ads down
-        public override float GetAdTopMarginCoefficient()
-        {
-            return 0.06f;
-        } 
         #endregion
 
         #region key programming interface
@@ -182,92 +164,10 @@ namespace Zenmerio.Calculator.Core.Contexts
             }
         }
 
-        /// <summary>
-        /// Unlike the update methods, this and the two begin methods do not check for a null
-        /// keyboard element, so they need a keyboard element to be cached.
-        /// </summary>
-        public virtual void CancelKeyProgramming()
-        {
-            this.ProgrammingState = ProgrammingType.No;
-            var element = this.GetUpdateableKeyboardElement();
-            element.RemoveProgrammingOverlay();
-            // ProgrammingString is cleared only on cancel, not when deprogramming begins.
-            this.ProgrammingString = null;
-        }
-
-        public virtual void BeginKeyProgramming(string programString)
-        {
-            this.ProgrammingString = programString;
-            this.ProgrammingState = ProgrammingType.Program;
-            var element = this.GetUpdateableKeyboardElement();
-            var display = ProgrammableInsertCommandLookups.ProgramDisplayString(programString);
-            element.ShowProgrammingOverlay(display);
-        }
-
-        public virtual void BeginKeyDeprogramming()
-        {
-            this.ProgrammingState = ProgrammingType.Deprogram;
-            var element = this.GetUpdateableKeyboardElement();
-            element.ShowDeprogrammingOverlay();
-        }
-
-        public void UpdateEKey(EKeyState state)
-        {
-            var element = this.GetUpdateableKeyboardElement();
-            if (element != null)
-            {
-                element.UpdateEKey(state);
-            }
-        }
-
-        private void UpdateOperatorKeys()
-        {
-            var element = this.GetUpdateableKeyboardElement();
-            if (element != null)
-            {
-                var programming = this.ProgrammingState;
-                element.UpdateOperatorKeys(programming);
-            }
-        }
         #endregion
-
-        /// <summary>
-        /// The base update runs first, then the right-paren, E and operator keys, which read state
-        /// that this class keeps.
-        /// </summary>
-        public override void UpdateKeyboard()
-        {
-            base.UpdateKeyboard();
-
-            RightParenKeyUpdater.UpdateRightParenKey(this);
-            EKeyUpdater.UpdateEKey(this);
-            UpdateOperatorKeys();
-        }
-
         #region action firing
-        public override void FireAction(IAction action, object data)
-        {
-            var programming = this.ProgrammingState;
-            switch (programming)
-            {
-                case ProgrammingType.No:
-                    base.FireAction(action, data);
-                    break;
-                default:
-                    // Any state other than No, including Deprogram, sends the action to the
-                    // manager together with the current programming string.
-                    var manage = this.ProgrammingString;
-                    KeyProgrammingActionManager.HandleAction(action, this, manage);
-                    break;
-            }
-        } 
         #endregion
-
         #region bookmarking
-        public override bool IsBookmark()
-        {
-            return true;
-        } 
         #endregion
 
         #region cursor position helpers

@@ -19,7 +19,7 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// Editor for one saved user equation. Saving, clearing, deletion and the pop notification all
     /// depend on the equation's GraphType.
     /// </summary>
-    public class EquationContext : EditableExpressionContext, IScreenContext, ISave, IContext, IScreenMetadata, ILeftRightButtonListener, ITitle, IBookmark, IAd, ILeftButtonListener, IRightButtonListener
+    partial class EquationContext : IScreenContext,IContext,IScreenMetadata,ILeftRightButtonListener,ITitle,IBookmark,IAd,ILeftButtonListener,IRightButtonListener
     {
         #region ctor
         public EquationContext(UserEquation equation)
@@ -69,50 +69,13 @@ namespace Zenmerio.Calculator.Core.Contexts
             var clear = type == EquationsTabMode.Inequality ? ClearCommands.ClearType.Constant : ClearCommands.ClearType.All;
             return clear;
         } 
-        #endregion
 
+        #endregion
         #region right button
-        /// <summary>
-        /// After clearing, this posts DidPopConstantContext whatever the equation's type. PopKey,
-        /// by contrast, posts it only for the Constants type.
-        /// </summary>
-        public override void RightButtonPressed()
-        {
-            var command = new ClearCommand();
-            command.ExecuteAndUpdate(this, null);
-            var notificationCenter = NotificationCenter.DefaultCenter;
-            notificationCenter.Post(NotificationKeys.DidPopConstantContext, this, null);
-        }
         #endregion
-
         #region token expression
-        public override TokenExpression GetOrCreateTokenExpression()
-        {
-            var equation = Equation;
-            // Returns the equation's own expression rather than a copy, so edits in this context
-            // change the stored equation directly.
-            var result = equation.Expression;
-            return result;
-        }
         #endregion
-
         #region requirements
-        public override Requirements LocalMetRequirements
-        {
-            get
-            {
-                var result = base.LocalMetRequirements;
-                var equation = Equation;
-                var numberOfVariables = equation.NVariables;
-                // The one-variable requirement is added only when the count is exactly 1; zero or
-                // several variables add nothing.
-                if (numberOfVariables == 1)
-                {
-                    result.Add(RequirementKeys.OneVarableRequirementKey);
-                }
-                return result;
-            }
-        } 
         #endregion
 
         #region title
@@ -122,28 +85,9 @@ namespace Zenmerio.Calculator.Core.Contexts
             var titles = equation.GetEditorContextTitles();
             return new TitleBarInfo(titles, "Clear+Save", null);
         } 
+
         #endregion
-
         #region element and drawing
-        protected override IElement CreateElement()
-        {
-            var element = new EquationElement(this);
-            return element;
-        }
-
-        /// <summary>
-        /// Each change to the core posts ExpressionDidChange with this context as the sender and
-        /// the equation as the data.
-        /// </summary>
-        protected override Action GetCoreCallback()
-        {
-            return () =>
-            {
-                var notificationCenter = NotificationCenter.DefaultCenter;
-                var equation = Equation;
-                notificationCenter.Post(NotificationKeys.ExpressionDidChange, this, equation);
-            };
-        }
         #endregion
 
         #region notifications
@@ -161,28 +105,7 @@ namespace Zenmerio.Calculator.Core.Contexts
                 }
             }
         }
+
         #endregion
-
-        public override DeletionStrategy GetDeletionStrategy()
-        {
-            var equation = Equation;
-            var inequality = equation.GraphType == EquationsTabMode.Inequality;
-            if (inequality)
-            {
-                return DeletionStrategies.Inequality;
-            }
-            return DeletionStrategies.Default;
-        }
-
-        public override ClearStrategy GetClearStrategy()
-        {
-            var equation = Equation;
-            var inequality = equation.GraphType == EquationsTabMode.Inequality;
-            if (inequality)
-            {
-                return ClearStrategies.Inequality;
-            }
-            return ClearStrategies.Default;
-        }
     }
 }

@@ -24,7 +24,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 	/// Editor for a saved user equation or inequality. Saving writes every equation of the same tab
 	/// mode back to the store.
 	/// </summary>
-	class EquationContext : EditableExpressionContext, ISave
+	partial class EquationContext : EditableExpressionContext, ISave
 	{
 		public static EquationContext New(IGetWindowModel getModel, UserEquation equation)
 		{

@@ -11,7 +11,7 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// <summary>
     /// Looks up the current expression by key in the dictionary model.
     /// </summary>
-    abstract class ExpressionDictionaryContext :
+    abstract partial class ExpressionDictionaryContext :
          CurrentExpressionContext, IClearAllActionContext
     {
         public Dictionary<string, TokenExpressionGenericPropertyStore> Expressions

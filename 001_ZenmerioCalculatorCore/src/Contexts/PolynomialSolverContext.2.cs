@@ -16,7 +16,7 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// Holds one coefficient expression per power of x, ordered from the highest power down to the
     /// constant.
     /// </summary>
-    public class PolynomialSolverContext : ExpressionListContext
+    partial class PolynomialSolverContext
     {
         public PolynomialSolverContext(IScreenContext parent, int degree)
         {
@@ -38,23 +38,6 @@ namespace Zenmerio.Calculator.Core.Contexts
             if (i != current)
             { state.Editing = false; }
             element.UpdateExpression(i, state);
-        }
-
-        public void AddExpressionsToList()
-        {
-            var degree = Degree;
-            var list = Expressions;
-
-            // A polynomial of degree n has n + 1 coefficients, so the loop runs inclusive of
-            // degree.
-            for (var i = 0; i <= degree; i++)
-            {
-                // Copied into a local so each callback keeps its own index rather than the shared
-                // loop variable.
-                var local = i;
-                var etpgps = TokenExpressionGenericPropertyStore.Create(state => UpdateExpression(local, state));
-                list.Add(etpgps);
-            }
         }
 
         public void Solve()
@@ -84,34 +67,9 @@ namespace Zenmerio.Calculator.Core.Contexts
             }
         }
 
-        /// <summary>
-        /// The old solution is cleared and focus returns to the highest-power field at the top of
-        /// the scroll view.
-        /// </summary>
-        public override void ClearAll()
-        {
-            base.ClearAll();
-            var element = GetPolynomialSolverElement();
-            element.UpdateSolution(null);
-            ChangeActiveFieldTo(0);
-            element.SuggestScrollToY(0f);
-        }
-
         public override bool CanHaveAd()
         {
             return true;
-        }
-
-        public override float GetAdTopMarginCoefficient()
-        {
-            return 0.06f;
-        }
-
-        protected override IElement CreateElement()
-        {
-            var degree = Degree;
-            var element = new PolynomialSolverElement(this, degree);
-            return element;
         }
 
         public override ScreenContextType GetScreenContextType()
@@ -133,102 +91,6 @@ namespace Zenmerio.Calculator.Core.Contexts
             var list = new List<string>() { fullStr, shorter1, shorter2 };
             var info = new TitleBarInfo(list);
             return info;
-        }
-
-        /// <summary>
-        /// Scales every coefficient by the same power of ten so all become integers. For 1.5 and
-        /// 0.25, the smallest power is -2, giving 150 and 25.
-        /// </summary>
-        public PolynomialOverZ GetEnteredPolynomialMultipliedByAPowerOfTen()
-        {
-            var decimalRepresentatations = new List<BigDecimal>();
-            var list = Expressions;
-            var last = list.LastOrDefault();
-            foreach (var etpgps in list)
-            {
-                var e = etpgps.Value;
-                var isLast = (etpgps == last);
-                // The last field is the constant term and is read with a different flag from the
-                // others.
-                var decimalDisplayValue = e.DecimalDisplayValue(!isLast);
-                // Any unreadable coefficient aborts the whole conversion.
-                if (decimalDisplayValue == null) { return null; }
-                // Inserting at the front reverses the order, so the list runs from the constant
-                // term up to the highest power.
-                decimalRepresentatations.Insert(0, decimalDisplayValue);
-            }
-            var count = decimalRepresentatations.Count;
-            if (count == 0) { return null;}
-            var ints = new List<System.Numerics.BigInteger>();
-            var minPOT = int.MaxValue;
-            var ten = new System.Numerics.BigInteger(10);
-            foreach (var bd in decimalRepresentatations)
-            { minPOT = Math.Min(minPOT, bd.PowerOfTen); }
-            foreach (var bd in decimalRepresentatations)
-            {
-                var bdPOT = bd.PowerOfTen;
-                var diff = bdPOT - minPOT;
-                var N = bd.N;
-                // Each coefficient is multiplied by ten once per step its exponent lies above the
-                // smallest one.
-                for (var i = 0; i < diff; i++)
-                { N *= ten; }
-                ints.Add(N);
-            }
-            var poly = new PolynomialOverZ(ints);
-            return poly;
-        }
-
-        /// <summary>
-        /// Returns null when the entered polynomial is missing or zero, since a zero polynomial has
-        /// no finite root set.
-        /// </summary>
-        public List<PolynomialRootOverC> GetAllRoots()
-        {
-            PolynomialOverZ enteredPolynomial = GetEnteredPolynomialMultipliedByAPowerOfTen();
-            if (enteredPolynomial == null || enteredPolynomial.IsZero()) { return null; }
-            var roots = new List<PolynomialRootOverC>();
-            // The i-th factor holds the roots of multiplicity i + 1, so every root of a factor is
-            // tagged with that multiplicity.
-            var yunDecomposition = enteredPolynomial.YunDecomposition();
-            var d = yunDecomposition.Count;
-            for (var i = 0; i < d; i++)
-            {
-                var n = i + 1; //people count from 1, not 0.
-                var factor = yunDecomposition[i];
-                var polynomialOverC = PolynomialOverC.FromPolynomialOverZ(factor);
-                var rootList = polynomialOverC.GetAllRoots();
-                foreach (var decimalRoot in rootList)
-                {
-                    // Small parts are rounded so near-zero imaginary or real parts from numeric
-                    // root finding are not shown as noise.
-                    var adjustedDecimalRoot = decimalRoot.RoundSmallPartsForPolynomialCalculations();
-                    var root = new PolynomialRootOverC(adjustedDecimalRoot, n);
-                    roots.Add(root);
-                }
-            }
-            return roots;
-        }
-
-        private void SortRoots(List<PolynomialRootOverC> roots)
-        {
-            roots.Sort(PolynomialRootOverC.DefaultComparison);
-        }
-
-        public PolynomialSolverElement GetPolynomialSolverElement()
-        {
-            var element = GetContentElement();
-            var result = element as PolynomialSolverElement;
-            return result;
-        }
-
-        public void MonomialWasTapped(int monomialDegree)
-        {
-           var degree = Degree;
-            // Monomials are indexed by power, fields from the highest power down, so degree 3
-            // tapped on x^1 selects field 2.
-            var theirIndex = degree - monomialDegree;
-            ChangeActiveFieldTo(theirIndex);
         }
     }
 }

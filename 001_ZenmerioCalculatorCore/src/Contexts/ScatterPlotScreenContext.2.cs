@@ -10,8 +10,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 	/// Scatter plot screen. It reports the Graph context type, the same as the function graph
 	/// screen.
 	/// </summary>
-	public class ScatterPlotScreenContext
-		: GenericPlotScreenContext
+	public partial class ScatterPlotScreenContext
 	{
 		public ScatterPlotScreenContext() { }
 
@@ -20,26 +19,12 @@ namespace Zenmerio.Calculator.Core.Contexts
 			return ScreenContextType.Graph;
 		}
 
-		public override bool IsBookmark() {
-			return true;
-		}
-
 		/// <summary>
 		/// On resume this asks for a full reload, not just list rows as settings screens do.
 		/// </summary>
 		public override ReloadType GetReloadTypeOnResume()
 		{
 			return ReloadType.Full;
-		}
-
-		/// <summary>
-		/// The element is built from the dataset that is current when it is created.
-		/// </summary>
-		protected override IElement CreateElement()
-		{
-			var dnf = this.DatasetAndFriends;
-			var el = new Maths.GraphDrawing.ScatterPlotElement(dnf, 7.5);
-			return el;
 		}
 	}
 }

@@ -17,7 +17,7 @@ namespace Zenmerio.Calculator.Core.Display
 	/// A history row: the entered expression drawn above its result, with invisible tap zones on
 	/// the left and right quarters to reuse the input or the output.
 	/// </summary>
-	public class InputOutputPairElement: BorderedElement
+	internal partial class InputOutputPairElement
 	{
 		public InputOutputPairElement (InputOutputPairListItem ioPair)
 		{
@@ -74,49 +74,6 @@ namespace Zenmerio.Calculator.Core.Display
 		IElement _InputDrawingElement { get; set;}
 
 		IElement _OutputDrawingElement { get; set; }
-
-		/// <summary>
-		/// Built lazily and kept; the cache is only filled here, so a later change to Input has no
-		/// effect once this has been read.
-		/// </summary>
-		public IElement InputDrawingElement {
-			get {
-				if (_InputDrawingElement == null) {
-					var tokens = Input;
-						_InputDrawingElement = ExpressionElementFactories.DefaultExpressionContentElement (tokens);
-					
-				}
-
-				return _InputDrawingElement;
-			}
-
-		}
-
-		public IElement OutputDrawingElement {
-			get {
-				if (_OutputDrawingElement == null) {
-					var state = Output;
-					var isList = state.IsList;
-					// A list result can be wider than the row, so it scrolls sideways; a single
-					// value never scrolls.
-					var scrollDirection = isList ? ScrollDirection.Horizontal : ScrollDirection.None;
-					var unwrappedElement = ExpressionElementFactories.DefaultExpressionContentElement (state, null, scrollDirection);
-					if (isList) {
-						// If the factory returns something other than an ExpressionRowElement, row
-						// is null and the wrapper gets built around null.
-						var row = unwrappedElement as ExpressionRowElement;
-						_OutputDrawingElement = new ExpressionElement<ExpressionRowElement> (row);
-					}
-					// Reached for non-list results, and for list results too if the wrapper was
-					// not assigned.
-					if (_OutputDrawingElement == null) { 
-						_OutputDrawingElement = unwrappedElement;
-					}
-				}
-
-				return _OutputDrawingElement;
-			}
-		}
 
 		public override IEnumerable<IElement> GetDefaultChildren ()
 		{
@@ -200,19 +157,6 @@ namespace Zenmerio.Calculator.Core.Display
 		}
 
 
-		void ArrangeInputOutput (float width)
-		{
-			var input = InputDrawingElement;
-			var output = OutputDrawingElement;
-			var inputHeight = input.Measured.Height;
-			var outputHeight = output.Measured.Height;
-			input.Arrange (new RectangleF ( 0, 0, width, inputHeight));
-			// The output is placed directly below the input, so both need to be measured before
-			// arranging.
-			output.Arrange (new RectangleF (0, inputHeight, width, outputHeight));
-		}
-
-
 
 		public override void Arrange (RectangleF available)
 		{
@@ -247,15 +191,6 @@ namespace Zenmerio.Calculator.Core.Display
 				return retVal;
 			}
 		}
-
-
-
-		public Color TextColor{ 
-			get{
-				var retVal = SettingsAdditions.CalculatorHistoryTextColor (Settings.S);
-				return retVal;
-			}
-		}
 		/// <summary>
 		/// The colour always follows the current settings; the setter drops any value so that
 		/// styling cannot override it.
@@ -268,93 +203,6 @@ namespace Zenmerio.Calculator.Core.Display
 			set {
 				//Ignore
 			}
-		}
-
-		void MeasureInput (float width)
-		{
-			var input = InputDrawingElement;
-			// Measuring is skipped once the element has a layout, so a later call with a different
-			// width keeps the old size until the caches are cleared.
-			if (input.HasLayout == false) {
-				// Height is unbounded so the expression can wrap to as many lines as it needs.
-				const float maxHeight = float.MaxValue;
-				input.Measure (width, maxHeight);
-			}
-		}
-
-		void MeasureOutput (float width)
-		{
-			var output = OutputDrawingElement;
-			if (output.HasLayout == false) {
-				const float maxHeight = float.MaxValue;
-				output.Measure (width, maxHeight);
-			}
-		}
-
-		public float InputHeight (float width){
-			MeasureInput (width);
-			var input = InputDrawingElement;
-			var retVal = input.Measured.Height;
-			return retVal;
-		}
-
-		public float OutputHeight(float width){
-			MeasureOutput(width);
-			return OutputDrawingElement.Measured.Height;
-		}
-
-		public float ContentHeight(float width){
-
-			var inputHeight = InputHeight (width);
-			var outputHeight = OutputHeight (width);
-
-			var h = inputHeight + outputHeight;
-			return h;
-		}
-
-		public float ContentY {
-			get {
-				var outerHeight = this.InternalArrangedHeight ();
-				var width = this.InternalArrangedWidth ();
-				var h = ContentHeight (width);
-				var y = (outerHeight - h) / 2f;
-				// Throws when the content is taller than the arranged height, meaning the row was
-				// arranged smaller than it measured.
-				if (y < 0) {
-					throw new InvalidOperationException ();
-				}
-				return y;
-			}
-		}
-
-		public override void MeasureChildren (System.Drawing.SizeF available)
-		{
-			var desiredWidth = available.Width;
-			// The same quarter-width rule as LeftButtonFrame, so the measured and arranged zone
-			// sizes agree.
-			var buttonWidth = (desiredWidth / 4f).RoundToFloat();
-			var buttonHeight = available.Height;
-
-			var childAvailable = new SizeF (buttonWidth, buttonHeight);
-			LeftButton.Measure (childAvailable);
-			RightButton.Measure (childAvailable);
-			var width = available.Width;
-			MeasureInput (width);
-			MeasureOutput (width);
-
-		}
-
-		public override SizeL DoUnadjustedMeasure (System.Drawing.SizeF available)
-		{
-			MeasureChildren (available);
-			var width = available.Width;
-			var inputHeight = InputHeight (width);
-			var outputHeight = OutputHeight (width);
-			var h = inputHeight + outputHeight;
-			// The height is input plus output with no padding added here; the width is whatever
-			// was offered.
-			var size = new SizeL (width, h);
-			return size;
 		}
 
 	}

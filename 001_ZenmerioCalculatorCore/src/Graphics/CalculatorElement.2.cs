@@ -17,36 +17,13 @@ namespace Zenmerio.Calculator.Core.Graphics {
 	/// <summary>
 	/// Main calculator screen: current expression, keyboard, and a scrolling history list.
 	/// </summary>
-	public class CalculatorElement :
-		ExpressionWithKeyboardElement {
+	partial class CalculatorElement {
 		public CalculatorElement(CalculatorContext context) :
 			base(context) {
 
 		}
 		protected override AbstractExpressionElementFactory GetExpressionElementFactory() {
 			return new TextExpressionElementFactory();
-		}
-		protected override void Initialize(ICurrentExpressionContext context) {
-			base.Initialize(context);
-			var calculatorContext = context as CalculatorContext;
-			// Subscribes before calling Notify, so the store's immediate notification reaches
-			// UpdateHistory.
-			calculatorContext.RegisterHistoryCallback((hl) => UpdateHistory(hl));
-			var store = calculatorContext.History.HistoryStore;
-			store.Notify();
-			NotificationCenter.DefaultCenter.AddObserver(this, "StressTest", (Notification n) => {
-				CalculatorElementDebugAdditions.DebugStressTest(this);
-			});
-		}
-
-		public ListViewSectionModel History { get; set; }
-
-		public CalculatorContext CalculatorContext {
-			get {
-				IActionContext action = _Context;
-				CalculatorContext calculatorContext = action as CalculatorContext;
-				return calculatorContext;
-			}
 		}
 		public override System.Collections.Generic.IEnumerable<Framework.IElement> GetDefaultChildren() {
 			var list = base.GetDefaultChildren().ToList();
@@ -77,50 +54,6 @@ namespace Zenmerio.Calculator.Core.Graphics {
 			var history = vertical - displayHeight - keyboardHeight;
 			return history;
 		}
-		public override void Resume() {
-			base.Resume();
-			const ListViewScrollPosition position = ListViewScrollPosition.Bottom;
-			History.SuggestedScroll = new ListViewScrollModel(position);
-		}
-		public void UpdateHistory() {
-			var element = History;
-			element.Invalidate();
-		}
-		public override KeyboardGroup WhichKeyboard {
-			get {
-				bool matrices = Settings.MS.MatricesOnMainKeyboard;
-				if (matrices) {
-					return KeyboardGroup.CalculatorMatrix;
-				} else {
-					return KeyboardGroup.Calculator;
-				}
-			}
-		}
-		/// <summary>
-		/// Builds or refreshes the history model; an existing model is invalidated, while a new one
-		/// needs no invalidation. The model is always scrolled to the bottom.
-		/// </summary>
-		public void UpdateHistory(ManagedListWithUpdates<IListItem> historyList) {
-			var model = History;
-			var existed = model != null;
-			var context = CalculatorContext;
-			var displayHistory = context.History;
-			model = ListViewModelStatics.FromInputOutputPairList(historyList, displayHistory, model);
-			var position = ListViewScrollPosition.Bottom;
-			var scroll = new ListViewScrollModel(position, true);
-			model.SuggestedScroll = scroll;
-			History = model;
-			model.UseScrollElement = true;
-			if (existed) {
-				model.Invalidate();
-			}
-			var separatorColor = Color.FromArgb(160, Color.White);
-			model.SeparatorModel = new ListViewSeparatorModel(separatorColor, 2f);
-		}
-		public void UpdateHistory(IGetDisplay<ManagedListWithUpdates<IListItem>> listGetter) {
-			var list = listGetter.GetDisplay();
-			UpdateHistory(list);
-		}
 		public void CreateHistory() {
 			var list = ListViewModelStatics.DefaultManagedListWithUpdates(null);
 			UpdateHistory(list);
@@ -147,14 +80,6 @@ namespace Zenmerio.Calculator.Core.Graphics {
 			var frame = new RectangleF(0, 0, width, height);
 			return frame;
 		}
-		public override void UnadjustedArrangeChildren(System.Drawing.SizeF assigned) {
-			// The base layout runs first so the keyboard and display sizes used for the history
-			// height are current.
-			base.UnadjustedArrangeChildren(assigned);
-			var frame = historyFrame(assigned);
-			IElement history = History;
-			history.Arrange(frame);
-		}
 		public override string EqualsRightParenKeyText(EqualsRightParenKeyState state) {
 			switch (state) {
 				case EqualsRightParenKeyState.Equals:
@@ -166,9 +91,6 @@ namespace Zenmerio.Calculator.Core.Graphics {
 				default:
 					return "=";
 			}
-		}
-		public override ExpressionStyleSheet GetStyleSheet() {
-			return StyleSheets.CalculatorCurrentExpression;
 		}
 	}
 }

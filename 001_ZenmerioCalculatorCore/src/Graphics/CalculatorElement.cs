@@ -14,7 +14,7 @@ using Zenmerio.Calculator.Core.ListView;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {
-    class CalculatorElement : ExpressionWithKeyboardElement
+    partial class CalculatorElement : ExpressionWithKeyboardElement
     {
         public CalculatorElement(IElement parent, CalculatorContext context)
             : base(parent, context)

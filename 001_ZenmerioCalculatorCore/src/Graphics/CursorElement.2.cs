@@ -14,7 +14,7 @@ namespace Zenmerio.Calculator.Core.Graphics
     /// Cursor drawn only by its background colour: OnBackgroundColor while on, transparent while
     /// off.
     /// </summary>
-    public class CursorElement : Element
+    partial class CursorElement
     {
         public CursorElement(Color onColor, CursorState state = CursorState.BlinkingOnLong)
         {
@@ -23,54 +23,8 @@ namespace Zenmerio.Calculator.Core.Graphics
         }
 
         CursorState _State;
-        public CursorState State
-        {
-            get { return _State; }
-            // The timer is only started or stopped when the blinking flag changes, so a change
-            // between two blinking states keeps the running timer.
-            set
-            {
-                var old = _State;
-                var oldBlink = old.IsBlinking();
-                var newBlink = value.IsBlinking();
-
-                _State = value;
-
-                if (newBlink != oldBlink)
-                {
-                    if (newBlink)
-                    {
-                        StartTimer();
-                    }
-                    else
-                    {
-                        StopTimer();
-                    }
-                }
-            }
-        }
-
-        public override ElementType GetElementType()
-        {
-            return ElementType.Plain;
-        }
 
         public Timer CursorTimer { get; set; }
-
-        public void StartTimer()
-        {
-            var millisecs = 500;
-
-            // Stops any existing timer first, so repeated starts never leave two timers toggling
-            // the same cursor.
-            StopTimer();
-
-            var timer = new Timer(TimerCallback, this,
-                                           millisecs, millisecs,
-                                           true);
-
-            CursorTimer = timer;
-        }
 
         public override Color BackgroundColor
         {
@@ -90,29 +44,6 @@ namespace Zenmerio.Calculator.Core.Graphics
             }
         }
 
-        public void StopTimer()
-        {
-            var timer = CursorTimer;
-            if (timer != null)
-            {
-                timer.Cancel();
-                CursorTimer = null;
-            }
-        }
-
-        public override void Pause()
-        {
-            base.Pause();
-            StopTimer();
-        }
-
-        public override void Resume()
-        {
-            base.Resume();
-            // Resume starts the timer even when State is not blinking.
-            StartTimer();
-        }
-
         public Color OnBackgroundColor { get; set; }
 
         public void TimerCallback(object meaninglessObject)
@@ -129,26 +60,6 @@ namespace Zenmerio.Calculator.Core.Graphics
             {
                 Invalidate();
             }
-        }
-
-        public override void Arrange(RectangleF assigned)
-        {
-            base.Arrange(assigned);
-            // Measured is forced to the assigned size so the cursor always fills whatever frame it
-            // is given.
-            Measured = assigned.Size;
-        }
-
-        public override void Draw(GraphicsContext g)
-        {
-        }
-
-        public override void UnregisterNativeElement(INativeElement nativeElement, bool unregisterChildren)
-        {
-            // Stops the timer before unregistering so no callback invalidates an element that is
-            // no longer attached.
-            StopTimer();
-            base.UnregisterNativeElement(nativeElement, unregisterChildren);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Zenmerio.Calculator.Core.Graphics
   /// Builds its keyboard lazily from the current orientation. No keyboard exists until the first
   /// layout sets a mode.
   /// </summary>
-  public abstract class ElementWithOrientationDependentKeyboard : BorderedElement
+  public abstract partial class ElementWithOrientationDependentKeyboard
   {
     public abstract KeyboardGroup WhichKeyboard { get; }
 
@@ -27,10 +27,6 @@ namespace Zenmerio.Calculator.Core.Graphics
       get { return _Context; }
     }
 
-    public DeviceDisplayMode DisplayMode {
-      get; set;
-    }
-
     public override void PrepareToLayout(RectangleF rect)
     {
       base.PrepareToLayout(rect);
@@ -41,28 +37,6 @@ namespace Zenmerio.Calculator.Core.Graphics
 
     public IElement CacheKeyboard {
       get; set;
-    }
-
-    /// <summary>
-    /// The first time a keyboard is created, the action context is told to update. A null result is
-    /// not cached, so each later get tries again.
-    /// </summary>
-    public IElement Keyboard
-    {
-      get
-      {
-        var tmp = CacheKeyboard;
-        if (tmp != null) {
-          return tmp;
-        }
-        tmp = CreateKeyboard();
-        var context = Context;
-        CacheKeyboard = tmp;
-        if (tmp != null) {
-          context.UpdateKeyboard();
-        }
-        return tmp;
-      }
     }
 
 
@@ -90,34 +64,5 @@ namespace Zenmerio.Calculator.Core.Graphics
       var tmp = new KeyboardElement(layout, Context);
       return tmp;
   }
-
-    public KeyboardElement CreateKeyboard()
-    {
-      var source = WhichKeyboard;
-      var displayMode = DisplayMode;
-      switch (displayMode)
-      {
-        // Before any layout there is no orientation, so no keyboard is built.
-        case DeviceDisplayMode.NoMode:
-         return null;
-        default:
-          var layout = KeyboardLayoutEngine.GetKeyboard(source, displayMode);
-          var tmp = CreateKeyboard(layout);
-          return tmp;
-      }
-    }
-
-
-
-
-
-    /// <summary>
-    /// Reading Keyboard here makes the keyboard exist before the base measure runs.
-    /// </summary>
-    public override void Measure(SizeF available)
-    {
-      var b = Keyboard;
-      base.Measure(available);
-    }
   }
 }

@@ -8,7 +8,7 @@ using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {
-    public abstract class ElementWithOrientationDependentKeyboard : WindowModelElement, IGetKeyboardElement
+    public abstract partial class ElementWithOrientationDependentKeyboard : WindowModelElement, IGetKeyboardElement
     {
         #region Context/Keyboard/Element
 

@@ -15,19 +15,10 @@ namespace Zenmerio.Calculator.Core.Graphics
     /// Equation editor: a labelled display with a prefix and suffix around the expression, over the
     /// equation's own keyboard.
     /// </summary>
-    public class EquationElement : ExpressionWithKeyboardElement
+    partial class EquationElement
     {
         public EquationElement(EquationContext context) : base(context)
         {
-        }
-
-        public override KeyboardGroup WhichKeyboard => EquationContext.Equation.Keyboard;
-
-        public EquationContext EquationContext => Context as EquationContext;
-
-        public override ExpressionStyleSheet GetStyleSheet()
-        {
-            return StyleSheets.Equation;
         }
 
         protected override AbstractExpressionElementFactory GetExpressionElementFactory() =>

@@ -4,7 +4,7 @@ using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {
-    class EquationElement : ExpressionWithKeyboardElement
+    partial class EquationElement : ExpressionWithKeyboardElement
     {
         public EquationElement(IElement parent, EquationContext context) : base(parent, context)
         { }

@@ -15,7 +15,7 @@ namespace Zenmerio.Calculator.Core.Graphics
     /// One row of the equation list, with an optional on/off toggle bound directly to the
     /// equation's IsOn.
     /// </summary>
-    public class EquationListItemElement : Element
+    partial class EquationListItemElement
     {
         public EquationListItemElement(UserEquation equation, Color textColor, bool couldHaveToggle)
         {
@@ -42,35 +42,6 @@ namespace Zenmerio.Calculator.Core.Graphics
         public UserEquation Equation { get; set; }
         public Color TextColor { get; set; }
         public ToggleElement ToggleElement { get; set; }
-
-        // size of my arranged bounds
-        public override void UnadjustedArrangeChildren(SizeF internalSize)
-        {
-            var toggle = ToggleElement;
-            if (toggle != null)
-            {
-                var toggleSize = toggle.Measured;
-        
-                // Toggle is right-aligned with a fixed 0.3 cm margin and centred vertically, e.g.
-                // row 60 and toggle 30 gives y 15.
-                var toggleRightMargin = ScreenAdditions.ScreenCM(Screen.MainScreen, 0.3f);
-                var toggleYMiddle = ((internalSize.Height - toggleSize.Height) / 2).RoundToFloat();
-        
-                var toggleRectangle = new RectangleF(
-                    x: internalSize.Width - toggleRightMargin - toggleSize.Width, 
-                    y: toggleYMiddle, 
-                    width: toggleSize.Width, 
-                    height: toggleSize.Height);
-                
-                toggle.Arrange(toggleRectangle);
-            }
-        }
-
-        public override bool GetCanDraw()
-        {
-            var ret = true;
-            return ret;
-        }
 
         public override void Draw(GraphicsContext g)
         {

@@ -18,7 +18,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 	/// A list row that draws one user equation, with an on/off toggle only when requested and
 	/// running as the pro calculator.
 	/// </summary>
-	class EquationListItemElement : GenericExpressionListItemElement<UserEquation>
+	partial class EquationListItemElement : GenericExpressionListItemElement<UserEquation>
 	{
 		public override ThicknessF GetPadding()
 		{

@@ -20,7 +20,7 @@ namespace Zenmerio.Calculator.Core.Graphics
     /// Lays out an expression display stacked directly above a keyboard, and lets subclasses
     /// relabel and re-image the programmable, equals/right-paren and e keys.
     /// </summary>
-    public abstract class ExpressionWithKeyboardElement: ElementWithOrientationDependentKeyboard, IUpdateableKeyboardElement
+    public abstract partial class ExpressionWithKeyboardElement: IUpdateableKeyboardElement
     {
 
 
@@ -43,38 +43,6 @@ namespace Zenmerio.Calculator.Core.Graphics
         protected abstract AbstractExpressionElementFactory GetExpressionElementFactory();
 
         public abstract ExpressionStyleSheet GetStyleSheet();
-
-
-
-        /// <summary>
-        /// Children are created here, from the base constructor path, so anything a subclass
-        /// override reads must already be usable before the subclass constructor body runs.
-        /// </summary>
-        protected virtual void Initialize(ICurrentExpressionContext context)
-
-        {
-
-            DisplayMode = DeviceDisplayMode.NoMode;
-
-
-
-            // A null context only triggers a debug break; CreateChildren then dereferences it, so
-            // callers must pass a non-null context.
-            if (context == null)
-
-            {
-
-                CommonDebug.BreakPoint("No context!", new InvalidOperationException());
-
-            }
-
-
-
-            CreateChildren(context);
-
-            this.BackgroundColor = Color.Black;
-
-        }
 
 
 
@@ -115,10 +83,6 @@ namespace Zenmerio.Calculator.Core.Graphics
             return Display;
 
         }
-
-
-
-        public virtual ScrollDirection ExpressionScrollDirection => ScrollDirection.Horizontal;
 
         public virtual IExpressionElement CreateExpressionElement(AbstractExpressionUIState state)
 
@@ -304,63 +268,6 @@ namespace Zenmerio.Calculator.Core.Graphics
 
 
 
-        /// <summary>
-        /// Width and Height must be set first because YKeyboardTop and DisplayFrame read Height.
-        /// </summary>
-        public override void UnadjustedArrangeChildren(SizeF assigned)
-
-        {
-
-            this.Width = assigned.Width;
-
-            this.Height = assigned.Height;
-
-
-
-            var internalWidth = Arranged.Width;
-
-
-
-            var keyboardHeight = this.KeyboardHeight(assigned);
-
-
-
-            var yKeyboardTop = YKeyboardTop(assigned);
-
-
-
-            var keyboardFrame = new RectangleF(
-
-                0,
-
-                yKeyboardTop,
-
-                internalWidth,
-
-                keyboardHeight
-
-                );
-
-
-
-            // Keyboard is laid out before the display because subclasses may derive the display
-            // frame from the keyboard height.
-            Keyboard.Layout(keyboardFrame);
-
-
-
-            var displayFrame = DisplayFrame(assigned);
-
-
-
-            Display.Arrange(displayFrame);
-
-
-
-        }
-
-
-
         public override void Measure(SizeF available)
 
         {
@@ -431,22 +338,6 @@ namespace Zenmerio.Calculator.Core.Graphics
         {
 
             var fn = EqualsRightParenKeyBitmapFilename(state);
-
-            var path = $"KeyboardLayouts.Images.{fn}";
-
-
-
-            return path;
-
-        }
-
-
-
-        string OperatorKeyBitmapPath(bool programming)
-
-        {
-
-            var fn = OperatorKeyFilename(programming);
 
             var path = $"KeyboardLayouts.Images.{fn}";
 
@@ -612,58 +503,8 @@ namespace Zenmerio.Calculator.Core.Graphics
 
         }
 
-
-
         #endregion
-
-
-
         #region Update Keys
-
-
-
-        /// <summary>
-        /// While programming every programmable key is highlighted; while deprogramming only keys
-        /// that already hold a command are.
-        /// </summary>
-        public bool ShouldHighlightProgrammableButton(string buttonName, ProgrammingType state)
-
-        {
-
-            switch (state)
-
-            {
-
-                case ProgrammingType.No:
-
-                    return false;
-
-                case ProgrammingType.Program:
-
-                    return true;
-
-                // Reads the global Settings.S rather than any per-element state.
-                case ProgrammingType.Deprogram:
-
-                    var settings = Settings.S;
-
-                    var lookups = settings.ProgrammableInsertCommandLookups;
-
-                    var programmed = lookups.ProgrammedCommandForKeypress(buttonName);
-
-                    var ret = programmed != null;
-
-                    return ret;
-
-                default:
-
-                    CommonDebug.UnexpectedInputBreakpoint();
-
-                    throw new NotImplementedException();
-
-            }
-
-        }
 
 
 
@@ -686,116 +527,6 @@ namespace Zenmerio.Calculator.Core.Graphics
 
 
             IExpressionElementAdditions.Update(this.Display, state: state, invalidation: invalidation);
-
-        }
-
-
-
-        public void UpdateOperatorKeys(ProgrammingType state)
-        {
-            var settings = Settings.S;
-
-            var lookups = settings.ProgrammableInsertCommandLookups;
-
-            var keyNames = lookups.ProgrammableKeypressNames;
-
-
-
-            var onImagePath = OperatorKeyBitmapPath(programming: true);
-
-            var offImagePath = OperatorKeyBitmapPath(programming: false);
-
-
-
-            foreach (var keyName in keyNames)
-
-            {
-
-                var title = KeyLookups.KeyTextForName(keyName);
-
-                // Matches by prefix because a programmed key's text has a command suffix appended
-                // after the title.
-                var programmableButton = FirstButton(b => b.Text.StartsWith(title));
-
-                if (programmableButton != null)
-
-                {
-
-                    var highlight = ShouldHighlightProgrammableButton(keyName, state);
-
-                    var imagePath = highlight ? onImagePath : offImagePath;
-
-
-
-                    programmableButton.BitmapPath = imagePath;
-
-                    // When programmable keys are disabled only the image changes and the label is
-                    // left as it was.
-                    var keysEnabled = Settings.S.ProgrammableKeysEnabled;
-
-                    if (keysEnabled)
-
-                    {
-
-                        var programmedCommand = lookups.ProgrammedCommandForKeypress(keyName);
-
-                        var text = title;
-
-                        if (programmedCommand != null)
-
-                        {
-
-                            var overCommand = ProgrammableInsertCommandLookups.ProgramDisplayString(programmedCommand);
-
-                            // The command label is cut to at most three characters, e.g. "sin("
-                            // becomes "sin", giving button text like "F1 sin".
-                            var overCommandPrefix = overCommand.Length < 3 ? overCommand : overCommand.Substring(0, 3);
-
-                            text += " " + overCommandPrefix;
-
-                        }
-
-
-
-                        programmableButton.Text = text;
-
-                    }
-
-
-
-                    programmableButton.Invalidate();
-
-                }
-
-            }
-
-        }
-
-
-
-        public void UpdateEKey(EKeyState state)
-
-        {
-
-
-
-            var eButton = EButton;
-
-            if (eButton != null)
-
-            {
-
-                var eKeyText = EKeyUpdater.EKeyText(state);
-
-
-
-                eButton.Text = eKeyText;
-
-                eButton.Invalidate();
-
-            }
-
-
 
         }
 
@@ -835,149 +566,9 @@ namespace Zenmerio.Calculator.Core.Graphics
 
         }
 
-
-
         #endregion
-
-
-
         #endregion
-
-
-
         #region Programming Entry Overlay
-
-
-
-        public static float GetProgrammingOverlayInset() => ScreenAdditions.ScreenInches(Screen.MainScreen, 0.2f);
-
-
-
-        /// <summary>
-        /// Overlay is inset on all sides but takes its measured height rather than the full inset
-        /// height, so it hugs the top.
-        /// </summary>
-        public void LayoutProgrammingOverlay(IElement element)
-
-        {
-
-            var bounds = Arranged.Size;
-
-
-
-            var inset = GetProgrammingOverlayInset();
-
-
-
-            var sizeAvailable = new SizeF(
-
-                bounds.Width - 2 * inset,
-
-                bounds.Height - 2 * inset);
-
-
-
-            element.Measure(sizeAvailable);
-
-
-
-            var preferredSizeF = element.Measured;
-
-            var overlayHeight = preferredSizeF.Height;
-
-
-
-            var frame = new RectangleF(
-
-                inset,
-
-                inset,
-
-                sizeAvailable.Width,
-
-                preferredSizeF.Height);
-
-
-
-            element.Arrange(frame);
-
-        }
-
-
-
-        /// <summary>
-        /// The overlay is laid out before being added to the native container; if there is no
-        /// container it is stored and laid out but never shown.
-        /// </summary>
-        public void ShowProgrammingOverlay(string programString)
-
-        {
-
-            var element = ProgrammingOverlayElement.ElementForProgramming(programString);
-
-
-
-            OverlayElement = element;
-
-
-
-            LayoutProgrammingOverlay(element);
-
-
-
-            var container = this.GetNativeContainerElement();
-
-            container?.AddNativeChild(element);
-
-        }
-
-
-
-        /// <summary>
-        /// OverlayElement is not cleared after removal, so calling this again removes the same
-        /// element again.
-        /// </summary>
-        public void RemoveProgrammingOverlay()
-
-        {
-
-            var ret = OverlayElement;
-
-            if (ret != null)
-
-            {
-
-                var container = this.GetNativeContainerElement();
-
-                container?.RemoveNativeChild(ret);
-
-            }
-
-        }
-
-
-
-        public void ShowDeprogrammingOverlay()
-
-        {
-
-            var element = ProgrammingOverlayElement.ElementForDeprogramming();
-
-
-
-            OverlayElement = element;
-
-
-
-            LayoutProgrammingOverlay(element);
-
-
-
-            var container = this.GetNativeContainerElement();
-
-            container?.AddNativeChild(element);
-
-        }
 
 
 

@@ -16,7 +16,7 @@ using Zenmerio.Common.SystemKeyboard;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {
-    public abstract class ExpressionWithKeyboardElement : ElementWithOrientationDependentKeyboard,
+    public abstract partial class ExpressionWithKeyboardElement : ElementWithOrientationDependentKeyboard,
         IUpdateKeyboard, IProgrammingOverlay, IUpdateOperatorKeys
     {
         #region Constructors

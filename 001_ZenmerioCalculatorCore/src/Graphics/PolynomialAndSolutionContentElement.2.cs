@@ -11,7 +11,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 	/// A scrollable column that shows the polynomial at the top and the solution list directly
 	/// below it.
 	/// </summary>
-	public class PolynomialAndSolutionContentElement : ScrollContentElement
+	partial class PolynomialAndSolutionContentElement
 	{
 		public PolynomialAndSolutionContentElement(
 			PolynomialSolverContext context,
@@ -41,47 +41,6 @@ namespace Zenmerio.Calculator.Core.Graphics
 			};
 
 			return ret;
-		}
-
-		public override SizeL DoUnadjustedMeasureSelfAfterMeasuringChildren(SizeF available)
-		{
-			var ret = this.MeasureSelfAsColumnAfterMeasuringChildren(available);
-
-			return ret;
-		}
-
-
-		protected override void ArrangeChildrenIfPossible()
-		{
-			var polynomialElement = PolynomialElement;
-			var polynomialMeasured = polynomialElement.Measured;
-
-			// Both children span the full arranged width.
-			var arrangedWidth = Arranged.Width;
-			var polynomialHeight = polynomialMeasured.Height;
-
-			var polynomialFrame = new RectangleF(
-				0,
-				0,
-				arrangedWidth,
-				polynomialHeight);
-
-			polynomialElement.Arrange(polynomialFrame);
-
-			var solutionElement = SolutionElement;
-
-			var solutionHeight = solutionElement.Measured.Height;
-
-			// The solution list starts at the polynomial's measured height, so nothing separates
-			// the two.
-			var solutionFrame = new RectangleF(
-				0,
-				polynomialHeight,
-				arrangedWidth,
-				solutionHeight);
-
-			solutionElement.Layout(solutionFrame);
-
 		}
 	}
 }

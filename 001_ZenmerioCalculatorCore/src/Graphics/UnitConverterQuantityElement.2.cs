@@ -12,7 +12,7 @@ namespace Zenmerio.Calculator.Core.Graphics
     /// Tile for one quantity on the unit-converter screen: the quantity name centred on top, its
     /// icon centred directly below.
     /// </summary>
-    public class UnitConverterQuantityElement : BorderedElement
+    public partial class UnitConverterQuantityElement
     {
         public UnitConverterQuantityElement(Quantity quantity)
         {
@@ -76,14 +76,6 @@ namespace Zenmerio.Calculator.Core.Graphics
             var iconX = ((totalWidth - iconWidth) / 2).RoundToFloat();
             RectangleF rect = new RectangleF(iconX, iconY, iconWidth, iconHeight);
             return rect;
-        }
-
-        public override void UnadjustedArrangeChildren(SizeF assigned)
-        {
-            var tf = TextFrame(assigned);
-            this.TextElement.Arrange(tf);
-            var iconF = IconFrame(assigned);
-            this.Icon.Arrange(iconF);
         }
 
         /// <summary>

@@ -7,11 +7,8 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
     using Zenmerio.Common.Maths.DisplayStrings;
     using Zenmerio.Common.Notifications;
 
-    public class EvaluateOrInsertCloseParenCommand : CommandBase<ICurrentExpressionContext>
+    internal partial class EvaluateOrInsertCloseParenCommand
     {
-        public EvaluateOrInsertCloseParenCommand()
-        {
-        }
 
         protected override void Execute(ICurrentExpressionContext context, object data = null)
         {

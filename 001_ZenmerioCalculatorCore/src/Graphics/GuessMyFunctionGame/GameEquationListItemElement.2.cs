@@ -13,8 +13,7 @@ namespace Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame
     /// Equation row that also hosts the give-up / new-function button, anchored to its bottom-right
     /// corner.
     /// </summary>
-    public class GameEquationListItemElement
-        : EquationListItemElement
+    internal partial class GameEquationListItemElement
     {
         public GameEquationListItemElement(
                 UserEquation equation,
@@ -33,24 +32,6 @@ namespace Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame
          }
 
         public GameEquationListContext Context { get; set; }
-        public void CreateButton(GameEquationListContext context)
-        {
-            var bitmapPath = TitleBarElement.GetButtonBitmapPath();
-
-            var button = new NewFunctionButtonElement(
-                context,
-                bitmapPath
-                );
-            // The press action calls GiveUp on the context passed in here, whatever label the
-            // button shows.
-            button.PressAction = () =>
-            {
-                context.GiveUp();
-            };
-            this.Button = button;
-            
- 
-        }
         public NewFunctionButtonElement Button
         {
             get;
@@ -63,62 +44,6 @@ namespace Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame
                 this.Button
             };
             return children;
-        }
-
-        public static float GetLowerButtonMargin()
-        {
-            var retval = ScreenAdditions.ScreenCM(Screen.MainScreen, 0.12f);
-            return retval;
-        }
-
-
-        /// <summary>
-        /// Places the button inside the internal area, inset by the lower margin from the right and
-        /// bottom edges. Position is rounded to whole units, while the size is the button's
-        /// measured size.
-        /// </summary>
-        public RectangleF ButtonFrame(SizeF internalSize)
-        {
-            var internalWidth = internalSize.Width;
-            var internalHeight = internalSize.Height;
-
-            var button = this.Button;
-            var buttonSize = button.Measured;
-            var buttonWidth = buttonSize.Width;
-            var buttonHeight = buttonSize.Height;
-            var lowerButtonMargin = GetLowerButtonMargin();
-
-            var buttonX = (internalWidth - buttonWidth - lowerButtonMargin).RoundToFloat();
-            var buttonY = (internalHeight - buttonHeight - lowerButtonMargin).RoundToFloat();
-
-            var retval = new RectangleF(
-                buttonX,
-                buttonY,
-                buttonWidth,
-                buttonHeight
-                );
-            
-
-            return retval;
-        }
-
-        /// <summary>
-        /// Vertical space reserved for the button: its minimum external height plus the lower
-        /// margin. The row-height calculation in the list section model uses this value.
-        /// </summary>
-        public static float GetButtonCombinedHeightAndLowerMargin()
-        {
-            var lowerMargin = GetLowerButtonMargin();
-            var buttonHeight = NewFunctionButtonElement.GetMinExternalHeight();
-            var retval = buttonHeight + lowerMargin;
-            return retval;
-
-        }
-
-        public override void UnadjustedArrangeChildren(SizeF internalSize)
-        {
-            var buttonFrame = this.ButtonFrame(internalSize);
-            this.Button.Arrange(buttonFrame);
         }
     }
 }

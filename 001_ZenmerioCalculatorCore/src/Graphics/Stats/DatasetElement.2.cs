@@ -12,7 +12,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Stats
 	/// <summary>
 	/// Stats data screen: the editable grid above the on-screen keyboard.
 	/// </summary>
-	public class DatasetElement: ElementWithOrientationDependentKeyboard
+	partial class DatasetElement
 	{
 		public DatasetElement(StatDataset dataset, DatasetContext context):
 			base(context)
@@ -22,66 +22,8 @@ namespace Zenmerio.Calculator.Core.Graphics.Stats
 				new EditableTextGridScrollContainerElement(lists, context, context);
 			ScrollContainer = scrollContainer;
 		}
-		public EditableTextGridScrollContentElement GetGridContainer()
-		{
-			var scroll = ScrollContainer;
-			var grid = scroll.ContentElement;
-			return grid;
-		}
 		public EditableTextGridScrollContainerElement ScrollContainer 
 		{ get; set; }
-		public int GetMinDisplayColumns()
-		{
-			return 3;
-		}
-		public int GetMinDisplayRows()
-		{
-			return 10;
-		}
-		/// <summary>
-		/// Converts the dataset into string columns padded to at least 3 columns of 10 rows each;
-		/// longer columns stay longer. For example one column of 4 values becomes 3 columns of 10,
-		/// the first holding the 4 values then 6 empty strings.
-		/// </summary>
-		private List<List<String>> StringListsFromDataset(StatDataset dataset)
-		{
-			var data = dataset.GetAllData();
-			var lists = new List<List<String>>();
-			var minColumns = this.GetMinDisplayColumns();
-			var minRows = this.GetMinDisplayRows();
-
-			foreach (var column in data)
-			{
-				List<String> strings = new List<String>();
-				foreach (var entry in column)
-				{
-					String str = entry.DisplayStringFoo;
-					strings.Add(str);
-				}
-				while (strings.Count < minRows)
-				{
-					strings.Add(String.Empty);
-				}
-				lists.Add(strings);
-			}
-			while (lists.Count < minColumns)
-			{
-				List<String> strings = new List<String>();
-				for (int i = 0; i < minRows; i++)
-				{
-					strings.Add(String.Empty);
-				}
-				lists.Add(strings);
-			}
-			return lists;
-		}
-		public void UpdateAll(StatDataset dataset, bool invalidateIfChanged)
-		{
-			var lists = StringListsFromDataset(dataset);
-			var grid = GetGridContainer();
-			var invalidation = InvalidationTypes.FromBool(invalidateIfChanged);
-			grid.UpdateAllContent(lists, invalidation);
-		}
 		public override IEnumerable<IElement> GetDefaultChildren()
 		{
 			var keyboard = Keyboard;
@@ -130,24 +72,6 @@ namespace Zenmerio.Calculator.Core.Graphics.Stats
 			var elements = new List<IElement> { scroll, keyboard };
 			this.ArrangeChildrenInColumn(elements, new[] {
 				ContentHeightProportion, KeyboardHeightProportion });
-		}
-		public override void UnadjustedArrangeChildren(System.Drawing.SizeF assigned)
-		{
-			// Any other display mode leaves the children unarranged.
-			switch (DisplayMode)
-			{
-				case DeviceDisplayMode.Portrait:
-					ArrangeChildrenPortrait();
-					break;
-				case DeviceDisplayMode.Landscape:
-					ArrangeChildrenLandscape();
-					break;
-			}
-		}
-
-		public override KeyboardGroup WhichKeyboard
-		{
-			get { return KeyboardGroup.Stats; }
 		}
 	}
 }

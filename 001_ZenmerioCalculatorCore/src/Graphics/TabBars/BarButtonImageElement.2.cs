@@ -10,7 +10,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TabBars
     /// <summary>
     /// Image whose tint for alpha images switches between selected and unselected colours.
     /// </summary>
-    internal class BarButtonImageElement:ImageElement
+    internal partial class BarButtonImageElement
     {
         public BarButtonImageElement(String path,ThicknessF nonStretch=default(ThicknessF)):base(path,nonStretch)
         {
@@ -18,25 +18,6 @@ namespace Zenmerio.Calculator.Core.Graphics.TabBars
         }
         
         public Boolean Selected{get;private set;}
-        public void UpdateColor()
-        {
-            bool sel=this.Selected;
-            this.ColorForAlphaImages = sel ? BarButtonImageElement.SelectedColor : BarButtonImageElement.UnselectedColor;
-        }
-        
-        /// <summary>
-        /// Recolours and invalidates only when the state actually changes.
-        /// </summary>
-        public void SetSelected(Boolean selected)
-        {
-            bool hmm=this.Selected;
-            if(hmm!=selected)
-            {
-                this.Selected=selected;
-                this.UpdateColor();
-                this.Invalidate(InvalidationType.NonStretch);
-            }
-        }
         
         public static Color SelectedColor=Color.Blue;
         public static Color UnselectedColor=Color.FromArgb( 150, 150, 150);

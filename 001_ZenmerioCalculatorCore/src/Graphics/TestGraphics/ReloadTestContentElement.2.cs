@@ -7,7 +7,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
     /// Base for reload tests: stacks the main text with the reload text below it, each at its
     /// measured size.
     /// </summary>
-    public abstract class ReloadTestContentElement:Element
+    public abstract partial class ReloadTestContentElement
     {
         public ReloadTestContentElement(TextElement text, TextElement reload)
         {
@@ -23,21 +23,6 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
         {
             get;
             set;
-        }
-        public override void UnadjustedArrangeChildren(SizeF internalSize)
-        {
-            // The base arrange runs first; the explicit arranges below then set where both text
-            // children end up.
-            base.UnadjustedArrangeChildren(internalSize);
-            var myTextChild = MyText;
-            SizeF measured = myTextChild.Measured;
-            myTextChild.Arrange(measured);
-            var reloadChild = ReloadText;
-            SizeF reloadMeasured = reloadChild.Measured;
-            // The reload text is placed at the arranged bottom of the first text, so the first
-            // must be arranged first.
-            float bottom = myTextChild.GetArranged().Bottom;
-            reloadChild.Arrange(new RectangleF(0, bottom, reloadMeasured.Width, reloadMeasured.Height));
         }
         public override IEnumerable<IElement> GetDefaultChildren()
         {

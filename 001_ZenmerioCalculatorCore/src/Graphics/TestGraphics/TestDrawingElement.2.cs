@@ -8,7 +8,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
     /// <summary>
     /// Column with an explanatory caption above the drawing-comparison panel.
     /// </summary>
-    public class TestDrawingElement : ColumnElement<IElement>
+    public partial class TestDrawingElement
     {
         public const string UpperText = "The left and right sides are drawn with different commands, but they should look the same.";
         public TestDrawingElement()

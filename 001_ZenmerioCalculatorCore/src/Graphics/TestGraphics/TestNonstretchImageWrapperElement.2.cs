@@ -11,7 +11,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
     /// Shows an alpha image at its internal size on grey, with a red image background, to test an
     /// image that does not stretch.
     /// </summary>
-    public class TestNonstretchImageWrapperElement : Element
+    public partial class TestNonstretchImageWrapperElement
     {
         public TestNonstretchImageWrapperElement()
         {
@@ -26,30 +26,10 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
             get;
             set;
         }
-        public void CreateChildren()
-        {
-            CreateContentImageElement();
-        }
-        public void CreateContentImageElement()
-        {
-            string path = TestResourcePaths.AlphaImage;
-            ImageElement image = new ImageElement(path);
-            image.SizeMode = ImageElement.ImageSizeMode.Internal;
-            image.SetBackgroundColor(Color.Red);
-            this.Content = image;
-        }
 
         public override IEnumerable<IElement> GetDefaultChildren()
         {
             yield return Content;
-        }
-
-        public override void UnadjustedArrangeChildren(SizeF internalSize)
-        {
-            // Inset by 50 on each side, so with inputs under 100 the content rect has zero or
-            // negative size.
-            RectangleF inset = internalSize.Inset(50);
-            Content.Arrange(inset);
         }
     }
 }

@@ -5,33 +5,11 @@ using Zenmerio.Common;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {
-	public class TestStringPositioningElement : Element
+	public partial class TestStringPositioningElement
 	{
-		/// <summary>
-		/// Created once on first use as a half-transparent grey element, so it shows where the text
-		/// frame lies.
-		/// </summary>
-		private IElement Child
-		{
-			get
-			{
-				if (this._Child == null)
-				{
-					_Child = new Element();
-					_Child.BackgroundColor = Color.FromArgb (127, 127, 127, 127);
-				}
-				return _Child;
-			}
-		}
-		Element _Child;
 
 		public TestStringPositioningElement()
 		{
-		}
-
-		public override bool GetCanDraw()
-		{
-			return true;
 		}
 
 		public override IEnumerable<IElement> GetDefaultChildren()
@@ -49,83 +27,6 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 			base.Layout(available);
 			var tf = TextFrame;
 			Child.Layout(tf);
-		}
-
-		public PCLFont Font
-		{
-			get
-			{
-				// A new font is created on every read.
-				var fontSize = 200f;
-				var result = new PCLFont(fontSize);
-				return result;
-			}
-		}
-
-		public AttributedString AttributedText
-		{
-			get 
-			{ 
-				var result = new AttributedString(staticText, Font, Color.Red);
-				return result;
-			}
-		}
-
-		public float TextWidth
-		{
-			get
-			{
-				var ts = Settings.TS;
-				var attrstr = AttributedText;
-				var result = ts.BoundingWidth(attrstr);
-				return result;
-			}
-		}
-
-		public float TextMaxX
-		{
-			get
-			{
-				var result = 400f;
-				return result;
-			}
-		}
-
-		/// <summary>
-		/// Right-aligns the text so that it ends at TextMaxX. For example, a width of 150 gives 400
-		/// - 150 = 250.
-		/// </summary>
-		public float TextX
-		{
-			get
-			{
-				var maxx = TextMaxX;
-				var textWidth = TextWidth;
-				var result = maxx - textWidth;
-				return result;
-			}
-		}
-
-		public float TextY
-		{
-			get
-			{
-				var result = 200f;
-				return result;
-			}
-		}
-
-		public RectangleF TextFrame
-		{
-			get
-			{
-				var text = AttributedText;
-				var x = TextX;
-				var y = TextY;
-				var ts = this.Settings.TS;
-				var result = ts.BoundingRectangle(text, x, y);
-				return result;
-			}
 		}
 
 		public override void Draw(GraphicsContext g)

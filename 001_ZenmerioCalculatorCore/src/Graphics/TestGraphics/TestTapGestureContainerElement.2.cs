@@ -11,7 +11,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {
     /// <summary>
     /// A test element that I used to test mouse clicks double-clicking (etc)</summary>
-    public class TestTapGestureContainerElement : Element
+    public partial class TestTapGestureContainerElement
     {
         /// <summary>
         /// Constructor.
@@ -37,33 +37,6 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
         {
             get;
             set;
-        }
-
-        /// <summary>
-        /// Creates the content.
-        /// </summary>
-        public void CreateContent()
-        {
-            var element = new TestTapGestureContentElement();
-            // The content is created once in the constructor and never replaced.
-            ContentElement = element; // no Layout for this at present
-        }
-
-        /// <summary>
-        /// The frame in which the content is arranged.
-        /// </summary>
-        public RectangleF ContentFrame()
-        {
-            // A fixed 320 by 80 frame at the origin that ignores the container's size.
-            return new RectangleF(0, 0, 320, 80);
-        }
-
-        /// <summary>
-        /// Arranges the object for layout.
-        /// </summary>
-        public override void UnadjustedArrangeChildren(SizeF internalSize)
-        {
-            ContentElement.Arrange(ContentFrame());
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 	/// Draws a triangle from three points; its size is the largest coordinate on each axis,
 	/// measured from the origin.
 	/// </summary>
-	public class TriangleElement : Element
+	internal partial class TriangleElement
 	{
 		protected TriangleElement()
 		{
@@ -48,46 +48,6 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 			set;
 		}
 
-		/// <summary>
-		/// Width and height follow from the points; setting them would mean moving the points, so
-		/// the setters throw.
-		/// </summary>
-		public override LinearMeasure Width 
-		{
-			get
-			{
-				return Max3(A.X, B.X, C.X);
-			}
-			set
-			{
-				throw new NotImplementedException("need to recompute points");
-			}
-		}
-
-		public override LinearMeasure Height
-		{
-			get
-			{
-				return Max3(A.Y, B.Y, C.Y);
-			}
-			set
-			{
-				throw new NotImplementedException("need to recompute points");
-			}
-		}
-
-		float Max3(float a, float b, float c)
-		{
-			var ab = Math.Max(a,b);
-			var rtn = Math.Max(ab,c);
-			return rtn;
-		}
-
-		public override bool GetCanDraw()
-		{
-			return true;
-		}
-
 		public override void Draw(GraphicsContext g)
 		{
 			base.Draw(g);
@@ -99,12 +59,6 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
             g.DrawLine(b.X,b.Y, c.X,c.Y, color);
             g.DrawLine(c.X,c.Y, a.X,a.Y, color);
             g.DrawPath();
-		}
-
-		public override string ToString()
-		{
-			var name = Zenmerio.Common.Debugging.ObjectNamer.NameForObject(this);
-			return name;
 		}
 	}
 }

@@ -20,7 +20,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 	/// <summary>
 	///   Model of the graph
 	/// </summary>
-	public class GraphElement : GridlinesAndHashmarksWithPolarElement, ILabeledGraphElement {
+	public partial class GraphElement {
 		public GraphElement(GraphScreenContext context, GraphInfo info, float width, float height, double maxHashmarks = 7.5) : base(info, maxHashmarks) {
 			Mode = GraphElementMode.Default;
 			var settings = Settings.S;
@@ -34,7 +34,6 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 		}
 
 		public GraphElementMode Mode { get; set; }
-		public GraphTouchHandler TouchHandler { get; set; }
 		public GraphLabelHolderElement GraphLabelHolder { get; set; }
 		public MeasuringButtonElement OptionsButton { get; set; }
 		public GraphTraceElement TraceLine { get; set; }
@@ -52,20 +51,10 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 			return children;
 		}
 
-		public override void UnadjustedArrangeChildren(SizeF assigned){
-			ArrangeLabelHolder();
-			ArrangeOptionsButton(assigned);
-		}
-
 		public override void Initialize(){
 			base.Initialize();
 			var tradeoff = new FunctionPlotterSpeedTradeoff();
 			SpeedTradeoff = tradeoff;
-		}
-
-		public override ElementType GetElementType ()
-		{
-			return ElementType.Plain;
 		}
 
 		public override void Draw(GraphicsContext g){
@@ -91,36 +80,11 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 			g.DrawPath();
 		}
 
-		private void SetMode(GraphElementMode mode, bool invalidate = true, bool removeModal = true) {
-			var oldMode = Mode;
-			var changed = mode != oldMode;
-			Mode = mode;
-			// Any mode other than Trace drops the trace line, including the search modes, which
-			// create it again on the next touch.
-			if (mode != GraphElementMode.Trace) {
-				RemoveTraceLine();
-			}
-			if (removeModal) {
-				var w = this.GetWindow();
-				w.RemoveModal();
-			}
-			// Redraw only on a real mode change; the options button is refreshed either way.
-			if (invalidate && changed) {
-				Invalidate();
-			}
-			UpdateOptionsButton(true);
-		}
-
 		public Color GetAlertTitleTextColor() {
 			return Color.FromArgb(255, 77, 0xb2, 218);
 		}
 		public Color GetAlertButtonTextColor() {
 			return Color.Black;
-		}
-		public void ResetGraphBounds() {
-			var gi = GraphInfo;
-			gi.ResetBounds();
-			SetMode(GraphElementMode.Default);
 		}
 
 		private WeakReference<GraphScreenContext> _ContextReference { get; set; }
@@ -135,62 +99,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 			}
 		}
 
-		private Dictionary<UserEquation, CoordSpacePlot> CachePlots {
-			get {
-				Dictionary<UserEquation, CoordSpacePlot> result = null;
-				var context = _Context;
-				if (context != null) {
-					result = context.CachePlots;
-				}
-				return result;
-			}
-		}
-
 		public FunctionPlotterSpeedTradeoff SpeedTradeoff { get; set; }
-
-		public override GridlineSpacing GridlinesTypeForDrawType(bool quickDraw) {
-			var result = GridlinesType;
-			if (GridlinesType == GridlineSpacing.Auto) {
-				if (quickDraw) {
-					var quickTradeoff = SpeedTradeoff;
-					var forceFar = quickTradeoff.ForceFarGridlines;
-					if (forceFar) {
-						result = GridlineSpacing.Far;
-					}
-				}
-			}
-			return result;
-		}
-
-		public HashmarkType GetHashmarkType() {
-			var result = HashmarkType.Default;
-			// If there's a trig equation graphed, we use trig hashmarks.
-			if (GraphType == EquationsTabMode.Function) {
-				var equations = StaticUserExpressions.YEquations;
-				foreach (var equation in equations) {
-					var shouldGraph = equation.ShouldGraph;
-					if (shouldGraph) {
-						var expr = equation.Expression;
-						var hasTrig = expr.ContainsTrig();
-						if (hasTrig) {
-							var existingInfo = GraphInfo;
-							var width = existingInfo.XMax - existingInfo.XMin;
-							var pi = FunctionImplementations.radToSettings(new Complex(Math.PI, 0)).Real;
-							// Trig hashmarks only apply while the visible width lies between 0.4
-							// pi and 50 pi in the current angle unit; outside that range multiples
-							// of pi would be too sparse or too dense.
-							if (width > pi * 0.4 && width < pi * 50) {
-								result = HashmarkType.Trig;
-							}
-						}
-						// Only the first equation marked for graphing decides; later ones are not
-						// checked.
-						break;
-					}
-				}
-			}
-			return result;
-		}
 
 		/// <summary>
 		///   Model is /not/ passed along to subviews, since this one's the one that asks them to draw.
@@ -244,18 +153,6 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 			helper.Reset();
 		}
 
-		public void CreateLabelHolder() {
-			var holder = new GraphLabelHolderElement(this);
-			GraphLabelHolder = holder;
-		}
-
-		public int GetMaxLabels() {
-			return 10;
-		}
-
-		public float GraphLabelX => Screen.MainScreen.ScreenCM(0.12f);
-		public float GraphLabelY => Screen.MainScreen.ScreenCM(0.2f);
-
 		public void ArrangeLabelHolder() {
 			var holder = GraphLabelHolder;
 			var x = GraphLabelX;
@@ -273,10 +170,6 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 			return subSize;
 		}
 
-		public PCLFont GetGraphLabelFont() {
-			return PCLFonts.DefaultGraphLabelFont;
-		}
-
 		public void LabelGraph(List<AttributedString> list) {
 			var holder = GraphLabelHolder;
 			holder.LabelGraph(list, this);
@@ -284,190 +177,6 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 
 		public bool HasOptionsButton() {
 			return true;
-		}
-
-		/// <summary>
-		///   Whether the first graph label reaches under the options button text.
-		/// </summary>
-		private bool UseLightOptionsTextColor(){
-			var holder = GraphLabelHolder;
-			var children = holder.GetDefaultChildren();
-			var nchildren = children.Count();
-			var result = false;
-			if (nchildren > 0) {
-				var child = children.ToList()[0];
-				var fr1 = child.Arranged;
-				var fr2 = holder.Arranged;
-				var fr3 = fr1.Plus(fr2.Location);
-				var mySize = Arranged.Size;
-				var textX = OptionsButtonEstimatedTextX(mySize);
-				// Yes in points because it multiplies by a ratio.
-				var ptSz = OptionsButton.TextFont.PointSize;
-				// The label counts as reaching under the button text when it extends past the text
-				// start by more than 0.15 of the font point size, e.g. 2 points for a 13.3 point
-				// font.
-				result = fr3.Right > textX + ptSz * 0.15;
-			}
-			return result;
-		}
-
-		public void UpdateOptionsTextColor(){
-			var useLight = UseLightOptionsTextColor();
-			// The options text is made fainter (alpha 80 instead of 160) when the first graph
-			// label runs under it, so the two stay readable.
-			var alpha = (useLight ? 80 : 160);
-			var isBlack = BackgroundType == GraphBackgroundType.Black;
-			var color = isBlack ? Color.FromArgb(0, 155, 155) : Color.Teal;
-			var warpedColor = Color.FromArgb(alpha, color);
-			OptionsButton.TextColor = warpedColor;
-		}
-
-		public RectangleF OptionsButtonFrame(SizeF myAssigned){
-			var graphType = GraphType;
-			var viewSize = myAssigned;
-			var buttonEl = OptionsButton;
-			var buttonSz = buttonEl.Measured;
-			var width = buttonSz.Width;
-			var extraWidth = viewSize.Width - width;
-			var height = buttonSz.Height;
-			var frame = new RectangleF(extraWidth, 0, width, height);
-			return frame;
-		}
-
-		public float OptionsButtonEstimatedTextX(SizeF myAssigned){
-			var frame = OptionsButtonFrame(myAssigned);
-			var att = OptionsButton.AttributedTextForDrawing(frame.Size);
-			var sz = Settings.TS.RawBoundingRectangle(att, null).Size;
-			var x = frame.X + (frame.Width - sz.Width)/2;
-			return x;
-		}
-
-		public void ArrangeOptionsButton(SizeF assigned){
-			var frame = OptionsButtonFrame(assigned);
-			var button = OptionsButton;
-			button.Arrange(frame);
-		}
-
-		private void OptionsButtonPressedDefaultMode(){
-			var tch = TouchHandler;
-			var isInterpreting = tch.InterpretingTouches;
-			// The menu is not shown while the touch handler is still interpreting a gesture, so a
-			// pan or pinch does not open it.
-			if (!isInterpreting) {
-				var w = this.GetWindow();
-				if (w != null) {
-					var titleFont = PCLFonts.AlertButtonFont;
-					var col1 = GetAlertTitleTextColor();
-					var col2 = GetAlertButtonTextColor();
-					var att1 = new AttributedString("Options", titleFont, col1);
-					var cancelAtt = new AttributedString("Cancel", titleFont, col2);
-					var traceAtt = new AttributedString("Trace the graph", titleFont, col2);
-					var rootsAtt = new AttributedString("Find roots", titleFont, col2);
-					var minmaxAtt = new AttributedString("Find minima and maxima", titleFont, col2);
-					var resetAtt = new AttributedString("Reset graph bounds", titleFont, col2);
-					var intersectionsAtt = new AttributedString("Find intersections", titleFont, col2);
-
-					Action cancel = () => {
-						this.GetWindow().RemoveModal();
-					};
-					Action trace = () => {
-						SetMode(GraphElementMode.Trace, false);
-					};
-					Action roots = () => {
-						SetMode(GraphElementMode.Roots, false);
-					};
-					Action minmax = () => {
-						SetMode(GraphElementMode.MinMax, false);
-					};
-					Action intersections = () => {
-						SetMode(GraphElementMode.Intersections, false);
-					};
-					Action reset = () => {
-						ResetGraphBounds();
-					};
-
-					var cancelTup = new Tuple<AttributedString, Action>(cancelAtt, cancel);
-					var traceTup = new Tuple<AttributedString, Action>(traceAtt, trace);
-					var rootsTup = new Tuple<AttributedString, Action>(rootsAtt, roots);
-					var minmaxTup = new Tuple<AttributedString, Action>(minmaxAtt, minmax);
-					var resetTup = new Tuple<AttributedString, Action>(resetAtt, reset);
-					var intersectionsTup = new Tuple<AttributedString, Action>(intersectionsAtt, intersections);
-
-					AlertElement alert;
-					// Only function graphs offer roots, intersections and min/max; the game offers
-					// trace and reset; every other graph type offers reset only.
-					switch (GraphType) {
-					case EquationsTabMode.Function:
-						alert = new AlertElement(att1, traceTup, rootsTup, intersectionsTup, minmaxTup, resetTup, cancelTup);
-						break;
-					case EquationsTabMode.Guess_My_Function_Game:
-						alert = new AlertElement(att1, traceTup, resetTup, cancelTup);
-						break;
-					default:
-						alert = new AlertElement(att1, resetTup, cancelTup);
-						break;
-					}
-					var bounds = w.Bounds();
-					alert.Layout(bounds);
-					w.ShowModal(alert);
-				}
-			}
-
-		}
-
-		private void OptionsButtonPressedNotDefaultMode(){
-			// The modal is left in place here because leaving a search or trace mode shows no
-			// menu.
-			SetMode(GraphElementMode.Default, false, false);
-			UpdateOptionsButton(true);
-		}
-
-		private void OptionsButtonPressed() {
-			switch (Mode) {
-			case GraphElementMode.Default:
-				OptionsButtonPressedDefaultMode();
-				break;
-			case GraphElementMode.MinMax:
-			case GraphElementMode.Trace:
-			case GraphElementMode.Roots:
-			case GraphElementMode.Intersections:
-				OptionsButtonPressedNotDefaultMode();
-				break;
-			}
-		}
-
-		public string OptionsButtonTextForMode(GraphElementMode mode){
-			string result;
-			switch (mode) {
-			case GraphElementMode.Default:
-			default:
-				result = "Options";
-				break;
-			case GraphElementMode.MinMax:
-			case GraphElementMode.Trace:
-			case GraphElementMode.Roots:
-			case GraphElementMode.Intersections:
-				result = "Done";
-				break;
-			}
-			return result;
-		}
-
-		public string OptionsButtonTextForCurrentMode{ get{
-			var mode = Mode;
-			var result = OptionsButtonTextForMode(mode);
-			return result;
-		}}
-
-		public void UpdateOptionsButton(bool invalidate){
-			var text = OptionsButtonTextForCurrentMode;
-			var button = OptionsButton;
-			button.Text = text;
-			var hasOptions = HasOptionsButton();
-			button.SetIsHidden(!hasOptions);
-			if (invalidate) {
-				button.Invalidate();
-			}
 		}
 
 		public void CreateOptionsButtion(){
@@ -482,17 +191,6 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 			traceElement.MinHeight = Screen.MainScreen.ScreenInches(0.3f);
 			traceElement.MinWidth = Screen.MainScreen.ScreenInches(0.8f);
 			OptionsButton = traceElement;
-		}
-
-		public void DrawOptionsText(GraphicsContext g, SizeF mySize){
-			var hasOptions = HasOptionsButton();
-			if (hasOptions) {
-				var outFrame = OptionsButtonFrame(mySize);
-				var theButton = OptionsButton;
-				var inFrame = theButton.AdjustRectByFudgeFactor(outFrame);
-				var att = theButton.AttributedText;
-				GraphicsContextAdditions.DrawText(g, att, inFrame);
-			}
 		}
 
 		public float DrawGraph(GraphicsContext g, bool quickly, List<AttributedString> labelTexts) {
@@ -641,19 +339,6 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 			}
 		}
 
-		public void GraphBoolean(UserEquation equation, GraphicsContext g, Color color, bool quickly){
-			using (var parameter = XYEvaluationParameter.GetOrCreate()) {
-				var function = equation.BoolFunction(parameter);
-				var hasFunction = function != null;
-				if (hasFunction) {
-					// Inequality fills use their own steps, 8 while dragging and 2 otherwise,
-					// independent of the function tradeoff.
-					var dx = quickly ? 8 : 2;
-					PlotBoolean(function, g, color, dx);
-				}
-			}
-		}
-
 		// Returns false if it didn't add any lines.
 		private bool DrawFromModel(GraphicsContext g, CoordSpacePlot plot){
 			var info = GraphInfo;
@@ -728,12 +413,6 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 			}
 		}
 
-		private FunctionPlotter CreateFunctionPlotter() {
-			var graphInfo = GraphInfo;
-			var plotter = new FunctionPlotter (graphInfo);
-			return plotter;
-		}
-
 		public void PlotPolar(Func<double, double> rFunc, GraphicsContext g, Color color, float dThetaFactor) {
 			var plotter = CreateFunctionPlotter();
 			var settings = Settings.GS.PolarGraphSettings;
@@ -755,78 +434,6 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 			plotter.PlotParametric(g, xFunc, yFunc, tStart, tEnd, (int)(nIntervals /dtFactor), color);
 		}
 
-		public void PlotBoolean(Func<double, double, bool> function, GraphicsContext g, Color color, int dx){
-			var plotter = CreateFunctionPlotter();
-			var backgroundType = BackgroundType;
-			plotter.PlotBoolean(g, function, dx, color, backgroundType);
-		}
-
-		private void RemoveTraceLine(){
-			var traceLine = TraceLine;
-			if (traceLine != null) {
-				var nativeParent = this.GetNativeContainerElement(false);
-				nativeParent.RemoveNativeChild(traceLine);
-				TraceLine = null;
-			}
-		}
-
-		public void UpdateTraceLabelsAndCircles(float screenX, double mathX) {
-			var info = GraphInfo;
-			var traceXModel = new UserEquationTraceXModel(info, screenX, mathX);
-			var xText = traceXModel.XText;
-			var font = GetGraphLabelFont();
-			var axesColor = GetAxesColor();
-			var attXText = new AttributedString (xText, font, axesColor);
-			var name = new List<AttributedString> { attXText };
-			var graphType = GraphType;
-			var equations = StaticUserExpressions.EquationsForGraphType(graphType);
-			var nEquations = equations.Count;
-
-			var line = TraceLine;
-			var circles = line.Circles;
-			// Circles are rebuilt on each move so that equations switched off or failing to
-			// compile leave no stale marker.
-			circles.Clear();
-			for(int i = 0; i < nEquations; ++ i) {
-				var equation = equations [i];
-				// Trace uses IsOn, not ShouldGraph as drawing does, to pick which equations get a
-				// circle and a readout.
-				var isOn = equation.IsOn;
-				if (isOn) {
-					using (var parameter = NonCheckingUnivariateEvaluationParameter.GetOrCreate(0)) {
-						var function = equation.Function(parameter, true);
-						if (function != null) {
-							var eqTraceModel = new UserEquationTraceModel (equation, info, mathX);
-							var eqLabelText = eqTraceModel.LabelText;
-							var color = StaticUserExpressions.UserEquationColor (i);
-							var attLabelText = new AttributedString (eqLabelText, font, color);
-							name.Add (attLabelText);
-							var eqScreenY = eqTraceModel.ScreenY;
-							var circleModel = new GraphTraceElementCircleModel (eqScreenY, color);
-							circles.Add (circleModel);
-						}
-					}
-				}
-			}
-
-			LabelGraph(name);
-		}
-
-		public void ArrangeTraceLine(float screenX, double mathX){
-			var line = TraceLine;
-			if (line != null) {
-				line.ClearLayout();
-				var mySize = Arranged.Size;
-				line.Measure(mySize);
-				var width = line.Measured.Width;
-				var height = mySize.Height;
-				// The trace line is centred on the touch x and spans the full height of the graph.
-				var frame = new RectangleF(screenX - width/2, 0, width, height);
-				line.Arrange(frame);
-				UpdateTraceLabelsAndCircles (screenX, mathX);
-			}
-		}
-
 		public void SetupTraceLineAt(float screenX, double mathX){
 			var line = TraceLine;
 			if (line == null) {
@@ -842,11 +449,6 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 				line.Invalidate ();
 			}
 		}
-
-		/// <summary>
-		/// Searches look within 0.2 inch of the touch on each side, in pixels.
-		/// </summary>
-		public static int SearchMaxDX => Screen.MainScreen.ScreenInches(0.2f);
 
 		public double SearchForRootsNear(float x){
 			var graphType = GraphType;
@@ -939,58 +541,6 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 			default:
 				return false;
 			}
-		}
-
-		public override bool TouchesBegan(List<PointF> locationsOfSortedTouches){
-			var handled = HandleUnclassifiedTouches(locationsOfSortedTouches);
-			if (handled) {
-				return true;
-			}
-			var th = TouchHandler;
-			var result = th.TouchesBegan(locationsOfSortedTouches);
-			return result;
-		}
-
-		public override bool TouchesMoved(List<PointF> locationsOfSortedTouches){
-			var handled = HandleUnclassifiedTouches(locationsOfSortedTouches);
-			if (handled) {
-				return true;
-			}
-			var th = TouchHandler;
-			bool shouldRedraw;
-			var result = th.TouchesMoved(locationsOfSortedTouches, out shouldRedraw);
-			if (shouldRedraw) {
-				// Drags redraw with the coarser step chosen by SpeedTradeoff; TouchesEnded clears
-				// this flag and forces the full-detail redraw.
-				ShouldDrawQuickly = true;
-				Invalidate();
-			}
-			return result;
-		}
-
-		public override bool TouchesEnded(List<PointF> locationsOfSortedTouches) {
-			var handled = HandleUnclassifiedTouches(locationsOfSortedTouches);
-			if (handled) {
-				return true;
-			}
-			var th = TouchHandler;
-			bool needsInvalidation;
-			var result = th.TouchesEnded(locationsOfSortedTouches, out needsInvalidation);
-			var prevDx = SpeedTradeoff.PrevDX;
-			// A fast drag leaves the last frame at a coarse step (PrevDX above 1) or flagged
-			// quick, so one more invalidate redraws it at full detail; ShouldDrawQuickly is
-			// cleared after so that redraw uses dx 1.
-			if (needsInvalidation || (float)prevDx > 1 || ShouldDrawQuickly) {
-				Invalidate();
-			}
-			ShouldDrawQuickly = false;
-			return result;
-		}
-
-		public override void TouchesCancelled(List<PointF> locationsOfSortedTouches){
-			var th = TouchHandler;
-			bool needsInvalidation;
-			th.TouchesCancelled(locationsOfSortedTouches, out needsInvalidation);
 		}
 
 		public enum GraphElementMode {

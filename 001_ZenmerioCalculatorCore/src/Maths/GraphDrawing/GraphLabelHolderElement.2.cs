@@ -14,12 +14,8 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 	/// Fixed column of text rows, one per label slot; rows are created once and only their text
 	/// changes afterwards.
 	/// </summary>
-	public class GraphLabelHolderElement : ColumnElement<IElement>
+	public partial class GraphLabelHolderElement
 	{
-		public GraphLabelHolderElement (ILabeledGraphElement parent)
-		{
-			CreateChildren(parent);
-		}
 
 		public void CreateChildren(ILabeledGraphElement parent)
 		{
