@@ -8,10 +8,6 @@ using Zenmerio.Common.Graphics.Native;
 
 namespace Zenmerio.Common.Contexts
 {
-    public interface IListItemCaching
-    {
-        IListItem GetOrCreateListItem(string key, Func<IListItem> getter);
-    }
 
     /// <summary>
     /// Screen whose content is a list view model built from GetRowsForModel; list items are cached

@@ -173,47 +173,6 @@ namespace Zenmerio.Calculator.Core.Commands.GenericProperties
 
         public Action<IGetDisplay<TDisplay>> NotifyDisplay { get; set; }
     }
-    public class TokenExpressionGenericPropertyStore
-        : UnitaryGenericPropertyDisplayStore<TokenExpression, AbstractExpressionUIState>
-    {
-        public TokenExpressionGenericPropertyStore() : 
-            base
-            (te =>
-            {
-                var factory = ExpressionUIStateFactories.CalculatorTopLevel;
-                var ret = factory.FromToken(te);
-                return ret;
-
-            })
-        {
-
-        }
-        public static TokenExpressionGenericPropertyStore Create(Action<IGetDisplay<AbstractExpressionUIState>> notifyDisplay,
-            TokenExpression initialValue = null, Action notifyCore = null)
-        {
-            var ret = new TokenExpressionGenericPropertyStore();
-            ret.NotifyCoreAction = notifyCore ?? ActionFactory.NoOp;
-            ret.NotifyDisplay = notifyDisplay;
-            // Set is used rather than Value, so creating the store does not notify. A null initial
-            // value becomes an empty expression.
-            var val = initialValue ?? new TokenExpression();
-            ret.Set(val);
-            return ret;
-        }
-        public Action NotifyCoreAction { get; set; }
-        public override void Notify()
-        {
-            base.Notify();
-            NotifyCoreAction();
-        }
-        /// <summary>
-        /// Refreshes only the view and skips NotifyCoreAction.
-        /// </summary>
-        public void NotifyChangesFrontEndOnly()
-        {
-            base.Notify();
-        }
-    }
 
 
     public class UnitaryGenericPropertyDisplayStore<TData, TDisplay> : GenericPropertyDisplayStore<TData, TDisplay>

@@ -89,47 +89,4 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
         #endregion
 
     }
-
-    public abstract class ColumnMajorGridElement<TData> : GridElement<TData>
-    {
-        public ColumnMajorGridElement(List<List<TData>> data, ITappableGrid context) : base(data, context)
-        {
-        }
-    }
-
-    public class ColumnMajorTextGridElement : ColumnMajorGridElement<string>
-    {
-
-        public ColumnMajorTextGridElement(List<List<string>> textColumns, ITappableGrid context) : base(textColumns, context)
-        {
-        }
-
-        public override GridDrawer<string> CreateDrawer(List<List<string>> data)
-        {
-            return new ColumnMajorTextGridDrawer(data);
-        }
-
-        public ColumnMajorTextGridDrawer GetColumnMajorTextGridDrawer()
-        {
-            var result = Drawer as ColumnMajorTextGridDrawer;
-            return result;
-        }
-    }
-
-    public class RowMajorTextGridElement : RowMajorGridElement<AttributedString>
-    {
-        public RowMajorTextGridElement(List<List<AttributedString>> textRows, ITappableGrid context): base(textRows, context)
-        {
-        }
-
-        public override GridDrawer<AttributedString> CreateDrawer(List<List<AttributedString>> data)
-        {
-            GridDrawer<AttributedString> result = new RowMajorTextGridDrawer(data);
-            return result;
-        }
-        public RowMajorTextGridDrawer GetRowMajorTextGridDrawer()
-        {
-            return Drawer as RowMajorTextGridDrawer;
-        }
-    }
 }
