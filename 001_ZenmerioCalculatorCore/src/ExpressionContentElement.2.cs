@@ -16,7 +16,7 @@ namespace Zenmerio.Calculator.Core {
     /// Scrollable content that shows an expression state, taking its background and text colour
     /// from that state's style sheet.
     /// </summary>
-    public abstract partial class ExpressionContentElement : IExpressionElement,IGetNativeScrollOffset,IHideSystemKeyboard
+    public abstract partial class ExpressionContentElement
     {
 
 		protected AbstractExpressionUIState ExpressionUIState { get; set; }

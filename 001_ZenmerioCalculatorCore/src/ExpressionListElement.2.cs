@@ -25,16 +25,6 @@ namespace Zenmerio.Calculator.Core
         public List<TEntry> Children { get; set; }
 
 
-        public override IEnumerable<IElement> GetDefaultChildren()
-        {
-            IEnumerable<TEntry> circlist = Children;
-            // The cast succeeds through interface covariance only when TEntry is a reference type;
-            // otherwise it yields null.
-            IEnumerable<IElement> retval = circlist as IEnumerable<IElement>;
-            return retval;
-        }
-
-
         /// <summary>
         /// Children are updated only when CanUpdate accepts the whole state, so a partial update
         /// never happens.

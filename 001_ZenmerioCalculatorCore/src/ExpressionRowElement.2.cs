@@ -53,13 +53,6 @@ namespace Zenmerio.Calculator.Core
             return RectangleFAdditions.NullRect;
         }
 
-        public override IEnumerable<IElement> GetDefaultChildren()
-        {
-            IEnumerable<IExpressionElement> circlist = Children;
-            IEnumerable<IElement> retval = circlist as IEnumerable<IElement>;
-            return retval;
-        }
-
         /// <summary>
         /// True only for a list state whose child count equals this row's and whose every child
         /// accepts its state at the same index; any mismatch means the row must be rebuilt rather

@@ -63,10 +63,6 @@ namespace Zenmerio.Calculator.Core
 			get;
 			set;
 		}
-		public override IEnumerable<IElement> GetDefaultChildren ()
-		{
-			return Buttons.ToList ();
-		}
 
 		public KeyboardGeometryConfig GeometryConfig {
 			get;

@@ -20,7 +20,7 @@ namespace Zenmerio.Calculator.Core
     /// One coefficient entry followed by its power of x, with an invisible button over the whole
     /// cell for taps.
     /// </summary>
-    internal partial class MonomialElement : IExpressionElement
+    internal partial class MonomialElement
     {
         private TextExpressionUIState _LastKnownState;
 
@@ -79,15 +79,6 @@ namespace Zenmerio.Calculator.Core
         {
             var buttonElement = ButtonElement;
             buttonElement.PressAction = action;
-        }
-
-        public override IEnumerable<IElement> GetDefaultChildren()
-        {
-            var powerElement = PowerElement;
-            var expression = ExpressionElement;
-            var button = ButtonElement;
-            var result = new List<IElement>() { powerElement, expression, button };
-            return result;
         }
     }
 }

@@ -27,13 +27,5 @@ namespace Zenmerio.Calculator.Core
         public TextElement Exponent { get; set; }
 
         public float ExponentToBaseFontSizeRatio {get;set;}
-
-        public override IEnumerable<IElement> GetDefaultChildren()
-        {
-            var b = Base;
-            var e = Exponent;
-            var result = new List<IElement>() { b, e };
-            return result;
-        }
     }
 }

@@ -20,7 +20,7 @@ namespace Zenmerio.Calculator.Core {
 	/// position, moves on a one-finger touch and forwards system keyboard input to whatever context
 	/// asked for it.
 	/// </summary>
-	public partial class TextExpressionContentElement : 		IExpressionElement,IHandleSystemKeypress {
+	public partial class TextExpressionContentElement {
 
 		CursorElement _Cursor;
 
@@ -457,16 +457,6 @@ namespace Zenmerio.Calculator.Core {
 				x = (int)x;
 				return x;
 			}
-		}
-
-		public override void Draw(GraphicsContext g) {
-			base.Draw(g);
-			StatelessTextExpressionDrawer drawer = this.Drawer;
-			TextExpressionUIState state = GetTextExpressionUIState();
-
-			RectangleF mine = ((IElement)this).InternalArrangedSize().ToRectangleF();
-
-			drawer.Draw(g, mine, state);
 		}
 		#endregion
 

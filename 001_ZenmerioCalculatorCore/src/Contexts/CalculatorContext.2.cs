@@ -16,7 +16,7 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// Calculator screen context that owns the expression history and persists it as JSON under one
     /// key in the misc key/value table.
     /// </summary>
-    internal partial class CalculatorContext : ContextInterfaces.IClearAllActionContext,ContextInterfaces.ICurrentExpressionContext
+    internal partial class CalculatorContext
     {
         /// <summary>
         /// The history context must exist before anything reads DisplayHistory or registers a

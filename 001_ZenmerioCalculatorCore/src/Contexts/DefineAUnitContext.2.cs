@@ -32,16 +32,6 @@ namespace Zenmerio.Calculator.Core.Contexts
         public UnitForConverter Unit {get;set;}
         public UnitForConverter ExistingUnit{get;set;}
         public WeakReference<UnitConverterContext> ParentReference{get;set;}
-
-        public override TitleBarInfo GetTitleBarInfo ()
-		{
-            var qName = Quantity.Name;
-			var title = "Unit of "+qName;
-			var title2="Define a Unit";
-			var title3="Unit";
-			var titles=new List<String>{title,title2,title3};
-			return new TitleBarInfo(titles);
-		}
 		public override ScreenContextType GetScreenContextType ()
 		{
 			return ScreenContextType.TransparentNavigationBar;

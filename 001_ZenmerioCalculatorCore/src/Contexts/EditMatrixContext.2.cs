@@ -19,7 +19,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 	/// Editing screen for a named matrix. Key handling switches between default and resize bindings
 	/// depending on the edit mode.
 	/// </summary>
-	partial class EditMatrixContext : ISave,ITappableGrid,Zenmerio.Calculator.Core.Contexts.ContextInterfaces.IMoveUpDownContext
+	partial class EditMatrixContext
 	{
 		#region IContextSwitchDestination
 
@@ -161,19 +161,8 @@ namespace Zenmerio.Calculator.Core.Contexts
 
 		#endregion IScreenContext
 		#region LowerContext
-
 		#endregion LowerContext
-
 		#region ContextDescriptor
-
-		public override TitleBarInfo GetTitleBarInfo()
-		{
-			// Goes through the title list the way the code wrote it, one element for each
-			// character of "Matrix".
-			List<string> titleList =  "Matrix".ToList();
-			var returnValue = new TitleBarInfo(titleList);
-			return returnValue;
-		}
 
 		#endregion ContextDescriptor
 

@@ -16,7 +16,7 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// Base for contexts that edit a token expression. While ProgrammingState is not No, fired
     /// actions go to key programming instead of the normal handlers.
     /// </summary>
-    abstract partial class EditableExpressionContext : IMoveCursorLeftRightContext,IParenMatchingContext,IKeyProgrammingActionContext
+    abstract partial class EditableExpressionContext
     {
         #region ctor
         public EditableExpressionContext()

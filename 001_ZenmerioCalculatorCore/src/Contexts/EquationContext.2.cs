@@ -19,7 +19,7 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// Editor for one saved user equation. Saving, clearing, deletion and the pop notification all
     /// depend on the equation's GraphType.
     /// </summary>
-    partial class EquationContext : IScreenContext,IContext,IScreenMetadata,ILeftRightButtonListener,ITitle,IBookmark,IAd,ILeftButtonListener,IRightButtonListener
+    partial class EquationContext
     {
         #region ctor
         public EquationContext(UserEquation equation)
@@ -77,14 +77,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         #endregion
         #region requirements
         #endregion
-
         #region title
-        public override TitleBarInfo GetTitleBarInfo()
-        {
-            var equation = Equation;
-            var titles = equation.GetEditorContextTitles();
-            return new TitleBarInfo(titles, "Clear+Save", null);
-        } 
 
         #endregion
         #region element and drawing

@@ -15,7 +15,6 @@ namespace Zenmerio.Calculator.Core.Contexts
 	/// Graph screen. Computed plots are kept per equation until the cache is cleared.
 	/// </summary>
 	public partial class GraphScreenContext
-		: IScreenContext
 	{
 		/// <summary>
 		/// Registers for edit cursor changes so that cached plots are dropped whenever the cursor

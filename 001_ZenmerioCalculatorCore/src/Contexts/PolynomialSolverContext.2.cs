@@ -51,22 +51,6 @@ namespace Zenmerio.Calculator.Core.Contexts
             element.UpdateSolution(allRoots);
         }
 
-        public override void ChangeActiveFieldTo(int toIndex)
-        {
-           // Out-of-range targets are clamped to the first or last field, so moving past either
-           // end stays put.
-           if (toIndex < 0) { toIndex = 0; }
-            if (toIndex >= Expressions.Count) { toIndex = Expressions.Count - 1; }
-            var fromIndex = CurrentExpressionIndex;
-            if (fromIndex != toIndex)
-            {
-                var element = GetPolynomialSolverElement();
-                element.UpdateEditing(fromIndex, false);
-                element.UpdateEditing(toIndex, true);
-                CurrentExpressionIndex = toIndex;
-            }
-        }
-
         public override bool CanHaveAd()
         {
             return true;
@@ -75,22 +59,6 @@ namespace Zenmerio.Calculator.Core.Contexts
         public override ScreenContextType GetScreenContextType()
         {
             return ScreenContextType.PolynomialSolver;
-        }
-
-        public override TitleBarInfo GetTitleBarInfo()
-        {
-            var degree = Degree;
-            var name = PolynomialSolverStrings.PolynomialDegreeName(degree, true);
-            var part = " solver";
-            var fullStr = name + part;
-            // Gives progressively shorter titles, e.g. "Cubic polynomial solver" is absent, but
-            // "7th degree polynomial solver", "7th degree solver", "7th degree" are offered for
-            // narrower title bars.
-            var shorter1 = fullStr.Replace("polynomial ", string.Empty);
-            var shorter2 = shorter1.Replace(part, string.Empty);
-            var list = new List<string>() { fullStr, shorter1, shorter2 };
-            var info = new TitleBarInfo(list);
-            return info;
         }
     }
 }

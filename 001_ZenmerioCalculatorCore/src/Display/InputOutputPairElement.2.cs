@@ -75,21 +75,6 @@ namespace Zenmerio.Calculator.Core.Display
 
 		IElement _OutputDrawingElement { get; set; }
 
-		public override IEnumerable<IElement> GetDefaultChildren ()
-		{
-
-			var inputElement = InputDrawingElement;
-			var outputElement = OutputDrawingElement;
-
-			var leftButton = LeftButton;
-			var rightButton = RightButton;
-
-			// The buttons come after the expressions, so if children are hit-tested or drawn in
-			// this order, the tap zones sit above the text.
-			var lst = new List<IElement> { inputElement, outputElement, leftButton, rightButton };
-			return lst;
-		}
-
 		public void LeftButtonPressed(DisplayHistoryContext context)
 		{
 			context.TappedLeft(InputExpression);
@@ -189,19 +174,6 @@ namespace Zenmerio.Calculator.Core.Display
 			get {
 				var retVal = PCLFonts.InputOutputPairFont;
 				return retVal;
-			}
-		}
-		/// <summary>
-		/// The colour always follows the current settings; the setter drops any value so that
-		/// styling cannot override it.
-		/// </summary>
-		public override Color BackgroundColor {
-			get {
-				var retVal = SettingsAdditions.CalculatorHistoryBackgroundColor (Settings.S);
-				return retVal;
-			}
-			set {
-				//Ignore
 			}
 		}
 

@@ -25,11 +25,6 @@ namespace Zenmerio.Calculator.Core.Graphics {
 		protected override AbstractExpressionElementFactory GetExpressionElementFactory() {
 			return new TextExpressionElementFactory();
 		}
-		public override System.Collections.Generic.IEnumerable<Framework.IElement> GetDefaultChildren() {
-			var list = base.GetDefaultChildren().ToList();
-			list.Add(History);
-			return list;
-		}
 		/// <summary>
 		/// History keeps at least 35% of the height left after the display, rounded. For example
 		/// 1000 high with a 200 display gives a minimum history of 280.

@@ -26,24 +26,6 @@ namespace Zenmerio.Calculator.Core.Graphics
 
         public Timer CursorTimer { get; set; }
 
-        public override Color BackgroundColor
-        {
-            get
-            {
-                var state = State;
-                var isOn = state.IsOn();
-                var ret = isOn ? OnBackgroundColor : Color.Transparent;
-                return ret;
-            }
-            // Setter is ignored on purpose; the colour always comes from State and
-            // OnBackgroundColor.
-            set
-            {
-                //Do nothing
-
-            }
-        }
-
         public Color OnBackgroundColor { get; set; }
 
         public void TimerCallback(object meaninglessObject)

@@ -28,10 +28,6 @@ namespace Zenmerio.Calculator.Core.Graphics
         public PCLFont Font { get; set; }
         public TextElement WeekdayElement { get; set; }
         public TextElement MonthDayYearElement { get; set; }
-        public override IEnumerable<IElement> GetDefaultChildren()
-        {
-            return new List<IElement>() { BackgroundImage, WeekdayElement, MonthDayYearElement };
-        }
         /// <summary>
         /// A long month name with wide digits, so every real date fits inside the measured width.
         /// </summary>

@@ -42,37 +42,5 @@ namespace Zenmerio.Calculator.Core.Graphics
         public UserEquation Equation { get; set; }
         public Color TextColor { get; set; }
         public ToggleElement ToggleElement { get; set; }
-
-        public override void Draw(GraphicsContext g)
-        {
-            base.Draw(g);
-
-            var expr = Equation;
-
-            var string1 = expr.DisplayStringForList();
-            var state = new TextExpressionUIState(string1, 0);
-            var color = TextColor;
-            var sheet = StyleSheets.EquationListItem(textColor: color);
-            state.SetStyleSheet(sheet);
-            var drawer = StatelessExpressionDrawers.Text;
-            var height = Arranged.Height;
-            var width = Arranged.Width;
-            // Text starts 30 px in and loses 30 px on the right plus 1 cm more, leaving room for
-            // the toggle.
-            const float x = 30;
-            var inset = ScreenAdditions.ScreenCM(Screen.MainScreen, 1f);
-            var renderWidth = width - 2 * x - inset;
-            var rect = new RectangleF(x, 0, renderWidth, height);
-            drawer.Draw(g, rect, state);
-        }
-        public override IEnumerable<IElement> GetDefaultChildren()
-        {
-            var toggle = ToggleElement;
-            if (toggle == null)
-            {
-                return new List<IElement>();
-            }
-            return new List<IElement>() { toggle };
-        }
     }
 }

@@ -20,7 +20,7 @@ namespace Zenmerio.Calculator.Core.Graphics
     /// Lays out an expression display stacked directly above a keyboard, and lets subclasses
     /// relabel and re-image the programmable, equals/right-paren and e keys.
     /// </summary>
-    public abstract partial class ExpressionWithKeyboardElement: IUpdateableKeyboardElement
+    public abstract partial class ExpressionWithKeyboardElement
     {
 
 
@@ -187,37 +187,6 @@ namespace Zenmerio.Calculator.Core.Graphics
             }
 
 
-
-            return ret;
-
-        }
-
-
-
-        public override IEnumerable<IElement> GetDefaultChildren()
-
-        {
-
-            var keyboard = Keyboard;
-
-            var display = Display;
-
-
-
-            var ret = new List<IElement>();
-
-            // Keyboard may be null here; Display is always added, even when null.
-            if (keyboard != null)
-
-            {
-
-                ret.Add(keyboard);
-
-            }
-
-
-
-            ret.Add(display);
 
             return ret;
 

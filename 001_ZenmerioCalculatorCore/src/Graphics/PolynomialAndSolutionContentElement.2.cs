@@ -28,19 +28,5 @@ namespace Zenmerio.Calculator.Core.Graphics
 		public PolynomialElement PolynomialElement { get; set; }
 
 		public PolynomialSolutionElement SolutionElement { get; set; }
-
-		public override IEnumerable<IElement> GetDefaultChildren()
-		{
-			var polynomialElement = PolynomialElement;
-			var solutionElement = SolutionElement;
-
-			var ret = new List<IElement>
-			{
-				polynomialElement,
-				solutionElement
-			};
-
-			return ret;
-		}
 	}
 }

@@ -39,27 +39,5 @@ namespace Zenmerio.Calculator.Core.Graphics
 		public List<TextElement> PlusSigns { get; set; }
 
         public TextElement EqualsZeroElement { get; set; }
-
-        /// <summary>
-        /// Children are ordered as monomials, then plus signs, then "=0".
-        /// </summary>
-        public override IEnumerable<IElement> GetDefaultChildren()
-		{
-            var monomials = this.Monomials;
-            var plusSigns = this.PlusSigns;
-
-            var ret = new List<IElement>(monomials);
-
-            foreach(var sign in plusSigns)
-            {
-                ret.Add(sign);
-            }
-
-            var equalsZeroElement = this.EqualsZeroElement;
-
-            ret.Add(equalsZeroElement);
-
-            return ret;
-		}
     }
 }

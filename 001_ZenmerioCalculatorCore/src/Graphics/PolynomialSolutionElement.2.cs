@@ -18,15 +18,6 @@ namespace Zenmerio.Calculator.Core.Graphics
 			this.RootElements = new List<TextElement>();
 		}
 
-		public override IEnumerable<IElement> GetDefaultChildren()
-		{
-			var roots = RootElements;
-
-			var ret = new List<IElement>(roots);
-
-			return ret;
-		}
-
 		public List<TextElement> RootElements { get; set; }
 	}
 }

@@ -24,18 +24,6 @@ namespace Zenmerio.Calculator.Core.Graphics
             BackgroundColor = Color.FromArgb(230, 230, 230);
         }
         public PolynomialAndSolutionElement PolynomialElement {get;set;}
-        
-        public override IEnumerable<IElement> GetDefaultChildren()
-        {
-            var result = new List<IElement>();
-            result.Add(PolynomialElement);
-            var keyboard = Keyboard;
-            // Without a keyboard only the polynomial area is returned, and measuring then uses
-            // only the first height share.
-            if (keyboard == null) { return result;}
-            result.Add(keyboard);
-            return result;
-        }
 
         public void SuggestScrollToY(float y)
         {

@@ -41,17 +41,5 @@ namespace Zenmerio.Calculator.Core.Graphics
 
 		public ImageElement EqualsSign
 		{ get; set; }
-
-		/// <summary>
-		/// Children are listed left to right, matching the order they are arranged in.
-		/// </summary>
-		public override IEnumerable<IElement> GetDefaultChildren()
-		{
-			IElement left = this.LeftSide;
-			IElement equals = this.EqualsSign;
-			IElement right = this.RightSide;
-			var theReturn = new List<IElement>(){left, equals, right};
-			return theReturn;
-		}
 	}
 }

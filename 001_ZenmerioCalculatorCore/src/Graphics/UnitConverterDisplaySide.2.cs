@@ -58,33 +58,5 @@ namespace Zenmerio.Calculator.Core.Graphics
 			var theReturn = new SizeF(width, height);
 			return theReturn;
 		}
-
-		public override void Draw(GraphicsContext g)
-		{
-			base.Draw(g);
-
-			var rect = this.ContentFrame();
-			// Fixed 16-unit edges of the background image that stay unstretched when it is scaled.
-			var padding = new ThicknessF(16, 16, 16, 16);
-			var pw = this.BackgroundBitmapPath;
-			this.PlatformDrawNinePatchBitmap(g, pw, rect, padding);
-
-			var alignment = this.HorizontalTextAlignment;
-			// The amount text goes into the upper rectangle and the unit name into the lower one.
-			var nameAtt = this.AttributedAmount;
-			var amountAtt = this.AttributedName;
-			var nameAvailable = this.NameAvailable;
-			var amountAvailable = this.AmountAvailable;
-			var margin = this.ContentToImageMargin;
-
-			var nameX = this.NameX;
-			var nameY = this.NameY;
-			var nameRect = new RectangleF(nameX, nameY, nameAvailable.Width, nameAvailable.Height);
-			var amountRect = new RectangleF(nameX, (float)margin.Top, amountAvailable.Width, amountAvailable.Height);
-			var tempSize = this.Arranged.Size;
-
-			g.DrawText(nameAtt, amountRect);
-			g.DrawText(amountAtt, nameRect);
-		}
 	}
 }

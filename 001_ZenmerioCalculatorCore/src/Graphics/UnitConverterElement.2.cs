@@ -38,16 +38,5 @@ namespace Zenmerio.Calculator.Core.Graphics
 
             center.AddObserver(this, NotificationKeys.UnitConversionTypeChanged, n => PerformFullReload(context));
         }
-
-        /// <summary>
-        /// Either entry is null until CreateChildren has run.
-        /// </summary>
-        public override IEnumerable<IElement> GetDefaultChildren()
-        {
-            IElement picker = Picker;
-            IElement keyboardAndDisplay = KeyboardAndDisplay;
-            var children = new List<IElement> { picker, keyboardAndDisplay };
-            return children;
-        }
     }
 }

@@ -31,35 +31,5 @@ namespace Zenmerio.Calculator.Core.Graphics
         public KeyboardElement Keyboard { get; set; }
 
         #endregion public KeyboardElement Keyboard
-
-        public override IEnumerable<IElement> GetDefaultChildren()
-        {
-            var answer = new List<IElement>()
-            {
-                Display,
-                Keyboard,
-            };
-            return answer;
-        }
-
-        /// <summary>
-        /// Paints a vertical gradient behind the keypad area only, after the base drawing.
-        /// </summary>
-        public override void Draw(GraphicsContext g)
-        {
-            base.Draw(g);
-            var bounds = this.Bounds();
-
-            var width = bounds.Width;
-            var height = bounds.Height;
-            var mySize = new SizeF(width, height);
-            var rect = KeyboardFrame(mySize);
-
-            // Starting one unit above the top.
-            var startPoint = new PointF(0, -1);
-            var color1 = Color.FromArgb(255, 46, 47, 57);
-            var color2 = Color.FromArgb(255, 113, 114, 122);
-            g.DrawLinearGradient(color1, color2, startPoint, rect);
-        }
     }
 }

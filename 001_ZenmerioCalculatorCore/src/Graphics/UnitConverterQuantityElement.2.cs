@@ -36,20 +36,6 @@ namespace Zenmerio.Calculator.Core.Graphics
         public TextElement TextElement { get; set; }
         public ImageElement Icon { get; set; }
 
-        /// <summary>
-        /// Order matters only for anything that walks children in sequence; layout itself places
-        /// text above icon explicitly.
-        /// </summary>
-        public override IEnumerable<Framework.IElement> GetDefaultChildren()
-        {
-            var children = new List<IElement>
-            {
-                TextElement,
-                Icon,
-            };
-            return children;
-        }
-
         public RectangleF TextFrame(SizeF assigned)
         {
             var totalWidth = assigned.Width;

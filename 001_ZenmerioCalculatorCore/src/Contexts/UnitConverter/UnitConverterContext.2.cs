@@ -25,7 +25,7 @@ namespace Zenmerio.Calculator.Core.Contexts.UnitConverter
     /// Unit converter screen context: selected quantity, per-quantity left and right units, input
     /// and output amounts, and currency rate updates.
     /// </summary>
-    public partial class UnitConverterContext : ISaveLoad
+    public partial class UnitConverterContext
     {
 
         #region Save/Load
@@ -43,28 +43,6 @@ namespace Zenmerio.Calculator.Core.Contexts.UnitConverter
         public Dictionary<string, UnitConverterQuantityContext> QuantityContextDictionary { get; set; }
 
         public bool DisplayUpdateInProgress { get; set; }
-
-        public override void CurrentExpressionWasChanged(IGetDisplay<AbstractExpressionUIState> state)
-        {
-            // Skips redraws while a display update is already running, which would otherwise
-            // re-enter this update.
-            if (!DisplayUpdateInProgress)
-            {
-
-                var cachedElement = GetCacheElement();
-                UnitConverterElement unitConverterElement = cachedElement as Graphics.UnitConverterElement;
-
-                UnitConverterElement unitConverterElement2 = unitConverterElement as UnitConverterElement;
-
-                if (unitConverterElement2 != null)
-                {
-                    var toolsAndDisplay = unitConverterElement2.KeyboardAndDisplay;
-
-                    toolsAndDisplay.UpdateDisplay(this);
-                    toolsAndDisplay.Display.InvalidateDescendants(ElementChildTypes.All);
-                }
-            }
-        }
 
         public bool MoreUnits { get; set; }
 
@@ -160,11 +138,6 @@ namespace Zenmerio.Calculator.Core.Contexts.UnitConverter
         public override ScreenContextType GetScreenContextType()
         {
             return ScreenContextType.UnitConverter;
-        }
-
-        public override TitleBarInfo GetTitleBarInfo()
-        {
-            return new TitleBarInfo("Unit Converter", null, null);
         }
 
         #endregion IScreenContext

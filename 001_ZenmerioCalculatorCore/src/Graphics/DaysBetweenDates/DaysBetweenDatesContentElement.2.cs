@@ -16,9 +16,5 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
         }
         public DatePickerElement DatePicker { get; set; }
         public DaysBetweenDatesDisplayElement Display { get; set; }
-        public override IEnumerable<IElement> GetDefaultChildren()
-        {
-            return new List<IElement>() { DatePicker, Display };
-        }
     }
 }

@@ -62,30 +62,5 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates {
 
             return result;
         }
-
-        /// <summary>
-        /// The order in this list is the child order. Null entries, such as the missing OK/Cancel
-        /// buttons, are removed.
-        /// </summary>
-        public override IEnumerable<IElement> GetDefaultChildren() {
-            var wasWillBeElement = this.WasWillBeElement;
-            var fromDateButtonElement = this.FromDateButtonElement;
-            var toDateButtonElement = this.ToDateButtonElement;
-            var dashElement = this.DashElement;
-            var elapsedTimeElement = this.ElapsedTimeElement;
-            var okButton = this.OKButton;
-            var cancelButton = this.CancelButton;
-
-            List<IElement> elements =
-                new List<IElement>() {
-                    wasWillBeElement, fromDateButtonElement, dashElement, toDateButtonElement, elapsedTimeElement, okButton, cancelButton
-                };
-
-            elements.RemoveAll((element) =>
-                element == null
-            );
-
-            return elements;
-        }
     }
 }

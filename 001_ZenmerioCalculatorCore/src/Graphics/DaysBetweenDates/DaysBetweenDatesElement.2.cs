@@ -30,11 +30,5 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
 
 		public DaysBetweenDatesContentElement ContentElement { get; set; }
 		public BarElement BottomBar { get; set; }
-
-		public override IEnumerable<IElement> GetDefaultChildren()
-		{
-			var result = new List<IElement> { ContentElement, BottomBar};
-			return result;
-		}
 	}
 }

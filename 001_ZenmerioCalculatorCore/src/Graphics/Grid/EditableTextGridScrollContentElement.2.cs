@@ -33,16 +33,5 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
 			var content = ContentElement;
 			content.UpdateAllData(textColumns, invalidateIfChanged);
 		}
-		public override IEnumerable<IElement> GetDefaultChildren()
-		{
-			var content = ContentElement;
-			var active = ActiveElement;
-			var elements = new List<IElement> { content };
-			if (active != null)
-			{
-				elements.Add(active);
-			}
-			return elements;
-		}
 	}
 }

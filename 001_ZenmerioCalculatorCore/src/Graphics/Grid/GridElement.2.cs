@@ -49,18 +49,6 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
             Drawer.SetAllFont(font);
         }
 
-        public override void Draw(GraphicsContext g)
-        {
-            
-            base.Draw(g);
-
-            var internalSize = this.InternalArrangedSize();
-            var Frame = internalSize.ToRectangleF();
-            var drawer = Drawer;
-
-            drawer.Draw(g, Frame);
-        }
-
 		public override void ClearAllCaches()
 		{
 			base.ClearAllCaches();

@@ -37,13 +37,5 @@ namespace Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame
             get;
             set;
         }
-        public override IEnumerable<IElement> GetDefaultChildren()
-        {
-            var children = new List<IElement>()
-            {
-                this.Button
-            };
-            return children;
-        }
     }
 }

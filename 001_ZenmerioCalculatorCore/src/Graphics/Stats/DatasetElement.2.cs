@@ -24,17 +24,6 @@ namespace Zenmerio.Calculator.Core.Graphics.Stats
 		}
 		public EditableTextGridScrollContainerElement ScrollContainer 
 		{ get; set; }
-		public override IEnumerable<IElement> GetDefaultChildren()
-		{
-			var keyboard = Keyboard;
-			var scroll = ScrollContainer;
-			var elements = new List<IElement> { scroll };
-			if (keyboard != null)
-			{
-				elements.Add(keyboard);
-			}
-			return elements;
-		}
 		/// <summary>
 		/// Landscape uses the portrait layout.
 		/// </summary>

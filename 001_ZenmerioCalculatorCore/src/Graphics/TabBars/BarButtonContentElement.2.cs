@@ -31,13 +31,6 @@ namespace Zenmerio.Calculator.Core.Graphics.TabBars
         public TextElement NameElement{get;set;}
 
         public Boolean Selected{get;private set;}
-        public override IEnumerable<IElement> GetDefaultChildren()
-        {
-            IElement icon=this.IconElement;
-            IElement name=this.NameElement;
-            var list=new List<IElement>{icon,name};
-            return list;
-        }
         
         public static Color ForegroundColor=Color.White;
         public static Color SelectedBackgroundColor=Color.FromArgb(0, 85, 164);

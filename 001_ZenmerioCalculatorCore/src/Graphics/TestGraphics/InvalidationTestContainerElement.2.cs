@@ -33,11 +33,5 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
         public TextElement Explanation { get; set; }
         public ChildedElement<TextElement> ActiveChild { get; set; }
         public bool YellowState { get; set; }
-
-        public override IEnumerable<IElement> GetDefaultChildren()
-        {
-            yield return Explanation;
-            yield return ActiveChild;
-        }
     }
 }

@@ -24,10 +24,5 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
             get;
             set;
         }
-        public override IEnumerable<IElement> GetDefaultChildren()
-        {
-            yield return MyText;
-            yield return ReloadText;
-        }
     }
 }

@@ -26,10 +26,5 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
             CreateChildren(context);
             SetBackgroundColor(Color.Red);
         }
-
-        public override IEnumerable<IElement> GetDefaultChildren()
-        {
-            yield return Content;
-        }
     }
 }

@@ -26,10 +26,5 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
             get;
             set;
         }
-
-        public override IEnumerable<IElement> GetDefaultChildren()
-        {
-            yield return Content;
-        }
     }
 }

@@ -12,12 +12,6 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 		{
 		}
 
-		public override IEnumerable<IElement> GetDefaultChildren()
-		{
-			var children = new List<IElement>() { Child };
-			return children;
-		}
-
 		public const string staticText = "qzA";
 
 		public override void Layout(RectangleF available)
@@ -27,22 +21,6 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 			base.Layout(available);
 			var tf = TextFrame;
 			Child.Layout(tf);
-		}
-
-		public override void Draw(GraphicsContext g)
-		{
-			base.Draw(g);
-			var attrstr = this.AttributedText;
-			var x = this.TextX;
-			var y = this.TextY;
-			var ts = this.Settings.TS;
-
-			// Uses the same x and y as TextFrame, so the green box matches the child's frame. The
-			// box is drawn before the text, so the text paints over it.
-			var frame = ts.BoundingRectangle(attrstr, x, y);
-			g.DrawRectangle (frame, Color.Green);
-
-			g.DrawTextImplementation (attrstr, x, y);
 		}
 	}
 }

@@ -39,13 +39,5 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
             set;
         }
 
-        /// <summary>
-        /// Sets up the children of this element.
-        /// </summary>
-        public override IEnumerable<IElement> GetDefaultChildren()
-        {
-            yield return ContentElement;
-        }
-
     }
 }

@@ -28,16 +28,6 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 
 
         public List<ButtonElement> Buttons { get; set; }
-        /// <summary>
-        /// Children are yielded content first, then buttons; anything that walks children in order
-        /// sees the content before the row.
-        /// </summary>
-        public override IEnumerable<IElement> GetDefaultChildren()
-            
-        {
-            yield return TestContentElement;
-            yield return ButtonRow;
-        }
 
         public static TestWrapperElementWithButtons FromContentAndButtonModels(
             IElement contentElement,

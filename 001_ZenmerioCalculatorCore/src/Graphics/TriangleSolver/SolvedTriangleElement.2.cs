@@ -34,23 +34,6 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 		#region Graph Info
 		#endregion
 		#region Drawing
-
-		public override void Draw (GraphicsContext g)
-		{
-			base.Draw (g);
-
-			var t = this.Triangle;
-
-			var sstate = t.State;
-			// The triangle is drawn only when the state has a finite number of solutions.
-			// Otherwise only the base drawing appears.
-			var hasSolution = TriangleForSolver.SolverStateHasFiniteNumberOfSolutions (sstate);
-
-			if (hasSolution)
-			{
-				DrawSolvedTriangle (g);
-			}
-		}
 		#endregion Drawing
 
 		#region SSS

@@ -47,18 +47,5 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 			get;
 			set;
 		}
-
-		public override void Draw(GraphicsContext g)
-		{
-			base.Draw(g);
-            var a = A;
-            var b = B;
-            var c = C;
-            var color = Color.Red;
-            g.DrawLine(a.X, a.Y, b.X, b.Y, color);
-            g.DrawLine(b.X,b.Y, c.X,c.Y, color);
-            g.DrawLine(c.X,c.Y, a.X,a.Y, color);
-            g.DrawPath();
-		}
 	}
 }

@@ -122,14 +122,6 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
             this.ArrangeChildren(proportions);
         }
 
-
-        //end of nonoperator functions
-
         #endregion
-        public override IEnumerable<IElement> GetDefaultChildren()
-        {
-            var res = ChildrenList();
-            return res;
-        }
     }
 }

@@ -40,33 +40,10 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 		public EquationsTabMode GraphType => Settings.GS.GraphType;
 		public bool ShouldDrawQuickly { get; set; }
 
-		public override IEnumerable<IElement> GetDefaultChildren() {
-			IElement a = this.GraphLabelHolder;
-			IElement b = this.TraceLine;
-			IElement c = this.OptionsButton;
-			List<IElement> children = new List<IElement>{ a, b, c };
-			// Remove deletes only the first null, and TraceLine is usually null while the other
-			// two are set, so the list rarely keeps a null; two nulls would leave one.
-			children.Remove(null);
-			return children;
-		}
-
 		public override void Initialize(){
 			base.Initialize();
 			var tradeoff = new FunctionPlotterSpeedTradeoff();
 			SpeedTradeoff = tradeoff;
-		}
-
-		public override void Draw(GraphicsContext g){
-			CommonDebug.RecordOperation("Drawing graph", GraphInfo);
-			// Caching of valid user expressions is on only for the length of one draw, so every
-			// equation lookup in the pass sees the same parsed set; it is switched off again after
-			// the drawing finishes.
-			ValidUserExpressionsCache.EnableCaching();
-			base.Draw(g);
-			var shouldDrawQuickly = ShouldDrawQuickly;
-			this.Draw(g, shouldDrawQuickly);
-			ValidUserExpressionsCache.DisableCaching();
 		}
 
 		private void DrawDebugInch(GraphicsContext g){

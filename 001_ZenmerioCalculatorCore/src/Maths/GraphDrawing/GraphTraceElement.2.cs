@@ -21,26 +21,5 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
         public GraphTraceElement()
         {
         }
-
-        public override void Draw(GraphicsContext g)
-        {
-            var arranged = this.Arranged;
-            var width = arranged.Width;
-            // Both the line and the dots share this centre x.
-            var x = width / 2;
-            var height = arranged.Height;
-            var color = GetVerticalLineColor();
-            g.DrawLine(x, 0, x, height, color);
-
-            var circles = Circles;
-            var radius = DotRadius;
-
-            foreach (var current in circles)
-            {
-                var y = current.Y;
-                var circleColor = current.Color;
-                g.DrawFilledCircle(x, y, radius, circleColor);
-            }
-        }
     }
 }
