@@ -1,7 +1,7 @@
 using Zenmerio.Calculator.Resources;
 using Zenmerio.DataLayer;
 using Zenmerio.Common;
-using Zenmerio.Common.Portable.Resources;
+using Zenmerio.Common.Resources;
 
 namespace Zenmerio.Calculator.DataLayer
 {

@@ -1,4 +1,4 @@
-using Zenmerio.Common.Portable.Resources;
+using Zenmerio.Common.Resources;
 using System.Reflection;
 
 namespace Zenmerio.Calculator.Resources
@@ -9,11 +9,28 @@ namespace Zenmerio.Calculator.Resources
 		{
 		}
 
+		private static CalculatorResourceProvider _Provider;
+
+		/// <summary>
+		/// One shared provider, so its cache serves every reader.
+		/// </summary>
+		public static CalculatorResourceProvider Provider
+		{
+			get
+			{
+				if (_Provider == null)
+				{
+					_Provider = new CalculatorResourceProvider();
+				}
+				return _Provider;
+			}
+		}
+
 		/// <summary>
 		/// Resources are looked up in the assembly that holds this class, so embedded files must be
 		/// compiled into it.
 		/// </summary>
-		protected override Assembly CurrentAssembly
+		public override Assembly CurrentAssembly
 		{
 			get
 			{

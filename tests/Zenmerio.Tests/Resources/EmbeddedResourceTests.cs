@@ -1,0 +1,115 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using Zenmerio.Common;
+
+namespace Zenmerio.Tests.Resources {
+	/// <summary>
+	/// Reads the data files through the project's portable resource provider, which names each
+	/// resource by the assembly name, a dot and the name the code asks for.
+	/// </summary>
+	class AppResources : Zenmerio.Common.Portable.Resources.ResourceProvider {
+		protected override Assembly CurrentAssembly => typeof(PathCombiners).Assembly;
+
+		public string Text(string name) {
+			using (var reader = GetResourceReader(name, false)) return reader.ReadToEnd();
+		}
+
+		public bool Has(string name) => CurrentAssembly.GetManifestResourceStream("Zenmerio." + name) != null;
+	}
+
+	public class EmbeddedResourceTests {
+		static readonly AppResources R = new AppResources();
+
+		static Dictionary<string, XElement> Dict(XElement dict) {
+			var d = new Dictionary<string, XElement>();
+			var children = dict.Elements().ToList();
+			for (int i = 0; i + 1 < children.Count; i += 2) d[children[i].Value] = children[i + 1];
+			return d;
+		}
+
+		static XElement PlistRoot(string name) => XDocument.Parse(R.Text(name)).Element("plist").Elements().First();
+
+		[Theory]
+		[InlineData("Functions")]
+		[InlineData("Constants")]
+		[InlineData("TrigFunctions")]
+		[InlineData("MatrixFunctions")]
+		public void FunctionListPlistHasTitleAndEntriesWithContent(string root) {
+			foreach (var prefix in new[] { "Plists.", "Resources.Plists." }) {
+				var top = Dict(PlistRoot(prefix + root + ".xml"));
+				Assert.Equal("string", top["barTitle"].Name.LocalName);
+				var rows = top["content"].Elements("dict").Select(Dict).ToList();
+				Assert.NotEmpty(rows);
+				// Each row is a function ("content" string), a sublist ("content" dict) or a
+				// distribution that the stat template expands.
+				Assert.All(rows, row => Assert.True(row.ContainsKey("content") || row.ContainsKey("#FullDistributionName")));
+			}
+		}
+
+		[Fact]
+		public void UnitsPlistGivesQuantitiesWhoseMainUnitIsListed() {
+			var quantities = PlistRoot("Plists.Units.xml").Elements("dict").Select(Dict).ToList();
+			Assert.Equal(new[] { "Length", "Mass", "Time", "Temperature" }, quantities.Select(q => q["quantityName"].Value));
+			foreach (var q in quantities) {
+				var units = q["unitsArray"].Elements("dict").Select(Dict).ToList();
+				Assert.Contains(units, u => u["name"].Value == q["mainUnit"].Value);
+				Assert.All(units, u => Assert.Equal("real", u["conversion"].Name.LocalName));
+			}
+		}
+
+		static Dictionary<string, string> SpaceDelimited(string name) =>
+			R.Text(name).Split('\n').Where(l => l.Trim() != "").ToDictionary(l => l.Substring(0, l.IndexOf(' ')), l => l.Substring(l.IndexOf(' ') + 1));
+
+		[Theory]
+		[InlineData("Calculator")]
+		[InlineData("CalculatorWide")]
+		[InlineData("CalculatorMatrix")]
+		[InlineData("Converter")]
+		[InlineData("EquationPolarWide")]
+		[InlineData("TriangleSolverStandAlone")]
+		public void KeypadLayoutKeysHaveTextAndImages(string layout) {
+			var texts = SpaceDelimited("KeyDisplaySets.KeyDisplayText.txt");
+			var suffixes = SpaceDelimited("ResourceUtilities.SuffixToButton.txt");
+			var lines = R.Text("KeyboardLayouts.LayoutTextFiles." + layout + ".txt").Split('\n').Where(l => l != "" && !l.StartsWith("#"));
+			foreach (var token in lines.SelectMany(l => l.Split((char[])null, System.StringSplitOptions.RemoveEmptyEntries))) {
+				// A token is the key name, one separator and a two-letter colour code.
+				var name = token.Substring(0, token.Length - 3).Replace("!dotI", "dotI");
+				Assert.True(texts.ContainsKey(name) || name.StartsWith("Matrix") || name == "matrixList", token);
+				var images = suffixes[token.Substring(token.Length - 2)].Split('_');
+				Assert.True(R.Has("KeyboardLayouts.Images." + images[0] + ".64x64.png"), token);
+				Assert.True(R.Has("KeyboardLayouts.PressedImages." + images[1] + ".64x64.png"), token);
+			}
+		}
+
+		[Theory]
+		[InlineData("Help.Tabs.CalculatorHelp.txt")]
+		[InlineData("Help.Tabs.StatsHelp.txt")]
+		[InlineData("Help.ComplexNumbers.Branch Cuts.txt")]
+		[InlineData("Text.PaidVersion.txt")]
+		[InlineData("Resources.Text.PaidVersion.txt")]
+		[InlineData("Html.Default.htmlPrefix")]
+		public void TextsOpenByTheNameTheirScreenAsks(string name) {
+			Assert.False(string.IsNullOrWhiteSpace(R.Text(name)));
+		}
+
+		[Fact]
+		public void ReferenceRootListsTopicsWhosePagesResolve() {
+			var rootPath = PathCombiners.Embedded("Reference", "B6DC6A43838E427B");
+			var rows = JObject.Parse(R.Text(rootPath))["Children"].ToList();
+			Assert.Contains(rows, r => (string)r["Text"] == "Algebra");
+			foreach (var row in rows.Where(r => (string)r["RowAction"] == "Default")) {
+				// A topic opens its own subject list; each of its rows is an html page.
+				var topic = JObject.Parse(R.Text(PathCombiners.Embedded("Reference", (string)row["Id"])));
+				foreach (var page in topic["Children"])
+					Assert.True(R.Has(PathCombiners.Embedded("Reference", (string)page["Id"] + ".html")));
+			}
+			var links = JObject.Parse(R.Text(PathCombiners.Embedded("Reference", "links.json")));
+			Assert.All(links.Properties(), p => Assert.True(R.Has("Reference." + (string)p.Value + ".html")));
+		}
+	}
+}
