@@ -9,17 +9,19 @@ using Zenmerio.Common;
 
 namespace Zenmerio.Tests.Resources {
 	/// <summary>
-	/// Reads the data files through the project's portable resource provider, which names each
-	/// resource by the assembly name, a dot and the name the code asks for.
+	/// Finds the data files in the assembly by the names the code asks for, under the manifest
+	/// prefix that AssemblyAdditions gives.
 	/// </summary>
-	class AppResources : Zenmerio.Common.Portable.Resources.ResourceProvider {
-		protected override Assembly CurrentAssembly => typeof(PathCombiners).Assembly;
+	class AppResources {
+		static readonly Assembly A = typeof(PathCombiners).Assembly;
 
 		public string Text(string name) {
-			using (var reader = GetResourceReader(name, false)) return reader.ReadToEnd();
+			using (var reader = new StreamReader(A.GetManifestResourceStream(A.ManifestResourcePrefix() + name))) return reader.ReadToEnd();
 		}
 
-		public bool Has(string name) => CurrentAssembly.GetManifestResourceStream("Zenmerio." + name) != null;
+		public bool Has(string name) => A.GetManifestResourceStream(A.ManifestResourcePrefix() + name) != null;
+
+		public IEnumerable<string> WithPrefix(string prefix) => A.ManifestEntriesWithPrefix(prefix);
 	}
 
 	public class EmbeddedResourceTests {
@@ -81,8 +83,9 @@ namespace Zenmerio.Tests.Resources {
 				var name = token.Substring(0, token.Length - 3).Replace("!dotI", "dotI");
 				Assert.True(texts.ContainsKey(name) || name.StartsWith("Matrix") || name == "matrixList", token);
 				var images = suffixes[token.Substring(token.Length - 2)].Split('_');
-				Assert.True(R.Has("KeyboardLayouts.Images." + images[0] + ".64x64.png"), token);
-				Assert.True(R.Has("KeyboardLayouts.PressedImages." + images[1] + ".64x64.png"), token);
+				// Key images are looked up as image versions: the prefix, a dot and "WxH.png".
+				Assert.Equal(new[] { "KeyboardLayouts.Images." + images[0] + ".64x64.png" }, R.WithPrefix("KeyboardLayouts.Images." + images[0] + "."));
+				Assert.Equal(new[] { "KeyboardLayouts.PressedImages." + images[1] + ".64x64.png" }, R.WithPrefix("KeyboardLayouts.PressedImages." + images[1] + "."));
 			}
 		}
 
