@@ -1,4 +1,6 @@
 using Zenmerio.Common.Resources;
+using Zenmerio.Common.Graphics.ImageVersions;
+using System.Drawing;
 using System.Reflection;
 
 namespace Zenmerio.Calculator.Resources
@@ -39,8 +41,9 @@ namespace Zenmerio.Calculator.Resources
 		}
 
 		/// <summary>
-		/// Picks the version whose width is nearest requestedWidth. Returns null when no resource
-		/// matches the prefix.
+		/// Picks the version whose width is nearest requestedWidth, through the common image
+		/// version selector; no requested size is known here, so an empty one is passed. Returns
+		/// null when no resource matches the prefix.
 		/// </summary>
 		public ImageVersion SelectImageVersion(string prefix, int requestedWidth)
 		{
@@ -48,7 +51,7 @@ namespace Zenmerio.Calculator.Resources
 			Assembly assembly = CurrentAssembly;
 			
 			var width = new ImageVersionWidthErrorFinder(requestedWidth);
-			var answer = ImageVersionSelector.SelectImageVersion(assembly, prefix, width);
+			var answer = ImageVersionSelector.SelectImageVersion(assembly, prefix, width, SizeF.Empty);
 			return answer;
 
 		}
@@ -56,7 +59,7 @@ namespace Zenmerio.Calculator.Resources
 		public ImageVersion SelectImageVersion(string prefix, IImageVersionErrorFinder errorFinder)
 		{
 			Assembly assembly = CurrentAssembly;
-			var answer = ImageVersionSelector.SelectImageVersion(assembly, prefix, errorFinder);
+			var answer = ImageVersionSelector.SelectImageVersion(assembly, prefix, errorFinder, SizeF.Empty);
 			return answer;
 		}
 

@@ -64,6 +64,16 @@ namespace Zenmerio.Tests.Resources {
 			}
 		}
 
+		[Fact]
+		public void CurrencyPlistNamesUnitsByTheAbbreviationRatesUse() {
+			var q = Dict(PlistRoot("UnitConverter.Currencies.xml"));
+			var units = q["unitsArray"].Elements("dict").Select(Dict).ToList();
+			var main = units.Single(u => u["name"].Value == q["mainUnit"].Value);
+			Assert.Equal("1", main["conversion"].Value);
+			// Rates arrive per currency code; units without a bundled rate show "no data".
+			Assert.All(units, u => Assert.Matches("^[A-Z]{3}$", u["abbreviation"].Value));
+		}
+
 		static Dictionary<string, string> SpaceDelimited(string name) =>
 			R.Text(name).Split('\n').Where(l => l.Trim() != "").ToDictionary(l => l.Substring(0, l.IndexOf(' ')), l => l.Substring(l.IndexOf(' ') + 1));
 
