@@ -1,7 +1,7 @@
-using Zenmerio.Common.Resources;
-using Zenmerio.Common.Graphics.ImageVersions;
 using System.Drawing;
 using System.Reflection;
+using Zenmerio.Common.Graphics.ImageVersions;
+using Zenmerio.Common.Resources;
 
 namespace Zenmerio.Calculator.Resources
 {
