@@ -111,6 +111,18 @@ namespace Zenmerio.Tests.Resources {
 		}
 
 		[Fact]
+		public void FunctionGeneratorsHaveTheDefaultLevelsAndDefineTheirConstants() {
+			var lines = R.Text("GuessMyFunctionGame.FunctionGenerators.txt").Split('\n').Select(l => l.Trim()).Where(l => l != "" && !l.StartsWith("#")).ToList();
+			var split = lines.IndexOf("%%");
+			var keys = lines.Take(split).Select(l => l.Substring(0, 1)).ToList();
+			var patterns = lines.Skip(split + 1).Where(l => !l.StartsWith("Level")).ToList();
+			// The game's default levels are 0-6 8-10 12-14 16.
+			Assert.True(lines.Skip(split + 1).Count(l => l.StartsWith("Level")) >= 17);
+			foreach (var token in patterns.SelectMany(p => p.Split(' ')).Where(t => t.Length == 1 && char.IsLetter(t[0]) && t != "x"))
+				Assert.Contains(token, keys);
+		}
+
+		[Fact]
 		public void ReferenceRootListsTopicsWhosePagesResolve() {
 			var rootPath = PathCombiners.Embedded("Reference", "B6DC6A43838E427B");
 			var rows = JObject.Parse(R.Text(rootPath))["Children"].ToList();
