@@ -77,17 +77,16 @@ namespace Zenmerio.Tests.Resources {
 		static Dictionary<string, string> SpaceDelimited(string name) =>
 			R.Text(name).Split('\n').Where(l => l.Trim() != "").ToDictionary(l => l.Substring(0, l.IndexOf(' ')), l => l.Substring(l.IndexOf(' ') + 1));
 
-		[Theory]
-		[InlineData("Calculator")]
-		[InlineData("CalculatorWide")]
-		[InlineData("CalculatorMatrix")]
-		[InlineData("Converter")]
-		[InlineData("EquationPolarWide")]
-		[InlineData("TriangleSolverStandAlone")]
-		public void KeypadLayoutKeysHaveTextAndImages(string layout) {
+		[Fact]
+		public void KeypadLayoutKeysHaveTextAndImages() {
+			foreach (var layout in R.WithPrefix("KeyboardLayouts.LayoutTextFiles."))
+				KeysHaveTextAndImages(layout);
+		}
+
+		static void KeysHaveTextAndImages(string layout) {
 			var texts = SpaceDelimited("KeyDisplaySets.KeyDisplayText.txt");
 			var suffixes = SpaceDelimited("ResourceUtilities.SuffixToButton.txt");
-			var lines = R.Text("KeyboardLayouts.LayoutTextFiles." + layout + ".txt").Split('\n').Where(l => l != "" && !l.StartsWith("#"));
+			var lines = R.Text(layout).Split('\n').Where(l => l != "" && !l.StartsWith("#"));
 			foreach (var token in lines.SelectMany(l => l.Split((char[])null, System.StringSplitOptions.RemoveEmptyEntries))) {
 				// A token is the key name, one separator and a two-letter colour code.
 				var name = token.Substring(0, token.Length - 3).Replace("!dotI", "dotI");
@@ -96,6 +95,20 @@ namespace Zenmerio.Tests.Resources {
 				// Key images are looked up as image versions: the prefix, a dot and "WxH.png".
 				Assert.Equal(new[] { "KeyboardLayouts.Images." + images[0] + ".64x64.png" }, R.WithPrefix("KeyboardLayouts.Images." + images[0] + "."));
 				Assert.Equal(new[] { "KeyboardLayouts.PressedImages." + images[1] + ".64x64.png" }, R.WithPrefix("KeyboardLayouts.PressedImages." + images[1] + "."));
+			}
+		}
+
+		[Fact]
+		public void RepeatedKeyCellsFillTheirRectangle() {
+			// Cells with the same token merge into one key framed by their bounding box, so the
+			// cells must fill it, or the key would cover its neighbours.
+			foreach (var layout in R.WithPrefix("KeyboardLayouts.LayoutTextFiles.")) {
+				var rows = R.Text(layout).Split('\n').Where(l => l != "" && !l.StartsWith("#")).Select(l => l.Split((char[])null, System.StringSplitOptions.RemoveEmptyEntries)).ToList();
+				var cells = rows.SelectMany((row, y) => row.Select((token, x) => (token, x, y)));
+				foreach (var key in cells.GroupBy(c => c.token)) {
+					var area = (key.Max(c => c.x) - key.Min(c => c.x) + 1) * (key.Max(c => c.y) - key.Min(c => c.y) + 1);
+					Assert.True(area == key.Count(), layout + " " + key.Key);
+				}
 			}
 		}
 
