@@ -6,6 +6,7 @@ using System.Xml.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using Zenmerio.Common;
+using Zenmerio.Model.Export;
 
 namespace Zenmerio.Tests.Resources {
 	/// <summary>
@@ -135,16 +136,19 @@ namespace Zenmerio.Tests.Resources {
 				Assert.Contains(token, keys);
 		}
 
+		static List<ExportSubjectRowModel> Rows(string id) =>
+			JObject.Parse(R.Text(PathCombiners.Embedded("Reference", id)))["Children"].ToObject<List<ExportSubjectRowModel>>();
+
 		[Fact]
 		public void ReferenceRootListsTopicsWhosePagesResolve() {
-			var rootPath = PathCombiners.Embedded("Reference", "B6DC6A43838E427B");
-			var rows = JObject.Parse(R.Text(rootPath))["Children"].ToList();
-			Assert.Contains(rows, r => (string)r["Text"] == "Algebra");
-			foreach (var row in rows.Where(r => (string)r["RowAction"] == "Default")) {
+			// The built-in package sits under "Reference"; its root subject is named by the root Id.
+			var rows = Rows("B6DC6A43838E427B");
+			Assert.Contains(rows, r => r.Text == "Algebra" && r.RowAction == SubjectAction.Default);
+			Assert.Contains(rows, r => r.RowAction == SubjectAction.Purchase);
+			foreach (var topic in rows.Where(r => r.RowAction == SubjectAction.Default)) {
 				// A topic opens its own subject list; each of its rows is an html page.
-				var topic = JObject.Parse(R.Text(PathCombiners.Embedded("Reference", (string)row["Id"])));
-				foreach (var page in topic["Children"])
-					Assert.True(R.Has(PathCombiners.Embedded("Reference", (string)page["Id"] + ".html")));
+				foreach (var page in Rows(topic.Id))
+					Assert.True(R.Has(PathCombiners.Embedded("Reference", page.Id + ".html")), page.Text);
 			}
 			var links = JObject.Parse(R.Text(PathCombiners.Embedded("Reference", "links.json")));
 			Assert.All(links.Properties(), p => Assert.True(R.Has("Reference." + (string)p.Value + ".html")));
