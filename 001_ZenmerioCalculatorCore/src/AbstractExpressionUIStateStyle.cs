@@ -3,6 +3,7 @@ using Zenmerio.Common;
 using System.Drawing;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
 
 
 namespace Zenmerio.Calculator.Core

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Zenmerio.Common.Tabs;
 using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Graphics.Tabs;
 
 namespace Zenmerio.Calculator.Core
 {

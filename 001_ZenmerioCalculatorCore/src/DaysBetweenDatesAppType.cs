@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Zenmerio.Calculator.Core.Tabs;
 using Zenmerio.Common;
 using Zenmerio.Common.Tabs;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core
 {

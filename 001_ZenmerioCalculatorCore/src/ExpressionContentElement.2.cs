@@ -9,6 +9,9 @@ using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Calculator.Core.Gestures;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
+using InvalidationType = Zenmerio.Calculator.Core.Graphics.InvalidationType;
 
 
 namespace Zenmerio.Calculator.Core {

@@ -9,6 +9,7 @@ using Zenmerio.Common.Graphics.Nailing;
 using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics;
+using InvalidationType = Zenmerio.Common.Graphics.InvalidationType;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -10,6 +10,10 @@ using Zenmerio.Calculator.Resources;
 
 using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Common.Maths;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Common.Graphics.ListView;
+using InvalidationType = Zenmerio.Calculator.Core.Graphics.InvalidationType;
 
 namespace Zenmerio.Calculator.Core {
 	/// <summary>

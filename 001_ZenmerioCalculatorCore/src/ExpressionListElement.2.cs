@@ -5,6 +5,9 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
+using InvalidationType = Zenmerio.Calculator.Core.Graphics.InvalidationType;
 
 namespace Zenmerio.Calculator.Core
 {

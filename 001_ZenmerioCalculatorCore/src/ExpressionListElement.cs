@@ -8,6 +8,7 @@ using System.Drawing;
 using System.Linq;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -8,6 +8,8 @@ using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core
 {

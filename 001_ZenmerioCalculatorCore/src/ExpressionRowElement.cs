@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using static Zenmerio.Common.StatisticUtilities;
 using static System.Linq.Expressions.Expression;
 

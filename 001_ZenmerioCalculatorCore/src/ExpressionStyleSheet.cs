@@ -3,6 +3,7 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics.Expressions;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -3,6 +3,7 @@ using Zenmerio.Common.Debugging;
 using System.Collections.Generic;
 using Zenmerio.Calculator.Core.Tabs;
 using Zenmerio.Common.Tabs;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Expressions;
-using Zenmerio.Calculator.Core.Notifications;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Notifications;
+using Zenmerio.DataLayer;
 
 
 namespace Zenmerio.Calculator.Core

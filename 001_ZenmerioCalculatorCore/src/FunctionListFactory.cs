@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Calculator.DataLayer;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core
 {

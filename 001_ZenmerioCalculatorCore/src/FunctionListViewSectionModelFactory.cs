@@ -7,6 +7,7 @@ using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Calculator.Core.SettingsUI;
 using Zenmerio.Common;
 using Zenmerio.Common.Notifications;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -1,6 +1,7 @@
 using Zenmerio.Common.Tabs;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Calculator.Core.Contexts;
 
 namespace Zenmerio.Calculator.Core
 {

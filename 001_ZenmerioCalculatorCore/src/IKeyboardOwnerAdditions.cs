@@ -8,7 +8,6 @@ using Zenmerio.Calculator.Core.Keyboard;
 
 using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.Model;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Commands;

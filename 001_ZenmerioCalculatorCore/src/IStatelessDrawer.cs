@@ -1,5 +1,6 @@
 using Zenmerio.Calculator.Core.Graphics;
 using System.Drawing;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -4,6 +4,7 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Expressions.Equations;
 using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Calculator.Core.Expressions.User;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -8,6 +8,8 @@ using System.Drawing;
 using Zenmerio.Common.Notifications;
 
 using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Common.Actions;
+using Zenmerio.Common.Graphics;
 
 
 

@@ -1,3 +1,4 @@
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 namespace Zenmerio.Calculator.Core
 {
     using Zenmerio.Common;

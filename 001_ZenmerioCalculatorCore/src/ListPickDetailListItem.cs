@@ -1,6 +1,9 @@
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.ListView;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Common.Navigation;
 
 namespace Zenmerio.Calculator.Core
 {

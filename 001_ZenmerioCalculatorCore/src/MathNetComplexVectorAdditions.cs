@@ -3,7 +3,7 @@ using Zenmerio.Common.Maths;
 using Zenmerio.Common.Maths.DisplayStrings;
 using MathNet.Numerics.LinearAlgebra;
 using System;
-using System.Numerics;
+using Complex = System.Numerics.Complex;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -5,7 +5,7 @@ using MathNet.Numerics.LinearAlgebra;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Numerics;
+using Complex = System.Numerics.Complex;
 
 namespace Zenmerio.Calculator.Core
 {

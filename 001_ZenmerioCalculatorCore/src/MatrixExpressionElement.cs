@@ -5,6 +5,7 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
 using System.Collections.Generic;
 using System.Drawing;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core
 {

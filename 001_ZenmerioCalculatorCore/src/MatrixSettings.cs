@@ -6,6 +6,7 @@ using DictionaryOperation = Zenmerio.Common.DictionaryOperation;
 using BoolAttribute = Zenmerio.Common.Attributes.BooleanAttribute;
 using Zenmerio.Calculator.Core.Expressions;
 using Newtonsoft.Json;
+using Zenmerio.Common.Debugging;
 
 namespace Zenmerio.Calculator.Core {
 	/// <summary>

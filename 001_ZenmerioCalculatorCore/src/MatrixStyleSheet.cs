@@ -3,6 +3,7 @@ using System.Drawing;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -12,7 +12,11 @@ using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.SystemKeyboard;
+using Zenmerio.Calculator.Core.Expressions;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
 using ScrollDirection = Zenmerio.Calculator.Core.Graphics.Framework.ScrollDirection;
+using InvalidationType = Zenmerio.Calculator.Core.Graphics.InvalidationType;
 
 namespace Zenmerio.Calculator.Core
 { 

@@ -12,6 +12,8 @@ using static Zenmerio.Calculator.Core.Graphics.ExpressionTouchHandlings;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Gestures;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Calculator.Core.Expressions;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -4,6 +4,7 @@ using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using System.Drawing;
+using Zenmerio.Common.Graphics.Expressions;
 
 
 namespace Zenmerio.Calculator.Core

@@ -9,6 +9,7 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Calculator.Core.Expressions;
 
 namespace Zenmerio.Calculator.Core
 {

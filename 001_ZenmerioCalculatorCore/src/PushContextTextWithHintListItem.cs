@@ -3,6 +3,8 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -10,6 +10,8 @@ using Zenmerio.Calculator.Core.Maths;
 using Zenmerio.Calculator.Core.SettingsUI;
 using Zenmerio.Common;
 using Zenmerio.Common.Notifications;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core
 {

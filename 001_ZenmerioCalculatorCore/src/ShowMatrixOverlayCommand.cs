@@ -6,6 +6,8 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Calculator.Core.Expressions;
+using Zenmerio.Calculator.Core.Commands;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core {
 	internal class ShowMatrixOverlayCommand : CommandBase<IWindowActionScreenContext> {

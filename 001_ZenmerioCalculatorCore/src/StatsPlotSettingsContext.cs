@@ -7,6 +7,7 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Common;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -13,6 +13,10 @@ using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Common;
 using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Common.Maths;
+using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
+using InvalidationType = Zenmerio.Calculator.Core.Graphics.InvalidationType;
 
 namespace Zenmerio.Calculator.Core {
 	/// <summary>

@@ -2,6 +2,7 @@ using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Calculator.Core.SettingsUI;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -7,6 +7,7 @@ using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -14,7 +14,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Numerics;
+using Complex = System.Numerics.Complex;
 
 namespace Zenmerio.Calculator.Core
 {

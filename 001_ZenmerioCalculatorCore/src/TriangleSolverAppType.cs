@@ -1,6 +1,7 @@
 using Zenmerio.Common;
 using System.Collections.Generic;
 using Zenmerio.Common.Tabs;
+using Zenmerio.Common.Contexts;
 
 
 namespace Zenmerio.Calculator.Core

@@ -3,6 +3,7 @@ using Zenmerio.Calculator.Core.Graphics.TriangleSolver;
 using Zenmerio.Common;
 using System.Drawing;
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core
 {

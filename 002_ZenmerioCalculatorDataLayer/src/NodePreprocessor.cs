@@ -1,4 +1,5 @@
 using Zenmerio.Common;
+using Zenmerio.Calculator.Core;
 
 namespace Zenmerio.Calculator.DataLayer
 {

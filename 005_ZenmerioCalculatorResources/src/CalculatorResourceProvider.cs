@@ -1,5 +1,7 @@
 using Zenmerio.Common.Portable.Resources;
 using System.Reflection;
+using Zenmerio.Common.Graphics.ImageVersions;
+using Zenmerio.Common.Resources;
 
 namespace Zenmerio.Calculator.Resources
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Calculator.Core.Expressions;
 
 namespace Zenmerio.Common
 {

@@ -5,6 +5,7 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Resources;
 using Zenmerio.Common.Tabs;
 using Zenmerio.Common.UserData;
+using Zenmerio.Calculator.Core.Contexts;
 
 namespace Zenmerio.Common
 {

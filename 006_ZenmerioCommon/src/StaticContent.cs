@@ -2,6 +2,7 @@ using System.Collections.Concurrent;
 using System.Drawing;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Tabs;
+using Zenmerio.Calculator.Core.Contexts;
 
 namespace Zenmerio.Common
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Zenmerio.Common.Tabs;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Common
 {

@@ -3,6 +3,8 @@ using Zenmerio.Calculator.Core.Commands;
 using System.Collections.Generic;
 using System.Linq;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Common.Actions;
+using Zenmerio.Common.Commands;
 
 namespace Zenmerio.Calculator.Core.Actions
 {

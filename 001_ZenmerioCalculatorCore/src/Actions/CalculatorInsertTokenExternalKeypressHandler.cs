@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Actions {
     class CalculatorInsertTokenExternalKeypressHandler : InsertTokenExternalTextKeypressHandler {

@@ -5,6 +5,7 @@ using Zenmerio.Common.Actions;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Actions {
     /// <summary>

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Zenmerio.Common.Commands;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Common;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Actions {
     /// <summary>

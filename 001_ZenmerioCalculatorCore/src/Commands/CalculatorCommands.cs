@@ -8,6 +8,7 @@ using Zenmerio.Common.Contexts;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Common.Resources;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Commands
 {

@@ -6,6 +6,7 @@ using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Commands
 {

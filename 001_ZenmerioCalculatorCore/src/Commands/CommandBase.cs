@@ -1,3 +1,4 @@
+using Zenmerio.Common.Commands;
 namespace Zenmerio.Calculator.Core.Commands
 {
     using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;

@@ -1,6 +1,8 @@
 using System;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.ListView;
+using Zenmerio.Common.Commands;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Commands
 {

@@ -2,6 +2,7 @@ using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Common.Commands;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Commands
 {

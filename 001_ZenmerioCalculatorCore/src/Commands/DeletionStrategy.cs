@@ -7,6 +7,8 @@ using Zenmerio.Calculator.Core.Graphics.Expressions;
 using Zenmerio.Common;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Common.Graphics.Expressions;
 using TextExpressionUIState = Zenmerio.Common.Graphics.Expressions.TextExpressionUIState;
 
 namespace Zenmerio.Calculator.Core.Commands

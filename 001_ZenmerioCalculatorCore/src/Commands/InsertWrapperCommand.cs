@@ -5,6 +5,7 @@ using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Commands
 {

@@ -1,6 +1,7 @@
 using Zenmerio.Common.Commands;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Commands
 {

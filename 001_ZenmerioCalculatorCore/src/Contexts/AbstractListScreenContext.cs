@@ -8,6 +8,8 @@ using Zenmerio.Common.Notifications;
 using System;
 using System.Collections.Generic;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -7,6 +7,8 @@ using Zenmerio.Common.Maths;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Calculator.Core.Graphics.Native;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

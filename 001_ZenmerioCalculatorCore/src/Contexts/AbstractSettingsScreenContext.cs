@@ -3,6 +3,7 @@ using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -10,6 +10,14 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 
 
 using Zenmerio.Calculator.Core.ListView;
+using Zenmerio.Calculator.Core.Expressions;
+using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.GenericProperties;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Common.Graphics.ListView;
+using InvalidationType = Zenmerio.Calculator.Core.Graphics.InvalidationType;
 
 
 

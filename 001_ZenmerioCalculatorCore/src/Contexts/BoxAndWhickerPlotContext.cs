@@ -6,6 +6,9 @@ using Zenmerio.Calculator.Core.Maths.Stats;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics.Stats;
 using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -9,6 +9,12 @@ using Zenmerio.Common;
 using Zenmerio.Common.Collections;
 using Zenmerio.DataLayer.SQLite;
 using Newtonsoft.Json;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.GenericProperties;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Common.UserData;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -1,4 +1,5 @@
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -15,6 +15,11 @@ using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Maths;
 using System;
 using System.Drawing;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.GenericProperties;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Common;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {    

@@ -17,6 +17,7 @@ using Zenmerio.Common.Graphics.Bars;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Common.Commands;
 using Zenmerio.Calculator.Core.Contexts.Calculator;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Contexts {
   using Zenmerio.Common.ListPick;

@@ -12,6 +12,7 @@ using Zenmerio.Common.Notifications;
 using Zenmerio.Calculator.Core.Maths.UnitConverter;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Contexts.UnitConverter;
+using InvalidationType = Zenmerio.Common.Graphics.InvalidationType;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -11,6 +11,8 @@ using Zenmerio.Calculator.Core.Actions;
 
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Common.Actions;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

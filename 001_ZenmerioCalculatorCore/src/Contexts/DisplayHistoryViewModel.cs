@@ -4,6 +4,8 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common.Actions;
 using Zenmerio.Common.Collections;
 using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Calculator.Core.ListView;
 
 namespace Zenmerio.Calculator.Core.Contexts {
   /// <summary>

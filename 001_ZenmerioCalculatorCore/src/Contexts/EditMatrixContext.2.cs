@@ -12,6 +12,8 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Graphics.Matrix;
 using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -9,6 +9,8 @@ using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common;
+using Zenmerio.Common.GenericProperties;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -20,6 +20,7 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Contexts.UnitConverter;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

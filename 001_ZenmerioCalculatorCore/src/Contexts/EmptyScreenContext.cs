@@ -1,6 +1,9 @@
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using System;
+using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -1,3 +1,5 @@
+using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
 namespace Zenmerio.Calculator.Core.Contexts
 {
     using Common;

@@ -9,6 +9,7 @@ using Zenmerio.Calculator.Core.Expressions.User;
 using Zenmerio.Common.Commands;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Expressions;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

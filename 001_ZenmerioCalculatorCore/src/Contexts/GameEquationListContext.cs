@@ -9,6 +9,7 @@ using Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Expressions.User;
 using Zenmerio.Calculator.Core.ListView;
+using InvalidationType = Zenmerio.Common.Graphics.InvalidationType;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -8,6 +8,9 @@ using Zenmerio.Calculator.Core.Maths.GraphDrawing;
 using Zenmerio.Calculator.Core.Maths.Stats;
 using Zenmerio.Common;
 using Zenmerio.Common.Notifications;
+using Zenmerio.Calculator.Core.Expressions.User;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

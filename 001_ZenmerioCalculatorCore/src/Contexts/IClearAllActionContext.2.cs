@@ -1,5 +1,6 @@
 using Zenmerio.Calculator.Core.Actions;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

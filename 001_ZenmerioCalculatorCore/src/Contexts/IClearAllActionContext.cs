@@ -7,6 +7,7 @@ using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Calculator.Core.Functions;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -5,6 +5,7 @@ using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Common;
 using Zenmerio.Common.Collections;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -6,6 +6,7 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Expressions.TreeVisitors;
 using Zenmerio.Calculator.Core.Functions;
 using Zenmerio.Common.Actions;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 
 namespace Zenmerio.Calculator.Core.Contexts

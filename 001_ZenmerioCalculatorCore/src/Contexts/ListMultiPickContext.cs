@@ -1,7 +1,10 @@
 using System.Collections.Generic;
-using Zenmerio.Calculator.Core.ListPick;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Common.Debugging;
+using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Common.ListPick;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -1,4 +1,5 @@
 using System.Linq;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

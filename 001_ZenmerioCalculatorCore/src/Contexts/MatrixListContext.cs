@@ -13,6 +13,7 @@ using Zenmerio.Common.Maths.DisplayStrings;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Calculator.Core.Expressions;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

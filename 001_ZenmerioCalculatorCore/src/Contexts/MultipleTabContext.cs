@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

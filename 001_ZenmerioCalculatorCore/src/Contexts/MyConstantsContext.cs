@@ -5,6 +5,7 @@ using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

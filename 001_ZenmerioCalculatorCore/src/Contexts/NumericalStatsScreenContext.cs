@@ -8,6 +8,7 @@ using System.Linq;
 using System.Collections.Generic;
 using Zenmerio.Common.Navigation;
 using Zenmerio.Common.Maths;
+using Zenmerio.Common;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -1,3 +1,4 @@
+using Zenmerio.Common;
 namespace Zenmerio.Calculator.Core.Contexts
 {
     using Common;

@@ -8,6 +8,11 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Calculator.Core.Maths;
 using Zenmerio.Common.Maths;
+using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.GenericProperties;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
 using Math = System.Math;
 
 namespace Zenmerio.Calculator.Core.Contexts

@@ -1,4 +1,6 @@
 using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics.Tabs;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

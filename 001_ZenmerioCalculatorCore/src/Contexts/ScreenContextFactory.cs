@@ -10,6 +10,8 @@ using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.DataLayer.SQLite;
 using SQLitePCL;
+using Zenmerio.Calculator.Core.Expressions.User;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

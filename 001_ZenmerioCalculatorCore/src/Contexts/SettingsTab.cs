@@ -1,3 +1,5 @@
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics.Tabs;
 namespace Zenmerio.Calculator.Core.Contexts
 {
     public class SettingsTab : Tab

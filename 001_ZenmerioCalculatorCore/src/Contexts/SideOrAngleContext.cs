@@ -14,6 +14,7 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Functions;
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Commands.Calculator;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -5,6 +5,8 @@ using Zenmerio.Calculator.Core.Contexts.UnitConverter;
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Common.Notifications;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics.Tabs;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -21,6 +21,7 @@ using Antlr4.Runtime;
 using Zenmerio.Calculator.Core.Debugging;
 #if BUILDING_FOR_XAMARIN_ANDROID
 using Zenmerio.Common.Graphics.Android;
+using Zenmerio.Common.Graphics.Tabs;
 #endif
 
 namespace Zenmerio.Calculator.Core.Contexts

@@ -16,6 +16,7 @@ using Zenmerio.Common.Maths.DisplayStrings;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Resources;
 using Zenmerio.Calculator.Core.Expressions;
+using InvalidationType = Zenmerio.Common.Graphics.InvalidationType;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -5,6 +5,7 @@ using Zenmerio.Common.GenericProperties;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Debugging;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Debugging
 {

@@ -10,6 +10,8 @@ using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Maths;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Display
 {

@@ -1,3 +1,4 @@
+using Zenmerio.Common.Graphics.Native;
 namespace Zenmerio.Calculator.Core.DisplayFactories
 {
     using Zenmerio.Calculator.Core.Graphics.Native;

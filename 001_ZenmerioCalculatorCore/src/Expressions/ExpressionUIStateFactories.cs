@@ -2,6 +2,7 @@ using System;
 
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Calculator.Core.Expressions.User;
+using Zenmerio.Calculator.Core.Contexts;
 using Drawing = System.Drawing;
 
 namespace Zenmerio.Calculator.Core.Expressions

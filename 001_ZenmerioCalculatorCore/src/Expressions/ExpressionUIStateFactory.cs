@@ -1,6 +1,7 @@
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common;
+using Zenmerio.Calculator.Core.Contexts;
 using Drawing = System.Drawing;
 
 namespace Zenmerio.Calculator.Core.Expressions

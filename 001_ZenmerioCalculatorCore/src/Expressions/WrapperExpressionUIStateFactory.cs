@@ -1,5 +1,6 @@
 using System;
 using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Calculator.Core.Contexts;
 
 using CTT = Zenmerio.Calculator.Core.Expressions.TreeTokens;
 

@@ -2,6 +2,7 @@ using System;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Notifications;
+using Zenmerio.Common.Gestures;
 
 namespace Zenmerio.Calculator.Core.Gestures
 {

@@ -6,6 +6,7 @@ using Zenmerio.Common.Graphics.Expressions;
 using System.Drawing;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Collections;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

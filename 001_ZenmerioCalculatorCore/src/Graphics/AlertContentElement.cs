@@ -3,6 +3,7 @@ using System.Drawing;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

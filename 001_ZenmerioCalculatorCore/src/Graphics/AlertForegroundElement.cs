@@ -5,6 +5,7 @@ using System.Linq;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

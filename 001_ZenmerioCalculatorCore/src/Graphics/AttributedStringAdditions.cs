@@ -2,6 +2,7 @@ using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using System;
 using System.Linq;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

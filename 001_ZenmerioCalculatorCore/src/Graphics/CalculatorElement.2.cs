@@ -8,6 +8,10 @@ using Zenmerio.Common.Notifications;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Common.GenericProperties;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.Graphics {
 	using Core.ListView;

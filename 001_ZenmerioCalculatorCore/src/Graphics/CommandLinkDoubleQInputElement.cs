@@ -4,6 +4,7 @@ using System.Drawing;
 using Zenmerio.Common;
 
 using Zenmerio.Common.Maths;
+using Zenmerio.Common.Graphics;
 
 
 namespace Zenmerio.Calculator.Core.Graphics {

@@ -1,4 +1,5 @@
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

@@ -4,6 +4,7 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common;
 using System.Drawing;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

@@ -17,6 +17,7 @@ using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.SystemKeyboard;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

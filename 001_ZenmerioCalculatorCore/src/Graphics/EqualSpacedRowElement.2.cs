@@ -1,5 +1,6 @@
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using System.Collections.Generic;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

@@ -8,6 +8,8 @@ using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using System.Drawing;
 using Zenmerio.Common.Maths;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

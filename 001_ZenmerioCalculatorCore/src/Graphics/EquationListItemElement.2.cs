@@ -8,6 +8,9 @@ using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using System.Collections.Generic;
 using System.Drawing;
+using Zenmerio.Calculator.Core.Expressions.User;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

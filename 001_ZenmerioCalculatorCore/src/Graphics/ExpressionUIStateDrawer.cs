@@ -1,4 +1,6 @@
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

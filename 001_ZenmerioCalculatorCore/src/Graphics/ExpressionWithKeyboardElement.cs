@@ -13,6 +13,7 @@ using Zenmerio.Common.Graphics.Bars;
 using Zenmerio.Calculator.Core.Keyboard;
 using System.Drawing;
 using Zenmerio.Common.SystemKeyboard;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

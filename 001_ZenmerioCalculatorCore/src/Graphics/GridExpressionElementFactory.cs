@@ -1,5 +1,7 @@
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

@@ -2,6 +2,8 @@ using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common.SystemKeyboard;
+using Zenmerio.Common.Gestures;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

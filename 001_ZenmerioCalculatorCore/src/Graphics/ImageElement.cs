@@ -8,6 +8,8 @@ using System.Runtime.CompilerServices;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Calculator.Resources;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.ImageVersions;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

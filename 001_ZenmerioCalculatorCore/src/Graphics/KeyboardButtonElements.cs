@@ -6,6 +6,7 @@ using Zenmerio.Common.Commands;
 using static Zenmerio.Common.Graphics.ButtonElements;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Calculator.Core.Keyboard;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

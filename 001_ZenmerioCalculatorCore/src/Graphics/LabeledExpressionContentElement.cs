@@ -11,6 +11,8 @@ using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Common;
 using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Common.Maths;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Graphics {
 	/// <summary>

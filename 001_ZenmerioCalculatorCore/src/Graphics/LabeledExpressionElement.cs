@@ -11,6 +11,9 @@ using Zenmerio.Calculator.Resources;
 
 using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Common.Maths;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Common.Graphics.ListView;
 
 
 namespace Zenmerio.Calculator.Core.Graphics {

@@ -8,6 +8,8 @@ using Zenmerio.Common.Maths;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

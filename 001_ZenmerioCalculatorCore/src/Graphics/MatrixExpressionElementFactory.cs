@@ -1,6 +1,7 @@
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

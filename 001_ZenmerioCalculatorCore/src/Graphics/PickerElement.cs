@@ -6,6 +6,8 @@ using Zenmerio.Calculator.Core.Contexts.UnitConverter;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Picker;
 
 
 namespace Zenmerio.Calculator.Core.Graphics

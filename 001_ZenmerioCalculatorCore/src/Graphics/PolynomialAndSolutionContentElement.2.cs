@@ -4,6 +4,7 @@ using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Maths;
 using System.Collections.Generic;
 using System.Drawing;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

@@ -1,6 +1,7 @@
 using System.Drawing;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Common.Graphics;
 using ScrollDirection = Zenmerio.Calculator.Core.Graphics.Framework.ScrollDirection;
 
 namespace Zenmerio.Calculator.Core.Graphics

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Zenmerio.Common.Maths;
 using System.Drawing;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

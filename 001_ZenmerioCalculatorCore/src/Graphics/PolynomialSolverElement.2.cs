@@ -9,6 +9,9 @@ using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Calculator.Core.Maths;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Common.Graphics.ListView;
 using Color = System.Drawing.Color;
 
 namespace Zenmerio.Calculator.Core.Graphics

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using Zenmerio.Common;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

@@ -9,6 +9,7 @@ using Zenmerio.Common.Graphics.ImageVersions;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Common.GenericProperties;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Graphics {  
   /// <summary>

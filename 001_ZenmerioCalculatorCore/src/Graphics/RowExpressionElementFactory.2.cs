@@ -1,6 +1,8 @@
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

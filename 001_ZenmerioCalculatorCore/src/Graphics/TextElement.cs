@@ -3,6 +3,7 @@ using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Graphics.TriangleSolver;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

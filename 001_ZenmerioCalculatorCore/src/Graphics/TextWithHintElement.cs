@@ -4,6 +4,7 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Gestures;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

@@ -2,6 +2,7 @@ using System.Drawing;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Splat;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

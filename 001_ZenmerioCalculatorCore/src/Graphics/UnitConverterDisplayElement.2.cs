@@ -4,6 +4,7 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Contexts.UnitConverter;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

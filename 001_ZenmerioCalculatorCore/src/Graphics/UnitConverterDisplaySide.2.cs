@@ -5,6 +5,7 @@ using Zenmerio.Common;
 using System.Drawing;
 using Zenmerio.Common.Maths;
 using Splat;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

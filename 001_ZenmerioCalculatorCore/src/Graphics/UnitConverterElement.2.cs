@@ -5,6 +5,7 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.UnitConverter;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common.Notifications;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

@@ -5,6 +5,8 @@ using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using System.Collections.Generic;
 using System.Drawing;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.ImageVersions;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

@@ -1,5 +1,6 @@
 using Zenmerio.Calculator.Core.StringStrategies;
 using Zenmerio.Common;
+using Zenmerio.Calculator.Core.Maths.ScaleAdjustment;
 
 namespace Zenmerio.Calculator.Core.Json { 
     /// <summary>

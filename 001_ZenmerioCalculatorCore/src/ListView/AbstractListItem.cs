@@ -1,5 +1,8 @@
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Graphics.Framework; 
+using Zenmerio.Common;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.ListView
 {

@@ -6,6 +6,7 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using System.Collections;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.ListView
 {

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Collections.Generic;
 using Zenmerio.Calculator.Core.Graphics;
-using Zenmerio.Calculator.Core.Notifications;
 using Zenmerio.Calculator.Resources;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Calculator.Core.Contexts;
@@ -10,6 +9,7 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Calculator.DataLayer;
+using Zenmerio.Common.Graphics.ListView;
 
 
 namespace Zenmerio.Calculator.Core.ListView

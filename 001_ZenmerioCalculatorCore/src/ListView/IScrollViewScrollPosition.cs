@@ -1,4 +1,5 @@
 using System.Drawing;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.ListView
 {

@@ -13,13 +13,17 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.Equations;
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.ListPick;
 using Zenmerio.Calculator.Core.SettingsUI;
 using Zenmerio.Calculator.Resources;
 using Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame;
 
 using Zenmerio.DataLayer.SQLite;
 using SQLitePCL;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.ImageVersions;
+using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Common.ListPick;
 
 namespace Zenmerio.Calculator.Core.ListView
 {

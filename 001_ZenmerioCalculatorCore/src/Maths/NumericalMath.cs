@@ -4,6 +4,7 @@ using System.Linq;
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Expressions.User;
 using Zenmerio.Calculator.Core.Expressions.Parser;
+using Zenmerio.Common.Debugging;
 
 namespace Zenmerio.Calculator.Core.Maths
 {

@@ -1,5 +1,6 @@
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Common;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.SettingsUI
 {

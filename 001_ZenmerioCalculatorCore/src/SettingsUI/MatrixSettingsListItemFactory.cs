@@ -9,6 +9,8 @@ using Zenmerio.Calculator.Core.Graphics.Matrix;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Common;
 using Zenmerio.Common.Notifications;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.SettingsUI
 {

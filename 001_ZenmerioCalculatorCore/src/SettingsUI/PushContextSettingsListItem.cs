@@ -1,11 +1,12 @@
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics.Framework;
-using Zenmerio.Calculator.Core.Notifications;
 using Zenmerio.Common;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Calculator.Core.ListView;
 using System;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.SettingsUI
 {

@@ -1,5 +1,4 @@
 using Zenmerio.Calculator.Core.Contexts;
-using Zenmerio.Calculator.Core.ListPick;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
@@ -7,6 +6,9 @@ using Zenmerio.Common.Maths.DisplayStrings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Common.ListPick;
 
 namespace Zenmerio.Calculator.Core.SettingsUI
 {

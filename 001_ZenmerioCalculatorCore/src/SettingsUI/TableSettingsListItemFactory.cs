@@ -1,4 +1,5 @@
-using Zenmerio.Calculator.Core.ListPick;
+using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Common.ListPick;
 
 namespace Zenmerio.Calculator.Core.SettingsUI
 {

@@ -4,6 +4,7 @@ using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Common;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.SettingsUI
 {

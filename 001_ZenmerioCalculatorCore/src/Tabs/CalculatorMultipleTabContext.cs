@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Tabs;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Tabs
 {

@@ -1,6 +1,7 @@
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Tabs;
+using Zenmerio.Common.Graphics.Tabs;
 
 namespace Zenmerio.Calculator.Core.Tabs
 {

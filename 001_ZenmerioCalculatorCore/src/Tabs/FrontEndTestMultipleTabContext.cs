@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Tabs;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Tabs
 {

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using Zenmerio.Common.Tabs;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Tabs
 {

@@ -1,5 +1,6 @@
 using Zenmerio.Common;
 using System.Collections.Generic;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 
 namespace Zenmerio.Calculator.Core.TokenLists
 {

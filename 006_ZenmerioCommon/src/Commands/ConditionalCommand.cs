@@ -1,5 +1,7 @@
 using System;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Calculator.Core.Commands;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Common.Commands
 {

@@ -1,5 +1,7 @@
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Calculator.Core.Commands;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Common.Commands
 {

@@ -1,4 +1,5 @@
 using Zenmerio.Common.Actions;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Common.Contexts {
     public static class IActionContextAdditions {

@@ -1,4 +1,5 @@
 using Zenmerio.Common.Commands;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Common.Contexts
 {

@@ -7,6 +7,7 @@ using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Common.Tabs;
 using Zenmerio.Common.Timers;
+using Zenmerio.Calculator.Core.Contexts;
 
 namespace Zenmerio.Common.Contexts
 {

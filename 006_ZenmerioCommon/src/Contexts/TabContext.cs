@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 using Zenmerio.Common.Graphics.Tabs; 
 using Zenmerio.Common.Debugging;
+using Zenmerio.Calculator.Core.Contexts;
 
 namespace Zenmerio.Common.Contexts { 
 	public abstract class TabContext {

@@ -1,3 +1,4 @@
+using Zenmerio.DataLayer;
 namespace Zenmerio.Common.Debugging
 {
 	/// <summary>

@@ -1,5 +1,6 @@
 using System.Drawing;
 using Zenmerio.Common.Debugging;
+using Zenmerio.Calculator.Core;
 
 namespace Zenmerio.Common.Graphics
 {

@@ -1,5 +1,6 @@
 using Zenmerio.Common.Resources;
 using System.Drawing;
+using Zenmerio.Calculator.Core;
 
 namespace Zenmerio.Common.Graphics
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Zenmerio.Calculator.Core;
 
 using static Zenmerio.Common.BoolAdditions;
 

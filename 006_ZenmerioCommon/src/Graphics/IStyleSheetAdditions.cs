@@ -1,3 +1,4 @@
+using Zenmerio.Calculator.Core;
 namespace Zenmerio.Common.Graphics
 {
 	public static class IStyleSheetAdditions

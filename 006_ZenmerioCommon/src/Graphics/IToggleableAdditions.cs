@@ -1,3 +1,4 @@
+using Zenmerio.Calculator.Core.Graphics;
 namespace Zenmerio.Common.Graphics
 {
     public static class IToggleableAdditions

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using Zenmerio.Calculator.Core;
 
 namespace Zenmerio.Common.Graphics
 {

@@ -4,6 +4,7 @@ using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Graphics.Grid;
 using Zenmerio.Common.Graphics.ImageVersions;
 using Zenmerio.Common.Resources;
+using Zenmerio.Calculator.Core.Graphics.Grid;
 
 namespace Zenmerio.Common.Graphics
 {

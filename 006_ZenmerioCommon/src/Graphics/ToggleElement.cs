@@ -1,5 +1,6 @@
 using Zenmerio.Common.GenericProperties;
 using System.Drawing;
+using Zenmerio.Calculator.Core.Graphics;
 
 namespace Zenmerio.Common.Graphics
 {

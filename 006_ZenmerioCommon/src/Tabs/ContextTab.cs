@@ -1,5 +1,6 @@
 using Zenmerio.Common.Contexts;
 using System;
+using Zenmerio.Calculator.Core.Contexts;
 
 namespace Zenmerio.Common.Tabs
 {

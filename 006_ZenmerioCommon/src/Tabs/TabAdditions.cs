@@ -1,3 +1,4 @@
+using Zenmerio.Calculator.Core.Contexts;
 namespace Zenmerio.Common.Tabs
 {
     public static class TabAdditions

@@ -1,6 +1,7 @@
 using Zenmerio.Common.Contexts;
 using System;
 using System.Collections.Generic;
+using Zenmerio.Calculator.Core.Contexts;
 
 namespace Zenmerio.Common.Tabs
 {

@@ -2,6 +2,7 @@ using Zenmerio.Common.Contexts;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Zenmerio.Calculator.Core.Contexts;
 
 namespace Zenmerio.Common.Tabs
 {

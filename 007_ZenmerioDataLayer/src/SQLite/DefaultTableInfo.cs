@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Zenmerio.Common.UserData;
 
 namespace Zenmerio.DataLayer.SQLite
 {

@@ -5,6 +5,7 @@ using Zenmerio.Common;
 
 using SQLitePCL;
 using Zenmerio.DataLayer.SQLite;
+using Zenmerio.Common.UserData;
 
 namespace Zenmerio.DataLayer.SQLite
 {

@@ -1,6 +1,7 @@
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Commands.Calculator
 {

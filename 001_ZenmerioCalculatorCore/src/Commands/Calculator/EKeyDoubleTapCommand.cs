@@ -3,6 +3,7 @@ using Zenmerio.Common.Contexts;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Commands.Calculator
 {

@@ -13,6 +13,7 @@ using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Calculator.Core.Contexts.Calculator;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Commands.Calculator
 {

@@ -4,6 +4,7 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Commands.Calculator
 {

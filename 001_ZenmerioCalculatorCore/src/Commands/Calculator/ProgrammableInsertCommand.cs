@@ -10,6 +10,7 @@ using Zenmerio.Common;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Debugging;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Commands.Calculator
 {

@@ -5,6 +5,10 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Zenmerio.Calculator.Core.Expressions;
+using Zenmerio.Common;
+using Zenmerio.Common.GenericProperties;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Commands.GenericProperties
 {

@@ -4,6 +4,7 @@ using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Actions;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Contexts.ContextInterfaces
 {

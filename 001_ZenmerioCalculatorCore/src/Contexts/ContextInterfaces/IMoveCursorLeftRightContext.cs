@@ -1,6 +1,7 @@
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Contexts.ContextInterfaces
 {

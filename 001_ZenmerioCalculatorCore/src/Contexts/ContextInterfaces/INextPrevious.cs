@@ -1,4 +1,5 @@
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Contexts.ContextInterfaces
 {

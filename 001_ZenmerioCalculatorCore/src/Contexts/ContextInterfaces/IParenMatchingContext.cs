@@ -1,4 +1,5 @@
 using Zenmerio.Calculator.Core.Commands.Calculator;
+using Zenmerio.Calculator.Core.Graphics;
 
 namespace Zenmerio.Calculator.Core.Contexts.ContextInterfaces
 {

@@ -1,6 +1,7 @@
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Calculator.Core.Contexts.UnitConverter;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Contexts.ContextInterfaces
 {

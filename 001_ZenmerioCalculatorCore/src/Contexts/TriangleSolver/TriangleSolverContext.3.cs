@@ -11,6 +11,9 @@ using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Maths.TriangleSolver;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Contexts.TriangleSolver
 {

@@ -18,6 +18,11 @@ using Zenmerio.Common.Notifications;
 using SQLitePCL;
 using Zenmerio.DataLayer.SQLite;
 using Zenmerio.Calculator.Core.Expressions;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.GenericProperties;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Common.UserData;
 
 namespace Zenmerio.Calculator.Core.Contexts.UnitConverter
 {

@@ -23,6 +23,9 @@ using Zenmerio.Calculator.Core.Functions.Visiting;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Maths;
 using Zenmerio.Calculator.Core.Maths.UnitConverter;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Common.GenericProperties;
+using InvalidationType = Zenmerio.Common.Graphics.InvalidationType;
 
 
 

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using System.Numerics;
+using Complex = System.Numerics.Complex;
 using Antlr4.Runtime;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;

@@ -6,8 +6,8 @@ using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Graphics.Native;
 using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Calculator.Core.Graphics.Framework;
-using Zenmerio.Calculator.Core.Notifications;
 using Zenmerio.Common.Gestures;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
 {

@@ -18,6 +18,7 @@ using Zenmerio.Calculator.Core.Contexts;
 
 
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates {
     /// <summary>

@@ -6,6 +6,8 @@ using Zenmerio.Common.Maths;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using Zenmerio.Calculator.Core.Graphics.TabBars;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
 {

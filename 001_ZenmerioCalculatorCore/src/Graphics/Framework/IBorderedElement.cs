@@ -2,6 +2,8 @@ using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Common.Maths;
+using Zenmerio.Common.Gestures;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics.Framework
 {

@@ -1,3 +1,4 @@
+using Zenmerio.Common.Graphics;
 namespace Zenmerio.Calculator.Core.Graphics.Framework
 {
     public interface IRequestArrangeStrategy

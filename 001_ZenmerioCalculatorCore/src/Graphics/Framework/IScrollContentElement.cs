@@ -1,4 +1,5 @@
 using System.Drawing;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics.Framework
 {

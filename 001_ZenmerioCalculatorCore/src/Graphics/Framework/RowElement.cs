@@ -5,6 +5,7 @@ using System.Linq;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Common.Graphics;
 
 
 namespace Zenmerio.Calculator.Core.Graphics.Framework

@@ -1,4 +1,6 @@
 using System;
+using Zenmerio.Common;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics.Framework
 {

@@ -2,6 +2,7 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common.SystemKeyboard;
 using System;
 using System.Collections.Generic;
+using Zenmerio.Common.Graphics;
 namespace Zenmerio.Calculator.Core.Graphics.Grid{
 	/// <summary>
 	/// Scroll container whose content is an editable text grid; the same columns and contexts are

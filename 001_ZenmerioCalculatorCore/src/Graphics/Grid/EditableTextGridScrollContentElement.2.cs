@@ -7,6 +7,7 @@ using Zenmerio.Common.SystemKeyboard;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using Zenmerio.Common.Graphics;
 namespace Zenmerio.Calculator.Core.Graphics.Grid
 {
 	/// <summary>

@@ -5,6 +5,8 @@ using Zenmerio.Common.Maths;
 using Zenmerio.Common;
 using System.Drawing;
 using Zenmerio.Common.Collections;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Grid;
 
 namespace Zenmerio.Calculator.Core.Graphics.Grid
 {

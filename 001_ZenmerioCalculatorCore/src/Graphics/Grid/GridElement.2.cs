@@ -5,6 +5,8 @@ using Zenmerio.Common.Maths;
 using System.Drawing;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Grid;
 
 namespace Zenmerio.Calculator.Core.Graphics.Grid
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using Zenmerio.Calculator.Core.Graphics.Grid;
 using Zenmerio.Common;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics.Grid
 {

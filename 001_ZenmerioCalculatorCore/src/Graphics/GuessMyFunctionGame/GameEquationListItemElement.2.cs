@@ -5,6 +5,8 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Expressions.Equations;
 using Zenmerio.Common.Maths;
+using Zenmerio.Calculator.Core.Expressions.User;
+using Zenmerio.Common.Graphics;
 
 
 namespace Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame

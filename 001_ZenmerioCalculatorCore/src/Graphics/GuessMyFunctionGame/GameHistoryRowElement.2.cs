@@ -3,6 +3,7 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common;
 using System.Collections.Generic;
 using System.Drawing;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame
 {

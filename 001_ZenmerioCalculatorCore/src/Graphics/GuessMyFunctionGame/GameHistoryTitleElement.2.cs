@@ -3,8 +3,8 @@ using Zenmerio.Calculator.Core.Expressions;
 using System.Drawing;
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Graphics.Framework;
-using Zenmerio.Calculator.Core.Notifications;
 using Zenmerio.Common.Gestures;
+using Zenmerio.Common.Graphics;
 
 
 namespace Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame

@@ -5,6 +5,7 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame
 {

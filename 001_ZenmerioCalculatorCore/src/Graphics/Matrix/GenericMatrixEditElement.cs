@@ -11,6 +11,7 @@ using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using static Zenmerio.Calculator.Core.Keyboard.KeyboardGroups;
 using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Graphics.Matrix
 {

@@ -6,6 +6,7 @@ using Zenmerio.Calculator.Core.Keyboard;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using static Zenmerio.Calculator.Core.Keyboard.KeyboardGroups;
 
 namespace Zenmerio.Calculator.Core.Graphics.Matrix

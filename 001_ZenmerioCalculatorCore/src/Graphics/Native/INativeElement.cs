@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics.Native
 {

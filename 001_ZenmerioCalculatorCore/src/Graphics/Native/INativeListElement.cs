@@ -1,5 +1,6 @@
 using System.Drawing;
 using Zenmerio.Calculator.Core.ListView;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.Graphics.Native
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics.Native
 {

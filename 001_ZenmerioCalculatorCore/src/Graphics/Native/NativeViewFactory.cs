@@ -5,6 +5,8 @@ using System.Drawing;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Native;
 
 namespace Zenmerio.Calculator.Core.Graphics.Native
 {

@@ -3,8 +3,8 @@ using Zenmerio.Common.Maths;
 
 using Zenmerio.Common;
 using Zenmerio.Common.Notifications;
+using Zenmerio.Common.Graphics;
 
-using Zenmerio.Calculator.Core.Notifications;
 
 namespace Zenmerio.Calculator.Core.Graphics.Purchase
 {

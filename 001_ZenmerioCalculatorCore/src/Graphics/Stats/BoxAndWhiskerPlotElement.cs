@@ -7,6 +7,7 @@ using Zenmerio.Calculator.Core.Maths;
 using Zenmerio.Calculator.Core.Maths.GraphDrawing;
 using Zenmerio.Common;
 using System.Linq;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics.Stats
 {

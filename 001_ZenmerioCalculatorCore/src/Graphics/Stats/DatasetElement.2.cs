@@ -5,6 +5,7 @@ using Zenmerio.Calculator.Core.Keyboard;
 using Zenmerio.Calculator.Core.Maths.Stats;
 using System;
 using System.Collections.Generic;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics.Stats
 {

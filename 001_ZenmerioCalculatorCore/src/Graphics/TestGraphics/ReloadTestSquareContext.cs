@@ -1,4 +1,5 @@
 using Zenmerio.Common.GenericProperties;
+using Zenmerio.Common;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics {
 	/// <summary>

@@ -7,6 +7,7 @@ using Zenmerio.Common.Maths;
 using System.Drawing;
 using Zenmerio.Calculator.Core.Maths.TriangleSolver;
 using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 {

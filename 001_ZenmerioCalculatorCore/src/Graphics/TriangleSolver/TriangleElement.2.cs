@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common.Maths;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 {

@@ -11,6 +11,8 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Keyboard;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Contexts.TriangleSolver;
+using Zenmerio.Calculator.Core.Expressions;
+using Zenmerio.Common.Graphics.Expressions;
 namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 {
 

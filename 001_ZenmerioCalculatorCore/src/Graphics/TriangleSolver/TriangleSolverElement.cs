@@ -14,6 +14,7 @@ using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Maths.DisplayStrings;
+using Zenmerio.Calculator.Core.Expressions;
 
 namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 {

@@ -4,6 +4,7 @@ using Zenmerio.Calculator.Core.Graphics.Expressions;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Calculator.Core.Expressions;
 
 
 namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver

@@ -6,6 +6,9 @@ using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Maths;
 using System;
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Expressions;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
 namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 {
     /// <summary>

@@ -14,6 +14,9 @@ using Zenmerio.Calculator.Core.Graphics.Native;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Maths;
+using Zenmerio.Calculator.Core.Expressions.User;
+using Zenmerio.Calculator.Core.Functions;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing 
 {

@@ -23,6 +23,7 @@ using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Gestures;
 using Zenmerio.Common.Notifications;
+using InvalidationType = Zenmerio.Common.Graphics.InvalidationType;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 {

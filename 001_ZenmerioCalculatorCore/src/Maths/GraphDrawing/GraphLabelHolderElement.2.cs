@@ -7,6 +7,7 @@ using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Maths.GraphDrawing;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 {

@@ -3,6 +3,7 @@ using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using System.Collections.Generic;
 using System.Drawing;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 {

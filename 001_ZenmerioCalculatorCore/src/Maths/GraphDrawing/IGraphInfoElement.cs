@@ -1,5 +1,6 @@
 using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 {

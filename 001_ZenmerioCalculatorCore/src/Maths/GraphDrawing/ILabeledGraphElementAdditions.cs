@@ -3,6 +3,7 @@ using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
 using System.Collections.Generic;
+using Zenmerio.Calculator.Core.Expressions;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 {

@@ -13,6 +13,7 @@ using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Expressions.User;
 using Zenmerio.Common.Graphics.Native;
+using InvalidationType = Zenmerio.Common.Graphics.InvalidationType;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 {

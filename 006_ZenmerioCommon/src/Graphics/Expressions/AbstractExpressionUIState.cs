@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Zenmerio.Common.Debugging;
+using Zenmerio.Calculator.Core;
+using Zenmerio.DataLayer;
 
 #endregion
 

@@ -1,6 +1,7 @@
 #region
 
 using System.Linq;
+using Zenmerio.Calculator.Core.Expressions;
 
 #endregion
 

@@ -3,6 +3,7 @@ using System;
 using Drawing = System.Drawing;
 using System.Collections.Generic;
 using System.Linq;
+using Zenmerio.Calculator.Core;
 
 namespace Zenmerio.Common.Graphics.Expressions
 {

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Collections.Generic;
 using Zenmerio.Common;
+using Zenmerio.Calculator.Core.Graphics.Grid;
 
 namespace Zenmerio.Common.Graphics.Grid
 {

@@ -1,4 +1,5 @@
 using System;
+using Zenmerio.Calculator.Core;
 
 namespace Zenmerio.Common.Graphics.ListView
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Zenmerio.Common.Debugging;
 
 namespace Zenmerio.Common.Graphics.Native
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Calculator.Core.Graphics;
 
 namespace Zenmerio.Common.Graphics.Picker
 { 

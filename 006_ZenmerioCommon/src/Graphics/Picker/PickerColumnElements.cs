@@ -1,6 +1,7 @@
 using Zenmerio.Common.Graphics.ListView;
 using System.Collections.Generic;
 using System.Linq;
+using Zenmerio.Calculator.Core.Graphics;
 
 namespace Zenmerio.Common.Graphics.Picker
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Collections.Generic;
+using Zenmerio.Calculator.Core.Functions;
 
 namespace Zenmerio.Common.Maths.DisplayStrings
 {

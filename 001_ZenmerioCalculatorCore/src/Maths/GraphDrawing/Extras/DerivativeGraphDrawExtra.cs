@@ -1,3 +1,4 @@
+using Zenmerio.Common.Graphics;
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing.Extras
 {
     using System.Collections.Generic;
