@@ -1,5 +1,4 @@
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
-using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

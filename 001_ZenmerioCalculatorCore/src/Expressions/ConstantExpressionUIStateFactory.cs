@@ -1,4 +1,5 @@
 using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Calculator.Core.Contexts;
 
 namespace Zenmerio.Calculator.Core.Expressions
 {

@@ -23,6 +23,10 @@ namespace Zenmerio.Calculator.Core.Expressions
 
 		public static NailedExpressionUIStateFactory Nailed { get; } = new NailedExpressionUIStateFactory();
 
+		public static TextExpressionUIStateFactory Text { get; } = new TextExpressionUIStateFactory();
+
+		public static MatrixExpressionUIStateFactory Matrix { get; } = new MatrixExpressionUIStateFactory();
+
 		internal static HackishCalculatorTopLevelExpressionUIStateFactory CalculatorTopLevel { get; } = new HackishCalculatorTopLevelExpressionUIStateFactory();
 
 		/// <summary>

@@ -1,6 +1,5 @@
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common.Graphics.Expressions;
-using Zenmerio.Calculator.Core.Contexts;
 
 namespace Zenmerio.Calculator.Core.Expressions
 {

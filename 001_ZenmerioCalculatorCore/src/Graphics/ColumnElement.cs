@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common.Maths;
-using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {
