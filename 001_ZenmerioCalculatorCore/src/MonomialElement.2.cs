@@ -15,7 +15,7 @@ using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
-using ScrollDirection = Zenmerio.Calculator.Core.Graphics.Framework.ScrollDirection;
+using ScrollDirection = Zenmerio.Common.Graphics.ScrollDirection;
 using InvalidationType = Zenmerio.Calculator.Core.Graphics.InvalidationType;
 
 namespace Zenmerio.Calculator.Core

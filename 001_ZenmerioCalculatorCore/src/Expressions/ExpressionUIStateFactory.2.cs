@@ -10,7 +10,7 @@ using System.Linq;
 using static Zenmerio.Common.IArrayAdditions;
 using static Zenmerio.Common.IEnumerableAdditions;
 using static Zenmerio.Common.ObjectExtensionMethods;
-using static Zenmerio.Common.Graphics.Expressions.TextExpressionUIStates;
+using static Zenmerio.Calculator.Core.Expressions.TextExpressionUIStates;
 
 namespace Zenmerio.Calculator.Core.Expressions
     {
@@ -227,6 +227,14 @@ namespace Zenmerio.Calculator.Core.Expressions
               : expToken.CursorDisplayIndex(window, cursorLogicalIndexOverride);
             var result = Create(str, cursorLocation, editing, recycleMe);
             return result;
+            }
+
+        /// <summary>
+        /// Empty text with the cursor at display index 0.
+        /// </summary>
+        public static TextExpressionUIState CreateEmpty(bool editing)
+            {
+            return Create(string.Empty, 0, editing);
             }
 
         /// <summary>

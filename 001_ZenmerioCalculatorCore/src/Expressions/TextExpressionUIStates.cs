@@ -94,5 +94,15 @@ namespace Zenmerio.Calculator.Core.Expressions
             TextExpressionUIState retval = Create(text, 0, false, recycleMe, copyable);
             return retval;
         }
+
+        /// <summary>
+        /// Constant for any kind of state: a recycle candidate that is not a text state is dropped
+        /// and a new state is made.
+        /// </summary>
+        public static TextExpressionUIState ConstantFromAbstract(string text, IExpressionUIState recycleMe = null, bool copyable = true)
+        {
+            TextExpressionUIState actual = recycleMe as TextExpressionUIState;
+            return Constant(text, actual, copyable);
+        }
     }
 }

@@ -2,7 +2,7 @@ using System.Drawing;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common.Graphics;
-using ScrollDirection = Zenmerio.Calculator.Core.Graphics.Framework.ScrollDirection;
+using ScrollDirection = Zenmerio.Common.Graphics.ScrollDirection;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

@@ -4,6 +4,7 @@ using Zenmerio.Common.Actions;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Framework;
+using Zenmerio.Calculator.Resources;
 
 namespace Zenmerio.Common.Contexts {
 
@@ -84,6 +85,12 @@ namespace Zenmerio.Common.Contexts {
             TextGetter = textGetter;
             TitleBarInfo = info;
             RightButtonPressAction = rightButtonPress;
+        }
+
+        public static TextScreenContext FromPath(string resourcePath, string title) {
+            // The resource is read only when the text is needed, not when the context is created.
+            Func<string> func = () => CalculatorResourceProvider.StringFromFile(resourcePath);
+            return new TextScreenContext(func, CreateTitleBarInfo(title), null);
         }
 
         public static TitleBarInfo CreateTitleBarInfo(params string[] possibleTitles) {

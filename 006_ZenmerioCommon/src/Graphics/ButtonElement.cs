@@ -206,6 +206,11 @@ namespace Zenmerio.Common.Graphics
 		#endregion
 		
 		
+		/// <summary>
+		/// A new invisible button, with no parent yet, on every read; each tap zone owns its own.
+		/// </summary>
+		public static ButtonElement InvisibleButtonElement => ButtonElements.Invisible(null);
+
 		public ButtonElement(IElement parent,ButtonModel model,ButtonMeasureStrategy measureStrat) : base (parent)
 		{
 			this.Model = model;

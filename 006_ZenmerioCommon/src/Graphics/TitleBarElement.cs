@@ -197,6 +197,12 @@ namespace Zenmerio.Common.Graphics
 			
  		}
         
+		public static String GetButtonBitmapPath()
+		{
+			var ret = "TitleBar.TitleBarButton";
+			return ret;
+		}
+
 		public static Color GetDefaultBackgroundColor()
         {
           return Color.FromArgb(0,85,166);

@@ -7,7 +7,7 @@ using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Graphics.ListView;
 using System.Collections.Generic;
 using System.Drawing;
-using static Zenmerio.Common.Graphics.Expressions.TextExpressionUIStates;
+using static Zenmerio.Calculator.Core.Expressions.TextExpressionUIStates;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
     {

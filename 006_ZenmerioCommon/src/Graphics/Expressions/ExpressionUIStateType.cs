@@ -13,6 +13,7 @@ namespace Zenmerio.Common.Graphics.Expressions
 		Matrix,
 		Nailable,
 		Nailed,
-		Symbol
+		Symbol,
+		List
 	}
 }

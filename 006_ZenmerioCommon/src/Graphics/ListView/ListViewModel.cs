@@ -807,6 +807,8 @@ namespace Zenmerio.Common.Graphics.ListView
             PositionWithinRow = positionWithinRow;
         }
 
+        public static ListViewScrollPosition Bottom => ListViewScrollPositions.Bottom;
+
         /// <summary>
         /// Bottom is marked by row -1 with all other parts zero, matching
         /// ListViewScrollPositions.Bottom.
