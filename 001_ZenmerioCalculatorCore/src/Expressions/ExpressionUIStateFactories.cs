@@ -25,7 +25,7 @@ namespace Zenmerio.Calculator.Core.Expressions
 
 		public static TextExpressionUIStateFactory Text { get; } = new TextExpressionUIStateFactory();
 
-		public static MatrixExpressionUIStateFactory Matrix { get; } = new MatrixExpressionUIStateFactory();
+		public static MatrixExpressionUIStateFactory Matrix { get; } = new MatrixExpressionUIStateFactory(Grid);
 
 		internal static HackishCalculatorTopLevelExpressionUIStateFactory CalculatorTopLevel { get; } = new HackishCalculatorTopLevelExpressionUIStateFactory();
 
