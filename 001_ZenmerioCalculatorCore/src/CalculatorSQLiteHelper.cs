@@ -2,7 +2,6 @@ using System;
 using SQLitePCL;
 using Zenmerio.DataLayer.SQLite;
 using Zenmerio.Common;
-using Zenmerio.Common.UserData;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -4,7 +4,6 @@ using SQLitePCL;
 using Zenmerio.DataLayer.SQLite;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.UserData;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -14,7 +14,6 @@ using Zenmerio.Common.Contexts;
 using Zenmerio.Common.GenericProperties;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
-using Zenmerio.Common.UserData;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

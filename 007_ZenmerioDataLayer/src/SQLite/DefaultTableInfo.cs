@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Zenmerio.Common.UserData;
 
 namespace Zenmerio.DataLayer.SQLite
 {

@@ -5,7 +5,6 @@ using Zenmerio.Common;
 
 using SQLitePCL;
 using Zenmerio.DataLayer.SQLite;
-using Zenmerio.Common.UserData;
 
 namespace Zenmerio.DataLayer.SQLite
 {

@@ -22,7 +22,6 @@ using Zenmerio.Common.Contexts;
 using Zenmerio.Common.GenericProperties;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
-using Zenmerio.Common.UserData;
 
 namespace Zenmerio.Calculator.Core.Contexts.UnitConverter
 {

@@ -10,7 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using Zenmerio.Calculator.Core.Expressions.User;
-using Zenmerio.Common.UserData;
 
 namespace Zenmerio.Calculator.Core.Expressions.Parser
 {
