@@ -19,8 +19,7 @@ namespace Zenmerio.Calculator.Core {
     /// Scrollable content that shows an expression state, taking its background and text colour
     /// from that state's style sheet.
     /// </summary>
-    public abstract class ExpressionContentElement : ScrollContentElement
-        , IExpressionElement,  IGetNativeScrollOffset, IHideSystemKeyboard
+    public abstract partial class ExpressionContentElement
     {
 
 		protected AbstractExpressionUIState ExpressionUIState { get; set; }
@@ -47,13 +46,6 @@ namespace Zenmerio.Calculator.Core {
 
 		protected ICurrentExpressionContext _Context { get; set; }
 
-        public Color? GetForegroundColor()
-        {
-			var state = ExpressionUIState;
-            var result = state.TextColor as Color?;
-            return result;
-        }
-
 		public virtual void PrepareNotifyCursorChanges()
 		{
 			
@@ -64,11 +56,6 @@ namespace Zenmerio.Calculator.Core {
 		public abstract bool CanUpdate(AbstractExpressionUIState state);
 
 		public abstract void PrepareUpdate(AbstractExpressionUIState state, InvalidationType invalidate);
-
-		protected virtual void UpdateCursor(TextExpressionUIState state, bool invalidate)
-		{
-
-		}
 
     }
 }

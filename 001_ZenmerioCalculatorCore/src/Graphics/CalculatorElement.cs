@@ -15,7 +15,7 @@ using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {
-    class CalculatorElement : ExpressionWithKeyboardElement
+    partial class CalculatorElement : ExpressionWithKeyboardElement
     {
         public CalculatorElement(IElement parent, CalculatorContext context)
             : base(parent, context)

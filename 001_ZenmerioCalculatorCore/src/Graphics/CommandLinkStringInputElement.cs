@@ -3,6 +3,7 @@ using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common.GenericProperties;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

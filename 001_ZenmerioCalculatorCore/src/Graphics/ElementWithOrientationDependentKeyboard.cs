@@ -9,7 +9,7 @@ using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {
-    public abstract class ElementWithOrientationDependentKeyboard : WindowModelElement, IGetKeyboardElement
+    public abstract partial class ElementWithOrientationDependentKeyboard : WindowModelElement, IGetKeyboardElement
     {
         #region Context/Keyboard/Element
 

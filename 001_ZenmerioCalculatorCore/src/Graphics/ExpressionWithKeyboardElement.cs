@@ -17,7 +17,7 @@ using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {
-    public abstract class ExpressionWithKeyboardElement : ElementWithOrientationDependentKeyboard,
+    public abstract partial class ExpressionWithKeyboardElement : ElementWithOrientationDependentKeyboard,
         IUpdateKeyboard, IProgrammingOverlay, IUpdateOperatorKeys
     {
         #region Constructors

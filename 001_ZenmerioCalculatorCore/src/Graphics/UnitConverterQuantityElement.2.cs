@@ -14,7 +14,7 @@ namespace Zenmerio.Calculator.Core.Graphics
     /// Tile for one quantity on the unit-converter screen: the quantity name centred on top, its
     /// icon centred directly below.
     /// </summary>
-    public class UnitConverterQuantityElement : BorderedElement
+    public partial class UnitConverterQuantityElement
     {
         public UnitConverterQuantityElement(Quantity quantity)
         {
@@ -37,20 +37,6 @@ namespace Zenmerio.Calculator.Core.Graphics
 
         public TextElement TextElement { get; set; }
         public ImageElement Icon { get; set; }
-
-        /// <summary>
-        /// Order matters only for anything that walks children in sequence; layout itself places
-        /// text above icon explicitly.
-        /// </summary>
-        public override IEnumerable<Framework.IElement> GetDefaultChildren()
-        {
-            var children = new List<IElement>
-            {
-                TextElement,
-                Icon,
-            };
-            return children;
-        }
 
         public RectangleF TextFrame(SizeF assigned)
         {
@@ -78,14 +64,6 @@ namespace Zenmerio.Calculator.Core.Graphics
             var iconX = ((totalWidth - iconWidth) / 2).RoundToFloat();
             RectangleF rect = new RectangleF(iconX, iconY, iconWidth, iconHeight);
             return rect;
-        }
-
-        public override void UnadjustedArrangeChildren(SizeF assigned)
-        {
-            var tf = TextFrame(assigned);
-            this.TextElement.Arrange(tf);
-            var iconF = IconFrame(assigned);
-            this.Icon.Arrange(iconF);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Common.Graphics.Tabs;
 namespace Zenmerio.Common.Tabs
 {
     public static class TabAdditions
