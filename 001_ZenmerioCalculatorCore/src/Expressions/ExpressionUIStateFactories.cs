@@ -2,6 +2,7 @@ using System;
 
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Calculator.Core.Expressions.User;
+using Zenmerio.Calculator.Core.Contexts;
 using Drawing = System.Drawing;
 
 namespace Zenmerio.Calculator.Core.Expressions
@@ -21,6 +22,10 @@ namespace Zenmerio.Calculator.Core.Expressions
 		}
 
 		public static NailedExpressionUIStateFactory Nailed { get; } = new NailedExpressionUIStateFactory();
+
+		public static TextExpressionUIStateFactory Text { get; } = new TextExpressionUIStateFactory();
+
+		public static MatrixExpressionUIStateFactory Matrix { get; } = new MatrixExpressionUIStateFactory(Grid);
 
 		internal static HackishCalculatorTopLevelExpressionUIStateFactory CalculatorTopLevel { get; } = new HackishCalculatorTopLevelExpressionUIStateFactory();
 

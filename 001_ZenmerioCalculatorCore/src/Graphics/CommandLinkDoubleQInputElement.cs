@@ -4,6 +4,8 @@ using System.Drawing;
 using Zenmerio.Common;
 
 using Zenmerio.Common.Maths;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.GenericProperties;
 
 
 namespace Zenmerio.Calculator.Core.Graphics {

@@ -1,5 +1,6 @@
 using System;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
+using Zenmerio.Common.GenericProperties;
 
 namespace Zenmerio.Calculator.Core.SettingsUI
 {

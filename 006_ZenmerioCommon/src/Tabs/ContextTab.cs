@@ -1,5 +1,7 @@
 using Zenmerio.Common.Contexts;
 using System;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Common.Graphics.Tabs;
 
 namespace Zenmerio.Common.Tabs
 {

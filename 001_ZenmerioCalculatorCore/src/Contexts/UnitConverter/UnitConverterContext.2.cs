@@ -18,6 +18,10 @@ using Zenmerio.Common.Notifications;
 using SQLitePCL;
 using Zenmerio.DataLayer.SQLite;
 using Zenmerio.Calculator.Core.Expressions;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.GenericProperties;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Contexts.UnitConverter
 {
