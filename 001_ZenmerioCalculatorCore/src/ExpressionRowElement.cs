@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using static Zenmerio.Common.StatisticUtilities;
 using static System.Linq.Expressions.Expression;
 
@@ -17,7 +18,7 @@ namespace Zenmerio.Calculator.Core
     /// <summary>
     /// Lays child expressions side by side, with the layout strategy chosen from the list state.
     /// </summary>
-    public  class ExpressionRowElement: ExpressionListElement<IExpressionElement>
+    public  partial class ExpressionRowElement: ExpressionListElement<IExpressionElement>
     {
 
         /// <summary>

@@ -1,6 +1,9 @@
 using System;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.ListView;
+using Zenmerio.Common.Commands;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Commands
 {

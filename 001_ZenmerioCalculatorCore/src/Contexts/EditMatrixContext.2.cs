@@ -12,6 +12,8 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Graphics.Matrix;
 using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {
@@ -19,20 +21,13 @@ namespace Zenmerio.Calculator.Core.Contexts
 	/// Editing screen for a named matrix. Key handling switches between default and resize bindings
 	/// depending on the edit mode.
 	/// </summary>
-	public class EditMatrixContext : EditableExpressionContext, ISave, ITappableGrid, Zenmerio.Calculator.Core.Contexts.ContextInterfaces.IMoveUpDownContext
+	partial class EditMatrixContext
 	{
 		#region IContextSwitchDestination
 
 		#region Matrix-Specific
 
 		private MatrixEditMode Mode { get; set; }
-
-		public MatrixEditElement GetMatrixEditElement()
-		{
-			IElement element = GetCacheElement();
-			MatrixEditElement castElement = element as MatrixEditElement;
-			return castElement;
-		}
 
 		public MatrixEditMode GetMode()
 		{
@@ -93,20 +88,6 @@ namespace Zenmerio.Calculator.Core.Contexts
 		}
 
 		public string MatrixName { get; set; }
-
-		/// <summary>
-		/// Looked up by name on every access, so renaming MatrixName points the screen at a
-		/// different matrix.
-		/// </summary>
-		public UserExpression UserExpression
-		{
-			get
-			{
-				string name = MatrixName;
-				UserExpression returnValue = StaticUserExpressions.MatrixNamed(name);
-				return returnValue;
-			}
-		}
 
 		public override CursorIndexLegalityTester GetCursorIndexLegalityTester()
 		{
@@ -181,27 +162,9 @@ namespace Zenmerio.Calculator.Core.Contexts
 		}
 
 		#endregion IScreenContext
-
 		#region LowerContext
-
-		protected override IElement CreateElement()
-		{
-			IElement returnValue = new MatrixEditElement(this);
-			return returnValue;
-		}
-
 		#endregion LowerContext
-
 		#region ContextDescriptor
-
-		public override TitleBarInfo GetTitleBarInfo()
-		{
-			// Goes through the title list the way the code wrote it, one element for each
-			// character of "Matrix".
-			List<string> titleList =  "Matrix".ToList();
-			var returnValue = new TitleBarInfo(titleList);
-			return returnValue;
-		}
 
 		#endregion ContextDescriptor
 

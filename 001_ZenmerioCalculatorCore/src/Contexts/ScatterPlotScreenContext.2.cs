@@ -3,6 +3,8 @@ using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Maths.GraphDrawing;
 using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {
@@ -10,8 +12,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 	/// Scatter plot screen. It reports the Graph context type, the same as the function graph
 	/// screen.
 	/// </summary>
-	public class ScatterPlotScreenContext
-		: GenericPlotScreenContext
+	public partial class ScatterPlotScreenContext
 	{
 		public ScatterPlotScreenContext() { }
 
@@ -20,26 +21,12 @@ namespace Zenmerio.Calculator.Core.Contexts
 			return ScreenContextType.Graph;
 		}
 
-		public override bool IsBookmark() {
-			return true;
-		}
-
 		/// <summary>
 		/// On resume this asks for a full reload, not just list rows as settings screens do.
 		/// </summary>
 		public override ReloadType GetReloadTypeOnResume()
 		{
 			return ReloadType.Full;
-		}
-
-		/// <summary>
-		/// The element is built from the dataset that is current when it is created.
-		/// </summary>
-		protected override IElement CreateElement()
-		{
-			var dnf = this.DatasetAndFriends;
-			var el = new Maths.GraphDrawing.ScatterPlotElement(dnf, 7.5);
-			return el;
 		}
 	}
 }

@@ -11,10 +11,11 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Calculator.Core.ListView;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {
-    class CalculatorElement : ExpressionWithKeyboardElement
+    partial class CalculatorElement : ExpressionWithKeyboardElement
     {
         public CalculatorElement(IElement parent, CalculatorContext context)
             : base(parent, context)

@@ -1,4 +1,6 @@
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.GenericProperties;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

@@ -5,10 +5,11 @@ using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {
-    public abstract class ElementWithOrientationDependentKeyboard : WindowModelElement, IGetKeyboardElement
+    public abstract partial class ElementWithOrientationDependentKeyboard : WindowModelElement, IGetKeyboardElement
     {
         #region Context/Keyboard/Element
 
