@@ -10,6 +10,7 @@ using Zenmerio.Common.Maths;
 using Zenmerio.Common.Notifications;
 using Splat;
 using System.Drawing;
+using Zenmerio.Droid;
 
 namespace Zenmerio.Calculator.Droid
 {

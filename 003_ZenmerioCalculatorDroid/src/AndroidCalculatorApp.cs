@@ -12,7 +12,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 
-using Xamarin.InAppBilling;
 
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;

@@ -6,6 +6,7 @@ using Android.Runtime;
 using System;
 
 using Zenmerio.Common.Graphics;
+using Zenmerio.Droid;
 
 namespace Zenmerio.Calculator.Droid
 {

@@ -20,6 +20,7 @@ using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Common.Collections;
 using Zenmerio.Common.Maths;
+using Zenmerio.Droid;
 
 namespace Zenmerio.Calculator.Droid
 {

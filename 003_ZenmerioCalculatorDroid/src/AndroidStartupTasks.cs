@@ -7,6 +7,7 @@ using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Droid;
 
 
 

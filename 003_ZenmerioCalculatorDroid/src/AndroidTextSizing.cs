@@ -7,6 +7,7 @@ using Zenmerio.Common.Notifications;
 using CoreTuple = System.Tuple<string, int, float?>;
 using Zenmerio.Common.Graphics.Native;
 using System.Drawing;
+using Zenmerio.Droid;
 
 namespace Zenmerio.Calculator.Droid
 {

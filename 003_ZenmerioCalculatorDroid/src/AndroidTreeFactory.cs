@@ -3,7 +3,6 @@ using Android.Content;
 using Android.Graphics;
 using Android.Views;
 using Android.Widget;
-using Java.Util;
 
 using Zenmerio.Common.Graphics;
 

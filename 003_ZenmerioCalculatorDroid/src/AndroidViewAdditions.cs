@@ -19,6 +19,7 @@ using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Maths;
 
 using AContext = Android.Content.Context;
+using Zenmerio.Droid;
 
 
 namespace Zenmerio.Calculator.Droid

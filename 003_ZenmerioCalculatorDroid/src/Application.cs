@@ -2,7 +2,6 @@ using System;
 
 using Android.App;
 using Android.Content;
-using Android.Database.Sqlite;
 using Android.OS;
 using Android.Runtime;
 using Android.Widget;

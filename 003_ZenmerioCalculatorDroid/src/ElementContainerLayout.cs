@@ -9,6 +9,7 @@ using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Common.Debugging;
 using System.Drawing;
 using System.Linq;
+using Zenmerio.Droid;
 
 namespace Zenmerio.Calculator.Droid
 {

@@ -9,6 +9,7 @@ using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Maths;
 using Splat;
 using System.Drawing;
+using Zenmerio.Droid;
 
 namespace Zenmerio.Calculator.Droid
 {

@@ -15,94 +15,12 @@ using System.Drawing;
 using Button = Android.Widget.Button;
 using Orientation = Android.Widget.Orientation;
 using System.Timers;
+using Zenmerio.Droid;
 
 namespace Zenmerio.Calculator.Droid
 {
     public static class ViewAdditions
     {
-
-        /// <summary>
-        /// Returns false when the view has no parent or the parent is not a view group, leaving the
-        /// view where it is.
-        /// </summary>
-        public static bool RemoveFromHierarchy(this Android.Views.View view)
-        {
-            bool retVal = false;
-            var parent = view.Parent;
-            var viewGroup = parent as Android.Views.ViewGroup;
-            if (viewGroup != null) {
-                viewGroup.RemoveView(view);
-                retVal = true;
-            }
-            return retVal;
-        }
-
-        /// <summary>
-        /// Does nothing unless the view is a native element whose model exists and has layout; the
-        /// arranged rectangle becomes frame layout params.
-        /// </summary>
-        public static void UpdateLayoutParamsFromModel(this Android.Views.View This)
-        {
-            var me = This as INativeElement;
-            if (me != null) {
-                var model = me.GetModel();
-                if (model != null && model.HasLayout) {
-
-                    RectangleF toBe = model.Arranged;
-                    var parent = This.Parent; // might be null.
-
-                    UpdateFrameLayoutParams(This, toBe);
-                }
-            }
-        }
-
-
-        /// <summary>
-        /// Returns false rather than throwing when the context getter fails; the exception is only
-        /// formatted, not rethrown.
-        /// </summary>
-        public static bool AssertValidContext(this Android.Views.View view)
-        {
-            Context context = null;
-            try {
-                context = view.Context;
-            }
-            catch (Exception e) {
-                var debugString = e.EverythingDebugString();
-            }
-            var retVal = context != null;
-            return retVal;
-
-        }
-
-
-        public static void UpdateFrameLayoutParams(this Android.Views.View view, RectangleF arranged)
-        {
-            // The existing params are passed along so the conversion can build on them.
-            var lpo = view.LayoutParameters;
-            var lp = FrameLayoutParamsAdditions.FromRectangleF(arranged, lpo);
-            view.LayoutParameters = lp;
-        }
-
-
-        /// <returns>
-        /// A SizeF in pixels.
-        /// Regarding the type, unlike .NET, Android deals with screen size in float.
-        /// It's not clear what it should mean to have a fractional screen part, but it's what the library has, as such.
-        /// </returns>
-        public static SizeF GetNativeSize(this Android.Views.View This)
-        {
-            // WrapContent (-2) is passed directly as a measure spec, not built with
-            // MeasureSpec.MakeMeasureSpec, so the result rests on how Android decodes that raw
-            // value.
-            int wMeasureSpec = Android.Views.ViewGroup.LayoutParams.WrapContent;
-            int hMeasureSpec = Android.Views.ViewGroup.LayoutParams.WrapContent;
-            This.Measure(wMeasureSpec, hMeasureSpec);
-            float width = (float)This.MeasuredWidth;
-            float height = (float)This.MeasuredHeight;
-            var retVal = new SizeF(width, height);
-            return retVal;
-        }
 
         /// <summary>
         /// Returns "null" for a null view, so tree dumps can run over empty slots.
@@ -140,25 +58,6 @@ namespace Zenmerio.Calculator.Droid
         }
 
         /// <summary>
-        /// Each nesting level adds two spaces of indent before the child's line.
-        /// </summary>
-        public static string ToStringTree(this Android.Views.View This, string prefix = "")
-        {
-            var retVal = prefix + This.ToShortString();
-            var viewGroup = This as Android.Views.ViewGroup;
-            if (viewGroup != null) {
-                var count = viewGroup.ChildCount;
-                var newPrefix = "  " + prefix;
-                for (int i = 0; i < count; i++) {
-                    var subView = viewGroup.GetChildAt(i);
-                    var subTree = subView.ToStringTree(newPrefix);
-                    retVal += "\n" + subTree;
-                }
-            }
-            return retVal;
-        }
-
-        /// <summary>
         /// The tree built here is not logged; each delay, in seconds, schedules a call with no
         /// delays, which therefore schedules nothing further.
         /// </summary>
@@ -171,76 +70,6 @@ namespace Zenmerio.Calculator.Droid
                 }, TimeSpan.FromSeconds(delay));
             }
             return;
-        }
-
-        /// <summary>
-        /// Margins are rewritten and a layout requested only when the truncated integer position
-        /// differs, which avoids needless relayout passes.
-        /// </summary>
-        public static void SetMarginsFromModel(this Android.Views.View This, Android.Widget.RelativeLayout.LayoutParams layoutParameters)
-        {
-            if (layoutParameters != null) {
-                var me = This as INativeElement;
-                if (me != null) {
-                    var model = me.GetModel();
-                    // Unlike the other model helpers, this does not check for a null model.
-                    if (model.HasLayout) {
-                        RectangleF toBe = model.Arranged;
-
-                        int xx = (int)(toBe.X);
-                        int yy = (int)(toBe.Y);
-
-                        int hh = layoutParameters.LeftMargin;
-                        int vv = layoutParameters.TopMargin;
-
-                        if (xx != hh || yy != vv) {
-                            layoutParameters.LeftMargin = (int)(toBe.X);
-                            layoutParameters.TopMargin = (int)(toBe.Y);
-                            This.RequestLayout();
-                        }
-                    }
-                }
-            }
-        }
-
-        /// <summary>
-        /// Hidden maps to Invisible, not Gone, so the view keeps its space; visibility is set only
-        /// when it changes.
-        /// </summary>
-        public static void SetVisibilityFromModel(this Android.Views.View This)
-        {
-            var me = This as INativeElement;
-            if (me != null) {
-                var model = me.GetModel();
-                if (model != null) {
-                    var isHidden = model.GetIsHidden();
-                    var currentHidden = This.Visibility;
-                    var hiddenToBe = (isHidden) ? Android.Views.ViewStates.Invisible : Android.Views.ViewStates.Visible;
-                    if (currentHidden != hiddenToBe) {
-                        This.Visibility = hiddenToBe;
-                    }
-                }
-            }
-        }
-
-        /// <summary>
-        /// Assigns visibility unconditionally, unlike SetVisibilityFromModel, for first-time setup.
-        /// </summary>
-        public static void InitializeVisibilityFromModel(this Android.Views.View This)
-        {
-            var me = This as INativeElement;
-            if (me != null) {
-                var model = me.GetModel();
-                if (model != null) {
-                    var isHidden = model.GetIsHidden();
-                    if (isHidden) {
-                        This.Visibility = Android.Views.ViewStates.Invisible;
-                    }
-                    else {
-                        This.Visibility = Android.Views.ViewStates.Visible;
-                    }
-                }
-            }
         }
 
         private static void SetStateListDrawable(this Android.Views.View This, System.Drawing.Color bg, System.Drawing.Color selectedBG)
@@ -274,68 +103,6 @@ namespace Zenmerio.Calculator.Droid
             }
 
             return hidingSucceeded;
-        }
-        public static bool ShowKeyboard(this Android.Views.View view)
-        {
-            bool retVal = false;
-
-            var asAppCompat = view.Context as MainTabActivity;
-            if (asAppCompat != null) {
-                // Implicit asks for the keyboard without forcing it; the soft input may still be
-                // declined by the system.
-                var imm = asAppCompat.GetSystemService(Context.InputMethodService) as Android.Views.InputMethods.InputMethodManager;
-                imm.ShowSoftInput(view, Android.Views.InputMethods.ShowFlags.Implicit);
-                retVal = true;
-            }
-
-            return retVal;
-        }
-
-        /// <summary>
-        /// Only gives focus when the model wants the keyboard; it never hides the keyboard
-        /// otherwise. The model is not null-checked.
-        /// </summary>
-        public static void UpdateSystemKeyboardFromModel(this Android.Views.View view)
-        {
-            var me = view as INativeElement;
-            if (me != null) {
-                var model = me.GetModel();
-                var wantsKeyboard = model.GetWantsSystemKeyboard();
-                if (wantsKeyboard) {
-                    view.GainFocus();
-                }
-            }
-        }
-
-        public static void UpdateBackgroundColorFromModel(this Android.Views.View view)
-        {
-            var me = view as INativeElement;
-            if (me != null) {
-                var model = me.GetModel();
-                if (model == null) {
-                    return;
-                }
-                var backgroundColor = model.BackgroundColor;
-                var androidBackgroundColor = backgroundColor.ToNative();
-                view.SetBackgroundColor(androidBackgroundColor);
-            }
-        }
-
-        /// <summary>
-        /// Makes the view focusable in both modes first; otherwise RequestFocus would fail in touch
-        /// mode. The keyboard is shown only if focus was actually gained.
-        /// </summary>
-        public static bool GainFocus(this Android.Views.View view)
-        {
-            view.FocusableInTouchMode = true;
-            view.Focusable = true;
-            view.RequestFocus();
-            var hasFocus = view.HasFocus;
-            bool retVal = false;
-            if (hasFocus) {
-                retVal = view.ShowKeyboard();
-            }
-            return retVal;
         }
     }
 }

@@ -11,6 +11,7 @@ using Zenmerio.Common.Graphics.Native;
 using System.Drawing;
 using Zenmerio.Common.Notifications;
 using Splat;
+using Zenmerio.Calculator.Droid;
 
 namespace Zenmerio.Droid
 {

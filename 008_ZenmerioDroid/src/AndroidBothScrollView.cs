@@ -12,6 +12,7 @@ using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Calculator.ReferenceResources;
 using ARectangle = Android.Graphics.Rect;
+using Zenmerio.Calculator.Droid;
 
 namespace Zenmerio.Droid
 {

@@ -9,11 +9,11 @@ using Android.Util;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
-using Java.Util;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
+using Zenmerio.Calculator.Droid;
 
 namespace Zenmerio.Droid
 {

@@ -14,6 +14,7 @@ using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
 using Splat;
+using Zenmerio.Calculator.Droid;
 
 namespace Zenmerio.Droid
 {

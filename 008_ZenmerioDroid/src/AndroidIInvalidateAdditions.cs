@@ -10,7 +10,6 @@ using Common = Zenmerio.Common;
 using Android.Content;
 using Android.Views;
 using Android.Graphics;
-using Android.Renderscripts;
 using Android.Animation;
 using Android.Runtime;
 using Android.Content.PM;

@@ -7,6 +7,7 @@ using Android.Util;
 using Android.Views;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
+using Zenmerio.Calculator.Droid;
 
 namespace Zenmerio.Droid
 {

@@ -18,6 +18,7 @@ using Android.Views;
 using Android.Widget;
 using Splat;
 using System.Threading.Tasks;
+using Zenmerio.Calculator.Droid;
 
 namespace Zenmerio.Droid
 {

@@ -3,6 +3,7 @@ using Android.Views;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
 using AView = Android.Views.View;
+using Zenmerio.Calculator.Droid;
 
 namespace Zenmerio.Droid
 {

@@ -3,7 +3,6 @@ using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
-using Android.Views.Animations;
 using Android.Widget;
 using Zenmerio.Calculator.Core;
 using Zenmerio.Common;
@@ -15,6 +14,7 @@ using Zenmerio.Common.Contexts;
 using CommonException = Zenmerio.Common.Exceptions.CommonException;
 using Android.Support.V4.App;
 using Android.Content.Res;
+using Zenmerio.Calculator.Droid;
 
 namespace Zenmerio.Droid
 {

@@ -18,6 +18,7 @@ using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Calculator.ReferenceResources;
 using ARectangle = Android.Graphics.Rect;
 using AColor = Android.Graphics.Color;
+using Zenmerio.Calculator.Droid;
 
 namespace Zenmerio.Droid
 {

@@ -3,6 +3,8 @@ using Android.Widget;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Droid.ViewFactories;
+using Zenmerio.Calculator.Droid;
+using Zenmerio.Calculator.Droid.ViewFactories;
 
 namespace Zenmerio.Droid
 {

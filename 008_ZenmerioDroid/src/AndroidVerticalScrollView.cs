@@ -18,6 +18,7 @@ using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Graphics.ListView;
 
 using Splat;
+using Zenmerio.Calculator.Droid;
 namespace Zenmerio.Droid
 {
     /// <summary>

@@ -8,7 +8,6 @@ using Android.Content;
 using Android.Graphics;
 using Android.OS;
 using Android.Runtime;
-using Android.Text.Method;
 using Android.Text.Style;
 using Android.Views;
 using Android.Views.InputMethods;

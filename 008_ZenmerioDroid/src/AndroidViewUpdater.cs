@@ -10,6 +10,7 @@ using Zenmerio.Droid;
 
 using Android.Graphics;
 using Android.App;
+using Zenmerio.Calculator.Droid;
 
 namespace Zenmerio.Droid
 	{

@@ -10,7 +10,6 @@ using Android.Views;
 using Android.Views.InputMethods;
 using Android.Webkit;
 using Android.Widget;
-using Java.Util;
 using Zenmerio.Common;
 using Zenmerio.Common.Actions;
 using Zenmerio.Common.Debugging;

@@ -4,7 +4,6 @@ using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Debugging;
 
 using Android.Content;
-using Android.Views.Animations;
 using Android.Widget;
 using Android.Views;
 using Android.Graphics;

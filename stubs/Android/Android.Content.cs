@@ -92,9 +92,13 @@ namespace Android.Content
 		readonly Dictionary<string, Java.Lang.Object> _Services = new Dictionary<string, Java.Lang.Object> ();
 		readonly Dictionary<string, SharedPreferences> _Preferences = new Dictionary<string, SharedPreferences> ();
 
-		public ContextImpl (string packageName, string versionName, DisplayMetrics metrics, string assetsPath = null)
+		readonly string _DataRoot;
+
+		/// <param name="dataRoot">The device root for this context's data; DataRoot when null.</param>
+		public ContextImpl (string packageName, string versionName, DisplayMetrics metrics, string assetsPath = null, string dataRoot = null)
 		{
 			_PackageName = packageName;
+			_DataRoot = dataRoot;
 			PackageManager = new PackageManager (this, versionName);
 			Resources = new Resources (metrics);
 			Assets = new AssetManager (assetsPath);
@@ -111,7 +115,7 @@ namespace Android.Content
 
 		public override Java.IO.File DataDir {
 			get {
-				var path = Path.Combine (DataRoot, "data", "data", _PackageName);
+				var path = Path.Combine (_DataRoot ?? DataRoot, "data", "data", _PackageName);
 				Directory.CreateDirectory (path);
 				return new Java.IO.File (path);
 			}

@@ -8,6 +8,7 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics.Native;
 using Splat;
+using Zenmerio.Calculator.Droid;
 
 namespace Zenmerio.Droid.ElementViews
 {

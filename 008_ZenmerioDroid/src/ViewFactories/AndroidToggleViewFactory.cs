@@ -3,6 +3,7 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
 using AView = Android.Views.View;
 using AViewGroup = Android.Views.ViewGroup;
+using Zenmerio.Calculator.Droid;
 
 namespace Zenmerio.Droid.ViewFactories
 {
