@@ -3,11 +3,9 @@ using Android.Content;
 using Android.Runtime;
 using Android.Util;
 using Android.Widget;
-using ActivityManager = Android.App.ActivityManager;
 using File = Java.IO.File;
 using Java.IO;
 using Java.Lang;
-using Process = Android.OS.Process;
 
 namespace Zenmerio.Calculator.Droid
 {

@@ -12,7 +12,7 @@ namespace Zenmerio.Droid
 	{
 	public static class StateListDrawableAdditions
 		{
-		public static StateListDrawable SelectionDrawable(System.Drawing.Color bg, System.Drawing.Color selectedBG)
+		public static StateListDrawable SelectionDrawable(this System.Drawing.Color bg, System.Drawing.Color selectedBG)
         {
 			var d = new StateListDrawable();
 			var bgAndroid = bg.ToNative();

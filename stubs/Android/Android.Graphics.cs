@@ -270,6 +270,10 @@ namespace Android.Graphics
 		public float Height () => Bottom - Top;
 		public float CenterX () => (Left + Right) / 2;
 		public float CenterY () => (Top + Bottom) / 2;
+
+		/// <summary>Sets dst to this rectangle with each side rounded to the nearest integer (halves up, as Java rounds).</summary>
+		public void Round (Rect dst) => dst.Set ((int)Math.Floor (Left + 0.5f), (int)Math.Floor (Top + 0.5f), (int)Math.Floor (Right + 0.5f), (int)Math.Floor (Bottom + 0.5f));
+
 		public override string ToString () => $"RectF({Left}, {Top}, {Right}, {Bottom})";
 	}
 

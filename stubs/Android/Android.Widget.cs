@@ -779,6 +779,7 @@ namespace Android.Widget
 		public DatePicker (Context context) : base (context) { }
 		public DatePicker (Context context, IAttributeSet attrs) : base (context, attrs) { }
 		public DatePicker (Context context, IAttributeSet attrs, int defStyle) : base (context, attrs, defStyle) { }
+		protected DatePicker (IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base (javaReference, transfer) { }
 
 		public interface IOnDateChangedListener
 		{
