@@ -500,12 +500,12 @@ namespace Android.Views
 
 		protected virtual void OnSizeChanged (int w, int h, int oldw, int oldh) { }
 
+		/// <summary>Marks this view for measure and layout and asks the parent too, unless the parent already asked.</summary>
 		public virtual void RequestLayout ()
 		{
-			if (_LayoutRequested && _Parent != null && !(_Parent is ViewRootImpl))
-				return;
 			_LayoutRequested = true;
-			_Parent?.RequestLayout ();
+			if (_Parent != null && !(_Parent is View parent && parent.IsLayoutRequested))
+				_Parent.RequestLayout ();
 		}
 
 		public void ForceLayout () => _LayoutRequested = true;
@@ -1166,9 +1166,17 @@ namespace Android.Views
 
 		public View FocusedView => _Info.Focused;
 
+		bool _Drawing;
+
 		public void RequestLayout () => ScheduleTraversals ();
-		public void InvalidateChild (View child) => ScheduleTraversals ();
-		internal void ScheduleDraw () => ScheduleTraversals ();
+		public void InvalidateChild (View child) => ScheduleDraw ();
+
+		/// <summary>An invalidation while the frame is being drawn is part of that frame.</summary>
+		internal void ScheduleDraw ()
+		{
+			if (!_Drawing)
+				ScheduleTraversals ();
+		}
 
 		void ScheduleTraversals ()
 		{
@@ -1184,16 +1192,21 @@ namespace Android.Views
 		/// <summary>Measure and layout while anything asks for it (at most a few rounds), the global-layout callbacks, then a draw.</summary>
 		public Canvas PerformTraversals ()
 		{
+			_TraversalScheduled = false;
 			for (int round = 0; round < 8 && View.IsLayoutRequested; round++) {
 				View.Measure (View.MeasureSpec.MakeMeasureSpec (Width, MeasureSpecMode.Exactly), View.MeasureSpec.MakeMeasureSpec (Height, MeasureSpecMode.Exactly));
 				View.Layout (0, 0, Width, Height);
 				_Info.TreeObserver.DispatchOnGlobalLayout ();
 			}
 			var canvas = new Canvas (Bitmap.CreateBitmap (Width, Height, Bitmap.Config.Argb8888));
-			if (View.Visibility == ViewStates.Visible)
-				View.Draw (canvas);
+			_Drawing = true;
+			try {
+				if (View.Visibility == ViewStates.Visible)
+					View.Draw (canvas);
+			} finally {
+				_Drawing = false;
+			}
 			LastFrame = canvas;
-			_TraversalScheduled = false;
 			return canvas;
 		}
 

@@ -13,6 +13,7 @@ namespace Zenmerio.Tests.Droid {
 	/// <summary>A phone (1080x1920 at 420 dpi) running a package whose data lives in a fresh folder.</summary>
 	public sealed class DroidHost : IDisposable {
 		public DroidHost(string assetsPath = null) {
+			Android.OS.Looper.PrepareMainLooper();
 			DataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-droid-" + Guid.NewGuid().ToString("N"));
 			Context = new ContextImpl("com.zenmerio.freegraphingcalculator", "1.0", DisplayMetrics.ForScreen(1080, 1920, 420), assetsPath, DataRoot);
 			Instrumentation = new Instrumentation(Context);
