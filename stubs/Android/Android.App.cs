@@ -246,8 +246,9 @@ namespace Android.App
 			_Tabs.Add (tab);
 			var cell = new FrameLayout (_Activity) { Clickable = true };
 			var content = tab.CustomView ?? new TextView (_Activity) { Text = tab.Text ?? string.Empty, Gravity = GravityFlags.Center };
-			content.SetLayoutParamsQuietlyForBar ();
-			cell.AddView (content, new FrameLayout.LayoutParams (ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent, GravityFlags.Center));
+			(content.Parent as ViewGroup)?.RemoveView (content);
+			var size = content.LayoutParameters ?? new ViewGroup.LayoutParams (ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
+			cell.AddView (content, new FrameLayout.LayoutParams (size.Width, size.Height, GravityFlags.Center));
 			cell.Click += (s, e) => SelectTab (tab);
 			tab.Cell = cell;
 			_Strip.AddView (cell, new LinearLayout.LayoutParams (0, ViewGroup.LayoutParams.MatchParent, 1f));
@@ -327,16 +328,6 @@ namespace Android.App
 			internal void RaiseSelected (FragmentTransaction ft) { Listener?.OnTabSelected (this, ft); TabSelected?.Invoke (this, new TabEventArgs (ft)); }
 			internal void RaiseUnselected (FragmentTransaction ft) { Listener?.OnTabUnselected (this, ft); TabUnselected?.Invoke (this, new TabEventArgs (ft)); }
 			internal void RaiseReselected (FragmentTransaction ft) { Listener?.OnTabReselected (this, ft); TabReselected?.Invoke (this, new TabEventArgs (ft)); }
-		}
-	}
-
-	static class BarViewAdditions
-	{
-		/// <summary>A custom tab view keeps its own layout parameters only as a size hint; the cell places it.</summary>
-		public static void SetLayoutParamsQuietlyForBar (this View view)
-		{
-			if (view.Parent is ViewGroup parent)
-				parent.RemoveView (view);
 		}
 	}
 
