@@ -90,9 +90,10 @@ namespace Android.Views.InputMethods
 		public View ServedView { get; private set; }
 		public bool IsSoftInputShown => ServedView != null;
 
+		/// <summary>Shows the keyboard for the focused view; any other view is refused.</summary>
 		public bool ShowSoftInput (View view, ShowFlags flags)
 		{
-			if (view == null || !view.IsFocused && !view.IsAttachedToWindow)
+			if (view == null || !view.IsFocused)
 				return false;
 			ServedView = view;
 			return true;

@@ -123,19 +123,8 @@ namespace Android.Widget
 
 		public void ClearChoices () => _Checked.Clear ();
 
+		/// <summary>Called only when the list is registered with a tree observer (it does not register itself).</summary>
 		public virtual void OnGlobalLayout () { }
-
-		protected override void OnAttachedToWindow ()
-		{
-			base.OnAttachedToWindow ();
-			ViewTreeObserver.AddOnGlobalLayoutListener (this);
-		}
-
-		protected override void OnDetachedFromWindow ()
-		{
-			ViewTreeObserver.RemoveOnGlobalLayoutListener (this);
-			base.OnDetachedFromWindow ();
-		}
 
 		/// <summary>Scrolls so the row's top is offset pixels below the list's top (clamped to the list's range).</summary>
 		public void SmoothScrollToPositionFromTop (int position, int offset, int duration)
@@ -148,7 +137,7 @@ namespace Android.Widget
 		public void SmoothScrollToPositionFromTop (int position, int offset) => SmoothScrollToPositionFromTop (position, offset, 0);
 	}
 
-	/// <summary>Every row is made (no recycling), stacked with DividerHeight between rows.</summary>
+	/// <summary>Every row is made anew (no recycled convertView), stacked with DividerHeight between rows.</summary>
 	public class ListView : AbsListView
 	{
 		sealed class Observer : Android.Database.DataSetObserver
@@ -203,12 +192,10 @@ namespace Android.Widget
 			if (!_DataChanged)
 				return;
 			_DataChanged = false;
-			var old = Enumerable.Range (0, ChildCount).Select (GetChildAt).ToList ();
 			RemoveAllViews ();
 			int n = _Adapter?.Count ?? 0;
 			for (int i = 0; i < n; i++) {
-				var convert = i < old.Count ? old [i] : null;
-				var row = _Adapter.GetView (i, convert, this);
+				var row = _Adapter.GetView (i, null, this);
 				if (row.Parent != null)
 					(row.Parent as ViewGroup)?.RemoveView (row);
 				AddView (row, row.LayoutParameters ?? GenerateDefaultLayoutParams ());
