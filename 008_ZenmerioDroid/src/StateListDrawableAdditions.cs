@@ -20,12 +20,11 @@ namespace Zenmerio.Droid
 			var bgEnabled = new ColorDrawable(bgAndroid);
 			var bgSelected = new ColorDrawable(bgSelectedAndroid);
 
-			// The first matching state wins, and an enabled selected item matches StateEnabled
-			// first, so the selected colour may not be reached.
-			d.AddState(new int[] { Android.Resource.Attribute.StateEnabled }, bgEnabled);
+			// The first matching state wins, so the selected states come before the plain enabled one.
 			d.AddState(new int[] { Android.Resource.Attribute.StateSelected }, bgSelected);
 			d.AddState(new int[] { Android.Resource.Attribute.StateActivated }, bgSelected);
 			d.AddState(new int[] { Android.Resource.Attribute.StateChecked }, bgSelected);
+			d.AddState(new int[] { Android.Resource.Attribute.StateEnabled }, bgEnabled);
 			return d;
         }
 		}
