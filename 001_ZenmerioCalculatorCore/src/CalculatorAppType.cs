@@ -147,6 +147,14 @@ namespace Zenmerio.Calculator.Core
 			return "EduCalc";
 		}
 
+		/// <summary>
+		/// The calculator has the Reference tab, so its database is copied at startup.
+		/// </summary>
+		public override bool NeedsReferenceDatabase()
+		{
+			return true;
+		}
+
 		static readonly string[] loadSuffixes = new string[]
 			{"gr", "gy", "bl", "br", "rd"};
 

@@ -5,6 +5,7 @@ using Zenmerio.Common.Notifications;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
 
 using Zenmerio.Calculator.Core.Commands.Calculator;
+using ClearCommands = Zenmerio.Calculator.Core.Commands.Calculator.ClearCommands;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Expressions.Equations;
 using Zenmerio.Calculator.Core.Expressions;

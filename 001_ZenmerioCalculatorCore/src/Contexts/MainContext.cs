@@ -1,4 +1,5 @@
 using System.Linq;
+using Zenmerio.Common;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {
@@ -14,20 +15,20 @@ namespace Zenmerio.Calculator.Core.Contexts
         public MainContext(AppType appType)
         {
             CalculatorEnvironment.AppType = appType;
-            TabContext = appType.CreateTabContext();
+            TabContext = appType.CreateTabContext(null);
         }
 
         Contexts.TriangleSolver.TriangleSolverContext _TriangleSolverContext { get; set; }
         /// <summary>
         /// Lazily created without a lock, unlike the other contexts below.
         /// </summary>
-        public Contexts.TriangleSolver.TriangleSolverContext TriangleSolverContext
+        internal Contexts.TriangleSolver.TriangleSolverContext TriangleSolverContext
         {
             get
             {
                 if (_TriangleSolverContext == null)
                 {
-                    _TriangleSolverContext = new Contexts.TriangleSolver.TriangleSolverContext();
+                    _TriangleSolverContext = Contexts.TriangleSolver.TriangleSolverContext.New(CalculatorContext);
                 }
 
                 return _TriangleSolverContext;
@@ -36,7 +37,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         CalculatorContext _CalculatorContext = null;
         object _CalculatorContextLock = new object();
-        public CalculatorContext CalculatorContext
+        internal CalculatorContext CalculatorContext
         {
             get
             {

@@ -38,7 +38,7 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// <summary>
     /// Triangle solver context that combines solving, moving between fields and window actions.
     /// </summary>
-    public interface ITriangleSolverContext : IScreenContext, ISolveContext, IMoveFieldHorizontallyContext, IMoveFieldLeftRight, IPerformUpdate, IWindowActionContext, IGetWindowModel
+    public interface ITriangleSolverContext : IScreenContext, ISolveContext, IMoveFieldHorizontallyContext, IMoveFieldLeftRight, IPerformUpdate, IWindowActionScreenContext, IGetWindowModel
     {
         /// <summary>
         /// Switches between entering values and showing the solution.

@@ -1,7 +1,7 @@
 namespace Zenmerio.Calculator.Core.Contexts
 {
 	/// <summary>
-	/// Byte-backed, so at most 256 values; Test is the last one.
+	/// Byte-backed, so at most 256 values; new tab kinds go after Test so stored numbers stay stable.
 	/// </summary>
 	public enum TabType : byte
 	{
@@ -15,6 +15,13 @@ namespace Zenmerio.Calculator.Core.Contexts
 		Settings,
 		TriangleSolver,
 		Data,
-		Test
+		Test,
+		File,
+		LinearSystemSolver,
+		Affine,
+		Linear,
+		CalculatorAppList,
+		DeveloperMode,
+		Unknown
 	}
 }

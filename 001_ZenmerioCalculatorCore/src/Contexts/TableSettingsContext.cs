@@ -56,7 +56,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
                 result = new List<IListItem> { modeRow, startXRow, dXRow, nRowsRow };
 
-                var resetRow = SettingsListItems.ReversibleReset(tableSettings, "table settings", NotificationKey.DidChangeTableSettings);
+                var resetRow = SettingsListItems.ReversibleReset(tableSettings, "table settings", NotificationKey.DidChangeTableSettings, true);
                 // ReversibleReset may return null, in which case no reset row is added.
                 if (resetRow != null)
                     result.Add(resetRow);

@@ -10,7 +10,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 {
     /// <summary>
     /// A tab with a fixed title and tab type. Every call to GetRootContext builds a fresh
-    /// TableContext, and the main context is ignored.
+    /// TableContext on the window model of the main context's calculator.
     /// </summary>
     public class TableTab : Tab
     {
@@ -28,7 +28,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         public override IScreenContext GetRootContext(MainContext mc)
         {
-            return new TableContext();
+            return new TableContext(mc.CalculatorContext);
         }
     }
 }

@@ -12,6 +12,6 @@ namespace Zenmerio.Calculator.Core.Contexts
         /// <summary>
         /// Every call builds a new triangle solver context.
         /// </summary>
-        public override IScreenContext GetRootContext(MainContext mc) => new TriangleSolverContext();
+        public override IScreenContext GetRootContext(MainContext mc) => TriangleSolverContext.New(mc.CalculatorContext);
     }
 }

@@ -46,7 +46,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             DisplayMode = GetDisplayMode(size);
         }
 
-        public ElementWithOrientationDependentKeyboard(IElement parent, IWindowActionContext context) : base(parent, context)
+        public ElementWithOrientationDependentKeyboard(IElement parent, IWindowActionScreenContext context) : base(parent, context)
         {
             _Context = context;
             // Developer mode makes CreateRawKeyboard return null, so no keyboard is built until a

@@ -43,7 +43,7 @@ namespace Zenmerio.Calculator.Core.SettingsUI
         /// </summary>
         public static IListItem ContactRow()
         {
-            string email = PlatformApp.GetContactEmail();
+            string email = PlatformApp.Current.GetContactEmail();
             return email != null ? ListItems.Text("Contact us at " + email) : null;
         }
 

@@ -25,7 +25,7 @@ namespace Zenmerio.Calculator.Core.Tabs
             ?? (_TriangleSolver = new SingleTabContext(new TriangleSolverTab()));
 
         public static TabContext DaysBetweenDates => _DaysBetweenDates
-            ?? (_DaysBetweenDates = new SingleTabContext(new TriangleSolverTab()));
+            ?? (_DaysBetweenDates = new SingleTabContext(new DaysBetweenDatesTab()));
 
         public static TabContext FrontEndTest => _FrontEndTest
             ?? (_FrontEndTest = new FrontEndTestMultipleTabContext());

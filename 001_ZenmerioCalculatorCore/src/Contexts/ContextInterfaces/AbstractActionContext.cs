@@ -1,5 +1,6 @@
 using Zenmerio.Calculator.Core.Actions;
 using Zenmerio.Calculator.Core.Commands.Calculator;
+using ClearCommands = Zenmerio.Calculator.Core.Commands.Calculator.ClearCommands;
 
 namespace Zenmerio.Calculator.Core.Contexts.ContextInterfaces
 {

@@ -149,10 +149,12 @@ namespace Zenmerio.Calculator.Core.Contexts.TriangleSolver
       return 0.06F;
     }
 
+    public SolverContextState SolverContextState { get; set; }
+
     public void UpdateSolverState(TriangleSolverState state)
     {
       bool solved = state.IsSolved();
-      SolverContextState = solved ? SolverContextState.Solved : 
+      SolverContextState = solved ? SolverContextState.DisplayingSolution : 
         SolverContextState.EnteringValues;
     }
 

@@ -7,6 +7,8 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator.ClearCommands
 		/// </summary>
 		Default,
 		Inequality,
-		ListEditor
+		ListEditor,
+		Constant,
+		All
 	}
 }
