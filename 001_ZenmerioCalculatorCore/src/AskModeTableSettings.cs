@@ -18,6 +18,7 @@ namespace Zenmerio.Calculator.Core
 		
 		public List<double> XValues { get; set; }
 		public int ActiveRowIndex { get; set; }
+		public List<TokenExpressionGenericPropertyStore> Expressions { get; set; }
 
 		/// <summary>
 		/// Always starts with one expression row so the table has a row to edit.
@@ -44,11 +45,12 @@ namespace Zenmerio.Calculator.Core
 
 		/// <summary>
 		/// Reuses the store already at this index when there is one, else makes a default store
-		/// whose update callback does nothing.
+		/// whose update callback does nothing; the settings know no window, so it converts with
+		/// none.
 		/// </summary>
 		internal TokenExpressionGenericPropertyStore CreateOrUpdateStore(int index, TokenExpression te = null)
 		{
-			var f = Expressions.SafeEntry (index, null) ?? TokenExpressionGenericPropertyStores.Default (state => DummyUpdateExpression (index, state));
+			var f = Expressions.SafeEntry (index, null) ?? TokenExpressionGenericPropertyStores.Default (state => DummyUpdateExpression (index, state), null);
 			// With no expression given, the store is returned unchanged.
 			if (te != null) {
 				f.Value.BecomeClone(te, true, true);

@@ -12,12 +12,12 @@ namespace Zenmerio.Calculator.Core {
 		/// mode.
 		/// </summary>
 		public void SetupBindings(CalculatorActionManager manager, PasteActionManager paste, IActionScreenContext screen, HelpHtmlManager helpManager) {
-			// Every binding uses KeyType.None, so these keys carry no modifier.
-			manager.BindKeyPress("key_up",new MatrixRemoveRowCommand(), KeyType.None);
-			manager.BindKeyPress("key_down",new MatrixAddRowCommand(), KeyType.None);
-			manager.BindKeyPress("key_left",new MatrixRemoveColumnCommand(), KeyType.None);
-			manager.BindKeyPress("key_right",new MatrixAddColumnCommand(), KeyType.None);
-			manager.BindKeyPress("key_size",new ChangeMatrixEditModeCommand(), KeyType.None);
+			// Every binding is for the on-screen keys (KeyType.Calculator).
+			manager.BindKeyPress("key_up",new MatrixRemoveRowCommand(), KeyType.Calculator);
+			manager.BindKeyPress("key_down",new MatrixAddRowCommand(), KeyType.Calculator);
+			manager.BindKeyPress("key_left",new MatrixRemoveColumnCommand(), KeyType.Calculator);
+			manager.BindKeyPress("key_right",new MatrixAddColumnCommand(), KeyType.Calculator);
+			manager.BindKeyPress("key_size",new ChangeMatrixEditModeCommand(), KeyType.Calculator);
 		}
 		
 	}//end MatrixResizeBindingTable

@@ -15,9 +15,9 @@ namespace Zenmerio.Calculator.Core {
 		/// </summary>
 		public void SetupBindings(CalculatorActionManager manager, PasteActionManager paste, IActionScreenContext screen,
 		                          HelpHtmlManager helpManager) {
-			manager.BindKeyPress("key_right",new SystemOfEquationsExpandCommand(), KeyType.None);
-			manager.BindKeyPress("key_left",new SystemOfEquationsShrinkCommand(), KeyType.None);
-			manager.BindKeyPress("key_size",new ChangeMatrixEditModeCommand(), KeyType.None);
+			manager.BindKeyPress("key_right",new SystemOfEquationsExpandCommand(), KeyType.Calculator);
+			manager.BindKeyPress("key_left",new SystemOfEquationsShrinkCommand(), KeyType.Calculator);
+			manager.BindKeyPress("key_size",new ChangeMatrixEditModeCommand(), KeyType.Calculator);
 		}
 	}
 }

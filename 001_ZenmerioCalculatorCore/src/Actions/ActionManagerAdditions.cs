@@ -14,14 +14,14 @@ namespace Zenmerio.Calculator.Core.Actions {
         public static void BindExternalTextKeyPress(this CalculatorActionManager manager, string keyName,
             IGenericCommand command, IGenericCommand shiftedCommand = null)
         {
-            // Bound as text-nonnumeric so the external text keypress path sees it; a plain
+            // Bound as external text so the external text keypress path sees it; a plain
             // KeyAction here would not match typed characters.
-            KeyAction action = new KeyAction(keyName, KeyActionType.Press, KeyType.TextNonnumeric);
+            KeyAction action = new KeyAction(keyName, KeyActionType.ShortPress, KeyType.ExternalText);
             manager.BindAction(action, command);
             if (shiftedCommand != null) {
                 // The shifted binding reuses the name upper-cased, so this only differs for
                 // letters; for "." or "=" both bindings share one key name.
-                KeyAction shifted = new KeyAction(keyName.ToUpperInvariant(), KeyActionType.Press, KeyType.TextNonnumeric);
+                KeyAction shifted = new KeyAction(keyName.ToUpperInvariant(), KeyActionType.ShortPress, KeyType.ExternalText);
                 manager.BindAction(shifted, shiftedCommand);
             }
         }
@@ -42,7 +42,7 @@ namespace Zenmerio.Calculator.Core.Actions {
             IGenericCommand command)
         {
             foreach (string key in StringConstants.AllNewlines()) {
-                KeyAction keyAction = new KeyAction(key, KeyActionType.Press, KeyType.TextNonnumeric);
+                KeyAction keyAction = new KeyAction(key, KeyActionType.ShortPress, KeyType.ExternalText);
                 manager.BindAction(keyAction, command);
             }
         }
@@ -83,7 +83,7 @@ namespace Zenmerio.Calculator.Core.Actions {
         public static void BindDoubleOrLongKeyPress(this CalculatorActionManager manager, string keyName,
             IGenericCommand command)
         {
-            KeyAction press = new KeyAction(keyName, KeyActionType.Press);
+            KeyAction press = new KeyAction(keyName, KeyActionType.ShortPress);
             KeyAction longPress = new KeyAction(keyName, KeyActionType.LongPress);
             // The single-press binding for this key is made elsewhere; this only adds the double
             // and long forms.
@@ -112,7 +112,7 @@ namespace Zenmerio.Calculator.Core.Actions {
         {
             // Three presses of the same key make the triple-tap sequence; the single press still
             // runs its own command.
-            KeyAction press = new KeyAction(keyName, KeyActionType.Press);
+            KeyAction press = new KeyAction(keyName, KeyActionType.ShortPress);
             IBindActionExtensions.BindKeyPress(manager, keyName, command);
             manager.BindActionSequence(press, press, press, tripleTapCommand);
         }
@@ -120,12 +120,12 @@ namespace Zenmerio.Calculator.Core.Actions {
         public static void BindKeyInterrupt(this CalculatorActionManager manager, string keyName,
             IGenericCommand command)
         {
-            // Key down starts the interrupt timer and key up runs the command, so both halves must
-            // be delivered for the command to fire.
-            KeyAction down = new KeyAction(keyName, KeyActionType.Down);
+            // Key down starts the interrupt timer, and the interrupt (the timer firing while the key
+            // is still held) runs the command.
+            KeyAction down = new KeyAction(keyName, KeyActionType.OnscreenKeyDown);
             IGenericCommand startTimer = CommonCommands.StartInterruptTimer;
             manager.BindAction(down, startTimer);
-            KeyAction up = new KeyAction(keyName, KeyActionType.Up);
+            KeyAction up = new KeyAction(keyName, KeyActionType.LongInterrupt);
             manager.BindAction(up, command);
         }
     }

@@ -162,7 +162,7 @@ namespace Zenmerio.Calculator.Core.Actions
                 var cmd = ActionCommandDictionary[action];
                 // The dry run makes sure the command can run here before the earlier keys' effects
                 // are undone.
-                if (cmd.TryDoExecute(context))
+                if (cmd.TryDoExecute(context, null, false))
                 {
                     // Undoes the commands of the earlier keys in the sequence; index 0 is the
                     // current key, which has not run yet.

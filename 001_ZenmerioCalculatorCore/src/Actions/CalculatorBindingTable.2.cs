@@ -27,11 +27,11 @@ namespace Zenmerio.Calculator.Core.Actions
     {
         public void SetupBindings(CalculatorActionManager manager, PasteActionManager paste, IActionScreenContext screen, HelpHtmlManager helpManager) {
             // The graph table gets no digit or operator keys. Moves are bound before the full
-            // special keypresses (externalsOnly false), and then the small moves and zooms add
+            // special keypresses (undoRedo false), and then the small moves and zooms add
             // their own help entries.
             helpManager.AddIntroParagraph("There are a lot of graph-related settings under Settings (⌘-8).");
             MoveBindings.BindMoves(manager);
-            ExternalSpecialKeyBindings.BindExternalSpecialKeypresses(manager, helpManager, screen, externalsOnly: false);
+            ExternalSpecialKeyBindings.BindExternalSpecialKeypresses(manager, helpManager, screen, undoRedo: false);
             MoveBindings.BindSmallMoves(manager, helpManager);
             ZoomBindings.BindZooms(manager, helpManager);
         }

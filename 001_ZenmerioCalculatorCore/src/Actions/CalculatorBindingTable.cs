@@ -27,9 +27,9 @@ namespace Zenmerio.Calculator.Core.Actions
         /// the window model, so the window must implement IGetWindowModel.
         /// </summary>
         public void BindProgrammableOperator(CalculatorActionManager manager, IScreenContext window, string keypressName, IGenericCommand command) {
-            // NoRepeat keeps a held key from firing the command repeatedly, and the same action
-            // object is reused as both steps of the sequence.
-            var normalAction = new KeyAction(keypressName, KeyActionType.KeyDown_Up, KeyType.NoRepeat);
+            // The action is the short press the keyboard sends, and the same action object is
+            // reused as both steps of the sequence.
+            var normalAction = new KeyAction(keypressName, KeyActionType.ShortPress, KeyType.Calculator);
             manager.BindAction(normalAction, command);
             var sequence = new List<IAction> { normalAction, normalAction };
             manager.BindActionSequence(sequence, new IndirectProgrammableInsertCommand(keypressName));
@@ -53,12 +53,12 @@ namespace Zenmerio.Calculator.Core.Actions
 
 
         /// <summary>
-        /// Order matters here: the special keypresses are bound first with externalsOnly set, then
+        /// Order matters here: the special keypresses are bound first with undoRedo set, then
         /// the text handler and paste manager are attached before any per-key bindings.
         /// </summary>
         public void SetupBindings(CalculatorActionManager manager, PasteActionManager paste, IActionScreenContext screen, HelpHtmlManager helpManager) {
             var textKeypressHandler = this.ExternalTextKeypressHandler;
-            ExternalSpecialKeyBindings.BindExternalSpecialKeypresses(manager, helpManager, screen, externalsOnly: true);
+            ExternalSpecialKeyBindings.BindExternalSpecialKeypresses(manager, helpManager, screen, undoRedo: true);
             manager.TextKeypressHandler = textKeypressHandler;
             manager._PasteActionManager = paste;
 
@@ -83,12 +83,12 @@ namespace Zenmerio.Calculator.Core.Actions
 
             manager.BindKeyPress("key_del", CalculatorCommands.DeleteToken);
 
-            // The clear key has three bindings: one press clears, and both a double press and
+            // The clear key has three bindings: one press clears, and both a long press and
             // three presses in a row clear everything.
             manager.BindKeyPress("key_clr", CalculatorCommands.Clear);
-            manager.BindKeyPress("key_clr", KeyActionType.KeyDoublePress, new ClearAllCommand());
+            manager.BindKeyPress("key_clr", KeyActionType.LongPress, new ClearAllCommand());
             manager.BindActionSequence(new List<IAction>() {
-                new KeyAction("key_clr", KeyActionType.KeyDown_Up, KeyType.NoRepeat), new KeyAction("key_clr", KeyActionType.KeyDown_Up, KeyType.NoRepeat), new KeyAction("key_clr", KeyActionType.KeyDown_Up, KeyType.NoRepeat)
+                new KeyAction("key_clr", KeyActionType.ShortPress, KeyType.Calculator), new KeyAction("key_clr", KeyActionType.ShortPress, KeyType.Calculator), new KeyAction("key_clr", KeyActionType.ShortPress, KeyType.Calculator)
             }, new ClearAllCommand());
 
             // Both equal keys share one command, which either evaluates or inserts a close paren

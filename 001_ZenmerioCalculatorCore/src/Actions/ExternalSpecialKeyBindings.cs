@@ -16,7 +16,7 @@ namespace Zenmerio.Calculator.Core.Actions {
         public static void BindExternalSpecialKeypresses(CalculatorActionManager manager, HelpHtmlManager help,
             IActionScreenContext screen, bool undoRedo)
         {
-            manager.BindReturnKeyPress(KeyActionType.Press, CalculatorCommands.ExternalEnter());
+            manager.BindReturnKeyPress(KeyActionType.ShortPress, CalculatorCommands.ExternalEnter());
             // Delete and left/right arrows are rewritten to the on-screen key names, so they
             // follow whatever those keys are bound to.
             manager.BindActionReplacement(ExternalKeypresses.Delete, new KeyAction("key_del"));

@@ -20,10 +20,10 @@ namespace Zenmerio.Calculator.Core.Actions {
         public override bool TryHandleTextKeypress(IAction action, IActionContext target) {
             bool handled = false;
             // Returns false unless the target accepts external keyboard input and the key is
-            // text-nonnumeric, letting other handlers try.
+            // external text, letting other handlers try.
             if (target is IExternalKeyboard keyboard && keyboard.AcceptsExternalKeyboardInput()) {
                 if (action is KeyAction keyAction) {
-                    if (keyAction.Key.KeyType == KeyType.TextNonnumeric) {
+                    if (keyAction.Key.KeyType == KeyType.ExternalText) {
                         string key = keyAction.KeyName;
 
                         IGenericCommand command;

@@ -16,11 +16,11 @@ namespace Zenmerio.Calculator.Core.Commands
 {
     public static class IBindActionExtensions
     {
-        public static void BindKeyPress(this IBindAction manager, string keyName, IGenericCommand command, KeyType keyType = KeyType.Press)
+        public static void BindKeyPress(this IBindAction manager, string keyName, IGenericCommand command, KeyType keyType = KeyType.Calculator)
         {
-            // Every key bound through here uses the Generic action type; the key type defaults to
-            // Press.
-            var action = new KeyAction(keyName, KeyActionType.Generic, keyType);
+            // Every key bound through here answers a short press, as the keyboard sends it; the key
+            // type defaults to Calculator (an on-screen key).
+            var action = new KeyAction(keyName, KeyActionType.ShortPress, keyType);
             manager.BindAction(action, command);
         }
 

@@ -43,6 +43,8 @@ namespace Zenmerio.Calculator.Core.Contexts
         #endregion
 
         #region Public methods
+        public abstract TokenExpressionGenericPropertyStore GetCurrentExpression();
+
         /// <summary>
         /// Copy is always offered; paste also needs a current expression; taking a picture is never
         /// offered here.

@@ -1,0 +1,12 @@
+using Zenmerio.Common.Contexts;
+
+namespace Zenmerio.Calculator.Core.Contexts
+{
+    /// <summary>
+    /// An expression screen of several fields (a grid or a list of expressions) whose left and
+    /// right moves go through the cursor of the current expression and on to the next field.
+    /// </summary>
+    public interface IMoveFieldHorizontallyCurrentExpressionContext : IMoveLeftRightContext, IGetCurrentExpression
+    {
+    }
+}
