@@ -20,7 +20,7 @@ namespace Zenmerio.Calculator.Core.Actions {
             ProgrammingType type = context.ProgrammingState;
             // Only presses count, so the release of the key that started programming does not end
             // it.
-            if (keyAction != null && type != ProgrammingType.None && keyAction.ActionType.IsPress()) {
+            if (keyAction != null && type != ProgrammingType.No && keyAction.ActionType.IsPress()) {
                 string keypress = keyAction.KeyName;
                 ProgrammableInsertCommandLookups lookups = context.GetLookupsViaWM();
                 // Only the first matching name is used; unknown keys change nothing.
@@ -35,7 +35,7 @@ namespace Zenmerio.Calculator.Core.Actions {
                             break;
                         }
                         else {
-                            // Program and Deprogram are the only states expected once None is
+                            // Program and Deprogram are the only states expected once No is
                             // excluded.
                             CommonDebug.UnexpectedInputBreakpoint();
                             throw new BreakingException();

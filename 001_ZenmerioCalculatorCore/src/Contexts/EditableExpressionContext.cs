@@ -27,7 +27,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 	/// Base for editors with a key-programming mode. While ProgrammingState is not No, key actions
 	/// go to the programming handler and do not edit the expression.
 	/// </summary>
-	abstract partial class EditableExpressionContext : GenericEditableExpressionContext, IMagnifyingGlassContext, IUnitConverterContextOwner, ICurrentExpressionContext
+	abstract partial class EditableExpressionContext : GenericEditableExpressionContext, IMagnifyingGlassContext, IUnitConverterContextOwner, ICurrentExpressionContext, IKeyProgrammingActionContext
 	{
 		protected EditableExpressionContext(IGetWindowModel getStore)
 			: base(getStore) { }

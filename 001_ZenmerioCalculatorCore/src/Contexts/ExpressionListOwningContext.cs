@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -32,6 +33,13 @@ namespace Zenmerio.Calculator.Core.Contexts
         #endregion
 
         #region Current expression
+        public int CurrentExpressionIndex { get; set; }
+
+        /// <summary>
+        /// Set by the owner before any change arrives through CurrentExpressionWasChanged.
+        /// </summary>
+        public Action<TextExpressionUIState> OnCurrentExpressionChange { get; set; }
+
         /// <summary>
         /// An index outside the list, including a negative one or any index into an empty list,
         /// gives null rather than throwing.
@@ -67,6 +75,8 @@ namespace Zenmerio.Calculator.Core.Contexts
         #endregion
 
         #region Implementation of IMoveFieldHorizontallyCurrentExpressionState
+        public abstract void ChangeActiveFieldTo(int index, bool really, bool updateUI);
+
         /// <summary>
         /// Reports a change whenever delta is nonzero, even if ChangeActiveFieldTo adjusts or
         /// rejects the target.
@@ -104,6 +114,7 @@ namespace Zenmerio.Calculator.Core.Contexts
                 this._Expressions = value;
             }
         }
+        private List<TokenExpressionGenericPropertyStore> _Expressions = null;
         #endregion
     }
 }

@@ -6,7 +6,7 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// An expression screen of several fields (a grid or a list of expressions) whose left and
     /// right moves go through the cursor of the current expression and on to the next field.
     /// </summary>
-    public interface IMoveFieldHorizontallyCurrentExpressionContext : IMoveLeftRightContext, IGetCurrentExpression
+    public interface IMoveFieldHorizontallyCurrentExpressionContext : IActionContext, IMoveFieldLeftRight, IGetCurrentExpression
     {
     }
 }
