@@ -8,13 +8,13 @@ namespace Zenmerio.Calculator.Core.Commands
 	{
 		#region implemented abstract members of CommandBase
 		/// <summary>
-		/// This toggles the mode. Resize mode switches to whatever the context reports as its
-		/// resize mode, and any other mode switches to resize mode.
+		/// This toggles the mode. Default mode switches to whatever the context reports as its
+		/// resize mode, and a resize mode switches back to Default.
 		/// </summary>
 		public override bool DoExecute (GenericEditMatrixContext context, object data, bool really)
 		{
 			if (really) {
-				var state = context.GetMode () == MatrixEditMode.ResizeMode ? context.GetResizeMode () : MatrixEditMode.ResizeMode;
+				var state = context.GetMode () == MatrixEditMode.Default ? context.GetResizeMode () : MatrixEditMode.Default;
 				context.SetMode (state);
 			}
 			return true;

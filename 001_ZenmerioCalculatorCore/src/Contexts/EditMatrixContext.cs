@@ -22,6 +22,8 @@ namespace Zenmerio.Calculator.Core.Contexts
         {
         }
 
+        public string MatrixName { get; set; }
+
         /// <summary>
         /// MatrixName and the cursor are set after the base setup and before CreateTEMatrix. The
         /// cursor starts at the first column and row.

@@ -57,7 +57,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		{
 			// The state goes back to No before the overlay is removed and the string cleared, so
 			// FireAction routes normally from here on.
-			ProgrammingState = Calculator.Core.Commands.Calculator.ProgrammingType.No;
+			ProgrammingState = Commands.Calculator.ProgrammingType.No;
 			GetProgrammingOverlayElement().RemoveProgrammingOverlay();
             ProgrammingString = null;
 		}
@@ -66,7 +66,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             // The string is stored before the state changes, because FireAction reads
             // ProgrammingString whenever the state is not No.
             ProgrammingString = programString;
-			ProgrammingState = Calculator.Core.Commands.Calculator.ProgrammingType.Program;
+			ProgrammingState = Commands.Calculator.ProgrammingType.Program;
 			var element = GetProgrammingOverlayElement();
 			var displayString = ProgrammableInsertCommandLookups.ProgramDisplayString(programString);
             element.ShowProgrammingOverlay(displayString);
@@ -75,10 +75,10 @@ namespace Zenmerio.Calculator.Core.Contexts
 		{
 			// ProgrammingString is left as it is. Deprogramming passes whatever value remains to
 			// the action handler.
-			ProgrammingState = Calculator.Core.Commands.Calculator.ProgrammingType.Deprogram;
+			ProgrammingState = Commands.Calculator.ProgrammingType.Deprogram;
 			GetProgrammingOverlayElement().ShowDeprogrammingOverlay();
 		}
-		public void UpdateEKey(Calculator.Core.Commands.Calculator.EKeyState state)
+		public void UpdateEKey(Commands.Calculator.EKeyState state)
 		{
 			GetUpdateableKeyboardElement()?.UpdateEKey(state);
 		}

@@ -19,6 +19,28 @@ using Zenmerio.Common.Graphics.Expressions;
 namespace Zenmerio.Calculator.Core.Contexts
 {
     abstract class GenericEditMatrixContext : ExpressionGridContext, ISave, IClearAllActionContext, IGetKeyboard {
+        /// <summary>
+        /// The matrix being edited, taken apart from UserExpression by CreateTEMatrix and put back
+        /// by SaveMyMatrix.
+        /// </summary>
+        public TokenExpressionMatrix Matrix { get; set; }
+
+        public abstract UserExpression UserExpression { get; }
+
+        /// <summary>
+        /// The resize mode of this editor: Resize for a matrix, ResizeSystem for a system of
+        /// equations.
+        /// </summary>
+        public abstract MatrixEditMode GetResizeMode();
+
+        public abstract IExpressionUIState GetUIState();
+
+        protected abstract ICalculatorBindingTable GetResizeBindingTable();
+
+        private MatrixEditMode Mode { get; set; }
+
+        private CalculatorActionManager _ResizeActionManager;
+
         public override void SetActiveColumnAndRow(Point columnAndRow) {
             EditingColumnAndRow = columnAndRow;
             PerformUpdate();
@@ -103,15 +125,15 @@ namespace Zenmerio.Calculator.Core.Contexts
         }
 
         /// <summary>
-        /// Resize and CellResize share one binding table. Any unknown mode falls back to ordinary
+        /// Both resize modes use the resize binding table. Any unknown mode falls back to ordinary
         /// cell editing.
         /// </summary>
         protected override IActionManager GetActionManager() {
             switch (GetMode()) {
-                case MatrixEditMode.Cell:
+                case MatrixEditMode.Default:
                     return base.GetActionManager();
                 case MatrixEditMode.Resize:
-                case MatrixEditMode.CellResize:
+                case MatrixEditMode.ResizeSystem:
                     return GetResizeActionManager();
                 default:
                     return base.GetActionManager();

@@ -81,6 +81,20 @@ namespace Zenmerio.Calculator.Core.Contexts
             return MatrixEditMode.ResizeSystem;
         }
 
+        protected override ICalculatorBindingTable GetResizeBindingTable()
+        {
+            return CalculatorBindingTables.SystemOfEquationsResize;
+        }
+
+        private UserExpression _UserExpression;
+
+        /// <summary>
+        /// Whether the larger keyboard is shown; CreateElement reads it.
+        /// </summary>
+        private bool _MoreKeyboard;
+
+        public SOEState State { get; set; }
+
         public override void FireAction(IAction action, Object data = null)
         {
             // Any action, including a cell edit, leaves solution-only mode before the base class
