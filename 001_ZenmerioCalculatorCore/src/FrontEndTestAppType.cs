@@ -24,7 +24,7 @@ namespace Zenmerio.Calculator.Core
 
         public override void WindowContextIsLoaded(IWindowContext window)
         {
-            CreateCalculatorInLoadedWindowContext(window);
+            CalculatorAppType.CreateCalculatorInLoadedWindowContext(window);
         }
 
         public override CalculatorFamilyAppEnum GetWhichCalculatorFamilyApp()
@@ -58,7 +58,7 @@ namespace Zenmerio.Calculator.Core
         /// </summary>
         public override void AnyThreadStartup(IWindowContext mc, object platformContext)
         {
-            LoadStartupImages(BitmapLoadStyleArrays.AsyncOnly);
+            CalculatorAppType.LoadStartupImages(BitmapLoadStyleArrays.AsyncOnly);
             base.AnyThreadStartup(mc, platformContext);
         }
         #endregion

@@ -89,7 +89,7 @@ namespace Zenmerio.Calculator.Core
         /// </summary>
         public FuzzyBool IsFirstLaunchOfUpdate()
         {
-            IAppType appType = AppType.Current;
+            AppType appType = AppType.Current;
             string currentVersion = appType.GetVersionName();
             string previousVersion = appType.PreviousVersionName;
             FuzzyBool isFirstLaunchOfUpdate;
@@ -215,7 +215,7 @@ namespace Zenmerio.Calculator.Core
             bool isTest = WJOperatingSystem.Current.IsTest();
             Common.Screen.MainScreen.IsTest();
             IFlexibleDictionary table = op.Target;
-            IAppType appType = AppType.Current;
+            AppType appType = AppType.Current;
             switch (op.OperationType)
             {
                 case FlexibleDictionaryOperationType.Get:

@@ -6,6 +6,7 @@ using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {
@@ -15,14 +16,12 @@ namespace Zenmerio.Calculator.Core.Contexts
 	/// </summary>
 	abstract partial class ExpressionDictionaryContext
 	{
-		public ExpressionDictionaryContext() : base() { }
-
 		#region IClearAll
 
-		public abstract void CurrentExpressionWasChanged(AbstractExpressionUIState newState);
+		public abstract void CurrentExpressionWasChanged(IExpressionUIState newState);
 		private Dictionary<string, TokenExpressionGenericPropertyStore> _Expressions = null;
 
-		public string CurrentExpressionKey { get; set; }
+		public virtual string CurrentExpressionKey { get; set; }
 
 		public Action<AbstractExpressionUIState> OnCurrentExpressionChange { get; set; }
 

@@ -26,6 +26,11 @@ namespace Zenmerio.Calculator.Core.Contexts
             : base(source)
         {
         }
+
+        /// <summary>
+        /// The model holding the fields by key and which one is active.
+        /// </summary>
+        public abstract ExpressionDictionaryModel GetDictionaryModel();
         #region Accessing the current expression
         /// <summary>
         /// Returns null both when no key is set and when the key is not in the dictionary.

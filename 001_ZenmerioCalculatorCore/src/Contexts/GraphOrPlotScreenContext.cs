@@ -19,6 +19,8 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         #region Contexts
 
+        public GraphScreenContext GraphContext { get; set; }
+
         public StatsPlotScreenContext StatsContext { get; set; }
 
         #endregion

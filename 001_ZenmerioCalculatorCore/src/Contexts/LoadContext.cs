@@ -15,6 +15,8 @@ namespace Zenmerio.Calculator.Core.Contexts
     internal class LoadContext: WindowModelListScreenContext, LoadSave.IPathCopied
     {
         #region IPathCopied
+        private bool _PathCopied;
+
 
         public bool PathCopied()
         {
@@ -29,6 +31,13 @@ namespace Zenmerio.Calculator.Core.Contexts
         #endregion
 
         #region undelete
+        /// <summary>
+        /// The file a peek just deleted; its row stays hidden for a moment and it can be undeleted.
+        /// </summary>
+        public string LastDeletedPath { get; set; }
+
+        private string _MostRecentlyLoadedPath;
+
 
         public void UndeleteLastDeleted()
         {

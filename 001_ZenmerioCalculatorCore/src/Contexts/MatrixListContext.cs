@@ -45,8 +45,8 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         public override IEnumerable<IListItem> GetRowsForModel()
         {
-            var expressions = GetExpressionStoreViaWM().Matrices;
-            var sheet = GetMatrixListSSViaWM();
+            var expressions = this.GetExpressionStoreViaWM().Matrices;
+            var sheet = this.GetMatrixListSSViaWM();
 
             foreach (var expression in expressions)
             {

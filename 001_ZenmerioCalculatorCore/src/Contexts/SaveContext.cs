@@ -18,6 +18,13 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// </summary>
     class SaveContext : WindowModelListScreenContext, IPathCopied
     {
+        private bool _PathCopied;
+
+        /// <summary>
+        /// The name a save is running for, so repeated taps on it start no second save.
+        /// </summary>
+        private string SavingAs { get; set; }
+
         public bool PathCopied()
         {
             return _PathCopied;

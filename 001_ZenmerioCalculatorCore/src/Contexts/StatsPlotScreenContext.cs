@@ -9,6 +9,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 	{
 		public HistogramScreenContext HistogramContext { get; set; }
 		public BoxAndWhiskerPlotContext BoxAndWhiskerPlotContext { get; set; }
+		public ScatterPlotScreenContext ScatterPlotContext { get; set; }
 
 		/// <summary>
 		/// All three plot screens are built up front so switching type only swaps the current one.
