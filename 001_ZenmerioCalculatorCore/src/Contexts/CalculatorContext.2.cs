@@ -18,15 +18,6 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// </summary>
     internal partial class CalculatorContext
     {
-        /// <summary>
-        /// The history context must exist before anything reads DisplayHistory or registers a
-        /// history callback.
-        /// </summary>
-        public CalculatorContext()
-        {
-            CreateDisplayHistoryContext();
-        }
-
         Task<CalculatorElement> ElementTask { get; set; }
 
         /// <summary>

@@ -25,6 +25,16 @@ namespace Zenmerio.Calculator.Core.Contexts
 {
     internal partial class CalculatorContext : EditableExpressionContext, ISaveLoad, IClearAllActionContext, IUndeletionContext, IUndeletion
     {
+        /// <summary>
+        /// The key of the history in the "Calculator" table (PeekContext reads the same key).
+        /// </summary>
+        public const string HistoryKey = "History";
+
+        /// <summary>
+        /// Set once the first element has been asked for, by the creation task or by CreateElement.
+        /// </summary>
+        private bool HaveCreatedElement { get; set; }
+
         public static CalculatorContext New(IGetWindowModel getStore)
         {
             CalculatorContext result = new CalculatorContext(getStore);

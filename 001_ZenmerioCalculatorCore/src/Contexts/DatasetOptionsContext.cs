@@ -21,6 +21,11 @@ namespace Zenmerio.Calculator.Core.Contexts
 			ContentContext = content;
 		}
 
+		/// <summary>
+		/// The dataset screen these options act on.
+		/// </summary>
+		public DatasetContext ContentContext { get; set; }
+
 		private IListItem ClearListItem()
 		{
 			return ListItems.Selectable<DatasetOptionsContext>("Clear entire dataset",

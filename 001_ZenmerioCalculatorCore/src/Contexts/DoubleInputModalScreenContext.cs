@@ -31,6 +31,17 @@ namespace Zenmerio.Calculator.Core.Contexts
 		{
 		}
 
+		/// <summary>
+		/// The text shown before the typed value.
+		/// </summary>
+		public string Directions { get; set; }
+
+		/// <summary>
+		/// Gets the value when the user confirms; Cancel runs when the user backs out.
+		/// </summary>
+		public Action<double> OK { get; set; }
+		public Action Cancel { get; set; }
+
 		public void CloseOK()
 		{
 			// Evaluates the typed expression and hands only its double payload to the OK callback.
