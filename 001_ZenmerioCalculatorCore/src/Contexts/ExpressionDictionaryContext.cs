@@ -31,6 +31,11 @@ namespace Zenmerio.Calculator.Core.Contexts
         /// The model holding the fields by key and which one is active.
         /// </summary>
         public abstract ExpressionDictionaryModel GetDictionaryModel();
+
+        /// <summary>
+        /// Brings the screen up to date with the fields.
+        /// </summary>
+        public abstract void PerformUpdate();
         #region Accessing the current expression
         /// <summary>
         /// Returns null both when no key is set and when the key is not in the dictionary.

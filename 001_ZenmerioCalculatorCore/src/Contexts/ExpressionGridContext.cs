@@ -37,6 +37,11 @@ namespace Zenmerio.Calculator.Core.Contexts
             : base(getStore)
         {
         }
+
+        /// <summary>
+        /// Brings the grid on screen up to date with the cells.
+        /// </summary>
+        public abstract void PerformUpdate();
         #endregion
 
         #region Properties
