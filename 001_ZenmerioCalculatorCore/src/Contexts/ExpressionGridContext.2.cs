@@ -12,11 +12,6 @@ namespace Zenmerio.Calculator.Core.Contexts
     abstract partial class ExpressionGridContext
     {
         /// <summary>
-        /// Requests that the layout be updated.
-        /// </summary>
-        public abstract void RequestLayoutUpdates();
-
-        /// <summary>
         /// Returns the token in the grid at columnAndRow... creates a an empty one ifandonly if createIfMissing is set.
         /// </summary>
         public abstract Expressions.TreeTokens.TokenExpression GetExpression(Point columnAndRow, bool createIfMissing);
@@ -88,7 +83,7 @@ namespace Zenmerio.Calculator.Core.Contexts
                 if (endingPoint != startingPoint)
                 {
                     SetActiveColumnAndRow(endingPoint);
-                    RequestLayoutUpdates();
+                    PerformUpdate();
                     retval = true;
                 }
             }

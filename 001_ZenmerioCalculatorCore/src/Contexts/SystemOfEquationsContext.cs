@@ -81,11 +81,6 @@ namespace Zenmerio.Calculator.Core.Contexts
             return MatrixEditMode.ResizeSystem;
         }
 
-        protected override ICalculatorBindingTable GetResizeBindingTable()
-        {
-            return CalculatorBindingTables.SystemOfEquationsResize;
-        }
-
         private UserExpression _UserExpression;
 
         /// <summary>
