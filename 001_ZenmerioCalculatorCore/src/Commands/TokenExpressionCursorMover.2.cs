@@ -3,12 +3,12 @@ namespace Zenmerio.Calculator.Core.Commands
     /// <summary>
     /// Moves the cursor one grid row up; Down uses 1 to move one row down.
     /// </summary>
-    public class TokenExpressionCursorMoverUp : TokenExpressionCursorMoverGridVerticalDelta
+    internal class TokenExpressionCursorMoverUp : TokenExpressionCursorMoverGridVerticalDelta
     {
         public TokenExpressionCursorMoverUp() : base(-1) { }
     }
 
-    public class TokenExpressionCursorMoverDown : TokenExpressionCursorMoverGridVerticalDelta
+    internal class TokenExpressionCursorMoverDown : TokenExpressionCursorMoverGridVerticalDelta
     {
         public TokenExpressionCursorMoverDown() : base(1) { }
     }

@@ -5,7 +5,7 @@ namespace Zenmerio.Calculator.Core.Commands
 /// <summary>
 /// Moves the cursor one step left, by a delta of -1.
 /// </summary>
-public class TokenExpressionCursorMoverLeft : TokenExpressionCursorMoverDelta
+internal class TokenExpressionCursorMoverLeft : TokenExpressionCursorMoverDelta
 {
     public TokenExpressionCursorMoverLeft() : base(-1)
     {
@@ -16,7 +16,7 @@ public class TokenExpressionCursorMoverLeft : TokenExpressionCursorMoverDelta
 /// <summary>
 /// Moves the cursor one step right, by a delta of +1.
 /// </summary>
-public class TokenExpressionCursorMoverRight : TokenExpressionCursorMoverDelta
+internal class TokenExpressionCursorMoverRight : TokenExpressionCursorMoverDelta
 {
     public TokenExpressionCursorMoverRight() : base(+1)
     {

@@ -26,7 +26,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		/// </summary>
 		CalculatorHistoryGenericPropertyStore _HistoryStore;
 		
-		public CalculatorHistoryGenericPropertyStore HistoryStore {
+		internal CalculatorHistoryGenericPropertyStore HistoryStore {
 			get {
 				if (_HistoryStore == null) {
 					var managedList = ListViewModelStatics.DefaultManagedList ();

@@ -17,7 +17,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 	/// Rebuilds screen contexts from saved dictionaries and creates new contexts for datasets,
 	/// equations and reference pages.
 	/// </summary>
-	public static class ScreenContextFactory
+	internal static class ScreenContextFactory
 	{
 
 

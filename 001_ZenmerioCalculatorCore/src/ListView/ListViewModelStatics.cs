@@ -178,7 +178,7 @@ namespace Zenmerio.Calculator.Core.ListView
 			return result;
 		}
 
-		public static ListViewSectionModel PolynomialSolverListViewSectionModel(PolynomialSolverListContext context)
+		internal static ListViewSectionModel PolynomialSolverListViewSectionModel(PolynomialSolverListContext context)
 		{
 			var count = 10;
 			var items = new List<IListItem>();

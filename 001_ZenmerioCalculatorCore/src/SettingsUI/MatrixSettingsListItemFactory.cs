@@ -15,7 +15,7 @@ namespace Zenmerio.Calculator.Core.SettingsUI
 	/// <summary>
 	/// Builds the Matrices section of the settings list.
 	/// </summary>
-	public static class MatrixSettingsListItemFactory
+	internal static class MatrixSettingsListItemFactory
 	{
 		public static IListItem SectionTitleRow()
 		{

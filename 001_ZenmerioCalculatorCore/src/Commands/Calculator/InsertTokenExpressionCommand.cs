@@ -9,7 +9,7 @@ using Zenmerio.Calculator.Core.Commands.GenericProperties;
 
 namespace Zenmerio.Calculator.Core.Commands.Calculator
 {
-    public class InsertTokenExpressionCommand : CommandBase<CalculatorContext>
+    internal class InsertTokenExpressionCommand : CommandBase<CalculatorContext>
     {
         public InsertTokenExpressionCommand() : base() { }
 

@@ -7,7 +7,7 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
     /// This is useful when an outside object changes a token expression value, and the token expression asynchronously needs
     /// to notify the calculator display that the value has changed.  It is an extreme hack.
     /// </summary>
-    public class NotifyCalculatorCommand : CommandBase<CalculatorContext>
+    internal class NotifyCalculatorCommand : CommandBase<CalculatorContext>
     {
         public NotifyCalculatorCommand() : base()
         {
