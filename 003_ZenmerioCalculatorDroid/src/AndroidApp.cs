@@ -21,7 +21,7 @@ namespace Zenmerio.Calculator.Droid {
 			return versionName;
 		}
 
-		public virtual void AnyThreadDroidStartup(AppType app, IMainContext mc, Context droidContext){
+		public virtual void AnyThreadDroidStartup(AppType app, IWindowContext mc, Context droidContext){
 			var versionName = VersionName (droidContext);
 			AppType.Current.SetVersionName (versionName);;
 		}
@@ -30,7 +30,7 @@ namespace Zenmerio.Calculator.Droid {
 		/// Sealed so subclasses extend startup through the Droid hooks, which receive an Android
 		/// Context. The base step always runs first.
 		/// </summary>
-		public sealed override void AnyThreadStartup (AppType app, IMainContext mc, object platformContext)
+		public sealed override void AnyThreadStartup (AppType app, IWindowContext mc, object platformContext)
 		{
 			base.AnyThreadStartup (app, mc, platformContext);
 			// This is null when the platform context is not a Context, and VersionName would then
@@ -39,10 +39,10 @@ namespace Zenmerio.Calculator.Droid {
 			AnyThreadDroidStartup (app, mc, droidContext);
 		}
 
-		public virtual void MainThreadDroidStartup(AppType app, IMainContext mc, Context droidContext){
+		public virtual void MainThreadDroidStartup(AppType app, IWindowContext mc, Context droidContext){
 		}
 
-		public sealed override void MainThreadStartup (AppType app, IMainContext mc, object platformContext)
+		public sealed override void MainThreadStartup (AppType app, IWindowContext mc, object platformContext)
 		{
 			base.MainThreadStartup (app, mc, platformContext);
 			var droidContext = platformContext as Context;

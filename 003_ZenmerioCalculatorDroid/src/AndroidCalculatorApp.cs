@@ -48,14 +48,12 @@ namespace Zenmerio.Calculator.Droid
         /// Moves the database from its old file name to the new one once. When both files exist,
         /// the old file is left alone so the current database is not overwritten.
         /// </summary>
-        public static void RenameDatabase()
+        public static void RenameDatabase(Context context)
         {
             string oldName = "foodknufflebar.db";
             string newName = "calculator.db";
 
-            // The path is fixed to the free calculator's package, so other variants never find a
-            // file here.
-            var path = "data/data/com.zenmerio.freegraphingcalculator/files";
+            var path = context.FilesDir.Path;
             var oldFile = new Java.IO.File(path, oldName);
             var newFile = new Java.IO.File(path, newName);
             var oldExists = oldFile.Exists();
@@ -76,17 +74,17 @@ namespace Zenmerio.Calculator.Droid
         /// <summary>
         /// The rename runs after the base startup, on the main thread.
         /// </summary>
-        public override void MainThreadDroidStartup(AppType app, IMainContext mc, Context platformContext)
+        public override void MainThreadDroidStartup(AppType app, IWindowContext mc, Context platformContext)
         {
             base.MainThreadDroidStartup(app, mc, platformContext);
-            RenameDatabase();
+            RenameDatabase(platformContext);
         }
 
         /// <summary>
         /// The bundled database is recopied whenever the stored version is missing or differs from
         /// the running one, so each upgrade refreshes it.
         /// </summary>
-        public override void AnyThreadDroidStartup(AppType app, IMainContext mc,
+        public override void AnyThreadDroidStartup(AppType app, IWindowContext mc,
                                            Context platformContext)
         {
             base.AnyThreadDroidStartup(app, mc, platformContext);

@@ -39,7 +39,7 @@ namespace Zenmerio.Calculator.Droid
 		/// <summary>
 		/// The base startup runs first, so the app name is set up before the ad text is loaded.
 		/// </summary>
-		public override void MainThreadDroidStartup (AppType app, IMainContext mc, Context droidContext)
+		public override void MainThreadDroidStartup (AppType app, IWindowContext mc, Context droidContext)
 		{
 			base.MainThreadDroidStartup (app, mc, droidContext);
 			this.LoadCalculatorAdText (droidContext);

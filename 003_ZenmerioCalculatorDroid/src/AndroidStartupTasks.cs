@@ -22,7 +22,7 @@ namespace Zenmerio.Calculator.Droid
         {
             switch (calculator.GetWhichCalculatorFamilyApp())
             {
-                case CalculatorFamilyAppEnum.Calculator:
+                case CalculatorFamilyAppEnum.FreeCalculator:
                     return AndroidCalculatorFamilyApps.Calculator;
                 case CalculatorFamilyAppEnum.DaysBetweenDates:
                     return AndroidCalculatorFamilyApps.DaysBetweenDates;
@@ -80,7 +80,8 @@ namespace Zenmerio.Calculator.Droid
                 var app = GetPlatformApp(appType);
                 
                 var screenMetadata = new ScreenElementMetadata(true);
-                var mainContext = new MainContext(appType);
+                var store = opSys.GetStore();
+                var mainContext = app.CreateMainContext(store, store, null, null);
 
                 AppEnvironment.Startup(opSys, appType,
                                        app, mainContext, screenMetadata, context);

@@ -1,0 +1,84 @@
+// Stand-in for Android.App.AlertDialog: a window above the activity holding a title, a message and
+// up to two buttons, each calling its listener. Showing dialogs are listed (top last) for the system.
+using System.Collections.Generic;
+using Android.Content;
+using Android.Views;
+using Android.Widget;
+
+namespace Android.App
+{
+	public class AlertDialog : Java.Lang.Object, IDialogInterface
+	{
+		public const int ButtonPositive = -1;
+		public const int ButtonNegative = -2;
+
+		/// <summary>The dialogs on the screen, the topmost last.</summary>
+		public static List<AlertDialog> Showing { get; } = new List<AlertDialog> ();
+
+		readonly LinearLayout _Content;
+
+		AlertDialog (Context context, string title, string message, (string text, IDialogInterfaceOnClickListener listener, int which) [] buttons)
+		{
+			_Content = new LinearLayout (context) { Orientation = Orientation.Vertical };
+			if (title != null)
+				_Content.AddView (new TextView (context) { Text = title });
+			if (message != null)
+				_Content.AddView (new TextView (context) { Text = message });
+			foreach (var (text, listener, which) in buttons) {
+				if (text == null)
+					continue;
+				var button = new Button (context) { Text = text };
+				button.Click += (s, e) => {
+					listener?.OnClick (this, which);
+					Dismiss ();
+				};
+				_Content.AddView (button);
+			}
+		}
+
+		/// <summary>The dialog's window, while it is showing.</summary>
+		public ViewRootImpl WindowRoot { get; private set; }
+
+		public void Show ()
+		{
+			if (WindowRoot != null)
+				return;
+			var metrics = _Content.Context.Resources.DisplayMetrics;
+			WindowRoot = new ViewRootImpl (_Content, metrics.WidthPixels, metrics.HeightPixels);
+			Showing.Add (this);
+		}
+
+		public void Dismiss ()
+		{
+			if (WindowRoot == null)
+				return;
+			WindowRoot.Detach ();
+			WindowRoot = null;
+			Showing.Remove (this);
+		}
+
+		public class Builder : Java.Lang.Object
+		{
+			readonly Context _Context;
+			string _Title, _Message, _Positive, _Negative;
+			IDialogInterfaceOnClickListener _PositiveListener, _NegativeListener;
+
+			public Builder (Context context) { _Context = context; }
+
+			public Builder SetTitle (string title) { _Title = title; return this; }
+			public Builder SetMessage (string message) { _Message = message; return this; }
+			public Builder SetPositiveButton (string text, IDialogInterfaceOnClickListener listener) { _Positive = text; _PositiveListener = listener; return this; }
+			public Builder SetNegativeButton (string text, IDialogInterfaceOnClickListener listener) { _Negative = text; _NegativeListener = listener; return this; }
+
+			public AlertDialog Create () => new AlertDialog (_Context, _Title, _Message, new [] {
+				(_Positive, _PositiveListener, ButtonPositive), (_Negative, _NegativeListener, ButtonNegative) });
+
+			public AlertDialog Show ()
+			{
+				var dialog = Create ();
+				dialog.Show ();
+				return dialog;
+			}
+		}
+	}
+}
