@@ -1,6 +1,11 @@
+using System.IO;
+
 using Android.Content;
 
+using SQLitePCL;
+
 using Zenmerio.Common;
+using Zenmerio.Calculator.Core;
 using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Droid {
@@ -24,6 +29,10 @@ namespace Zenmerio.Calculator.Droid {
 		public virtual void AnyThreadDroidStartup(AppType app, IWindowContext mc, Context droidContext){
 			var versionName = VersionName (droidContext);
 			AppType.Current.SetVersionName (versionName);;
+			// Database names are relative to the app's files folder, so "../databases/reference.db"
+			// is the copied reference database.
+			var filesPath = droidContext.FilesDir.Path;
+			CalculatorSQLiteHelper.ConnectionGetter = (name) => new SQLiteConnection (Path.Combine (filesPath, name));
 		}
 
 		/// <summary>

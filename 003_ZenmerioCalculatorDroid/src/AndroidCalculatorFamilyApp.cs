@@ -5,6 +5,9 @@ using Zenmerio.Calculator.Core;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Purchase;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Common.UserData;
+using Zenmerio.DataLayer.UserData;
+using Zenmerio.Calculator.Core.Contexts;
 
 namespace Zenmerio.Calculator.Droid
 {
@@ -52,6 +55,15 @@ namespace Zenmerio.Calculator.Droid
 		public UnitConverterStyleInfo GetUnitConverterStyle ()
 		{
 			return UnitConverterStyleInfo.CoreInfo;
+		}
+
+		/// <summary>
+		/// The calculator family's main window context; missing tables and settings are built by
+		/// the window context.
+		/// </summary>
+		public override IWindowContext CreateMainContext (IStore autosaveStore, IStore initialLoadStore, ITableCache tables, DictionaryOperationTarget mainSettings)
+		{
+			return CalculatorWindowContexts.Create (autosaveStore, initialLoadStore, tables as TableCache, mainSettings as Settings);
 		}
 
 		public override IScrollContentElement GetPurchaseContentElement (IScreenContext ignored)
