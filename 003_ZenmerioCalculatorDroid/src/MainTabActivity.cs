@@ -24,7 +24,7 @@ namespace Zenmerio.Calculator.Droid
 	/// screen fragments per tab, and answers the navigation, title, purchase and crash requests
 	/// that the screens post.
 	/// </summary>
-	[Activity (Label = "EduCalc", MainLauncher = true)]
+	[Activity (MainLauncher = true)]
 	public class MainTabActivity : FragmentActivity, ActionBar.ITabListener
 	{
 		#region Statics
