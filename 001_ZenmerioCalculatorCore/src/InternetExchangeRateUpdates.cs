@@ -46,7 +46,7 @@ namespace Zenmerio.Calculator.Core
 			{
 				// The completion runs only for a finished connection with response data. Any other
 				// state leaves it uncalled.
-				if (connection.GetState() == URLConnectionState.Finished)
+				if (connection.GetState() == URLConnectionState.Completed)
 				{
 					var stream = connection.GetResponseData();
 					if (stream != null)

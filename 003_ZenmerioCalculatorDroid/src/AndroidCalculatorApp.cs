@@ -91,7 +91,7 @@ namespace Zenmerio.Calculator.Droid
                                            Context platformContext)
         {
             base.AnyThreadDroidStartup(app, mc, platformContext);
-            AppEnvironment.HTML = new AndroidCalculatorHTMLFunctions();
+            AppEnvironment.Html = new AndroidCalculatorHTMLFunctions();
 
             // Copy database?
             bool copyDatabase = false;

@@ -7,6 +7,8 @@ namespace Zenmerio.Common
     {
         OsProvided,
         Toolbar,
-        TitleBar
+        TitleBar,
+        OnScreen,
+        NoBackButton
     }
 }

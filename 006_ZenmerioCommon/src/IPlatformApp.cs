@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Zenmerio.Calculator.Core;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;

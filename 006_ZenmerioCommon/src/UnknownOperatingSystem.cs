@@ -11,13 +11,13 @@ namespace Zenmerio.Common
     /// Like OperatingSystemImplementation, but NOT redefined in a particular EditorContext's platform-specific subclass of EditorContext.
     /// This allows it to used for generic things that don't require too much (such as PolyCalculator drawing)
     /// </summary>
-    public class UnknownOperatingSystem : OperatingSystem
+    public class UnknownOperatingSystem : WJOperatingSystem
     {
         public UnknownOperatingSystem() : base()
         {
         }
 
-        public override bool FrontEndHandlesCellSelection(Graphics.ListView.ListViewSectionModel model)
+        public override bool FrontEndHandlesCellSelection(Graphics.ListView.IListViewModel model)
         {
             return false;
         }

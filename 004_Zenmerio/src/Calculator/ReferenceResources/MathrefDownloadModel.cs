@@ -123,7 +123,7 @@ namespace Zenmerio.Calculator.ReferenceResources
 			var success = false;
 			try
 			{
-				if (connection.GetState() == URLConnectionState.Running_successful)
+				if (connection.GetState() == URLConnectionState.Completed)
 				{
 					var responseData = connection.GetResponseData();
 					if (responseData != null)
@@ -156,7 +156,7 @@ namespace Zenmerio.Calculator.ReferenceResources
 
 		private static async Task HandleDownloadResponse(IURLConnection connection)
 		{
-			if (connection.GetState() == URLConnectionState.Running_successful)
+			if (connection.GetState() == URLConnectionState.Completed)
 			{
 				var responseData = connection.GetResponseData();
 				if (responseData != null)

@@ -1,0 +1,60 @@
+using System;
+using System.Text;
+using Zenmerio.Common.Debugging;
+
+namespace Zenmerio.Common
+{
+	public static class ExceptionAdditions
+	{
+		/// <summary>
+		/// The type, message and stack trace of the exception and of each inner exception.
+		/// </summary>
+		public static string EverythingDebugString(this Exception e)
+		{
+			var builder = new StringBuilder();
+			for (var current = e; current != null; current = current.InnerException)
+			{
+				if (current != e)
+				{
+					builder.AppendLine("Inner exception:");
+				}
+				builder.AppendLine(current.GetType().FullName + ": " + current.Message);
+				if (current.StackTrace != null)
+				{
+					builder.AppendLine(current.StackTrace);
+				}
+			}
+			return builder.ToString();
+		}
+
+		/// <summary>
+		/// Records the exception among the recent operations and goes on.
+		/// </summary>
+		public static void LogAndIgnore(this Exception e)
+		{
+			CommonDebug.RecordOperation("Ignoring exception", e?.GetType().Name, e?.Message);
+		}
+
+		public static void LogAndBreak(this Exception e)
+		{
+			CommonDebug.WriteLine(e.EverythingDebugString());
+			CommonDebug.NoteException(e);
+		}
+
+		/// <summary>
+		/// Hands a caught exception to the platform, which logs it.
+		/// </summary>
+		public static void HandleViaOS(this Exception e)
+		{
+			var os = WJOperatingSystem.Current;
+			if (os != null)
+			{
+				os.HandleException(e);
+			}
+			else
+			{
+				e.LogAndBreak();
+			}
+		}
+	}
+}
