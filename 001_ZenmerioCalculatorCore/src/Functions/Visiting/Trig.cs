@@ -764,7 +764,7 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting {
     /// </summary>
     internal class Sin : TrigFunction {
         public override IWrapper Derivative(IWrapper arg) {
-            IFunction cos = FunctionLookups.Cos();
+            IWrapperFunction cos = FunctionLookups.Cos();
             return FunctionWrappers.FromFunctionAndArgs(cos, arg);
         }
 

@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Numerics;
+
+namespace Zenmerio.Common
+{
+    /// <summary>
+    /// Number helpers for doubles: parsing and writing without loss, comparisons with a roundoff
+    /// tolerance, rounding.
+    /// </summary>
+    public static class DoubleAdditions
+    {
+        /// <summary>
+        /// Relative tolerance of the approximate comparisons; values near zero compare absolutely.
+        /// </summary>
+        private const double ApproximateTolerance = 1e-10;
+
+        /// <summary>
+        /// Reads invariant number text such as "-1.5" or "6.674E-11"; text that is no number gives
+        /// NaN.
+        /// </summary>
+        public static double TryParse(this string text)
+        {
+            return TryParse(text, NumberParseHandling.Default);
+        }
+
+        /// <summary>
+        /// As TryParse; a coefficient reads "" and "+" as 1 and "-" as -1, EmptyToZero reads "" as 0.
+        /// </summary>
+        public static double TryParse(this string text, NumberParseHandling handling)
+        {
+            var trimmed = (text ?? "").Trim();
+            if (handling == NumberParseHandling.Coefficient)
+            {
+                if (trimmed == "" || trimmed == "+") return 1;
+                if (trimmed == "-") return -1;
+            }
+            if (handling == NumberParseHandling.EmptyToZero && trimmed == "")
+            {
+                return 0;
+            }
+            if (trimmed == "∞") return double.PositiveInfinity;
+            if (trimmed == "-∞") return double.NegativeInfinity;
+            double value;
+            if (double.TryParse(trimmed, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+            {
+                return value;
+            }
+            return double.NaN;
+        }
+
+        /// <summary>
+        /// The round-trip text, which parses back to the same double.
+        /// </summary>
+        public static string ToStringLossless(this double value)
+        {
+            return value.ToString("R", CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Encodings ending in a letter ("NaN", "Infinity") need a space before a following name.
+        /// </summary>
+        public static int WantsSpaceAfterEncoding(this double value)
+        {
+            var encoding = value.ToStringLossless();
+            return char.IsLetter(encoding[encoding.Length - 1]) ? 1 : 0;
+        }
+
+        public static bool IsFinite(this double value)
+        {
+            return double.IsFinite(value);
+        }
+
+        public static bool AnyNaN(params double[] values)
+        {
+            return values.Any(double.IsNaN);
+        }
+
+        /// <summary>
+        /// x to a whole power by repeated squaring; a negative power gives the reciprocal.
+        /// </summary>
+        public static double IntegerPower(double x, BigInteger power)
+        {
+            var result = 1.0;
+            var factor = x;
+            var n = BigInteger.Abs(power);
+            while (n > 0)
+            {
+                if (!n.IsEven) result *= factor;
+                factor *= factor;
+                n >>= 1;
+            }
+            return power < 0 ? 1 / result : result;
+        }
+
+        public static bool ApproximatelyEqual(this double x, double y)
+        {
+            if (x == y) return true;
+            var scale = Math.Max(1.0, Math.Max(Math.Abs(x), Math.Abs(y)));
+            return Math.Abs(x - y) <= ApproximateTolerance * scale;
+        }
+
+        public static bool LessThanOrApproximatelyEqual(double x, double y)
+        {
+            return x < y || x.ApproximatelyEqual(y);
+        }
+
+        public static bool LessThanAndNotApproximatelyEqual(double x, double y)
+        {
+            return x < y && !x.ApproximatelyEqual(y);
+        }
+
+        public static double Max(IEnumerable<double> values)
+        {
+            return values.Max();
+        }
+
+        public static double Min(IEnumerable<double> values)
+        {
+            return values.Min();
+        }
+
+        /// <summary>
+        /// The power of the base just below |x|, e.g. 3 for 1234 and -2 for 0.05; zero gives 0.
+        /// </summary>
+        public static int OrderOfMagnitude(this double x, int numberBase = 10)
+        {
+            if (x == 0 || !double.IsFinite(x)) return 0;
+            return (int)Math.Floor(Math.Log(Math.Abs(x), numberBase) + ApproximateTolerance);
+        }
+
+        public static double RoundSmallToZero(this double x, double tolerance = 1e-12)
+        {
+            return Math.Abs(x) < tolerance ? 0 : x;
+        }
+
+        public static int RoundToInt(this double x)
+        {
+            return (int)Math.Round(x);
+        }
+    }
+}

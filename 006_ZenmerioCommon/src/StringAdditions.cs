@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Zenmerio.Common
+{
+    /// <summary>
+    /// String helpers: culture-free comparisons, prefixes and suffixes, the quote escaping of the
+    /// verbatim encodings, plural words.
+    /// </summary>
+    public static class StringAdditions
+    {
+        public static bool StartsWithInvariant(this string s, string prefix)
+        {
+            return s.StartsWith(prefix, StringComparison.Ordinal);
+        }
+
+        public static bool StartsWithInvariantIgnoreCase(this string s, string prefix)
+        {
+            return s.StartsWith(prefix, StringComparison.OrdinalIgnoreCase);
+        }
+
+        public static bool EndsWithInvariant(this string s, string suffix)
+        {
+            return s.EndsWith(suffix, StringComparison.Ordinal);
+        }
+
+        public static int IndexOfInvariant(this string s, string value)
+        {
+            return s.IndexOf(value, StringComparison.Ordinal);
+        }
+
+        public static bool ContainsInvariant(this string s, string value)
+        {
+            return s.IndexOf(value, StringComparison.Ordinal) != -1;
+        }
+
+        public static bool ContainsInvariantIgnoreCase(this string s, string value)
+        {
+            return s.IndexOf(value, StringComparison.OrdinalIgnoreCase) != -1;
+        }
+
+        /// <summary>
+        /// The string without one leading prefix; unchanged when it does not start with it.
+        /// </summary>
+        public static string RemovePrefix(this string s, string prefix, bool ignoreCase = false)
+        {
+            var comparison = ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
+            return s.StartsWith(prefix, comparison) ? s.Substring(prefix.Length) : s;
+        }
+
+        /// <summary>
+        /// The string without one trailing suffix; unchanged when it does not end with it.
+        /// </summary>
+        public static string RemoveSuffix(this string s, string suffix, bool ignoreCase = false)
+        {
+            var comparison = ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
+            return s.EndsWith(suffix, comparison) ? s.Substring(0, s.Length - suffix.Length) : s;
+        }
+
+        /// <summary>
+        /// The string ending in the suffix, adding it only when missing: "sin" and "sin(" both give
+        /// "sin(".
+        /// </summary>
+        public static string StringWithSuffix(this string s, string suffix)
+        {
+            return s.EndsWith(suffix, StringComparison.Ordinal) ? s : s + suffix;
+        }
+
+        /// <summary>
+        /// The text before the first occurrence of the marker, or all of it when there is none.
+        /// </summary>
+        public static string SubstringToFirstOccurrence(this string s, string marker)
+        {
+            var index = s.IndexOf(marker, StringComparison.Ordinal);
+            return index == -1 ? s : s.Substring(0, index);
+        }
+
+        /// <summary>
+        /// "row".PluralString(3, true) gives "3 rows", one gives "1 row"; without the count just the
+        /// word.
+        /// </summary>
+        public static string PluralString(this string singular, int count, bool includeCount)
+        {
+            var word = count == 1 ? singular : singular + "s";
+            return includeCount ? count + " " + word : word;
+        }
+
+        public static string WrapInQuotes(string s)
+        {
+            return "\"" + s + "\"";
+        }
+
+        public static string FirstNonempty(params string[] candidates)
+        {
+            return candidates.FirstOrDefault(s => !string.IsNullOrEmpty(s));
+        }
+
+        /// <summary>
+        /// How many times the string starts with the prefix in a row, e.g. 2 for "++x" and "+".
+        /// </summary>
+        public static int PrefixCount(string s, string prefix)
+        {
+            var count = 0;
+            if (string.IsNullOrEmpty(prefix)) return 0;
+            while (s.IndexOf(prefix, count * prefix.Length, StringComparison.Ordinal) == count * prefix.Length)
+            {
+                count++;
+            }
+            return count;
+        }
+
+        /// <summary>
+        /// Writes a quote as two, the verbatim-string form the encodings use: a"b gives a""b.
+        /// </summary>
+        public static string EscapeQuotes(string s)
+        {
+            return s.Replace("\"", "\"\"");
+        }
+
+        /// <summary>
+        /// Reverses EscapeQuotes when asked to.
+        /// </summary>
+        public static string UnescapeQuotesIf(string s, bool shouldUnescape)
+        {
+            return shouldUnescape ? s.Replace("\"\"", "\"") : s;
+        }
+
+        /// <summary>
+        /// A character the string lexer reads as part of a name.
+        /// </summary>
+        public static bool IsLexerAlphaLetter(this char c)
+        {
+            return char.IsLetter(c);
+        }
+
+        /// <summary>
+        /// A name character or the underscore, after which a following name would run on.
+        /// </summary>
+        public static bool IsLexerLetter(this char c)
+        {
+            return c.IsLexerAlphaLetter() || c == '_';
+        }
+
+        /// <summary>
+        /// Splits a space-separated list of inserts; "%20" inside an item stands for a space.
+        /// </summary>
+        public static List<string> ToHumanFriendlyList(this string s)
+        {
+            return s.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(item => item.Replace("%20", " "))
+                .ToList();
+        }
+    }
+}
