@@ -23,21 +23,21 @@ namespace Zenmerio.Common
         /// </summary>
         public static double TryParse(this string text)
         {
-            return TryParse(text, NumberParseHandling.Default);
+            return TryParse(text, Maths.NumberParseHandling.Default);
         }
 
         /// <summary>
         /// As TryParse; a coefficient reads "" and "+" as 1 and "-" as -1, EmptyToZero reads "" as 0.
         /// </summary>
-        public static double TryParse(this string text, NumberParseHandling handling)
+        public static double TryParse(this string text, Maths.NumberParseHandling handling)
         {
             var trimmed = (text ?? "").Trim();
-            if (handling == NumberParseHandling.Coefficient)
+            if (handling == Maths.NumberParseHandling.Coefficient)
             {
                 if (trimmed == "" || trimmed == "+") return 1;
                 if (trimmed == "-") return -1;
             }
-            if (handling == NumberParseHandling.EmptyToZero && trimmed == "")
+            if (handling == Maths.NumberParseHandling.EmptyToZero && trimmed == "")
             {
                 return 0;
             }

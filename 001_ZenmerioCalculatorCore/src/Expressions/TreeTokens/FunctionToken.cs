@@ -4,7 +4,6 @@ using Zenmerio.Calculator.Core.Functions.Visiting;
 using Zenmerio.Calculator.Core.Expressions.TreeVisitors;
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Expressions.Parser;
-using static Zenmerio.Calculator.Core.ProgramModes.ProgramAdditions;
 
 namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
 {
