@@ -1,6 +1,7 @@
 namespace Zenmerio.Calculator.Core.Expressions
 {
     using Zenmerio.Calculator.Core.Commands;
+    using Zenmerio.Calculator.Core.Commands.Executor;
 
     /// <summary>
     /// When the cursor is set into a path and index within the path by keypresses or arrow, its performance

@@ -1,6 +1,7 @@
 using System;
 using Zenmerio.Common;
 using JetBrains.Annotations;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 
 namespace Zenmerio.Calculator.Core.Expressions
 {

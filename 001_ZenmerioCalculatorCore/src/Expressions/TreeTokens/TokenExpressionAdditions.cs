@@ -14,6 +14,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
 	using Zenmerio.Calculator.Core.Json;
 	using Zenmerio.Calculator.Core.Commands.Calculator;
 	using Zenmerio.Calculator.Core.Commands;
+	using Zenmerio.Calculator.Core.Commands.Executor;
 
 	internal static class TokenExpressionAdditions
 	{

@@ -1,5 +1,7 @@
 using Antlr4.Runtime.Misc;
 using Zenmerio.Common;
+using Zenmerio.Calculator.Core.Expressions.Parser;
+using Zenmerio.Calculator.Core.Functions.Visiting;
 namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
 {
     /// <summary>

@@ -1,4 +1,5 @@
 using Zenmerio.Common;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 
 namespace Zenmerio.Calculator.Core.Functions.Visiting
 {

@@ -1,5 +1,6 @@
 using Zenmerio.Common;
 using System.Numerics;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 
 namespace Zenmerio.Calculator.Core.Functions.Visiting
 {

@@ -1,3 +1,4 @@
+using Zenmerio.Calculator.Core.Expressions.Parser;
 namespace Zenmerio.Calculator.Core.Functions.Visiting
 {
     internal class ContainsTrigVisitor : SearchingVisitor

@@ -1,5 +1,6 @@
 using Zenmerio.Calculator.Core.Expressions.TreeVisitors;
 using Zenmerio.Common.Debugging;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 
 namespace Zenmerio.Calculator.Core.Functions.Visiting
 {
