@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Splat;
 using System.Runtime.CompilerServices;

@@ -1,5 +1,6 @@
 using System.Drawing;
 using Zenmerio.Common.Debugging;
+using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Graphics;
 

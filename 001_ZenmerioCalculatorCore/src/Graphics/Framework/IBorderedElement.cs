@@ -1,6 +1,7 @@
 using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Common.SystemKeyboard;
+using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Gestures;
 using Zenmerio.Common.Graphics;

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Graphics;
 

@@ -1,0 +1,16 @@
+namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
+{
+    /// <summary>
+    /// A graph that touch handlers move and zoom (through IGetGraphSettings and IGetGraphInfo) and
+    /// whose labels sit in a label holder.
+    /// </summary>
+    public interface IGraphElement
+    {
+        GraphLabelHolderElement GraphLabelHolder { get; }
+
+        /// <summary>
+        /// Places the label holder, as measured, in the graph's label corner.
+        /// </summary>
+        void ArrangeLabelHolder();
+    }
+}
