@@ -1,7 +1,7 @@
 using System.Drawing;
 using Zenmerio.Common.Graphics.ListView;
 
-namespace Zenmerio.Calculator.Core.ListView
+namespace Zenmerio.Common.Graphics.ListView
 {
     public interface IScrollViewScrollPosition : IGenericScrollPosition
     {
