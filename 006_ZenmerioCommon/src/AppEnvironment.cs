@@ -64,6 +64,7 @@ namespace Zenmerio.Common
 			CommonDebug.LogTagged(DebugTags.Startup, "PreStartup", app);
 			OperatingSystem = os;
 			WJOperatingSystem.Current = os;
+			ExceptionAdditions.OSExceptionHandler = os.HandleException;
 			AppType = app;
 			AppTypes.Current = app;
 			PlatformApp = platformApp;

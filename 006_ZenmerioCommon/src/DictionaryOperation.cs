@@ -192,7 +192,7 @@ namespace Zenmerio.Common
 				var result = getDefaultValue(i);
 				if (attr != null)
 				{
-					converter.Setup(result, true);
+					converter.Setup(() => result, true);
 					result = attr.Accept<T>(converter);
 				}
 				return result;
@@ -220,7 +220,7 @@ namespace Zenmerio.Common
 			}
 			else
 			{
-				converter.Setup(input, true);
+				converter.Setup(() => input, true);
 				actualResult = ga.Accept(converter);
 			}
 

@@ -24,7 +24,7 @@ namespace Zenmerio.Common
 			DictionaryOperation op
 		)
 		{
-			if (op.OperationType == DictionaryOperationType.Load) {
+			if (op.OperationType == FlexibleDictionaryOperationType.Load) {
 				_LoadCount++;
 			}
 		}

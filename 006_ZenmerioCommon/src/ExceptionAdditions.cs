@@ -42,14 +42,20 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
-		/// Hands a caught exception to the platform, which logs it.
+		/// The platform's handler for caught exceptions; startup sets it to the operating system's
+		/// HandleException.
+		/// </summary>
+		public static Action<Exception> OSExceptionHandler { get; set; }
+
+		/// <summary>
+		/// Hands a caught exception to the platform; before startup it is logged here.
 		/// </summary>
 		public static void HandleViaOS(this Exception e)
 		{
-			var os = WJOperatingSystem.Current;
-			if (os != null)
+			var handler = OSExceptionHandler;
+			if (handler != null)
 			{
-				os.HandleException(e);
+				handler(e);
 			}
 			else
 			{

@@ -31,6 +31,16 @@ namespace Zenmerio.Common
 			return arr;
 		}
 
+		/// <summary>
+		/// The dictionary under key, or null.
+		/// </summary>
+		public static IFlexibleDictionary FlexibleDictionaryForKey (
+			this IFlexibleDictionary dict, string key
+		)
+		{
+			return dict.FlexibleDictionaryForKey (key, null);
+		}
+
 		public static void NullifyIfPresent (
 			this IFlexibleDictionary dictionary, string key
 		)

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO.Abstractions;
 using System.Threading.Tasks;
-using Zenmerio.Calculator.Core;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Internet;
 
@@ -129,11 +127,6 @@ namespace Zenmerio.Common
 		public string InfoStringWithNewlines()
 		{
 			return "OS: " + OSName() + " " + OSVersion() + "\nDevice: " + DeviceBrand() + " " + DeviceVersion();
-		}
-
-		public virtual string GetVersionName(AppType app, IGetNativeObject helper)
-		{
-			return null;
 		}
 
 		/// <summary>
@@ -331,80 +324,6 @@ namespace Zenmerio.Common
 
 		#endregion
 
-		#region Files and storage
-
-		IFileSystem _FileSystem;
-
-		/// <summary>
-		/// The file system the stores read and write; the real one unless a platform or test sets
-		/// another.
-		/// </summary>
-		public virtual IFileSystem FileSystem
-		{
-			get
-			{
-				return _FileSystem ?? (_FileSystem = new FileSystem());
-			}
-			set
-			{
-				_FileSystem = value;
-			}
-		}
-
-		PathProvider _PathProvider;
-
-		public PathProvider PathProvider
-		{
-			get
-			{
-				return _PathProvider ?? (_PathProvider = CreatePathProvider());
-			}
-		}
-
-		/// <summary>
-		/// The base knows no directories.
-		/// </summary>
-		protected virtual PathProvider CreatePathProvider()
-		{
-			return null;
-		}
-
-		public virtual string GetAutosaveDirectory()
-		{
-			return PathProvider?.GetUserFacingDirectory();
-		}
-
-		public virtual IStore GetStore()
-		{
-			return null;
-		}
-
-		public virtual bool CanSaveToDisk()
-		{
-			return true;
-		}
-
-		public virtual bool CanReadFilesSynchronously()
-		{
-			return true;
-		}
-
-		public virtual bool ShowingFilePathsToUsersIsKosher()
-		{
-			return IsMac() || IsMSWindows();
-		}
-
-		public virtual bool UsesGraphcalcFormat()
-		{
-			return true;
-		}
-
-		public virtual string GenericCssPath()
-		{
-			return AppEnvironment.Html?.AbsoluteCssPath();
-		}
-
-		#endregion
 
 		#region Purchases
 

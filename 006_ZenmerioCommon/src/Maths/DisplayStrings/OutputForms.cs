@@ -23,6 +23,7 @@ namespace Zenmerio.Common.Maths.DisplayStrings
         public static void CreateOutputFormList()
         {
             AllOutputForms = new List<IGetFunctionName>() { Decimal, Identity, Fraction, SmartFraction, MixedNumber, DegreesMinutesSeconds, String, null };
+            AttributeCollection.OutputFormNamed = FromString;
         }
 
         public static IGetFunctionName FromInt(int n)
