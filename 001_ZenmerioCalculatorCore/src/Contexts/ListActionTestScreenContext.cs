@@ -1,4 +1,5 @@
 using Zenmerio.Common;
+using Zenmerio.Common.Debugging;
 namespace Zenmerio.Calculator.Core.Contexts
 {
     using Common;

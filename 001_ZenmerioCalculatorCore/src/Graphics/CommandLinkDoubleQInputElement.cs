@@ -5,6 +5,7 @@ using Zenmerio.Common;
 
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common.GenericProperties;
 
 
 namespace Zenmerio.Calculator.Core.Graphics {

@@ -11,6 +11,7 @@ using System.Drawing;
 using Zenmerio.Calculator.Core.Expressions.User;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Common.GenericProperties;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

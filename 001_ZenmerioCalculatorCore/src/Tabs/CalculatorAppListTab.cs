@@ -2,6 +2,7 @@ using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Tabs;
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Common.Graphics.Tabs;
 
 namespace Zenmerio.Calculator.Core.Tabs
 {
