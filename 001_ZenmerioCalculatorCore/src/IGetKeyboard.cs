@@ -1,10 +1,11 @@
 namespace Zenmerio.Calculator.Core
 {
-	/// <summary>
-	/// Gives the keyboard element shown for the implementer, or null when there is none.
-	/// </summary>
-	public interface IGetKeyboard
-	{
-		KeyboardElement GetKeyboardElement();
-	}
+    /// <summary>
+    /// Something that can hand out the keyboard element it shows; the element may be null when no
+    /// keyboard is built.
+    /// </summary>
+    public interface IGetKeyboard
+    {
+        KeyboardElement GetKeyboardElement();
+    }
 }
