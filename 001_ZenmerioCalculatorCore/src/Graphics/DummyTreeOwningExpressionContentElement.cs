@@ -104,6 +104,12 @@ namespace Zenmerio.Calculator.Core.Graphics
             return LayoutNode.GetMinDescent();
         }
 
+        private ICurrentExpressionContext _Context;
+
+        internal CursorElement Cursor { get; set; }
+
+        public ISwitchableExpressionUIStateLayoutNode LayoutNode { get; set; }
+
         public void CreateCursor(CursorState state)
         {
             var cursorColor = CommonColors.Cursor;

@@ -36,7 +36,7 @@ namespace Zenmerio.Calculator.Core.Graphics
       DisplayMode = isLandscape ? DeviceDisplayMode.Landscape : DeviceDisplayMode.Portrait;
     }
 
-    public IElement CacheKeyboard {
+    public IGetKeyboardElement CacheKeyboard {
       get; set;
     }
 

@@ -15,6 +15,8 @@ namespace Zenmerio.Calculator.Core.Graphics
 
         public IActionContext GetActionContext() => _Context;
 
+        private DeviceDisplayMode _DisplayMode;
+
         public DeviceDisplayMode DisplayMode
         {
             get { return _DisplayMode; }

@@ -39,6 +39,10 @@ namespace Zenmerio.Calculator.Core.Graphics
 		}
 
 
+		public ExpressionUIStateFactory UIStateFactory { get; set; }
+
+		public DummyTreeOwningExpressionContentElement ContentElement { get; set; }
+
 		/// <summary>
 		/// Prefers the window model reached through an enclosing list view, falling back to the
 		/// nearest window-model ancestor; may return null when neither is found.

@@ -171,6 +171,11 @@ namespace Zenmerio.Calculator.Core.Graphics
             return pureWhite;
         }
 
+        /// <summary>
+        /// Heights of keyboard, display and other band from the last MeasureChildren.
+        /// </summary>
+        public ExpressionWithKeyboardComponentHeights ComponentHeights { get; set; }
+
         public ExpressionWithKeyboardComponentHeights CreateComponentHeights(SizeF internalAvailable)
         {
             var display = Display;

@@ -17,5 +17,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 		{
 			Expression = expression;
 		}
+
+		public TUserExpression Expression { get; set; }
 	}
 }

@@ -9,6 +9,8 @@ namespace Zenmerio.Calculator.Core.Graphics
 {
 	partial class PolynomialAndSolutionContentElement : ScrollContentElement, IGetWindowModel
 	{
+		private CalculatorWindowModel _WindowModel;
+
 		public CalculatorWindowModel GetWindowModel() => _WindowModel;
 
 		/// <summary>

@@ -14,6 +14,8 @@ namespace Zenmerio.Calculator.Core.Graphics
 {
 	public partial class WindowModelElement : BorderedElement, IWindowModelElement
 	{
+		private CalculatorWindowModel _WindowModel;
+
 		/// <summary>
 		/// The window model is fetched once here and cached; later calls return this cached value.
 		/// </summary>

@@ -5,6 +5,7 @@ using Zenmerio.Calculator.Core.Actions;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Actions;
 
 namespace Zenmerio.Calculator.Core.Contexts.ContextInterfaces
 {

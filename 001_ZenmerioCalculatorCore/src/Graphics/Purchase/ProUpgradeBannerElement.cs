@@ -14,6 +14,17 @@ namespace Zenmerio.Calculator.Core.Graphics.Purchase
     {
         #region "Button"
 
+        public ProUpgradeInfoMode Mode { get; set; }
+
+        public ButtonElement UpgradeButton { get; set; }
+
+        public ProUpgradeInfoElement UpgradeInfoElement { get; set; }
+
+        /// <summary>
+        /// Run with the button when it is pressed.
+        /// </summary>
+        public Action<ButtonElement> UpgradeButtonPressAction { get; set; }
+
         public void UpgradeButtonPressed()
         {
             UpgradeButtonPressAction.SafeInvoke(UpgradeButton);

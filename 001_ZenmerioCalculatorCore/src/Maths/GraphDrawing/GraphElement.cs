@@ -147,6 +147,8 @@ IHandleGraphImage ImageHandler
     }
 }
 
+Dictionary<UserEquation, CoordSpacePlot> _CachePlots;
+
 /// <summary>
 /// The dictionary is created on first use. Setting null makes the next read start a new one.
 /// </summary>
@@ -507,6 +509,11 @@ public void GenerateDetailedPng()
     RemoveModalChild();
     ImageHandler?.HandleGraphImage();
 }
+
+/// <summary>
+/// The result of the last image save, shown as the top graph label for a while.
+/// </summary>
+IVisibleResult LastSaveResult { get; set; }
 
 void FinishSave(Task<IVisibleResult> task)
 {

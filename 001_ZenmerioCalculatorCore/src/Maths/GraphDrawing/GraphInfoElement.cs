@@ -32,6 +32,8 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 
 		#region IGetWindowModel
 
+		private CalculatorWindowModel _WindowModel;
+
 		/// <summary>
 		/// Copies the model out of the given store once; a later change in that store is not
 		/// followed.

@@ -7,10 +7,5 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
     public interface IGraphElement
     {
         GraphLabelHolderElement GraphLabelHolder { get; }
-
-        /// <summary>
-        /// Places the label holder, as measured, in the graph's label corner.
-        /// </summary>
-        void ArrangeLabelHolder();
     }
 }

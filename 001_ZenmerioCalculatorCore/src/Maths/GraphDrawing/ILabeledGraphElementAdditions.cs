@@ -41,7 +41,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
         {
             // Labels are filled in before the holder is arranged around them.
             element.GraphLabelHolder.PrepareGraphLabels(list, element);
-            element.ArrangeLabelHolder();
+            element.ArrangeLabelHolder(true);
         }
     }
 }

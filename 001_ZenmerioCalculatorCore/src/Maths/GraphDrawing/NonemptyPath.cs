@@ -6,6 +6,8 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 {
   public partial class NonemptyPath
   {
+    public List<PointD> Points { get; set; }
+
     /// <summary>
     /// A loop repeats its first point at the end, so that copy is not counted.
     /// </summary>

@@ -57,6 +57,15 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 			CreateLabelHolder();
 		}
 
+		public IGraphTouchHandler TouchHandler { get; set; }
+
+		/// <summary>
+		/// Set while a touch moves the plot, so the drawing in between is the quick one.
+		/// </summary>
+		public bool ShouldDrawQuickly { get; set; }
+
+		public GraphLabelHolderElement GraphLabelHolder { get; set; }
+
 		public void CreateLabelHolder()
 		{
 			var labels = new GraphLabelHolderElement(this);
