@@ -146,6 +146,8 @@ namespace Zenmerio.Calculator.Core
 
         #region Overlays
 
+        private readonly List<IElement> _Overlays = new List<IElement>();
+
         public void AddOverlay(IElement overlay, RectangleF overlayFrame)
         {
             // The parent is set before the overlay is tracked and attached natively, so it is
@@ -207,6 +209,8 @@ namespace Zenmerio.Calculator.Core
         #endregion
 
         #region Measuring - Font Size
+
+        private AttributedString _SizingAttributedText;
 
         public AttributedString SizingAttributedText
         {

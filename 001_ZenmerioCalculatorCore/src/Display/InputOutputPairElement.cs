@@ -173,6 +173,8 @@ namespace Zenmerio.Calculator.Core.Display
                 }
             }
 
+        TapGestureRecognizer _TapRecognizer;
+
         TapGestureRecognizer TapRecognizer
             {
             get

@@ -108,6 +108,8 @@ namespace Zenmerio.Calculator.Core.Graphics
 
         internal CursorElement Cursor { get; set; }
 
+        public ExpressionTouchHandling TouchHandling { get; set; }
+
         public ISwitchableExpressionUIStateLayoutNode LayoutNode { get; set; }
 
         public void CreateCursor(CursorState state)
@@ -479,6 +481,8 @@ namespace Zenmerio.Calculator.Core.Graphics
             return ExternalKeyboardStrategies.PassThroughTo(source => (source as DummyTreeOwningExpressionContentElement)._SystemKeyboardKeypressContext);
         }
 
+        private IExternalKeyboard _SystemKeyboardKeypressContext;
+
         public void SetWantsSystemKeyboard(IExternalKeyboard context)
         {
             _SystemKeyboardKeypressContext = context;
@@ -592,6 +596,8 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// Created lazily, and only when an edit action is possible and copy-paste is enabled; it
         /// stays null until those hold.
         /// </summary>
+        private IGestureRecognizer _CopyPasteRecognizer;
+
         public IGestureRecognizer CopyPasteRecognizer
         {
             get
@@ -669,6 +675,8 @@ namespace Zenmerio.Calculator.Core.Graphics
             }
         }
 
+        private bool _ShowingEditMenu;
+
         public bool ShowingEditMenu
         {
             get
@@ -743,6 +751,8 @@ namespace Zenmerio.Calculator.Core.Graphics
                 yield return longPress;
             }
         }
+
+        LongPressGestureRecognizer _LongPressRecognizer;
 
         LongPressGestureRecognizer LongPressRecognizer
         {

@@ -433,6 +433,8 @@ namespace Zenmerio.Calculator.Core.Graphics
             return result;
         }
 
+        MagnifyingGlassElement _MagnifyingGlass;
+
         public void MoveMagnifyingGlass(PointF touchLocation)
         {
             var mg = _MagnifyingGlass;

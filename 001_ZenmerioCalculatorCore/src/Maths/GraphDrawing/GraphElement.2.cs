@@ -24,18 +24,6 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 	///   Model of the graph
 	/// </summary>
 	public partial class GraphElement {
-		public GraphElement(GraphScreenContext context, GraphInfo info, float width, float height, double maxHashmarks = 7.5) : base(info, maxHashmarks) {
-			Mode = GraphElementMode.Default;
-			var settings = Settings.S;
-			var gs = settings.GraphSettings;
-			info.WidthOnScreen = width;
-			info.HeightOnScreen = height;
-			TouchHandler = new GraphTouchHandler(info);
-			CreateLabelHolder();
-			CreateOptionsButtion();
-			_ContextReference = new WeakReference<GraphScreenContext>(context);
-		}
-
 		public GraphElementMode Mode { get; set; }
 		public GraphLabelHolderElement GraphLabelHolder { get; set; }
 		public MeasuringButtonElement OptionsButton { get; set; }
@@ -90,9 +78,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 			}
 			var settings = Settings.GS;
 			var graphType = settings.GraphType;
-			var isOptionsMode = HasOptionsButton();
-			// HasOptionsButton always returns true, so this reset to Default never runs as the
-			// code stands.
+			var isOptionsMode = HasOptionsButton;
 			if (!isOptionsMode) {
 				SetMode(GraphElementMode.Default, false);
 			}
@@ -153,24 +139,6 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 		public void LabelGraph(List<AttributedString> list) {
 			var holder = GraphLabelHolder;
 			holder.LabelGraph(list, this);
-		}
-
-		public bool HasOptionsButton() {
-			return true;
-		}
-
-		public void CreateOptionsButtion(){
-			var text = OptionsButtonTextForCurrentMode;
-			var traceColor = Color.FromArgb(140, Color.Teal);
-			// I'm more comfortable subclassing the element instead of the view.
-			// Although both techniques work, it's nicer with the methods all in the same subclass.
-			var traceAttefont = new AttributedString(text, PCLFonts.GraphOptionsButtonFont, traceColor);
-			var traceElement = new OptionsButtonElement(traceAttefont, null, () => {
-				OptionsButtonPressed();
-            });
-			traceElement.MinHeight = Screen.MainScreen.ScreenInches(0.3f);
-			traceElement.MinWidth = Screen.MainScreen.ScreenInches(0.8f);
-			OptionsButton = traceElement;
 		}
 
 		public float DrawGraph(GraphicsContext g, bool quickly, List<AttributedString> labelTexts) {

@@ -52,6 +52,35 @@ public void PrependSaveResult(List<List<IExpressionUIState>> graphLabels)
     }
 }
 
+/// <summary>
+/// The graph of the given settings and window; equationsToGraph picks the equations drawn, the
+/// handler (held weakly) saves images, and cachePlots lets a new element reuse earlier plots.
+/// </summary>
+public GraphElement(IElement parent, Func<GraphSettings> gs, GraphInfo info, IGetWindowModel getStore,
+    Func<GraphElement, List<UserEquation>> equationsToGraph, IHandleGraphImage handler,
+    Dictionary<UserEquation, CoordSpacePlot> cachePlots = null, double maxHashmarks = 7.5, bool optionsButton = true)
+    : base(parent, getStore, gs, info, maxHashmarks)
+{
+    Mode = GraphElementModes.Default;
+    EquationsToGraph = equationsToGraph;
+    _ImageHandlerReference = handler == null ? null : new WeakReference<IHandleGraphImage>(handler);
+    _CachePlots = cachePlots;
+    HasOptionsButton = optionsButton;
+    CreateLabelHolder();
+    CreateOptionsButton();
+}
+
+public Func<GraphElement, List<UserEquation>> EquationsToGraph { get; set; }
+
+public bool HasOptionsButton { get; set; }
+
+WeakReference<IHandleGraphImage> _ImageHandlerReference;
+
+/// <summary>
+/// Label strings kept for reuse by CreateGraphLabelAsText; a null pop makes a new one.
+/// </summary>
+readonly Stack<AttributedString> _RecycleAttributedStrings = new Stack<AttributedString>();
+
 public IGraphTouchHandler TouchHandler => Mode.GetTouchHandler();
 public EquationsTabMode MyEquationsTabMode => GS().GetEquationsTabMode(false);
 public UserExpressionType EquationsTabType => MyEquationsTabMode.ExpressionType;
