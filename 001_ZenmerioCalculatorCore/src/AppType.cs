@@ -134,21 +134,6 @@ namespace Zenmerio.Common
 		{
 			return null;
 		}
-
-		/// <summary>
-		/// Startup work of the app type on the main thread (AppEnvironment.Startup); the base has
-		/// none.
-		/// </summary>
-		public virtual void MainThreadStartup(IWindowContext mc, object platformContext)
-		{
-		}
-
-		/// <summary>
-		/// Startup work of the app type that may run on any thread; the base has none.
-		/// </summary>
-		public virtual void AnyThreadStartup(IWindowContext mc, object platformContext)
-		{
-		}
 	}
 }
 

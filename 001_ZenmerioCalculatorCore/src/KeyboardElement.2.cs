@@ -19,12 +19,8 @@ namespace Zenmerio.Calculator.Core
 {
 	public partial class KeyboardElement
 	{
-		public KeyboardElement (Zenmerio.Calculator.Core.Keyboard.KeyboardGroup whichKeyboard, Zenmerio.Calculator.Core.Graphics.DeviceDisplayMode mode, IActionContext context) 
-			: this(KeyboardLayoutEngine.GetKeyboard (whichKeyboard, mode), context)
-		{
-		}
-		
-		public KeyboardElement (KeyboardLayout layout, IActionContext context)
+		public KeyboardElement (IElement parent, KeyboardLayout layout, IActionContext context)
+			: base(parent)
 		{
 			KeyboardLayout = layout;
 			var layoutKeys = layout.Keys.ToList ();

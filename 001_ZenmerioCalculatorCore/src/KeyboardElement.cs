@@ -41,6 +41,8 @@ namespace Zenmerio.Calculator.Core
 
         // MARK: Container stuff
 
+        private List<ButtonElementWithLocation> _LocatedButtons;
+
         public List<ButtonElementWithLocation> LocatedButtons
         {
             get
@@ -69,6 +71,8 @@ namespace Zenmerio.Calculator.Core
         }
 
         #endregion Button Callbacks
+
+        private Zenmerio.Calculator.Core.Keyboard.KeyboardGeometry _CacheGeometry;
 
         public int GetFirstColumnWidth()
         {
@@ -236,6 +240,8 @@ namespace Zenmerio.Calculator.Core
             // against the new key sizes.
             _CacheMinimumSuggestedFontSize = float.NaN;
         }
+
+        private float _CacheMinimumSuggestedFontSize = float.NaN;
 
         public float GetMinimumSuggestedFontSize()
         {

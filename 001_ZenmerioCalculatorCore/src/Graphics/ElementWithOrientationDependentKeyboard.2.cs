@@ -62,7 +62,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
     public KeyboardElement CreateKeyboard(KeyboardLayout layout)
     {
-      var tmp = new KeyboardElement(layout, Context);
+      var tmp = new KeyboardElement(this, layout, Context);
       return tmp;
   }
   }

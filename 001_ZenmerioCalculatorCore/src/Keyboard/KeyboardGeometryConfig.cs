@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common;
+using Zenmerio.Common.Maths;
 using Zenmerio.Common.Resources;
 
 namespace Zenmerio.Calculator.Core.Keyboard
