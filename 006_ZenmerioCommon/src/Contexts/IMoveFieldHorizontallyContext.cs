@@ -1,3 +1,5 @@
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+
 namespace Zenmerio.Common.Contexts
 {
 	public interface IMoveFieldHorizontallyContext : IActionContext
