@@ -1,6 +1,7 @@
 using System.Numerics;
 using Zenmerio.Common.Maths.Numbers;
 using JetBrains.Annotations;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -7,6 +7,7 @@ using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Maths.Numbers;
 using JetBrains.Annotations;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 
 namespace Zenmerio.Calculator.Core
 {

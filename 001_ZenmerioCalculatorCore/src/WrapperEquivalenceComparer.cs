@@ -2,6 +2,7 @@ using System;
 using System.Numerics;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths.Numbers;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 
 namespace Zenmerio.Calculator.Core
 {

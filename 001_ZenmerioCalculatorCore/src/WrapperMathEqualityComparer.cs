@@ -1,6 +1,7 @@
 using System;
 using System.Numerics;
 using Zenmerio.Common.Maths.Numbers;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 
 namespace Zenmerio.Calculator.Core
 {

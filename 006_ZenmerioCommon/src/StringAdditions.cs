@@ -143,12 +143,13 @@ namespace Zenmerio.Common
         }
 
         /// <summary>
-        /// Splits a space-separated list of inserts; "%20" inside an item stands for a space.
+        /// Splits a space-separated list of inserts; percent codes inside an item ("%20" for a space)
+        /// are decoded.
         /// </summary>
         public static List<string> ToHumanFriendlyList(this string s)
         {
             return s.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)
-                .Select(item => item.Replace("%20", " "))
+                .Select(Uri.UnescapeDataString)
                 .ToList();
         }
     }
