@@ -6,7 +6,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeVisitors
     /// Counts cursor positions. Each token counts 1, and a non-static expression counts as the sum
     /// of its children instead.
     /// </summary>
-    public class CursorLengthVisitor : DefaultTreeTokenVisitor
+    internal class CursorLengthVisitor : DefaultTreeTokenVisitor
     {
         private int _Result;
 

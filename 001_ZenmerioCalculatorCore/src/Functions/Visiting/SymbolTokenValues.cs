@@ -1,5 +1,6 @@
 using Zenmerio.Common.Debugging;
 using System;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 
 namespace Zenmerio.Calculator.Core.Functions.Visiting
 {
