@@ -349,7 +349,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
         /// </summary>
         public override OperatorPrecedence GetOperatorPrecedence()
         {
-            IWrapperFunction func = GetPayloadFunction();
+            IWrapperFunction func = this.GetPayloadFunction();
             if (func is IInfixOperatorFormat i)
             {
                 return OperatorPrecedences.InfixSelf(i.GetOperatorName());
