@@ -115,6 +115,12 @@ namespace Zenmerio.Calculator.Core.Maths.TriangleSolver
         }
         public TriangleSolverState State { get; set; }
 
+        /// <summary>
+        /// The corners A, B and C placed by UpdateVertexCoordinates; null while the state has no
+        /// finite number of solutions.
+        /// </summary>
+        public Dictionary<string, PointD> VertexCoordinates { get; set; }
+
         public double MinX
         {
             get
