@@ -5,7 +5,7 @@ namespace Zenmerio.Common
     /// <summary>
     /// Complex number helpers.
     /// </summary>
-    public static class ComplexAdditions
+    public static partial class ComplexAdditions
     {
         public static Complex NaN { get; } = new Complex(double.NaN, double.NaN);
 
