@@ -10,7 +10,6 @@ using Zenmerio.Calculator.Core.Functions;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Gestures;
 using Zenmerio.Common.SystemKeyboard;
-using Attribute = Zenmerio.Common.Attributes.Attribute;
 
 namespace Zenmerio.Calculator.Core
 {

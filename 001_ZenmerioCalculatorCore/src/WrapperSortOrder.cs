@@ -9,7 +9,6 @@ using Zenmerio.Calculator.Core.Functions;
 using System.Numerics;
 using Zenmerio.Common.Maths.Numbers;
 using Zenmerio.Common.Maths.DisplayStrings;
-using Fraction = Zenmerio.Common.Maths.Numbers.Fraction<System.Numerics.BigInteger>;
 
 namespace Zenmerio.Calculator.Core
 {
