@@ -5,6 +5,7 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ImageVersions;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics.Nailing;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

@@ -4,6 +4,8 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Common.Gestures;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

@@ -7,6 +7,7 @@ using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.ImageVersions;
 using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.Graphics
@@ -17,7 +18,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 		/// Shared by the public path; the error finder is kept so the accessory image lookup can
 		/// use it.
 		/// </summary>
-		TextWithHintElementWithAccessory (TextWithHint twh, IElement accessory, Resources.IImageVersionErrorFinder errorFinder)
+		TextWithHintElementWithAccessory (TextWithHint twh, IElement accessory, IImageVersionErrorFinder errorFinder)
 			: base(twh)
 		{
 			Accessory = accessory;
@@ -27,7 +28,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			: this(twh, accessoryType, AccessoryImageVersionErrorFinders.ImageVersionErrorFinder(accessoryType)) 
 		{
 		}
-		private TextWithHintElementWithAccessory (TextWithHint twh, AccessoryType accessoryType, Resources.IImageVersionErrorFinder errorFinder)
+		private TextWithHintElementWithAccessory (TextWithHint twh, AccessoryType accessoryType, IImageVersionErrorFinder errorFinder)
 			: this(twh, ListViewAccessoryFactory.AccessoryElement(accessoryType, errorFinder), errorFinder)
 		{
 			// AccessoryDX is set only through this path; the private element constructor leaves it
@@ -43,7 +44,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			get;
 			set;
 		}
-		public Resources.IImageVersionErrorFinder VersionErrorFinder{
+		public IImageVersionErrorFinder VersionErrorFinder{
 			get;
 			set;
 
@@ -121,19 +122,19 @@ namespace Zenmerio.Calculator.Core.Graphics
 				return minSide;
 			}
 		}
-		public static IElement NewCheckMarkElement (Resources.IImageVersionErrorFinder errorFinder)
+		public static IElement NewCheckMarkElement (IImageVersionErrorFinder errorFinder)
 		{
 			var al = new ImageElement("ListView.checkmark", default(ThicknessF));
 			al.SetCustomErrorFunction (errorFinder);
 			return al;
 		}
-		public static IElement NewDrillDownElement (Resources.IImageVersionErrorFinder errorFinder)
+		public static IElement NewDrillDownElement (IImageVersionErrorFinder errorFinder)
 		{
 			var al = new ImageElement("ListView.drilldown", default(ThicknessF));
 			al.SetCustomErrorFunction (errorFinder);
 			return al;
 		}
-		public static IElement NewInfoButtonElement (Resources.IImageVersionErrorFinder errorFinder)
+		public static IElement NewInfoButtonElement (IImageVersionErrorFinder errorFinder)
 		{
 			var name = "ListView.info";
 			
@@ -154,7 +155,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 		/// Returns null for None, and for every type on systems that draw their own row icons; an
 		/// unknown type throws.
 		/// </summary>
-		public static IElement AccessoryElement (AccessoryType type, Resources.IImageVersionErrorFinder errorFinder)
+		public static IElement AccessoryElement (AccessoryType type, IImageVersionErrorFinder errorFinder)
 		{
 			if (OperatingSystem.WantsCustomIconsOnListViewRows) {
 				switch (type) {

@@ -5,6 +5,7 @@ using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Gestures;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.Graphics.Framework
 {

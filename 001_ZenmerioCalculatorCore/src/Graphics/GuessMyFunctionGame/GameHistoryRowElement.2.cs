@@ -4,6 +4,7 @@ using Zenmerio.Common;
 using System.Collections.Generic;
 using System.Drawing;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Calculator.Core.Expressions.User;
 
 namespace Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame
 {

@@ -1,4 +1,5 @@
 using System;
+using Zenmerio.Common.Graphics.Native;
 
 namespace Zenmerio.Calculator.Core.Graphics.Native
 {

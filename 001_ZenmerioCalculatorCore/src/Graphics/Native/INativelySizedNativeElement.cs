@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Linq;
 using Zenmerio.Calculator.Core.Graphics.Native;
+using Zenmerio.Common.Graphics.Native;
 
 namespace Zenmerio.Calculator.Core.Graphics.Native
 {

@@ -1,4 +1,6 @@
 using System.Drawing;
+using Zenmerio.Common;
+using Zenmerio.Common.Graphics.Native;
 
 namespace Zenmerio.Calculator.Core.Graphics.Native
 {

@@ -11,7 +11,6 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
-using Container = Zenmerio.Calculator.Core.IoC.Container;
 using Zenmerio.Calculator.ReferenceResources;
 
 

@@ -5,6 +5,7 @@ using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {

@@ -9,7 +9,6 @@ using Zenmerio.Calculator.Core.Maths.GraphDrawing.Extras;
 using Zenmerio.Calculator.Core.Maths.ScaleAdjustment;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
-using static Zenmerio.Calculator.Core.Internationalization.ExpressionTypeAdditions;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 {
