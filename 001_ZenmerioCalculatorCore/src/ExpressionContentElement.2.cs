@@ -22,24 +22,7 @@ namespace Zenmerio.Calculator.Core {
     public abstract partial class ExpressionContentElement
     {
 
-		protected AbstractExpressionUIState ExpressionUIState { get; set; }
-
-        public ExpressionContentElement(AbstractExpressionUIState state, ICurrentExpressionContext context, ScrollDirection direction, bool movesCursorWhenTouched) :
-		base(direction)
-        {
-			// The background is read from the state's style sheet once, at construction, so later
-			// style sheet changes do not reach it.
-			BackgroundColor = state.BackgroundColor;
-            ExpressionUIState = state;
-            MovesCursorWhenTouched = movesCursorWhenTouched;
-            _Context = context;
-
-            // The horizontal padding is a quarter millimetre on screen but never less than 2;
-            // vertical padding is zero.
-            var screenScale = Screen.MainScreen.ScreenMM(0.25f);
-            if (screenScale < 2) screenScale = 2;
-			Padding = new ThicknessF((LinearMeasure)screenScale, (LinearMeasure)0, (LinearMeasure)screenScale, (LinearMeasure)0);
-        }
+		protected IExpressionUIState ExpressionUIState { get; set; }
 
 
         public bool MovesCursorWhenTouched { get; set; }
@@ -51,11 +34,17 @@ namespace Zenmerio.Calculator.Core {
 			
 		}
 
-		public abstract RectangleF GetCursorFrame();
+		public abstract RectangleF GetCursorFrame(bool adjustForMyPadding);
 
-		public abstract bool CanUpdate(AbstractExpressionUIState state);
+		public abstract bool CanUpdate(IExpressionUIState state);
 
-		public abstract void PrepareUpdate(AbstractExpressionUIState state, InvalidationType invalidate);
+		public abstract void PrepareUpdate(IExpressionUIState state, InvalidationTime invalidate);
+
+		public abstract float GetMinAscent();
+
+		public abstract float GetMinDescent();
+
+		public abstract TouchToCursorInfo GetCursorInfoForLocation(PointF touchLocation);
 
     }
 }

@@ -8,6 +8,7 @@ using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics.Nailing;
 using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Graphics;
 using InvalidationType = Zenmerio.Common.Graphics.InvalidationType;
 
@@ -18,6 +19,23 @@ namespace Zenmerio.Calculator.Core
             ScrollContentElement,
             IExpressionContentElement
     {
+        /// <summary>
+        /// The background and text colours come from the state's style sheet when drawn, so a
+        /// style sheet change shows without a new element.
+        /// </summary>
+        public ExpressionContentElement(IElement parent, IExpressionUIState state, ICurrentExpressionContext context) : base(parent)
+        {
+            ExpressionUIState = state;
+            _Context = context;
+        }
+
+        public ExpressionContentElement(IElement parent, ExpressionContentElement other) : base(parent, other)
+        {
+            ExpressionUIState = other.ExpressionUIState;
+            _Context = other._Context;
+            MovesCursorWhenTouched = other.MovesCursorWhenTouched;
+        }
+
         public IExpressionUIState GetExpressionUIState()
         {
             return ExpressionUIState;
@@ -59,7 +77,7 @@ namespace Zenmerio.Calculator.Core
         /// Only invalidates when the native element is currently bound to this model; a native view
         /// that has been reused for another element is left alone.
         /// </summary>
-        public override void Invalidate(InvalidationType type = InvalidationType.Default)
+        public override void Invalidate(InvalidationType type = InvalidationType.FrameBackgroundDraw)
         {
             var native = GetNativeElement() as IGetModel<IElement>;
             if (ReferenceEquals(native?.GetModel(), this))

@@ -18,41 +18,7 @@ namespace Zenmerio.Calculator.Core
     /// </summary>
     public abstract partial class ExpressionListElement<TEntry> where TEntry : IExpressionElement
     {
-        public ExpressionListElement(ExpressionUIStateList stateList, IEnumerable<TEntry> children, ICurrentExpressionContext context, ScrollDirection direction, bool movesCursorWhenTouched) : base(stateList, context, direction, movesCursorWhenTouched)
-        {
-            // A null children sequence leaves Children null; a subclass must then assign Children
-            // itself before use.
-            Children = children?.ToList();
-        }
-
         public List<TEntry> Children { get; set; }
-
-
-        /// <summary>
-        /// Children are updated only when CanUpdate accepts the whole state, so a partial update
-        /// never happens.
-        /// </summary>
-        public override void PrepareUpdate(AbstractExpressionUIState state, InvalidationType invalidate)
-        {
-            var canUpdate = CanUpdate(state);
-            if (canUpdate)
-            {
-                var circstate = state as ExpressionUIStateList;
-                var circlist = Children;
-                var count = circlist.Count;
-                // Children get the derived invalidation type, so a Now request reaches them as
-                // Later.
-                var suggestInvalidationType = invalidate.InvalidationTypeForChildren;
-                for (var i = 0; i < count; i++)
-                {
-                    var myentry = circlist[i];
-                    // Pairs child and state by index, which relies on CanUpdate having matched the
-                    // state list length to Children.
-                    var mystate = circstate[i];
-                    IExpressionElementAdditions.Update(myentry, mystate, suggestInvalidationType);
-                }
-            }
-        }
 
         public override void PrepareNotifyCursorChanges()
         {

@@ -185,7 +185,7 @@ namespace Zenmerio.Calculator.Core
         /// <summary>
         /// Left empty on purpose, so invalidation requests stop at a list and do not go through it.
         /// </summary>
-        public override void Invalidate(InvalidationType type=InvalidationType.IfInvisible)
+        public override void Invalidate(InvalidationType type=InvalidationType.FrameBackgroundDraw)
         {
         }
     }

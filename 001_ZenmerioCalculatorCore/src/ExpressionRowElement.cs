@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
-using static Zenmerio.Common.StatisticUtilities;
 using static System.Linq.Expressions.Expression;
 
 namespace Zenmerio.Calculator.Core

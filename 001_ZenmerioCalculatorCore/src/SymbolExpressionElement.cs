@@ -9,7 +9,7 @@ namespace Zenmerio.Calculator.Core
 
     internal class SymbolExpressionElement : ExpressionContentElement, IGetDrawerModel
     {
-        public SymbolExpressionElement(IElement parent, IExpressionUIState state, Contexts.ICurrentExpressionContext context)
+        public SymbolExpressionElement(IElement parent, IExpressionUIState state, Contexts.ContextInterfaces.ICurrentExpressionContext context)
              : base(parent, state, context) { }
 
         public override IDrawer GetDrawer() => FamilyDrawers.Default;

@@ -8,7 +8,6 @@ using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Calculator.Resources;
 using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
-using AngleMeasureType = Zenmerio.Common.Numerics.Model.Trigonometry.AngleMeasureType;
 using static System.Linq.Expressions.Expression;
 
 namespace Zenmerio.Calculator.Core

@@ -30,5 +30,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 		/// Same 'as' cast as above, so a state of the wrong type arrives as null.
 		/// </summary>
 		public override ExpressionContentElement CreateGenericExpressionContentElement(IElement parent, IExpressionUIState state, ICurrentExpressionContext context) => CreateExpressionContentElement(parent, state as TExpressionUIState, context);
+
+		public abstract TExpressionContentElement CreateExpressionContentElement(IElement parent, TExpressionUIState state, ICurrentExpressionContext context);
 	}
 }

@@ -10,6 +10,10 @@ namespace Zenmerio.Calculator.Core.Graphics
 {
 	public abstract partial class AbstractExpressionElementFactory
 	{
+		public abstract IExpressionElement CreateGenericExpressionElement(IElement parent, IExpressionUIState state, ICurrentExpressionContext context, ScrollDirection direction, ExpressionTouchHandling touchHandling);
+
+		public abstract ExpressionContentElement CreateGenericExpressionContentElement(IElement parent, IExpressionUIState state, ICurrentExpressionContext context);
+
 		public static ExpressionContentElement CreateExpressionContentElement(IElement parent, IExpressionUIState state, ICurrentExpressionContext context)
 		{
 			// The factory is chosen from the state's StateType, so an unsupported type throws
