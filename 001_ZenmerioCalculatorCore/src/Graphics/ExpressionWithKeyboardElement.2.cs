@@ -44,7 +44,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
         protected abstract AbstractExpressionElementFactory GetExpressionElementFactory();
 
-        public abstract ExpressionStyleSheet GetStyleSheet();
+        public abstract IStyleSheet GetStyleSheet();
 
 
 
