@@ -47,7 +47,7 @@ namespace Zenmerio.Calculator.Core
         {
             get
             {
-                var defaultFile = "foodknufflebar.db";
+                var defaultFile = "calculator.db";
                 var result = _NewConnection(defaultFile);
                 return result;
             }
@@ -78,7 +78,7 @@ namespace Zenmerio.Calculator.Core
             {
                 // Must match the file name in NewConnection and in SQLiteTables.Load, so that the
                 // same lock object guards both saving and loading.
-                var connectionName = "foodknufflebar.db";
+                var connectionName = "calculator.db";
                 var result = LockObjectForConnectionName(connectionName);
                 return result;
             }

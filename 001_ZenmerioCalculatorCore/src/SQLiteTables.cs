@@ -28,7 +28,7 @@ namespace Zenmerio.Calculator.Core
                     // Takes the same named lock as the default connection, so this load never
                     // overlaps a save through CalculatorSQLiteHelper.Save on the same database
                     // file.
-                    var lockObject = StaticNamedLock.NamedObject("foodknufflebar.db");
+                    var lockObject = StaticNamedLock.NamedObject("calculator.db");
                     lock (lockObject)
                     {
                         using (var connection = CalculatorSQLiteHelper.NewConnection)
@@ -142,8 +142,8 @@ namespace Zenmerio.Calculator.Core
         {
             var firstColumnName = "leftunit";
             var secondColumnName = "rightunit";
-            var info1 = new TableColumnInfo(firstColumnName, TableColumnType.Text);
-            var info2 = new TableColumnInfo(secondColumnName, TableColumnType.Text);
+            var info1 = new TableColumnInfo(firstColumnName, TableColumnType.StringType);
+            var info2 = new TableColumnInfo(secondColumnName, TableColumnType.StringType);
             var tableName = "selectedQuantities";
             var result = new DefaultTableInfo(tableName, new TableColumnInfo[] { info1, info2 });
             return result;
@@ -187,10 +187,10 @@ namespace Zenmerio.Calculator.Core
             var secondColumnName = "Description";
             var thirdColumnName = "Sequence";
             var fourthColumnName = "Html";
-            var info1 = new TableColumnInfo(firstColumnName, TableColumnType.Numeric);
-            var info2 = new TableColumnInfo(secondColumnName, TableColumnType.Text);
-            var info3 = new TableColumnInfo(thirdColumnName, TableColumnType.Numeric);
-            var info4 = new TableColumnInfo(fourthColumnName, TableColumnType.Text);
+            var info1 = new TableColumnInfo(firstColumnName, TableColumnType.IntegerType);
+            var info2 = new TableColumnInfo(secondColumnName, TableColumnType.StringType);
+            var info3 = new TableColumnInfo(thirdColumnName, TableColumnType.IntegerType);
+            var info4 = new TableColumnInfo(fourthColumnName, TableColumnType.StringType);
             var tableName = "Page";
             var result = new DefaultTableInfo(tableName, new TableColumnInfo[] { info1, info2, info3, info4 });
             return result;
@@ -231,9 +231,9 @@ namespace Zenmerio.Calculator.Core
             var firstColumnName = "ParentID";
             var secondColumnName = "Description";
             var thirdColumnName = "Sequence";
-            var info1 = new TableColumnInfo(firstColumnName, TableColumnType.Numeric);
-            var info2 = new TableColumnInfo(secondColumnName, TableColumnType.Text);
-            var info3 = new TableColumnInfo(thirdColumnName, TableColumnType.Numeric);
+            var info1 = new TableColumnInfo(firstColumnName, TableColumnType.IntegerType);
+            var info2 = new TableColumnInfo(secondColumnName, TableColumnType.StringType);
+            var info3 = new TableColumnInfo(thirdColumnName, TableColumnType.IntegerType);
             var result = new DefaultTableInfo(tableName, new TableColumnInfo[] { info1, info2, info3 });
             return result;
         }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Zenmerio.Common.Contexts;
-using Zenmerio.Common.Tabs;
 
 namespace Zenmerio.Common
 {

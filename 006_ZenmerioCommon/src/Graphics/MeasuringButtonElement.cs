@@ -35,7 +35,7 @@ namespace Zenmerio.Common.Graphics {
 		/// </summary>
 		public override SizeL DoUnadjustedMeasure(SizeF internalAvailable) { 
 			SizeL size1 = TextSize(internalAvailable); 
-            return (size1.Width > 0.0f && size1.Height > 0.0f) ? size1 : BitmapSize(internalAvailable).ToSizeL();
+            return (size1.Width > 0.0f && size1.Height > 0.0f) ? size1 : BackgroundBitmapSize(internalAvailable).ToSizeL();
 		}
 
 		public override bool MeasuresSelf() {

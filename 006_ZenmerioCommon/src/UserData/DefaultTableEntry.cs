@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Zenmerio.Common.Debugging;
 using Newtonsoft.Json;
+using SyncState = Zenmerio.DataLayer.SQLite.SyncState;
 
 namespace Zenmerio.Common.UserData
 {
@@ -102,7 +103,7 @@ namespace Zenmerio.Common.UserData
 			Payload = payload;
 		}
 
-		public DefaultTableEntry(string key, Dictionary<string, object> payload, TId id, SyncState state = SyncState.NotInTable) : base(key, payload, id, state)
+		public DefaultTableEntry(string key, Dictionary<string, object> payload, TId id, SyncState state = SyncState.New) : base(key, payload, id, state)
 		{
 		}
 

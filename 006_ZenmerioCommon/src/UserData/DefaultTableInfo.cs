@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using TableType = Zenmerio.DataLayer.SQLite.TableType;
 
 namespace Zenmerio.Common.UserData
 {

@@ -7,7 +7,7 @@ namespace Zenmerio.Common.UserData
         /// Builds the matching empty table type from the info through a visitor; the result is null
         /// if no visit ran.
         /// </summary>
-        public static ITable FromInfo(ITableInfo info)
+        public static ITable FromInfo(this ITableInfo info)
         {
             var visitor = new TableConstructorVisitor();
             info.Accept(visitor);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using SyncState = Zenmerio.DataLayer.SQLite.SyncState;
 
 namespace Zenmerio.Common.UserData
 {
@@ -14,7 +15,7 @@ namespace Zenmerio.Common.UserData
 		{
 		}
 
-        public KeyValueTableEntry(string key, string payload = null, Int32 id = -1, SyncState state = SyncState.NotInTable) : base(key, payload, id, state)
+        public KeyValueTableEntry(string key, string payload = null, Int32 id = -1, SyncState state = SyncState.New) : base(key, payload, id, state)
         {
         }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using TableType = Zenmerio.DataLayer.SQLite.TableType;
 
 
 namespace Zenmerio.Common.UserData

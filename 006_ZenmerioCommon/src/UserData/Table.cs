@@ -5,6 +5,8 @@ using System.Linq;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using System.Data;
+using SyncState = Zenmerio.DataLayer.SQLite.SyncState;
+using TableColumnType = Zenmerio.DataLayer.SQLite.TableColumnType;
 
 
 namespace Zenmerio.Common.UserData
@@ -60,7 +62,7 @@ namespace Zenmerio.Common.UserData
 					if (!GenericAttributeAdditions.AttributesAreEqual(value, oldValue, true))
 					{
 						entry.Payload = value;
-						if (entry.SyncState != SyncState.NotInTable)
+						if (entry.SyncState != SyncState.New)
 						{
 							entry.SyncState = SyncState.Dirty;
 						}
@@ -199,7 +201,7 @@ namespace Zenmerio.Common.UserData
 			var entry = new TEntry();
 			entry.Key = key;
 			entry.ID = GetUnknownId();
-			entry.SyncState = SyncState.NotInTable;
+			entry.SyncState = SyncState.New;
 			Entries[key] = entry;
 			HasDirtyRows = true;
 			return entry;

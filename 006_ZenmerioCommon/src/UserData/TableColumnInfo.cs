@@ -1,3 +1,5 @@
+using TableColumnType = Zenmerio.DataLayer.SQLite.TableColumnType;
+
 namespace Zenmerio.Common.UserData
 {
     public class TableColumnInfo : ITableColumnInfo

@@ -1,3 +1,5 @@
+using SyncState = Zenmerio.DataLayer.SQLite.SyncState;
+
 namespace Zenmerio.Common.UserData
 {
     /// <summary>
@@ -38,7 +40,7 @@ namespace Zenmerio.Common.UserData
         /// constructor body has run. That override must not rely on fields the derived constructor
         /// sets.
         /// </summary>
-        protected TableEntry(string key, TSQLitePayload sqlitePayload, TId id, SyncState state = SyncState.NotInTable)
+        protected TableEntry(string key, TSQLitePayload sqlitePayload, TId id, SyncState state = SyncState.New)
         {
             Key = key;
             ID = id;

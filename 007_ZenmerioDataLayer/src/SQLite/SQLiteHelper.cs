@@ -28,7 +28,7 @@ namespace Zenmerio.DataLayer.SQLite
 			}
 			catch (Exception E)
 			{
-				E.NoteException();
+				CommonDebug.NoteException(E);
 			}
 		}
 		/// <summary>

@@ -32,7 +32,7 @@ namespace Zenmerio.DataLayer.SQLite
 				Entries.TryGetValue(key, out existingPair);
 
 				// A new key gets ID -1 and the New state. An existing key becomes Dirty only when
-				// its value actually changes.
+				// its value actually changes and its row is already in the database.
 				if (existingPair == null)
 				{
 					existingPair = new TEntry { Key = key, ID = -1, Payload = value, SyncState = SyncState.New };
@@ -45,7 +45,11 @@ namespace Zenmerio.DataLayer.SQLite
 					if (!EqualityComparer<TPayload>.Default.Equals(value, oldValue))
 					{
 						existingPair.Payload = value;
-						existingPair.SyncState = SyncState.Dirty;
+						// A row not inserted yet stays New, so Save still inserts it.
+						if (existingPair.SyncState != SyncState.New)
+						{
+							existingPair.SyncState = SyncState.Dirty;
+						}
 						HasDirtyRows = true;
 					}
 				}

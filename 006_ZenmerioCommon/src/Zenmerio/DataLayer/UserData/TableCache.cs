@@ -4,6 +4,7 @@ using System.Linq;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.UserData;
+using TableColumnType = Zenmerio.DataLayer.SQLite.TableColumnType;
 
 namespace Zenmerio.DataLayer.UserData
 {
