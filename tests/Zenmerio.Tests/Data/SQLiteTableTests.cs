@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using SQLitePCL;
+using Xunit;
+using Zenmerio.Calculator.Core;
+using Zenmerio.DataLayer.SQLite;
+
+namespace Zenmerio.Tests.Data {
+	// One class, so the tests that set the static connection getter never run side by side.
+	public class SQLiteTableTests : IDisposable {
+		readonly string _Folder = Path.Combine(Path.GetTempPath(), "zenmerio-sqlite-" + Guid.NewGuid().ToString("N"));
+
+		public SQLiteTableTests() {
+			Directory.CreateDirectory(_Folder);
+		}
+
+		public void Dispose() {
+			CalculatorSQLiteHelper.ConnectionGetter = null;
+			try { Directory.Delete(_Folder, true); } catch (IOException) { }
+		}
+
+		ISQLiteConnection Open() => new SQLiteConnection(Path.Combine(_Folder, "test.db"));
+
+		static KeyValueTable Reload(ISQLiteConnection connection, string name) {
+			var table = new KeyValueTable(name);
+			table.LoadExisting(connection, string.Empty);
+			return table;
+		}
+
+		[Fact]
+		public void KeyValueTableSavesRowsToAFileAndLoadsThemBack() {
+			var date = new DateTime(2020, 2, 29, 13, 14, 15);
+			using (var connection = Open()) {
+				var table = new KeyValueTable("Misc");
+				table.Create(connection);
+				table.UserSetString("degrees", "AngleMode");
+				table.UserSetInteger(12, "Digits");
+				table.UserSetBool(true, "Fractions");
+				table.UserSetDouble(0.1 + 0.2, "Zoom");
+				table.UserSetDate(date, "Updated");
+				table.Save(connection);
+			}
+			using (var connection = Open()) {
+				var loaded = Reload(connection, "Misc");
+				Assert.Equal(5, loaded.RowCount());
+				Assert.Equal("degrees", loaded.StringForKey("AngleMode"));
+				Assert.Equal(12, loaded.IntForKey("Digits", -1));
+				Assert.True(loaded.BoolForKey("Fractions", false));
+				Assert.Equal(0.1 + 0.2, loaded.DoubleForKey("Zoom", 0));
+				Assert.Equal(date, loaded.DateTimeForKey("Updated", DateTime.MinValue));
+				Assert.Equal(7, loaded.IntForKey("Missing", 7));
+			}
+		}
+
+		[Fact]
+		public void ValueChangedBeforeTheFirstSaveIsStillInserted() {
+			using (var connection = Open()) {
+				var table = new KeyValueTable("Misc");
+				table.Create(connection);
+				table.UserSetString("first", "Key");
+				table.UserSetString("second", "Key");
+				table.Save(connection);
+				Assert.Equal("second", Reload(connection, "Misc").StringForKey("Key"));
+			}
+		}
+
+		[Fact]
+		public void ValueChangedAfterSavingUpdatesTheRow() {
+			using (var connection = Open()) {
+				var table = new KeyValueTable("Misc");
+				table.Create(connection);
+				table.UserSetInteger(1, "Count");
+				table.UserSetInteger(5, "Other");
+				table.Save(connection);
+				table.UserSetInteger(2, "Count");
+				table.Save(connection);
+				var loaded = Reload(connection, "Misc");
+				Assert.Equal(2, loaded.RowCount());
+				Assert.Equal(2, loaded.IntForKey("Count"));
+				Assert.Equal(5, loaded.IntForKey("Other"));
+			}
+		}
+
+		[Fact]
+		public void DefaultTableKeepsItsNamedColumns() {
+			var info = new DefaultTableInfo("Units",
+				new TableColumnInfo("leftunit", TableColumnType.StringType),
+				new TableColumnInfo("count", TableColumnType.IntegerType));
+			using (var connection = Open()) {
+				var table = new DefaultTable(info);
+				table.Create(connection);
+				table.UserSetValue(new Dictionary<string, object> { { "leftunit", "metre" }, { "count", 3 } }, "Length");
+				table.Save(connection);
+				var loaded = new DefaultTable(info);
+				loaded.LoadExisting(connection, string.Empty);
+				Assert.Equal("metre", loaded["Length"].StringForKey("leftunit"));
+				Assert.Equal(3L, loaded["Length"]["count"]);
+			}
+		}
+
+		[Fact]
+		public void CalculatorTablesUseTheRenamedUserDatabase() {
+			CalculatorSQLiteHelper.ConnectionGetter = name => new SQLiteConnection(Path.Combine(_Folder, name));
+			var name = "T" + Guid.NewGuid().ToString("N");
+			var table = SQLiteTables.GetKeyValueTable(name);
+			table.UserSetString("x^2", "Equation");
+			table.Save();
+			Assert.True(File.Exists(Path.Combine(_Folder, "calculator.db")));
+			using (var connection = CalculatorSQLiteHelper.NewConnection) {
+				Assert.Equal("x^2", Reload(connection, name).StringForKey("Equation"));
+			}
+		}
+
+		[Fact]
+		public void ListStringDoublesQuotes() {
+			Assert.Equal("'a', 'it''s'", SQLiteHelper.SQLiteListString(new[] { "a", "it's" }));
+		}
+	}
+}
