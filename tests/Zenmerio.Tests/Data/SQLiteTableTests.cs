@@ -116,5 +116,16 @@ namespace Zenmerio.Tests.Data {
 		public void ListStringDoublesQuotes() {
 			Assert.Equal("'a', 'it''s'", SQLiteHelper.SQLiteListString(new[] { "a", "it's" }));
 		}
+
+		[Fact]
+		public void MergeUpdatesMatchesDeletesTheMissingAndAddsTheNew() {
+			var log = new List<string>();
+			new List<KeyValueTableEntry> { new KeyValueTableEntry("a"), new KeyValueTableEntry("b") }.Merge(
+				new[] { "b", "c" }, s => s.Key, m => m,
+				delete: s => log.Add("delete " + s.Key),
+				add: s => log.Add("add " + s.Key),
+				update: (s, m) => { log.Add("update " + s.Key + " " + m); s.Key = m; });
+			Assert.Equal(new[] { "update b b", "delete a", "update  c", "add c" }, log);
+		}
 	}
 }
