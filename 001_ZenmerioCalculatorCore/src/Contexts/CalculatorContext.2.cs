@@ -9,6 +9,11 @@ using Zenmerio.Common;
 using Zenmerio.Common.Collections;
 using Zenmerio.DataLayer.SQLite;
 using Newtonsoft.Json;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.GenericProperties;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

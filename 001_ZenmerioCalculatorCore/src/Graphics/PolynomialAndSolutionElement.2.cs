@@ -1,7 +1,8 @@
 using System.Drawing;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics.Framework;
-using ScrollDirection = Zenmerio.Calculator.Core.Graphics.Framework.ScrollDirection;
+using Zenmerio.Common.Graphics;
+using ScrollDirection = Zenmerio.Common.Graphics.ScrollDirection;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

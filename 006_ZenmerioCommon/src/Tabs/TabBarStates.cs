@@ -1,6 +1,8 @@
 using Zenmerio.Common.Contexts;
 using System;
 using System.Collections.Generic;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Common.Graphics.Tabs;
 
 namespace Zenmerio.Common.Tabs
 {

@@ -9,6 +9,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using Zenmerio.Calculator.Core.Expressions.User;
 
 namespace Zenmerio.Calculator.Core.Expressions.Parser
 {
