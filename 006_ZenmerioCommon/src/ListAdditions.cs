@@ -1,86 +1,89 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Zenmerio.Common.Debugging;
 
 namespace Zenmerio.Common
 {
-	public static class NestedIListAdditions
+	public static class ListAdditions
 	{
 		/// <summary>
-		/// Returns defaultValue unless ContainsIndex accepts both the outer and the inner index, so
-		/// short or ragged nested lists give the default instead of an index error.
+		/// The app's shared source of random numbers.
 		/// </summary>
-		public static T EntryAtOrDefault<T>(this IList<IList<T>> nestedList, int outerIndex, int innerIndex, T defaultValue = default)
+		public static Random Randomizer { get; } = new Random();
+
+		/// <summary>
+		/// The texts of the whole numbers from min to max, both included.
+		/// </summary>
+		public static List<string> IntegerStringList(int min, int max)
 		{
-			var result = defaultValue;
-			if (nestedList.ContainsIndex(outerIndex))
+			var result = new List<string>();
+			for (int i = min; i <= max; i++)
 			{
-				var list = nestedList[outerIndex];
-				if (list.ContainsIndex(innerIndex))
-				{
-					result = list[innerIndex];
-				}
+				result.Add(i.ToString());
 			}
 			return result;
 		}
 
 		/// <summary>
-		/// Column-wise maximum over rows of differing lengths. A column starts at minValue when
-		/// first reached, e.g. rows [1,5] and [3] with minValue 0 give [3,5].
+		/// The items' texts joined by the separator, inside the parens, e.g. "{1, 2, 3}".
 		/// </summary>
-		public static List<T> NestedColumnMax<T>(this List<List<T>> list, T minValue)
-			where T:IComparable
+		public static string ToCommaSeparatedList<T>(this IEnumerable<T> items, Func<T, string> toString, string separator = ", ", ParenType parens = null)
 		{
-			var result = new List<T>();
-			foreach (var sublist in list)
-			{
-				for (var i = 0; i < sublist.Count; i++)
-				{
-					if (i == result.Count)
-					{
-						result.Add(minValue);
-					}
-					if (sublist[i].CompareTo(result[i]) > 0)
-					{
-						result[i] = sublist[i];
-					}
-				}
-			}
-			return result;
-		}
-	}
-
-	public static class NestedLists
-	{
-		public static List<List<T>> BuildSquare<T>(params T[] values)
-		{
-			List<T> allEntries = values.ToList();
-			// The side is the square root rounded down, so 10 values give a 3 by 3 square and the
-			// last value is dropped.
-			int sideLength = (int)Math.Sqrt(values.Count());
-			List<List<T>> result = new List<List<T>>();
-			for (int i = 0; i < sideLength; i++)
-			{
-				IEnumerable<T> range = allEntries.GetRange(i * sideLength, sideLength);
-				result.Add(range.ToList());
-			}
-			return result;
+			parens = parens ?? ParenTypes.None;
+			var joined = items == null ? "" : string.Join(separator, items.Select(toString));
+			return parens.Open + joined + parens.Close;
 		}
 
-		public static List<List<T>> BuildRectangular<T>(int nLists, params T[] entries)
+		/// <summary>
+		/// A list's entries' debug texts in braces, e.g. "{a, b}".
+		/// </summary>
+		public static string ToBracedDebugString<T>(List<T> list)
 		{
-			List<T> allEntries = entries.ToList();
-			List<List<T>> result = new List<List<T>>();
-			// Integer division: 7 entries in 2 lists gives 3 per list and drops the trailing
-			// entry. An nLists of zero throws DivideByZeroException.
-			var entriesPerList = entries.Count() / nLists;
-			for (int i = 0; i < nLists; i++)
-			{
-				List<T> range = allEntries.GetRange(i * entriesPerList, entriesPerList);
-				result.Add(range.ToList());
-			}
-			return result;
+			return list.ToCommaSeparatedList(entry => CommonDebug.GetDebugString(entry), ", ", ParenTypes.CurlyBraces);
 		}
 
+		/// <summary>
+		/// Grows or shrinks the list at both ends: a positive change adds that many new entries
+		/// (at the start for startChange, at the end for endChange), a negative one removes them.
+		/// </summary>
+		public static void AdjustSize<T>(List<T> list, int startChange, int endChange, Func<T> create)
+		{
+			if (startChange > 0)
+			{
+				list.InsertRange(0, Enumerable.Range(0, startChange).Select(_ => create()));
+			}
+			else if (startChange < 0)
+			{
+				list.RemoveRange(0, Math.Min(-startChange, list.Count));
+			}
+			if (endChange > 0)
+			{
+				list.AddRange(Enumerable.Range(0, endChange).Select(_ => create()));
+			}
+			else if (endChange < 0)
+			{
+				int remove = Math.Min(-endChange, list.Count);
+				list.RemoveRange(list.Count - remove, remove);
+			}
+		}
+
+		/// <summary>
+		/// Sorts in place by the key text (ordinal).
+		/// </summary>
+		public static void Sort<T>(List<T> list, Func<T, string> key)
+		{
+			list.Sort((a, b) => string.CompareOrdinal(key(a), key(b)));
+		}
+
+		/// <summary>
+		/// The list's entries become the items, in order.
+		/// </summary>
+		public static void UpdateEntries<T>(List<T> list, IEnumerable<T> items)
+		{
+			var newEntries = items.ToList();
+			list.Clear();
+			list.AddRange(newEntries);
+		}
 	}
 }

@@ -5,7 +5,7 @@ namespace Zenmerio.Common.Maths {
         /// 4, and -7/2 gives -3.
         /// </summary>
         public static T DivideRoundUp<T>(this T n, T other) where T : IIntegerLikeRing<T> {
-            var remainder = n.Mod(other, returnNonNegative: true);
+            var remainder = n.Mod(other, negativeReturnOk: false);
             var divided = n.DivideRoundDown(other);
             if (remainder.IsZero()) {
                 return divided;
@@ -18,7 +18,7 @@ namespace Zenmerio.Common.Maths {
         /// inexact. Example: -7/2 truncates to -3, which becomes -4.
         /// </summary>
         public static T DivideRoundDown<T>(this T n, T other) where T : IIntegerLikeRing<T> {
-            var remainder = n.Mod(other, returnNonNegative: true);
+            var remainder = n.Mod(other, negativeReturnOk: false);
             var divided = n.DivideRoundTowardsZero(other);
             if (remainder.IsZero()) {
                 return divided;
@@ -48,10 +48,10 @@ namespace Zenmerio.Common.Maths {
                 // Always reduces the larger value modulo the smaller. With equal values, i2
                 // becomes zero and i1 is returned on the next pass.
                 if (i1.GreaterThan(i2)) {
-                    i1 = i1.Mod(i2, returnNonNegative: true);
+                    i1 = i1.Mod(i2, negativeReturnOk: false);
                 }
                 else {
-                    i2 = i2.Mod(i1, returnNonNegative: true);
+                    i2 = i2.Mod(i1, negativeReturnOk: false);
                 }
             }
         }

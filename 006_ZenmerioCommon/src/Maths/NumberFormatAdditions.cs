@@ -138,6 +138,16 @@ namespace Zenmerio.Common.Maths
             return result;
         }
 
+        /// <summary>
+        /// Decimal form with these places, scientific once the integer part has more than
+        /// maxDigitsForDecimal digits or the value is below 10^-decimalPlaces.
+        /// </summary>
+        public static string DisplayString(this double value, int decimalPlaces, int maxDigitsForDecimal, bool commas, bool trailingZeroes)
+        {
+            var options = DecimalDisplayOptionsFactory.Create(decimalPlaces, maxDigitsForDecimal, maxDigitsForDecimal, -decimalPlaces, false, commas, trailingZeroes, false, 1e-12);
+            return value.DisplayString(options);
+        }
+
         public static string DisplayString(this double value, int decimalPlaces)
         {
             var options = DecimalDisplayOptionsFactory.AlwaysDecimalWithPlaces(decimalPlaces);

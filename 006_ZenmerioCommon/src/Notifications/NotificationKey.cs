@@ -85,6 +85,8 @@ namespace Zenmerio.Common.Notifications
 		public static readonly NotificationKey PurchaseRequest = new NotificationKey("PurchaseRequest");
 		public static readonly NotificationKey PushScreenRequest = new NotificationKey("PushScreenRequest");
 		public static readonly NotificationKey ReferenceUnzip = new NotificationKey("ReferenceUnzip");
+		public static readonly NotificationKey RefreshDownloadableReferences = new NotificationKey("RefreshDownloadableReferences");
+		public static readonly NotificationKey RefreshedDownloadedReferences = new NotificationKey("RefreshedDownloadedReferences");
 		public static readonly NotificationKey RemoveAds = new NotificationKey("RemoveAds");
 		public static readonly NotificationKey RequestDebugKeypress = new NotificationKey("RequestDebugKeypress");
 		public static readonly NotificationKey RestoreAds = new NotificationKey("RestoreAds");

@@ -1,0 +1,33 @@
+using System;
+using System.Globalization;
+
+namespace Zenmerio.Common
+{
+	public static class LongAdditions
+	{
+		/// <summary>
+		/// The greatest common divisor, never negative; GCD(0, 0) is 0.
+		/// </summary>
+		public static long GCD(long a, long b)
+		{
+			a = Math.Abs(a);
+			b = Math.Abs(b);
+			while (b != 0)
+			{
+				var remainder = a % b;
+				a = b;
+				b = remainder;
+			}
+			return a;
+		}
+
+		/// <summary>
+		/// The whole number the text holds, or null.
+		/// </summary>
+		public static long? TryParseQ(string text)
+		{
+			long result;
+			return long.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : (long?)null;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace Zenmerio.Common.Tabs
+{
+    public interface IGetTab
+    {
+        Tab GetTab();
+    }
+}
