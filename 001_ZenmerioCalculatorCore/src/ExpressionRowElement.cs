@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using static Zenmerio.Common.StatisticUtilities;
 using static System.Linq.Expressions.Expression;
 
 namespace Zenmerio.Calculator.Core

@@ -5,6 +5,7 @@ namespace Zenmerio.Common
     {
         Copy,
         Paste,
+        TakePicture,
         None,
         /// <summary>
         /// MinValue and MaxValue alias Copy and None for loops over every action.

@@ -26,6 +26,20 @@ namespace Zenmerio.Common
         }
 
         /// <summary>
+        /// A token's encoding with its attributes: "{encoding@key=value,...}" when the handling
+        /// keeps any of them, the bare encoding otherwise.
+        /// </summary>
+        public static string GetEncodingIncludingAttributes(this IAttributeCollection owner, string encoding, EncodingAttributeHandling handling)
+        {
+            var attributes = owner.GetAttributes(false);
+            if (attributes == null || !attributes.AnythingToEncode(handling))
+            {
+                return encoding;
+            }
+            return "{" + encoding + "@" + attributes.Encoding(handling) + "}";
+        }
+
+        /// <summary>
         /// Reads attributes written as "key=value,key=value" (what follows "@" in an encoding)
         /// onto the owner.
         /// </summary>

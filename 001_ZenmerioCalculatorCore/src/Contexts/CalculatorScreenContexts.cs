@@ -68,7 +68,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
             try
             {
-                var dictionary = source.SerializeAndWrap(ErrorHandling.Throw);
+                var dictionary = source.SerializeAndWrap(ErrorHandling.Exception);
                 context = FromDictionary(parent, dictionary);
             }
             catch

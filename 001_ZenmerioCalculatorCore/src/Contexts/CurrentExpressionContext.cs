@@ -5,7 +5,6 @@ using DrawingRectangle = System.Drawing.Rectangle;
 
 using Zenmerio.Common;
 using Zenmerio.Common.Actions;
-using static Zenmerio.Common.ActionNames.EditActionNames;
 
 using Zenmerio.Common.Graphics;
 

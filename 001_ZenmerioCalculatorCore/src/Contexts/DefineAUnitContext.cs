@@ -117,7 +117,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		{
 			// Unlike save and cancel, delete posts a pop-screen request before removing the unit,
 			// then pops this screen as well.
-			WJNotificationCenterAdditions.PostPopScreenRequest(WJNotificationCenter.DefaultCenter, this);
+			NotificationCenterAdditions.PostPopScreenRequest(WJNotificationCenter.DefaultCenter, this);
 			var unit = ExistingUnit;
 			var unitConverter = GetUnitConverterParent();
 			var q = Quantity;

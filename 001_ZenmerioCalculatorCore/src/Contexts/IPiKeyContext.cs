@@ -10,7 +10,6 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Calculator.Core.Maths.TriangleSolver;
-using static Zenmerio.Common.CommandLine.CommandMakers.Extensions;
 using Rational = System.Numerics.BigInteger;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Expressions.TreeVisitors;

@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using static Zenmerio.Common.IArrayAdditions;
 using static Zenmerio.Common.IEnumerableAdditions;
 using static Zenmerio.Common.ObjectExtensionMethods;
 using static Zenmerio.Common.Graphics.Expressions.TextExpressionUIStates;

@@ -6,7 +6,6 @@ using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Calculator.ReferenceResources;
 using Zenmerio.Common.Actions;
 using Zenmerio.Common.Resources;
-using static Zenmerio.Common.CommandLine.CommandMakers.Extensions;
 using Zenmerio.Calculator.Core.Expressions.TreeVisitors;
 using Zenmerio.Calculator.Core.Maths;
 

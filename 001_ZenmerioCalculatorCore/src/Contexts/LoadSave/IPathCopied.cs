@@ -6,8 +6,6 @@ using System.Drawing;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Actions;
-using static Zenmerio.Common.CommandLine.CommandMakers.Extensions;
-using Setting = Zenmerio.Common.Graphics.Setting;
 
 namespace Zenmerio.Calculator.Core.Contexts.LoadSave
 {

@@ -4,8 +4,6 @@ using Zenmerio.Common;
 using Zenmerio.Common.Actions;
 using Zenmerio.Common.Graphics.ListView;
 using System.Drawing;
-using static Zenmerio.Common.CommandLine.CommandMakers.Extensions;
-using Setting = Zenmerio.Common.Graphics.Setting;
 
 namespace Zenmerio.Calculator.Core.Contexts.Calculator.LoadPickers
 {

@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Zenmerio.Common
+{
+	public static class IEnumerableAdditions
+	{
+		public static bool IsEmptyEnumerable<T>(this IEnumerable<T> items)
+		{
+			return !items.Any();
+		}
+
+		public static bool IsNullOrEmpty<T>(this IEnumerable<T> items)
+		{
+			return items == null || !items.Any();
+		}
+
+		public static bool IsNonempty<T>(this IEnumerable<T> items)
+		{
+			return items != null && items.Any();
+		}
+
+		/// <summary>
+		/// The entry at index; out of range (or a null list) gives getDefault(index), or the
+		/// default without one.
+		/// </summary>
+		public static T SafeEntry<T>(this IEnumerable<T> items, int index, Func<int, T> getDefault = null)
+		{
+			if (items != null && index >= 0)
+			{
+				var list = items as IList<T>;
+				if (list != null)
+				{
+					if (index < list.Count)
+					{
+						return list[index];
+					}
+				}
+				else
+				{
+					foreach (var item in items)
+					{
+						if (index-- == 0)
+						{
+							return item;
+						}
+					}
+				}
+			}
+			return getDefault == null ? default(T) : getDefault(index);
+		}
+
+		/// <summary>
+		/// Select that gives null for a null sequence.
+		/// </summary>
+		public static IEnumerable<TOut> SafeSelect<TIn, TOut>(this IEnumerable<TIn> items, Func<TIn, TOut> selector)
+		{
+			return items?.Select(selector);
+		}
+
+		public static T SafeFirstOrDefault<T>(this IEnumerable<T> items)
+		{
+			return items == null ? default(T) : items.FirstOrDefault();
+		}
+
+		/// <summary>
+		/// The rows' entries one after another.
+		/// </summary>
+		public static IEnumerable<T> Flatten<T>(this IEnumerable<IEnumerable<T>> rows)
+		{
+			return rows.SelectMany(row => row);
+		}
+
+		/// <summary>
+		/// f applied to every entry, keeping the rows.
+		/// </summary>
+		public static IEnumerable<IEnumerable<TOut>> NestedApply<TIn, TOut>(this IEnumerable<IEnumerable<TIn>> rows, Func<TIn, TOut> f)
+		{
+			return rows.Select(row => row.Select(f));
+		}
+
+		/// <summary>
+		/// f applied to every entry, or null as soon as a result matches failure.
+		/// </summary>
+		public static IEnumerable<IEnumerable<TOut>> NestedApply<TIn, TOut>(this IEnumerable<IEnumerable<TIn>> rows, Func<TIn, TOut> f, Predicate<TOut> failure)
+		{
+			var result = new List<List<TOut>>();
+			foreach (var row in rows)
+			{
+				var resultRow = new List<TOut>();
+				foreach (var entry in row)
+				{
+					var value = f(entry);
+					if (failure(value))
+					{
+						return null;
+					}
+					resultRow.Add(value);
+				}
+				result.Add(resultRow);
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Runs the action on every entry.
+		/// </summary>
+		public static void NestedApply<T>(this IEnumerable<IEnumerable<T>> rows, Action<T> action)
+		{
+			foreach (var row in rows)
+			{
+				foreach (var entry in row)
+				{
+					action(entry);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Null stays null.
+		/// </summary>
+		public static List<List<T>> ToNestedList<T>(this IEnumerable<IEnumerable<T>> rows)
+		{
+			return rows?.Select(row => row.ToList()).ToList();
+		}
+
+		/// <summary>
+		/// Each row's entries joined inside the parens, and the rows joined likewise: {{1,2},{3,4}}.
+		/// </summary>
+		public static string ToNestedCommaSeparatedList<T>(this IEnumerable<IEnumerable<T>> rows, Func<T, string> toString, string separator = ", ", ParenType parens = null)
+		{
+			return rows.ToCommaSeparatedList(row => row.ToCommaSeparatedList(toString, separator, parens), separator, parens);
+		}
+	}
+}
