@@ -7,6 +7,7 @@ using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Calculator.Resources;
 using Zenmerio.Common.SystemKeyboard;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using AngleMeasureType = Zenmerio.Common.Numerics.Model.Trigonometry.AngleMeasureType;
 using static System.Linq.Expressions.Expression;
 
@@ -16,7 +17,7 @@ namespace Zenmerio.Calculator.Core
     /// Leaf element of an expression display that shows one piece of text; its measurement, drawing
     /// and cursor placement all go through the TextExpressionUIState it holds.
     /// </summary>
-    public class TextExpressionContentElement : ExpressionContentElement, IHideSystemKeyboard
+    public partial class TextExpressionContentElement : ExpressionContentElement, IHideSystemKeyboard
     {
         public override bool IsText()
         {

@@ -1,5 +1,7 @@
-using Zenmerio.Common.Portable.Resources;
+using System.Drawing;
 using System.Reflection;
+using Zenmerio.Common.Graphics.ImageVersions;
+using Zenmerio.Common.Resources;
 
 namespace Zenmerio.Calculator.Resources
 {
@@ -9,11 +11,28 @@ namespace Zenmerio.Calculator.Resources
 		{
 		}
 
+		private static CalculatorResourceProvider _Provider;
+
+		/// <summary>
+		/// One shared provider, so its cache serves every reader.
+		/// </summary>
+		public static CalculatorResourceProvider Provider
+		{
+			get
+			{
+				if (_Provider == null)
+				{
+					_Provider = new CalculatorResourceProvider();
+				}
+				return _Provider;
+			}
+		}
+
 		/// <summary>
 		/// Resources are looked up in the assembly that holds this class, so embedded files must be
 		/// compiled into it.
 		/// </summary>
-		protected override Assembly CurrentAssembly
+		public override Assembly CurrentAssembly
 		{
 			get
 			{
@@ -22,8 +41,9 @@ namespace Zenmerio.Calculator.Resources
 		}
 
 		/// <summary>
-		/// Picks the version whose width is nearest requestedWidth. Returns null when no resource
-		/// matches the prefix.
+		/// Picks the version whose width is nearest requestedWidth, through the common image
+		/// version selector; no requested size is known here, so an empty one is passed. Returns
+		/// null when no resource matches the prefix.
 		/// </summary>
 		public ImageVersion SelectImageVersion(string prefix, int requestedWidth)
 		{
@@ -31,7 +51,7 @@ namespace Zenmerio.Calculator.Resources
 			Assembly assembly = CurrentAssembly;
 			
 			var width = new ImageVersionWidthErrorFinder(requestedWidth);
-			var answer = ImageVersionSelector.SelectImageVersion(assembly, prefix, width);
+			var answer = ImageVersionSelector.SelectImageVersion(assembly, prefix, width, SizeF.Empty);
 			return answer;
 
 		}
@@ -39,7 +59,7 @@ namespace Zenmerio.Calculator.Resources
 		public ImageVersion SelectImageVersion(string prefix, IImageVersionErrorFinder errorFinder)
 		{
 			Assembly assembly = CurrentAssembly;
-			var answer = ImageVersionSelector.SelectImageVersion(assembly, prefix, errorFinder);
+			var answer = ImageVersionSelector.SelectImageVersion(assembly, prefix, errorFinder, SizeF.Empty);
 			return answer;
 		}
 

@@ -20,6 +20,7 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Contexts.UnitConverter;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {
@@ -27,7 +28,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 	/// Base for editors with a key-programming mode. While ProgrammingState is not No, key actions
 	/// go to the programming handler and do not edit the expression.
 	/// </summary>
-	abstract class EditableExpressionContext : GenericEditableExpressionContext, IMagnifyingGlassContext, IUnitConverterContextOwner, ICurrentExpressionContext
+	abstract partial class EditableExpressionContext : GenericEditableExpressionContext, IMagnifyingGlassContext, IUnitConverterContextOwner, ICurrentExpressionContext
 	{
 		protected EditableExpressionContext(IGetWindowModel getStore)
 			: base(getStore) { }

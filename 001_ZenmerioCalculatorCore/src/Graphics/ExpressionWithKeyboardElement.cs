@@ -13,10 +13,11 @@ using Zenmerio.Common.Graphics.Bars;
 using Zenmerio.Calculator.Core.Keyboard;
 using System.Drawing;
 using Zenmerio.Common.SystemKeyboard;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {
-    public abstract class ExpressionWithKeyboardElement : ElementWithOrientationDependentKeyboard,
+    public abstract partial class ExpressionWithKeyboardElement : ElementWithOrientationDependentKeyboard,
         IUpdateKeyboard, IProgrammingOverlay, IUpdateOperatorKeys
     {
         #region Constructors

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using Zenmerio.Calculator.Core;
 
 namespace Zenmerio.Common.Graphics
 {
@@ -72,7 +73,7 @@ namespace Zenmerio.Common.Graphics
                 this.RemoveNativeChild(child);
                 Child = newScrollElement;
                 ArrangeChildrenIfPossible();
-                AddNativeChild(newScrollElement);
+                this.AddNativeChild(newScrollElement);
             }
         }
     }

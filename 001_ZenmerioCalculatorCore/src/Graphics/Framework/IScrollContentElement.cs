@@ -1,6 +1,7 @@
 using System.Drawing;
+using Zenmerio.Common.Graphics;
 
-namespace Zenmerio.Calculator.Core.Graphics.Framework
+namespace Zenmerio.Common.Graphics
 {
     public interface IScrollContentElement : IElement
     {

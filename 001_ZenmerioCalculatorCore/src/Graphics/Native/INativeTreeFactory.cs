@@ -1,6 +1,6 @@
-using Zenmerio.Calculator.Core.Graphics.Framework;
+using Zenmerio.Common.Graphics;
 
-namespace Zenmerio.Calculator.Core.Graphics.Native
+namespace Zenmerio.Common.Graphics.Native
 {
     /// <summary>
     /// The container constraint matches the one on INativeElementParent, so the parent passed in is
@@ -9,9 +9,10 @@ namespace Zenmerio.Calculator.Core.Graphics.Native
     public interface INativeTreeFactory<TRootNativeView, TRootNativeContainer> where TRootNativeContainer : TRootNativeView
     {
         /// <summary>
-        /// Gets the native container for an BaseElement, then sets up its ancestors,
-        /// reusing native containers for existing framework BaseElements.
+        /// Builds the native tree for an element under parent and adds it there, reusing native
+        /// containers for existing framework elements; with bounds, the tree is laid out in them.
         /// </summary>
-        TRootNativeView GetNativeContainer(IElement element, TRootNativeContainer parent);
+        TRootNativeView CreateAndAddGenericNativeTree(IElement element, TRootNativeContainer parent);
+        TRootNativeView CreateAndAddGenericNativeTree(IElement element, TRootNativeContainer parent, System.Drawing.RectangleF bounds);
     }
 }
