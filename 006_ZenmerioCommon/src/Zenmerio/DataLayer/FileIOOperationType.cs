@@ -1,12 +1,12 @@
 namespace Zenmerio.DataLayer
 {
     /// <summary>
-    /// What a queued FileIOOperation does: nothing but run its completion, read the file, or write it.
+    /// What a queued file operation does; None only runs its completion in turn.
     /// </summary>
     public enum FileIOOperationType
     {
         None,
         Load,
-        Save,
+        Save
     }
 }
