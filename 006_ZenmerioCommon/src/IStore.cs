@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Zenmerio.Common.UserData;
+using ITable = Zenmerio.DataLayer.SQLite.ITable;
 
 namespace Zenmerio.Common
 {

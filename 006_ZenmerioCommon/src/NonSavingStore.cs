@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using Zenmerio.Common.UserData;
+using ITable = Zenmerio.DataLayer.SQLite.ITable;
 
 namespace Zenmerio.Common
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Zenmerio.Common.Debugging;
 using Newtonsoft.Json;
 using SyncState = Zenmerio.DataLayer.SQLite.SyncState;
+using ITable = Zenmerio.DataLayer.SQLite.ITable;
 
 namespace Zenmerio.Common.UserData
 {

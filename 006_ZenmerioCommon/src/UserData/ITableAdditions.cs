@@ -1,3 +1,5 @@
+using ITable = Zenmerio.DataLayer.SQLite.ITable;
+
 namespace Zenmerio.Common.UserData
 {
     public static class ITableAdditions

@@ -3,6 +3,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using Zenmerio.Common;
+using ITable = Zenmerio.DataLayer.SQLite.ITable;
 
 namespace Zenmerio.Common.UserData
 {

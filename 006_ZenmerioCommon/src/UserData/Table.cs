@@ -7,6 +7,7 @@ using Zenmerio.Common.Debugging;
 using System.Data;
 using SyncState = Zenmerio.DataLayer.SQLite.SyncState;
 using TableColumnType = Zenmerio.DataLayer.SQLite.TableColumnType;
+using ITable = Zenmerio.DataLayer.SQLite.ITable;
 
 
 namespace Zenmerio.Common.UserData

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.UserData;
+using ITable = Zenmerio.DataLayer.SQLite.ITable;
 
 namespace Zenmerio.DataLayer
 {

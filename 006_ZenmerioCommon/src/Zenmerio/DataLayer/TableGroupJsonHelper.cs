@@ -4,6 +4,7 @@ using Zenmerio.DataLayer.UserData;
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
+using ITable = Zenmerio.DataLayer.SQLite.ITable;
 
 
 namespace Zenmerio.DataLayer

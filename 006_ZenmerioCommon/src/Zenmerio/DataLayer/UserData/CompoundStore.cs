@@ -4,6 +4,7 @@ using Zenmerio.Common.UserData;
 using System;
 using System.Collections.Generic;
 using Zenmerio.DataLayer.UserData;
+using ITable = Zenmerio.DataLayer.SQLite.ITable;
 
 namespace Zenmerio.DataLayer.UserData
 {

@@ -9,6 +9,7 @@ using Zenmerio.Common.UserData;
 using System.Threading.Tasks;
 using System.Runtime;
 using System.IO.Abstractions;
+using ITable = Zenmerio.DataLayer.SQLite.ITable;
 
 namespace Zenmerio.DataLayer.UserData
 {

@@ -5,6 +5,7 @@ using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.UserData;
 using TableColumnType = Zenmerio.DataLayer.SQLite.TableColumnType;
+using ITable = Zenmerio.DataLayer.SQLite.ITable;
 
 namespace Zenmerio.DataLayer.UserData
 {
