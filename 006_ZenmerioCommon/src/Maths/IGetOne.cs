@@ -1,8 +1,10 @@
-namespace Zenmerio.Common.Maths {
+namespace Zenmerio.Common.Maths
+{
     /// <summary>
-    /// A value that can give the one of its kind.
+    /// Has a multiplicative identity.
     /// </summary>
-    public interface IGetOne<T> {
+    public interface IGetOne<T>
+    {
         T GetOne();
     }
 }

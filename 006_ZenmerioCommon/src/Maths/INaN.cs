@@ -1,8 +1,10 @@
-namespace Zenmerio.Common.Maths {
+namespace Zenmerio.Common.Maths
+{
     /// <summary>
-    /// A value that may be not a number.
+    /// Can be not-a-number.
     /// </summary>
-    public interface INaN {
+    public interface INaN
+    {
         bool IsNaN();
     }
 }

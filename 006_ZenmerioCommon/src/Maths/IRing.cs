@@ -1,7 +1,9 @@
-namespace Zenmerio.Common.Maths {
+namespace Zenmerio.Common.Maths
+{
     /// <summary>
-    /// Values with a sum and a product.
+    /// Addition and multiplication.
     /// </summary>
-    public interface IRing<T> : IAbelianGroup<T>, IMonoid<T> {
+    public interface IRing<T> : IAbelianGroup<T>, IMonoid<T>
+    {
     }
 }
