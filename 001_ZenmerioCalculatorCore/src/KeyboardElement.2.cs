@@ -1,3 +1,4 @@
+using Zenmerio.Common.Contexts;
 using System.Collections.Generic;
 using System.Linq;
 using Zenmerio.Calculator.Core.Keyboard;

@@ -3,8 +3,6 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Commands;
 using System.Drawing;
-using Zenmerio.Calculator.Core.Commands;
-using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Common
 {

@@ -1,3 +1,4 @@
+using Zenmerio.Common.Contexts;
 using Zenmerio.Calculator.Core.Debugging;
 using Zenmerio.Calculator.Core.Commands;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using Zenmerio.Common.Contexts;
 namespace Zenmerio.Calculator.Core.Actions
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using Zenmerio.Common.Contexts;
 using System;
 
 using Zenmerio.Common;

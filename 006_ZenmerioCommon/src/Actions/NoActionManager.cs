@@ -1,7 +1,6 @@
 using System;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Calculator.Core.Actions;
-using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Common.Actions
 {

@@ -1,5 +1,4 @@
 using Zenmerio.Common.Contexts;
-using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Common.Commands
 {

@@ -1,6 +1,5 @@
 using Zenmerio.Common.Actions;
 using Zenmerio.Common.Contexts;
-using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Common.Commands
 {

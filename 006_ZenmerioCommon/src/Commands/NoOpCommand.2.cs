@@ -1,6 +1,4 @@
 using Zenmerio.Common.Contexts;
-using Zenmerio.Calculator.Core.Commands;
-using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Common.Commands
 {

@@ -1,7 +1,5 @@
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics.ListView;
-using Zenmerio.Calculator.Core.Commands;
-using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Common.Commands
 {

@@ -1,7 +1,5 @@
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
-using Zenmerio.Calculator.Core.Commands;
-using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Common.Commands
 {

@@ -1,5 +1,4 @@
 using Zenmerio.Common.Actions;
-using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Common.Contexts {
     public static class IActionContextAdditions {

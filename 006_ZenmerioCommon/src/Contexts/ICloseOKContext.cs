@@ -1,4 +1,3 @@
-using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Common.Contexts
 {

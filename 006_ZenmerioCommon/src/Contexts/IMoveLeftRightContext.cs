@@ -1,5 +1,4 @@
 using Zenmerio.Common.Commands;
-using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Common.Contexts
 {

@@ -5,7 +5,6 @@ using System.IO;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Common.GenericProperties;
-using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Common.Graphics
 {

@@ -11,7 +11,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Timers;
-using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Timer = Zenmerio.Common.Timers.Timer;
 
 namespace Zenmerio.Common.Graphics

@@ -1,3 +1,4 @@
+using Zenmerio.Common.Contexts;
 using Zenmerio.Calculator.Core.Actions;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using ClearCommands = Zenmerio.Calculator.Core.Commands.Calculator.ClearCommands;

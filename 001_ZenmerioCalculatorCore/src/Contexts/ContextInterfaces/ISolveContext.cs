@@ -1,3 +1,4 @@
+using Zenmerio.Common.Contexts;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Actions;
 
