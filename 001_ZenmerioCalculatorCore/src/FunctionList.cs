@@ -6,7 +6,6 @@ using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Notifications;
-using Zenmerio.DataLayer;
 
 
 namespace Zenmerio.Calculator.Core

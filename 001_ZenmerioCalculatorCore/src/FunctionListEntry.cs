@@ -11,7 +11,6 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Navigation;
 using Zenmerio.Common.Notifications;
-using Zenmerio.DataLayer;
 
 using static Zenmerio.Common.StringAdditions;
 

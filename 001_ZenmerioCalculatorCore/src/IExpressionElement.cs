@@ -9,7 +9,6 @@ using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.SystemKeyboard;
-using Zenmerio.DataLayer;
 
 #endregion
 

@@ -1,4 +1,4 @@
-namespace Zenmerio.Calculator.Core
+namespace Zenmerio.Common.Graphics.ListView
 {
 	public interface IScrollModel
 	{

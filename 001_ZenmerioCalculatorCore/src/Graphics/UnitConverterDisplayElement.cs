@@ -8,7 +8,6 @@ using Zenmerio.Common.Gestures;
 using Zenmerio.Common.SystemKeyboard;
 using System.Collections.Generic;
 using System.Drawing;
-using Zenmerio.DataLayer;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {

@@ -6,8 +6,8 @@ namespace Zenmerio.Common.Graphics.ListView
     public interface IScrollViewScrollPosition : IGenericScrollPosition
     {
         /// <summary>
-        /// Rectangle that the scroll view should bring into view.
+        /// Rectangle that the scroll view showing model should bring into view.
         /// </summary>
-        RectangleF GetScrollToRect();
+        RectangleF GetScrollToRectForModel(IScrollElement model);
     }
 }

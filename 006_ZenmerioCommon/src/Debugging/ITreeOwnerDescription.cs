@@ -1,4 +1,3 @@
-using Zenmerio.DataLayer;
 namespace Zenmerio.Common.Debugging
 {
 	/// <summary>

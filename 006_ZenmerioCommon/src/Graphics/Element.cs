@@ -13,7 +13,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using Zenmerio.DataLayer;
 
 namespace Zenmerio.Common.Graphics
 {
@@ -321,7 +320,7 @@ namespace Zenmerio.Common.Graphics
 		/// Empty measures mean no limit; the constructor calls this after setting the parent so
 		/// every limit starts unset.
 		/// </summary>
-		public void Initialize()
+		public virtual void Initialize()
 		{
 			this.Width = LinearMeasure.Empty;
 			this.Height = LinearMeasure.Empty;

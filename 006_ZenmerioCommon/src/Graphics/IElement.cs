@@ -7,7 +7,6 @@ using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Resources;
 using Zenmerio.Common.SystemKeyboard;
-using Zenmerio.DataLayer;
 
 namespace Zenmerio.Common.Graphics
 {

@@ -19,23 +19,23 @@ namespace Zenmerio.Common.Graphics {
         /// Text bounds are taken with float.NaN passed to BoundingRectangle, then text padding is
         /// added on both axes.
         /// </summary>
-        SizeL TextSize(SizeF internalAvailable) { 
+        SizeF TextSize(SizeF internalAvailable) { 
 			AttributedString at = AttributedText;
-			var fontContext = OperatingSystem.TS;
+			var fontContext = WJOperatingSystem.TS;
 			SizeF rSize = TextSizingAdditions.BoundingRectangle(fontContext, at, false, float.NaN).Size;
 
-			SizeF plusPadding = TextPadding.LinearSize();
+			SizeF plusPadding = GetTextPadding().LinearSize();
             SizeF total = rSize.Plus(plusPadding);
-			return total.ToSizeL();
+			return total;
 		}
 
 		/// <summary>
 		/// Uses the text-plus-padding size only when both sides are positive, and the bitmap size
 		/// otherwise.
 		/// </summary>
-		public override SizeL DoUnadjustedMeasure(SizeF internalAvailable) { 
-			SizeL size1 = TextSize(internalAvailable); 
-            return (size1.Width > 0.0f && size1.Height > 0.0f) ? size1 : BitmapSize(internalAvailable).ToSizeL();
+		public override SizeF DoUnadjustedMeasure(SizeF internalAvailable) { 
+			SizeF size1 = TextSize(internalAvailable); 
+            return (size1.Width > 0.0f && size1.Height > 0.0f) ? size1 : BackgroundBitmapSize(internalAvailable);
 		}
 
 		public override bool MeasuresSelf() {

@@ -28,12 +28,12 @@ namespace Zenmerio.Common.Graphics
         public SizeF GetParentSizeForIsScrolling(bool useArrangedIfAvailable)
         {
 
-            // Without a ScrollElement parent this returns an empty size, and the size rules below
-            // then add nothing.
+            // Without a ScrollElement parent this returns the size set through
+            // ParentSizeForIsScrolling (empty unless set), and the size rules below then add nothing.
             var parent = this.GetParentScrollElement();
             if (parent == null)
             {
-                return SizeF.Empty;
+                return _ParentSizeForIsScrolling;
             }
 
             var arrangedSize = parent.ArrangedSizeWithScrollersSubtracted();
@@ -49,8 +49,30 @@ namespace Zenmerio.Common.Graphics
         public ScrollDirection GetParentScrollDirection()
         {
             var parent = this.GetParentScrollElement();
-            if (parent == null) return ScrollDirection.None;
+            if (parent == null) return _ParentScrollDirection;
             return parent.ScrollDirection;
+        }
+
+        private ScrollDirection _ParentScrollDirection = ScrollDirection.None;
+        /// <summary>
+        /// The parent ScrollElement's direction; a value set here answers only while no
+        /// ScrollElement parent does.
+        /// </summary>
+        public ScrollDirection ParentScrollDirection
+        {
+            get { return this.GetParentScrollDirection(); }
+            set { _ParentScrollDirection = value; }
+        }
+
+        private SizeF _ParentSizeForIsScrolling = SizeF.Empty;
+        /// <summary>
+        /// The parent ScrollElement's visible size; a value set here answers only while no
+        /// ScrollElement parent does.
+        /// </summary>
+        public SizeF ParentSizeForIsScrolling
+        {
+            get { return this.GetParentSizeForIsScrolling(true); }
+            set { _ParentSizeForIsScrolling = value; }
         }
         /// <summary>
         /// Reports whether the content overflows the viewport along the parent's scroll axes.

@@ -109,7 +109,7 @@ namespace Zenmerio.Common.Graphics {
 			content.Arrange (playFrame);
 		}
 		
-		public override IEnumerable<IElement> GetDefaultChildren() {
+		protected override IEnumerable<IElement> DoGetDefaultChildren() {
             {
                 IElement child1 = TitleBar;
                 IElement child2 = Content;

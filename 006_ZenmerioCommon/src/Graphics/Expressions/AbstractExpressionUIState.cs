@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Linq;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Calculator.Core;
-using Zenmerio.DataLayer;
 
 #endregion
 

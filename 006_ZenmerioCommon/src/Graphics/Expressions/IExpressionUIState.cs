@@ -2,7 +2,6 @@ using System.Collections;
 using System.Drawing;
 using System.Collections.Generic;
 using Zenmerio.Common.Debugging;
-using Zenmerio.DataLayer;
 
 namespace Zenmerio.Common.Graphics.Expressions
 {

@@ -2,7 +2,7 @@ using System.Drawing;
 
 namespace Zenmerio.Common.Graphics.ImageVersions
 {
-	internal class ImageVersionMaxHeightErrorFinder : IImageVersionErrorFinder
+	internal class ImageVersionMaxHeightErrorFinder : ImageVersionErrorFinder
 	{
 		public ImageVersionMaxHeightErrorFinder(float maxHeight)
 		{
@@ -20,7 +20,7 @@ namespace Zenmerio.Common.Graphics.ImageVersions
 		/// their overshoot. With a maximum of 100, height 80 scores 20 and height 120 scores
 		/// 1000020, so any fitting version is ranked ahead.
 		/// </summary>
-		public float GetError(ImageVersion version)
+		public override float GetError(ImageVersion version, SizeF requestedSize)
 		{
 			float idealHeight = version.Size.Height;
 			float maxHeight = this.MaxHeight;

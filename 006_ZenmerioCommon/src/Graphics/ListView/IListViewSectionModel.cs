@@ -5,7 +5,6 @@ using Zenmerio.Common.Gestures;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.SystemKeyboard;
-using Zenmerio.DataLayer;
 
 namespace Zenmerio.Common.Graphics.ListView
 {

@@ -552,7 +552,7 @@ namespace Zenmerio.Common.Graphics.ListView
 
 		#region IElement overrides
 
-		public override IEnumerable<IElement> GetDefaultChildren()
+		protected override IEnumerable<IElement> DoGetDefaultChildren()
 		{
 			var result = new List<IElement>();
 			return result;

@@ -23,6 +23,13 @@ namespace Zenmerio.Common.Graphics.ListView {
         }
 
         /// <summary>
+        /// The held rectangle, whatever the model.
+        /// </summary>
+        public RectangleF GetScrollToRectForModel(IScrollElement model) {
+            return GetScrollToRect();
+        }
+
+        /// <summary>
         /// Accepts [low, 1000000), where low is -1000 when negOK and 0 otherwise. NaN fails both
         /// comparisons, so it is rejected.
         /// </summary>

@@ -1,7 +1,6 @@
 using System.Drawing;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Debugging;
-using Zenmerio.DataLayer;
 
 namespace Zenmerio.Common.Graphics.Native
 {
