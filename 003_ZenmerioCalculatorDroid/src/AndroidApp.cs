@@ -1,6 +1,11 @@
+using System.IO;
+
 using Android.Content;
 
+using SQLitePCL;
+
 using Zenmerio.Common;
+using Zenmerio.Calculator.Core;
 using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Droid {
@@ -21,16 +26,20 @@ namespace Zenmerio.Calculator.Droid {
 			return versionName;
 		}
 
-		public virtual void AnyThreadDroidStartup(AppType app, IMainContext mc, Context droidContext){
+		public virtual void AnyThreadDroidStartup(AppType app, IWindowContext mc, Context droidContext){
 			var versionName = VersionName (droidContext);
 			AppType.Current.SetVersionName (versionName);;
+			// Database names are relative to the app's files folder, so "../databases/reference.db"
+			// is the copied reference database.
+			var filesPath = droidContext.FilesDir.Path;
+			CalculatorSQLiteHelper.ConnectionGetter = (name) => new SQLiteConnection (Path.Combine (filesPath, name));
 		}
 
 		/// <summary>
 		/// Sealed so subclasses extend startup through the Droid hooks, which receive an Android
 		/// Context. The base step always runs first.
 		/// </summary>
-		public sealed override void AnyThreadStartup (AppType app, IMainContext mc, object platformContext)
+		public sealed override void AnyThreadStartup (AppType app, IWindowContext mc, object platformContext)
 		{
 			base.AnyThreadStartup (app, mc, platformContext);
 			// This is null when the platform context is not a Context, and VersionName would then
@@ -39,10 +48,10 @@ namespace Zenmerio.Calculator.Droid {
 			AnyThreadDroidStartup (app, mc, droidContext);
 		}
 
-		public virtual void MainThreadDroidStartup(AppType app, IMainContext mc, Context droidContext){
+		public virtual void MainThreadDroidStartup(AppType app, IWindowContext mc, Context droidContext){
 		}
 
-		public sealed override void MainThreadStartup (AppType app, IMainContext mc, object platformContext)
+		public sealed override void MainThreadStartup (AppType app, IWindowContext mc, object platformContext)
 		{
 			base.MainThreadStartup (app, mc, platformContext);
 			var droidContext = platformContext as Context;
