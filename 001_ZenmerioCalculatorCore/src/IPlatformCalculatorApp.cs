@@ -1,3 +1,4 @@
+using Zenmerio.Common.Graphics.Tabs;
 using System.Collections.Generic;
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;

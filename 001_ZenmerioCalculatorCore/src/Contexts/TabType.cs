@@ -1,4 +1,4 @@
-namespace Zenmerio.Calculator.Core.Contexts
+namespace Zenmerio.Common.Graphics.Tabs
 {
 	/// <summary>
 	/// Byte-backed, so at most 256 values; new tab kinds go after Test so stored numbers stay stable.

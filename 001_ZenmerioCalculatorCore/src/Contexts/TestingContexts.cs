@@ -1,3 +1,4 @@
+using Zenmerio.Common.Graphics.Tabs;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Tabs;
 using System.Collections.Generic;

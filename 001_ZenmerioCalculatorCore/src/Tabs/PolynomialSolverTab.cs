@@ -1,3 +1,4 @@
+using Zenmerio.Common.Graphics.Tabs;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Tabs;

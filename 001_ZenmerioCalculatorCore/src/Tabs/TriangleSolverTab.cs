@@ -1,3 +1,4 @@
+using Zenmerio.Common.Graphics.Tabs;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.TriangleSolver;
 using Zenmerio.Common.Contexts;

@@ -1,3 +1,4 @@
+using Zenmerio.Common.Graphics.Tabs;
 using System;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Tabs;

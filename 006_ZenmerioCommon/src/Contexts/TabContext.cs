@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 using Zenmerio.Common.Graphics.Tabs; 
 using Zenmerio.Common.Debugging;
-using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Common.Tabs;
 
 namespace Zenmerio.Common.Contexts { 
 	public abstract class TabContext {

@@ -1,3 +1,4 @@
+using Zenmerio.Common.Graphics.Tabs;
 using Zenmerio.Common.Contexts;
 using System;
 

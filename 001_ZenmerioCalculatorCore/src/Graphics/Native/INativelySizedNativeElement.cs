@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Linq;
 using Zenmerio.Calculator.Core.Graphics.Native;
 
-namespace Zenmerio.Calculator.Core.Graphics.Native
+namespace Zenmerio.Common.Graphics.Native
 {
     /// <summary>
     /// Native element whose size comes from its platform content rather than from the layout.

@@ -1,6 +1,6 @@
 using System.Drawing;
 
-namespace Zenmerio.Calculator.Core.Graphics.Native
+namespace Zenmerio.Common.Graphics.Native
 {
     public interface IScrollableNativeElement : INativeElement, IGetNativeScrollOffset
     {
