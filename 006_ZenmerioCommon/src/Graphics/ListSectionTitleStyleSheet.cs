@@ -13,9 +13,9 @@ namespace Zenmerio.Common.Graphics
 			return HorizontalAlignmentEnum.Left;
 		}
 
-		public override Graphics.ThicknessF GetPaddingQ(IStylable target, IStylable provider)
+		public override ThicknessF GetPaddingQ(IStylable target, IStylable provider)
 		{
-			return Graphics.ThicknessF.ProportionalThicknessCM(0.1f);
+			return ThicknessF.ProportionalThicknessCM(0.1f);
 		}
 
 		public override System.Nullable<System.Drawing.Color> GetBackgroundColorQ(IStylable target, IStylable provider)

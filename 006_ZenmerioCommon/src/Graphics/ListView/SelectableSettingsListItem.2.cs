@@ -35,13 +35,13 @@ namespace Zenmerio.Common.Graphics.ListView {
 		/// The drawn row is covered by an invisible button that calls FrontEndWasSelected on press,
 		/// so the whole row takes the tap.
 		/// </summary>
-		public override IElement CreateRawElement () {
+		public override IElement CreateRawElement (IElement parent) {
 			IDrawerModel text = Model;
 			IDrawer drawer = FamilyDrawers.Default;
             AccessoryType accType = GetAccessoryType();
-            IElement raw = DrawerElements.WithAccessory(text, drawer, accType);
+            IDrawer withAccessory = Drawers.DrawerWithAccessory(accType, drawer);
 			Action stringAction = FrontEndWasSelected;
-			return new InvisibleButtonOverlayElement(raw, stringAction);
+			return new InvisibleButtonOverlayElement(parent, overlay => DrawerElements.FromModel(overlay, text, withAccessory), stringAction);
 		}
 
 
