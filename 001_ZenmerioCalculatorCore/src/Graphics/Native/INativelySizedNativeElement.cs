@@ -3,7 +3,7 @@ using System.Linq;
 using Zenmerio.Calculator.Core.Graphics.Native;
 using Zenmerio.Common.Graphics.Native;
 
-namespace Zenmerio.Calculator.Core.Graphics.Native
+namespace Zenmerio.Common.Graphics.Native
 {
     /// <summary>
     /// Native element whose size comes from its platform content rather than from the layout.

@@ -2,7 +2,7 @@ using System.Drawing;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics.Native;
 
-namespace Zenmerio.Calculator.Core.Graphics.Native
+namespace Zenmerio.Common.Graphics.Native
 {
     public interface IScrollableNativeElement : INativeElement, IGetNativeScrollOffset
     {
