@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using System.Numerics;
 
 namespace Zenmerio.Common
@@ -20,6 +22,84 @@ namespace Zenmerio.Common
         public static bool IsImaginary(Complex z)
         {
             return z.Real == 0 && z.Imaginary != 0;
+        }
+
+        public static bool IsNaN(this Complex z)
+        {
+            return double.IsNaN(z.Real) || double.IsNaN(z.Imaginary);
+        }
+
+        /// <summary>
+        /// The real value of a number with no imaginary part; null otherwise.
+        /// </summary>
+        public static double? ToDoubleQ(this Complex z)
+        {
+            if (z.Imaginary == 0)
+            {
+                return z.Real;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The int a real whole number is; null for NaN, an imaginary part, a fraction or a value
+        /// out of the int range.
+        /// </summary>
+        public static int? ToInteger(this Complex z)
+        {
+            var x = z.Real;
+            if (z.Imaginary != 0 || double.IsNaN(x) || x != Math.Floor(x) || x < int.MinValue || x > int.MaxValue)
+            {
+                return null;
+            }
+            return (int)x;
+        }
+
+        /// <summary>
+        /// x^y; a real whole exponent is taken by repeated products, so i^2 is exactly -1, and a
+        /// zero base gives 0 (positive real part of y), 1 (y = 0) or NaN.
+        /// </summary>
+        public static Complex ComplexPower(this Complex x, Complex y)
+        {
+            if (x == Complex.Zero)
+            {
+                if (y == Complex.Zero) return Complex.One;
+                return y.Real > 0 ? Complex.Zero : NaN;
+            }
+            if (y.Imaginary == 0 && y.Real == Math.Floor(y.Real) && Math.Abs(y.Real) <= 1024)
+            {
+                return IntegerPower(x, (int)y.Real);
+            }
+            return Complex.Pow(x, y);
+        }
+
+        /// <summary>
+        /// Each part within the tolerance of a whole number becomes that number, so roundoff such
+        /// as 1E-17i goes.
+        /// </summary>
+        public static Complex RoundSmallPartsToIntegers(this Complex z, double tolerance)
+        {
+            return new Complex(z.Real.RoundIfCloseToInteger(tolerance), z.Imaginary.RoundIfCloseToInteger(tolerance));
+        }
+
+        /// <summary>
+        /// Number text as TryParse reads it back: "3", "2i", "1.5-2i"; roundTrip writes each part
+        /// without loss.
+        /// </summary>
+        public static string ToString(this Complex z, bool roundTrip)
+        {
+            Func<double, string> part = x => roundTrip ? x.ToStringLossless() : x.ToString(CultureInfo.InvariantCulture);
+            if (z.Imaginary == 0)
+            {
+                return part(z.Real);
+            }
+            var imaginary = part(z.Imaginary) + "i";
+            if (z.Real == 0)
+            {
+                return imaginary;
+            }
+            var sign = imaginary.StartsWith("-") ? "" : "+";
+            return part(z.Real) + sign + imaginary;
         }
 
         public static double RealPart(Complex z)

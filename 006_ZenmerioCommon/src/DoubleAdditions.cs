@@ -131,6 +131,45 @@ namespace Zenmerio.Common
             return (int)Math.Floor(Math.Log(Math.Abs(x), numberBase) + ApproximateTolerance);
         }
 
+        /// <summary>
+        /// The nearest whole number when x is within the tolerance of it; x otherwise.
+        /// </summary>
+        public static double RoundIfCloseToInteger(this double x, double tolerance)
+        {
+            var nearest = Math.Round(x);
+            return Math.Abs(x - nearest) < tolerance ? nearest : x;
+        }
+
+        /// <summary>
+        /// The int a whole number is; null for NaN, a fraction or a value out of the int range.
+        /// </summary>
+        public static int? ToInteger(this double x)
+        {
+            if (double.IsNaN(x) || x != Math.Floor(x) || x < int.MinValue || x > int.MaxValue)
+            {
+                return null;
+            }
+            return (int)x;
+        }
+
+        /// <summary>
+        /// The remainder taken into [0, |y|), e.g. -1 mod 4 gives 3.
+        /// </summary>
+        public static double ModulusPositive(this double x, double y)
+        {
+            var remainder = x % y;
+            return remainder < 0 ? remainder + Math.Abs(y) : remainder;
+        }
+
+        /// <summary>
+        /// The int form of ModulusPositive: -90/90 = -1 taken mod 4 gives 3.
+        /// </summary>
+        public static int ModulusPositive(this int x, int y)
+        {
+            var remainder = x % y;
+            return remainder < 0 ? remainder + Math.Abs(y) : remainder;
+        }
+
         public static double RoundSmallToZero(this double x, double tolerance = 1e-12)
         {
             return Math.Abs(x) < tolerance ? 0 : x;

@@ -64,5 +64,28 @@ namespace Zenmerio.Tests.Engine {
 		public void PluralWordFollowsTheCount(string word, int count, string expected) {
 			Assert.Equal(expected, word.PluralString(count, true));
 		}
+	
+		[Fact]
+		public void ImaginaryUnitSquaredIsExactlyMinusOne() {
+			Assert.Equal(new Complex(-1, 0), Complex.ImaginaryOne.ComplexPower(new Complex(2, 0)));
+			Assert.True(ComplexAdditions.ComplexPower(Complex.Zero, new Complex(-1, 0)).IsNaN());
+		}
+
+		[Theory]
+		[InlineData(1.5, -2)]
+		[InlineData(0, 1e-300)]
+		[InlineData(-3, 0)]
+		public void ComplexNumberTextReadsBackTheSameValue(double re, double im) {
+			var z = new Complex(re, im);
+			Assert.Equal(z, ComplexAdditions.TryParse(z.ToString(true)));
+		}
+
+		[Theory]
+		[InlineData(-1, 4, 3)]
+		[InlineData(5, 4, 1)]
+		public void PositiveModulusStaysInRange(int x, int y, int expected) {
+			Assert.Equal(expected, x.ModulusPositive(y));
+			Assert.Equal(expected, ((double)x).ModulusPositive(y));
+		}
 	}
 }

@@ -4,6 +4,7 @@ using System.Numerics;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Maths;
 using Zenmerio.Common;
+using Zenmerio.Common.Maths;
 using MathNet.Numerics;
 using static System.Math;
 
