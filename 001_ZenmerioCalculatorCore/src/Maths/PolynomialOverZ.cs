@@ -4,6 +4,7 @@ using System.Linq;
 using System.Numerics;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Maths;
 
 namespace Zenmerio.Calculator.Core.Maths
 {

@@ -34,7 +34,7 @@ namespace Zenmerio.Calculator.Core.Expressions.Parser
             return parser;
         }
 
-        public static IEnumerable<ITreeToken> ParsedFileString(string fileString, List<string> errorMessages = null, bool recordDebugOperation = true, int lineNumber = -1) {
+        public static IEnumerable<ITreeToken> ParsedFileString(this string fileString, List<string> errorMessages = null, bool recordDebugOperation = true, int lineNumber = -1) {
             // Blank or whitespace-only text is not recorded.
             if (recordDebugOperation && fileString != null && fileString.Trim() != "") {
                 CommonDebug.RecordOperation("Parsing", fileString);

@@ -260,7 +260,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
             return text.IndexOf('i') == -1;
         }
 
-        public static TreeTokens.Wrapper ParseRealComplexOrBigInt(string text)
+        public static TreeTokens.Wrapper ParseRealComplexOrBigInt(this string text)
         {
             // Only a leading "-" is removed for the all-digit check, so "-123" becomes BigInteger
             // while "+123" and "1.5" go to the double path. Empty text passes All but fails
@@ -278,7 +278,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
         }
 
 
-        public static TreeTokens.Wrapper ParseRealOrComplex(string text)
+        public static TreeTokens.Wrapper ParseRealOrComplex(this string text)
         {
             TreeTokens.Wrapper rVal;
             // No reason to do a complex pass if there isn't an imaginary unit.  Much faster without.

@@ -1,6 +1,7 @@
 using Zenmerio.Common;
 using System.Numerics;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
+using Zenmerio.Common.Maths;
 
 namespace Zenmerio.Calculator.Core.Functions.Visiting
 {

@@ -5,6 +5,7 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
     using Zenmerio.Common;
     using Expressions.Parser;
     using Expressions.TreeTokens;
+    using Zenmerio.Common.Maths;
 
     /// <summary>
     /// Base-10 logarithm for real, integer and complex input.

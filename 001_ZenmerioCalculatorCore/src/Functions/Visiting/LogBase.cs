@@ -15,7 +15,7 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting {
             int itsPower;
             // An exact power gives an integer result, for example base 2 with input 8 gives 3.
             // Otherwise the double path is used.
-            if (Zenmerio.Common.BigIntegerAdditions.IsPowerOfPositive(y, x, out itsPower)) {
+            if (Zenmerio.Common.Maths.BigIntegerAdditions.IsPowerOfPositive(y, x, out itsPower)) {
                 this._SetResult(itsPower);
             } else {
                 this.FViaDouble(x, y);

@@ -3,6 +3,7 @@ using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Maths;
 using static Zenmerio.Calculator.Core.Expressions.Parser.FunctionImplementations;
 
 namespace Zenmerio.Calculator.Core.Functions.Visiting {

@@ -270,6 +270,19 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
             Fff(x, ToFraction(y));
         }
 
+        /// <summary>
+        /// Takes two integers by their double values, where no exact answer exists.
+        /// </summary>
+        protected void FViaDouble(BigInteger x, BigInteger y)
+        {
+            Fxx((double)x, (double)y);
+        }
+
+        protected void FViaDouble(BigInteger x, Fraction<BigIntegerWrapper> y)
+        {
+            Fxx((double)x, FractionToDouble(y));
+        }
+
         protected virtual void Fff(Fraction<BigIntegerWrapper> x, Fraction<BigIntegerWrapper> y)
         {
             Fxx(FractionToDouble(x), FractionToDouble(y));
