@@ -204,7 +204,7 @@ namespace Zenmerio.Calculator.Core.Functions
         /// Simplifies negations locally. The int in the returned tuple comes from the
         /// negation-simplify visitor.
         /// </summary>
-        public override ValueTuple<IWrapper, int> LocalSimplify(IWrapper simplifyMe)
+        public override (IWrapper Wrapper, int NegationCount) LocalSimplify(IWrapper simplifyMe)
         {
             var result = simplifyMe.Accept(WrapperVisitors.NegationSimplify());
             return result;
@@ -227,7 +227,7 @@ namespace Zenmerio.Calculator.Core.Functions
 
         public abstract string Name { get; }
 
-        public abstract ValueTuple<IWrapper, int> LocalSimplify(IWrapper simplifyMe);
+        public abstract (IWrapper Wrapper, int NegationCount) LocalSimplify(IWrapper simplifyMe);
     }
 
     internal static class SimplificationModels

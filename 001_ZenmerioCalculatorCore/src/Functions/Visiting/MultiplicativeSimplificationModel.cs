@@ -11,7 +11,7 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
         /// <summary>
         /// Local simplification for "*" is delegated entirely to the negation-simplifying visitor.
         /// </summary>
-        public override (IWrapper, int) LocalSimplify(IWrapper simplifyMe)
+        public override (IWrapper Wrapper, int NegationCount) LocalSimplify(IWrapper simplifyMe)
         {
             return simplifyMe.Accept(WrapperVisitors.NegationSimplify());
         }
