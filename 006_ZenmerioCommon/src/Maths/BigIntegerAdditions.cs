@@ -43,6 +43,14 @@ namespace Zenmerio.Common.Maths
         }
 
         /// <summary>
+        /// x to a power of 0 or more; x^0 is 1.
+        /// </summary>
+        public static BigInteger PowerNonNegativeExponent(this BigInteger x, long exponent)
+        {
+            return BigInteger.Pow(x, checked((int)exponent));
+        }
+
+        /// <summary>
         /// The floor of the square root of n >= 0, with n - root² as the remainder (49 gives 7 and 0).
         /// </summary>
         public static BigInteger BigSqrt(this BigInteger n, out BigInteger remainder)

@@ -114,7 +114,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
             // A fraction displays as "n / d", i.e. a division, so it is parenthesized when the
             // surrounding operator binds tighter than multiply; for example, 1/2 raised to a power
             // becomes (1/2)^x.
-            if (wrapIfOperatorPrecedenceIsLessThanMe > OperatorPrecedence.MULTIPLY)
+            if (wrapIfOperatorPrecedenceIsLessThanMe > OperatorPrecedence.TimesDivide)
             {
                 TokenLists.WrapInParens(tokenList);
             }

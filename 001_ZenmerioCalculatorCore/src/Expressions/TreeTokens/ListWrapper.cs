@@ -418,12 +418,12 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
         /// Private so that a Vector is not matched to this constructor by accident; callers go
         /// through FromMathNetVector to choose the shape.
         /// </summary>
-        private ListWrapper(Vector<Complex> v) : this(v as IEnumerable<Complex>) { }
+        private ListWrapper(MathNet.Numerics.LinearAlgebra.Vector<Complex> v) : this(v as IEnumerable<Complex>) { }
         /// <summary>
         /// Plain gives a flat list of n entries. Row gives {{a, b, c}}, a 1×n matrix. Column gives
         /// {{a}, {b}, {c}}, an n×1 matrix.
         /// </summary>
-        public static ListWrapper FromMathNetVector(Vector<Complex> v, VectorType type)
+        public static ListWrapper FromMathNetVector(MathNet.Numerics.LinearAlgebra.Vector<Complex> v, VectorType type)
         {
             ListWrapper ret;
             switch(type)
@@ -467,7 +467,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
         /// The vector test runs before the matrix test, so a shape that passes both is reported as
         /// Vector. With math false the result is always List.
         /// </summary>
-        public override WrapperType GetWrapperType(bool math)
+        public override WrapperType GetWrapperType(bool math = true)
         {
             if (math)
             {

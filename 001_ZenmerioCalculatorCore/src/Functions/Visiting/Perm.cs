@@ -32,7 +32,7 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting {
             if (n >= k) {
                 // This uses the same size limit as TryBigBig. Results that are too large are
                 // reported as infinite instead of being multiplied out.
-                if (Fact.ApproxBinaryDigits(n) - Fact.ApproxBinaryDigits(k) < 1E5) {
+                if (Fact.ApproxBinaryDigits(n) - Fact.ApproxBinaryDigits(k) < 100000) {
                     BigInteger result = 1;
                     for (var i = n - k + 1; i <= n; i++) {
                         result *= i;
