@@ -127,6 +127,14 @@ namespace Zenmerio.Common
         }
 
         /// <summary>
+        /// One of the decimal digits 0 to 9.
+        /// </summary>
+        public static bool IsDigit(this char c)
+        {
+            return c >= '0' && c <= '9';
+        }
+
+        /// <summary>
         /// A character the string lexer reads as part of a name.
         /// </summary>
         public static bool IsLexerAlphaLetter(this char c)

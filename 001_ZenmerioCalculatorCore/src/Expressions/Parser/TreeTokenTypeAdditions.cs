@@ -10,8 +10,8 @@ namespace Zenmerio.Calculator.Core.Expressions.Parser
 			{
 				case (TreeTokenType.GREATERTHAN):
 				case (TreeTokenType.LESSTHAN):
-				case (TreeTokenType.GTEQ):
-				case (TreeTokenType.LTEQ):
+				case (TreeTokenType.GREATERTHANOREQUAL):
+				case (TreeTokenType.LESSTHANOREQUAL):
                     return true;
 
 				default:

@@ -57,7 +57,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
             return Decode(encoding, null);
         }
 
-        public string Encoding => ((TreeTokenGroup)this).Encoding(ExpressionValueProviders.TypicalExpression);
+        public string Encoding => TokenExpressionAdditions.Encoding(this, ExpressionValueProviders.TypicalExpression);
 
         /// <summary>
         /// The value serialized under "Encoding" is a fixed placeholder string, not the real
@@ -292,7 +292,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
             // The other expression is encoded first and the result is discarded, so only the
             // encoding's side effects on it are kept.
             var serialization = ExpressionValueProviders.PreserveStrings;
-            ((TreeTokenGroup)otherExpression).Encoding(serialization);
+            TokenExpressionAdditions.Encoding(otherExpression, serialization);
 
             if (this != otherExpression)
             {
