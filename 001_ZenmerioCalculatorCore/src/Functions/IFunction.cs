@@ -1,9 +1,11 @@
+using Zenmerio.Common;
+
 namespace Zenmerio.Calculator.Core.Functions
 {
     /// <summary>
-    /// A function of the calculator, built in or the user's.
+    /// A function of the calculator, built in or the user's, known to the user by its name.
     /// </summary>
-    public interface IFunction
+    public interface IFunction : IGetFunctionName
     {
     }
 }
