@@ -170,6 +170,22 @@ namespace Zenmerio.Common
             return remainder < 0 ? remainder + Math.Abs(y) : remainder;
         }
 
+        /// <summary>
+        /// The next double above x, one unit in the last place away.
+        /// </summary>
+        public static double AddQuantum(this double x)
+        {
+            return Math.BitIncrement(x);
+        }
+
+        /// <summary>
+        /// The next double below x.
+        /// </summary>
+        public static double MinusQuantum(this double x)
+        {
+            return Math.BitDecrement(x);
+        }
+
         public static double RoundSmallToZero(this double x, double tolerance = 1e-12)
         {
             return Math.Abs(x) < tolerance ? 0 : x;

@@ -100,7 +100,7 @@ namespace Zenmerio.Calculator.Core.Maths
 			var rightHandSides = payloads.Select(enumerable => enumerable.LastOrDefault());
 			var coefficients = payloads.Select(list => list.SkipLast());
 			var coefficientMatrix = Matrix<Complex>.Build.DenseOfRows(coefficients);
-			var rightHandSideVector = Vector<Complex>.Build.DenseOfEnumerable(rightHandSides);
+			var rightHandSideVector = MathNet.Numerics.LinearAlgebra.Vector<Complex>.Build.DenseOfEnumerable(rightHandSides);
 			// A determinant above 1E-6 in magnitude is treated as non-singular, giving a unique
 			// solution.
 			if(Complex.Abs(coefficientMatrix.Determinant()) > 1E-6)
