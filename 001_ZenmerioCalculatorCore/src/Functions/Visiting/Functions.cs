@@ -45,7 +45,7 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
 			Double result = x + y;
 
 			this._SetResult(result);
-			Assert(this._Result != null);
+			CommonDebug.Assert(this._Result != null);
 		}
 
 		override protected void Fll(ListWrapper list1, ListWrapper list2)
