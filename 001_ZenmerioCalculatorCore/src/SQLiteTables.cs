@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SQLitePCL;
 using Zenmerio.DataLayer.SQLite;
+using Zenmerio.Common.UserData;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 
@@ -138,31 +139,31 @@ namespace Zenmerio.Calculator.Core
         /// <summary>
         /// Describes a two-text-column table that holds pairs of unit names.
         /// </summary>
-        private static DefaultTableInfo NewQuantitiesTableInfo()
+        private static IntTableInfo NewQuantitiesTableInfo()
         {
             var firstColumnName = "leftunit";
             var secondColumnName = "rightunit";
             var info1 = new TableColumnInfo(firstColumnName, TableColumnType.StringType);
             var info2 = new TableColumnInfo(secondColumnName, TableColumnType.StringType);
             var tableName = "selectedQuantities";
-            var result = new DefaultTableInfo(tableName, new TableColumnInfo[] { info1, info2 });
+            var result = new IntTableInfo(tableName, new TableColumnInfo[] { info1, info2 });
             return result;
         }
 
-        private static DefaultTable NewQuantitiesTable()
+        private static DefaultTable<int> NewQuantitiesTable()
         {
             var info = NewQuantitiesTableInfo();
-            var result = new DefaultTable(info);
+            var result = new DefaultTable<int>(info);
             return result;
         }
 
-        private static DefaultTable _QuantitiesTable { get; set; }
+        private static DefaultTable<int> _QuantitiesTable { get; set; }
 
         /// <summary>
         /// Builds and loads the table on first call only; later calls return the cached instance
         /// without reloading.
         /// </summary>
-        public static DefaultTable GetQuantitiesTable()
+        public static DefaultTable<int> GetQuantitiesTable()
         {
             if (_QuantitiesTable == null)
             {
@@ -178,10 +179,10 @@ namespace Zenmerio.Calculator.Core
         #region Binary Page Doc Table
         #region members
         /// <summary>
-        /// Column order is the order passed to DefaultTableInfo: PageCategoryID, Description,
+        /// Column order is the order passed to IntTableInfo: PageCategoryID, Description,
         /// Sequence, Html.
         /// </summary>
-        private static DefaultTableInfo NewPageTableInfo()
+        private static IntTableInfo NewPageTableInfo()
         {
             var firstColumnName = "PageCategoryID";
             var secondColumnName = "Description";
@@ -192,24 +193,24 @@ namespace Zenmerio.Calculator.Core
             var info3 = new TableColumnInfo(thirdColumnName, TableColumnType.IntegerType);
             var info4 = new TableColumnInfo(fourthColumnName, TableColumnType.StringType);
             var tableName = "Page";
-            var result = new DefaultTableInfo(tableName, new TableColumnInfo[] { info1, info2, info3, info4 });
+            var result = new IntTableInfo(tableName, new TableColumnInfo[] { info1, info2, info3, info4 });
             return result;
         }
 
-        private static DefaultTable NewPageTable()
+        private static DefaultTable<int> NewPageTable()
         {
             var info = NewPageTableInfo();
-            var result = new DefaultTable(info);
+            var result = new DefaultTable<int>(info);
             return result;
         }
 
-        private static DefaultTable _PageTable { get; set; }
+        private static DefaultTable<int> _PageTable { get; set; }
 
         /// <summary>
         /// Unlike the quantities table, this getter never calls Load, so the returned table is only
         /// constructed here.
         /// </summary>
-        public static DefaultTable GetPageTable()
+        public static DefaultTable<int> GetPageTable()
         {
             if (_PageTable == null)
             {
@@ -225,7 +226,7 @@ namespace Zenmerio.Calculator.Core
         /// <summary>
         /// Column order here is ParentID, Description, Sequence.
         /// </summary>
-        private static DefaultTableInfo NewSubjectTableInfo()
+        private static IntTableInfo NewSubjectTableInfo()
         {
             var tableName = "PageCategory";
             var firstColumnName = "ParentID";
@@ -234,23 +235,23 @@ namespace Zenmerio.Calculator.Core
             var info1 = new TableColumnInfo(firstColumnName, TableColumnType.IntegerType);
             var info2 = new TableColumnInfo(secondColumnName, TableColumnType.StringType);
             var info3 = new TableColumnInfo(thirdColumnName, TableColumnType.IntegerType);
-            var result = new DefaultTableInfo(tableName, new TableColumnInfo[] { info1, info2, info3 });
+            var result = new IntTableInfo(tableName, new TableColumnInfo[] { info1, info2, info3 });
             return result;
         }
 
-        private static DefaultTable NewSubjectTable()
+        private static DefaultTable<int> NewSubjectTable()
         {
             var info = NewSubjectTableInfo();
-            var result = new DefaultTable(info);
+            var result = new DefaultTable<int>(info);
             return result;
         }
 
-        private static DefaultTable _SubjectTable { get; set; }
+        private static DefaultTable<int> _SubjectTable { get; set; }
 
         /// <summary>
         /// Like the page table, this table is never loaded here.
         /// </summary>
-        public static DefaultTable GetSubjectTable()
+        public static DefaultTable<int> GetSubjectTable()
         {
             if (_SubjectTable == null)
             {

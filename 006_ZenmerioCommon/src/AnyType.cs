@@ -32,7 +32,7 @@ namespace Zenmerio.Common
 		/// <summary>
 		/// Whether the value passes the null check, i.e. is not null.
 		/// </summary>
-		public static bool ReturningNullCheck<T>(T value)
+		public static bool ReturningNullCheck<T>(this T value)
 		{
 			return !EqualsDefault(value) || typeof(T).IsValueType;
 		}
@@ -49,7 +49,7 @@ namespace Zenmerio.Common
 		/// value as TOut; null when it is no TOut. A non-null value of another type is handled
 		/// as an error by handling.
 		/// </summary>
-		public static TOut Cast<TIn, TOut>(TIn value, ErrorHandling handling = ErrorHandling.None)
+		public static TOut Cast<TIn, TOut>(this TIn value, ErrorHandling handling = ErrorHandling.None)
 		{
 			object boxed = value;
 			if (boxed is TOut result)

@@ -21,5 +21,55 @@ namespace Zenmerio.Common
 			}
 			return FuzzyBool.Maybe;
 		}
+	
+		/// <summary>
+		/// The value when it is known, else defaultValue.
+		/// </summary>
+		public static bool FirstKnown(this FuzzyBool value, bool defaultValue)
+		{
+			switch (value)
+			{
+				case FuzzyBool.True:
+					return true;
+				case FuzzyBool.False:
+					return false;
+				default:
+					return defaultValue;
+			}
+		}
+
+		/// <summary>
+		/// True when either is True, False when both are False, else Maybe.
+		/// </summary>
+		public static FuzzyBool Or(this FuzzyBool a, FuzzyBool b)
+		{
+			if (a == FuzzyBool.True || b == FuzzyBool.True)
+			{
+				return FuzzyBool.True;
+			}
+			if (a == FuzzyBool.False && b == FuzzyBool.False)
+			{
+				return FuzzyBool.False;
+			}
+			return FuzzyBool.Maybe;
+		}
+
+		/// <summary>
+		/// "true"/"false" in any case, and "1"/"0"; Maybe for null or other text.
+		/// </summary>
+		public static FuzzyBool TryParseQ(this string text)
+		{
+			switch (text?.Trim().ToLowerInvariant())
+			{
+				case "true":
+				case "1":
+					return FuzzyBool.True;
+				case "false":
+				case "0":
+					return FuzzyBool.False;
+				default:
+					return FuzzyBool.Maybe;
+			}
+		}
 	}
 }

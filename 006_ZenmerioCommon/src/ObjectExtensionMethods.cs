@@ -6,5 +6,24 @@ namespace Zenmerio.Common
 		{
 			return o != null;
 		}
+
+		/// <summary>
+		/// The value as an int (a whole number, or text of one, such as a SQLite column value);
+		/// defaultValue for null or anything else.
+		/// </summary>
+		public static int TryParse(this object o, int defaultValue)
+		{
+			switch (o)
+			{
+				case int i:
+					return i;
+				case long l when l >= int.MinValue && l <= int.MaxValue:
+					return (int)l;
+				case string text when int.TryParse(text, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out int parsed):
+					return parsed;
+				default:
+					return defaultValue;
+			}
+		}
 	}
 }

@@ -6,7 +6,7 @@ namespace Zenmerio.Common
 	/// <summary>
 	/// The platform's files, stores and app version.
 	/// </summary>
-	public abstract partial class WJOperatingSystem
+	public abstract partial class WJOperatingSystem : IGetStore
 	{
 		public virtual string GetVersionName(AppType app, IGetNativeObject helper)
 		{

@@ -7,7 +7,7 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Common;
 using Zenmerio.Common.Collections;
-using Zenmerio.DataLayer.SQLite;
+using Zenmerio.Common.UserData;
 using Newtonsoft.Json;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Common.Contexts;

@@ -8,7 +8,7 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Resources;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
-using Zenmerio.DataLayer.SQLite;
+using Zenmerio.Common.UserData;
 using SQLitePCL;
 using Zenmerio.Calculator.Core.Expressions.User;
 using Zenmerio.Common.Contexts;
@@ -103,9 +103,9 @@ namespace Zenmerio.Calculator.Core.Contexts
 			return returnValue;
 		}
 
-		public static WebScreenContext ChildWebScreenContext(DefaultTableEntry entry)
+		public static WebScreenContext ChildWebScreenContext(DefaultTableEntry<int> entry)
 		{
-			Dictionary<string, object> payload = entry.Payload;
+			Dictionary<string, object> payload = entry.SQLitePayload;
 			string tag = entry.Key;
 			object htmlObject;
 			string htmlKey = "Html";
@@ -131,9 +131,9 @@ namespace Zenmerio.Calculator.Core.Contexts
 			{
 				pageTable.LoadExisting(conn, queryString);
 			}
-			Dictionary<string, DefaultTableEntry> entries = pageTable.Entries;
-			foreach( KeyValuePair<string, DefaultTableEntry> entryPair in entries ) {
-				DefaultTableEntry entry = entryPair.Value;
+			Dictionary<string, DefaultTableEntry<int>> entries = pageTable.Entries;
+			foreach( KeyValuePair<string, DefaultTableEntry<int>> entryPair in entries ) {
+				DefaultTableEntry<int> entry = entryPair.Value;
 				int id = entry.ID;
 				if( id == recordID ) {
 					return ScreenContextFactory.ChildWebScreenContext(entry);

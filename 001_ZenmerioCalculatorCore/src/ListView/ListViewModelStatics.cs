@@ -17,7 +17,7 @@ using Zenmerio.Calculator.Core.SettingsUI;
 using Zenmerio.Calculator.Resources;
 using Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame;
 
-using Zenmerio.DataLayer.SQLite;
+using Zenmerio.Common.UserData;
 using SQLitePCL;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
@@ -268,12 +268,12 @@ namespace Zenmerio.Calculator.Core.ListView
 			return desiredHeight - width;
 		}
 
-		public static Func<ContextAction> FunctionListEntrySelectionActionGetter(DefaultTableEntry entry)
+		public static Func<ContextAction> FunctionListEntrySelectionActionGetter(DefaultTableEntry<int> entry)
 		{
 			return
 				() =>
 				{
-					var payload = entry.Payload;
+					var payload = entry.SQLitePayload;
 					string html;
 					// An entry with no string under "Html" opens a nested reference list keyed by
 					// its ID. Otherwise it opens a web screen for the entry.
@@ -327,10 +327,10 @@ namespace Zenmerio.Calculator.Core.ListView
 			return false;
 		}
 
-		static Tuple<IListItem, int> ListEntryWithSequence(DefaultTableEntry entry)
+		static Tuple<IListItem, int> ListEntryWithSequence(DefaultTableEntry<int> entry)
 		{
 			var sequenceKey = "Sequence";
-			var payload = entry.Payload;
+			var payload = entry.SQLitePayload;
 			var eqName = entry.Key;
 
 			var eqNameTextHint = new TextWithHint(eqName, string.Empty);
@@ -369,7 +369,7 @@ namespace Zenmerio.Calculator.Core.ListView
 			var subjectEntries = subjectTable.GetEntriesEnumerable();
 			var pagesWithoutSequence = pageEntries.Where((entry) => 
 			{
-				var payload = entry.Payload;
+				var payload = entry.SQLitePayload;
 				// The rows are filtered again in memory by the same key. At top level a NULL
 				// column does not read as -1, so this step keeps only rows whose stored value is
 				// -1.
@@ -382,7 +382,7 @@ namespace Zenmerio.Calculator.Core.ListView
 			);
 			var subjects = subjectEntries.Where((entry) =>
 			{
-				var payload = entry.Payload;
+				var payload = entry.SQLitePayload;
 				if(ValueForKeyRepresentsInteger(payload, parentKey, id))
 				{
 					return true;

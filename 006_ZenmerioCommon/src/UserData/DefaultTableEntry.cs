@@ -4,6 +4,7 @@ using Zenmerio.Common.Debugging;
 using Newtonsoft.Json;
 using SyncState = Zenmerio.DataLayer.SQLite.SyncState;
 using ITable = Zenmerio.DataLayer.SQLite.ITable;
+using SQLitePCL;
 
 namespace Zenmerio.Common.UserData
 {
@@ -76,6 +77,46 @@ namespace Zenmerio.Common.UserData
 		{
 			var attribute = GenericAttributes.Wrap(value);
 			SetValue(key,attribute);
+		}
+
+		public override DefaultTableEntry<TId> LoadEntryFromStatement(ISQLiteStatement statement)
+		{
+			//create an entry for one named value
+			var statementColumnCount = statement.ColumnCount;
+			DefaultTableEntry<TId> returnValue = null;
+			// Rows with two or fewer columns have no payload columns, so they yield a null entry.
+			if (statementColumnCount > 2)
+			{
+				DefaultTableInfo<TId> info = GetDefaultTableInfo();
+				var infoColumns = info.Columns;
+				var numberOfInfoColumns = infoColumns.Count;
+				// Reads only the columns present in both the schema and the result. With 3 schema
+				// columns and 4 result columns, that is min(3, 4 - 2) = 2.
+				int columnsToParse = Math.Min(numberOfInfoColumns, statementColumnCount - 2);
+
+				var keyObject = statement[0];
+				var keyValueObject = statement[1];
+
+				var aID = info.SQlToTid(keyObject);
+				var key = (string)keyValueObject;
+
+				var otherValues = new Dictionary<string, object>();
+
+				for (int i = 0; i < columnsToParse; i++)
+				{
+					var statementValue = statement[i + 2];
+					var infoColumn = infoColumns[i];
+					var infoColumnName = infoColumn.ColumnName;
+					otherValues[infoColumnName] = statementValue;
+				}
+
+				returnValue = new DefaultTableEntry<TId>(key, otherValues, aID, SyncState.Clean);
+			}
+			else
+			{
+				returnValue = null;
+			}
+			return returnValue;
 		}
 
 
@@ -151,7 +192,7 @@ namespace Zenmerio.Common.UserData
 
 		public override GenericAttribute SQLiteSetter(Dictionary<string, object> payload)
 		{
-			return DictionaryAttributes.Wrap(payload);
+			return GenericAttributes.Wrap(payload);
 		}
 
 		public override Dictionary<string, object> GetPayloadDictionary()
@@ -182,6 +223,88 @@ namespace Zenmerio.Common.UserData
 		public override string EncodePayload()
 		{
 			return JsonConvert.SerializeObject(SQLitePayload);
+		}
+
+		/// <summary>
+		/// Parameter indexes start at 1. On insert, index 1 takes the key and columns start at 2.
+		/// On update, columns start at 1 and the ID takes the last index.
+		/// </summary>
+		public void BindSQLiteStatement(ISQLiteStatement statement,
+										IEnumerable<TableColumnInfo> columns,
+										bool isInsert)
+		{
+			int index = 1;
+			// Only the insert statement has a key parameter. The update finds the row by ID
+			// instead.
+			if (isInsert)
+			{
+				string key = Key;
+				statement.Bind(1, key);
+				++index;
+			}
+			Dictionary<string, object> payload = SQLitePayload;
+			// Columns are bound in list order, which must match the order used to build the SQL
+			// text.
+			foreach (TableColumnInfo info in columns)
+			{
+				string name = info.ColumnName;
+
+				object value = null;
+				// A column missing from the payload is bound as null, so every placeholder still
+				// gets a value.
+				payload?.TryGetValue(name, out value);
+
+				statement.Bind(index, value);
+				++index;
+			}
+			if (!isInsert)
+			{
+				statement.Bind(index, ID);
+			}
+		}
+
+		public override ISQLiteStatement InsertIntoDBStatement(ISQLiteConnection connection, TableInfo<TId> info)
+		{
+			// Requires a DefaultTableInfo. Any other TableInfo makes defaultInfo null, and reading
+			// Columns then throws.
+			DefaultTableInfo<TId> defaultInfo = info as DefaultTableInfo<TId>;
+			List<TableColumnInfo> columns = defaultInfo.Columns;
+
+			string columnNamesWithoutID = ListAdditions.ToCommaSeparatedList(columns,
+				(TableColumnInfo columnInfo) => columnInfo.ColumnName);
+
+			string columnAssignments = ListAdditions.ToCommaSeparatedList(columns,
+				(TableColumnInfo columnInfo) => "@" + columnInfo.ColumnName);
+
+			string name = info.GetName();
+
+			// Example: columns a and b give "INSERT INTO t(key, a, b) VALUES (@key, @a, @b);". The
+			// parameters are still bound by position.
+			string queryStr = "INSERT INTO " + name + "(key, " + columnNamesWithoutID + ") \nVALUES " +
+						"(@key, " + columnAssignments + ");";
+
+			ISQLiteStatement statement = connection.Prepare(queryStr);
+			BindSQLiteStatement(statement, columns, true);
+			return statement;
+		}
+
+		public override ISQLiteStatement ReplaceInDBStatement(ISQLiteConnection connection, TableInfo<TId> info)
+		{
+			DefaultTableInfo<TId> defaultInfo = info as DefaultTableInfo<TId>;
+			List<TableColumnInfo> columns = defaultInfo.Columns;
+			string table = defaultInfo.GetName();
+			string columnNameAssignments = ListAdditions.ToCommaSeparatedList(columns, (TableColumnInfo columnInfo) =>
+																			  columnInfo.ColumnName + "=?");
+
+
+			// Example: columns a and b give "UPDATE t SET a=?, b=? WHERE ID = ?", the ID bound last.
+			string queryStr = "UPDATE " + table + " " +
+				"SET " + columnNameAssignments +
+				" WHERE ID = ?";
+
+			ISQLiteStatement statement = connection.Prepare(queryStr);
+			BindSQLiteStatement(statement, columns, false);
+			return statement;
 		}
 
 		/// <summary>

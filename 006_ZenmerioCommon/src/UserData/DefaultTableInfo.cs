@@ -31,5 +31,32 @@ namespace Zenmerio.Common.UserData
 		{
 			visitor.Visit (this);
 		}
+
+		/// <summary>
+		/// Builds the column list as ID, key and then the extra columns separated by commas. With
+		/// no extra columns, the text ends in a trailing comma.
+		/// </summary>
+		public override string GetColumnCreationString()
+		{
+			var columns = Columns;
+			string returnValue = "ID INTEGER NOT NULL PRIMARY KEY," +
+				"\nkey NVARCHAR(50),\n";
+
+			bool first = true;
+			foreach (var column in columns)
+			{
+				if (first)
+				{
+					first = false;
+				}
+				else
+				{
+					returnValue += ",\n";
+				}
+				var string2 = column.ColumnCreationString();
+				returnValue += string2;
+			}
+			return returnValue;
+		}
 	}
 }

@@ -4,6 +4,8 @@ using System.Linq;
 using System.Collections.Generic;
 using Zenmerio.Common;
 using ITable = Zenmerio.DataLayer.SQLite.ITable;
+using SQLitePCL;
+using SyncState = Zenmerio.DataLayer.SQLite.SyncState;
 
 namespace Zenmerio.Common.UserData
 {
@@ -64,6 +66,14 @@ namespace Zenmerio.Common.UserData
         }
 
 
+
+        /// <summary>
+        /// Sets the row from the text its value column holds (JSON text for structured values).
+        /// </summary>
+        public void UserSetString(string value, string key)
+        {
+            UserSetValue(value, key);
+        }
 
         public void SetString(string key, string value)
         {
@@ -299,6 +309,22 @@ namespace Zenmerio.Common.UserData
         public void DebugLogMe()
         {
             var nested = ToNestedString();
+        }
+
+        /// <summary>
+        /// Expects exactly the columns ID, Key and Value, in that order. Rows loaded from the
+        /// database are marked Clean.
+        /// </summary>
+        public override KeyValueTableEntry LoadEntryFromStatement(ISQLiteStatement statement)
+        {
+            var statementObject0 = statement[0];
+            var statementObject1 = statement[1];
+            var statementObject2 = statement[2];
+            var aID = Convert.ToInt32(statementObject0);
+            var key = (string)statementObject1;
+            var value = (string)statementObject2;
+            var entry = new KeyValueTableEntry(key, value, aID, SyncState.Clean);
+            return entry;
         }
 
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SyncState = Zenmerio.DataLayer.SQLite.SyncState;
+using SQLitePCL;
 
 namespace Zenmerio.Common.UserData
 {
@@ -103,6 +104,41 @@ namespace Zenmerio.Common.UserData
         public override string EncodePayload()
         {
             return SQLitePayload;
+        }
+
+        public override ISQLiteStatement InsertIntoDBStatement(ISQLiteConnection connection, TableInfo<int> info)
+        {
+            string name = info.GetName();
+            string key = Key;
+            string value = SQLitePayload;
+
+            // The two placeholders are bound by position, key first and value second.
+            string queryStr = "INSERT INTO " + name
+                     + " (key, value) "
+                    + " VALUES(?, ?)";
+
+            ISQLiteStatement statement = connection.Prepare(queryStr);
+            statement.Bind(1, key);
+            statement.Bind(2, value);
+            return statement;
+        }
+
+        public override ISQLiteStatement ReplaceInDBStatement(ISQLiteConnection connection, TableInfo<int> info)
+        {
+            string name = info.GetName();
+            string key = Key;
+            string value = SQLitePayload;
+
+            // The update matches on key, not ID, so every row with this key gets the new value.
+            string queryStr = "UPDATE " + name
+                     + " SET value = ? WHERE key = ?";
+
+            ISQLiteStatement statement = connection.Prepare(queryStr);
+            // The order is the reverse of insert: value fills the SET placeholder and key fills
+            // the WHERE placeholder.
+            statement.Bind(1, value);
+            statement.Bind(2, key);
+            return statement;
         }
 
     }

@@ -61,5 +61,13 @@ namespace Zenmerio.Common.UserData
         {
             visitor.Visit(this);
         }
+
+        public override string GetColumnCreationString()
+        {
+            // The column order here must match the one LoadEntryFromStatement reads.
+            string returnValue = "ID INTEGER NOT NULL PRIMARY KEY," +
+                "\n Key NVARCHAR(50),\n Value NVARCHAR(50)";
+            return returnValue;
+        }
     }
 }

@@ -8,6 +8,8 @@ using System.Data;
 using SyncState = Zenmerio.DataLayer.SQLite.SyncState;
 using TableColumnType = Zenmerio.DataLayer.SQLite.TableColumnType;
 using ITable = Zenmerio.DataLayer.SQLite.ITable;
+using SQLitePCL;
+using Zenmerio.DataLayer.SQLite;
 
 
 namespace Zenmerio.Common.UserData
@@ -221,6 +223,114 @@ namespace Zenmerio.Common.UserData
 			}
 			return entry;
 		}
+
+		#region SQLite
+		public abstract TEntry LoadEntryFromStatement(ISQLiteStatement statement);
+
+		/// <summary>
+		/// Sets the row from its SQLite form (the text of a key-value row, the columns of a
+		/// default row), read through the entry's SQLiteSetter.
+		/// </summary>
+		public void UserSetValue(TSQLitePayload value, string key)
+		{
+			var attribute = new TEntry().SQLiteSetter(value);
+			SetValue(key, attribute);
+		}
+
+		public virtual void LoadExisting(ISQLiteConnection connection, string suffix = "")
+		{
+			if (CouldHaveUnloadedRows)
+			{
+				var info = this.TableInfo;
+				var command = info.GetLoadString();
+				// A suffix such as a WHERE or LIMIT clause narrows the load, so the table keeps
+				// treating its rows as possibly incomplete.
+				if (suffix.Length > 0)
+				{
+					command = command + " " + suffix;
+				}
+				lock (Entries)
+				{
+					using (var statement = connection.Prepare(command))
+					{
+						while (statement.Step() == SQLiteResult.ROW)
+						{
+							//create an entry for one named value
+							var newEntry = LoadEntryFromStatement(statement);
+							var key = newEntry.Key;
+							// Loaded rows overwrite same-key entries in memory, which drops any
+							// unsaved changes to those keys.
+							Entries[key] = newEntry;
+						}
+					}
+				}
+
+				if (suffix == string.Empty) // we didn't limit
+				{
+					CouldHaveUnloadedRows = false;
+				}
+			}
+		}
+
+		public virtual void Create(ISQLiteConnection connection)
+		{
+			var info = this.TableInfo;
+			info.CreateInDB(connection);
+		}
+
+		/// <summary>
+		/// Writes the New rows (insert) and Dirty rows (update) in one transaction. Inserted rows
+		/// then take the ID the database gave them, so a later update of the row finds it.
+		/// </summary>
+		public void Save(ISQLiteConnection connection)
+		{
+			if (connection == null)
+			{
+				return;
+			}
+			if (HasDirtyRows)
+			{
+				var info = this.TableInfo;
+				List<ISQLiteStatement> statements = new List<ISQLiteStatement>();
+				List<TEntry> insertedEntries = new List<TEntry>();
+				lock (Entries)
+				{
+					var changedEntries = Entries
+					.Select((pair) => pair.Value)
+					.Where((entry) => entry.SyncState == SyncState.Dirty || entry.SyncState == SyncState.New)
+					.ToList();
+					foreach (var entry in changedEntries)
+					{
+						if (entry.SyncState == SyncState.New)
+						{
+							insertedEntries.Add(entry);
+						}
+						var statement = entry.UpdateDBStatement(connection, info);
+						if (statement != null)
+						{
+							statements.Add(statement);
+						}
+					}
+				}
+
+				SQLiteHelper.ExecuteTransaction(connection, statements);
+				foreach (var entry in insertedEntries)
+				{
+					using (var idStatement = connection.Prepare("SELECT MAX(ID) FROM " + info.GetName() + " WHERE key = ?"))
+					{
+						idStatement.Bind(1, entry.Key);
+						if (idStatement.Step() == SQLiteResult.ROW)
+						{
+							entry.ID = info.SQlToTid(idStatement[0]);
+						}
+					}
+				}
+				// The flag is cleared even if the transaction rolled back. Entry sync states are
+				// not reset here.
+				HasDirtyRows = false;
+			}
+		}
+		#endregion
 	}
 
 	public static class TableAdditions

@@ -36,4 +36,17 @@ namespace Zenmerio.Common.UserData
         /// </summary>
         public static ITableColumnInfo Value { get; } = new TableColumnInfo("Value", TableColumnType.StringType);
     }
+    public static class TableColumnInfoAdditions
+    {
+        /// <summary>
+        /// Produces a column definition such as "Score REAL" for a float column named Score.
+        /// </summary>
+        public static string ColumnCreationString(this TableColumnInfo This)
+        {
+            string returnValue = This.ColumnName;
+            string typeString = TableColumnTypeAdditions.ColumnCreationString(This.ColumnType);
+            returnValue = returnValue + " " + typeString;
+            return returnValue;
+        }
+    }
 }

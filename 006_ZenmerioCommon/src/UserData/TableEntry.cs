@@ -1,4 +1,5 @@
 using SyncState = Zenmerio.DataLayer.SQLite.SyncState;
+using SQLitePCL;
 
 namespace Zenmerio.Common.UserData
 {
@@ -66,6 +67,40 @@ namespace Zenmerio.Common.UserData
 
 
 
+        #endregion
+
+        #region SQLite
+        public abstract ISQLiteStatement InsertIntoDBStatement(ISQLiteConnection connection, TableInfo<TId> info);
+
+        public abstract ISQLiteStatement ReplaceInDBStatement(ISQLiteConnection connection, TableInfo<TId> info);
+
+        /// <summary>
+        /// Returns null for Clean and Unloaded entries. Callers must check for null before running
+        /// the result.
+        /// </summary>
+        public ISQLiteStatement UpdateDBStatement(ISQLiteConnection connection, TableInfo<TId> info)
+        {
+            SyncState state = SyncState;
+
+            ISQLiteStatement statement = null;
+            switch (state)
+            {
+                case SyncState.Clean:
+                    break;
+                case SyncState.Unloaded:
+                    break;
+                case SyncState.New:
+                    statement = InsertIntoDBStatement(connection, info);
+                    break;
+                case SyncState.Dirty:
+                    statement = ReplaceInDBStatement(connection, info);
+                    break;
+            }
+            // The state becomes Clean as soon as the statement is prepared, before it runs. If
+            // execution fails, the entry stays marked Clean.
+            SyncState = SyncState.Clean;
+            return statement;
+        }
         #endregion
 
     }

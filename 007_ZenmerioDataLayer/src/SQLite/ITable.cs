@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using SQLitePCL;
 
 namespace Zenmerio.DataLayer.SQLite
@@ -20,5 +21,10 @@ namespace Zenmerio.DataLayer.SQLite
         void Save(SQLitePCL.ISQLiteConnection connection);
         void Create(SQLitePCL.ISQLiteConnection connection);
         int RowCount();
+
+        // What the table caches and stores of 006 ask of a table, whatever its entry type.
+        ITable CloneTable();
+        Dictionary<string, object> ToDictionary(bool recursively);
+        void Load(Dictionary<string, object> loadMe, bool hard);
     }
 }

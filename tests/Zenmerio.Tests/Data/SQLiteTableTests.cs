@@ -4,6 +4,7 @@ using System.IO;
 using SQLitePCL;
 using Xunit;
 using Zenmerio.Calculator.Core;
+using Zenmerio.Common.UserData;
 using Zenmerio.DataLayer.SQLite;
 
 namespace Zenmerio.Tests.Data {
@@ -34,11 +35,11 @@ namespace Zenmerio.Tests.Data {
 			using (var connection = Open()) {
 				var table = new KeyValueTable("Misc");
 				table.Create(connection);
-				table.UserSetString("degrees", "AngleMode");
-				table.UserSetInteger(12, "Digits");
-				table.UserSetBool(true, "Fractions");
-				table.UserSetDouble(0.1 + 0.2, "Zoom");
-				table.UserSetDate(date, "Updated");
+				table.SetString("AngleMode", "degrees");
+				table.SetInteger("Digits", 12);
+				table.SetBool("Fractions", true);
+				table.SetDouble("Zoom", 0.1 + 0.2);
+				table.SetDate("Updated", date);
 				table.Save(connection);
 			}
 			using (var connection = Open()) {
@@ -54,12 +55,24 @@ namespace Zenmerio.Tests.Data {
 		}
 
 		[Fact]
+		public void TextSetAsColumnTextComesBackAsJson() {
+			using (var connection = Open()) {
+				var table = new KeyValueTable("UserEquation");
+				table.Create(connection);
+				table.UserSetString("[{\"Text\":\"x^2\",\"On\":true}]", "y_x");
+				table.Save(connection);
+				var data = Reload(connection, "UserEquation").TryGetSQLitePayloadForKey("y_x");
+				Assert.Equal("[{\"Text\":\"x^2\",\"On\":true}]", data);
+			}
+		}
+
+		[Fact]
 		public void ValueChangedBeforeTheFirstSaveIsStillInserted() {
 			using (var connection = Open()) {
 				var table = new KeyValueTable("Misc");
 				table.Create(connection);
-				table.UserSetString("first", "Key");
-				table.UserSetString("second", "Key");
+				table.SetString("Key", "first");
+				table.SetString("Key", "second");
 				table.Save(connection);
 				Assert.Equal("second", Reload(connection, "Misc").StringForKey("Key"));
 			}
@@ -70,10 +83,10 @@ namespace Zenmerio.Tests.Data {
 			using (var connection = Open()) {
 				var table = new KeyValueTable("Misc");
 				table.Create(connection);
-				table.UserSetInteger(1, "Count");
-				table.UserSetInteger(5, "Other");
+				table.SetInteger("Count", 1);
+				table.SetInteger("Other", 5);
 				table.Save(connection);
-				table.UserSetInteger(2, "Count");
+				table.SetInteger("Count", 2);
 				table.Save(connection);
 				var loaded = Reload(connection, "Misc");
 				Assert.Equal(2, loaded.RowCount());
@@ -83,19 +96,23 @@ namespace Zenmerio.Tests.Data {
 		}
 
 		[Fact]
-		public void DefaultTableKeepsItsNamedColumns() {
-			var info = new DefaultTableInfo("Units",
+		public void DefaultTableRowAddedThisSessionTakesASecondChange() {
+			var info = new IntTableInfo("Units",
 				new TableColumnInfo("leftunit", TableColumnType.StringType),
 				new TableColumnInfo("count", TableColumnType.IntegerType));
 			using (var connection = Open()) {
-				var table = new DefaultTable(info);
+				var table = new DefaultTable<int>(info);
 				table.Create(connection);
 				table.UserSetValue(new Dictionary<string, object> { { "leftunit", "metre" }, { "count", 3 } }, "Length");
 				table.Save(connection);
-				var loaded = new DefaultTable(info);
+				table.UserSetValue(new Dictionary<string, object> { { "leftunit", "foot" }, { "count", 4 } }, "Length");
+				table.Save(connection);
+				var loaded = new DefaultTable<int>(info);
 				loaded.LoadExisting(connection, string.Empty);
-				Assert.Equal("metre", loaded["Length"].StringForKey("leftunit"));
-				Assert.Equal(3L, loaded["Length"]["count"]);
+				Assert.Equal(1, loaded.RowCount());
+				Assert.Equal("foot", loaded["Length"].StringForKey("leftunit"));
+				Assert.Equal(4, Convert.ToInt32(loaded["Length"]["count"]));
+				Assert.Equal(table["Length"].ID, loaded["Length"].ID);
 			}
 		}
 
@@ -104,7 +121,7 @@ namespace Zenmerio.Tests.Data {
 			CalculatorSQLiteHelper.ConnectionGetter = name => new SQLiteConnection(Path.Combine(_Folder, name));
 			var name = "T" + Guid.NewGuid().ToString("N");
 			var table = SQLiteTables.GetKeyValueTable(name);
-			table.UserSetString("x^2", "Equation");
+			table.SetString("Equation", "x^2");
 			table.Save();
 			Assert.True(File.Exists(Path.Combine(_Folder, "calculator.db")));
 			using (var connection = CalculatorSQLiteHelper.NewConnection) {

@@ -16,7 +16,7 @@ using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Notifications;
 using SQLitePCL;
-using Zenmerio.DataLayer.SQLite;
+using Zenmerio.Common.UserData;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.GenericProperties;

@@ -4,7 +4,7 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Notifications;
-using Zenmerio.DataLayer.SQLite;
+using Zenmerio.Common.UserData;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -112,7 +112,7 @@ namespace Zenmerio.Calculator.Core.Expressions.Parser
             List<UserEquation> retEquations;
             KeyValueTable tbl = SQLiteTables.GetUserEquationsTable();
             string key = GetKeyForSaving(functionName, variableNames, graphType);
-            var data = tbl.TryGetPayloadForKey(key);
+            var data = tbl.TryGetSQLitePayloadForKey(key);
             if (data == null)
             {
                 retEquations = new List<UserEquation>();
@@ -142,7 +142,7 @@ namespace Zenmerio.Calculator.Core.Expressions.Parser
         {
             KeyValueTable tbl = SQLiteTables.GetUserEquationsTable();
             string key = listName;
-            var data = tbl.TryGetPayloadForKey(key);
+            var data = tbl.TryGetSQLitePayloadForKey(key);
             Dictionary<string, UserExpression> matrixDictionary;
             if (data == null)
             {
@@ -294,7 +294,7 @@ namespace Zenmerio.Calculator.Core.Expressions.Parser
         {
             KeyValueTable tbl = SQLiteTables.GetGuessMyFunctionGameTable();
             string key = GameStateKey;
-            var data = tbl.TryGetPayloadForKey(key);
+            var data = tbl.TryGetSQLitePayloadForKey(key);
             GuessMyFunctionGameState ret;
             if (string.IsNullOrEmpty(data))
             {            
