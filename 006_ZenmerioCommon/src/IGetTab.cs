@@ -1,4 +1,4 @@
-using Zenmerio.Common.Tabs;
+using Zenmerio.Calculator.Core.Contexts;
 
 namespace Zenmerio.Common
 {

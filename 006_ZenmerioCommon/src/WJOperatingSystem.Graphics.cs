@@ -85,7 +85,7 @@ namespace Zenmerio.Common
 
 		public static float CursorPositioningFudgeFactor(CommonFont font)
 		{
-			return Current.CursorPositioningFudgeFactor(font.PointSize);
+			return Current.CursorPositioningFudgeFactor(font.GetPointSize());
 		}
 
 		#endregion

@@ -99,7 +99,7 @@ namespace Zenmerio.Droid
 		{
 			get
 			{
-				return OperatingSystemType.Android;
+				return OperatingSystemType.Droid;
 			}
 		}
 

@@ -1,7 +1,0 @@
-namespace Zenmerio.Common.Tabs
-{
-    public interface IGetTab
-    {
-        Tab GetTab();
-    }
-}
