@@ -10,7 +10,7 @@ namespace Zenmerio.Common
 	/// null value removes its key. A dictionary with RequirementsKey ("requires": one requirement
 	/// name, a comma-separated list, or an array of names) is kept only where all are met.
 	/// </summary>
-	public class DictionaryAttribute : GenericAttribute, IFlexibleDictionary, IReadOnlyDictionary<string, GenericAttribute>
+	public class DictionaryAttribute : GenericAttribute, IFlexibleDictionary, IDictionary<string, GenericAttribute>, IReadOnlyDictionary<string, GenericAttribute>
 	{
 		public const string RequirementsKey = "requires";
 
@@ -47,9 +47,45 @@ namespace Zenmerio.Common
 
 		public int Count => Payload.Count;
 
-		public IEnumerable<string> Keys => Payload.Keys;
+		public ICollection<string> Keys => Payload.Keys;
 
-		public IEnumerable<GenericAttribute> Values => Payload.Values;
+		public ICollection<GenericAttribute> Values => Payload.Values;
+
+		IEnumerable<string> IReadOnlyDictionary<string, GenericAttribute>.Keys => Payload.Keys;
+
+		IEnumerable<GenericAttribute> IReadOnlyDictionary<string, GenericAttribute>.Values => Payload.Values;
+
+		public bool IsReadOnly => false;
+
+		public void Add(string key, GenericAttribute value)
+		{
+			Payload.Add(key, value);
+		}
+
+		public void Add(KeyValuePair<string, GenericAttribute> item)
+		{
+			Payload.Add(item.Key, item.Value);
+		}
+
+		public void Clear()
+		{
+			Payload.Clear();
+		}
+
+		public bool Contains(KeyValuePair<string, GenericAttribute> item)
+		{
+			return ((ICollection<KeyValuePair<string, GenericAttribute>>)Payload).Contains(item);
+		}
+
+		public void CopyTo(KeyValuePair<string, GenericAttribute>[] array, int arrayIndex)
+		{
+			((ICollection<KeyValuePair<string, GenericAttribute>>)Payload).CopyTo(array, arrayIndex);
+		}
+
+		public bool Remove(KeyValuePair<string, GenericAttribute> item)
+		{
+			return ((ICollection<KeyValuePair<string, GenericAttribute>>)Payload).Remove(item);
+		}
 
 		public bool ContainsKey(string key)
 		{
