@@ -43,8 +43,8 @@ namespace Zenmerio.Calculator.Core.Contexts
         /// </summary>
         public IScreenContext InfoContext()
         {
-            bool needsBack = OperatingSystem.Current.NeedsOnScreenBackButton();
-            string osName = OperatingSystem.Current.OSName();
+            bool needsBack = WJOperatingSystem.Current.NeedsOnScreenBackButton();
+            string osName = WJOperatingSystem.Current.OSName();
             string needsText = needsBack ? "returns true from NeedsOnScreenBackButton(), so we provide a title bar, with a back button, even though the title is empty." : "returns false from NeedsOnScreenBackButton().";
             string text = "You tapped the accessoryButton.  The " + osName + " operating system " + needsText;
             IScreenContext result = new TextScreenContext(text);

@@ -24,7 +24,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			var viewZonePixels = assigned.Height;
 			// On iOS builds that may show ads, two pixels are taken off first so the four rows fit
 			// the space left.
-			if (OperatingSystem.Current.IsIOS () && AppType.Current.HasAds ().CouldBeTrue()) {
+			if (WJOperatingSystem.Current.IsIOS () && AppType.Current.HasAds ().CouldBeTrue()) {
 #pragma warning disable 162
 				//remove two more pixels otherwise populated
 				viewZonePixels -= 2;

@@ -402,7 +402,7 @@ namespace Zenmerio.Common.Graphics.ListView
                 var cellAvailable = new RectangleF(0f, 0f, width, maxCellHeight);
                 // On platforms that need heights before rows exist, every row is laid out;
                 // otherwise only rows that already have a native element.
-                var needHeights = OperatingSystem.Current.NeedsListViewItemHeightsBeforeRowCreation();
+                var needHeights = WJOperatingSystem.Current.NeedsListViewItemHeightsBeforeRowCreation();
 
                 var result = new Action<IListItem, int>( (cell, index) =>
                     {

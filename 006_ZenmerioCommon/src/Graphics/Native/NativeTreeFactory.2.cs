@@ -124,7 +124,7 @@ namespace Zenmerio.Common.Graphics.Native
             element.SetDisplayMode(rect);
             // On platforms that cannot size a natively sized element without its native view, the
             // views must exist before layout can measure them. Elsewhere, layout runs first.
-            bool needsLayoutBeforeCreateNativeView = !OperatingSystem.Current.CanGetHeightOfNativelySizedElementWithoutNativeElement();
+            bool needsLayoutBeforeCreateNativeView = !WJOperatingSystem.Current.CanGetHeightOfNativelySizedElementWithoutNativeElement();
             TRootNativeView tree;
             Func<TRootNativeView> createTree = () => CreateAndAddGenericNativeTree(element, nativeParent);
             if (needsLayoutBeforeCreateNativeView)
