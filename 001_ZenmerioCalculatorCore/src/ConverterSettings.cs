@@ -19,7 +19,7 @@ namespace Zenmerio.Calculator.Core
         {
             if (_ShouldNotifyChanges)
             {
-                WJNotificationCenter.DefaultCenter.Post(NotificationKeys.ConverterSettingsChanged, this);
+                WJNotificationCenter.DefaultCenter.Post(NotificationKey.ConverterSettingsChanged, this);
             }
         }
         

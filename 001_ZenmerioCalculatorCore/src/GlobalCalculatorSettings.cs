@@ -164,7 +164,7 @@ namespace Zenmerio.Calculator.Core
             if(TabBarTabType != tabBarTabType)
             {
                 TabBarTabType = tabBarTabType;
-                WJNotificationCenter.DefaultCenter.Post(NotificationKeys.ButtonTypeChanged, this,this);
+                WJNotificationCenter.DefaultCenter.Post(NotificationKey.ButtonTypeChanged, this,this);
             }
         }
         #endregion
@@ -186,7 +186,7 @@ namespace Zenmerio.Calculator.Core
                     // font-size notification.
                     if(HaveLoaded)
                     {
-                        WJNotificationCenter.DefaultCenter.Post(Common.Notifications.NotificationKeys.FontSizeChanged,this);
+                        WJNotificationCenter.DefaultCenter.Post(NotificationKey.FontSizesChanged,this);
                     }
                 }
             }

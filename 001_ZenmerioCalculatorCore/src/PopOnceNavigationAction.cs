@@ -18,7 +18,7 @@ namespace Zenmerio.Calculator.Core
         public override void PerformInContext(IScreenContext context)
         {
             var center = NotificationCenter.DefaultCenter;
-            center.Post(NotificationKeys.NavigationActionPop, this, null);
+            center.Post(NotificationKey.NavigationActionPop, this, null);
         }       
     }
 }

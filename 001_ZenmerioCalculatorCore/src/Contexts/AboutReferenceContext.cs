@@ -29,9 +29,9 @@ namespace Zenmerio.Calculator.Core.Contexts {
     /// </summary>
     public void SetupNotifications() {
       var center = WJNotificationCenter.DefaultCenter;
-      center.ConditionallyAddObserver(this, NotificationKeys.ReferencePackageChanged,
+      center.ConditionallyAddObserver(this, NotificationKey.ReferencePackageChanged,
         () => this.AnyThreadReload());
-      center.ConditionallyAddObserver(this, NotificationKeys.ReferenceDownloadStateChanged,
+      center.ConditionallyAddObserver(this, NotificationKey.ReferenceDownloadStateChanged,
         () => this.AnyThreadReload());
     }
     public IListItem VersionListItem() { return ListItems.TwoColumnText("Version", this.Model.Version); }

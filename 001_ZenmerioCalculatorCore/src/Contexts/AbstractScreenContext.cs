@@ -330,7 +330,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		{
 			get
 			{
-				return NotificationKeys.MainScreenContextPopKey;
+				return NotificationKey.MainScreenContextPopKey;
 			}
 		}
 	}

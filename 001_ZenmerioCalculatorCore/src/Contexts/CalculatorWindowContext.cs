@@ -129,7 +129,7 @@ namespace Zenmerio.Calculator.Core.Contexts {
       LoadSynchronizer = null;
       // The flags pick per platform whether the notification is posted through a queue.
       var getNotificationQueue = WJOperatingSystem.Current.IOSMacDroidWindowsTest(false, true, false, true, false);
-      WJNotificationCenter.DefaultCenter.Post(NotificationKeys.WindowContextLoaded, this, null, getNotificationQueue);
+      WJNotificationCenter.DefaultCenter.Post(NotificationKey.WindowContextLoaded, this, null, getNotificationQueue);
     }
   }
   public static class CalculatorWindowContexts {

@@ -95,9 +95,9 @@ namespace Zenmerio.Calculator.Core.Contexts
                 switch (mode)
                 {
                     case EquationsTabMode.Constants:
-                        return NotificationKeys.DidPopConstantContext;
+                        return NotificationKey.DidPopConstantContext;
                     default:
-                        return NotificationKeys.DidPopEquationContext;
+                        return NotificationKey.DidPopEquationContext;
                 }
             }
         }

@@ -58,7 +58,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         {
             // Any change of the current screen triggers a reload, keeping the list in step with
             // files saved elsewhere.
-            WJNotificationCenter.DefaultCenter.ConditionallyAddObserver(this, NotificationKeys.CurrentScreenChanged,
+            WJNotificationCenter.DefaultCenter.ConditionallyAddObserver(this, NotificationKey.CurrentScreenChanged,
                 () => { this.ReloadWhenPossible(); });
         }
 
@@ -154,7 +154,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             _MostRecentlyLoadedPath = path;
             RecursionChecker.Check(this);
 
-            WJNotificationCenter.DefaultCenter.Post(NotificationKeys.TablesLoadedFromFile, this, tables);
+            WJNotificationCenter.DefaultCenter.Post(NotificationKey.TablesLoadedFromFile, this, tables);
 
             this.ReloadWhenPossible();
         }

@@ -32,7 +32,7 @@ namespace Zenmerio.Calculator.Core.Gestures
                     // inner recognizer must not fire while this object is still reachable.
                     _InnerTapRecognizer = new TapGestureRecognizer(this);
                     var center = NotificationCenter.DefaultCenter;
-                    center.AddObserver(this, NotificationKeys.GestureTapped, n => TapDetected(n));
+                    center.AddObserver(this, NotificationKey.GestureTapped, n => TapDetected(n));
                 }
                 return _InnerTapRecognizer;
             }

@@ -37,7 +37,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             var center = NotificationCenter.DefaultCenter;
             center.RemoveObserver(this);
 
-            center.AddObserver(this, NotificationKeys.UnitConversionTypeChanged, n => PerformFullReload(context));
+            center.AddObserver(this, NotificationKey.UnitConversionTypeChanged, n => PerformFullReload(context));
         }
     }
 }

@@ -49,21 +49,27 @@ namespace Zenmerio.Common.Notifications
 
 		public static readonly NotificationKey AppCrashed = new NotificationKey("AppCrashed");
 		public static readonly NotificationKey ApplicationProcessResumed = new NotificationKey("ApplicationProcessResumed");
+		public static readonly NotificationKey ButtonTypeChanged = new NotificationKey("ButtonTypeChanged");
 		public static readonly NotificationKey CacheReloadKey = new NotificationKey("CacheReloadKey");
 		public static readonly NotificationKey CalculationStarting = new NotificationKey("CalculationStarting");
 		public static readonly NotificationKey CalculatorKeyboardDisappeared = new NotificationKey("CalculatorKeyboardDisappeared");
 		public static readonly NotificationKey CalculatorSettingsChanged = new NotificationKey("CalculatorSettingsChanged");
 		public static readonly NotificationKey ClearExpressionInput = new NotificationKey("ClearExpressionInput");
 		public static readonly NotificationKey CloseUnitConverter = new NotificationKey("CloseUnitConverter");
+		public static readonly NotificationKey ConverterSettingsChanged = new NotificationKey("ConverterSettingsChanged");
 		public static readonly NotificationKey CreateAd = new NotificationKey("CreateAd");
 		public static readonly NotificationKey CurrentExpressionChanged = new NotificationKey("CurrentExpressionChanged");
+		public static readonly NotificationKey CurrentScreenChanged = new NotificationKey("CurrentScreenChanged");
 		public static readonly NotificationKey DebugTextLogged = new NotificationKey("DebugTextLogged");
 		public static readonly NotificationKey DestroyAd = new NotificationKey("DestroyAd");
 		public static readonly NotificationKey DidChangeTableSettings = new NotificationKey("DidChangeTableSettings");
+		public static readonly NotificationKey DidPopConstantContext = new NotificationKey("DidPopConstantContext");
+		public static readonly NotificationKey DidPopEquationContext = new NotificationKey("DidPopEquationContext");
 		public static readonly NotificationKey DidUpdateAvailableFiles = new NotificationKey("DidUpdateAvailableFiles");
 		public static readonly NotificationKey EquationsTabModeChanged = new NotificationKey("EquationsTabModeChanged");
 		public static readonly NotificationKey FontSizesChanged = new NotificationKey("FontSizesChanged");
 		public static readonly NotificationKey GenericPropertyUpdate = new NotificationKey("GenericPropertyUpdate");
+		public static readonly NotificationKey GestureTapped = new NotificationKey("GestureTapped");
 		public static readonly NotificationKey GlobalStoreLoadCompleted = new NotificationKey("GlobalStoreLoadCompleted");
 		public static readonly NotificationKey GraphCalcLoaded = new NotificationKey("GraphCalcLoaded");
 		public static readonly NotificationKey GraphImageDidMakeBitmap = new NotificationKey("GraphImageDidMakeBitmap");
@@ -72,10 +78,12 @@ namespace Zenmerio.Common.Notifications
 		public static readonly NotificationKey InternetConnectionUpdated = new NotificationKey("InternetConnectionUpdated");
 		public static readonly NotificationKey KeyboardTypeChanged = new NotificationKey("KeyboardTypeChanged");
 		public static readonly NotificationKey LoadedFromDiskAndAppSettings = new NotificationKey("LoadedFromDiskAndAppSettings");
+		public static readonly NotificationKey MainScreenContextPopKey = new NotificationKey("MainScreenContextPopKey");
 		public static readonly NotificationKey MathrefConnectionClosed = new NotificationKey("MathrefConnectionClosed");
 		public static readonly NotificationKey MathrefPackageRefreshed = new NotificationKey("MathrefPackageRefreshed");
 		public static readonly NotificationKey MatrixButtonAdded = new NotificationKey("MatrixButtonAdded");
 		public static readonly NotificationKey NKEditCursorLocationDidChange = new NotificationKey("NKEditCursorLocationDidChange");
+		public static readonly NotificationKey NavigationActionPop = new NotificationKey("NavigationActionPop");
 		public static readonly NotificationKey NumberOfUserEquationsChanged = new NotificationKey("NumberOfUserEquationsChanged");
 		public static readonly NotificationKey PerformProUpgrade = new NotificationKey("PerformProUpgrade");
 		public static readonly NotificationKey PopScreenRequest = new NotificationKey("PopScreenRequest");
@@ -84,6 +92,8 @@ namespace Zenmerio.Common.Notifications
 		public static readonly NotificationKey PurchaseProRequest = new NotificationKey("PurchaseProRequest");
 		public static readonly NotificationKey PurchaseRequest = new NotificationKey("PurchaseRequest");
 		public static readonly NotificationKey PushScreenRequest = new NotificationKey("PushScreenRequest");
+		public static readonly NotificationKey ReferenceDownloadStateChanged = new NotificationKey("ReferenceDownloadStateChanged");
+		public static readonly NotificationKey ReferencePackageChanged = new NotificationKey("ReferencePackageChanged");
 		public static readonly NotificationKey ReferenceUnzip = new NotificationKey("ReferenceUnzip");
 		public static readonly NotificationKey RefreshDownloadableReferences = new NotificationKey("RefreshDownloadableReferences");
 		public static readonly NotificationKey RefreshedDownloadedReferences = new NotificationKey("RefreshedDownloadedReferences");
@@ -100,6 +110,8 @@ namespace Zenmerio.Common.Notifications
 		public static readonly NotificationKey StoreOpened = new NotificationKey("StoreOpened");
 		public static readonly NotificationKey TabBarTabDisplayChanged = new NotificationKey("TabBarTabDisplayChanged");
 		public static readonly NotificationKey TabTitleSizeChanged = new NotificationKey("TabTitleSizeChanged");
+		public static readonly NotificationKey TablesLoadedFromFile = new NotificationKey("TablesLoadedFromFile");
+		public static readonly NotificationKey UnitConversionTypeChanged = new NotificationKey("UnitConversionTypeChanged");
 		public static readonly NotificationKey UnitConverterModelDidRestart = new NotificationKey("UnitConverterModelDidRestart");
 		public static readonly NotificationKey UpdateBackgroundColor = new NotificationKey("UpdateBackgroundColor");
 		public static readonly NotificationKey UpdateTitleBarRequest = new NotificationKey("UpdateTitleBarRequest");
@@ -108,6 +120,7 @@ namespace Zenmerio.Common.Notifications
 		public static readonly NotificationKey UpgradeWasReverted = new NotificationKey("UpgradeWasReverted");
 		public static readonly NotificationKey VariableValuesChanged = new NotificationKey("VariableValuesChanged");
 		public static readonly NotificationKey ViewControllerFinishedLoadingInitialView = new NotificationKey("ViewControllerFinishedLoadingInitialView");
+		public static readonly NotificationKey WindowContextLoaded = new NotificationKey("WindowContextLoaded");
 		public static readonly NotificationKey WindowModelSavedAs = new NotificationKey("WindowModelSavedAs");
 
 		#endregion
