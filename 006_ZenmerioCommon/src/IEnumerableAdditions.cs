@@ -65,6 +65,33 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// The first mapped value that is not the special value, or the special value when all are.
+		/// </summary>
+		public static TOut Coalesce<TIn, TOut>(IEnumerable<TIn> items, Func<TIn, TOut> map, TOut specialValue)
+		{
+			return Coalesce(items, map, value => EqualityComparer<TOut>.Default.Equals(value, specialValue), () => specialValue);
+		}
+
+		/// <summary>
+		/// The first mapped value that is not special; getDefaultValue runs only when all are.
+		/// </summary>
+		public static TOut Coalesce<TIn, TOut>(IEnumerable<TIn> items, Func<TIn, TOut> map, Predicate<TOut> valueIsSpecial, Func<TOut> getDefaultValue)
+		{
+			if (items != null)
+			{
+				foreach (var item in items)
+				{
+					var value = map(item);
+					if (!valueIsSpecial(value))
+					{
+						return value;
+					}
+				}
+			}
+			return getDefaultValue();
+		}
+
+		/// <summary>
 		/// The rows' entries one after another.
 		/// </summary>
 		public static IEnumerable<T> Flatten<T>(this IEnumerable<IEnumerable<T>> rows)

@@ -21,6 +21,14 @@ namespace Zenmerio.Tests.CommonModel {
 		}
 
 		[Fact]
+		public void CoalesceTakesTheFirstValueThatIsNotSpecial() {
+			var sheets = new[] { float.NaN, 3f, 4f };
+			Assert.Equal(3f, IEnumerableAdditions.Coalesce(sheets, v => v, float.IsNaN, () => 0f));
+			Assert.Equal(0f, IEnumerableAdditions.Coalesce(new[] { float.NaN }, v => v, float.IsNaN, () => 0f));
+			Assert.Equal("b", IEnumerableAdditions.Coalesce(new[] { null, "b" }, v => v, (string)null));
+		}
+
+		[Fact]
 		public void HumanFriendlyEscapingKeepsCellsApartAndEmptyCellsVisible() {
 			var escaping = CustomEscapings.HumanFriendlyXToEmpty;
 			foreach (var cell in new[] { "", "X", "a b", "50%", "t\tab" }) {
