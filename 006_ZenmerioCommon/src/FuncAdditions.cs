@@ -27,6 +27,19 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// f(), or the default for a null function (handled as asked).
+		/// </summary>
+		public static T SafeInvoke<T>(this Func<T> f, ErrorHandling handling = ErrorHandling.None)
+		{
+			if (f == null)
+			{
+				handling.HandleError();
+				return default(T);
+			}
+			return f();
+		}
+
+		/// <summary>
 		/// f(arg), or defaultValue when the function or the argument is null.
 		/// </summary>
 		public static TOut SafeInvoke<TIn, TOut>(Func<TIn, TOut> f, TIn arg, TOut defaultValue)

@@ -6,5 +6,13 @@ namespace Zenmerio.Common
 		{
 			return o != null;
 		}
+
+		/// <summary>
+		/// Whether the object is there; a null stops at a breakpoint.
+		/// </summary>
+		public static bool ReturningNullCheck(this object o)
+		{
+			return Debugging.CommonDebug.ReturningNullCheck(o);
+		}
 	}
 }

@@ -58,6 +58,18 @@ namespace Zenmerio.Tests.CommonModel {
 		}
 
 		[Fact]
+		public void WrappedStringsSaveSingleQuotedAndReadBack() {
+			var saved = new DictionaryAttribute();
+			saved.SetValue("data", new SingleQuoteSerializingStringAttribute("y'2 is 50%"));
+			var json = JsonConvert.SerializeObject(saved.ToNonAttributeObjectRecursively(true),
+				JsonConverters.WrappedStringDictionary, JsonConverters.SingleQuotedWrappedString);
+			Assert.Contains("'y%272 is 50%25'", json);
+
+			var read = (DictionaryAttribute)GenericAttributes.Wrap(JsonConvert.DeserializeObject(json));
+			Assert.Equal("y'2 is 50%", CustomEscapings.SingleQuotesOnly.Unescape(read.StringForKey("data")));
+		}
+
+		[Fact]
 		public void TrimDropsEntriesWithUnmetRequirements() {
 			var array = (ArrayAttribute)GenericAttributes.Wrap(JsonConvert.DeserializeObject(
 				"[{\"name\":\"free\"},{\"name\":\"pro\",\"requires\":\"Paid\"},\"plain\"]"));

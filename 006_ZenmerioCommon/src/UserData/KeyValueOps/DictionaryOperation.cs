@@ -79,6 +79,21 @@ namespace Zenmerio.Common.UserData.KeyValueOps
         {
             return Target.StringForKey(key, getDefaultValue);
         }
+        /// <summary>
+        /// A wrapped string read back from saved text comes in the single-quote escaping it was
+        /// written in (JsonConverters.SingleQuotedWrappedString) and is unescaped; one still held
+        /// as a SingleQuoteSerializingStringAttribute is the text itself.
+        /// </summary>
+        public override string PerformWrappedString(string inputValue, string key, Func<string> getDefaultValue)
+        {
+            var value = Target.ValueForKey(key, () => null);
+            var text = value?.PayloadString();
+            if (text == null)
+            {
+                return getDefaultValue();
+            }
+            return value is SingleQuoteSerializingStringAttribute ? text : CustomEscapings.SingleQuotesOnly.Unescape(text);
+        }
         public override int PerformInt(int inputValue, string key, int defaultValue)
         {
             return Target.IntForKey(key, defaultValue);
