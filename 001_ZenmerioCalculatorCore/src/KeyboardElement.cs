@@ -41,6 +41,8 @@ namespace Zenmerio.Calculator.Core
 
         // MARK: Container stuff
 
+        private List<ButtonElementWithLocation> _LocatedButtons;
+
         public List<ButtonElementWithLocation> LocatedButtons
         {
             get
@@ -69,6 +71,8 @@ namespace Zenmerio.Calculator.Core
         }
 
         #endregion Button Callbacks
+
+        private Zenmerio.Calculator.Core.Keyboard.KeyboardGeometry _CacheGeometry;
 
         public int GetFirstColumnWidth()
         {
@@ -146,6 +150,8 @@ namespace Zenmerio.Calculator.Core
 
         #region Overlays
 
+        private readonly List<IElement> _Overlays = new List<IElement>();
+
         public void AddOverlay(IElement overlay, RectangleF overlayFrame)
         {
             // The parent is set before the overlay is tracked and attached natively, so it is
@@ -208,6 +214,8 @@ namespace Zenmerio.Calculator.Core
 
         #region Measuring - Font Size
 
+        private AttributedString _SizingAttributedText;
+
         public AttributedString SizingAttributedText
         {
             get
@@ -232,6 +240,8 @@ namespace Zenmerio.Calculator.Core
             // against the new key sizes.
             _CacheMinimumSuggestedFontSize = float.NaN;
         }
+
+        private float _CacheMinimumSuggestedFontSize = float.NaN;
 
         public float GetMinimumSuggestedFontSize()
         {

@@ -104,6 +104,14 @@ namespace Zenmerio.Calculator.Core.Graphics
             return LayoutNode.GetMinDescent();
         }
 
+        private ICurrentExpressionContext _Context;
+
+        internal CursorElement Cursor { get; set; }
+
+        public ExpressionTouchHandling TouchHandling { get; set; }
+
+        public ISwitchableExpressionUIStateLayoutNode LayoutNode { get; set; }
+
         public void CreateCursor(CursorState state)
         {
             var cursorColor = CommonColors.Cursor;
@@ -473,6 +481,8 @@ namespace Zenmerio.Calculator.Core.Graphics
             return ExternalKeyboardStrategies.PassThroughTo(source => (source as DummyTreeOwningExpressionContentElement)._SystemKeyboardKeypressContext);
         }
 
+        private IExternalKeyboard _SystemKeyboardKeypressContext;
+
         public void SetWantsSystemKeyboard(IExternalKeyboard context)
         {
             _SystemKeyboardKeypressContext = context;
@@ -586,6 +596,8 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// Created lazily, and only when an edit action is possible and copy-paste is enabled; it
         /// stays null until those hold.
         /// </summary>
+        private IGestureRecognizer _CopyPasteRecognizer;
+
         public IGestureRecognizer CopyPasteRecognizer
         {
             get
@@ -663,6 +675,8 @@ namespace Zenmerio.Calculator.Core.Graphics
             }
         }
 
+        private bool _ShowingEditMenu;
+
         public bool ShowingEditMenu
         {
             get
@@ -737,6 +751,8 @@ namespace Zenmerio.Calculator.Core.Graphics
                 yield return longPress;
             }
         }
+
+        LongPressGestureRecognizer _LongPressRecognizer;
 
         LongPressGestureRecognizer LongPressRecognizer
         {

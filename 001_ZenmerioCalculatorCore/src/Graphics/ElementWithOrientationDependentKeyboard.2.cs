@@ -36,7 +36,7 @@ namespace Zenmerio.Calculator.Core.Graphics
       DisplayMode = isLandscape ? DeviceDisplayMode.Landscape : DeviceDisplayMode.Portrait;
     }
 
-    public IElement CacheKeyboard {
+    public IGetKeyboardElement CacheKeyboard {
       get; set;
     }
 
@@ -62,7 +62,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
     public KeyboardElement CreateKeyboard(KeyboardLayout layout)
     {
-      var tmp = new KeyboardElement(layout, Context);
+      var tmp = new KeyboardElement(this, layout, Context);
       return tmp;
   }
   }

@@ -1,9 +1,7 @@
-namespace Zenmerio.Common.Maths
-{
+namespace Zenmerio.Common.Maths {
     /// <summary>
-    /// A ring with division.
+    /// A ring whose nonzero values have inverses.
     /// </summary>
-    public interface IField<T> : IRing<T>, IGroup<T>
-    {
+    public interface IField<T> : IRing<T>, IGroup<T> {
     }
 }

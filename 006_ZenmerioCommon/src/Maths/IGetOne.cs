@@ -1,10 +1,8 @@
-namespace Zenmerio.Common.Maths
-{
+namespace Zenmerio.Common.Maths {
     /// <summary>
-    /// Has a multiplicative identity.
+    /// A value that can give the one of its kind.
     /// </summary>
-    public interface IGetOne<T>
-    {
+    public interface IGetOne<T> {
         T GetOne();
     }
 }

@@ -1,10 +1,8 @@
-namespace Zenmerio.Common.Maths
-{
+namespace Zenmerio.Common.Maths {
     /// <summary>
-    /// Has an additive identity.
+    /// A value that can give the zero of its kind.
     /// </summary>
-    public interface IGetZero<T>
-    {
+    public interface IGetZero<T> {
         T GetZero();
     }
 }

@@ -1,10 +1,8 @@
-namespace Zenmerio.Common.Maths
-{
+namespace Zenmerio.Common.Maths {
     /// <summary>
-    /// A monoid where every member has an inverse (division).
+    /// A monoid whose values have inverses under the product.
     /// </summary>
-    public interface IGroup<T> : IMonoid<T>
-    {
+    public interface IGroup<T> : IMonoid<T> {
         T GetInverse();
     }
 }

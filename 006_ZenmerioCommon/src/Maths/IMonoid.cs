@@ -1,10 +1,8 @@
-namespace Zenmerio.Common.Maths
-{
+namespace Zenmerio.Common.Maths {
     /// <summary>
-    /// Multiplication with an identity (powers need only this).
+    /// Values with an associative product and a one.
     /// </summary>
-    public interface IMonoid<T> : IGetOne<T>
-    {
+    public interface IMonoid<T> : IGetOne<T> {
         T Times(T other);
     }
 }

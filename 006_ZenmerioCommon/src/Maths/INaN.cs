@@ -1,10 +1,8 @@
-namespace Zenmerio.Common.Maths
-{
+namespace Zenmerio.Common.Maths {
     /// <summary>
-    /// Can be not-a-number.
+    /// A value that may be not a number.
     /// </summary>
-    public interface INaN
-    {
+    public interface INaN {
         bool IsNaN();
     }
 }

@@ -1,9 +1,7 @@
-namespace Zenmerio.Common.Maths
-{
+namespace Zenmerio.Common.Maths {
     /// <summary>
-    /// Addition and multiplication.
+    /// Values with a sum and a product.
     /// </summary>
-    public interface IRing<T> : IAbelianGroup<T>, IMonoid<T>
-    {
+    public interface IRing<T> : IAbelianGroup<T>, IMonoid<T> {
     }
 }

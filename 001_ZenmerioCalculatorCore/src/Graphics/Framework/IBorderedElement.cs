@@ -1,9 +1,11 @@
 using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Common.SystemKeyboard;
+using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Gestures;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.Graphics.Framework
 {
