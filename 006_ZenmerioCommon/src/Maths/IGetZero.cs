@@ -1,8 +1,10 @@
-namespace Zenmerio.Common.Maths {
+namespace Zenmerio.Common.Maths
+{
     /// <summary>
-    /// A value that can give the zero of its kind.
+    /// Has an additive identity.
     /// </summary>
-    public interface IGetZero<T> {
+    public interface IGetZero<T>
+    {
         T GetZero();
     }
 }

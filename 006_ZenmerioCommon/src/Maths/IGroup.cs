@@ -1,8 +1,10 @@
-namespace Zenmerio.Common.Maths {
+namespace Zenmerio.Common.Maths
+{
     /// <summary>
-    /// A monoid whose values have inverses under the product.
+    /// A monoid where every member has an inverse (division).
     /// </summary>
-    public interface IGroup<T> : IMonoid<T> {
+    public interface IGroup<T> : IMonoid<T>
+    {
         T GetInverse();
     }
 }

@@ -1,11 +1,18 @@
 using System;
 
-namespace Zenmerio.Common.Maths {
+namespace Zenmerio.Common.Maths
+{
     /// <summary>
-    /// Integers or the like: an ordered ring with whole-number division and remainders.
+    /// Whole numbers: an ordered ring with division that drops the remainder, and the remainder;
+    /// shown by their display string.
     /// </summary>
-    public interface IIntegerLikeRing<T> : IRing<T>, ISignedAbelianGroup<T>, IEquatable<T>, IDisplayString {
+    public interface IIntegerLikeRing<T> : IRing<T>, ISignedAbelianGroup<T>, IEquatable<T>, IDisplayString
+    {
         T DivideRoundTowardsZero(T other);
-        T Mod(T other, bool returnNonNegative);
+        /// <summary>
+        /// The remainder keeps the sign of the dividend when negativeReturnOk; otherwise it is
+        /// made non-negative.
+        /// </summary>
+        T Mod(T other, bool negativeReturnOk);
     }
 }

@@ -1,8 +1,10 @@
-namespace Zenmerio.Common.Maths {
+namespace Zenmerio.Common.Maths
+{
     /// <summary>
-    /// Values with an associative product and a one.
+    /// Multiplication with an identity (powers need only this).
     /// </summary>
-    public interface IMonoid<T> : IGetOne<T> {
+    public interface IMonoid<T> : IGetOne<T>
+    {
         T Times(T other);
     }
 }

@@ -1,3 +1,5 @@
+using ITable = Zenmerio.DataLayer.SQLite.ITable;
+
 namespace Zenmerio.Common.UserData
 {
     public static class ITableAdditions
@@ -7,7 +9,7 @@ namespace Zenmerio.Common.UserData
         /// Builds the matching empty table type from the info through a visitor; the result is null
         /// if no visit ran.
         /// </summary>
-        public static ITable FromInfo(ITableInfo info)
+        public static ITable FromInfo(this ITableInfo info)
         {
             var visitor = new TableConstructorVisitor();
             info.Accept(visitor);
