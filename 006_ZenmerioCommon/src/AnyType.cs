@@ -32,7 +32,7 @@ namespace Zenmerio.Common
 		/// <summary>
 		/// Whether the value passes the null check, i.e. is not null.
 		/// </summary>
-		public static bool ReturningNullCheck<T>(this T value)
+		public static bool ReturningNullCheck<T>(T value)
 		{
 			return !EqualsDefault(value) || typeof(T).IsValueType;
 		}

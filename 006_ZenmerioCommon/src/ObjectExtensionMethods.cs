@@ -8,6 +8,14 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// Whether the object is there; a null stops at a breakpoint.
+		/// </summary>
+		public static bool ReturningNullCheck(this object o)
+		{
+			return Debugging.CommonDebug.ReturningNullCheck(o);
+		}
+
+		/// <summary>
 		/// The value as an int (a whole number, or text of one, such as a SQLite column value);
 		/// defaultValue for null or anything else.
 		/// </summary>
