@@ -27,7 +27,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             New, Full, ReloadUnits, SelectedUnit
         }
 
-        public PickerElement Picker { get; set; }
+        public Zenmerio.Common.Graphics.Picker.IPickerElement Picker { get; set; }
 
         /// <summary>
         /// Removing this object first means repeated calls leave only one observer registered.

@@ -1,4 +1,3 @@
-using Zenmerio.Calculator.Core.ListView;
 
 namespace Zenmerio.Common.Graphics.ListView
 {
