@@ -1,7 +1,9 @@
-namespace Zenmerio.Common.Maths {
+namespace Zenmerio.Common.Maths
+{
     /// <summary>
-    /// A ring whose nonzero values have inverses.
+    /// A ring with division.
     /// </summary>
-    public interface IField<T> : IRing<T>, IGroup<T> {
+    public interface IField<T> : IRing<T>, IGroup<T>
+    {
     }
 }
