@@ -1,4 +1,3 @@
-using Zenmerio.Calculator.Core.Graphics;
 namespace Zenmerio.Common.Graphics
 {
     public static class IToggleableAdditions

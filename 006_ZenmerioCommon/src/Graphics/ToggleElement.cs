@@ -1,6 +1,5 @@
 using Zenmerio.Common.GenericProperties;
 using System.Drawing;
-using Zenmerio.Calculator.Core.Graphics;
 
 namespace Zenmerio.Common.Graphics
 {
