@@ -1,4 +1,4 @@
-using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Common.Tabs;
 
 namespace Zenmerio.Common
 {
