@@ -91,5 +91,13 @@ namespace Zenmerio.Common
 				return default(TOut);
 			};
 		}
+
+		/// <summary>
+		/// f followed by then: x => then(f(x)).
+		/// </summary>
+		public static Func<TIn, TOut> Compose<TIn, TMid, TOut>(this Func<TIn, TMid> f, Func<TMid, TOut> then)
+		{
+			return x => then(f(x));
+		}
 	}
 }

@@ -71,9 +71,17 @@ namespace Zenmerio.Common
 		/// <summary>
 		/// Sorts in place by the key text (ordinal).
 		/// </summary>
-		public static void Sort<T>(List<T> list, Func<T, string> key)
+		public static void Sort<T>(this List<T> list, Func<T, string> key)
 		{
 			list.Sort((a, b) => string.CompareOrdinal(key(a), key(b)));
+		}
+
+		/// <summary>
+		/// Sorts in place by the numeric key; entries with equal keys keep their order.
+		/// </summary>
+		public static void Sort<T>(this List<T> list, Func<T, int> key)
+		{
+			UpdateEntries(list, list.OrderBy(key));
 		}
 
 		/// <summary>
