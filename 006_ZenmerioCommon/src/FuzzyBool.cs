@@ -7,6 +7,10 @@ namespace Zenmerio.Common
     {
         False,
         True,
-        Maybe
+        Maybe,
+        /// <summary>
+        /// The names other callers give the same three values (a wrapper with no truth value answers Null).
+        /// </summary>
+        Yes = True, No = False, Null = Maybe, Indeterminate = Maybe
     }
 }
