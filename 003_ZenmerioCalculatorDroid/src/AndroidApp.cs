@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 
 using Android.Content;
@@ -6,7 +7,13 @@ using SQLitePCL;
 
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core;
+using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Bars;
 using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Common.Resources;
+using Zenmerio.Common.Tabs;
+using Zenmerio.DataLayer.UserData;
 
 namespace Zenmerio.Calculator.Droid {
 	public class AndroidApp : PlatformApp
@@ -57,5 +64,96 @@ namespace Zenmerio.Calculator.Droid {
 			var droidContext = platformContext as Context;
 			MainThreadDroidStartup (app, mc, droidContext);
 		}
+		#region PlatformApp
+
+		/// <summary>
+		/// The name of the app type that started, so each app of the family shows its own.
+		/// </summary>
+		public override string GetCapitalizedAppName ()
+		{
+			return AppType.Current.GetCapitalizedAppName ();
+		}
+
+		/// <summary>
+		/// The tab's icon among the embedded resources, e.g. "TabBarIcons.graph.png".
+		/// </summary>
+		public override string GetBitmapPath (Tab tab)
+		{
+			return tab.BitmapPath;
+		}
+
+		/// <summary>
+		/// No billing service is reachable here: nothing is bought, and every purchase stays
+		/// unpaid.
+		/// </summary>
+		public override void AttemptToContactAppStore ()
+		{
+			CommonDebug.LogTagged (DebugTags.Startup, "App store not reachable; nothing bought");
+		}
+
+		/// <summary>
+		/// A context's file is named after it ("calculator.graphcalc") in the user-facing folder.
+		/// </summary>
+		public override IStore CreateFileStore (string contextName, bool needToLoad)
+		{
+			var os = WJOperatingSystem.Current;
+			var fileName = contextName + "." + Filenames.CalculatorFileExtension;
+			return Stores.FileFromPathComponents (os.FileSystem, os.GetUserFacingDirectory (), fileName, needToLoad);
+		}
+
+		/// <summary>
+		/// Android shows one window, which autosaves to the operating system's store
+		/// ("global.graphcalcglobal").
+		/// </summary>
+		public override IStore CreateAutosaveStore (int windowIndex)
+		{
+			return WJOperatingSystem.Current.GetStore ();
+		}
+
+		/// <summary>
+		/// Android adds no tabs of its own.
+		/// </summary>
+		public override IEnumerable<Tab> GetAdditionalTabs ()
+		{
+			return new List<Tab> ();
+		}
+
+		/// <summary>
+		/// Only calculators have a pro upgrade.
+		/// </summary>
+		public override bool CouldProUpgrade ()
+		{
+			return false;
+		}
+
+		public override ResourceProvider ResourceProvider {
+			get { return AppType.ResourceProvider; }
+		}
+
+		/// <summary>
+		/// Only calculators have post-startup tasks.
+		/// </summary>
+		public override void LaunchPostStartupTasks (IWindowContext context)
+		{
+		}
+
+		/// <summary>
+		/// The Application hooks unhandled exceptions when it is made (posting AppCrashed) and
+		/// MainTabActivity shows the report, so nothing is left to set up here.
+		/// </summary>
+		public override void SetupCrashReporting ()
+		{
+		}
+
+		/// <summary>
+		/// The action bar shows the screen's title (MainTabActivity), so screens get no title bar
+		/// of their own, and no bottom bar.
+		/// </summary>
+		public override ScreenElementMetadata GetDefaultScreenElementMetadata ()
+		{
+			return new ScreenElementMetadata (BarModelFactories.None);
+		}
+
+		#endregion
 	}	
 }

@@ -109,6 +109,47 @@ namespace Zenmerio.Calculator.Droid
         }
 
         /// <summary>
+        /// The in-app product of the pro upgrade.
+        /// </summary>
+        public string GetProUpgradeName()
+        {
+            return "pro_upgrade";
+        }
+
+        /// <summary>
+        /// Offered while the upgrade is not bought; the billing stand-in never buys it.
+        /// </summary>
+        public override bool CouldProUpgrade()
+        {
+            return this.GetCouldProUpgrade();
+        }
+
+        /// <summary>
+        /// Tapping the tab already shown goes back to its root screen (MainTabActivity); switching
+        /// tabs keeps each tab's stack.
+        /// </summary>
+        public bool ShouldClearTabStackWhenTappingTabBar(TabType tabTypeBefore, bool willChangeTabs)
+        {
+            return !willChangeTabs;
+        }
+
+        /// <summary>
+        /// Android adds no rows of its own to the load screen.
+        /// </summary>
+        public IEnumerable<IListItem> GetLoadContextListItems()
+        {
+            yield break;
+        }
+
+        /// <summary>
+        /// The tab bar has no room for a help tab, so help is a row of the settings list.
+        /// </summary>
+        public HelpLocation GetHelpLocation()
+        {
+            return HelpLocations.HelpOnSettings();
+        }
+
+        /// <summary>
         /// The list index is cast straight to TabBarTabType, so the string order must match that
         /// enum.
         /// </summary>

@@ -66,13 +66,22 @@ namespace Zenmerio.Calculator.Droid
 			return CalculatorWindowContexts.Create (autosaveStore, initialLoadStore, tables as TableCache, mainSettings as Settings);
 		}
 
-		public override IScrollContentElement GetPurchaseContentElement (IScreenContext ignored)
+		public override IScrollContentElement GetPurchaseContentElement (ScrollElement parent, IPurchaseScreenContext purchaseContext)
 		{
-			// Pro calculators get the ad-free purchase element and all other apps get the plain
-			// one; the screen context is not used.
-			AndroidPurchaseElementState state = CalculatorAppType.IsProCalculator () ?
-				AndroidPurchaseElementState.AdFree : AndroidPurchaseElementState.Plain;
+			// Pro calculators get the purchased element (the thank-you) and all other apps the one
+			// offering the purchase; the parent and screen context are not used.
+			AndroidPurchaseElementState state = CalculatorAppEnvironment.IsProCalculator () ?
+				AndroidPurchaseElementState.Purchased : AndroidPurchaseElementState.NotPurchased;
 			return new AndroidPurchaseElement (state);
+		}
+
+		/// <summary>
+		/// The calculator family's post-startup work runs paced on background tasks after the
+		/// first screen shows.
+		/// </summary>
+		public override void LaunchPostStartupTasks (IWindowContext context)
+		{
+			CorePostStartupTasks.Launch (context);
 		}
 	}
 }

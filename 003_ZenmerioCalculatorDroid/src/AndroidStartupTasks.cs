@@ -79,7 +79,7 @@ namespace Zenmerio.Calculator.Droid
                 var appType = GetAppType(context);
                 var app = GetPlatformApp(appType);
                 
-                var screenMetadata = new ScreenElementMetadata(true);
+                var screenMetadata = app.GetDefaultScreenElementMetadata();
                 var store = opSys.GetStore();
                 var mainContext = app.CreateMainContext(store, store, null, null);
 

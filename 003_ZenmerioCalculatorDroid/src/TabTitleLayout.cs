@@ -10,7 +10,7 @@ using Zenmerio.Calculator.Core;
 using Zenmerio.Common.Debugging; using UnhandledException=System.Exception;
 
 using Zenmerio.Common;
-using Zenmerio.Common.Graphics.Tabs;
+using Zenmerio.Common.Graphics.Tabs; using Tab = Zenmerio.Common.Tabs.Tab;
 using Zenmerio.Common.Notifications;
 using Android.Views.InputMethods;
 using Android.Graphics.Drawables.Shapes;

@@ -80,8 +80,8 @@ namespace AndroidSystem
 		{
 			Looper.PrepareMainLooper ();
 			var metrics = DisplayMetrics.ForScreen (ScreenWidth, ScreenHeight, ScreenDpi);
-			var assets = System.IO.Path.Combine (AppContext.BaseDirectory, "assets");
-			var context = new ContextImpl (packageName, VersionName, metrics, Directory.Exists (assets) ? assets : null, dataRoot);
+			var assets = ReferenceAsset.Ensure (System.IO.Path.Combine (AppContext.BaseDirectory, "assets"));
+			var context = new ContextImpl (packageName, VersionName, metrics, assets, dataRoot);
 			context.Resources.PutString (AdTextStringId, "%APPNAME%");
 			var instrumentation = new Instrumentation (context);
 
