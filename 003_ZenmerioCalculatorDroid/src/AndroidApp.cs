@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using System.IO;
 
 using Android.Content;
-
-using SQLitePCL;
 
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core;
@@ -36,10 +33,6 @@ namespace Zenmerio.Calculator.Droid {
 		public virtual void AnyThreadDroidStartup(AppType app, IWindowContext mc, Context droidContext){
 			var versionName = VersionName (droidContext);
 			AppType.Current.SetVersionName (versionName);;
-			// Database names are relative to the app's files folder, so "../databases/reference.db"
-			// is the copied reference database.
-			var filesPath = droidContext.FilesDir.Path;
-			CalculatorSQLiteHelper.ConnectionGetter = (name) => new SQLiteConnection (Path.Combine (filesPath, name));
 		}
 
 		/// <summary>

@@ -79,6 +79,10 @@ namespace Zenmerio.Calculator.Droid
                 var appType = GetAppType(context);
                 var app = GetPlatformApp(appType);
                 
+                // The window context is made before the startup hooks run, and it reads the app
+                // type and the file system, and may open the user database, as it is made.
+                AppEnvironment.PreStartup(opSys, appType, app, context);
+                CalculatorSQLiteHelper.ConnectionGetter = opSys.GetSQLiteConnectionGetter(context);
                 var screenMetadata = app.GetDefaultScreenElementMetadata();
                 var store = opSys.GetStore();
                 var mainContext = app.CreateMainContext(store, store, null, null);

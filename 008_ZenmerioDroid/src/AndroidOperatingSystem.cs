@@ -17,6 +17,7 @@ using Android.Text;
 using Android.Views;
 using Android.Widget;
 using Splat;
+using SQLitePCL;
 using System.Threading.Tasks;
 using Zenmerio.Calculator.Droid;
 
@@ -142,6 +143,18 @@ namespace Zenmerio.Droid
 			var info = manager.GetPackageInfo(packageName, 0);
 			var version = info.VersionName;
 			return version;
+		}
+
+		/// <summary>
+		/// Database names are relative to the app's files folder: "calculator.db" lands in files/,
+		/// and "../databases/reference.db" is the reference database the start copies into
+		/// databases/.
+		/// </summary>
+		public
+			Func<string, ISQLiteConnection> GetSQLiteConnectionGetter(Android.Content.Context context)
+		{
+			var filesPath = context.FilesDir.AbsolutePath;
+			return name => new SQLiteConnection(Path.Combine(filesPath, name));
 		}
 
 		public override BackButtonType GetBackButtonType()
