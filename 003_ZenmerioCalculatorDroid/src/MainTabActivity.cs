@@ -11,6 +11,7 @@ using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
 
+using Zenmerio.Calculator.Core;
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Notifications;
@@ -31,8 +32,12 @@ namespace Zenmerio.Calculator.Droid
 
 		/// <summary>
 		/// The load started in OnCreate; the first fragment to resume waits for it and clears it.
+		/// It is the calculator family's task, which the screen fragments (008) wait on.
 		/// </summary>
-		public static Task InitialLoadTask { get; set; }
+		public static Task InitialLoadTask {
+			get { return CalculatorFamilyAppType.InitialLoadTask; }
+			set { CalculatorFamilyAppType.InitialLoadTask = value; }
+		}
 
 		public const string SelectedTabKey = "SelectedTab";
 

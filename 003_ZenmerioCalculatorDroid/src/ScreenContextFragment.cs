@@ -446,7 +446,7 @@ namespace Zenmerio.Calculator.Droid
 
         private IElement GetWindowElement(IScreenContext context)
         {
-            var metadata = ScreenElementMetadata.DefaultDroid;
+            var metadata = AppEnvironment.DefaultScreenElementMetadata;
 
             return context.GetWindowElement(metadata);
         }
