@@ -23,6 +23,7 @@ using Zenmerio.Common.Graphics.Bars;
 using Zenmerio.Common.ListPick;
 using AppEnvironment = Zenmerio.Common.AppEnvironment;
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Common.Graphics.Tabs;
 
 
 namespace Zenmerio.Calculator.Droid
