@@ -139,12 +139,12 @@ namespace Zenmerio.Calculator.Droid {
 		}
 
 		/// <summary>
-		/// The action bar shows the screen's title (MainTabActivity), so screens get no title bar
-		/// of their own, and no bottom bar.
+		/// Screens show their title bar (a screen without one, such as the triangle solver's on
+		/// Android, answers no title bar info), and no bottom bar.
 		/// </summary>
 		public override ScreenElementMetadata GetDefaultScreenElementMetadata ()
 		{
-			return new ScreenElementMetadata (BarModelFactories.None);
+			return new ScreenElementMetadata (BarModelFactories.Title);
 		}
 
 		#endregion
