@@ -11,6 +11,7 @@ using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Resources;
 using Zenmerio.Common.Tabs;
 using Zenmerio.DataLayer.UserData;
+using Zenmerio.Droid;
 
 namespace Zenmerio.Calculator.Droid {
 	public class AndroidApp : PlatformApp
@@ -28,6 +29,14 @@ namespace Zenmerio.Calculator.Droid {
 			var packageInfo = packageManager.GetPackageInfo(name, 0);
 			var versionName = packageInfo.VersionName;
 			return versionName;
+		}
+
+		/// <summary>
+		/// By default an app shows no ad (AndroidAdAndContentLayout asks for one).
+		/// </summary>
+		public virtual IAdViewHolder NewAdViewHolder ()
+		{
+			return new NoAdViewHolder ();
 		}
 
 		public virtual void AnyThreadDroidStartup(AppType app, IWindowContext mc, Context droidContext){
