@@ -100,7 +100,7 @@ namespace Zenmerio.Droid
 		{
 			get
 			{
-				return OperatingSystemType.Android;
+				return OperatingSystemType.Droid;
 			}
 		}
 
