@@ -3,7 +3,7 @@ using Android.App;
 using Android.Content;
 using Android.Util;
 using Android.Views;
-using Zenmerio.Calculator.Core.Graphics.Native;
+using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 
