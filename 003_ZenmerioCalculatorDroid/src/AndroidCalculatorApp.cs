@@ -23,6 +23,7 @@ using Zenmerio.Common.Graphics.Bars;
 using Zenmerio.Common.ListPick;
 using AppEnvironment = Zenmerio.Common.AppEnvironment;
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Common.Graphics.Tabs;
 
 
 namespace Zenmerio.Calculator.Droid
@@ -106,6 +107,47 @@ namespace Zenmerio.Calculator.Droid
         public override string GetContactEmail()
         {
             return "contact@app.example";
+        }
+
+        /// <summary>
+        /// The in-app product of the pro upgrade.
+        /// </summary>
+        public string GetProUpgradeName()
+        {
+            return "pro_upgrade";
+        }
+
+        /// <summary>
+        /// Offered while the upgrade is not bought; the billing stand-in never buys it.
+        /// </summary>
+        public override bool CouldProUpgrade()
+        {
+            return this.GetCouldProUpgrade();
+        }
+
+        /// <summary>
+        /// Tapping the tab already shown goes back to its root screen (MainTabActivity); switching
+        /// tabs keeps each tab's stack.
+        /// </summary>
+        public bool ShouldClearTabStackWhenTappingTabBar(TabType tabTypeBefore, bool willChangeTabs)
+        {
+            return !willChangeTabs;
+        }
+
+        /// <summary>
+        /// Android adds no rows of its own to the load screen.
+        /// </summary>
+        public IEnumerable<IListItem> GetLoadContextListItems()
+        {
+            yield break;
+        }
+
+        /// <summary>
+        /// The tab bar has no room for a help tab, so help is a row of the settings list.
+        /// </summary>
+        public HelpLocation GetHelpLocation()
+        {
+            return HelpLocations.HelpOnSettings();
         }
 
         /// <summary>
