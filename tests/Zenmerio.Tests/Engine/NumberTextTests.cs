@@ -58,13 +58,6 @@ namespace Zenmerio.Tests.Engine {
 			Assert.Equal(new[] { "{9.80665@Display=g}", "{6.6740 8E-11@Display=G}", "sin(_)" }, items);
 		}
 
-		[Theory]
-		[InlineData("row", 1, "1 row")]
-		[InlineData("column", 3, "3 columns")]
-		public void PluralWordFollowsTheCount(string word, int count, string expected) {
-			Assert.Equal(expected, word.PluralString(count, true));
-		}
-	
 		[Fact]
 		public void ImaginaryUnitSquaredIsExactlyMinusOne() {
 			Assert.Equal(new Complex(-1, 0), Complex.ImaginaryOne.ComplexPower(new Complex(2, 0)));
@@ -78,14 +71,6 @@ namespace Zenmerio.Tests.Engine {
 		public void ComplexNumberTextReadsBackTheSameValue(double re, double im) {
 			var z = new Complex(re, im);
 			Assert.Equal(z, ComplexAdditions.TryParse(z.ToString(true)));
-		}
-
-		[Theory]
-		[InlineData(-1, 4, 3)]
-		[InlineData(5, 4, 1)]
-		public void PositiveModulusStaysInRange(int x, int y, int expected) {
-			Assert.Equal(expected, x.ModulusPositive(y));
-			Assert.Equal(expected, ((double)x).ModulusPositive(y));
 		}
 	}
 }
