@@ -3,7 +3,7 @@ using Zenmerio.Common.UserData;
 using System.Collections.Generic;
 using IF = Zenmerio.Common.IFlexibleDictionary;
 using DictionaryOperation = Zenmerio.Common.DictionaryOperation;
-using BoolAttribute = Zenmerio.Common.Attributes.BooleanAttribute;
+using BoolAttribute = Zenmerio.Common.BooleanAttribute;
 using Zenmerio.Calculator.Core.Expressions;
 using Newtonsoft.Json;
 using Zenmerio.Common.Debugging;

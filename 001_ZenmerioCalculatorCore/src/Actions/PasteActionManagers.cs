@@ -8,7 +8,7 @@ namespace Zenmerio.Calculator.Core.Actions
         /// <summary>
         /// Handles the pasted content within the context of various classes (EditableExpressionContext).
         /// </summary>
-        public abstract void Handle(Common.Actions.PasteAction paste, Contexts.ContextInterfaces.IActionContext context);
+        public abstract void Handle(Common.Actions.PasteAction paste, Zenmerio.Common.Contexts.IActionContext context);
 
         /// <summary>
         /// Returns true if this manager accepts pasted content.
@@ -26,7 +26,7 @@ namespace Zenmerio.Calculator.Core.Actions
         {
         }
 
-        public override void Handle(Common.Actions.PasteAction paste, Contexts.ContextInterfaces.IActionContext context)
+        public override void Handle(Common.Actions.PasteAction paste, Zenmerio.Common.Contexts.IActionContext context)
         {
         }
 
@@ -66,7 +66,7 @@ namespace Zenmerio.Calculator.Core.Actions
         {
         }
 
-        public override void Handle(Common.Actions.PasteAction paste, Contexts.ContextInterfaces.IActionContext context)
+        public override void Handle(Common.Actions.PasteAction paste, Zenmerio.Common.Contexts.IActionContext context)
         {
             string content = paste.Content;
             // Decode can return null or an error token. In either case the paste is dropped

@@ -6,6 +6,7 @@ using Zenmerio.Calculator.Core.Expressions;
 namespace Zenmerio.Calculator.Core.Contexts {
   using Zenmerio.Common;
   using Zenmerio.Common.Commands;
+  using Zenmerio.Common.Contexts;
 
   /// <summary>
   /// The window model is resolved once in the constructor and cached for the life of the context.
@@ -21,6 +22,12 @@ namespace Zenmerio.Calculator.Core.Contexts {
     }
     public CalculatorWindowModel GetWindowModel() {
       return this._WindowModel;
+    }
+    public virtual ScreenContextType GetScreenContextType() {
+      return ScreenContextType.Unknown;
+    }
+    public virtual bool CanHaveAd() {
+      return this.GetAdPositioningStrategy().BarCouldExist();
     }
     public UserExpressionStore GetExpressionStore() {
       return this.GetExpressionStoreViaWM();

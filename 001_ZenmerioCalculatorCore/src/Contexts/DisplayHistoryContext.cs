@@ -82,6 +82,18 @@ namespace Zenmerio.Calculator.Core.Contexts
         public void SelectItem (IListItem selectedItem, int position, object data = null)
         {
         }
+        public bool AccessoryButtonTapped (IListItem item, int position)
+        {
+            return false;
+        }
+        public bool CanDeleteRow (int rowIndex)
+        {
+            return HistoryStore.CanDeleteRow (rowIndex);
+        }
+        public bool DeleteRow (int rowIndex)
+        {
+            return HistoryStore.DeleteRow (rowIndex);
+        }
 
         #endregion
     }

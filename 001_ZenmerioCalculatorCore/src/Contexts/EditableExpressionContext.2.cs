@@ -99,7 +99,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             return _CurrentExpression;
         }
 
-        public override void CurrentExpressionWasChanged(IGetDisplay<AbstractExpressionUIState> getDisplay)
+        public override void CurrentExpressionWasChanged(IGetDisplay<IExpressionUIState> getDisplay)
         {
             // When the cached element is not an ExpressionWithKeyboardElement, the change is
             // ignored and no display is built.

@@ -50,6 +50,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		{
 			return 0.06f;
 		}
+		public abstract IRightParenKeyUpdater GetRightParenKeyUpdater();
 		public void UpdateEqualsRightParenKey()
 		{
 			GetRightParenKeyUpdater().UpdateEqualsRightParenKey(this);

@@ -24,7 +24,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		/// <summary>
 		/// On resume this asks for a full reload, not just list rows as settings screens do.
 		/// </summary>
-		public override ReloadType GetReloadTypeOnResume()
+		public ReloadType GetReloadTypeOnResume()
 		{
 			return ReloadType.Full;
 		}

@@ -287,7 +287,7 @@ namespace Zenmerio.Calculator.Core.Keyboard
 
         public string ForegroundImageName { get; set; }
 
-        public ICommonMenu GetRightClickMenu(Contexts.ContextInterfaces.IActionContext context)
+        public ICommonMenu GetRightClickMenu(Zenmerio.Common.Contexts.IActionContext context)
         {
         // This method is public interface allowing users of KeyboardLayoutKey to get a key's right
         // click menu (or else indicate there is no such menu)
@@ -367,7 +367,7 @@ namespace Zenmerio.Calculator.Core.Keyboard
         /// </summary>
         public static ICommonMenu RightClickMenuForName(
             string keyName,
-            Contexts.ContextInterfaces.IActionContext context)
+            Zenmerio.Common.Contexts.IActionContext context)
         {
             ICommonMenu rightClickMenu;
             Calculator.Core.Contexts.ICurrentExpressionContext ctxt = context as Calculator.Core.Contexts.ICurrentExpressionContext;

@@ -21,6 +21,18 @@ namespace Zenmerio.Calculator.Core.ListView
         {
             //do nothing
         }
+        public virtual bool AccessoryButtonTapped(IListItem item, int position)
+        {
+            return false;
+        }
+        public virtual bool CanDeleteRow(int rowIndex)
+        {
+            return false;
+        }
+        public virtual bool DeleteRow(int rowIndex)
+        {
+            return false;
+        }
     }
 
     public class GameEquationsListViewSectionModel

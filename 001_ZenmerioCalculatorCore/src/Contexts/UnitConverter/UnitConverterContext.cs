@@ -4,6 +4,7 @@ using System.Linq;
 
 using Zenmerio.Common;
 using Zenmerio.Common.Actions;
+using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
