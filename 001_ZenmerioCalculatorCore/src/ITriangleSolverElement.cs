@@ -17,7 +17,6 @@ using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.SystemKeyboard;
-using Setting = Zenmerio.Common.Graphics.Setting;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -17,7 +17,6 @@ using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Common.Commands;
-using Setting = Zenmerio.Common.Graphics.Setting;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -12,7 +12,6 @@ using Zenmerio.Calculator.Core.Contexts.LoadSave;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Common.Actions;
 using Zenmerio.Common.Contexts;
-using Setting = Zenmerio.Common.Graphics.Setting;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

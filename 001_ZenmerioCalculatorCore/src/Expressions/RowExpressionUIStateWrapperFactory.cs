@@ -4,7 +4,6 @@ using Zenmerio.Calculator.Core.Functions.Visiting;
 using Zenmerio.Common.Graphics.Expressions;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using Expression = Zenmerio.Calculator.Core.Expressions.TreeTokens.Expression;
 
 namespace Zenmerio.Calculator.Core.Expressions
 {
