@@ -13,7 +13,6 @@ using System.Threading.Tasks;
 using Color = System.Drawing.Color;
 
 using static Zenmerio.Calculator.Core.Maths.GraphDrawing.GraphBitmaps;
-using static Zenmerio.Calculator.Core.Contexts.GraphImageListItems;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

@@ -5,13 +5,11 @@ using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Graphics.ListView;
 using System.Collections.Generic;
 using static Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame.GameEquationListItemElement;
-using static Zenmerio.Calculator.Core.Graphics.CalculatorListView;
 
 namespace Zenmerio.Calculator.Core.ListView
     {
     using Zenmerio.Calculator.Core.Graphics;
     using Zenmerio.Common.Graphics.ListView.Factories;
-    using static IFloatAdditions;
 
     internal class GameEquationsListViewModel : EquationsListViewModel
         {

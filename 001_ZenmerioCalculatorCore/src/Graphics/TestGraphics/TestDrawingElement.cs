@@ -3,7 +3,6 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common;
 using System.Drawing;
 
-using static Zenmerio.Calculator.Core.Graphics.TestGraphics.GraphicsUtils;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {
