@@ -14,6 +14,7 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Debugging;
+using InvalidationType = Zenmerio.Common.Graphics.InvalidationType;
 
 using Splat;
 
