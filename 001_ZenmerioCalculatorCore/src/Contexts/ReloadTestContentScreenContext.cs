@@ -33,6 +33,13 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         protected GenericPropertyStore<ReloadType> _ReloadTypeProperty { get; set; }
 
+        ReloadTestContentElement _ContentElement { get; set; }
+
+        /// <summary>
+        /// The page's drawing, with its count and next-reload labels.
+        /// </summary>
+        protected abstract ReloadTestContentElement CreateContentElement();
+
         protected TextElement CreateTextElement(IElement parent, TextElement recycleMe)
         {
             var text = "Count:" + Count;

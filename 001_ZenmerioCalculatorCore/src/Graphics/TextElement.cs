@@ -177,7 +177,7 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// Measurement uses the unshrunk text. ExpandsMeasuredWidthToFill widens the result to the
         /// full available width.
         /// </summary>
-        public override SizeL DoUnadjustedMeasure(SizeF internalAvailable)
+        public override SizeF DoUnadjustedMeasure(SizeF internalAvailable)
         {
             var attrString = AttributedText;
             var internalSize = Settings.TS.BoundingSizeWithSingleLineShrinkage(attrString, internalAvailable.Width, SingleLineShrinkRatio);

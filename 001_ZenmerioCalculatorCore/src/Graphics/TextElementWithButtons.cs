@@ -72,7 +72,7 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// The height is the sum of both children's measured heights, so the children must be
         /// measured before this runs. The width takes all available space.
         /// </summary>
-        public override SizeL DoUnadjustedMeasureSelfAfterMeasuringChildren( SizeF available)
+        public override SizeF DoUnadjustedMeasureSelfAfterMeasuringChildren( SizeF available)
         {
             var heightButtons = this.Buttons.Measured.Height;
 
@@ -99,7 +99,7 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// The order is text first, then buttons; both entries are null until they have been
         /// created.
         /// </summary>
-        public override IEnumerable<IElement> GetDefaultChildren()
+        protected override IEnumerable<IElement> DoGetDefaultChildren()
         {
             var text = TextElement as IElement;
             var buttons = Buttons as IElement;

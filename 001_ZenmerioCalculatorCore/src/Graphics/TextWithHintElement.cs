@@ -5,6 +5,7 @@ using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {
@@ -159,7 +160,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			return h;
 		}
 
-		public override SizeL DoUnadjustedMeasureSelfAfterMeasuringChildren (System.Drawing.SizeF internalAvailable)
+		public override SizeF DoUnadjustedMeasureSelfAfterMeasuringChildren (System.Drawing.SizeF internalAvailable)
 		{
 			var totalWidth = internalAvailable.Width;
 			var maxTextWidth = MaxTextWidth (totalWidth);
@@ -227,6 +228,25 @@ namespace Zenmerio.Calculator.Core.Graphics
 			var hintY = HintY ();
 			g.DrawTextImplementation (attributedText, x: 0f, y: textY, maxWidth: maxTextWidth);
 			g.DrawTextImplementation (attributedHint, x: 0f, y: hintY, maxWidth: maxTextWidth);
+		}
+
+		/// <summary>
+		/// A plain text-with-hint row has no accessory to bind; subclasses with one override this.
+		/// </summary>
+		public virtual void BindAccessory (IAccessoryBindingTarget target, int index)
+		{
+		}
+
+		public virtual void BindSelectItem (ISelectItem target, int index)
+		{
+		}
+
+		public virtual void RequestArrangeStrategy (IChildArrangeStrategy strategy)
+		{
+		}
+
+		public virtual void RequestMeasureStrategy (MeasureStrategy strategy)
+		{
 		}
 
 		public override string ToString ()

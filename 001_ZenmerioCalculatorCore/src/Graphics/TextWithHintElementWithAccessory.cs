@@ -98,7 +98,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			}
 		}
 
-		public override IEnumerable<IElement> GetDefaultChildren ()
+		protected override IEnumerable<IElement> DoGetDefaultChildren()
 		{
 			var children = new List<IElement> ();
 			var accessory = Accessory;

@@ -2,13 +2,14 @@ using System.Drawing;
 using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Splat;
-using Zenmerio.Common.Graphics;
+using System.Collections.Generic;
 
-namespace Zenmerio.Calculator.Core.Graphics
+namespace Zenmerio.Common.Graphics
 {
   /// <summary>
-  /// Wraps another surface and adds a translation (dx, dy) to every coordinate. Text is shifted
-  /// only when TransformText is set.
+  /// Wraps another surface and maps every coordinate through Transform (a translation dx, dy and
+  /// a scale). Text is shifted only when TransformText is set. ComposeTransform saves the current
+  /// transform and PopTransform restores it.
   /// </summary>
   public class TransformingGraphicsContext : GraphicsContext
   {
@@ -21,8 +22,10 @@ namespace Zenmerio.Calculator.Core.Graphics
     public bool TransformText { get; set; }
 
     public GraphicsContext InnerContext { get; set; }
-    public float dx { get; set; }
-    public float dy { get; set; }
+    public ScaledTranslation Transform { get; private set; } = new ScaledTranslation();
+    Stack<ScaledTranslation> _SavedTransforms = new Stack<ScaledTranslation>();
+    public float dx { get { return Transform.DX; } set { Transform.DX = value; } }
+    public float dy { get { return Transform.DY; } set { Transform.DY = value; } }
 
     public override void SetBlendMode(BlendMode mode)
     {
@@ -55,39 +58,36 @@ namespace Zenmerio.Calculator.Core.Graphics
 
       public override void DrawEllipseInRect(RectangleF rect, Color color)
       {
-      var delta = Delta;
-        // Only the rectangle is translated; its size stays the same.
-        var r2 = rect.Plus(delta);
+        var r2 = Transform.Transform(rect);
         InnerContext.DrawEllipseInRect(r2, color);
       }
 
       public override void DrawLine (float x1, float y1, float x2, float y2)
     {
-      InnerContext.DrawLine(x1 + dx, y1 + dy, x2 + dx, y2 + dy);
+      InnerContext.DrawLine(Transform.TransformX(x1), Transform.TransformY(y1), Transform.TransformX(x2), Transform.TransformY(y2));
     }
 
 
     public override void MoveTo(float x, float y)
     {
-        InnerContext.MoveTo(x + dx, y + dy);
+        InnerContext.MoveTo(Transform.TransformX(x), Transform.TransformY(y));
     }
 
     public override void LineTo(float x, float y)
     {
-        InnerContext.LineTo(x + dx, y + dy);
+        InnerContext.LineTo(Transform.TransformX(x), Transform.TransformY(y));
     }
 
     /// <summary>
     /// The translated point is rotated by -radians, so the inner surface can rotate its frame by
     /// +radians and end with the text at the shifted spot.
     /// </summary>
-    public override void DrawRotatedText(AttributedString attributedText, float x, float y, double radians, float? maxWidth)
+    public override void DrawRotatedText(IAttributedString attributedText, float x, float y, double radians, float maxWidth = float.NaN)
     {
-      var t = Delta;
       var p = new PointF(x, y);
-      var p2 = t.Plus(p);
+      var p2 = Transform.Transform(p);
       var p3 = p2.Rotate(-radians);
-      InnerContext.DrawRotatedText(attributedText, p3.X, p3.Y, radians, maxWidth);
+      InnerContext.DrawRotatedText(Transform.Transform(attributedText), p3.X, p3.Y, radians, Transform.TransformWidth(maxWidth));
     }
 
 
@@ -96,11 +96,15 @@ namespace Zenmerio.Calculator.Core.Graphics
       InnerContext.DrawPath();
     }
 
-    public override void DrawTextImplementation(AttributedString attributedString, float x, float y, float? maxWidth = null)
+    /// <summary>
+    /// The point is scaled always, but moved by the offset only when TransformText is set.
+    /// </summary>
+    public override void DrawTextAtPoint(IAttributedString attributedString, PointF point, float maxWidth = float.NaN)
     {
       var htf = TextDX;
       var vtf = TextDY;
-      InnerContext.DrawTextImplementation(attributedString, x + htf, y + vtf, maxWidth);
+      var scaled = new PointF(point.X * Transform.KX + htf, point.Y * Transform.KY + vtf);
+      InnerContext.DrawTextAtPoint(Transform.Transform(attributedString), scaled, Transform.TransformWidth(maxWidth));
     }
 
 
@@ -112,32 +116,95 @@ namespace Zenmerio.Calculator.Core.Graphics
 
     public override void DrawBitmap(IBitmap bitmap, float x, float y)
     {
-      InnerContext.DrawBitmap(bitmap, x+dx, y+dy);
+      InnerContext.DrawBitmap(bitmap, Transform.TransformX(x), Transform.TransformY(y));
     }
 
     /// <summary>
     /// Replaces the offset instead of adding to it, so calls do not accumulate.
     /// </summary>
-    public override void TranslateTransform(float x, float y)
+    public override void SetTransform(float x, float y)
 
     {
       dx = x;
       dy = y;
     }
 
+    /// <summary>
+    /// Replaces offset and scale together.
+    /// </summary>
+    public void SetTransform(float x, float y, float xScale, float yScale)
+    {
+      Transform.Set(x, y, xScale, yScale);
+    }
+
+    /// <summary>
+    /// Back to the identity, with no saved transforms left to pop.
+    /// </summary>
+    public void ResetTransform()
+    {
+      Transform.Reset();
+      _SavedTransforms.Clear();
+    }
+
+    /// <summary>
+    /// Saves the current transform, then applies the given one first and the current one after,
+    /// so the new coordinates are local to the current ones.
+    /// </summary>
+    public override void ComposeTransform(ScaledTranslation transform)
+    {
+      _SavedTransforms.Push(Transform);
+      Transform = ScaledTranslation.Compose(transform, Transform);
+    }
+
+    /// <summary>
+    /// Restores the transform saved by the last ComposeTransform; with none saved it does nothing.
+    /// </summary>
+    public override void PopTransform()
+    {
+      if (_SavedTransforms.Count > 0)
+        Transform = _SavedTransforms.Pop();
+    }
+
+    /// <summary>
+    /// Draws the element at its arranged place (offset by origin), then its children of the given
+    /// types inside it, each in its parent's coordinates. Hidden elements and their children are
+    /// skipped.
+    /// </summary>
+    public void RecursiveDraw(IElement element, PointF origin = default(PointF), ElementChildTypes childTypes = ElementChildTypes.Default)
+    {
+      if (element.GetIsHidden())
+        return;
+      var arranged = element.GetArranged();
+      ComposeTransform(origin.X + arranged.X, origin.Y + arranged.Y);
+      element.Draw(this);
+      foreach (var child in element.GetChildren(childTypes))
+        RecursiveDraw(child, default(PointF), childTypes);
+      PopTransform();
+    }
+
+    public override void SaveState()
+    {
+      InnerContext.SaveState();
+    }
+
+    public override void RestoreState()
+    {
+      InnerContext.RestoreState();
+    }
+
     public override void DrawFilledCircle(float x, float y, float radius, Color color)
     {
-      InnerContext.DrawFilledCircle(x+dx, y+dy, radius, color);
+      InnerContext.DrawFilledCircle(Transform.TransformX(x), Transform.TransformY(y), Transform.TransformWidth(radius), color);
     }
 
     public override void DrawCircle(float x, float y, float radius, Color color)
     {
-      InnerContext.DrawCircle(x+dx, y+dy, radius, color);
+      InnerContext.DrawCircle(Transform.TransformX(x), Transform.TransformY(y), Transform.TransformWidth(radius), color);
     }
 
     public override void DrawNinePatchBitmap(IBitmap bitmap, float x, float y, ThicknessF nonStretchThickness, SizeF requestedSize, Color? colorForAlphaImages)
     {
-      InnerContext.DrawNinePatchBitmap(bitmap, x + dx, y + dy, nonStretchThickness, requestedSize, colorForAlphaImages);
+      InnerContext.DrawNinePatchBitmap(bitmap, Transform.TransformX(x), Transform.TransformY(y), nonStretchThickness, Transform.Transform(requestedSize), colorForAlphaImages);
     }
 
     public override void SetStrokeWidth(float width)
@@ -145,12 +212,9 @@ namespace Zenmerio.Calculator.Core.Graphics
       InnerContext.SetStrokeWidth(width);
     }
 
-    /// <summary>
-    /// Neither the vector nor inRect is translated, unlike the other drawing calls.
-    /// </summary>
-    public override void DrawLinearGradient(Color startColor, Color endColor, PointF vector, RectangleF inRect)
+    public override void DrawLinearGradient(Color startColor, Color endColor, PointF startPoint, PointF endPoint, RectangleF inRect)
     {
-      InnerContext.DrawLinearGradient(startColor, endColor, vector, inRect);
+      InnerContext.DrawLinearGradient(startColor, endColor, Transform.Transform(startPoint), Transform.Transform(endPoint), Transform.Transform(inRect));
     }
   }
 }

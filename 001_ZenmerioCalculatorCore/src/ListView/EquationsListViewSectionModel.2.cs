@@ -17,7 +17,7 @@ namespace Zenmerio.Calculator.Core.ListView
         :
         IListSelectionHandler
     {
-        public void SelectItem(IListItem selectedItem, int position, object data = null)
+        public virtual void SelectItem(IListItem selectedItem, int position, object data = null)
         {
             //do nothing
         }

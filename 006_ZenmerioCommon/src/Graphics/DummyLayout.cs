@@ -40,5 +40,43 @@ namespace Zenmerio.Common.Graphics
         public void Measure(SizeF available)
         {
         }
+
+        public bool HasLayout
+        {
+            get { return false; }
+        }
+
+        public bool CanMeasure()
+        {
+            return true;
+        }
+
+        public bool CanArrange()
+        {
+            return true;
+        }
+
+        public void TranslateArranged(PointF dxy)
+        {
+        }
+
+        public void ClearLayout(bool includingWidthAndHeightProperties = true)
+        {
+        }
+
+        public LinearMeasure ApplyUnadjustedWidthSettings(LinearMeasure proposedWidth)
+        {
+            return proposedWidth;
+        }
+
+        public LinearMeasure ApplyUnadjustedHeightSettings(LinearMeasure proposedHeight)
+        {
+            return proposedHeight;
+        }
+
+        public ThicknessF GetPadding()
+        {
+            return ThicknessF.Zero;
+        }
     }
 }

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Zenmerio.Calculator.Core;
+using Zenmerio.Calculator.Core.Graphics;
 
 namespace Zenmerio.Common.Graphics
 {

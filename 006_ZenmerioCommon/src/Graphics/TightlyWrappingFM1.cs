@@ -16,14 +16,14 @@ namespace Zenmerio.Common.Graphics
 		
 		private IChildArrangeStrategy ChildArrange { get; set; }
 
-		public override SizeL MeasureTree(SizeF internalAvailable, IElement child)
+		public override SizeF MeasureTree(SizeF internalAvailable, ILayoutNode child)
 		{
 			child.Measure(internalAvailable);
 			SizeL result = child.Measured.ToSizeL();
 			return result;
 		}
 
-		public override void UnadjustedArrangeChildren(SizeF internalAvailable, IElement parent, IElement child)
+		public override void UnadjustedArrangeChildren(SizeF internalAvailable, ILayoutNode parent, ILayoutNode child)
 		{
 			IChildArrangeStrategy childArrange = ChildArrange; // Local variable for performance
 			childArrange.ArrangeChild(parent, child);

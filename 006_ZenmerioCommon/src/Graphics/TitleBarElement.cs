@@ -11,6 +11,7 @@ using Zenmerio.Common.Graphics.Nailing;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Calculator.Core.Graphics;
 
 namespace Zenmerio.Common.Graphics
 {

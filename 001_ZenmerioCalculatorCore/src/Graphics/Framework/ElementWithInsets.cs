@@ -54,6 +54,73 @@ namespace Zenmerio.Calculator.Core.Graphics.Framework
         }
 
         /// <summary>
+        /// The element's measured size with the insets added back around it.
+        /// </summary>
+        public SizeF Measured
+        {
+            get
+            {
+                var measured = Element.Measured;
+                var insets = Insets;
+                return new SizeF(measured.Width + insets.Left + insets.Right, measured.Height + insets.Top + insets.Bottom);
+            }
+        }
+
+        public bool HasLayout
+        {
+            get { return Element.HasLayout; }
+        }
+
+        public bool CanMeasure()
+        {
+            return Element.CanMeasure();
+        }
+
+        public bool CanArrange()
+        {
+            return Element.CanArrange();
+        }
+
+        /// <summary>
+        /// The element's arranged frame grown back by the insets.
+        /// </summary>
+        public RectangleF GetArranged()
+        {
+            var arranged = Element.GetArranged();
+            var insets = Insets;
+            return new RectangleF(arranged.X - insets.Left, arranged.Y - insets.Top,
+                arranged.Width + insets.Left + insets.Right, arranged.Height + insets.Top + insets.Bottom);
+        }
+
+        public void TranslateArranged(PointF dxy)
+        {
+            Element.TranslateArranged(dxy);
+        }
+
+        public void ClearLayout(bool includingWidthAndHeightProperties = true)
+        {
+            Element.ClearLayout(includingWidthAndHeightProperties);
+        }
+
+        public LinearMeasure ApplyUnadjustedWidthSettings(LinearMeasure proposedWidth)
+        {
+            return Element.ApplyUnadjustedWidthSettings(proposedWidth);
+        }
+
+        public LinearMeasure ApplyUnadjustedHeightSettings(LinearMeasure proposedHeight)
+        {
+            return Element.ApplyUnadjustedHeightSettings(proposedHeight);
+        }
+
+        /// <summary>
+        /// The insets are this wrapper's padding.
+        /// </summary>
+        public ThicknessF GetPadding()
+        {
+            return Insets;
+        }
+
+        /// <summary>
         /// Debug text: wrapper name, element name and insets.
         /// </summary>
         public override string ToString()

@@ -6,6 +6,6 @@ namespace Zenmerio.Calculator.Core.Graphics.Framework
         /// <summary>
         /// Lets an element ask for the strategy used to arrange its children.
         /// </summary>
-        void RequestArrangeStrategy(ChildArrangeStrategy strategy);
+        void RequestArrangeStrategy(IChildArrangeStrategy strategy);
     }
 }

@@ -56,5 +56,10 @@ namespace Zenmerio.Calculator.Core.Graphics.Framework
             }
             return result;
         }
+
+        string IHTML.GetHtml()
+        {
+            return GetHTML();
+        }
     }
 }

@@ -118,7 +118,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
             }
         }
 
-        public override IEnumerable<IElement> GetDefaultChildren()
+        protected override IEnumerable<IElement> DoGetDefaultChildren()
         {
             var c = Child;
             if (c != null)

@@ -62,7 +62,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
         /// <summary>
         /// The big element comes first, matching the order used in Layout.
         /// </summary>
-        public override IEnumerable<IElement> GetDefaultChildren()
+        protected override IEnumerable<IElement> DoGetDefaultChildren()
         {
             var result = new List<IElement>()
             {

@@ -1,5 +1,6 @@
 using Zenmerio.Common.GenericProperties;
 using Zenmerio.Common;
+using Zenmerio.Calculator.Core.Contexts;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics {
 	/// <summary>

@@ -3,6 +3,7 @@ using System.Drawing;
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.GenericProperties;
+using Zenmerio.Calculator.Core.Contexts;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics {
 	/// <summary>

@@ -43,7 +43,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 			Bottom.Arrange (rect2);
 		}
 
-		public override IEnumerable<IElement> GetDefaultChildren ()
+		protected override IEnumerable<IElement> DoGetDefaultChildren()
 		{
 			yield return Top;
 			yield return Bottom;

@@ -115,7 +115,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 		/// Content comes first and Bar second, so the bar sits above the content if children are
 		/// drawn in this order.
 		/// </summary>
-		public override IEnumerable<IElement> GetDefaultChildren ()
+		protected override IEnumerable<IElement> DoGetDefaultChildren()
 		{
 			yield return Content;
 			yield return Bar;

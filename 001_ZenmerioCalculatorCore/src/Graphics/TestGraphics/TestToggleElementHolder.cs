@@ -27,7 +27,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 
         public ToggleElement ToggleElement { get; set; }
 
-        public override IEnumerable<IElement> GetDefaultChildren()
+        protected override IEnumerable<IElement> DoGetDefaultChildren()
         {
             List<IElement> toReturn = new List<IElement>() { this.ToggleElement };
             return toReturn;

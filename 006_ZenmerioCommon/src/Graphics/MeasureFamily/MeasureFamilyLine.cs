@@ -31,8 +31,9 @@ namespace Zenmerio.Common.Graphics.MeasureFamily
 
         public Func<SizeF, IEnumerable<IElement>, SizeL>  Combiner { get; set;}
 
-        public override void MeasureChildren(IElement element, SizeF internalAvailable)
+        public override void MeasureChildren(ILayoutNode node, SizeF internalAvailable)
         {
+            var element = (IElement)node;
             var children = element.GetDefaultChildren();
             var sizer = Sizer;
             var iCount = 0;
@@ -50,8 +51,9 @@ namespace Zenmerio.Common.Graphics.MeasureFamily
         /// Allows subclasses to compute size after calling Measure on children.
         /// </summary>
         /// <param name="internalAvailable">Internal available.</param>
-        public override SizeL DoUnadjustedMeasureSelfAfterMeasuringChildren(IElement parent, SizeF internalAvailable)
+        public override SizeF DoUnadjustedMeasureSelfAfterMeasuringChildren(ILayoutNode node, SizeF internalAvailable)
         {
+            var parent = (IElement)node;
             var combiner = Combiner;
             var children = parent.GetDefaultChildren();
             var result = combiner(internalAvailable, children);

@@ -1,5 +1,6 @@
 using System;
 using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Calculator.Core.ListView;
 
 namespace Zenmerio.Common.Graphics.Picker
 {

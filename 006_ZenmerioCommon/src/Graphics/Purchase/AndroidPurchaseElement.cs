@@ -1,5 +1,6 @@
 using Zenmerio.Common.Resources;
 using Zenmerio.Common.Notifications;
+using Zenmerio.Calculator.Core.Graphics;
 
 namespace Zenmerio.Common.Graphics.Purchase
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Common.Contexts;
 using Newtonsoft.Json;
+using Zenmerio.Calculator.Core.Graphics;
 
 namespace Zenmerio.Common.Graphics.Purchase
 {
