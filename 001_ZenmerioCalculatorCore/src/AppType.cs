@@ -134,6 +134,15 @@ namespace Zenmerio.Common
 		{
 			return null;
 		}
+
+		/// <summary>
+		/// The text of the About screen: the app's name and the version that runs.
+		/// </summary>
+		public virtual string About()
+		{
+			var version = GetVersionName();
+			return GetCapitalizedAppName() + (string.IsNullOrEmpty(version) ? "" : "\nVersion " + version);
+		}
 	}
 }
 

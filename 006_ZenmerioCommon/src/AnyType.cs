@@ -24,7 +24,7 @@ namespace Zenmerio.Common
 		/// <summary>
 		/// True for null, and for a value type's default (0, false, ...).
 		/// </summary>
-		public static bool EqualsDefault<T>(T value)
+		public static bool EqualsDefault<T>(this T value)
 		{
 			return DoesEqual(value, default(T));
 		}
@@ -67,7 +67,7 @@ namespace Zenmerio.Common
 		/// The type name, with the object's identity hash when full is true (not its ToString,
 		/// which callers build from this); "null" for null.
 		/// </summary>
-		public static string DebugName<T>(T value, bool full = false)
+		public static string DebugName<T>(this T value, bool full = false)
 		{
 			object boxed = value;
 			if (boxed == null)

@@ -20,20 +20,46 @@ namespace Zenmerio.Common
 		{
 		}
 
-		public AttributedString(string text, CommonFont font, Color color, HorizontalAlignmentEnum? horizontalAlignment = null)
-			: this(text, () => font, color, horizontalAlignment)
+		/// <summary>
+		/// Black text in the last-resort font.
+		/// </summary>
+		public AttributedString(string text) : this(text, (Func<CommonFont>)null, Color.Black)
 		{
 		}
 
-		public AttributedString(string text, Func<CommonFont> fontGetter, Color color, HorizontalAlignmentEnum? horizontalAlignment = null)
+		public AttributedString(string text, CommonFont font) : this(text, font, Color.Black)
+		{
+		}
+
+		public AttributedString(string text, CommonFont font, Color foregroundColor, AttributeCollection attributes = null)
+			: this(text, () => font, foregroundColor, attributes)
+		{
+		}
+
+		/// <summary>
+		/// The string gets its own copy of attributes.
+		/// </summary>
+		public AttributedString(string text, Func<CommonFont> fontGetter, Color foregroundColor, AttributeCollection attributes = null)
 		{
 			_Text = text;
 			FontGetter = fontGetter;
-			_TextColor = color;
-			if (horizontalAlignment.HasValue)
+			_TextColor = foregroundColor;
+			if (attributes != null)
 			{
-				HorizontalAlignmentQ = horizontalAlignment;
+				SetAttributes(attributes);
 			}
+		}
+
+		public AttributedString(string text, CommonFont font, Color foregroundColor, HorizontalAlignmentEnum horizontalAlignmentEnum, VerticalAlignmentEnum? verticalAlignmentEnum = null)
+			: this(text, () => font, foregroundColor, horizontalAlignmentEnum, verticalAlignmentEnum)
+		{
+		}
+
+		public AttributedString(string text, Func<CommonFont> fontGetter, Color foregroundColor, HorizontalAlignmentEnum horizontalAlignmentEnum, VerticalAlignmentEnum? verticalAlignmentEnum = null)
+			: this(text, fontGetter, foregroundColor)
+		{
+			HorizontalAlignmentQ = horizontalAlignmentEnum;
+			VerticalAlignmentQ = verticalAlignmentEnum;
 		}
 
 		/// <summary>

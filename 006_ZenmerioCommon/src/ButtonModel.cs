@@ -77,7 +77,7 @@ namespace Zenmerio.Common
 		} = (float desiredWidth) => ImageVersionErrorFinders.NearestWidth (desiredWidth);
 		public AccessibilityInfo GetAccessibilityInfo(bool tryHard = false)
 		{
-			return AccessibilityInfos.Label(AttributedText?.GetAccessibilityLabel() ?? "");
+			return AccessibilityInfos.Label(AttributedText?.GetAccessibilityLabel(tryHard) ?? "");
 		}
 		public ButtonModel ()
 		{

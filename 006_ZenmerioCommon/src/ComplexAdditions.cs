@@ -24,6 +24,22 @@ namespace Zenmerio.Common
             return z.Real == 0 && z.Imaginary != 0;
         }
 
+        /// <summary>
+        /// The imaginary part is within tolerance of zero.
+        /// </summary>
+        public static bool IsAlmostReal(this Complex z, double tolerance = Maths.RoundoffTolerances.DoubleTypicalRoundoff)
+        {
+            return Math.Abs(z.Imaginary) <= tolerance;
+        }
+
+        /// <summary>
+        /// The real part is within tolerance of zero.
+        /// </summary>
+        public static bool IsAlmostImaginary(this Complex z, double tolerance = Maths.RoundoffTolerances.DoubleTypicalRoundoff)
+        {
+            return Math.Abs(z.Real) <= tolerance;
+        }
+
         public static bool IsNaN(this Complex z)
         {
             return double.IsNaN(z.Real) || double.IsNaN(z.Imaginary);

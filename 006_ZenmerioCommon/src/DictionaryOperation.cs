@@ -271,7 +271,7 @@ namespace Zenmerio.Common
 				foreach (var aKey in dw.Keys)
 				{
 					var aVal = dw.StringForKey(aKey);
-					result.SetValue(aKey, aVal, true);
+					result[aKey] = aVal;
 				}
 			}
 			return result;

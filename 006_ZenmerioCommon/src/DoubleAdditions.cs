@@ -60,6 +60,14 @@ namespace Zenmerio.Common
         }
 
         /// <summary>
+        /// Invariant text; roundTrip writes it without loss.
+        /// </summary>
+        public static string ToString(this double value, bool roundTrip)
+        {
+            return roundTrip ? value.ToStringLossless() : value.ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
         /// Encodings ending in a letter ("NaN", "Infinity") need a space before a following name.
         /// </summary>
         public static int WantsSpaceAfterEncoding(this double value)

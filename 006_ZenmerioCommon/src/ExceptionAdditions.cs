@@ -28,6 +28,13 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// Says at the catch that the exception is meant to be dropped; nothing is logged.
+		/// </summary>
+		public static void Ignore(this Exception e)
+		{
+		}
+
+		/// <summary>
 		/// Records the exception among the recent operations and goes on.
 		/// </summary>
 		public static void LogAndIgnore(this Exception e)

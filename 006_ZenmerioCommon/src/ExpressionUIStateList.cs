@@ -28,7 +28,7 @@ namespace Zenmerio.Common
 		public static List<IExpressionUIState> Constant (string text)
 		{
 			return new List<IExpressionUIState> {
-				TextExpressionUIStates.Constant(text, immutable: true)
+				TextExpressionUIStates.Constant(text)
 			};
 		}
 	}

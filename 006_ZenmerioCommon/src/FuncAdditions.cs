@@ -8,7 +8,7 @@ namespace Zenmerio.Common
 		/// <summary>
 		/// f(arg); a null function or a thrown exception is handled as asked and gives the default.
 		/// </summary>
-		public static TOut SafeInvoke<TIn, TOut>(Func<TIn, TOut> f, TIn arg, ErrorHandling handling)
+		public static TOut SafeInvoke<TIn, TOut>(this Func<TIn, TOut> f, TIn arg, ErrorHandling handling)
 		{
 			if (f == null)
 			{
@@ -49,6 +49,18 @@ namespace Zenmerio.Common
 				return defaultValue;
 			}
 			return f(arg);
+		}
+
+		/// <summary>
+		/// f(arg1, arg2); the default when the function or the first argument is null.
+		/// </summary>
+		public static TOut InvokeNullChecking<TIn1, TIn2, TOut>(this Func<TIn1, TIn2, TOut> f, TIn1 arg1, TIn2 arg2)
+		{
+			if (f == null || arg1 == null)
+			{
+				return default(TOut);
+			}
+			return f(arg1, arg2);
 		}
 
 		/// <summary>

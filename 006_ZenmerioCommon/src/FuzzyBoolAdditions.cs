@@ -2,6 +2,14 @@ namespace Zenmerio.Common
 {
 	public static class FuzzyBoolAdditions
 	{
+		/// <summary>
+		/// Only True counts; Maybe does not.
+		/// </summary>
+		public static bool IsTrue(this FuzzyBool value)
+		{
+			return value == FuzzyBool.True;
+		}
+
 		public static FuzzyBool FromBool(bool value)
 		{
 			return value ? FuzzyBool.True : FuzzyBool.False;

@@ -29,6 +29,22 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// Sets each alignment that the string does not have yet; one it has stays.
+		/// </summary>
+		public static void SetAlignmentIfAbsent(this IAttributedString s, HorizontalAlignmentEnum horizontal, VerticalAlignmentEnum vertical)
+		{
+			var attributes = s.GetAttributes(true);
+			if (!attributes.HorizontalAlignmentQ.HasValue)
+			{
+				attributes.HorizontalAlignmentQ = horizontal;
+			}
+			if (!attributes.VerticalAlignmentQ.HasValue)
+			{
+				attributes.VerticalAlignmentQ = vertical;
+			}
+		}
+
+		/// <summary>
 		/// Whether the text, in its drawing font, fits within width without wrapping.
 		/// </summary>
 		public static bool IsSingleLine(this IAttributedString s, float width)

@@ -6,6 +6,54 @@ namespace Zenmerio.Common
 {
 	public static class IEnumerableAdditions
 	{
+		/// <summary>
+		/// A new list of the items that pass the filter (all without one); a null sequence gives an
+		/// empty list.
+		/// </summary>
+		public static List<T> ToSafeList<T>(this IEnumerable<T> items, Func<T, bool> filter = null)
+		{
+			if (items == null)
+			{
+				return new List<T>();
+			}
+			return filter == null ? items.ToList() : items.Where(filter).ToList();
+		}
+
+		/// <summary>
+		/// The one item that matches; the default when none or several match.
+		/// </summary>
+		public static T OnlyOrDefault<T>(this IEnumerable<T> items, Func<T, bool> predicate)
+		{
+			var matches = items.Where(predicate).Take(2).ToList();
+			return matches.Count == 1 ? matches[0] : default(T);
+		}
+
+		/// <summary>
+		/// Calls action on the items of both sequences pairwise, as far as the shorter goes.
+		/// </summary>
+		public static void CoEnumerate<T1, T2>(this IEnumerable<T1> leader, IEnumerable<T2> follower, Action<T1, T2> action)
+		{
+			using (var e1 = leader.GetEnumerator())
+			using (var e2 = follower.GetEnumerator())
+			{
+				while (e1.MoveNext() && e2.MoveNext())
+				{
+					action(e1.Current, e2.Current);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Writes each item to the debug log, one per line.
+		/// </summary>
+		public static void LogEnumerable<T>(this IEnumerable<T> items)
+		{
+			foreach (var item in items)
+			{
+				Debugging.CommonDebug.WriteLine(item?.ToString() ?? "null");
+			}
+		}
+
 		public static bool IsEmptyEnumerable<T>(this IEnumerable<T> items)
 		{
 			return !items.Any();

@@ -30,7 +30,7 @@ namespace Zenmerio.Common
 				var rawParent = parentGetter(cur);
 				// If the parent equals the child, the child is the parent.
 				// That's clearly a debugging case, so don't going through the list forever.
-				if (AnyType.DoesEqual(rawParent, cur)
+				if (AnyType.DoesEqual<object>(rawParent, cur)
 					|| !(rawParent is T))
 				{
 					break;
@@ -83,7 +83,7 @@ namespace Zenmerio.Common
 					return (R)(object)t;
 				}
 				var parent = t.GetParent();
-				if (AnyType.DoesEqual(t, parent))
+				if (AnyType.DoesEqual<object>(t, parent))
 				{
 					break;
 				}

@@ -47,7 +47,7 @@ namespace Zenmerio.Common
 		public static void CompleteReset(this IReversibleReset resettable)
 		{
 			// A complete reset, always applied recursively.
-			resettable.Reset(completeReset: true, recursive: true);
+			resettable.Reset(hard: true, recursive: true);
 		}
 	}
 }

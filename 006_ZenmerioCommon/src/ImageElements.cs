@@ -1,3 +1,5 @@
+using Zenmerio.Common.Graphics.ImageVersions;
+using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Common

@@ -87,11 +87,44 @@ namespace Zenmerio.Common
 		/// <summary>
 		/// The list's entries become the items, in order.
 		/// </summary>
-		public static void UpdateEntries<T>(List<T> list, IEnumerable<T> items)
+		public static void UpdateEntries<T>(IList<T> list, IEnumerable<T> items)
 		{
 			var newEntries = items.ToList();
 			list.Clear();
-			list.AddRange(newEntries);
+			foreach (var entry in newEntries)
+			{
+				list.Add(entry);
+			}
+		}
+
+		/// <summary>
+		/// Calls action on each item with its index. When the list changes during the pass, the
+		/// pass starts again from the first item, up to tries passes in all; the last failure
+		/// is thrown.
+		/// </summary>
+		public static void RetryingEnumerate<T>(this List<T> list, Action<T, int> action, int tries)
+		{
+			for (int attempt = 1; ; attempt++)
+			{
+				try
+				{
+					int i = 0;
+					foreach (var item in list)
+					{
+						action(item, i);
+						i++;
+					}
+					return;
+				}
+				catch (InvalidOperationException) when (attempt < tries)
+				{
+				}
+			}
+		}
+
+		public static void RetryingEnumerate<T>(this List<T> list, Action<T> action, int tries)
+		{
+			list.RetryingEnumerate((item, i) => action(item), tries);
 		}
 	}
 }

@@ -39,7 +39,7 @@ namespace Zenmerio.Common
 
 			set
 			{
-				_TargetReference = _TargetReference.CreateOrUpdate(value);
+				_TargetReference = WeakReferenceAdditions.CreateOrUpdate(value, _TargetReference);
 			}
 		}
 
@@ -49,7 +49,7 @@ namespace Zenmerio.Common
 		{
 			// True only before loading starts, while the target is alive and not yet told; a null
 			// store or one not ready blocks the load.
-			bool result = _LoadState == LoadState.NotLoaded && Target != null && !HaveNotifiedTarget;
+			bool result = _LoadState == LoadState.NotStarted && Target != null && !HaveNotifiedTarget;
 			if (result)
 			{
 				foreach (var nstore in neededStores)
@@ -74,7 +74,7 @@ namespace Zenmerio.Common
 			var center = WJNotificationCenter.DefaultCenter;
 			// Listens for store-load completions only while still waiting; once the target is
 			// told, it stops listening.
-			if (_LoadState == LoadState.NotLoaded && !HaveNotifiedTarget)
+			if (_LoadState == LoadState.NotStarted && !HaveNotifiedTarget)
 			{
 				center.ConditionallyAddObserver(
 					this,

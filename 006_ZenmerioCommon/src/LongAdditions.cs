@@ -8,7 +8,7 @@ namespace Zenmerio.Common
 		/// <summary>
 		/// The greatest common divisor, never negative; GCD(0, 0) is 0.
 		/// </summary>
-		public static long GCD(long a, long b)
+		public static long GCD(this long a, long b)
 		{
 			a = Math.Abs(a);
 			b = Math.Abs(b);
@@ -19,6 +19,14 @@ namespace Zenmerio.Common
 				b = remainder;
 			}
 			return a;
+		}
+
+		/// <summary>
+		/// The value as an int, held to int.MinValue..int.MaxValue.
+		/// </summary>
+		public static int ToInt(this long value)
+		{
+			return (int)Math.Max(int.MinValue, Math.Min(int.MaxValue, value));
 		}
 
 		/// <summary>

@@ -44,7 +44,7 @@ namespace Zenmerio.Common
 		/// Lazy: neither item is built until the sequence is enumerated, and copy always comes
 		/// before paste.
 		/// </summary>
-		public static IEnumerable<CommonMenuItem> GetCopyPasteMenuItems<T>(T target) where T: class, IGetCopyPaste, IGetNativeObject
+		public static IEnumerable<CommonMenuItem> GetCopyPasteMenuItems<T>(T target) where T: class, IGetCopyTextObject, IGetPasteTo, IGetNativeObject
         {
 			var copy = SpecificCommonMenuItems.CopyFrom(target);
 			var paste = SpecificCommonMenuItems.PasteTo(target);

@@ -16,6 +16,21 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// o.ToString(), or backup when o is null or its ToString throws.
+		/// </summary>
+		public static string ToStringWithBackup(this object o, string backup)
+		{
+			try
+			{
+				return o?.ToString() ?? backup;
+			}
+			catch (System.Exception)
+			{
+				return backup;
+			}
+		}
+
+		/// <summary>
 		/// The value as an int (a whole number, or text of one, such as a SQLite column value);
 		/// defaultValue for null or anything else.
 		/// </summary>

@@ -30,6 +30,27 @@ namespace Zenmerio.Common
 			return new PointF(point.X * factor, point.Y * factor);
 		}
 
+		/// <summary>
+		/// The dot product.
+		/// </summary>
+		public static float Times(this PointF point, PointF other)
+		{
+			return point.X * other.X + point.Y * other.Y;
+		}
+
+		public static bool EqualsPoint(this PointF point, PointF other)
+		{
+			return point.X == other.X && point.Y == other.Y;
+		}
+
+		/// <summary>
+		/// The same direction with length 1; the zero vector gives NaN.
+		/// </summary>
+		public static PointF Normalized(this PointF point)
+		{
+			return point.Times(1 / point.Length());
+		}
+
 		public static float Length(this PointF point)
 		{
 			return (float)Math.Sqrt(point.X * point.X + point.Y * point.Y);

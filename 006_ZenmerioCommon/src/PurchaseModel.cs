@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Common.Resources;

@@ -123,6 +123,24 @@ namespace Zenmerio.Common
 			return rect.Y + rect.Height * proportion;
 		}
 
+		public static float YMid(this RectangleF rect)
+		{
+			return rect.ProportionalY(0.5f);
+		}
+
+		/// <summary>
+		/// Top-left, top-right, bottom-right, bottom-left.
+		/// </summary>
+		public static PointF[] Corners(this RectangleF rect)
+		{
+			return new[] {
+				new PointF(rect.Left, rect.Top),
+				new PointF(rect.Right, rect.Top),
+				new PointF(rect.Right, rect.Bottom),
+				new PointF(rect.Left, rect.Bottom)
+			};
+		}
+
 		public static PointF Center(this RectangleF rect)
 		{
 			return new PointF(rect.ProportionalX(0.5f), rect.ProportionalY(0.5f));

@@ -18,7 +18,7 @@ namespace Zenmerio.Common
 
       public String Apply(String target)
       {
-         return target.Replace(search: Search, replace: Replace);
+         return target.Replace(Search, Replace);
       }
 
       /// <summary>
@@ -27,7 +27,7 @@ namespace Zenmerio.Common
       /// </summary>
       public String Unapply(String target)
       {
-         return target.Replace(search: Replace, replace: Search);
+         return target.Replace(Replace, Search);
       }
    }
 

@@ -1,3 +1,4 @@
+using Zenmerio.Common.Maths;
 using System;
 
 namespace Zenmerio.Common

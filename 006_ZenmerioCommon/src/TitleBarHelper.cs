@@ -1,3 +1,4 @@
+using Zenmerio.Common.Contexts;
 namespace Zenmerio.Common
 {
     public static class TitleBarHelper

@@ -22,6 +22,10 @@ namespace Zenmerio.Common.Graphics.Tabs
 		Linear,
 		CalculatorAppList,
 		DeveloperMode,
-		Unknown
+		Unknown,
+		/// <summary>
+		/// The one tab that wraps a lone screen (SingleTabContexts, TabBarStates).
+		/// </summary>
+		Single
 	}
 }

@@ -1,3 +1,4 @@
+using Zenmerio.Common.Maths;
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
 

@@ -41,7 +41,7 @@ namespace Zenmerio.Common.Contexts {
                     });
                 // A null tag is listed under the text "null".
                 TextWithHint text = new TextWithHint(tag ?? "null", null, float.NaN, null);
-                BooleanSettingsListItem item = new BooleanSettingsListItem(getter, setter, text);
+                BooleanSettingsListItem item = new BooleanSettingsListItem(getter, setter, text, AccessoryType.None);
                 yield return item;
             }
         }

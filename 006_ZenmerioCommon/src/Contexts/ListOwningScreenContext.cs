@@ -219,7 +219,7 @@ namespace Zenmerio.Common.Contexts
                         {
                             realViewModel.ClearLayout(true);
                             realViewModel.Layout(arranged);
-                            realViewModel.NativeReload();
+                            realViewModel.NativeReload(false);
                         }
                         else
                         {

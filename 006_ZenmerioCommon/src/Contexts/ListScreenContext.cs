@@ -1,3 +1,4 @@
+using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Notifications;
 
@@ -86,7 +87,7 @@ namespace Zenmerio.Common.Contexts
             var model = GetListViewModel();
             if (model == null)
                 return;
-            IListViewModelAdditions.ScrollByDY(model, delta, animate);
+            IListViewModelAdditions.ScrollByDY(model, delta, animate, true);
         }
     }
 }

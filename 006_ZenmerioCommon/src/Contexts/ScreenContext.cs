@@ -236,10 +236,10 @@ namespace Zenmerio.Common.Contexts
                 if (combo != null)
                 {
                     var size = combo.ContentBounds().Size;
-                    var fr = combo.TopBarFrame(size);
-                    combo.RedoChildNativeTree(barElement, fr);
+                    var fr = combo.TopBarFrame(size, true);
+                    combo.RedoChildNativeTree(barElement, fr, ElementChildTypes.AllFrontEnd);
                 }
-                barElement.InvalidateTree();
+                barElement.InvalidateTree(ElementChildTypes.AllFrontEnd);
             }
             else
             {
@@ -546,7 +546,7 @@ namespace Zenmerio.Common.Contexts
                         var newContent = GetContentElement();
                         get.SetContentElement(newContent);
                         newContent.SetDisplayMode(size);
-                        win.ReLayoutInPlace();
+                        win.ReLayoutInPlace(true);
                         win.AddNativeChild(newContent);
                         retval = true;
                     }

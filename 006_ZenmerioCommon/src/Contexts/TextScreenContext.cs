@@ -5,6 +5,7 @@ using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Framework;
 using Zenmerio.Calculator.Resources;
+using Zenmerio.Calculator.Core.Graphics;
 
 namespace Zenmerio.Common.Contexts {
 

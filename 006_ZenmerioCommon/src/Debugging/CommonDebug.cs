@@ -309,6 +309,19 @@ namespace Zenmerio.Common.Debugging
 		}
 
 		/// <summary>
+		/// Stops at a breakpoint when any of the objects is null; returns whether none is.
+		/// </summary>
+		public static bool ReturningNullCheck(params object[] objects)
+		{
+			bool ok = objects != null && objects.All(o => o != null);
+			if (!ok)
+			{
+				BreakPoint("Null");
+			}
+			return ok;
+		}
+
+		/// <summary>
 		/// Throws when o is null.
 		/// </summary>
 		public static void HardNullCheck(object o)

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
 
 namespace Zenmerio.Common.Debugging
 {
@@ -27,6 +29,34 @@ namespace Zenmerio.Common.Debugging
 				}
 			}
 			return result;
+		}
+
+		/// <summary>
+		/// Writes the description tree to the debug log now (no delays, or a delay of 0) and again
+		/// after each other delay, in seconds. A node whose short string contains recursionStop is
+		/// described without its children.
+		/// </summary>
+		public static void DebugLog(this ITreeDescription root, string recursionStop, params int[] delays)
+		{
+			Action log = () => {
+				var tree = ToStringTree<object>(root,
+					node => {
+						var description = node as ITreeDescription;
+						var stop = !string.IsNullOrEmpty(recursionStop) && (description?.ToShortString() ?? "").Contains(recursionStop);
+						return stop ? null : description?.GetTreeDescriptionChildren();
+					},
+					"", false,
+					node => (node as ITreeDescription)?.ToShortString() ?? node?.ToString());
+				CommonDebug.WriteLine(tree);
+			};
+			if (delays == null || delays.Length == 0 || delays.Contains(0))
+			{
+				log();
+			}
+			foreach (var delay in (delays ?? new int[0]).Where(d => d > 0))
+			{
+				CommonDebug.DebugTimers.Add(new Timer(_ => log(), null, 1000 * delay, Timeout.Infinite));
+			}
 		}
 	}
 }

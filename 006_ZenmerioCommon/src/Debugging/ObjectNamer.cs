@@ -46,7 +46,7 @@ namespace Zenmerio.Common.Debugging
 		/// <summary>
 		/// For example "ButtonElement#12".
 		/// </summary>
-		public static string NameForObject(object o)
+		public static string NameForObject(this object o)
 		{
 			if (o == null)
 			{

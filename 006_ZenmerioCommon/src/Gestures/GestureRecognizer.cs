@@ -101,7 +101,7 @@ namespace Zenmerio.Common.Gestures
         /// False sets silently, Maybe notifies only on a real change, and True always notifies,
         /// even when the state repeats.
         /// </summary>
-        public void SetState(GestureRecognizerState state, FuzzyBool fire)
+        public void SetState(GestureRecognizerState state, FuzzyBool fire = FuzzyBool.Maybe)
         {
             switch (fire)
             {

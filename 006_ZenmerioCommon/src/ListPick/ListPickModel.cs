@@ -1,3 +1,4 @@
+using Zenmerio.Common.Maths;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -113,7 +113,7 @@ namespace Zenmerio.Common.Tabs
         /// </summary>
         public static TabBarState FromSingleScreenContext(IScreenContext screenContext, string title)
         {
-            TabContextStack<IGetScreenContext> stack = new TabContextStack<IGetScreenContext>(new ContextTab(screenContext, title, Common.Tabs.TabType.SingleTab));
+            TabContextStack<IGetScreenContext> stack = new TabContextStack<IGetScreenContext>(new ContextTab(screenContext, title, TabType.Single));
             return new TabBarState { TabStates = new List<TabContextStack<IGetScreenContext>>() { stack } };
         }
 
