@@ -8,6 +8,7 @@ using Zenmerio.Common.Notifications;
 using System;
 using System.Collections.Generic;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
 
@@ -45,6 +46,11 @@ namespace Zenmerio.Calculator.Core.Contexts
 			return result;
 		}
 
+		public void ClearCache()
+		{
+			_CacheListItems.Clear();
+		}
+
 		#endregion Caching
 
 		#region IListSelectionHandler
@@ -53,6 +59,30 @@ namespace Zenmerio.Calculator.Core.Contexts
 		{
 			var action = selectedItem.GetSelectionAction();
 			action.PerformInContext(this);
+		}
+
+		public virtual bool CanDeleteRow(int rowIndex)
+		{
+			return false;
+		}
+
+		public virtual bool DeleteRow(int rowIndex)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// An item without an accessory action, or whose action fails, gets HandleAccessoryFailure.
+		/// </summary>
+		public bool AccessoryButtonTapped(IListItem item, int position)
+		{
+			var action = item.GetAccessoryAction();
+			var result = action != null && action.PerformInContext(this);
+			if (!result)
+			{
+				item.HandleAccessoryFailure();
+			}
+			return result;
 		}
 
 		#endregion IListSelectionHandler
@@ -126,6 +156,11 @@ namespace Zenmerio.Calculator.Core.Contexts
         }
 
         public abstract IEnumerable<IListItem> GetRowsForModel();
+
+        public IListViewModel GetListViewModel()
+        {
+            return GetModel();
+        }
 
 		protected override IElement CreateElement()
 		{

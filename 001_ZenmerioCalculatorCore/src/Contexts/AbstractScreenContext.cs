@@ -13,13 +13,13 @@ using Zenmerio.Common.Graphics;
 namespace Zenmerio.Calculator.Core.Contexts
 {
 	public abstract class AbstractScreenContext
-		: IScreenContext
+		: ScreenContext
 	{
 		#region Abstract Functions
 
-        public abstract ScreenContextType GetScreenContextType();
+        public abstract override ScreenContextType GetScreenContextType();
 
-        protected abstract IElement CreateElement();
+        protected abstract override IElement CreateElement();
 
 
 
@@ -37,7 +37,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		/// Only a screen that can have an ad wants one, and then only as far as the app is not the
 		/// pro version; the answer is fuzzy because the pro state may not be known yet.
 		/// </summary>
-		public FuzzyBool WantsAd()
+		public override FuzzyBool WantsAd()
 		{
 			var canHaveAd = CanHaveAd();
 			var notIsPro = Settings.S.IsProVersionFuzzy.Not();
@@ -52,7 +52,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 			}
 		}
 
-		public virtual float GetAdTopMarginCoefficient()
+		public override float GetAdTopMarginCoefficient()
 		{
 			return 0;
 		}
@@ -66,11 +66,16 @@ namespace Zenmerio.Calculator.Core.Contexts
             return null;
         }
 
+        public override TitleBarInfo GetTitleBarInfo(bool tryHard)
+        {
+            return GetTitleBarInfo();
+        }
+
 		#endregion ITitle
 
 		#region IBookmark
 
-        public virtual bool IsBookmark()
+        public override bool IsBookmark()
         {
             return false;
         }
@@ -123,7 +128,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		/// <summary>
 		/// A clone is returned so changes made by callers do not reach the shared settings.
 		/// </summary>
-		public virtual Requirements LocalMetRequirements
+		public override Requirements LocalMetRequirements
 		{
 			get
 			{
@@ -143,7 +148,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         /// <summary>
         /// The element is built once and cached until a full reload clears it.
         /// </summary>
-        public virtual IElement GetContentElement()
+        public override IElement GetContentElement()
         {
             var content = GetCacheElement();
 
@@ -157,11 +162,11 @@ namespace Zenmerio.Calculator.Core.Contexts
         }
 
         #region Right Left Buttons
-        public virtual void RightButtonPressed()
+        public override void RightButtonPressed()
         {
         }
 
-        public virtual void LeftButtonPressed()
+        public override void LeftButtonPressed()
         {
         }
         #endregion Right Left Buttons
@@ -171,7 +176,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         /// Pausing also recycles the native tree, but only when one was made, so a screen never
         /// shown recycles nothing.
         /// </summary>
-        public virtual void PauseElement()
+        public override void PauseElement()
         {
             var element = GetCacheElement();
             if(element != null)
@@ -187,7 +192,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             }
         }
 
-        public virtual void ResumeElement()
+        public override void ResumeElement()
         {
             var element = GetCacheElement();
             if(element != null)
@@ -196,16 +201,17 @@ namespace Zenmerio.Calculator.Core.Contexts
             }
         }
 
-		public virtual void OnPause()
+		public override void OnPause()
 		{
+			base.OnPause();
 		}
 
-		public virtual void OnDisappeared()
+		public override void OnDisappeared()
 		{
             PauseElement();
 		}
 
-		public virtual void UpdateModelOnResume()
+		public override void UpdateModelOnResume()
 		{
             var reloadType = GetReloadTypeOnResume();
 
@@ -228,9 +234,10 @@ namespace Zenmerio.Calculator.Core.Contexts
             }
 		}
 
-		public virtual void OnResume()
+		public override void OnResume()
 		{
-			UpdateModelOnResume();
+			// The base resume marks the screen unpaused and then runs UpdateModelOnResume.
+			base.OnResume();
 		}
 		#endregion Lifecycle
 	    #region NativeElements
@@ -240,7 +247,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		/// The window element is created on first use and the same instance is returned from then
 		/// on.
 		/// </summary>
-		public WindowElement GetWindowElement()
+		public override WindowElement GetWindowElement()
 		{
 			if (_CacheWindowElement == null)
 			{
@@ -251,7 +258,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		}
 
         private IElement _CacheElement { get; set; }
-        protected virtual IElement GetCacheElement()
+        protected override IElement GetCacheElement()
         {
             return _CacheElement;
         }
@@ -316,7 +323,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             return result;
         }
 
-        public WindowElement GetWindowElement(ScreenElementMetadata meta)
+        public override WindowElement GetWindowElement(ScreenElementMetadata meta)
         {
             var content = GetElement(meta);
             var result = GetWindowElement();

@@ -35,7 +35,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		/// <summary>
 		/// Base setup runs first, then the model is switched to a scroll element.
 		/// </summary>
-		public override void AfterCreateOrUpdateModel(Zenmerio.Calculator.Core.ListView.ListViewSectionModel model) {
+		public override void AfterCreateOrUpdateModel(Zenmerio.Common.Graphics.ListView.ListViewSectionModel model) {
 			base.AfterCreateOrUpdateModel(model);
 			model.UseScrollElement = true;
 		}

@@ -1,5 +1,6 @@
 using Zenmerio.Calculator.Core.Graphics.TestGraphics;
 using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Contexts

@@ -38,7 +38,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		/// <summary>
 		/// Full reload on resume, since the data may have changed while away.
 		/// </summary>
-		public override ReloadType GetReloadTypeOnResume()
+		public override ReloadType GetDefaultReloadTypeOnResume()
 		{
 			return ReloadType.Full;
 		}

@@ -23,11 +23,19 @@ namespace Zenmerio.Calculator.Core.Contexts {
     public CalculatorWindowModel GetWindowModel() {
       return this._WindowModel;
     }
-    public virtual ScreenContextType GetScreenContextType() {
+    public override ScreenContextType GetScreenContextType() {
       return ScreenContextType.Unknown;
     }
     public virtual bool CanHaveAd() {
       return this.GetAdPositioningStrategy().BarCouldExist();
+    }
+    public virtual Zenmerio.Calculator.Core.Commands.Calculator.ClearCommands.ClearType GetClearType() {
+      return Zenmerio.Calculator.Core.Commands.Calculator.ClearCommands.ClearType.Default;
+    }
+    public virtual Zenmerio.Common.Notifications.NotificationKey PopKey {
+      get {
+        return Zenmerio.Common.Notifications.NotificationKey.MainScreenContextPopKey;
+      }
     }
     public UserExpressionStore GetExpressionStore() {
       return this.GetExpressionStoreViaWM();

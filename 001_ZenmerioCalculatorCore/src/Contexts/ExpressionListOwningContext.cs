@@ -93,6 +93,16 @@ namespace Zenmerio.Calculator.Core.Contexts
         {
             return ChangeActiveFieldBy(negativeIsLeft, really, really);
         }
+
+        public bool MoveFieldLeft()
+        {
+            return MoveFieldHorizontal(-1, true);
+        }
+
+        public bool MoveFieldRight()
+        {
+            return MoveFieldHorizontal(1, true);
+        }
         #endregion
 
         #region Expressions property

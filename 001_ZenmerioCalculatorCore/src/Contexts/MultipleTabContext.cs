@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Tabs;
+using Zenmerio.Calculator.Core.Tabs;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

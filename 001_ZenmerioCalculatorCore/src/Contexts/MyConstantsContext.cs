@@ -13,7 +13,7 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// A screen context that reports itself as a function list. The ancestor passed to the
     /// constructor is not stored.
     /// </summary>
-    public class MyConstantsContext : AbstractScreenContext
+    public class MyConstantsContext : EmptyScreenContext
     {
         public MyConstantsContext( ICurrentExpressionContext ancestor ) 
         {

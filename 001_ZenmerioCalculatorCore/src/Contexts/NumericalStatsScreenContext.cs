@@ -131,7 +131,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             return returnValue;
         }
 
-        public override TitleBarInfo GetTitleBarInfo()
+        public override TitleBarInfo GetTitleBarInfo(bool tryHard)
         {
             return new TitleBarInfo("Numerical stats");
         }

@@ -7,6 +7,7 @@ using Zenmerio.Calculator.Core.Json;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Common.Graphics.Bars;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Navigation;
 using Zenmerio.DataLayer.UserData;

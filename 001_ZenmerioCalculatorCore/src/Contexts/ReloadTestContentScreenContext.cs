@@ -6,6 +6,7 @@ using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Graphics.TestGraphics;
 using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common.Graphics;
 using System.Drawing;
 using Zenmerio.Common.Debugging;

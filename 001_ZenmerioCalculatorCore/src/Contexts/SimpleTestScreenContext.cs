@@ -1,5 +1,6 @@
 using System.Drawing;
 using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Contexts

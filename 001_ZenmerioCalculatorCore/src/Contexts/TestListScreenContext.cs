@@ -18,7 +18,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         /// <summary>
         /// The mc argument is not kept, which is why the recursive drill-down can pass null for it.
         /// </summary>
-        public TestListScreenContext(IMainContext mc, bool avoidReloads)
+        public TestListScreenContext(IWindowContext mc, bool avoidReloads)
         {
             UseScrollList = avoidReloads;
         }
@@ -160,16 +160,16 @@ namespace Zenmerio.Calculator.Core.Contexts
             yield return SectionTitle(4);
             yield return PlainItem(1);
         }
-        public override TitleBarInfo GetTitleBarInfo()
+        public override TitleBarInfo GetTitleBarInfo(bool tryHard)
         {
             string title = UseScrollList ? "ScrollList" : "List";
             // "reload" is the right-button label; RightButtonPressed handles the tap.
             TitleBarInfo result = new TitleBarInfo(title, "reload", null);
             return result;
         }
-        public override ListViewSectionModel CreateListViewSectionModel()
+        public override IListViewModel CreateListViewModel()
         {
-            ListViewSectionModel model = base.CreateListViewSectionModel();
+            IListViewModel model = base.CreateListViewModel();
             // The base model is kept and only its scroll-element flag changes, so the list view
             // matches UseScrollList.
             model.UseScrollElement = UseScrollList;

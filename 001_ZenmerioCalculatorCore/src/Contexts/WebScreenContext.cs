@@ -55,6 +55,11 @@ namespace Zenmerio.Calculator.Core.Contexts
         }
         #endregion
 
+        protected override IElement CreateElement()
+        {
+            return new WebElement(null, Model);
+        }
+
         #region Interface: IsWeb
         public override bool IsWeb()
         {

@@ -19,6 +19,7 @@ namespace Zenmerio.Common.Contexts
 		IGetCopyTextObject, IGetPasteTo, IGetNativeObject, IScreenContextParent, IGetHelpHtml, IGetBackgroundColor
 		, IGetParent<IScreenContextParent>
 	{
+		ScreenContextType GetScreenContextType();
 		IScreenContext GetWrapper();
 		IScreenContext GetModalContext();
 		/// <summary>

@@ -49,6 +49,11 @@ namespace Zenmerio.Common.Contexts
         public abstract Requirements LocalMetRequirements { get; }
         public abstract UndoManager UndoManager { get; }
 
+        public virtual ScreenContextType GetScreenContextType()
+        {
+            return ScreenContextType.Unknown;
+        }
+
         public virtual void HandleExternalKeypress(Key key, object data)
         {
             // DO NOTHING by default

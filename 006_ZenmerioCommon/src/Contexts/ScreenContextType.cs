@@ -29,6 +29,10 @@ namespace Zenmerio.Common.Contexts
 		Unimplemented,
 		UnitConverter,
 		Unknown,
-		Web
+		Web,
+		NumericalStats,
+		Root,
+		SimpleWebView,
+		TransparentNavigationBar
 	}
 }

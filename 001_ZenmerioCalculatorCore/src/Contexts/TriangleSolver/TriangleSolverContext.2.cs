@@ -12,6 +12,7 @@ using Zenmerio.Common.Actions;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Common.GenericProperties;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Contexts.TriangleSolver
 {
@@ -58,6 +59,16 @@ namespace Zenmerio.Calculator.Core.Contexts.TriangleSolver
     {
       bool result = MoveFieldByDelta(negativeIsLeft, really, really);
       return result;
+    }
+
+    public bool MoveFieldLeft()
+    {
+      return MoveFieldHorizontal(-1, true);
+    }
+
+    public bool MoveFieldRight()
+    {
+      return MoveFieldHorizontal(1, true);
     }
 
     public void ToggleSolution()
