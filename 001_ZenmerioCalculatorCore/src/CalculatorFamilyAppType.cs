@@ -1,5 +1,6 @@
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Functions;
+using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.ListView;
 using static Zenmerio.Common.Maths.DisplayStrings.OutputForms;
 using System.Drawing;

@@ -6,12 +6,13 @@ using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Calculator.Core.SettingsUI;
 using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core
 {
-	public static class FunctionListViewSectionModelFactory
+	internal static class FunctionListViewSectionModelFactory
 	{
 		/// <summary>
 		/// The children are copied, so inserted rows never change the function list itself. TRIG

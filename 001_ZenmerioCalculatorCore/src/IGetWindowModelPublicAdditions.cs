@@ -9,6 +9,7 @@ namespace Zenmerio.Calculator.Core
 	using System.IO;
 
 	using CD = Zenmerio.Common.Debugging.CommonDebug;
+	using ITable = Zenmerio.DataLayer.SQLite.ITable;
 
 	// These are public accessor extension methods that any in-process model should support.
 	public static class IGetWindowModelPublicAdditions

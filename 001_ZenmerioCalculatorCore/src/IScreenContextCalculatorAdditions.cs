@@ -21,10 +21,10 @@ namespace Zenmerio.Calculator.Core
             {
                 switch (request)
                 {
-                    case SaveRequestType.SaveToTable:
+                    case SaveRequestType.ToTable:
                         savePoint.SaveToTable();
                         break;
-                    case SaveRequestType.SaveToTableAndDisk:
+                    case SaveRequestType.ToDisk:
                         savePoint.SaveToTable();
                         screen.TrySaveToDisk();
                         break;
@@ -32,7 +32,7 @@ namespace Zenmerio.Calculator.Core
             }
         }
 
-        public static void HandleDisappeared(this IScreenContext screen, SaveRequestType saveType = SaveRequestType.SaveToTableAndDisk)
+        public static void HandleDisappeared(this IScreenContext screen, SaveRequestType saveType = SaveRequestType.ToDisk)
         {
             screen.Disappeared();
             screen.RequestSave(saveType);

@@ -1,4 +1,5 @@
 using System.Numerics;
+using Zenmerio.Common;
 
 namespace Zenmerio.Calculator.Core
 {

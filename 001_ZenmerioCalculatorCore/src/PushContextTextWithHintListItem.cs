@@ -5,6 +5,7 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Common.Navigation;
 
 namespace Zenmerio.Calculator.Core
 {
@@ -31,7 +32,7 @@ namespace Zenmerio.Calculator.Core
 			set;
 		}
 
-		public override ListView.AccessoryType GetAccessoryType()
+		public override AccessoryType GetAccessoryType()
 		{
 			return AccessoryType.Submenu;
 		}

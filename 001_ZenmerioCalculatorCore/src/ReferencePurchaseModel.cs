@@ -1,4 +1,5 @@
 using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
 using Zenmerio.Model.ReferenceEditor;
 using Zenmerio.Calculator.Core.Contexts;
 
@@ -7,7 +8,7 @@ namespace Zenmerio.Calculator.Core
 	/// <summary>
 	/// A purchase model whose action downloads the reference content described by the meta file.
 	/// </summary>
-	public class ReferencePurchaseModel : PurchaseModel, ICalculatorContextSource
+	public class ReferencePurchaseModel : PurchaseModel, IContextSource
 	{
 		public const string SpecialRelativityMetaFilePath = "Json.SpecialRelativityMeta.json";
 

@@ -122,13 +122,13 @@ namespace Zenmerio.Calculator.Core
 		#endregion
 		#region Saves and Un-Loads
 		
-		public void SaveToDB() {
-			Settings.S.SaveToDB();
+		public void SaveToTable() {
+			GlobalCalculatorSettings.G.SaveToTable();
 		}
 
 		public void LoadFromDB()
 		{
-			Settings.S.LoadFromDB();
+			GlobalCalculatorSettings.G.LoadFromDB();
 		}
 
 		#endregion

@@ -18,10 +18,16 @@ namespace Zenmerio.Calculator.Core
     /// </summary>
     class TestCursorPositioningContext : EditableExpressionContext
     {
+        public static TestCursorPositioningContext New(IGetWindowModel getStore)
+        {
+            var result = new TestCursorPositioningContext(getStore);
+            return result;
+        }
+
         /// <summary>
         /// Constructor.
         /// </summary>
-        public TestCursorPositioningContext()
+        public TestCursorPositioningContext(IGetWindowModel getStore) : base(getStore)
         {
             var gps = new TokenExpressionGenericPropertyStore();
             // The seed expression is a string token followed by a number, used as fixed sample
@@ -51,7 +57,12 @@ namespace Zenmerio.Calculator.Core
             return CurrentExpression;
         }
 
-        public override void CurrentExpressionWasChanged(IGetDisplay<AbstractExpressionUIState> getDisplay)
+        public override TitleBarInfo GetTitleBarInfo(bool tryHard)
+        {
+            return TitleBarInfos.FromTitles(new[] { "Cursor" });
+        }
+
+        public override void CurrentExpressionWasChanged(IGetDisplay<IExpressionUIState> getDisplay)
         {
             TestCursorFudgeFactorElement tcf = _TCFFElement;
             // Changes that arrive before CreateElement has run are ignored, because there is no
@@ -86,7 +97,7 @@ namespace Zenmerio.Calculator.Core
         /// <summary>
         /// Not supported here; always throws.
         /// </summary>
-        public override RightParenKeyUpdater GetRightParenKeyUpdater()
+        public override IRightParenKeyUpdater GetRightParenKeyUpdater()
         {
             // This test context has no right-paren key handling, so any call to it is treated as
             // an error.

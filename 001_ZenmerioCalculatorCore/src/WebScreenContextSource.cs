@@ -7,7 +7,7 @@ namespace Zenmerio.Calculator.Core
 	/// <summary>
 	/// Carries loaded HTML to a web screen; Html may be null when the page could not be read.
 	/// </summary>
-	public class WebScreenContextSource : ICalculatorContextSource
+	public class WebScreenContextSource : IContextSource
 	{
 		public string Html { get; set; }
 		public WebScreenContextSource(string html)

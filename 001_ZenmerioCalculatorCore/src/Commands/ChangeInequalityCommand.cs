@@ -5,6 +5,8 @@ using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common;
 using System;
+using Zenmerio.Common.Commands;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Commands
 {
@@ -25,8 +27,12 @@ namespace Zenmerio.Calculator.Core.Commands
             set;
         }
 
-        protected override void Execute( ICurrentExpressionContext context, object data )
+        public override bool DoExecute(ICurrentExpressionContext context, object data, bool really)
         {
+            if (!really)
+            {
+                return true;
+            }
             TokenExpressionGenericPropertyStore list = context.GetCurrentExpression();
             TokenExpression expr = list.Value;
 
@@ -53,10 +59,12 @@ namespace Zenmerio.Calculator.Core.Commands
 
             // Notify runs after either branch so that observers redraw the changed expression.
             list.Notify();
+            return true;
         }
 
-        public override void UndoImplementation( ICurrentExpressionContext context, object data = null )
+        public override UndoHandling GetUndoHandling(IActionContext target)
         {
+            return UndoHandlings.Snapshot;
         }
     }
 }

@@ -15,21 +15,27 @@ namespace Zenmerio.Calculator.Core.Commands
         {
         }
 
-        protected override void Execute(IActionContext context, object data)
+        public override bool DoExecute(IActionContext context, object data, bool really)
         {
+            if (!really)
+            {
+                return true;
+            }
             var screen = context as IScreenContext;
             if (screen != null)
             {
                 var content = screen.GetContentElement();
                 content.DebugLog();
             }
+            return true;
         }
 
         /// <summary>
         /// Logging changes no state, so there is nothing to undo.
         /// </summary>
-        public override void UndoImplementation(IActionContext context, object data = null)
+        public override UndoHandling GetUndoHandling(IActionContext target)
         {
+            return UndoHandlings.None;
         }
     }
 }

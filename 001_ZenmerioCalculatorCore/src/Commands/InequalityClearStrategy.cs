@@ -14,10 +14,8 @@ namespace Zenmerio.Calculator.Core.Commands
         {
         }
 
-        public override void Execute(ICurrentExpressionContext context, object data)
+        public override void ClearExpression(TokenExpression exp)
         {
-            var prop = context.GetCurrentExpression();
-            TokenExpression exp = prop.Value;
             // Found before Clear, because clearing removes it from the expression; only the first
             // match found is kept.
             var ineq = exp.FindDescendant(t => t.TokenType.IsInequality());

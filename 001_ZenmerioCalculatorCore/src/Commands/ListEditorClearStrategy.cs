@@ -55,6 +55,11 @@ namespace Zenmerio.Calculator.Core.Commands
             return retval;
         }
 
+        public override void ClearExpression(TokenExpression expression)
+        {
+            var _ = CoreExecute(expression, null);
+        }
+
         public override void Execute(ICurrentExpressionContext context, object data)
         {
             var prop = context.GetCurrentExpression();

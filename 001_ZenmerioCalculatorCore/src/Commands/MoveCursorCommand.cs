@@ -1,6 +1,8 @@
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Common.Commands;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Commands
 {
@@ -17,8 +19,12 @@ namespace Zenmerio.Calculator.Core.Commands
 			set;
 		}
 
-		protected override void Execute(IMoveCursorLeftRightContext context,object data = null)
+		public override bool DoExecute(IMoveCursorLeftRightContext context, object data, bool really)
 		{
+			if (!really)
+			{
+				return true;
+			}
 			if(Direction == HorizontalDirection.Left)
 			{
 				context.MoveCursorLeft();
@@ -30,11 +36,13 @@ namespace Zenmerio.Calculator.Core.Commands
 			// Notifies the current expression after any move so that views redraw the cursor. A
 			// direction other than left or right moves nothing but still notifies.
 			context.GetCurrentExpression().Notify();
+			return true;
 		}
 
 		//Moving the cursor is not undone.
-		public override void UndoImplementation(IMoveCursorLeftRightContext context, object data = null)
+		public override UndoHandling GetUndoHandling(IActionContext target)
 		{
+			return UndoHandlings.None;
 		}
 	}
 }

@@ -1,6 +1,9 @@
+using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using System;
+using Zenmerio.Common.Commands;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Commands
 {
@@ -17,8 +20,12 @@ namespace Zenmerio.Calculator.Core.Commands
 
         public HorizontalDirection Direction { get; set; }
 
-        protected override void Execute(IMoveFieldHorizontallyCurrentExpressionContext context, object data = null)
+        public override bool DoExecute(IMoveFieldHorizontallyCurrentExpressionContext context, object data, bool really)
         {
+            if (!really)
+            {
+                return true;
+            }
             var direction = Direction;
             var moveSuccess = false;
 
@@ -56,11 +63,12 @@ namespace Zenmerio.Calculator.Core.Commands
                         break;
                 }
             }
+            return true;
         }
 
-        public override void UndoImplementation(IMoveFieldHorizontallyCurrentExpressionContext context, object data = null)
+        public override UndoHandling GetUndoHandling(IActionContext target)
         {
-            throw new NotImplementedException();
+            return UndoHandlings.None;
         }
     }
 }

@@ -1,5 +1,6 @@
 using Zenmerio.Common.Commands;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Commands

@@ -1,6 +1,8 @@
 using Zenmerio.Common.Notifications;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Contexts.UnitConverter;
+using Zenmerio.Common.Commands;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Commands
 {
@@ -12,13 +14,19 @@ namespace Zenmerio.Calculator.Core.Commands
 		public UCCCloseCancelCommand() : base()
 		{
 		}
-		protected override void Execute(UnitConverterContext context, object data = null)
+		public override bool DoExecute(UnitConverterContext context, object data, bool really)
 		{
+			if (!really)
+			{
+				return true;
+			}
 			// Posts the same close key as the accept command; only the insert is skipped.
 			NotificationCenter.DefaultCenter.Post(NotificationKey.CloseUnitConverter, this, null);
+			return true;
 		}
-		public override void UndoImplementation(UnitConverterContext context, object data = null)
+		public override UndoHandling GetUndoHandling(IActionContext target)
 		{
+			return UndoHandlings.None;
 		}
 	}
 }

@@ -1,6 +1,8 @@
 using Zenmerio.Common.Notifications;
 using Zenmerio.Calculator.Core.Commands;
 using Zenmerio.Calculator.Core.Contexts.UnitConverter;
+using Zenmerio.Common.Commands;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Commands
 {
@@ -12,15 +14,21 @@ namespace Zenmerio.Calculator.Core.Commands
 		public UCCCloseOKCommand() : base()
 		{
 		}
-		protected override void Execute(UnitConverterContext context, object data = null)
+		public override bool DoExecute(UnitConverterContext context, object data, bool really)
 		{
+			if (!really)
+			{
+				return true;
+			}
 			// The result is inserted before the close notification is posted, so listeners on
 			// close already see the updated calculator.
 			context.InsertToCalculator();
 			NotificationCenter.DefaultCenter.Post(NotificationKey.CloseUnitConverter, this, null);
+			return true;
 		}
-		public override void UndoImplementation(UnitConverterContext context, object data = null)
+		public override UndoHandling GetUndoHandling(IActionContext target)
 		{
+			return UndoHandlings.None;
 		}
 	}
 }

@@ -3,13 +3,15 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Common.Navigation;
 
 namespace Zenmerio.Calculator.Core.ListView
 {
 	/// <summary>
-	/// The element is created lazily and cached until ClearCache discards it.
+	/// The element is created lazily and cached until ClearCache discards it. The cache, the
+	/// selection state and the list view model are the ListItem base's.
 	/// </summary>
-	public abstract class AbstractListItem : IListItem, IClearCache
+	public abstract class AbstractListItem : ListItem, IListItem, IClearCache
 	{
 		public AbstractListItem()
 		{
@@ -18,12 +20,8 @@ namespace Zenmerio.Calculator.Core.ListView
 
 		IElement _CachedElement
 		{
-			get;
-			set;
-		}
-		public void ClearCache()
-		{
-			_CachedElement = null;
+			get { return GetCachedElement(); }
+			set { CacheElement(value); }
 		}
 
 		public IElement GetElement()
@@ -37,24 +35,30 @@ namespace Zenmerio.Calculator.Core.ListView
 			return element;
 		}
 
-		public virtual IElement GetExistingElement()
+		public override IElement GetExistingElement()
 		{
 			var element = _CachedElement;
 			return element;
 		}
 
 		public abstract IElement CreateElement();
-		public virtual AccessoryType GetAccessoryType()
+
+		public override IElement CreateRawElement(IElement parent)
+		{
+			return this.CreateElement();
+		}
+
+		public override AccessoryType GetAccessoryType()
 		{
 			return AccessoryType.None;
 		}
 
-		public virtual ContextAction GetAccessoryAction()
+		public override ContextAction GetAccessoryAction()
 		{
 			return new NoContextAction();
 		}
 
-		public virtual ContextAction GetSelectionAction()
+		public override ContextAction GetSelectionAction()
 		{
 			return new NoContextAction();
 		}

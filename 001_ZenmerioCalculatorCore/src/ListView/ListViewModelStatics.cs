@@ -24,6 +24,8 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ImageVersions;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.ListPick;
+using Zenmerio.Common.Navigation;
+using Zenmerio.Calculator.Core.Expressions.User;
 
 namespace Zenmerio.Calculator.Core.ListView
 {

@@ -1,3 +1,5 @@
+using Zenmerio.Common.Graphics.ListView;
+
 namespace Zenmerio.Calculator.Core.ListView
 {
     public static class ListViewUpdateStatics

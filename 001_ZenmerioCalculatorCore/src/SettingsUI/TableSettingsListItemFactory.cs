@@ -5,7 +5,7 @@ namespace Zenmerio.Calculator.Core.SettingsUI
 {
     public static class TableSettingsListItemFactory
     {
-        public static ListView.IListItem ModeRow( TableSettings ts )
+        public static IListItem ModeRow( TableSettings ts )
         {
             // The list index is cast directly to the TableSettingsMode enum, so the names must be
             // in the same order as the enum values.
@@ -23,7 +23,7 @@ namespace Zenmerio.Calculator.Core.SettingsUI
             return result;
         }
 
-        public static ListView.IListItem StartXRow( TableSettings ts )
+        public static IListItem StartXRow( TableSettings ts )
         {
             // The final argument, 5, is the number of decimal places shown for the value.
             var result = new DoubleSettingsListItem(
@@ -34,7 +34,7 @@ namespace Zenmerio.Calculator.Core.SettingsUI
             return result;
         }
 
-        public static ListView.IListItem DXRow( TableSettings ts )
+        public static IListItem DXRow( TableSettings ts )
         {
             var result = new DoubleSettingsListItem(
                 () => ts.DX,

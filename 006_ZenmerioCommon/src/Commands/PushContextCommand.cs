@@ -4,10 +4,11 @@ using Zenmerio.Common.Contexts;
 namespace Zenmerio.Common.Commands
 {
     /// <summary>
-    /// Pushes a child screen built from the parent context.
+    /// Pushes a child screen built from the parent context. The parent may be named by any of its
+    /// action-context interfaces; a parent that is no screen cannot push and reports false.
     /// </summary>
     public class PushContextCommand<TParentContext> : CommandBase<TParentContext>
-        where TParentContext : class, IActionContext, IScreenContext
+        where TParentContext : class, IActionContext
     {
         //-----------------------------------------------------------------------
         public Func<TParentContext, IScreenContext> ChildContextGetter { get; set; }
@@ -21,12 +22,17 @@ namespace Zenmerio.Common.Commands
         //-----------------------------------------------------------------------
         public override bool DoExecute(TParentContext context, object data, bool really)
         {
+			var screen = context as IScreenContext;
+			if(screen == null)
+			{
+				return false;
+			}
 			if(really)
 			{
 				// The child is created only when really is true, so probing builds nothing and
-				// always reports true.
+				// reports true for a screen.
 				var childContext = this.ChildContextGetter(context);
-				context.Push(childContext, false);
+				screen.Push(childContext, false);
 			}
             return true;
         }

@@ -1,6 +1,7 @@
 using Zenmerio.Common.Contexts;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Common.Commands;
 
 
 
@@ -36,7 +37,7 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
 		/// Executable only while programmable keys are enabled and a string is programmed for this
 		/// key.
 		/// </summary>
-		public override bool CanExecute(IActionContext context, object data = null)
+		public bool CanExecute(IActionContext context, object data = null)
 		{
 			bool ret = false;
 			var enabled = Settings.S.ProgrammableKeysEnabled;
@@ -48,8 +49,12 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
 			return ret;
 		}
 
-		protected override void Execute(ICurrentExpressionContext context, object data)
+		public override bool DoExecute(ICurrentExpressionContext context, object data, bool really)
 		{
+			if (!really)
+			{
+				return this.CanExecute(context, data);
+			}
 			var programmed = ProgrammedString;
 			// Checked again because the settings can change between CanExecute and Execute.
 			if (programmed != null)
@@ -57,10 +62,12 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
 				var sub = new ProgrammableInsertCommand(programmed);
 				sub.ExecuteAndUpdate(context);
 			}
+			return true;
 		}
 
-		public override void UndoImplementation(ICurrentExpressionContext context, object data)
+		public override UndoHandling GetUndoHandling(IActionContext target)
 		{
+			return UndoHandlings.None;
 		}
 	}
 }

@@ -5,6 +5,8 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
     using Zenmerio.Calculator.Core.Contexts;
     using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
     using Zenmerio.Calculator.Core.Expressions.TreeTokens;
+    using Zenmerio.Common.Commands;
+    using Zenmerio.Common.Contexts;
 
     public class InsertBinaryOperatorCommand : CommandBase<ICurrentExpressionContext>
     {
@@ -46,8 +48,12 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
             }
         }
 
-        protected override void Execute(ICurrentExpressionContext context, object data = null)
+        public override bool DoExecute(ICurrentExpressionContext context, object data, bool really)
         {
+            if (!really)
+            {
+                return true;
+            }
             this.InsertAns(context);
 
             var expression = context.GetCurrentExpression().Value;
@@ -57,13 +63,19 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
             expression.InsertTokenAtCursorPosition(this.InsertionToken.Clone());
 
             context.GetCurrentExpression().Notify();
+            return true;
         }
 
         /// <summary>
         /// Removes the operator first and then the ans if one was added, which relies on the cursor
         /// still sitting just after what Execute inserted.
         /// </summary>
-        public override void UndoImplementation(ICurrentExpressionContext context, object data = null)
+        public override UndoHandling GetUndoHandling(IActionContext target)
+        {
+            return UndoHandlings.Snapshot;
+        }
+
+        public void UndoImplementation(ICurrentExpressionContext context, object data = null)
         {
             var expression = context.GetCurrentExpression();
             expression.Value.RemoveTokenAtCursorPosition();

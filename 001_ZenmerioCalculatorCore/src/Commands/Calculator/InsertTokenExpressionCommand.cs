@@ -6,6 +6,8 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
+using Zenmerio.Common.Commands;
+using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Calculator.Core.Commands.Calculator
 {
@@ -17,8 +19,12 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
         /// Data that is not a TokenExpression does nothing. Every token is cloned, so the source
         /// expression is never shared with the current one.
         /// </summary>
-        protected override void Execute(CalculatorContext context, object data = null)
+        public override bool DoExecute(CalculatorContext context, object data, bool really)
         {
+            if (!really)
+            {
+                return true;
+            }
             TokenExpression tokenExpression = data as TokenExpression;
             if(tokenExpression != null)
             {
@@ -32,10 +38,12 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
                 // Observers are told once, after all tokens are inserted.
                 exp.Notify();
             }
+            return true;
         }
 
-        public override void UndoImplementation(CalculatorContext context, object data = null)
+        public override UndoHandling GetUndoHandling(IActionContext target)
         {
+            return UndoHandlings.Snapshot;
         }
     }
 }

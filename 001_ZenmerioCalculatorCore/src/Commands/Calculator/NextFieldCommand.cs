@@ -4,6 +4,8 @@ using MathNet.Numerics.LinearAlgebra.Double;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
+using Zenmerio.Common.Commands;
+using Zenmerio.Common.Contexts;
 using ContextInterfaces = Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Commands.Calculator
@@ -14,10 +16,20 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
 		{
 		}
 
-		protected override void Execute(INextPrevious context, object data = null)
+		public override bool DoExecute(INextPrevious context, object data, bool really)
 		{	
+			if (!really)
+			{
+				return true;
+			}
 			// Which field becomes current is decided by the context.
 			context.NextField();
+			return true;
+		}
+
+		public override UndoHandling GetUndoHandling(IActionContext target)
+		{
+			return UndoHandlings.None;
 		}
 	}
 }

@@ -2,6 +2,8 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
 {
     using Zenmerio.Calculator.Core.Contexts;
     using Zenmerio.Common;
+    using Zenmerio.Common.Commands;
+    using Zenmerio.Common.Contexts;
 
     /// <summary>
     /// This is useful when an outside object changes a token expression value, and the token expression asynchronously needs
@@ -17,14 +19,20 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
         /// Only pushes change notifications for the expression and the history, without changing
         /// any value, so Undo does nothing.
         /// </summary>
-        protected override void Execute(CalculatorContext context, object data = null)
+        public override bool DoExecute(CalculatorContext context, object data, bool really)
         {
+            if (!really)
+            {
+                return true;
+            }
             context.GetCurrentExpression().Notify();
             context.History.HistoryStore.Notify();
+            return true;
         }
 
-        public override void UndoImplementation(CalculatorContext context, object data = null)
+        public override UndoHandling GetUndoHandling(IActionContext target)
         {
+            return UndoHandlings.None;
         }
     }
 }
