@@ -265,42 +265,79 @@ namespace Zenmerio.Calculator.Core
     }
 
     /// <summary>
-    /// Base sheet with fixed defaults: white centered text on black, no wrapping and the smallish
-    /// editable font. Subclasses override single values.
+    /// Base sheet with fixed defaults: centered text in the given colours (white on black unless
+    /// the constructor says otherwise), no wrapping and the smallish editable font. Subclasses
+    /// override single values, either per expression state or per stylable target and provider;
+    /// the target-and-provider getters ask the per-state ones with the target's state.
     /// </summary>
-    public class ExpressionStyleSheet : StyleSheet<AbstractExpressionUIState>
+    public class ExpressionStyleSheet : GenericTextStyleSheet
     {
-        public ExpressionStyleSheet()
+        public ExpressionStyleSheet() : this(Color.White, Color.Black)
         {
         }
 
-        public override void Apply(AbstractExpressionUIState target)
+        public ExpressionStyleSheet(Color textColor, Color backgroundColor) : base(textColor, backgroundColor)
+        {
+        }
+
+        /// <summary>
+        /// The expression state styled: the target itself, or the model an element draws.
+        /// </summary>
+        protected static AbstractExpressionUIState StateOf(IStylable target) =>
+            target as AbstractExpressionUIState ?? (target as IGetDrawerModel)?.GetDrawerModel() as AbstractExpressionUIState;
+
+        public virtual void Apply(AbstractExpressionUIState target)
         {
             // Applying just stores the sheet on the state; values are read from it later.
             target.SetStyleSheet(this);
         }
 
-        public override Color? GetBackgroundColorQ(AbstractExpressionUIState taget)
+        public override void Apply(IStylable target)
         {
-            return Color.Black;
+            var state = target as AbstractExpressionUIState;
+            if (state != null)
+                Apply(state);
+            else
+                base.Apply(target);
         }
 
-        public override Color? GetTextColorQ(AbstractExpressionUIState target)
+        public virtual Color? GetBackgroundColorQ(AbstractExpressionUIState taget)
         {
-            return Color.White;
+            return _BackgroundColor;
         }
 
-        public override LineBreakMode? GetLineBreakModeQ(AbstractExpressionUIState target)
+        public override Color? GetBackgroundColorQ(IStylable target, IStylable provider) => GetBackgroundColorQ(StateOf(target));
+
+        public virtual Color? GetTextColorQ(AbstractExpressionUIState target)
+        {
+            return _TextColor;
+        }
+
+        public override Color? GetTextColorQ(IStylable target, IStylable provider) => GetTextColorQ(StateOf(target));
+
+        public virtual LineBreakMode? GetLineBreakModeQ(AbstractExpressionUIState target)
         {
             return LineBreakMode.NoWrap;
         }
 
-        public override PCLFont GetFontQ(AbstractExpressionUIState target)
+        public virtual PCLFont GetFontQ(AbstractExpressionUIState target)
         {
             return PCLFonts.SmallishEditableExpressionFont;
         }
 
-        public override ThicknessF? GetPaddingQ(AbstractExpressionUIState target)
+        /// <summary>
+        /// The per-state font, multiplied by scale when one is given.
+        /// </summary>
+        public override CommonFont GetFontQ(IStylable target, IStylable provider, float scale = float.NaN)
+        {
+            var font = GetFontQ(StateOf(target));
+            if (font == null)
+                return null;
+            var result = new CommonFont(font.PointSize, font.Bold, font.Italic);
+            return float.IsNaN(scale) ? result : result.Times(scale);
+        }
+
+        public virtual ThicknessF? GetPaddingQ(AbstractExpressionUIState target)
         {
             // Uses GetFontQ, so a subclass that changes the font also changes this padding.
             var myfont = GetFontQ(target);
@@ -311,19 +348,35 @@ namespace Zenmerio.Calculator.Core
             return retval;
         }
 
-        public override HorizontalAlignmentEnum? GetHorizontalAlignmentQ(AbstractExpressionUIState target)
+        /// <summary>
+        /// Grids (matrices) take the matrix padding, everything else the non-matrix padding.
+        /// </summary>
+        public override ThicknessF GetPaddingQ(IStylable target, IStylable provider) =>
+            StateOf(target) is AbstractExpressionUIStateGrid ? GetMatrixPadding(target, provider) : GetNonMatrixPadding(target, provider);
+
+        public virtual ThicknessF GetMatrixPadding(IStylable target, IStylable provider) => GetPaddingQ(StateOf(target)) ?? ThicknessF.Zero;
+
+        public virtual ThicknessF GetNonMatrixPadding(IStylable target, IStylable provider) => GetPaddingQ(StateOf(target)) ?? ThicknessF.Zero;
+
+        public virtual HorizontalAlignmentEnum? GetHorizontalAlignmentQ(AbstractExpressionUIState target)
         {
             return HorizontalAlignmentEnum.Center;
         }
 
-        public override VerticalAlignmentEnum? GetVerticalAlignmentQ(AbstractExpressionUIState target)
+        public override HorizontalAlignmentEnum? GetHorizontalAlignmentQ(IStylable target, IStylable provider) => GetHorizontalAlignmentQ(StateOf(target));
+
+        public virtual VerticalAlignmentEnum? GetVerticalAlignmentQ(AbstractExpressionUIState target)
         {
             return VerticalAlignmentEnum.Center;
         }
+
+        public override VerticalAlignmentEnum? GetVerticalAlignmentQ(IStylable target, IStylable provider) => GetVerticalAlignmentQ(StateOf(target));
 
         public virtual Color GetGhostedTextColor(AbstractExpressionUIState target)
         {
             return Color.Gray;
         }
+
+        public override Color? GetGhostedTextColorQ(IStylable target, IStylable provider) => GetGhostedTextColor(StateOf(target));
     }
 }

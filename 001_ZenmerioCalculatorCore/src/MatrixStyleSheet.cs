@@ -13,6 +13,14 @@ namespace Zenmerio.Calculator.Core
     /// </summary>
     class MatrixStyleSheet : ExpressionStyleSheet
     {
+        public MatrixStyleSheet()
+        {
+        }
+
+        public MatrixStyleSheet(Color textColor, Color backgroundColor) : base(textColor, backgroundColor)
+        {
+        }
+
         public override Color GetGhostedTextColor(AbstractExpressionUIState target)
         {
             return Color.White;

@@ -48,9 +48,14 @@ namespace Zenmerio.Calculator.Core.Gestures
 
         }
 
-        public void GestureRecognizerFired(GestureRecognizer recognizer)
+        public void GestureRecognizerChangedState(GestureRecognizer recognizer)
         {
             throw new NotSupportedException();
         }
+
+        /// <summary>
+        /// A recognizer has no platform object of its own; it answers for its listener.
+        /// </summary>
+        public object GetNativeObject() => Listener?.GetNativeObject();
     }
 }

@@ -27,7 +27,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             this.SlightDelay(() => this.ReLayoutInPlace(true));
         }
 
-        public override void ReLayout(RectangleF newArranged, bool setDisplayMode, InvalidationType invalidate, PointF externalDXY)
+        public override void ReLayout(RectangleF newArranged, bool setDisplayMode, Zenmerio.Common.Graphics.InvalidationType invalidate, PointF externalDXY)
         {
             base.ReLayout(newArranged, setDisplayMode, invalidate, externalDXY);
             // Cell layouts are recalculated before the reload so the reload uses the new frame.
@@ -72,7 +72,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
         public void UpdateHistory() => History.Invalidate();
 
-        public override void Invalidate(InvalidationType type = InvalidationTypes.Children)
+        public override void Invalidate(Zenmerio.Common.Graphics.InvalidationType type = Zenmerio.Common.Graphics.InvalidationType.FrameBackgroundDraw)
         {
             base.Invalidate(type);
         }

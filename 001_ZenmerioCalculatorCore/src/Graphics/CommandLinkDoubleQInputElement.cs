@@ -15,30 +15,30 @@ namespace Zenmerio.Calculator.Core.Graphics {
     /// </summary>
     public class CommandLinkDoubleQInputElement : TextInputElement {
 
-        public CommandLinkDoubleQInputElement(GenericProperty<double?> link, int getDigits = 5) {
+        public CommandLinkDoubleQInputElement(GenericProperty<double?> link, int getDigits = 5) : base(null) {
             this.GetDecimalPlaces = getDigits;
             CommandLink = link;
-            this.GetTextFromModel();
+            this.UpdateContentFromModel();
         }
 
         public GenericProperty<double?> CommandLink { get; set; }
 
         public int GetDecimalPlaces { get; set; }
 
-        public override void GetTextFromModel() {
+        public override bool UpdateContentFromModel() {
             var commandLink = this.CommandLink;
 
             var value = commandLink.Value;
 
             if (value == null) {
-                Text = string.Empty;
+                return SetText(string.Empty);
             } else {
                 double doub = value.Value;
 
                 int decimalPlaces = GetDecimalPlaces;
                 string displayString = doub.DisplayString(decimalPlaces);
 
-                Text = displayString;
+                return SetText(displayString);
             }
         }
 
@@ -47,7 +47,7 @@ namespace Zenmerio.Calculator.Core.Graphics {
         /// and returns false. The text is parsed with the current culture, and whitespace is not
         /// treated as empty.
         /// </summary>
-        public override bool SendTextToModel(string text) {
+        protected override bool SendTextToModelImplementation(string text) {
             double? maybeValue;
             bool succeeded;
 
@@ -65,10 +65,8 @@ namespace Zenmerio.Calculator.Core.Graphics {
                 commandLink.Value = maybeValue;
             }
 
-            // Runs even when parsing fails, so rejected input is replaced by the stored value,
-            // formatted to GetDecimalPlaces.
-            this.GetTextFromModel();
-
+            // TextInputElement.SendTextToModel reloads the text even when parsing fails, so
+            // rejected input is replaced by the stored value, formatted to GetDecimalPlaces.
             return succeeded;
         }
     }

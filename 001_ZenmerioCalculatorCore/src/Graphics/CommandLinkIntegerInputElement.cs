@@ -10,28 +10,28 @@ namespace Zenmerio.Calculator.Core.Graphics
     /// </summary>
     public class CommandLinkIntegerInputElement : TextInputElement
     {
-        public CommandLinkIntegerInputElement(GenericProperty<int> link)
+        public CommandLinkIntegerInputElement(GenericProperty<int> link) : base(null)
         {
             CommandLink = link;
-            GetTextFromModel();
+            UpdateContentFromModel();
         }
 
         public GenericProperty<int> CommandLink { get; set; }
 
-        public override void GetTextFromModel()
+        public override bool UpdateContentFromModel()
         {
             var commandLink = CommandLink;
             var value = commandLink.Value;
             var stringValue = value.ToString();
-            Text = stringValue;
+            return SetText(stringValue);
         }
 
         /// <summary>
         /// Text that does not parse leaves the model unchanged. The field is reloaded from the
         /// model either way, so rejected input is reverted and accepted input is shown in canonical
-        /// form, for example "007" becomes "7".
+        /// form, for example "007" becomes "7" (TextInputElement.SendTextToModel reloads it).
         /// </summary>
-        public override bool SendTextToModel(string text)
+        protected override bool SendTextToModelImplementation(string text)
         {
             int intVal;
             var result = int.TryParse(text, out intVal);
@@ -40,7 +40,6 @@ namespace Zenmerio.Calculator.Core.Graphics
                 var commandLink = CommandLink;
                 commandLink.Value = intVal;
             }
-            GetTextFromModel();
 
             return result;
         }

@@ -13,22 +13,22 @@ namespace Zenmerio.Calculator.Core.Graphics
 	/// </summary>
 	public class CommandLinkStringInputElement : TextInputElement
 	{
-		public CommandLinkStringInputElement(GenericProperty<TextWithCursor> link)
+		public CommandLinkStringInputElement(GenericProperty<TextWithCursor> link) : base(null)
 		{
 			CommandLink = link;
 			TextInputType = TextInputType.Text;
 		}
 		public GenericProperty<TextWithCursor> CommandLink { get; set; }
 
-		public override void GetTextFromModel()
+		public override bool UpdateContentFromModel()
 		{	
 			GenericProperty<TextWithCursor> link = CommandLink;
 			TextWithCursor TWC = link.Value;
 			string ret = TWC.GetText();
-			Text = ret;
+			return SetText(ret);
 		}
 
-		public override bool SendTextToModel(string text)
+		protected override bool SendTextToModelImplementation(string text)
 		{
 			GenericProperty<TextWithCursor> link = CommandLink;
 			// Each send replaces the linked value with a new instance and puts the cursor at the

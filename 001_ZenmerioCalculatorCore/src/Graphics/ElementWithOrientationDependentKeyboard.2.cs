@@ -29,9 +29,8 @@ namespace Zenmerio.Calculator.Core.Graphics
       get { return _Context; }
     }
 
-    public override void PrepareToLayout(RectangleF rect)
+    public virtual void PrepareToLayout(RectangleF rect)
     {
-      base.PrepareToLayout(rect);
       // A square rectangle counts as portrait.
       var isLandscape = rect.Width > rect.Height;
       DisplayMode = isLandscape ? DeviceDisplayMode.Landscape : DeviceDisplayMode.Portrait;
@@ -54,9 +53,8 @@ namespace Zenmerio.Calculator.Core.Graphics
     /// <summary>
     /// Dropping the cache makes the next Keyboard get rebuild for the current orientation.
     /// </summary>
-    public override void ClearAllCaches()
+    public virtual void ClearAllCaches()
     {
-      base.ClearAllCaches();
       CacheKeyboard = null;
     }
 

@@ -140,7 +140,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             base.Measure(available);
         }
 
-        public override void ReLayout(RectangleF newArranged, bool setDisplayMode, InvalidationType invalidate, PointF externalDXY)
+        public override void ReLayout(RectangleF newArranged, bool setDisplayMode, Zenmerio.Common.Graphics.InvalidationType invalidate, PointF externalDXY)
         {
             // Read before base.ReLayout, which may change the display mode and so drop the cached
             // keyboard. Comparing old and new then shows whether a replacement was made.

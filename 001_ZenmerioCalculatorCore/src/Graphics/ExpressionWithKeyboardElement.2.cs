@@ -42,7 +42,10 @@ namespace Zenmerio.Calculator.Core.Graphics
 
 
 
-        protected abstract AbstractExpressionElementFactory GetExpressionElementFactory();
+        /// <summary>
+        /// Plain text expressions unless a subclass builds another kind.
+        /// </summary>
+        protected virtual AbstractExpressionElementFactory GetExpressionElementFactory() => new TextExpressionElementFactory();
 
         public abstract IStyleSheet GetStyleSheet();
 
@@ -328,7 +331,10 @@ namespace Zenmerio.Calculator.Core.Graphics
 
 
 
-        public abstract string EqualsRightParenKeyText(EqualsRightParenKeyState state);
+        /// <summary>
+        /// ")" while a parenthesis is open, "=" otherwise, unless a subclass labels the key its own way.
+        /// </summary>
+        public virtual string EqualsRightParenKeyText(EqualsRightParenKeyState state) => state == EqualsRightParenKeyState.RightParen ? ")" : "=";
 
 
 

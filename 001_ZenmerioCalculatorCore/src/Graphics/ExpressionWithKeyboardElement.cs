@@ -353,7 +353,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             Display.Arrange(newSize);
         }
 
-        public override void ReLayout(RectangleF newArranged, bool setDisplayMode, InvalidationType invalidate, PointF externalDXY)
+        public override void ReLayout(RectangleF newArranged, bool setDisplayMode, Zenmerio.Common.Graphics.InvalidationType invalidate, PointF externalDXY)
         {
             var width = newArranged.Width;
             var newSize = newArranged.Size;

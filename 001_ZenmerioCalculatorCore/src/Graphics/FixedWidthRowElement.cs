@@ -31,7 +31,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
         private List<int> _CacheChildWidths = null;
 
-        public override SizeL DoUnadjustedMeasure(SizeF internalAvailable)
+        public override SizeF DoUnadjustedMeasure(SizeF internalAvailable)
         {
             var rawWidths = new List<int?>();
 

@@ -62,6 +62,14 @@ namespace Zenmerio.Calculator.Core.Graphics
             }
         }
         float _MagnificationRatio;
+
+        /// <summary>
+        /// The point of the magnified element shown at the centre of the glass.
+        /// </summary>
+        public PointF CenterInMagnifiedElement { get; set; }
+
+        public bool ShouldDrawCursor { get; set; }
+
         public void DrawCursor(GraphicsContext g, RectangleF cursorFrameInMagnifiedElement)
         {
             // A NaN frame means there is no cursor, so nothing is drawn.

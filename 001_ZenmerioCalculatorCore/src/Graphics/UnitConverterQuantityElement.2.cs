@@ -70,7 +70,7 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// Height is replaced by icon plus text height, because the two are stacked with no gap;
         /// the width from the base measure is kept.
         /// </summary>
-        public override SizeL DoUnadjustedMeasureSelfAfterMeasuringChildren(SizeF internalAvailable)
+        public override SizeF DoUnadjustedMeasureSelfAfterMeasuringChildren(SizeF internalAvailable)
         {
             var requestedSize = base.DoUnadjustedMeasureSelfAfterMeasuringChildren(internalAvailable);
             var iconHeight = this.Icon.Measured.Height;

@@ -8,7 +8,7 @@ using Zenmerio.Common.Graphics.Expressions;
 namespace Zenmerio.Calculator.Core.Graphics.Expressions
 {
 	public abstract class StatelessExpressionDrawer<TExpressionUIState>:
-		IStatelessExpressionDrawer<TExpressionUIState>
+		IStatelessDrawer<TExpressionUIState>
 			where TExpressionUIState: AbstractExpressionUIState
 	{
 		public abstract void Draw(GraphicsContext g, RectangleF rect,

@@ -51,9 +51,8 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
             Drawer.SetAllFont(font);
         }
 
-		public override void ClearAllCaches()
+		public void ClearAllCaches()
 		{
-			base.ClearAllCaches();
 			Drawer.ClearAllCaches();
 		}
 

@@ -13,6 +13,13 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 		{
 			MaxHashmarks = maxHashmarks;
 		}
+
+		public double MaxHashmarks { get; set; }
+
+		/// <summary>
+		/// The gridline spacing to draw with; a quick draw may choose a sparser one.
+		/// </summary>
+		public abstract GridlineSpacing GridlinesTypeForDrawType(bool quickDraw);
 		/// <summary>
 		/// Screen size is only known at measure time, so the graph info is updated here and the y
 		/// range adjusted before the base measure runs.
