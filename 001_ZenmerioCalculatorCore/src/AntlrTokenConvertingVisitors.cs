@@ -312,6 +312,13 @@ namespace Zenmerio.Calculator.Core
     internal class TextOrNailedExpressionUIStateFactory
         : ExpressionUIStateFactory
     {        
+        /// <summary>
+        /// The first of the text-or-nailed options: nailed for short display strings, else linear.
+        /// </summary>
+        public override Common.Graphics.Expressions.IExpressionUIState FromToken(ITreeToken token, IGetWindowModel window, bool editing = true, int? cursorLogicalIndexOverride = null, Common.Graphics.Expressions.IExpressionUIState recycleMe = null)
+        {
+            return ExpressionUIStateOptionFactories.TextOrNailed.FromToken(token, window)[0];
+        }
     }
     
 }

@@ -1,5 +1,6 @@
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
 using System.Drawing;
 
 namespace Zenmerio.Calculator.Core
@@ -17,22 +18,22 @@ namespace Zenmerio.Calculator.Core
 
         public Color TextColor { get; set; }
 
-        public override VerticalAlignmentEnum? GetVerticalAlignmentQ(Contexts.AbstractExpressionUIState target)
+        public override VerticalAlignmentEnum? GetVerticalAlignmentQ(AbstractExpressionUIState target)
         {
             return Common.VerticalAlignmentEnum.VerySmartMiddle;
         }
 
-        public override PCLFont GetFontQ(Contexts.AbstractExpressionUIState target)
+        public override PCLFont GetFontQ(AbstractExpressionUIState target)
         {
             return PCLFonts.EquationListItemFont;
         }
 
-        public override Color? GetTextColorQ(Contexts.AbstractExpressionUIState target)
+        public override Color? GetTextColorQ(AbstractExpressionUIState target)
         {
             return TextColor;
         }
 
-        public override LineBreakMode? GetLineBreakModeQ(Contexts.AbstractExpressionUIState target)
+        public override LineBreakMode? GetLineBreakModeQ(AbstractExpressionUIState target)
         {
             return LineBreakMode.WordWrap;
         }

@@ -38,7 +38,7 @@ namespace Zenmerio.Calculator.Core
         /// <summary>
         /// See ExpressionElementFactory.FromToken
         /// </summary>
-        public override ExpressionUIStateList SpecificFromToken(Expressions.TreeTokens.ITreeToken token, bool editing = true, int? cursorLogicalIndexOverride = null, ExpressionUIStateList recycleMe = null)
+        public override ExpressionUIStateList SpecificFromToken(Expressions.TreeTokens.ITreeToken token, IGetWindowModel window, bool editing = true, int? cursorLogicalIndexOverride = null, ExpressionUIStateList recycleMe = null)
         {
             if (recycleMe == null)
             {
@@ -57,12 +57,12 @@ namespace Zenmerio.Calculator.Core
             // existing state in place.
             Func<AbstractExpressionUIState> funcZmaker = () =>
              {
-                 var te = factory.FromToken(contentTE);
+                 var te = factory.FromToken(contentTE, window);
                  return te;
              };
             Action<AbstractExpressionUIState> funcZupdater = (te) =>
             {
-                factory.FromToken(contentTE, true, null, te);
+                factory.FromToken(contentTE, window, true, null, te);
             };
 
 

@@ -20,7 +20,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		/// editing defaults to true; a null cursorLogicalIndexOverride means no override is
 		/// requested.
 		/// </summary>
-		AbstractExpressionUIState FromToken (ITreeToken token, bool editing=true, int? cursorLogicalIndexOverride = null);
+		IExpressionUIState FromToken (ITreeToken token, IGetWindowModel window, bool editing=true, int? cursorLogicalIndexOverride = null, IExpressionUIState recycleMe = null);
 	}
 
 	public interface IExpressionUIStateFactory<TOutput> : IExpressionUIStateFactory
@@ -39,6 +39,6 @@ namespace Zenmerio.Calculator.Core.Contexts
 	/// </summary>
 	public interface IExpressionUIStateWrapperFactory
 	{
-		AbstractExpressionUIState FromWrapper (IWrapper wrapper);
+		IExpressionUIState FromWrapper (IWrapper wrapper, IGetWindowModel window);
 	}
 }

@@ -1,6 +1,7 @@
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Calculator.Core.Contexts;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -20,6 +20,8 @@ namespace Zenmerio.Calculator.Core.Expressions
             {
             return SpecificFromToken(token, window, editing, cursorLogicalIndexOverride, recycleMe as TOutput);
             }
+
+        public abstract TOutput SpecificFromToken(ITreeToken token, IGetWindowModel window, bool editing = true, int? cursorLogicalIndexOverride = null, TOutput recycleMe = null);
         }
     public abstract partial class AbstractGridExpressionUIStateFactory : ExpressionUIStateFactory<ConcreteExpressionUIStateGrid>
         {
@@ -87,6 +89,10 @@ namespace Zenmerio.Calculator.Core.Expressions
                 }
             return result;
             }
+
+        public abstract List<IExpressionUIState> PrepList(List<IExpressionUIState> rawList);
+
+        public abstract IExpressionUIState PrepEntry(IExpressionUIState entry, int columnIndex);
         }
 
     public partial class AdjustableGridExpressionUIStateFactory : GridExpressionUIStateFactory

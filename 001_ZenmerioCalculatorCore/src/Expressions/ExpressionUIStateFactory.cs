@@ -13,5 +13,7 @@ namespace Zenmerio.Calculator.Core.Expressions
 		/// </summary>
 		protected ExpressionUIStateFactory()
 		{ }
+
+		public abstract IExpressionUIState FromToken(ITreeToken token, IGetWindowModel window, bool editing = true, int? cursorLogicalIndexOverride = null, IExpressionUIState recycleMe = null);
 	}
 }

@@ -1,5 +1,6 @@
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common.Graphics.Expressions;
+using System.Collections.Generic;
 
 namespace Zenmerio.Calculator.Core.Expressions
 {
@@ -12,5 +13,7 @@ namespace Zenmerio.Calculator.Core.Expressions
 		{
 
 		}
+
+		public abstract List<IExpressionUIState> FromToken(ITreeToken token, IGetWindowModel window);
 	}
 }

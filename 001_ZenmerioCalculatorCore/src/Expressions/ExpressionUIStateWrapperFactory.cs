@@ -1,5 +1,6 @@
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Calculator.Core.Contexts;
 
 namespace Zenmerio.Calculator.Core.Expressions
 {
@@ -12,5 +13,7 @@ namespace Zenmerio.Calculator.Core.Expressions
 		{
 
 		}
+
+		public abstract IExpressionUIState FromWrapper(IWrapper wrapper, IGetWindowModel window);
 	}
 }

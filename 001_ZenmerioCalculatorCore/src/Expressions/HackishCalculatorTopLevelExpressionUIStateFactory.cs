@@ -22,6 +22,40 @@ namespace Zenmerio.Calculator.Core.Expressions
 			return output;
 		}
 
+		/// <summary>
+		/// Tries a grid, falls back to text, then to the error state; never null. The cursor
+		/// override is used only for the text fallback.
+		/// </summary>
+		public static IExpressionUIState UnwrappedFromToken(
+			TreeTokens.ITreeToken token,
+			IGetWindowModel window,
+			bool editing = true,
+			int? cursorLogicalIndexOverride = null,
+			IExpressionUIState recycleMe = null)
+		{
+			IExpressionUIState ret = null;
+			if (token != null)
+			{
+				try
+				{
+					ret = ExpressionUIStateFactories.Matrix.FromToken(token as TreeTokens.TokenExpression, window, editing);
+					if (ret == null)
+					{
+						ret = ExpressionUIStateFactories.Text.FromToken(token, window, editing, cursorLogicalIndexOverride, recycleMe);
+					}
+				}
+				catch (System.Exception)
+				{
+					// We combine with "No Expression Error" error case.
+				}
+			}
+			if (ret == null)
+			{
+				ret = ExpressionUIStateFactories.NoExpressionErrorFactory.FromToken(token, window, false);
+			}
+			return ret;
+		}
+
 		public override IExpressionUIState FromToken(
 			TreeTokens.ITreeToken token,
 			IGetWindowModel window,

@@ -1,6 +1,7 @@
 using Zenmerio.Calculator.Core.Expressions.TreeVisitors;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 
 namespace Zenmerio.Calculator.Core.Expressions
 {

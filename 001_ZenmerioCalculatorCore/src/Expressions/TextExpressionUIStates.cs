@@ -58,18 +58,18 @@ namespace Zenmerio.Calculator.Core.Expressions
         /// <summary>
         /// Returns a new TextExpressionUIState from a provided token.
         /// </summary>
-        public override TextExpressionUIState SpecificFromToken(ITreeToken token, bool editing = true, int? cursorLogicalIndexOverride = null, TextExpressionUIState recycleMe = null)
+        public override TextExpressionUIState SpecificFromToken(ITreeToken token, IGetWindowModel window, bool editing = true, int? cursorLogicalIndexOverride = null, TextExpressionUIState recycleMe = null)
         {
             // Tokens that are not TokenExpressions have no cursor mapping, so their cursor stays
             // at display index 0.
             TokenExpression te = token as TokenExpression;
-            string displayContent = token.RawDisplayString;
+            string displayContent = token.GetDisplayString(window);
             int cursorIndex = 0;
             if (te != null)
             {
                 // Converts the logical cursor index, or the override when one is given, into an
                 // index in the display string.
-                cursorIndex = te.CursorDisplayIndex(cursorLogicalIndexOverride);
+                cursorIndex = te.CursorDisplayIndex(window, cursorLogicalIndexOverride);
             }
             var retval = Create(displayContent, cursorIndex, editing, recycleMe);
             return retval;
