@@ -47,8 +47,8 @@ namespace Zenmerio.Calculator.Core
 
             var equation = Equation;
             // The prefix is never copyable. The suffix can be set by the user, so it is copyable.
-            Func<AbstractExpressionUIState> funcX = () => TextExpressionUIStates.Constant(equation.GetExpressionDisplayPrefix(), null, false);
-            Func<AbstractExpressionUIState> funcY = () => TextExpressionUIStates.Constant(equation.GetExpressionDisplaySuffix(), null, true); // the trailing is user settable and should be copyable
+            Func<AbstractExpressionUIState> funcX = () => TextExpressionUIStates.Constant(equation.GetExpressionDisplayPrefix(true, false), null, false);
+            Func<AbstractExpressionUIState> funcY = () => TextExpressionUIStates.Constant(equation.GetExpressionDisplaySuffix(true, false), null, true); // the trailing is user settable and should be copyable
 
 
             var contentTE = equation.Expression;
@@ -57,7 +57,7 @@ namespace Zenmerio.Calculator.Core
             // existing state in place.
             Func<AbstractExpressionUIState> funcZmaker = () =>
              {
-                 var te = factory.FromToken(contentTE, window);
+                 var te = factory.SpecificFromToken(contentTE, window);
                  return te;
              };
             Action<AbstractExpressionUIState> funcZupdater = (te) =>

@@ -149,6 +149,8 @@ namespace Zenmerio.Calculator.Core
     /// </summary>
     internal class NailedExpressionUIStateCreatingWrapperVisitor : Expressions.TreeTokens.DefaultWrapperVisitor<IExpressionUIState>, IGetWindowModel
     {
+        private IGetWindowModel _window;
+
         #region **CONSTRUCTORS**
 
         public NailedExpressionUIStateCreatingWrapperVisitor(IGetWindowModel window)

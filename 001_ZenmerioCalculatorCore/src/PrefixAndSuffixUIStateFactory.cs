@@ -21,6 +21,12 @@ namespace Zenmerio.Calculator.Core
             IgnoreAttributeDisplayString = ignoreAttributeDisplayString;
         }
 
+        public Func<IExpressionUIState, IExpressionUIState> PrefixGetter { get; set; }
+
+        public Func<IExpressionUIState, IExpressionUIState> SuffixGetter { get; set; }
+
+        public bool IgnoreAttributeDisplayString { get; set; }
+
         private bool ShouldIgnoreAttributeDisplayString(ITreeToken token)
         {
             // Mystery-function strings keep their attribute display string even when the factory

@@ -1,13 +1,14 @@
 namespace Zenmerio.Calculator.Core
 {
     /// <summary>
-    /// How a user expression is shown: as a graph, as a list, or as a stat plot guess.
+    /// How a user expression is shown: as a graph, as a list, as a stat plot guess, or in a notepad.
     /// </summary>
     internal enum UserExpressionDisplayType
     {
         Graph,
         List,
-        StatPlotGuess
+        StatPlotGuess,
+        Notepad
     }
 
     /// <summary>

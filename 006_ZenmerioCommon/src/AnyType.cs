@@ -67,7 +67,7 @@ namespace Zenmerio.Common
 		/// The type name, with the object's identity hash when full is true (not its ToString,
 		/// which callers build from this); "null" for null.
 		/// </summary>
-		public static string DebugName<T>(T value, bool full = false)
+		public static string DebugName<T>(this T value, bool full = false)
 		{
 			object boxed = value;
 			if (boxed == null)

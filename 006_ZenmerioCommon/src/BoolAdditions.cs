@@ -16,7 +16,7 @@ namespace Zenmerio.Common
 		/// <summary>
 		/// Stops at a breakpoint when the condition is false; gives the condition.
 		/// </summary>
-		public static bool AssertTrue(bool condition)
+		public static bool AssertTrue(this bool condition)
 		{
 			return CommonDebug.ReturningAssert(condition);
 		}

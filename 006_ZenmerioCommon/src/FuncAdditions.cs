@@ -42,13 +42,25 @@ namespace Zenmerio.Common
 		/// <summary>
 		/// f(arg), or defaultValue when the function or the argument is null.
 		/// </summary>
-		public static TOut SafeInvoke<TIn, TOut>(Func<TIn, TOut> f, TIn arg, TOut defaultValue)
+		public static TOut SafeInvoke<TIn, TOut>(this Func<TIn, TOut> f, TIn arg, TOut defaultValue)
 		{
 			if (f == null || arg == null)
 			{
 				return defaultValue;
 			}
 			return f(arg);
+		}
+
+		/// <summary>
+		/// p(arg), or defaultValue when the predicate or the argument is null.
+		/// </summary>
+		public static bool SafeInvoke<T>(this Predicate<T> p, T arg, bool defaultValue)
+		{
+			if (p == null || arg == null)
+			{
+				return defaultValue;
+			}
+			return p(arg);
 		}
 
 		/// <summary>

@@ -38,6 +38,19 @@ namespace Zenmerio.Common
 			}
 		}
 
+		public static bool IsTrue(this FuzzyBool value)
+		{
+			return value == FuzzyBool.True;
+		}
+
+		/// <summary>
+		/// True or Maybe.
+		/// </summary>
+		public static bool CouldBeTrue(this FuzzyBool value)
+		{
+			return value != FuzzyBool.False;
+		}
+
 		/// <summary>
 		/// True when either is True, False when both are False, else Maybe.
 		/// </summary>

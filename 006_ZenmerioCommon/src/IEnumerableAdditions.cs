@@ -52,6 +52,139 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// The entry at index, or defaultValue when out of range (or a null list).
+		/// </summary>
+		public static T SafeEntry<T>(this IEnumerable<T> items, int index, T defaultValue)
+		{
+			return items.SafeEntry(index, i => defaultValue);
+		}
+
+		/// <summary>
+		/// 0 for a null sequence.
+		/// </summary>
+		public static int SafeCount<T>(this IEnumerable<T> items)
+		{
+			return items == null ? 0 : items.Count();
+		}
+
+		/// <summary>
+		/// Same length and pairwise equal (by equal, or Equals without it); two nulls are equal.
+		/// </summary>
+		public static bool EqualsEnumerable<T>(this IEnumerable<T> items, IEnumerable<T> others, Func<T, T, bool> equal = null)
+		{
+			if (items == null || others == null)
+			{
+				return items == null && others == null;
+			}
+			equal = equal ?? ((a, b) => EqualityComparer<T>.Default.Equals(a, b));
+			using (var e1 = items.GetEnumerator())
+			using (var e2 = others.GetEnumerator())
+			{
+				while (true)
+				{
+					bool more1 = e1.MoveNext();
+					bool more2 = e2.MoveNext();
+					if (more1 != more2)
+					{
+						return false;
+					}
+					if (!more1)
+					{
+						return true;
+					}
+					if (!equal(e1.Current, e2.Current))
+					{
+						return false;
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// All but the first entry.
+		/// </summary>
+		public static IEnumerable<T> SkipFirst<T>(this IEnumerable<T> items)
+		{
+			return items.Skip(1);
+		}
+
+		/// <summary>
+		/// Index of the first entry matching the predicate, or -1.
+		/// </summary>
+		public static int FirstIndex<T>(this IEnumerable<T> items, Func<T, bool> predicate)
+		{
+			int index = 0;
+			foreach (var item in items)
+			{
+				if (predicate(item))
+				{
+					return index;
+				}
+				index++;
+			}
+			return -1;
+		}
+
+		/// <summary>
+		/// Index of the one entry matching the predicate; -1 when none or more than one match.
+		/// </summary>
+		public static int OnlyIndexOrNegativeOne<T>(this IEnumerable<T> items, Func<T, bool> predicate)
+		{
+			int found = -1;
+			int index = 0;
+			foreach (var item in items)
+			{
+				if (predicate(item))
+				{
+					if (found != -1)
+					{
+						return -1;
+					}
+					found = index;
+				}
+				index++;
+			}
+			return found;
+		}
+
+		/// <summary>
+		/// Index of the first entry with the largest output; -1 for an empty sequence.
+		/// </summary>
+		public static int IndexWithMaxOutput<T>(this IEnumerable<T> items, Func<T, double> output)
+		{
+			int best = -1;
+			double bestValue = double.NegativeInfinity;
+			int index = 0;
+			foreach (var item in items)
+			{
+				var value = output(item);
+				if (best == -1 || value > bestValue)
+				{
+					best = index;
+					bestValue = value;
+				}
+				index++;
+			}
+			return best;
+		}
+
+		/// <summary>
+		/// Rows become columns; short rows are padded with getPadding() so every new row has an
+		/// entry for each old row.
+		/// </summary>
+		public static List<List<T>> ListTranspose<T>(this IEnumerable<IEnumerable<T>> rows, Func<T> getPadding)
+		{
+			var rowLists = rows.Select(r => r.ToList()).ToList();
+			int width = rowLists.Count == 0 ? 0 : rowLists.Max(r => r.Count);
+			var result = new List<List<T>>();
+			for (int column = 0; column < width; column++)
+			{
+				result.Add(rowLists.Select(r => column < r.Count ? r[column] : getPadding()).ToList());
+			}
+			return result;
+		}
+
+		/// <summary>
 		/// Select that gives null for a null sequence.
 		/// </summary>
 		public static IEnumerable<TOut> SafeSelect<TIn, TOut>(this IEnumerable<TIn> items, Func<TIn, TOut> selector)

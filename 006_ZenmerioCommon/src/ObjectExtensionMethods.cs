@@ -8,6 +8,14 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// f(value) when really is true, else the value itself.
+		/// </summary>
+		public static T MaybeApply<T>(this T value, System.Func<T, T> f, bool really)
+		{
+			return really ? f(value) : value;
+		}
+
+		/// <summary>
 		/// Whether the object is there; a null stops at a breakpoint.
 		/// </summary>
 		public static bool ReturningNullCheck(this object o)

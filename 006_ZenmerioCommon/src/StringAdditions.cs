@@ -86,6 +86,48 @@ namespace Zenmerio.Common
             return includeCount ? count + " " + word : word;
         }
 
+        /// <summary>
+        /// 3.SingularOrPluralString("day") gives "3 days", 1 gives "1 day"; plural defaults to the
+        /// singular plus "s"; without the count just the word.
+        /// </summary>
+        public static string SingularOrPluralString(this int count, string singular, string plural = null, bool includeCount = true)
+        {
+            var word = count == 1 ? singular : (plural ?? singular + "s");
+            return includeCount ? count + " " + word : word;
+        }
+
+        /// <summary>
+        /// The lines of the text, split at \r\n, \n or \r.
+        /// </summary>
+        public static string[] SplitIntoLines(this string s)
+        {
+            return s.Split(new[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
+        }
+
+        /// <summary>
+        /// Drops the grouping commas of numbers: a comma with a digit on each side.
+        /// </summary>
+        public static string RemoveNumberCommas(this string s)
+        {
+            return System.Text.RegularExpressions.Regex.Replace(s, "(?<=[0-9]),(?=[0-9])", "");
+        }
+
+        /// <summary>
+        /// Whether value stands in s once spaces are removed from both; with wholeString the two
+        /// must be equal rather than one contain the other.
+        /// </summary>
+        public static bool ContainsIgnoreSpaces(this string s, string value, bool ignoreCase, bool wholeString)
+        {
+            if (s == null || value == null)
+            {
+                return false;
+            }
+            var comparison = ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
+            var text = s.Replace(" ", "");
+            var sought = value.Replace(" ", "");
+            return wholeString ? string.Equals(text, sought, comparison) : text.IndexOf(sought, comparison) >= 0;
+        }
+
         public static string WrapInQuotes(string s)
         {
             return "\"" + s + "\"";

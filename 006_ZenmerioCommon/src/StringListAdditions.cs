@@ -10,7 +10,7 @@ namespace Zenmerio.Common
 		/// the last is padded past its minimum width, then tab-separated, e.g. ["a","b",""] with
 		/// widths [2] gives "a  \tb".
 		/// </summary>
-		public static string SpaceSeparatedCombine(List<string> strings, List<int> minEntryWidths)
+		public static string SpaceSeparatedCombine(this List<string> strings, List<int> minEntryWidths)
 		{
 			var totalStrings = strings.Count;
 			var result = "";

@@ -16,6 +16,8 @@ namespace Zenmerio.Calculator.Core.Expressions
 			OutputState = output;
 		}
 
+		public IExpressionUIState OutputState { get; set; }
+
 		public IExpressionUIState FromToken(
 			Calculator.Core.Expressions.TreeTokens.ITreeToken token,
 			IGetWindowModel window,

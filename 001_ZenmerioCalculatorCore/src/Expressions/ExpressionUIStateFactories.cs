@@ -33,6 +33,8 @@ namespace Zenmerio.Calculator.Core.Expressions
 		/// Created on first use; the check is not locked, so concurrent first calls may each build
 		/// one.
 		/// </summary>
+		private static GridExpressionUIStateFactory _Grid;
+
 		public static GridExpressionUIStateFactory Grid
 		{
 			get
@@ -78,12 +80,12 @@ namespace Zenmerio.Calculator.Core.Expressions
 		{
 			Func<IExpressionUIState, IExpressionUIState> prefix = (state) =>
 				TextExpressionUIStates.ConstantFromAbstract(
-					expression.GetExpressionDisplayPrefix(),
+					expression.GetExpressionDisplayPrefix(true, false),
 					state
 				);
 			Func<IExpressionUIState, IExpressionUIState> suffix = (state) =>
 				TextExpressionUIStates.ConstantFromAbstract(
-					expression.GetExpressionDisplaySuffix(),
+					expression.GetExpressionDisplaySuffix(true, false),
 					state
 				);
 			return new PrefixAndSuffixUIStateFactory(prefix, suffix, true);

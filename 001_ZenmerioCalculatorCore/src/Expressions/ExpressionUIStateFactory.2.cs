@@ -103,6 +103,8 @@ namespace Zenmerio.Calculator.Core.Expressions
             this.Notify = notify;
             }
 
+        public Action Notify { get; set; }
+
         /// <summary>
         /// Entries whose text parses as an integer become adjustable numbers; all other entries
         /// pass through unchanged. Int32.MinValue marks a failed parse, so that exact value is
@@ -146,6 +148,8 @@ namespace Zenmerio.Calculator.Core.Expressions
             {
             InnerFactory = inner;
             }
+
+        public GridExpressionUIStateFactory InnerFactory { get; set; }
 
         /// <summary>
         /// A null grid gives a null result. When recycleMe is supplied, it is returned in place of
@@ -217,6 +221,8 @@ namespace Zenmerio.Calculator.Core.Expressions
             {
             VariableNames = variableNames;
             }
+
+        public List<string> VariableNames { get; set; }
 
         }
 

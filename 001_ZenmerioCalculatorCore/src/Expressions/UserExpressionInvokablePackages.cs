@@ -145,7 +145,7 @@ namespace Zenmerio.Calculator.Core.Expressions
             UserExpressionInvokablePackage retVal = null;
             if (indOfDigit >= 0)
             {
-                int? tindexPart = name.Substring(indOfDigit).RemoveSuffix("(").TryParseQ();
+                int? tindexPart = Zenmerio.Common.Maths.IntAdditions.TryParseQ(name.Substring(indOfDigit).RemoveSuffix("("));
                 if (tindexPart != null)
                 {
                     // Unparseable suffixes become -1, which the y and k builders reject, so no

@@ -314,7 +314,7 @@ namespace Zenmerio.Calculator.Core.Expressions
         {
             Func<int, string> key = GetKeyForSaving(functionName, variableNames, mode);
 
-            var nEquations = UserExpressionStoreConstants.NEquations(mode.ExpressionType, isDesignated: true);
+            var nEquations = UserExpressionStoreConstants.NEquations(mode.ExpressionType, forcePro: true);
 
             Func<int, UserEquation> makeEquation = (n) => {
                 return UserEquations.Create(functionName, variableNames, mode);

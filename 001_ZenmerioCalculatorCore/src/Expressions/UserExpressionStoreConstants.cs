@@ -8,7 +8,7 @@ namespace Zenmerio.Calculator.Core.Expressions
 	{
 		/// <summary>
 		/// Returns how many saved expressions of the given type are allowed. Pro, forced Pro or
-		/// test runs get 20 for expressions and constants and 9 for other types; the free edition
+		/// test runs get 20 for functions and constants and 9 for other types; the free edition
 		/// gets 4.
 		/// </summary>
 		public static int NEquations(
@@ -22,7 +22,7 @@ namespace Zenmerio.Calculator.Core.Expressions
 				//This is a Pro environment, or we've forced a Pro environment. Grant maximum
 				//number of saved expressions.
 				return
-					expressionType == UserExpressionType.Expressions ||
+					expressionType == UserExpressionType.Function ||
 					expressionType == UserExpressionType.Constants
 					? 20
 					: 9;

@@ -23,17 +23,17 @@ namespace Zenmerio.Calculator.Core.Maths
       var tokenForValue = Wrappers.Double(value);
       return tokenForValue.DisplayStringWithSettings(settings);
     }
-    public static string DisplayStringWithCurrentSettings(SigFigDouble value, IGetWindowModel window)
+    public static string DisplayStringWithCurrentSettings(this SigFigDouble value, IGetWindowModel window)
     {
       DecimalDisplayOptions options = window.GetDecimalDisplayOptionsViaWM();
       return value.DisplayString(options);
     }
-    public static string DisplayStringWithCurrentSettings(double value, IGetWindowModel window)
+    public static string DisplayStringWithCurrentSettings(this double value, IGetWindowModel window)
     {
       DecimalDisplayOptions options = window.GetDecimalDisplayOptionsViaWM();
       return value.DisplayString(options);
     }
-    public static string DecimalDisplayStringWithCurrentSettings(Complex value, IGetWindowModel window)
+    public static string DecimalDisplayStringWithCurrentSettings(this Complex value, IGetWindowModel window)
     {
       DecimalDisplayOptions options = window.GetDecimalDisplayOptionsViaWM();
       return value.DisplayString(options);

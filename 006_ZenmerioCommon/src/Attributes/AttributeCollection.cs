@@ -239,6 +239,15 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// A static token is shown as a whole and the cursor does not enter it; false when unset.
+		/// </summary>
+		public bool IsStatic
+		{
+			get { return HandleGetBoolAttribute(nameof(IsStatic)) ?? false; }
+			set { HandleSetBoolAttribute(nameof(IsStatic), value ? true : (bool?)null); }
+		}
+
+		/// <summary>
 		/// NaN when unset.
 		/// </summary>
 		public float MaxWidth

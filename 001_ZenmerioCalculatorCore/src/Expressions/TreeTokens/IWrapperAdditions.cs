@@ -78,7 +78,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
         }
 
 
-        public static IWrapper FirstError(IWrapper x, IWrapper y, IWrapper z)
+        public static IWrapper FirstError(this IWrapper x, IWrapper y, IWrapper z)
         {
             if (x.IsError())
             {

@@ -241,6 +241,11 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
             AttributeDisplayString = displayString;
         }
 
+        public TokenExpression(ITreeToken token) : this()
+        {
+            Add(token);
+        }
+
         public TokenExpression(string displayString, ITreeToken token) : this(displayString)
         {
             Add(token);

@@ -237,7 +237,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
         /// <summary>
         /// Unwraps a TokenExpression consisting of possibly several list-valued subexpressions into a list of those subexpressions. If it is not a list, just returns null.
         /// </summary>
-        public static IEnumerable<TokenExpression> UnwrappedFromList(TokenExpression list)
+        public static IEnumerable<TokenExpression> UnwrappedFromList(this TokenExpression list)
         {
             List<TokenExpression> returnList = new List<TokenExpression>();
             // An empty result list with no entries is told apart from a non-list, which gives
@@ -274,7 +274,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
         /// <summary>
         /// Unwraps a TokenExpression consisting of possibly several list-valued subexpressions, and appends the subexpressions to the given list. If the TokenExpression is not a list, does nothing, and returns false. Otherwise, returns true.
         /// </summary>
-        public static bool UnwrapListTokenExpression(TokenExpression list, List<TokenExpression> returnList, out int activeIndex, List<int> subexpressionStartIndexes)
+        public static bool UnwrapListTokenExpression(this TokenExpression list, List<TokenExpression> returnList, out int activeIndex, List<int> subexpressionStartIndexes)
         {
             activeIndex = -1;
             List<ITreeToken> children = list.Children;

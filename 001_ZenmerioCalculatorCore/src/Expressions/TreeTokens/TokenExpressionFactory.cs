@@ -49,7 +49,7 @@ public static class TokenExpressionFactory
     public static TokenExpression Constant(double value, string display = null)
     {
         var result = Constant(value);
-        result.DisplayStringFoo = display;
+        result.AttributeDisplayString = display;
         return result;
     }
 
@@ -67,7 +67,7 @@ public static class TokenExpressionFactory
     public static TokenExpression Constant(Complex value, string display = null)
     {
         var result = Constant(value);
-        result.DisplayStringFoo = display;
+        result.AttributeDisplayString = display;
         return result;
     }
 

@@ -238,7 +238,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
         }
 
 
-        public static FunctionWrapper HeldProduct(IEnumerable<Matrix<System.Numerics.Complex>> matrices)
+        public static FunctionWrapper HeldProduct(this IEnumerable<Matrix<System.Numerics.Complex>> matrices)
         {
             return HeldProduct(new ListWrapper(matrices));
         }

@@ -74,8 +74,8 @@ namespace Zenmerio.Calculator.Core.Expressions.User
             }
 
             NextFunctionPossibleLevels = possibleLevelsBitArray;
-            CurrentFunctionLevel = op.PerformInt(CurrentFunctionLevel, CurrentLevelKey);
-            TurnState = (TurnStateType)op.PerformInt((int)TurnState, TurnStateKey);
+            CurrentFunctionLevel = op.PerformInt(CurrentFunctionLevel, CurrentLevelKey, CurrentFunctionLevel);
+            TurnState = (TurnStateType)op.PerformInt((int)TurnState, TurnStateKey, (int)TurnState);
             TurnHistoryList = op.PerformArrayList(
                 TurnHistoryList,
                 HistoryKey,

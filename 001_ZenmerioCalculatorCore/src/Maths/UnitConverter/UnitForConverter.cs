@@ -20,13 +20,13 @@ namespace Zenmerio.Calculator.Core.Maths.UnitConverter
 
         protected override void DoPerformOperation(DictionaryOperation op, bool recursive)
         {
-            Name = op.PerformString (Name, NameKey);
+            Name = op.PerformString (Name, NameKey, Name);
             // Stored plural is optional; the fallback gives null, so the PluralName getter derives
             // the default instead.
             StoredPluralName = op.PerformString(StoredPluralName, PluralNameKey, () => {return null;});
-            StoredAbbreviation = op.PerformString (StoredAbbreviation, AbbreviationKey);
-            Conversion = op.PerformDouble (Conversion, ConversionKey);
-            ConversionOffset = op.PerformDouble (ConversionOffset, ConversionOffsetKey);
+            StoredAbbreviation = op.PerformString (StoredAbbreviation, AbbreviationKey, StoredAbbreviation);
+            Conversion = op.PerformDouble (Conversion, ConversionKey, Conversion);
+            ConversionOffset = op.PerformDouble (ConversionOffset, ConversionOffsetKey, ConversionOffset);
         }
 
 		[JsonProperty]
