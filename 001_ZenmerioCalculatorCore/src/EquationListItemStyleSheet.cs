@@ -1,5 +1,6 @@
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
 using System.Drawing;
 using Zenmerio.Common.Graphics.Expressions;
 

@@ -20,6 +20,8 @@ namespace Zenmerio.Calculator.Core.Expressions
             {
             return SpecificFromToken(token, window, editing, cursorLogicalIndexOverride, recycleMe as TOutput);
             }
+
+        public abstract TOutput SpecificFromToken(ITreeToken token, IGetWindowModel window, bool editing = true, int? cursorLogicalIndexOverride = null, TOutput recycleMe = null);
         }
     public abstract partial class AbstractGridExpressionUIStateFactory : ExpressionUIStateFactory<ConcreteExpressionUIStateGrid>
         {
@@ -87,6 +89,10 @@ namespace Zenmerio.Calculator.Core.Expressions
                 }
             return result;
             }
+
+        public abstract List<IExpressionUIState> PrepList(List<IExpressionUIState> rawList);
+
+        public abstract IExpressionUIState PrepEntry(IExpressionUIState entry, int columnIndex);
         }
 
     public partial class AdjustableGridExpressionUIStateFactory : GridExpressionUIStateFactory
@@ -96,6 +102,8 @@ namespace Zenmerio.Calculator.Core.Expressions
             {
             this.Notify = notify;
             }
+
+        public Action Notify { get; set; }
 
         /// <summary>
         /// Entries whose text parses as an integer become adjustable numbers; all other entries
@@ -140,6 +148,8 @@ namespace Zenmerio.Calculator.Core.Expressions
             {
             InnerFactory = inner;
             }
+
+        public GridExpressionUIStateFactory InnerFactory { get; set; }
 
         /// <summary>
         /// A null grid gives a null result. When recycleMe is supplied, it is returned in place of
@@ -211,6 +221,8 @@ namespace Zenmerio.Calculator.Core.Expressions
             {
             VariableNames = variableNames;
             }
+
+        public List<string> VariableNames { get; set; }
 
         }
 
