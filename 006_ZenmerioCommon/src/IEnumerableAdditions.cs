@@ -11,6 +11,49 @@ namespace Zenmerio.Common
 			return !items.Any();
 		}
 
+		/// <summary>
+		/// Calls action on the items of both sequences side by side, stopping at the end of the
+		/// shorter one.
+		/// </summary>
+		public static void CoEnumerate<T>(this IEnumerable<T> items, IEnumerable<T> others, Action<T, T> action)
+		{
+			using (var a = items.GetEnumerator())
+			using (var b = others.GetEnumerator())
+			{
+				while (a.MoveNext() && b.MoveNext())
+				{
+					action(a.Current, b.Current);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Compares two sequences item by item: the first pair that differs decides, and when one
+		/// sequence is a prefix of the other the longer one is greater, so (1, 10) follows (1, 9)
+		/// and (1, 2, 0) follows (1, 2).
+		/// </summary>
+		public static int Compare<T>(this IEnumerable<T> items, IEnumerable<T> others, IComparer<T> comparer)
+		{
+			using (var a = items.GetEnumerator())
+			using (var b = others.GetEnumerator())
+			{
+				while (true)
+				{
+					var hasA = a.MoveNext();
+					var hasB = b.MoveNext();
+					if (!hasA || !hasB)
+					{
+						return hasA.CompareTo(hasB);
+					}
+					var result = comparer.Compare(a.Current, b.Current);
+					if (result != 0)
+					{
+						return result;
+					}
+				}
+			}
+		}
+
 		public static bool IsNullOrEmpty<T>(this IEnumerable<T> items)
 		{
 			return items == null || !items.Any();

@@ -51,7 +51,7 @@ namespace Zenmerio.Common
         /// equal to default is then replaced by the backup, so "0" read as an int also yields the
         /// backup.
         /// </summary>
-        public static T SafeDeserializeObject<T>(string json, Func<T> backupValue = null)
+        public static T SafeDeserializeObject<T>(this string json, Func<T> backupValue = null)
         {
             T ret = default(T);
             

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Threading.Tasks;
 using Zenmerio.Common;
 using Zenmerio.Common.Resources;
 using Newtonsoft.Json;
@@ -68,6 +69,28 @@ namespace Zenmerio.Calculator.ReferenceResources
 				isGraphcalc = true;
 			}
 			return isGraphcalc;
+		}
+
+		/// <summary>
+		/// Runs off the calling thread: a calculator file is announced as loaded when notify is
+		/// set, anything else is installed as a reference package.
+		/// </summary>
+		public static Task HandleBusy(this GraphcalcCheckResult result, bool notify)
+		{
+			return Task.Run(() =>
+			{
+				if (result.HasGraphcalc())
+				{
+					if (notify)
+					{
+						GraphcalcChecks.GraphcalcNotificationCompletion(result);
+					}
+				}
+				else
+				{
+					ReferenceModel.InstallPackage(result.UnusedStream);
+				}
+			});
 		}
 	}
 }

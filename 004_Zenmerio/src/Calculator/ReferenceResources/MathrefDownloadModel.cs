@@ -145,7 +145,7 @@ namespace Zenmerio.Calculator.ReferenceResources
 			}
 			catch (Exception ex)
 			{
-				ex.NoteException();
+				CommonDebug.NoteException(ex);
 			}
 			finally
 			{

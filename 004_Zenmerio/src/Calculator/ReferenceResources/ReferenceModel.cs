@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Threading;
 using Newtonsoft.Json;
@@ -81,6 +82,44 @@ namespace Zenmerio.Calculator.ReferenceResources
 				}
 			}
 			return result;
+		}
+
+		/// <summary>
+		/// A downloaded file is a calculator file, which loads as a store, or else a reference
+		/// package, kept as the unread stream that HandleBusy installs.
+		/// </summary>
+		public static GraphcalcCheckResult LoadGraphcalcOrMathRef(Stream stream)
+		{
+			return GraphcalcChecks.FromStream(stream);
+		}
+
+		/// <summary>
+		/// Unpacks a package (a zip holding the meta file, named by the meta Id, beside its subject
+		/// and page files) into a folder named after its title under the uncompressed reference
+		/// path, then reads the installed packages again. A zip without a meta installs nothing.
+		/// </summary>
+		public static void InstallPackage(Stream zip)
+		{
+			using (var archive = new ZipArchive(zip, ZipArchiveMode.Read, true))
+			{
+				var names = archive.Entries.Select(e => e.FullName).ToList();
+				var metaEntry = archive.Entries.FirstOrDefault(e => names.Contains(ExportSubjectModels.AddOneToGuid(e.FullName)));
+				if (metaEntry == null)
+				{
+					return;
+				}
+				string metaJson;
+				using (var reader = new StreamReader(metaEntry.Open()))
+				{
+					metaJson = reader.ReadToEnd();
+				}
+				var meta = JsonConvert.DeserializeObject<ReferenceMetaModel>(metaJson);
+				var root = CalculatorReferenceFunctions.Current.GetUncompressedReferencePath();
+				var directory = Path.Combine(root, meta.SuggestUncompressedDirectoryName());
+				Directory.CreateDirectory(directory);
+				archive.ExtractToDirectory(directory, true);
+			}
+			Launch();
 		}
 
 		/// <summary>
