@@ -103,23 +103,27 @@ namespace Zenmerio.Calculator.ReferenceResources
 			using (var archive = new ZipArchive(zip, ZipArchiveMode.Read, true))
 			{
 				var names = archive.Entries.Select(e => e.FullName).ToList();
-				var metaEntry = archive.Entries.FirstOrDefault(e => names.Contains(ExportSubjectModels.AddOneToGuid(e.FullName)));
-				if (metaEntry == null)
+				// As in MetasIn: the meta's Id names its own file, and the Id plus one its subject.
+				var meta = archive.Entries.Where(e => names.Contains(ExportSubjectModels.AddOneToGuid(e.FullName)))
+					.Select(e => new { e.FullName, Meta = ReadMeta(e) }).FirstOrDefault(m => m.Meta?.Id == m.FullName)?.Meta;
+				if (meta == null)
 				{
 					return;
 				}
-				string metaJson;
-				using (var reader = new StreamReader(metaEntry.Open()))
-				{
-					metaJson = reader.ReadToEnd();
-				}
-				var meta = JsonConvert.DeserializeObject<ReferenceMetaModel>(metaJson);
 				var root = CalculatorReferenceFunctions.Current.GetUncompressedReferencePath();
 				var directory = Path.Combine(root, meta.SuggestUncompressedDirectoryName());
 				Directory.CreateDirectory(directory);
 				archive.ExtractToDirectory(directory, true);
 			}
 			Launch();
+		}
+
+		private static ReferenceMetaModel ReadMeta(ZipArchiveEntry entry)
+		{
+			using (var reader = new StreamReader(entry.Open()))
+			{
+				return JsonConvert.DeserializeObject<ReferenceMetaModel>(reader.ReadToEnd());
+			}
 		}
 
 		/// <summary>
