@@ -141,9 +141,9 @@ namespace Zenmerio.Calculator.Droid
 		{
 			bool broken = RecyclingBroken;
 			if(broken) {
-				return RecyclingResult.DoNotAttempt;
+				return RecyclingResult.NotRecycled;
 			} else {
-				return RecyclingResult.Success;
+				return RecyclingResult.Recycled;
 			}
 		}
 
@@ -152,13 +152,13 @@ namespace Zenmerio.Calculator.Droid
 		/// </summary>
 		public RecyclingResult Recycle()
 		{
-			RecyclingResult result = RecyclingResult.DoNotAttempt;	//try that first I guess.
+			RecyclingResult result = RecyclingResult.NotRecycled;	//try that first I guess.
 
 			bool recyclingBroken = RecyclingBroken;
 			if(!recyclingBroken)  {
 				string debug = string.Empty;
 				try {
-					result = RecyclingResult.Success;
+					result = RecyclingResult.Recycled;
 
 					var parentActivity = base.Context;
 					debug += "ctx";
@@ -179,14 +179,14 @@ namespace Zenmerio.Calculator.Droid
 
 					// Any failure turns recycling off for every AndroidLayout for the rest of the
 					// process.
-					result = RecyclingResult.DoNotAttempt;	//don't try again
+					result = RecyclingResult.NotRecycled;	//don't try again
 					RecyclingBroken = true;	//stop trying to recycle if something is wrong.
 				}
 			}
 
 			// When recycling is off, the model link is cut and this view is removed from the pool
 			// so it is never handed out again.
-			if (result == RecyclingResult.DoNotAttempt) {
+			if (result == RecyclingResult.NotRecycled) {
 				try {
 					//Dispose of the x-ref object holding a reference to us (mainly for release experience)
 					this.Reset ();

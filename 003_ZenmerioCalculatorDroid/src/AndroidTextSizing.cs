@@ -28,7 +28,7 @@ namespace Zenmerio.Calculator.Droid
             // Both caches are emptied when the initial view finishes loading.
             nc.AddObserver(this, NotificationKey.ViewControllerFinishedLoadingInitialView, n=>ClearCache());
         }
-        public override float RawAscent(CoreFont font) {
+        public override float RawAscent(CommonFont font) {
             using (var paint = new Paint()) {
                 paint.TextSize = (font.GetPointSize());
                 var value = paint.Ascent();
@@ -45,7 +45,7 @@ namespace Zenmerio.Calculator.Droid
             _RBRSLCache.Clear();
         }
 
-        public override float RawDescent(CoreFont font) {
+        public override float RawDescent(CommonFont font) {
             using (var paint = new Paint()) {
                 paint.TextSize = font.GetPointSize();
                 var value = paint.Descent();

@@ -47,7 +47,7 @@ namespace Zenmerio.Calculator.Droid
             {
                 var url = new Java.Net.URL(URLString);
 
-                State = URLConnectionState.Running;
+                State = URLConnectionState.InProgress;
 
                 InnerConnection = url.OpenConnection();
 
@@ -73,7 +73,7 @@ namespace Zenmerio.Calculator.Droid
                 }
                 ms.Position = 0;
 
-                State = URLConnectionState.Succeeded;
+                State = URLConnectionState.Completed;
                 // From here on, ResponseStream is the in-memory copy, rewound to position 0, not
                 // the network stream.
                 ResponseStream = ms;
@@ -105,7 +105,7 @@ namespace Zenmerio.Calculator.Droid
             Stream result = null;
             try
             {
-                if (State == URLConnectionState.Succeeded)
+                if (State == URLConnectionState.Completed)
                 {
                     result = ResponseStream;
                 }

@@ -31,7 +31,7 @@ namespace Zenmerio.Calculator.Droid
 			this.Settings.JavaScriptEnabled = true;
 			this.Settings.CacheMode = CacheModes.CacheElseNetwork;
 
-			var text = GetHTML ();
+			var text = GetHtml ();
 
 			{
 				// Rewrites the image paths used by the shared HTML, in both letter cases, into
@@ -49,8 +49,8 @@ namespace Zenmerio.Calculator.Droid
 
 		public IWebElement WebElement{ get; set; }
 
-		public string GetHTML(){
-			var html = WebElement.GetHTML ();
+		public string GetHtml(){
+			var html = WebElement.GetHtml ();
 			return html;
 		}
 

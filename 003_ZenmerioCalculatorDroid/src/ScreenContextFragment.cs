@@ -439,7 +439,7 @@ namespace Zenmerio.Calculator.Droid
                 AdAndContentLayout.Pause();
             }
 
-            SaveToDB();
+            SaveToTable();
 
             CallFragmentOnPause();
         }
@@ -505,12 +505,12 @@ namespace Zenmerio.Calculator.Droid
         /// <summary>
         /// Saves only when the context implements ISave; otherwise nothing happens.
         /// </summary>
-        public void SaveToDB()
+        public void SaveToTable()
         {
             var context = GetContext();
             if (context is ISave)
             {
-                ((ISave) context).SaveToDB();
+                ((ISave) context).SaveToTable();
             }
         }
 

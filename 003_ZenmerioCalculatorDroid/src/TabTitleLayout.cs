@@ -102,19 +102,19 @@ namespace Zenmerio.Calculator.Droid
 
         #region Instance Methods
         /// <summary>
-        /// Icon mode removes the label and IconAndText adds it; both calls can be repeated safely
+        /// Icon-only mode removes the label and text-left-of-icon adds it; both calls can be repeated safely
         /// because each checks the current label first.
         /// </summary>
         public void UpdateState(Settings s)
         {
             switch (s.TabBarTabType)
             {
-                case TabBarTabType.Icon:
+                case TabBarTabType.IconOnly:
                     {
                         RemoveTextView();
                         break;
                     }
-                case TabBarTabType.IconAndText:
+                case TabBarTabType.TextLeftOfIcon:
                     {
                         AddTextView();
                         break;

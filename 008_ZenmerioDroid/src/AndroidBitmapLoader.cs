@@ -25,6 +25,6 @@ namespace Zenmerio.Droid
 			return splatBitmap;
 		}
 		
-		public override BitmapLoadStyle GetPreferedLoadStyle() => BitmapLoadStyle.PreferResolution;
+		public override BitmapLoadStyle GetPreferedLoadStyle() => BitmapLoadStyle.Synchronous;
 	}
 }

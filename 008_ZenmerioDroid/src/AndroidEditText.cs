@@ -27,13 +27,13 @@ namespace Zenmerio.Droid
 		{
 			switch ( inputType )
 			{
-				case TextInputType.PhoneNumber:
+				case TextInputType.PositiveInteger:
 					return InputTypes.ClassNumber;
-				case TextInputType.Email:
+				case TextInputType.Integer:
 					return InputTypes.ClassNumber | InputTypes.NumberFlagSigned;
-				case TextInputType.Password:
+				case TextInputType.Decimal:
 					return InputTypes.ClassNumber | InputTypes.NumberFlagSigned | InputTypes.NumberFlagDecimal;
-				case TextInputType.Numeric:
+				case TextInputType.Text:
 					return InputTypes.ClassText | InputTypes.TextFlagNoSuggestions;
 			}
 			

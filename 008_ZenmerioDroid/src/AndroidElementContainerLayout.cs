@@ -91,7 +91,7 @@ namespace Zenmerio.Droid
             bool forceRelayout)
         {
             if (forceRelayout && element.HasLayout)
-                element.ClearLayoutTree(ElementChildTypes.UserAndCreated);
+                element.ClearLayoutTree(ElementChildTypes.All);
 
             var nativeElement = this.AddNativeTree(
                 element,

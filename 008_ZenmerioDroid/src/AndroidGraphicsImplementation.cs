@@ -11,6 +11,7 @@ using Android.Text;
 using Android.Text.Style;
 using Splat;
 using Rect = Android.Graphics.Rect;
+using Path = Android.Graphics.Path;
 using Color = System.Drawing.Color;
 using PointF = System.Drawing.PointF;
 

@@ -19,6 +19,23 @@ namespace Zenmerio.Droid
 	public static class AndroidIInvalidateAdditions
 		{
 		/// <summary>
+		/// Adds the invalidation to the view's pending ones and has the main thread apply them
+		/// (AndroidViewUpdater); a pending Draw redraws the view.
+		/// </summary>
+		public static void PostMainThreadInvalidate<TView>(this TView view, InvalidationType type)
+			where TView : global::Android.Views.View, INativeElement
+			{
+			view.PendingInvalidations |= type;
+			view.RunOnUIThread(() =>
+				{
+				var draw = view.PendingInvalidations.HasDraw();
+				AndroidViewUpdater.Update(view);
+				if (draw)
+					view.Invalidate();
+				});
+			}
+
+		/// <summary>
 		/// Needs the view's context to be an Activity; any other context is recorded and the action
 		/// is dropped.
 		/// </summary>

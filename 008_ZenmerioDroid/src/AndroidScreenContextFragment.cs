@@ -11,7 +11,6 @@ using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Contexts;
-using CommonException = Zenmerio.Common.Exceptions.CommonException;
 using Android.Support.V4.App;
 using Android.Content.Res;
 using Zenmerio.Calculator.Droid;
@@ -336,7 +335,7 @@ namespace Zenmerio.Droid
 		public void SaveToTable()
 		{
 			var context = GetScreenContext();
-			context.RequestSave( SaveRequestType.OnPauseContext );
+			context.RequestSave( SaveRequestType.ToTable );
 		}
 		
 		public void LoadFromDB()

@@ -5,7 +5,6 @@ using Zenmerio.Common.Debugging;
 using Common = Zenmerio.Common;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Graphics;
-using Geometry = Zenmerio.Common.Geometry;
 
 using Android.Graphics;
 using Android.Content;

@@ -34,20 +34,20 @@ namespace Zenmerio.Droid
 			{
 			switch (mode)
 				{
-				// Logical currently draws the same as Normal. Only Highlight adds a Screen colour
+				// Multiply currently draws the same as None. Only Screen adds a Screen colour
 				// filter, and that filter stays on the paint for later draws.
-				case Common.Graphics.BlendMode.Normal:
+				case Common.Graphics.BlendMode.None:
 				default:
 					{
 					p.Color = color;
 					break;
 					}
-				case Common.Graphics.BlendMode.Logical:
+				case Common.Graphics.BlendMode.Multiply:
 					{
 					p.Color = color;
 					break;
 					}
-				case Common.Graphics.BlendMode.Highlight:
+				case Common.Graphics.BlendMode.Screen:
 					{
 					var filter = new AM.PorterDuffColorFilter(color, AM.PorterDuff.Mode.Screen);
 					p.Color = color;

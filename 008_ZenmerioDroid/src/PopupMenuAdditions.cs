@@ -14,9 +14,9 @@ namespace Zenmerio.Droid
 		{
 		public static void AddEditActions(this PopupMenu menu, Common.Graphics.IElement model)
 			{
-			// Walks every EditAction value from Copy through Redo in declared order, so this
+			// Walks every EditAction value from Copy through MaxValue in declared order, so this
 			// relies on those enum members being contiguous.
-			for (var action=Common.EditAction.Copy; action<=Common.EditAction.Redo; action++)
+			for (var action=Common.EditAction.Copy; action<=Common.EditAction.MaxValue; action++)
 				{
 				if (model.CanPerform(action))
 					{

@@ -7,7 +7,6 @@ using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
 using Zenmerio.Common.Graphics.ListView;
-using Zenmerio.Calculator.Droid.ElementViews;
 
 namespace Zenmerio.Calculator.Droid.ViewFactories
 {

@@ -128,7 +128,7 @@ namespace Zenmerio.Droid.ElementViews
 
         public RecyclingResult Recycle()
         {
-            return RecyclingResult.Migrate;
+            return RecyclingResult.Recycled;
         }
 
         /// <summary>

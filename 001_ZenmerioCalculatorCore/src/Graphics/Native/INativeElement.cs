@@ -7,7 +7,7 @@ namespace Zenmerio.Common.Graphics.Native
     /// <summary>
     /// Platform-native view that mirrors one framework element, which GetModel returns.
     /// </summary>
-    public interface INativeElement
+    public interface INativeElement : INativeInvalidate
     {
         IEnumerable<INativeElement> GetNativeElementChildren();
 
