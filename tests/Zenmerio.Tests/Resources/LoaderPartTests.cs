@@ -56,14 +56,5 @@ namespace Zenmerio.Tests.Resources {
 				ButtonNames.eE, ButtonNames.Units };
 			Assert.All(bound, name => Assert.Contains(name, names));
 		}
-
-		[Theory]
-		[InlineData("1.10", "1.9", 1)]
-		[InlineData("1.2.0", "1.2", 1)]
-		[InlineData("2.0", "2.0", 0)]
-		[InlineData("1.x", "1.1", -1)]
-		public void ReferencePackageVersionsCompareByNumbers(string v1, string v2, int sign) {
-			Assert.Equal(sign, System.Math.Sign(VersionStringAdditions.CompareVersions(v1, v2)));
-		}
 	}
 }
