@@ -20,5 +20,14 @@ namespace Zenmerio.Common
 		{
 			return CommonDebug.ReturningAssert(condition);
 		}
+
+		/// <summary>
+		/// Stops at a breakpoint when the value is true; gives whether it was false, as in
+		/// "if (point.IsNaN().AssertFalse()) use the point".
+		/// </summary>
+		public static bool AssertFalse(this bool value)
+		{
+			return CommonDebug.ReturningAssert(!value);
+		}
 	}
 }

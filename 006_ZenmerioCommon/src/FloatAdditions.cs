@@ -63,6 +63,14 @@ namespace Zenmerio.Common
 			return float.IsNaN(value);
 		}
 
+		/// <summary>
+		/// nanValue in place of NaN; any other value as it is.
+		/// </summary>
+		public static float ResolveNaN(this float value, float nanValue)
+		{
+			return float.IsNaN(value) ? nanValue : value;
+		}
+
 		public static bool IsFinite(this float value)
 		{
 			return !float.IsNaN(value) && !float.IsInfinity(value);

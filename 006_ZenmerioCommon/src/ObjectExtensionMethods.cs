@@ -7,6 +7,19 @@ namespace Zenmerio.Common
 			return o != null;
 		}
 
+		public static bool IsNull(this object o)
+		{
+			return o == null;
+		}
+
+		/// <summary>
+		/// Null by reference, whatever the type's own equality says.
+		/// </summary>
+		public static bool IsNullReference(this object o)
+		{
+			return ReferenceEquals(o, null);
+		}
+
 		/// <summary>
 		/// Whether the object is there; a null stops at a breakpoint.
 		/// </summary>

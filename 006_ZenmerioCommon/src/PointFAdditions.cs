@@ -25,6 +25,17 @@ namespace Zenmerio.Common
 			return new PointF(point.X - other.X, point.Y - other.Y);
 		}
 
+		/// <summary>
+		/// Every point moved by minus offset, e.g. into a child's coordinates.
+		/// </summary>
+		public static System.Collections.Generic.IEnumerable<PointF> Minus(this System.Collections.Generic.IEnumerable<PointF> points, PointF offset)
+		{
+			foreach (var point in points)
+			{
+				yield return point.Minus(offset);
+			}
+		}
+
 		public static PointF Times(this PointF point, float factor)
 		{
 			return new PointF(point.X * factor, point.Y * factor);

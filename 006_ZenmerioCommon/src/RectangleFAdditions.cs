@@ -96,6 +96,19 @@ namespace Zenmerio.Common
 			return new RectangleF(rect.X + offset.X, rect.Y + offset.Y, rect.Width, rect.Height);
 		}
 
+		public static RectangleF Minus(this RectangleF rect, PointF offset)
+		{
+			return new RectangleF(rect.X - offset.X, rect.Y - offset.Y, rect.Width, rect.Height);
+		}
+
+		/// <summary>
+		/// Position and size all scaled by factor, as if the whole drawing were scaled.
+		/// </summary>
+		public static RectangleF Times(this RectangleF rect, float factor)
+		{
+			return new RectangleF(rect.X * factor, rect.Y * factor, rect.Width * factor, rect.Height * factor);
+		}
+
 		/// <summary>
 		/// The rectangle shrunk by the thickness on each side; a negative thickness grows it.
 		/// </summary>

@@ -64,5 +64,35 @@ namespace Zenmerio.Common
 		{
 			return new SizeF(size.Width.MultiplyAndRound(factor), size.Height.MultiplyAndRound(factor));
 		}
+
+		/// <summary>
+		/// Side by side subtraction, not clamped: more taken than there is gives a negative side.
+		/// </summary>
+		public static SizeF Minus(this SizeF size, SizeF other)
+		{
+			return new SizeF(size.Width - other.Width, size.Height - other.Height);
+		}
+
+		public static string ToDebugString(this SizeF size)
+		{
+			return size.Width + "x" + size.Height;
+		}
+
+		public static bool IsFinite(this SizeF size)
+		{
+			return size.Width.IsFinite() && size.Height.IsFinite();
+		}
+
+		/// <summary>
+		/// Sane, and neither side above maxSide; with allowNaN a NaN side passes too.
+		/// </summary>
+		public static bool IsSane(this SizeF size, bool allowNaN, float maxSide)
+		{
+			if (allowNaN && size.IsNaN())
+			{
+				return true;
+			}
+			return size.IsSane() && size.Width <= maxSide && size.Height <= maxSide;
+		}
 	}
 }

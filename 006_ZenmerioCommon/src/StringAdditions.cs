@@ -160,5 +160,13 @@ namespace Zenmerio.Common
                 .Select(Uri.UnescapeDataString)
                 .ToList();
         }
+
+        /// <summary>
+        /// False for null, empty and all-blank strings.
+        /// </summary>
+        public static bool IsNotWhiteSpace(this string s)
+        {
+            return !string.IsNullOrWhiteSpace(s);
+        }
     }
 }

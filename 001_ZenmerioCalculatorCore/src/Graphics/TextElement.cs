@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Graphics.Framework;
@@ -13,24 +14,32 @@ namespace Zenmerio.Calculator.Core.Graphics
     public class TextElement : BorderedElement
     {
 
-        public TextElement(string text)
-            : this(text, PCLFonts.UnknownFont)
+        public TextElement(IElement parent, string text)
+            : this(parent, text, CommonFonts.UnknownFont())
         {
         }
 
 
-        public TextElement(string text, PCLFont font)
-            : this(text, font, Color.Black)
+        public TextElement(IElement parent, string text, CommonFont font)
+            : this(parent, text, font, Color.Black)
         {
         }
 
 
-        public TextElement(string text, PCLFont font, Color color)
-            : this(new AttributedString(text, font, color))
+        public TextElement(IElement parent, string text, CommonFont font, Color color)
+            : this(parent, new AttributedString(text, font, color))
         {
         }
-        public TextElement(string text, PCLFont font, Color color, HorizontalAlignmentEnum? horizontialAlignment, VerticalAlignmentEnum? verticalAlignment)
-            : this(new AttributedString(text, font, color))
+
+        /// <summary>
+        /// The font is read through the getter each time, so it follows the font size setting.
+        /// </summary>
+        public TextElement(IElement parent, string text, Func<CommonFont> fontGetter, Color color)
+            : this(parent, new AttributedString(text, fontGetter, color))
+        {
+        }
+        public TextElement(IElement parent, string text, CommonFont font, Color color, HorizontalAlignmentEnum? horizontialAlignment, VerticalAlignmentEnum? verticalAlignment)
+            : this(parent, new AttributedString(text, font, color))
         {
             if (horizontialAlignment.HasValue)
                 this.HorizontalAlignment = horizontialAlignment.Value;
@@ -42,11 +51,12 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// Every constructor ends here, so shrink-to-fit is on by default, limited by the minimum
         /// legible font size and a 0.7 shrink ratio.
         /// </summary>
-        public TextElement(AttributedString attributedText)
+        public TextElement(IElement parent, IAttributedString attributedText)
+            : base(parent)
         {
             ShrinkTextToFit = true;
             AttributedText = attributedText;
-            MinimumFontSize = (int)PCLFonts.MinimumLegibleFont.PointSize;
+            MinimumFontSize = (int)CommonFonts.MinimumLegibleFont().GetPointSize();
             SingleLineShrinkRatio = 0.7f;
         }
         public bool ShrinkTextToFit { get; set; }
@@ -59,15 +69,15 @@ namespace Zenmerio.Calculator.Core.Graphics
             get { return AttributedText.Text; }
             set { AttributedText.Text = value; }
         }
-        public PCLFont Font
+        public CommonFont Font
         {
-            get { return AttributedText.Font; }
-            set { AttributedText.Font = value; }
+            get { return AttributedText.GetFont(false); }
+            set { AttributedText.FontGetter = () => value; }
         }
         public Color TextColor
         {
-            get { return AttributedText.Color; }
-            set { AttributedText.Color = value; }
+            get { return AttributedText.GetTextColor(); }
+            set { AttributedText.SetTextColor(value); }
         }
 
         public VerticalAlignmentEnum VerticalAlignment
@@ -92,38 +102,29 @@ namespace Zenmerio.Calculator.Core.Graphics
             }
             set { AttributedText.HorizontalAlignmentQ = value; }
         }
-        public AttributedString AttributedText { get; set; }
+        public IAttributedString AttributedText { get; set; }
 
         /// <summary>
-        /// If the fitted size equals the current point size, the same instance is returned.
-        /// Otherwise a copy is made and its font is resized, so the stored AttributedText keeps its
-        /// size.
+        /// A copy whose drawing font size is fitted to availableSize, so the stored AttributedText
+        /// keeps its own size.
         /// </summary>
-        public static AttributedString PossiblySingleLineAttributedString(AttributedString attributedString, SizeF availableSize, int minimumFontSize, float maximumShrinkRatio)
+        public static IAttributedString PossiblySingleLineAttributedString(IAttributedString attributedString, SizeF availableSize, int minimumFontSize, float maximumShrinkRatio)
         {
-
-            var singleLineFontSize = AttributedStringAdditions.MultilineFontSizeThatFits(attributedString, availableSize, minimumFontSize, maximumShrinkRatio);
-            AttributedString res;
-            if (singleLineFontSize == attributedString.Font.PointSize)
-                res = attributedString;
-            else
-            {
-                res = new AttributedString(attributedString);
-                res.Font.PointSize = singleLineFontSize;
-            }
+            var res = new AttributedString(attributedString);
+            res.ComputeDrawingFontSize(availableSize, minimumFontSize, maximumShrinkRatio);
             return res;
         }
         /// <summary>
         /// This is recomputed on every read from the current arranged size, so drawing and Baseline
         /// use the same fitted font.
         /// </summary>
-        protected AttributedString AttributedTextForDrawing
+        protected IAttributedString AttributedTextForDrawing
         {
             get
             {
 
                 var attribString = AttributedText;
-                AttributedString res;
+                IAttributedString res;
                 if (ShrinkTextToFit)
                 {
                     var arranged = this.InternalArrangedSize();
@@ -137,15 +138,18 @@ namespace Zenmerio.Calculator.Core.Graphics
             }
         }
 
-        public override void Draw(GraphicsContext g)
+        /// <summary>
+        /// Draws in content coordinates: the padding has already been applied to the context.
+        /// </summary>
+        public override void LocalDraw(GraphicsContext g)
         {
 
-            base.Draw(g);
+            base.LocalDraw(g);
 
 
             var attributedString = AttributedTextForDrawing;
-            var frame = this.ContentFrame();
-            g.DrawText(attributedString, frame);
+            var frame = this.ContentBounds();
+            g.DrawTextFoo(attributedString, frame);
         }
         public float Baseline
         {
@@ -179,8 +183,9 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// </summary>
         public override SizeF DoUnadjustedMeasure(SizeF internalAvailable)
         {
-            var attrString = AttributedText;
-            var internalSize = Settings.TS.BoundingSizeWithSingleLineShrinkage(attrString, internalAvailable.Width, SingleLineShrinkRatio);
+            var attrString = new AttributedString(AttributedText);
+            attrString.ComputeDrawingFontSize(new SizeF(internalAvailable.Width, float.MaxValue), 1, SingleLineShrinkRatio);
+            var internalSize = WJOperatingSystem.TS.BoundingSize(attrString, true, internalAvailable.Width);
             SizeL toMeasure = new SizeL(internalSize);
 
             if (ExpandsMeasuredWidthToFill)

@@ -3,7 +3,6 @@ using System.Drawing;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
-using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
 

@@ -86,8 +86,8 @@ namespace Zenmerio.Common.Graphics
     {
       var p = new PointF(x, y);
       var p2 = Transform.Transform(p);
-      var p3 = p2.Rotate(-radians);
-      InnerContext.DrawRotatedText(Transform.Transform(attributedText), p3.X, p3.Y, radians, Transform.TransformWidth(maxWidth));
+      var p3 = new PointD(p2.X, p2.Y).Rotate(-radians);
+      InnerContext.DrawRotatedText(Transform.Transform(attributedText), (float)p3.X, (float)p3.Y, radians, Transform.TransformWidth(maxWidth));
     }
 
 

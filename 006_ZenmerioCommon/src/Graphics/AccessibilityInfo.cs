@@ -18,6 +18,14 @@ namespace Zenmerio.Common.Graphics
 
 		public bool IsEmpty => Label.Length == 0;
 
+		/// <summary>
+		/// Whether a screen reader has anything to say: a label.
+		/// </summary>
+		public bool IsAccessible()
+		{
+			return !IsEmpty;
+		}
+
 		public string GetAccessibilityLabel()
 		{
 			return Label;

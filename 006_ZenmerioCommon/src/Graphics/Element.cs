@@ -378,7 +378,7 @@ namespace Zenmerio.Common.Graphics
 		#endregion
 		
 		public ITreeDescription TryGetOwner()
-        => this.GetNativeElement();
+        => this.GetNativeElement() as ITreeDescription;
 		
 		public virtual void RegisterNativeElement(INativeElement nativeElement)
 		{

@@ -181,7 +181,7 @@ namespace Zenmerio.Common.Graphics
 				var height = size.Height;
 				float dx = TextDX(width, alignment);
 				var xLeft = x - dx;
-				var font = s.GetFont();
+				var font = s.GetFont(true);
 				var ascent = WJOperatingSystem.TS.Ascent(font);
 				float dy = TextDY(height, ascent, vAlignment);
 				var yTop = y - dy;
@@ -214,6 +214,64 @@ namespace Zenmerio.Common.Graphics
 				oneText.HorizontalAlignmentQ = oldHorizontalAlignmentQ;
 				oneText.VerticalAlignmentQ = oldVerticalAlignmentQ;
 			}
+		}
+
+		/// <summary>
+		/// The text as is when its wrapped height in the drawing font fits the rectangle; else a
+		/// copy holding the longest leading part that fits. A first line taller than the
+		/// rectangle is kept whole rather than dropped.
+		/// </summary>
+		public static IAttributedString TruncateForHeight(this IAttributedString s, RectangleF rect)
+		{
+			var ts = WJOperatingSystem.TS;
+			if (s.IsEmpty() || ts.BoundingHeight(s, true, rect.Width) <= rect.Height)
+			{
+				return s;
+			}
+			var text = s.Text;
+			var copy = new AttributedString(s);
+			int good = 0;
+			int bad = text.Length;
+			while (good + 1 < bad)
+			{
+				var test = (good + bad) / 2;
+				copy.SetTextWithoutClearingDrawingFontSize(text.Substring(0, test));
+				if (ts.BoundingHeight(copy, true, rect.Width) <= rect.Height)
+					good = test;
+				else
+					bad = test;
+			}
+			if (good == 0)
+			{
+				return s;
+			}
+			copy.SetTextWithoutClearingDrawingFontSize(text.Substring(0, good));
+			return copy;
+		}
+
+		/// <summary>
+		/// The point in rect that the text's alignments anchor to: left, centre or right across,
+		/// top, centre or bottom down. Baseline text anchors to baselineY when one is given.
+		/// </summary>
+		public static PointF GetAlignmentPoint(this IAttributedString s, RectangleF rect, float baselineY = float.NaN)
+		{
+			var x = rect.X + rect.Width * s.GetHorizontalAlignment().Multiplier();
+			var vAlignment = s.GetVerticalAlignment();
+			var y = (vAlignment == VerticalAlignmentEnum.Baseline && !float.IsNaN(baselineY))
+				? baselineY
+				: rect.Y + rect.Height * vAlignment.Multiplier();
+			return new PointF(x, y);
+		}
+
+		/// <summary>
+		/// The y of the first line's baseline when the text is drawn into rect by DrawTextFoo.
+		/// </summary>
+		public static float BaselineInRect(this IAttributedString s, RectangleF rect)
+		{
+			var anchor = s.GetAlignmentPoint(rect);
+			var height = WJOperatingSystem.TS.BoundingRectangle(s, true, rect.Width).Height;
+			var ascent = WJOperatingSystem.TS.Ascent(s.GetFont(true));
+			return anchor.Y - TextDY(height, ascent, s.GetVerticalAlignment());
 		}
 
 		/// <summary>

@@ -75,7 +75,7 @@ namespace Zenmerio.Common.Graphics
                 if (ancestor is IExpandFontToSize)
                 {
                     var aSize = (ancestor as IExpandFontToSize).GetMinimumSuggestedFontSize();
-                    if (aSize.IsFiniteFloat())
+                    if (aSize.IsFinite())
                     {
                         size = aSize;
                         break;
@@ -947,7 +947,7 @@ namespace Zenmerio.Common.Graphics
                 var arranged = element.GetArranged();
                 // Pixel size truncates toward zero, e.g. 100.6 wide at ratio 2 gives 201 pixels.
                 var pixelSize = new Size((int) (arranged.Width * ratio), (int) (arranged.Height * ratio));
-                var g = os.BeginOffscreenDrawing(pixelSize);
+                var g = os.BeginOffscreenDrawing(pixelSize, false);
                 if (g != null)
                 {
                     using (var transformedG = TransformingGraphicsContexts.GetOrCreate(g, true))
@@ -1078,6 +1078,32 @@ namespace Zenmerio.Common.Graphics
             }
         }
 
+        /// <summary>
+        /// Writes the tree below element to the debug log, one DebugDescription per line, each
+        /// child indented under its parent. The children of an element whose description contains
+        /// recursionStop are left out.
+        /// </summary>
+        public static void LogStringTree(this IElement element, string recursionStop = null)
+        {
+            var tree = ITreeDescriptionAdditions.ToStringTree(element,
+                e => (!string.IsNullOrEmpty(recursionStop) && e.DebugDescription().Contains(recursionStop))
+                    ? null
+                    : e.GetAllChildren(),
+                "", false, e => e.DebugDescription());
+            CommonDebug.WriteLine(tree);
+        }
+
+        /// <summary>
+        /// The element and its direct children, one DebugDescription per line.
+        /// </summary>
+        public static string ToShallowStringTree(this IElement element)
+        {
+            var result = ITreeDescriptionAdditions.ToStringTree(element,
+                e => e == element ? e.GetAllChildren() : null,
+                "", false, e => e.DebugDescription());
+            return result;
+        }
+
         public static bool LayoutSanityCheck(this IElement element, bool requireArrangedContainsMeasured,
             ElementChildTypes childTypes = ElementChildTypes.All, bool zeroOK = false,
             bool flagElementOnFailure = true, ErrorHandling failureHandling = ErrorHandling.BreakPoint)
@@ -1091,13 +1117,13 @@ namespace Zenmerio.Common.Graphics
             var nativeElement = coreElement.GetNativeElement();
             var nativeElementsModel = nativeElement?.GetModel();
             // A missing native element counts as a mismatch.
-            var treeMatches = nativeElement?.ChildModelsMatchModelChildren(ElementChildTypes.All) ?? false;
+            var treeMatches = nativeElement?.ChildModelsMatchModelChildren(ElementChildTypes.All, true) ?? false;
             if (!treeMatches)
             {
                 coreElement.ToShallowStringTree();
                 // The comparison is repeated on a mismatch, and the string tree is built without
                 // using the result.
-                nativeElement?.ChildModelsMatchModelChildren(ElementChildTypes.All);
+                nativeElement?.ChildModelsMatchModelChildren(ElementChildTypes.All, true);
             }
         }
 

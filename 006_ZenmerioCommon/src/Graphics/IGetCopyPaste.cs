@@ -3,9 +3,7 @@ namespace Zenmerio.Common.Graphics
 	/// <summary>
 	/// Gives the objects that copy text from, and paste into, this one (null when none).
 	/// </summary>
-	public interface IGetCopyPaste
+	public interface IGetCopyPaste : IGetCopyTextObject, IGetPasteTo
 	{
-		ICopyText GetCopyText();
-		IPasteTo GetPasteTo();
 	}
 }

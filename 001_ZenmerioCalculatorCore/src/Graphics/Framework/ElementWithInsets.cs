@@ -48,7 +48,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Framework
         public void Measure(SizeF available)
         {
             var element = Element;
-            var thicknessSizeF = Insets.SizeF();
+            var thicknessSizeF = Insets.LinearSize();
             var remainingSize = available.Minus(thicknessSizeF);
             element.Measure(remainingSize);
         }
@@ -129,7 +129,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Framework
 
             var elementName = ObjectNamer.NameForObject(Element);
 
-            var shortStringInsets = Insets.ToShortString();
+            var shortStringInsets = Insets.ToString();
 
             var result = debugName + " " + elementName + " " + shortStringInsets;
             return result;

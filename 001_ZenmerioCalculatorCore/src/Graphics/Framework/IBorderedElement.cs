@@ -1,4 +1,3 @@
-using Zenmerio.Calculator.Core.Gestures;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Common.SystemKeyboard;
 using Zenmerio.Common;

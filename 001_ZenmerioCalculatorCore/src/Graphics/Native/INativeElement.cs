@@ -13,7 +13,7 @@ namespace Zenmerio.Common.Graphics.Native
 
         IElement GetModel();
 
-        void Invalidate();
+        void Invalidate(InvalidationType type = InvalidationType.FrameBackgroundDraw);
 
         void UpdateVisibilityFromModel();
 

@@ -5,5 +5,9 @@ namespace Zenmerio.Common.Graphics.Native
 	/// </summary>
 	public interface INativeCopyPasteElement : INativeElement
 	{
+		/// <summary>
+		/// Shows the platform's cut/copy/paste menu pointing at rect, in the element's coordinates.
+		/// </summary>
+		void ShowCopyPasteMenu(System.Drawing.RectangleF rect);
 	}
 }
