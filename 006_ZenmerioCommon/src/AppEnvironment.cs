@@ -57,6 +57,19 @@ namespace Zenmerio.Common
 		public static int MaxDisplayHistorySize { get; set; } = 100;
 
 		/// <summary>
+		/// A system that is not surely mobile is a computer; a mobile screen of 7 inches or more
+		/// across is a tablet, a smaller one a phone.
+		/// </summary>
+		public static ScreenType GetScreenType()
+		{
+			if (!(OperatingSystem ?? WJOperatingSystem.Current).IsDefinitelyMobile())
+			{
+				return ScreenType.Computer;
+			}
+			return Screen.MainScreen.InchesDiagonal >= 7 ? ScreenType.Tablet : ScreenType.Phone;
+		}
+
+		/// <summary>
 		/// Sets the statics, so that everything after may read them.
 		/// </summary>
 		public static void PreStartup(WJOperatingSystem os, AppType app, IPlatformApp platformApp, object platformContext)

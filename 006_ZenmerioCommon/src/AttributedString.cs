@@ -156,7 +156,52 @@ namespace Zenmerio.Common
 			return font;
 		}
 
+		/// <summary>
+		/// The font as set, without a fitted drawing size; setting it fixes the font (no getter).
+		/// </summary>
+		public CommonFont BaseFont
+		{
+			get
+			{
+				return FontGetter?.Invoke();
+			}
+			set
+			{
+				FontGetter = () => value;
+			}
+		}
+
+		/// <summary>
+		/// Moves the drawing font size by delta points, starting from the font's size when none
+		/// has been fitted yet.
+		/// </summary>
+		public void ChangeDrawingFontSize(float delta)
+		{
+			var current = float.IsNaN(_DrawingFontSize) ? GetFont(false).GetPointSize() : _DrawingFontSize;
+			_DrawingFontSize = current + delta;
+		}
+
+		public int Length
+		{
+			get
+			{
+				return _Text?.Length ?? 0;
+			}
+		}
+
 		Color _TextColor { get; set; }
+
+		public Color Color
+		{
+			get
+			{
+				return _TextColor;
+			}
+			set
+			{
+				_TextColor = value;
+			}
+		}
 
 		public Color GetTextColor()
 		{
@@ -290,6 +335,36 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// With overwrite off, an alignment the string already has stays.
+		/// </summary>
+		public void SetHorizontalAlignmentQ(HorizontalAlignmentEnum? value, bool overwrite = true)
+		{
+			if (overwrite || !HorizontalAlignmentQ.HasValue)
+			{
+				HorizontalAlignmentQ = value;
+			}
+		}
+
+		public void SetVerticalAlignmentQ(VerticalAlignmentEnum? value, bool overwrite = true)
+		{
+			if (overwrite || !VerticalAlignmentQ.HasValue)
+			{
+				VerticalAlignmentQ = value;
+			}
+		}
+
+		/// <summary>
+		/// The vertical alignment, LastResorts' when none is set.
+		/// </summary>
+		public VerticalAlignmentEnum VerticalAlignment
+		{
+			get
+			{
+				return VerticalAlignmentQ ?? LastResorts.VerticalAlignment;
+			}
+		}
+
+		/// <summary>
 		/// One bit per character; set bits are drawn underlined.
 		/// </summary>
 		public BitArray Underline
@@ -383,6 +458,17 @@ namespace Zenmerio.Common
 		}
 
 		#endregion
+
+		/// <summary>
+		/// Same text, same colour and fonts that EqualsFont reports equal.
+		/// </summary>
+		public bool EqualsTextFontColor(IAttributedString other)
+		{
+			return other != null
+				&& Text == other.Text
+				&& _TextColor.ToArgb() == other.GetTextColor().ToArgb()
+				&& GetFont(false).EqualsFont(other.GetFont(false));
+		}
 
 		public override string ToString()
 		{

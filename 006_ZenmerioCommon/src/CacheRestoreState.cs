@@ -8,6 +8,10 @@ namespace Zenmerio.Common
         Empty = 0,
         CanCache = 1,
         CanRestore = 2,
-        CanCacheOrRestore = 3
+        CanCacheOrRestore = 3,
+        /// <summary>
+        /// The names other callers give the same states.
+        /// </summary>
+        SaveState = CanCache, RestoreState = CanRestore, SaveOrRestoreState = CanCacheOrRestore
     }
 }

@@ -2,6 +2,15 @@ namespace Zenmerio.Common
 {
     public static class CommonFontAdditions
     {
+        /// <summary>
+        /// A font with a finite, positive point size.
+        /// </summary>
+        public static bool IsSane(this CommonFont font)
+        {
+            var size = font.GetPointSize();
+            return !float.IsNaN(size) && !float.IsInfinity(size) && size > 0;
+        }
+
         public static CommonFont NotNull(this CommonFont font)
         {
             // LastResorts.Font is the fallback for a null font.

@@ -9,6 +9,10 @@ namespace Zenmerio.Common
         /// <summary>
         /// Product is valid but whether it was bought is not yet known.
         /// </summary>
-        ValidButPurchaseStatusUnknown
+        ValidButPurchaseStatusUnknown,
+        /// <summary>
+        /// The purchase, or the query of it, failed: not bought.
+        /// </summary>
+        PurchaseFailed
     }
 }

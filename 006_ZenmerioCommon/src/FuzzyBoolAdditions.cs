@@ -10,6 +10,43 @@ namespace Zenmerio.Common
 			return value == FuzzyBool.True;
 		}
 
+		/// <summary>
+		/// True and False swap; Maybe stays Maybe.
+		/// </summary>
+		public static FuzzyBool Not(this FuzzyBool value)
+		{
+			switch (value)
+			{
+				case FuzzyBool.True:
+					return FuzzyBool.False;
+				case FuzzyBool.False:
+					return FuzzyBool.True;
+				default:
+					return FuzzyBool.Maybe;
+			}
+		}
+
+		public static bool IsMaybe(this FuzzyBool value)
+		{
+			return value == FuzzyBool.Maybe;
+		}
+
+		/// <summary>
+		/// True or Maybe.
+		/// </summary>
+		public static bool CouldBeTrue(this FuzzyBool value)
+		{
+			return value != FuzzyBool.False;
+		}
+
+		/// <summary>
+		/// False or Maybe.
+		/// </summary>
+		public static bool CouldBeFalse(this FuzzyBool value)
+		{
+			return value != FuzzyBool.True;
+		}
+
 		public static FuzzyBool FromBool(bool value)
 		{
 			return value ? FuzzyBool.True : FuzzyBool.False;
@@ -65,7 +102,7 @@ namespace Zenmerio.Common
 		/// <summary>
 		/// "true"/"false" in any case, and "1"/"0"; Maybe for null or other text.
 		/// </summary>
-		public static FuzzyBool TryParseQ(this string text)
+		public static FuzzyBool TryParseQ(string text)
 		{
 			switch (text?.Trim().ToLowerInvariant())
 			{

@@ -11,6 +11,14 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// Text to draw: not empty, in a colour that is not fully transparent.
+		/// </summary>
+		public static bool HasDrawableText(this IAttributedString s)
+		{
+			return s != null && !s.IsEmpty() && s.GetTextColor().A > 0;
+		}
+
+		/// <summary>
 		/// The font as set, without any fitted drawing size.
 		/// </summary>
 		public static CommonFont GetFont(this IAttributedString s)

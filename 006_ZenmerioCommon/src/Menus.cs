@@ -18,12 +18,12 @@ namespace Zenmerio.Common
 			return FromTitleAndItems(new AttributedString(title, font), items);
 		}
 
-		public static CommonMenu FromTitleAndItems(AttributedString title, params ICommonMenuItem[] items)
+		public static CommonMenu FromTitleAndItems(this AttributedString title, params ICommonMenuItem[] items)
         {
 			return new CommonMenu(title, items);
         }
 
-		public static CommonMenu FromTitleAndItems(AttributedString title, IEnumerable<ICommonMenuItem> items)
+		public static CommonMenu FromTitleAndItems(this AttributedString title, IEnumerable<ICommonMenuItem> items)
         {
 			return new CommonMenu(title, items);
         }

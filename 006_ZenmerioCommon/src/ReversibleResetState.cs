@@ -7,6 +7,11 @@ namespace Zenmerio.Common
     {
         DefaultValues,
         CanReset,
-        CanUnreset
+        CanUnreset,
+        /// <summary>
+        /// The names other callers give: settings changed (CanReset), just reset and can be undone
+        /// (CanUnreset).
+        /// </summary>
+        ChangedSettings = CanReset, AlreadyReset = CanUnreset, ALREADY_RESET = CanUnreset
     }
 }

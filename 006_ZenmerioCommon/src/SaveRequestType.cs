@@ -7,6 +7,10 @@ namespace Zenmerio.Common
     {
         None,
         ToTable,
-        ToDisk
+        ToDisk,
+        /// <summary>
+        /// The names other callers give: to the table, and to the table then to disk.
+        /// </summary>
+        SaveToTable = ToTable, SaveToTableAndDisk = ToDisk
     }
 }

@@ -7,6 +7,12 @@ namespace Zenmerio.Common
     {
         Phone,
         SmallTablet,
-        BigTablet
+        BigTablet,
+        Tablet,
+        /// <summary>
+        /// A desktop or laptop: not a mobile system.
+        /// </summary>
+        Computer,
+        TABLET = Tablet
     }
 }

@@ -6,6 +6,10 @@ namespace Zenmerio.Common
     public enum TabBarTabType
     {
         TextLeftOfIcon,
-        IconOnly
+        IconOnly,
+        /// <summary>
+        /// The label alone, no icon.
+        /// </summary>
+        Text
     }
 }

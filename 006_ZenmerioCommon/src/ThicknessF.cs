@@ -66,6 +66,14 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// The same as LinearSize.
+		/// </summary>
+		public SizeF SizeF()
+		{
+			return LinearSize();
+		}
+
+		/// <summary>
 		/// Each edge rounded to the nearest whole unit.
 		/// </summary>
 		public ThicknessF RoundedThickness => new ThicknessF(Left.RoundToFloat(), Top.RoundToFloat(), Right.RoundToFloat(), Bottom.RoundToFloat());
@@ -170,6 +178,11 @@ namespace Zenmerio.Common
 		public override string ToString()
 		{
 			return string.Format("{{{0},{1},{2},{3}}}", Left, Top, Right, Bottom);
+		}
+
+		public string ToShortString()
+		{
+			return ToString();
 		}
 	}
 }

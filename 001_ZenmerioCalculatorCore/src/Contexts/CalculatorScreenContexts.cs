@@ -1,4 +1,5 @@
 using Zenmerio.Common;
+using Zenmerio.Common.Maths;
 using System;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Resources;

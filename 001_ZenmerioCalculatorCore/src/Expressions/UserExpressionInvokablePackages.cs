@@ -1,5 +1,6 @@
 using System;
 using Zenmerio.Common;
+using Zenmerio.Common.Maths;
 using Zenmerio.Common.Debugging;
 
 namespace Zenmerio.Calculator.Core.Expressions

@@ -50,6 +50,14 @@ namespace Zenmerio.Common.Maths
             return result;
         }
 
+        /// <summary>
+        /// The angle from the positive x axis, in radians from -π to π.
+        /// </summary>
+        public static double Argument(this PointD point)
+        {
+            return System.Math.Atan2(point.Y, point.X);
+        }
+
         public static double Length(this PointD point)
         {
             var x = point.X;

@@ -5,6 +5,11 @@ namespace Zenmerio.Common.Maths
         /// <summary>
         /// Either dimension being empty is enough to make the whole size empty.
         /// </summary>
+        public static System.Drawing.SizeF ToSizeF(this SizeL size)
+        {
+            return size;
+        }
+
         public static bool IsEmpty(this SizeL size)
         {
             bool result = size.Width.IsEmpty || size.Height.IsEmpty;

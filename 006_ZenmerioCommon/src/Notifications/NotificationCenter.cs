@@ -109,6 +109,16 @@ namespace Zenmerio.Common.Notifications
 		}
 
 		/// <summary>
+		/// In a debug build, posts on the main thread; otherwise does nothing.
+		/// </summary>
+		public void PostOnMainThreadDebugOnly(NotificationKey key, object sender = null, object info = null)
+		{
+#if DEBUG
+			WJOperatingSystem.Current.PerformOnMainThread(() => Post(key, sender, info));
+#endif
+		}
+
+		/// <summary>
 		/// Each observer runs once; an observer's exception is recorded and does not stop the
 		/// others.
 		/// </summary>

@@ -253,7 +253,7 @@ namespace Zenmerio.Common.UserData
                     return storedBooleanGenericAttribute;
                 }
             }
-            return storedStringVersion.TryParseQ();
+            return FuzzyBoolAdditions.TryParseQ(storedStringVersion);
         }
 
         public bool BoolForKey(string key, bool defaultValue)
