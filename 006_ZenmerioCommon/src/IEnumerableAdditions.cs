@@ -59,6 +59,49 @@ namespace Zenmerio.Common
 			return !items.Any();
 		}
 
+		/// <summary>
+		/// Calls action on the items of both sequences side by side, stopping at the end of the
+		/// shorter one.
+		/// </summary>
+		public static void CoEnumerate<T>(this IEnumerable<T> items, IEnumerable<T> others, Action<T, T> action)
+		{
+			using (var a = items.GetEnumerator())
+			using (var b = others.GetEnumerator())
+			{
+				while (a.MoveNext() && b.MoveNext())
+				{
+					action(a.Current, b.Current);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Compares two sequences item by item: the first pair that differs decides, and when one
+		/// sequence is a prefix of the other the longer one is greater, so (1, 10) follows (1, 9)
+		/// and (1, 2, 0) follows (1, 2).
+		/// </summary>
+		public static int Compare<T>(this IEnumerable<T> items, IEnumerable<T> others, IComparer<T> comparer)
+		{
+			using (var a = items.GetEnumerator())
+			using (var b = others.GetEnumerator())
+			{
+				while (true)
+				{
+					var hasA = a.MoveNext();
+					var hasB = b.MoveNext();
+					if (!hasA || !hasB)
+					{
+						return hasA.CompareTo(hasB);
+					}
+					var result = comparer.Compare(a.Current, b.Current);
+					if (result != 0)
+					{
+						return result;
+					}
+				}
+			}
+		}
+
 		public static bool IsNullOrEmpty<T>(this IEnumerable<T> items)
 		{
 			return items == null || !items.Any();
@@ -97,6 +140,139 @@ namespace Zenmerio.Common
 				}
 			}
 			return getDefault == null ? default(T) : getDefault(index);
+		}
+
+		/// <summary>
+		/// The entry at index, or defaultValue when out of range (or a null list).
+		/// </summary>
+		public static T SafeEntry<T>(this IEnumerable<T> items, int index, T defaultValue)
+		{
+			return items.SafeEntry(index, i => defaultValue);
+		}
+
+		/// <summary>
+		/// 0 for a null sequence.
+		/// </summary>
+		public static int SafeCount<T>(this IEnumerable<T> items)
+		{
+			return items == null ? 0 : items.Count();
+		}
+
+		/// <summary>
+		/// Same length and pairwise equal (by equal, or Equals without it); two nulls are equal.
+		/// </summary>
+		public static bool EqualsEnumerable<T>(this IEnumerable<T> items, IEnumerable<T> others, Func<T, T, bool> equal = null)
+		{
+			if (items == null || others == null)
+			{
+				return items == null && others == null;
+			}
+			equal = equal ?? ((a, b) => EqualityComparer<T>.Default.Equals(a, b));
+			using (var e1 = items.GetEnumerator())
+			using (var e2 = others.GetEnumerator())
+			{
+				while (true)
+				{
+					bool more1 = e1.MoveNext();
+					bool more2 = e2.MoveNext();
+					if (more1 != more2)
+					{
+						return false;
+					}
+					if (!more1)
+					{
+						return true;
+					}
+					if (!equal(e1.Current, e2.Current))
+					{
+						return false;
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// All but the first entry.
+		/// </summary>
+		public static IEnumerable<T> SkipFirst<T>(this IEnumerable<T> items)
+		{
+			return items.Skip(1);
+		}
+
+		/// <summary>
+		/// Index of the first entry matching the predicate, or -1.
+		/// </summary>
+		public static int FirstIndex<T>(this IEnumerable<T> items, Func<T, bool> predicate)
+		{
+			int index = 0;
+			foreach (var item in items)
+			{
+				if (predicate(item))
+				{
+					return index;
+				}
+				index++;
+			}
+			return -1;
+		}
+
+		/// <summary>
+		/// Index of the one entry matching the predicate; -1 when none or more than one match.
+		/// </summary>
+		public static int OnlyIndexOrNegativeOne<T>(this IEnumerable<T> items, Func<T, bool> predicate)
+		{
+			int found = -1;
+			int index = 0;
+			foreach (var item in items)
+			{
+				if (predicate(item))
+				{
+					if (found != -1)
+					{
+						return -1;
+					}
+					found = index;
+				}
+				index++;
+			}
+			return found;
+		}
+
+		/// <summary>
+		/// Index of the first entry with the largest output; -1 for an empty sequence.
+		/// </summary>
+		public static int IndexWithMaxOutput<T>(this IEnumerable<T> items, Func<T, double> output)
+		{
+			int best = -1;
+			double bestValue = double.NegativeInfinity;
+			int index = 0;
+			foreach (var item in items)
+			{
+				var value = output(item);
+				if (best == -1 || value > bestValue)
+				{
+					best = index;
+					bestValue = value;
+				}
+				index++;
+			}
+			return best;
+		}
+
+		/// <summary>
+		/// Rows become columns; short rows are padded with getPadding() so every new row has an
+		/// entry for each old row.
+		/// </summary>
+		public static List<List<T>> ListTranspose<T>(this IEnumerable<IEnumerable<T>> rows, Func<T> getPadding)
+		{
+			var rowLists = rows.Select(r => r.ToList()).ToList();
+			int width = rowLists.Count == 0 ? 0 : rowLists.Max(r => r.Count);
+			var result = new List<List<T>>();
+			for (int column = 0; column < width; column++)
+			{
+				result.Add(rowLists.Select(r => column < r.Count ? r[column] : getPadding()).ToList());
+			}
+			return result;
 		}
 
 		/// <summary>
