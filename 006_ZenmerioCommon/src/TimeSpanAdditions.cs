@@ -1,4 +1,3 @@
-using Zenmerio.Common.Maths;
 using System;
 
 namespace Zenmerio.Common

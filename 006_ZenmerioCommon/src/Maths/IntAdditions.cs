@@ -80,15 +80,6 @@ namespace Zenmerio.Common.Maths
 		}
 
 		/// <summary>
-		/// The count and the word: "1 day", "3 days"; plural defaults to singular + "s".
-		/// </summary>
-		public static string SingularOrPluralString(this int count, string singular, string plural = null)
-		{
-			var word = count == 1 ? singular : (plural ?? singular + "s");
-			return count + " " + word;
-		}
-
-		/// <summary>
 		/// Invariant-culture parse; text that is no whole number gives null.
 		/// </summary>
 		public static int? TryParseQ(this string text)

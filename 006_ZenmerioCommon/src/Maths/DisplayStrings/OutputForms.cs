@@ -29,7 +29,7 @@ namespace Zenmerio.Common.Maths.DisplayStrings
         public static IGetFunctionName FromInt(int n)
         {
             // Gives null for an index out of range.
-            return AllOutputForms.SafeEntry(n, null);
+            return AllOutputForms.SafeEntry(n);
         }
 
         public static int FromNumericalOutputForm(IGetFunctionName form)
