@@ -3,11 +3,32 @@ namespace Zenmerio.Common
 	public static class FuzzyBoolAdditions
 	{
 		/// <summary>
-		/// Only True counts; Maybe does not.
+		/// True and False swap; Maybe stays Maybe.
 		/// </summary>
-		public static bool IsTrue(this FuzzyBool value)
+		public static FuzzyBool Not(this FuzzyBool value)
 		{
-			return value == FuzzyBool.True;
+			switch (value)
+			{
+				case FuzzyBool.True:
+					return FuzzyBool.False;
+				case FuzzyBool.False:
+					return FuzzyBool.True;
+				default:
+					return FuzzyBool.Maybe;
+			}
+		}
+
+		public static bool IsMaybe(this FuzzyBool value)
+		{
+			return value == FuzzyBool.Maybe;
+		}
+
+		/// <summary>
+		/// False or Maybe.
+		/// </summary>
+		public static bool CouldBeFalse(this FuzzyBool value)
+		{
+			return value != FuzzyBool.True;
 		}
 
 		public static FuzzyBool FromBool(bool value)
@@ -73,7 +94,7 @@ namespace Zenmerio.Common
 		/// <summary>
 		/// "true"/"false" in any case, and "1"/"0"; Maybe for null or other text.
 		/// </summary>
-		public static FuzzyBool TryParseQ(this string text)
+		public static FuzzyBool TryParseQ(string text)
 		{
 			switch (text?.Trim().ToLowerInvariant())
 			{
