@@ -51,7 +51,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         #region History
 
-        public DisplayHistoryContext History { get; private set; }
+        public DisplayHistoryViewModel History { get; private set; }
 
         #endregion History
 

@@ -273,6 +273,11 @@ namespace Zenmerio.Calculator.Core.Contexts
             TipHistoryEntries.CheckStartupForTipCell(this.DisplayHistory, this);
         }
 
+        /// <summary>
+        /// Work parked by a background task until the main thread can run it.
+        /// </summary>
+        public Action<CalculatorContext> MainThreadAction { get; set; }
+
         public void HandleMainThreadAction()
         {
             if (this.MainThreadAction != null)

@@ -42,6 +42,8 @@ namespace Zenmerio.Calculator.Core.Contexts {
       var settings = Settings.New(settingsSetup);
       return settings;
     }
+    private CalculatorContext _CalculatorContext { get; set; }
+    private UnitConverterContext _UnitConverterContext { get; set; }
     private object _CalculatorContextLock = new object();
     private object _UnitConverterContextCreationLock = new object();
     /// <summary>
@@ -59,7 +61,7 @@ namespace Zenmerio.Calculator.Core.Contexts {
       _WindowModel = new CalculatorWindowModel(store, initialLoadStore, settings, tables, _ => { CheckLoadReadiness(); });
       AppEnvironment.AppType = appType;
       _ = GlobalCalculatorSettings.G.CustomTabOrder;
-      var loadSynchronizer = new LoadSynchronizer(this);
+      var loadSynchronizer = new LoadSynchronizer(this, true);
       // The synchronizer may notify this context during its own construction; in that case
       // SynchronizerSaysReady has already run and the field must stay null.
       if (loadSynchronizer.HaveNotifiedTarget == false) LoadSynchronizer = loadSynchronizer;

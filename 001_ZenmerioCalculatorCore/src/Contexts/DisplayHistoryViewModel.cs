@@ -33,7 +33,7 @@ namespace Zenmerio.Calculator.Core.Contexts {
         if (_HistoryStore == null) {
           lock (StoreLock) {
             if (_HistoryStore == null) {
-              var data = ManagedLists.DefaultManagedList<IListItem>();
+              var data = ManagedLists.DefaultManagedList();
               _HistoryStore = new CalculatorHistoryGenericPropertyStore(data, this.CurrentExpressionOwner);
             }
           }

@@ -20,15 +20,6 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// </summary>
     abstract partial class EditableExpressionContext
     {
-        #region ctor
-        public EditableExpressionContext()
-        {
-            // Every new context starts with the right-paren key in the Smiley state until
-            // UpdateEqualsRightParenKey or UpdateKeyboard changes it.
-            this.RightParenKeyState = Zenmerio.Calculator.Core.Commands.Calculator.EqualsRightParenKeyState.Smiley;
-        } 
-        #endregion
-
         #region calculator states
         public EqualsRightParenKeyState RightParenKeyState
         {
@@ -55,7 +46,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             var state = GetCurrentExpression();
             var expression = state.Value;
             var tester = GetCursorIndexLegalityTester();
-            var result = mover.MoveCursor(expression, tester);
+            var result = mover.MoveCursor(expression, true, tester);
             return result;
         }
 
@@ -94,7 +85,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             {
                 var tokens = GetInitialTokenExpression();
                 var core = GetCoreCallback();
-                _CurrentExpression = TokenExpressionGenericPropertyStore.Create(state => { this.CurrentExpressionWasChanged(state); }, tokens, core);
+                _CurrentExpression = TokenExpressionGenericPropertyStores.Create(state => { this.CurrentExpressionWasChanged(state); }, GetCustomConvert(), tokens, core);
             }
             return _CurrentExpression;
         }

@@ -28,10 +28,15 @@ namespace Zenmerio.Calculator.Core.Contexts
 	/// Base for editors with a key-programming mode. While ProgrammingState is not No, key actions
 	/// go to the programming handler and do not edit the expression.
 	/// </summary>
-	abstract partial class EditableExpressionContext : GenericEditableExpressionContext, IMagnifyingGlassContext, IUnitConverterContextOwner, ICurrentExpressionContext, IKeyProgrammingActionContext
+	abstract partial class EditableExpressionContext : GenericEditableExpressionContext, IMagnifyingGlassContext, IUnitConverterContextOwner, ICurrentExpressionContext, IKeyProgrammingActionContext, IGetKeyboard, IPiKeyContext
 	{
 		protected EditableExpressionContext(IGetWindowModel getStore)
-			: base(getStore) { }
+			: base(getStore)
+		{
+			// Every new context starts with the right-paren key in the Smiley state until
+			// UpdateEqualsRightParenKey or UpdateKeyboard changes it.
+			this.RightParenKeyState = EqualsRightParenKeyState.Smiley;
+		}
         public KeyboardElement GetKeyboardElement()
         {
             return (GetCacheElement() as IGetKeyboard)
@@ -200,8 +205,8 @@ namespace Zenmerio.Calculator.Core.Contexts
                 }
             }
             //Operation key act as clear key while programming.
-            yield return new ImageVersionGroupLoadInfo(ExpressionWithKeyboardElement.OperatorKeyBitmapPathStatic(isClear: true), provider, BitmapLoadStyleArrays.PreferAsync);
-            yield return new ImageVersionGroupLoadInfo(ExpressionWithKeyboardElement.OperatorKeyBitmapPathStatic(isClear: false), provider, BitmapLoadStyleArrays.PreferAsync);
+            yield return new ImageVersionGroupLoadInfo(ExpressionWithKeyboardElement.OperatorKeyBitmapPathStatic(programming: true), provider, BitmapLoadStyleArrays.PreferAsync);
+            yield return new ImageVersionGroupLoadInfo(ExpressionWithKeyboardElement.OperatorKeyBitmapPathStatic(programming: false), provider, BitmapLoadStyleArrays.PreferAsync);
         }
     }
 }

@@ -30,7 +30,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 			var tester = GetCursorIndexLegalityTester();
 			// When really is false, the call goes to the mover without committing; the result
 			// reports whether the move is possible.
-			return mover.MoveCursor(this, really: really, tester: tester, useState: true);
+			return mover.MoveCursor(this, really: really, tester: tester, notify: true);
 		}
 		public bool MoveHorizontal(double negativeIsLeft, bool big, bool really)
 		{
@@ -54,6 +54,8 @@ namespace Zenmerio.Calculator.Core.Contexts
 		{
 			return ActionFactory.NoOp;
 		}
+        private TokenExpressionGenericPropertyStore _CurrentExpression { get; set; }
+
         public override TokenExpressionGenericPropertyStore GetCurrentExpression()
         {
             // Built once, on first access. The initial expression, its cursor and the callbacks

@@ -24,9 +24,10 @@ namespace Zenmerio.Calculator.Core.Contexts
     partial class PolynomialSolverContext
     {
         public PolynomialSolverContext(IScreenContext parent, int degree)
+            : this((IGetWindowModel)parent)
         {
-            Degree = degree;
-            AddExpressionsToList();
+            // Binds the keys, then sets Degree and adds one field per coefficient.
+            Initialize(degree);
         }
 
         public int Degree {get;set;}

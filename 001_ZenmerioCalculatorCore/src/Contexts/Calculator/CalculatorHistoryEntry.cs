@@ -39,7 +39,7 @@ namespace Zenmerio.Calculator.Core.Contexts.Calculator {
     public TokenExpression Expression { get; private set; }
     public IWrapper Answer { get; private set; }
     public bool IsValid() { return Expression != null && Answer != null; }
-    public override string ToString() { return this.DebugName() + " " + this.Expression.Encoding; }
+    public override string ToString() { return AnyType.DebugName(this) + " " + this.Expression.Encoding; }
   }
   static class CalculatorHistoryEntryAdditions {
     public static bool DisplayEquals(this CalculatorHistoryEntry entry, string display, string answer) {
@@ -78,8 +78,8 @@ namespace Zenmerio.Calculator.Core.Contexts.Calculator {
         if (!expressionEqual && !outputEqual) loose = "input and output";
         else if (!expressionEqual) loose = "input";
         else if (!outputEqual) loose = "output";
-        var extremelyLoose1 = entry.SerializeExpressionObject();
-        var extremelyLoose2 = other.SerializeExpressionObject();
+        var extremelyLoose1 = JsonConvertAdditions.SerializeExpressionObject(entry, false);
+        var extremelyLoose2 = JsonConvertAdditions.SerializeExpressionObject(other, false);
         // When both entries serialize identically the text is written once to avoid a misleading
         // duplicate.
         var extremelyLoose = extremelyLoose1 == extremelyLoose2 ?

@@ -22,6 +22,8 @@ namespace Zenmerio.Calculator.Core.Contexts.TriangleSolver
     /// Created lazily on first access, so every caller shares the same model instance even before
     /// initialization runs.
     /// </summary>
+    private TriangleSolverModel _Model { get; set; }
+
     public TriangleSolverModel SolverModel
     {
       get
