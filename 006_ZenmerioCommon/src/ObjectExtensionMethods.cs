@@ -8,11 +8,34 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// f(value) when really is true, else the value itself.
+		/// </summary>
+		public static T MaybeApply<T>(this T value, System.Func<T, T> f, bool really)
+		{
+			return really ? f(value) : value;
+		}
+
+		/// <summary>
 		/// Whether the object is there; a null stops at a breakpoint.
 		/// </summary>
 		public static bool ReturningNullCheck(this object o)
 		{
 			return Debugging.CommonDebug.ReturningNullCheck(o);
+		}
+
+		/// <summary>
+		/// o.ToString(), or backup when o is null or its ToString throws.
+		/// </summary>
+		public static string ToStringWithBackup(this object o, string backup)
+		{
+			try
+			{
+				return o?.ToString() ?? backup;
+			}
+			catch (System.Exception)
+			{
+				return backup;
+			}
 		}
 
 		/// <summary>
