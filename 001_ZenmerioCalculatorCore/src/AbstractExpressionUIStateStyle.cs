@@ -97,6 +97,22 @@ namespace Zenmerio.Calculator.Core
         public abstract LineBreakMode? GetLineBreakModeQ(TTarget target);
     }
 
+    public static class NullableAdditions
+    {
+        /// <summary>
+        /// The value, or the type's default after a debug break when it is missing.
+        /// </summary>
+        public static T SafeWithCheck<T>(this T? value) where T : struct
+        {
+            if (!value.HasValue)
+            {
+                Zenmerio.Common.Debugging.CommonDebug.NotFoundBreakPoint();
+                return default(T);
+            }
+            return value.Value;
+        }
+    }
+
     public static class StyleSheetAdditions
     {
         public static HorizontalAlignmentEnum GetHorizontalAlignment<TTarget>(this StyleSheet<TTarget> sheet, TTarget target)
@@ -165,10 +181,10 @@ namespace Zenmerio.Calculator.Core
     {        private static ExpressionStyleSheet LastResort { get; } = new ExpressionStyleSheet();
 
         public static ExpressionStyleSheet CalculatorCurrentExpression { get; } =
-            new CalculatorCurrentExpressionStyleSheet();
+            new CalculatorCurrentExpressionStyleSheet(Color.White, Color.FromArgb(51, 51, 51));
 
-        public static ExpressionStyleSheet CalculatorInput { get; } = new CalculatorInputStyleSheet();
-        public static ExpressionStyleSheet CalculatorOutput { get; } = new CalculatorOutputStyleSheet();
+        public static ExpressionStyleSheet CalculatorInput { get; } = new CalculatorInputStyleSheet(Color.White, Color.Black);
+        public static ExpressionStyleSheet CalculatorOutput { get; } = new CalculatorOutputStyleSheet(Color.White, Color.Black);
 
         public static ExpressionStyleSheet Equation { get; } = new EquationStyleSheet();
 
@@ -317,7 +333,7 @@ namespace Zenmerio.Calculator.Core
 
         public virtual LineBreakMode? GetLineBreakModeQ(AbstractExpressionUIState target)
         {
-            return LineBreakMode.NoWrap;
+            return LineBreakMode.None;
         }
 
         public virtual PCLFont GetFontQ(AbstractExpressionUIState target)

@@ -23,6 +23,11 @@ namespace Zenmerio.Common
 		public static ResourceProvider ResourceProvider => Current?.GetCalculatorResourceProvider();
 
 		/// <summary>
+		/// Heights of the banner ad the calculator screens leave room for.
+		/// </summary>
+		public virtual Zenmerio.Calculator.Core.Graphics.BannerSizes BannerSizes { get; } = new Zenmerio.Calculator.Core.Graphics.BannerSizes();
+
+		/// <summary>
 		/// A null customOrder keeps the tabs in their default order.
 		/// </summary>
 		public abstract TabContext CreateTabContext(List<string> customOrder);

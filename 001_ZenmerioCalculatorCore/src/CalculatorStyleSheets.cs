@@ -83,7 +83,7 @@ namespace Zenmerio.Calculator.Core
 
 		public static IStyleSheet LightBackgroundCalculatorInput { get; } = new CalculatorInputStyleSheet(System.Drawing.Color.Black, System.Drawing.Color.White);
 		public static IStyleSheet LightBackgroundCalculatorOutput { get; } = new CalculatorOutputStyleSheet(System.Drawing.Color.Black, System.Drawing.Color.White);
-		public static IStyleSheet Equation { get; } = new EquationContextStyleSheet();
+		public static IStyleSheet Equation { get; } = new EquationStyleSheet();
 		/// <summary>
 		/// Returns a new sheet on every call, unlike the cached properties.
 		/// </summary>
@@ -315,7 +315,7 @@ namespace Zenmerio.Calculator.Core
 			var ss = window.GetStyleSheetsViaWM();
 			if (ss is null)
 				return null;
-			return  ss.DatasetNotTopRow.EmergencyBackup(CalculatorStyleSheets.DatasetNotTopRow);
+			return  AnyType.EmergencyBackup(ss.DatasetNotTopRow, CalculatorStyleSheets.DatasetNotTopRow);
 		}
 	}
 

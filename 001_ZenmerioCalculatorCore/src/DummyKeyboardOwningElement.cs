@@ -4,6 +4,10 @@ namespace Zenmerio.Calculator.Core
 {
 	internal class DummyKeyboardOwningElement : DummyTreeOwningElement, IGetKeyboardElement, IGetKeyboard
 	{
+		public DummyKeyboardOwningElement(IElement parent, IElement keyboard) : base(parent, keyboard)
+		{
+		}
+
 		/// <summary>
 		/// Returns null when the dummy content is not a KeyboardElement.
 		/// </summary>

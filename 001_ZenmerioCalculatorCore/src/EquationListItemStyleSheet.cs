@@ -20,7 +20,7 @@ namespace Zenmerio.Calculator.Core
 
         public override VerticalAlignmentEnum? GetVerticalAlignmentQ(AbstractExpressionUIState target)
         {
-            return Common.VerticalAlignmentEnum.VerySmartMiddle;
+            return Common.VerticalAlignmentEnum.Center;
         }
 
         public override PCLFont GetFontQ(AbstractExpressionUIState target)
@@ -35,7 +35,7 @@ namespace Zenmerio.Calculator.Core
 
         public override LineBreakMode? GetLineBreakModeQ(AbstractExpressionUIState target)
         {
-            return LineBreakMode.WordWrap;
+            return LineBreakMode.CharacterWrap;
         }
     }
 }

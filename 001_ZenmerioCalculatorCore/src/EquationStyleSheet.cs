@@ -20,7 +20,7 @@ namespace Zenmerio.Calculator.Core
 
         public override VerticalAlignmentEnum? GetVerticalAlignmentQ(AbstractExpressionUIState target)
         {
-            return VerticalAlignmentEnum.Middle;
+            return VerticalAlignmentEnum.Center;
         }
 
         public override Color? GetTextColorQ(AbstractExpressionUIState target)

@@ -27,10 +27,10 @@ namespace Zenmerio.Calculator.Core
 			var layoutKeys = layout.Keys.ToList ();
 			var locatedButton = new List<ButtonElementWithLocation> ();
 			
-			BackgroundColor = layout.BackgroundColor;
+			SetBackgroundColor(layout.BackgroundColor);
 			foreach (KeyboardLayoutKey keyboardLayoutKey in layoutKeys) {
 				string key = keyboardLayoutKey.Name;
-				var location = new ButtonElementWithLocation (keyboardLayoutKey);
+				var location = new ButtonElementWithLocation (keyboardLayoutKey, context);
 				locatedButton.Add (location);
 				var button = location.ButtonElement;
 				var shortAction = new KeyPress (key, KeyPressType.ShortPress) as IAction;

@@ -6,6 +6,7 @@ namespace Zenmerio.Calculator.Core
     using Zenmerio.Common.Graphics;
     using Zenmerio.Common.Gestures;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Drawing;
     using Zenmerio.Common.Graphics.Native;
     using Zenmerio.Common.SystemKeyboard;
@@ -21,16 +22,16 @@ namespace Zenmerio.Calculator.Core
     {
 
         /// <summary>
-        /// Recreate rebuilds the keyboard and ReloadGeometry keeps it. Any other handling value
+        /// FromScratch rebuilds the keyboard and MoveStuffAround keeps it. Any other handling value
         /// throws.
         /// </summary>
         public static bool ShouldRecreate(ResizeHandlingType handling)
         {
             switch (handling)
             {
-                case ResizeHandlingType.Recreate:
+                case ResizeHandlingType.FromScratch:
                     return true;
-                case ResizeHandlingType.ReloadGeometry:
+                case ResizeHandlingType.MoveStuffAround:
                     return false;
                 default:
                     throw new BreakingException();
@@ -213,6 +214,11 @@ namespace Zenmerio.Calculator.Core
         #endregion
 
         #region Measuring - Font Size
+
+        /// <summary>
+        /// The longest key label of the layout: the key font is sized so that it fits a key.
+        /// </summary>
+        public string SizingText => KeyboardLayout?.Keys?.Select(k => k.Text ?? "").OrderByDescending(t => t.Length).FirstOrDefault() ?? "0";
 
         private AttributedString _SizingAttributedText;
 

@@ -4,6 +4,7 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core
 {
@@ -28,7 +29,7 @@ namespace Zenmerio.Calculator.Core
 
         public override HorizontalAlignmentEnum? GetHorizontalAlignmentQ(AbstractExpressionUIState target)
         {
-            if (target.IsText)
+            if (target != null && target.IsText())
             {
                 return HorizontalAlignmentEnum.Center;
             }
@@ -49,12 +50,8 @@ namespace Zenmerio.Calculator.Core
         }
 
         /// <summary>
-        /// The base styling runs first, and then every empty slot shows a ghosted "0".
+        /// Every empty slot shows a ghosted "0".
         /// </summary>
-        public override void Apply(AbstractExpressionUIState target)
-        {
- 	        base.Apply(target);
-            target.SetAllGhostedText("0");
-        }
+        public override string GetGhostedText(IStylable target, IStylable provider) => "0";
     }
 }

@@ -5,6 +5,7 @@ using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using System.Drawing;
 using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Common.Graphics;
 
 
 namespace Zenmerio.Calculator.Core
@@ -36,14 +37,12 @@ namespace Zenmerio.Calculator.Core
             return PCLFonts.PolynomialSolverFont;
         }
 
-        public override void Apply(AbstractExpressionUIState target)
+        /// <summary>
+        /// Empty text fields show a ghosted "0".
+        /// </summary>
+        public override string GetGhostedText(IStylable target, IStylable provider)
         {
-            base.Apply(target);
-            TextExpressionUIState textTarget = target as TextExpressionUIState;
-            if (textTarget != null)
-            {
-                textTarget.GhostedText = "0";
-            }
+            return "0";
         }
     }
 }

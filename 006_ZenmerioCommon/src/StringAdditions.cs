@@ -160,5 +160,34 @@ namespace Zenmerio.Common
                 .Select(Uri.UnescapeDataString)
                 .ToList();
         }
+
+        /// <summary>
+        /// Reads "name value" lines into a table: each line splits at its first space; blank lines
+        /// are skipped and a later line overrides an earlier one of the same name.
+        /// </summary>
+        public static Dictionary<string, string> FromSpaceAndLinebreakDelimitedString(this string s)
+        {
+            var result = new Dictionary<string, string>();
+            foreach (var rawLine in s.Split('\n'))
+            {
+                var line = rawLine.TrimEnd('\r');
+                if (line.Length == 0)
+                    continue;
+                var space = line.IndexOf(' ');
+                if (space < 0)
+                    result[line] = "";
+                else
+                    result[line.Substring(0, space)] = line.Substring(space + 1);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The length, with null counting as empty.
+        /// </summary>
+        public static int SafeLength(this string s)
+        {
+            return s == null ? 0 : s.Length;
+        }
     }
 }

@@ -15,6 +15,8 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// </summary>
         public System.Drawing.Rectangle LocationRowsColumns { get; set; }
 
+        public ButtonElement ButtonElement { get; set; }
+
         public ButtonElementWithLocation(ButtonElement button, Rectangle rowColumnRect)
         {
             this.ButtonElement = button;

@@ -1,4 +1,5 @@
 using Zenmerio.Calculator.Core.Commands.Calculator;
+using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.ListView;

@@ -41,14 +41,25 @@ namespace Zenmerio.Calculator.Core.Graphics
 			Directions = directions;
 			OKAction = ok;
 			CancelAction = cancel;
-			DisplayMode = DeviceDisplayMode.Modal;
+			DisplayMode = DeviceDisplayMode.Portrait;
 			MaxWidth = Screen.MainScreen.ScreenCM(4.5f);
 			MaxHeight = Screen.MainScreen.ScreenCM(5.5f);
 			// The debug button is drawn in red with a proportional font of size 2.
-			ButtonModel dbm = new ButtonModel("Debug".CreateOrUpdate(CommonFonts.ProportionalFont(2), System.Drawing.Color.Red));
+			ButtonModel dbm = new ButtonModel(AttributedStrings.CreateOrUpdate("Debug", CommonFonts.ProportionalFont(2), System.Drawing.Color.Red), null);
 			var debugButton = ButtonElements.Create(this, dbm);
 			DebugButton = debugButton;
 		}
+
+		/// <summary>
+		/// What the user is asked to enter.
+		/// </summary>
+		public string Directions { get; set; }
+
+		public Action<double> OKAction { get; set; }
+
+		public Action CancelAction { get; set; }
+
+		public ButtonElement DebugButton { get; set; }
 
 		public override OperatorKeyUpdater GetOperatorKeyUpdater() => OperatorKeyUpdaters.None;
 
@@ -69,7 +80,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 		protected override IEnumerable<IElement> DoGetDefaultChildren()
 		{
 			var display = Display;
-			yield return display;
+			yield return (IElement)display;
 			yield return Keyboard;
 		}
 	}

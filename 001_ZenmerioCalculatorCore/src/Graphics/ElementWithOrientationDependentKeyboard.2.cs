@@ -1,4 +1,5 @@
 using Zenmerio.Common.Contexts;
+using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Keyboard;
@@ -17,7 +18,7 @@ namespace Zenmerio.Calculator.Core.Graphics
   {
     public abstract KeyboardGroup WhichKeyboard { get; }
 
-    public ElementWithOrientationDependentKeyboard(IActionContext context)
+    public ElementWithOrientationDependentKeyboard(IActionContext context) : this(null, context as IWindowActionScreenContext)
     {
       _Context = context;
       DisplayMode = DeviceDisplayMode.NoMode;

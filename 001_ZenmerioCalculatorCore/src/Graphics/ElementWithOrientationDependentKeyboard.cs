@@ -34,7 +34,7 @@ namespace Zenmerio.Calculator.Core.Graphics
                     // mode changes again on the main thread.
                     if (cached != null && CalculatorThreadInfo.IsMainThread())
                     {
-                        this.RemoveNativeChild(cached, ErrorHandling.SeriousFailure, NativeElementUnregistrationHandling.Always);
+                        this.RemoveNativeChild(cached, ErrorHandling.BreakPoint, NativeElementUnregistrationHandling.Recursive);
                         CacheKeyboard = null;
                     }
                 }
@@ -52,9 +52,9 @@ namespace Zenmerio.Calculator.Core.Graphics
         public ElementWithOrientationDependentKeyboard(IElement parent, IWindowActionScreenContext context) : base(parent, context)
         {
             _Context = context;
-            // Developer mode makes CreateRawKeyboard return null, so no keyboard is built until a
+            // NoMode makes CreateRawKeyboard return null, so no keyboard is built until a
             // real size sets a display mode.
-            DisplayMode = DeviceDisplayMode.Developer;
+            DisplayMode = DeviceDisplayMode.NoMode;
         }
 
         
@@ -97,9 +97,9 @@ namespace Zenmerio.Calculator.Core.Graphics
             var mode = DisplayMode;
             var type = this.GetPortraitKeyboardTypeViaWM();
             KeyboardElement result;
-            // In Developer mode no layout is looked up and the result is null; callers must allow
+            // In NoMode no layout is looked up and the result is null; callers must allow
             // for a missing keyboard.
-            if (mode != DeviceDisplayMode.Developer)
+            if (mode != DeviceDisplayMode.NoMode)
             {
                 var layout = KeyboardLayoutEngine.GetKeyboard(group, mode, type);
                 result = CreateRawKeyboard(layout);

@@ -49,7 +49,7 @@ namespace Zenmerio.Calculator.Core.Graphics
         internal void ComputeAllHeights(float width, IGetKeyboardElement keyboard, IElement display, float hypotheticalBarHeight, float totalHeightExcludingBar, BarPositionType barHint, Func<float, float> keyboardMaxHeightGetter, bool hasOther, float keyboardBottomMargin)
         {
             // Only a bottom-pinned bar takes real height; other bar positions record 0.
-            float actualBarHeightPreview = barHint == BarPositionType.BottomPinned ? hypotheticalBarHeight : 0;
+            float actualBarHeightPreview = barHint == BarPositionType.Bottom ? hypotheticalBarHeight : 0;
             var displayHeight = display.Measured.Height;
             // Height left once the measured display and the margin under the keyboard are taken
             // out.
@@ -59,12 +59,12 @@ namespace Zenmerio.Calculator.Core.Graphics
             // bottom and down for top.
             switch (barHint)
             {
-                case BarPositionType.Mainlined:
+                case BarPositionType.None:
                     break;
-                case BarPositionType.BottomPinned:
+                case BarPositionType.Bottom:
                     positionDelta = +hypotheticalBarHeight / 2;
                     break;
-                case BarPositionType.TopPinned:
+                case BarPositionType.Top:
                     positionDelta = -hypotheticalBarHeight / 2;
                     break;
             }

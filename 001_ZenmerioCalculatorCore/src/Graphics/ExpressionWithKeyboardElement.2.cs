@@ -119,9 +119,11 @@ namespace Zenmerio.Calculator.Core.Graphics
 
                 context: editableContext,
 
-                scrollDirection: direction,
+                direction: direction,
 
-                wantsAnimation: true
+                touchHandling: ExpressionTouchHandlings.All,
+
+                parent: this
 
                 );
 
@@ -493,7 +495,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
 
 
-            var invalidation = InvalidationTypes.Now;
+            var invalidation = InvalidationTimes.Now;
 
 
 
@@ -503,7 +505,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
 
 
-            IExpressionElementAdditions.Update(this.Display, state: state, invalidation: invalidation);
+            IExpressionElementAdditions.Update(this.Display, state: state, invalidate: invalidation);
 
         }
 

@@ -22,7 +22,7 @@ namespace Zenmerio.Calculator.Core.Graphics
     {
         #region Constructors
 
-        public ExpressionWithKeyboardElement(IElement parent, ICurrentExpressionContext context) : base(parent, context)
+        public ExpressionWithKeyboardElement(IElement parent, ICurrentExpressionContext context) : base(parent, context as IWindowActionScreenContext)
         {
             Initialize(context);
         }
@@ -45,9 +45,9 @@ namespace Zenmerio.Calculator.Core.Graphics
 
         protected virtual void Initialize(ICurrentExpressionContext context)
         {
-            // Start in Developer mode so that no keyboard is built before the display exists and a
+            // Start in NoMode so that no keyboard is built before the display exists and a
             // real size is known.
-            DisplayMode = DeviceDisplayMode.Developer;
+            DisplayMode = DeviceDisplayMode.NoMode;
             if (context == null)
             {
                 // Execution continues after this break point, so a null context still fails on the
@@ -55,7 +55,7 @@ namespace Zenmerio.Calculator.Core.Graphics
                 CommonDebug.BreakPoint("No context!", new InvalidOperationException());
             }
             CreateDisplay(context);
-            SetBackgroundColor(context.GetBackgroundColor());
+            SetBackgroundColor(((IGetBackgroundColor)context).GetBackgroundColor());
         }
 
         protected virtual bool HasUpperRegion() => false;
@@ -117,7 +117,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             var context = GetActionContext() as IScreenContext;
             if (context == null)
             {
-                return BarPositionType.DefaultPosition;
+                return BarPositionType.None;
             }
             var pos = context.BannerAdPosition;
             return pos;
@@ -140,7 +140,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             {
                 result.Add(keyboard);
             }
-            result.Add(display);
+            result.Add((IElement)display);
             return result;
         }
 
@@ -164,7 +164,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             if (Screen.MainScreen.ScreenInches(5f, true) < internalAvailable.Height && WJOperatingSystem.Current.IsApple())
                 //we have a taller than normal iPhone in landscape
                 extraWhite += 0.03f;
-            else if (WJOperatingSystem.Current.IsApple() && internalAvailable.IsLandscape())
+            else if (WJOperatingSystem.Current.IsApple() && internalAvailable.Width > internalAvailable.Height)
                 //we have an iPad or a standard iPhone
                 extraWhite += 0.01f;
             var pureWhite = Screen.MainScreen.ScreenInches(extraWhite, true);
@@ -178,10 +178,10 @@ namespace Zenmerio.Calculator.Core.Graphics
 
         public ExpressionWithKeyboardComponentHeights CreateComponentHeights(SizeF internalAvailable)
         {
-            var display = Display;
+            var display = (IElement)Display;
             // The display's old layout is cleared and it is measured first, because
             // ComputeAllHeights sizes the keyboard around the display's measured height.
-            display.ClearLayoutTree();
+            display.ClearLayoutTree(ElementChildTypes.All);
             display.Measure(internalAvailable);
             var hasupper = HasUpperRegion();
             var banner = GetContextBarPosition();
@@ -271,7 +271,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             if (eButton != null)
             {
                 var text = EKeyUpdater.EKeyText(state);
-                // If the keyboard has no e key (for example, no keyboard in Developer mode), the
+                // If the keyboard has no e key (for example, no keyboard in NoMode), the
                 // update is skipped.
                 eButton.SetText(text, FuzzyBool.True);
             }
@@ -332,7 +332,7 @@ namespace Zenmerio.Calculator.Core.Graphics
         {
             var element = OverlayElement;
             if (element != null)
-                this.RemoveNativeChild(element, ErrorHandling.SeriousFailure, NativeElementUnregistrationHandling.Always);
+                this.RemoveNativeChild(element, ErrorHandling.BreakPoint, NativeElementUnregistrationHandling.Recursive);
         }
 
         public void ShowDeprogrammingOverlay()
@@ -348,8 +348,8 @@ namespace Zenmerio.Calculator.Core.Graphics
         public virtual void LayoutDisplay(float width, ExpressionWithKeyboardComponentHeights oldHeights, ExpressionWithKeyboardComponentHeights newHeights, PointF externalDXY)
         {
             var newSize = newHeights.DisplayFrame(width);
-            Display.ClearLayoutTree();
-            Display.Measure(newSize);
+            ((IElement)Display).ClearLayoutTree(ElementChildTypes.All);
+            Display.Measure(newSize.Size);
             Display.Arrange(newSize);
         }
 
@@ -382,7 +382,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             
             //reflect the new arranged in the keyboard.
             var newKeyboard = Keyboard;
-            newKeyboard.ClearLayoutTree();
+            newKeyboard.ClearLayoutTree(ElementChildTypes.All);
             // Layout is done on a fresh read of Keyboard. That read normally returns newKeyboard,
             // as it is already cached.
             Keyboard.Layout(kbArranged);
@@ -443,7 +443,7 @@ namespace Zenmerio.Calculator.Core.Graphics
                 var newFrame = GetMagnifyingGlassFrame(touchLocation);
                 var center = GetMagnifyingGlassCenter(touchLocation);
                 mg.CenterInMagnifiedElement = center;
-                mg.ReLayout(newFrame, false, InvalidationType.ReDo, new PointF());
+                mg.ReLayout(newFrame, false, Zenmerio.Common.Graphics.InvalidationType.FrameBackgroundDraw, new PointF());
             }
         }
 
@@ -463,7 +463,7 @@ namespace Zenmerio.Calculator.Core.Graphics
                 var mag = GetMagnificationRatio();
                 // A glass is created only when the display's end content is an IDrawerElement;
                 // otherwise nothing is shown and later moves do nothing.
-                if (Display.GetEndContentElement() is IDrawerElement content)
+                if (((IElement)Display).GetEndContentElement() is IDrawerElement content)
                 {
                     mg = new MagnifyingGlassElement(this, content, mag, center, true);
                     _MagnifyingGlass = mg;
@@ -478,7 +478,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             var mg = _MagnifyingGlass;
             if (mg != null)
             {
-                this.RemoveNativeChild(mg, ErrorHandling.SeriousIfOnline, NativeElementUnregistrationHandling.Always);
+                this.RemoveNativeChild(mg, ErrorHandling.BreakPoint, NativeElementUnregistrationHandling.Recursive);
                 // Cleared after removal so that the next AddOrMoveMagnifyingGlass creates a new
                 // glass.
                 _MagnifyingGlass = null;

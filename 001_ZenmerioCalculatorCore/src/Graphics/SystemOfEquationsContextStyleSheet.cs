@@ -39,4 +39,18 @@ namespace Zenmerio.Calculator.Core.Graphics
       }
     }
   }
+
+  /// <summary>
+  /// Sheet of the matrix overlay; styled as a matrix.
+  /// </summary>
+  internal class MatrixOverlayStyleSheet : MatrixStyleSheet
+  {
+  }
+
+  /// <summary>
+  /// Sheet of a system's solution entries; styled as a matrix.
+  /// </summary>
+  internal class SystemOfEquationsSolutionEntryStyleSheet : MatrixStyleSheet
+  {
+  }
 }

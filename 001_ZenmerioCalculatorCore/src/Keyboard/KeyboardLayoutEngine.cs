@@ -33,9 +33,9 @@ namespace Zenmerio.Calculator.Core.Keyboard
                     return 
                         group.IsSettableInPortrait() ?
                         portraitKeyboardType : KeyboardWidth.Thin;
-                case DeviceDisplayMode.Thin:
+                case DeviceDisplayMode.VeryTall:
                     return KeyboardWidth.Thin;
-                case DeviceDisplayMode.Thick:
+                case DeviceDisplayMode.Landscape:
                     return KeyboardWidth.Wide;
                 default:
                     return null;
@@ -161,7 +161,7 @@ namespace Zenmerio.Calculator.Core.Keyboard
                 }
                 if (fullLine.StartsWithInvariant(bgColorDecl))
                 {
-                    var color = (fullLine.Substring(bgColorDecl.Length)).ColorFromString();
+                    var color = ColorConversions.ColorFromString(fullLine.Substring(bgColorDecl.Length));
                     layout.BackgroundColor = color;
                     continue;
                 }
@@ -370,14 +370,14 @@ namespace Zenmerio.Calculator.Core.Keyboard
             Zenmerio.Common.Contexts.IActionContext context)
         {
             ICommonMenu rightClickMenu;
-            Calculator.Core.Contexts.ICurrentExpressionContext ctxt = context as Calculator.Core.Contexts.ICurrentExpressionContext;
+            Zenmerio.Calculator.Core.Contexts.ContextInterfaces.ICurrentExpressionContext ctxt = context as Zenmerio.Calculator.Core.Contexts.ContextInterfaces.ICurrentExpressionContext;
             switch (keyName)
             {
                 case "key_clr":
                     rightClickMenu = Menus.CalculatorMenus.Clear(ctxt);
                     break;
                 case "key_del":
-                    rightClickMenu = Menus.CalculatorMenus.DeleteKey(ctxt);
+                    rightClickMenu = Menus.CalculatorMenus.DeleteKey(context as Zenmerio.Common.Contexts.IScreenContext);
                     break;
                 case "key_trig":
                     rightClickMenu = Menus.CalculatorMenus.Trig(ctxt);
