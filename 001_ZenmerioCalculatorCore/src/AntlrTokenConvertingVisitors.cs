@@ -157,9 +157,7 @@ namespace Zenmerio.Calculator.Core
                 TokenExpression result = strat.HandleStrings(expression);
                 if (!result.Any(token => token.IsError()))
                 {
-                    // Keywords from the result are merged in, but the caller's variables are left
-                    // alone.
-                    expression.BecomeClone(result, extendKeywordTable: true, extendVariables: false);
+                    expression.BecomeClone(result);
                 }
             }
         }

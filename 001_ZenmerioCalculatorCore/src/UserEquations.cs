@@ -40,7 +40,7 @@ namespace Zenmerio.Calculator.Core
         internal static UserEquation Derivative(UserEquation differentiateMe, IGetWindowModel getStore, String variableName)
         {
             var displayName = differentiateMe.DefaultDisplayName + "'";
-            var node = differentiateMe.Expression.Derivative(getStore, variableName);
+            var node = differentiateMe.Expression.Derivative(getStore, variableName, true);
             // Clone
             var variableNames = differentiateMe.VariableNames.ToList();
             var mode = differentiateMe.MyEquationsTabMode;

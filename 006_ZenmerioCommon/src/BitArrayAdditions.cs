@@ -48,6 +48,32 @@ namespace Zenmerio.Common
         }
 
         /// <summary>
+        /// Writes the set indexes as Decode reads them: runs as "first-last", lone indexes alone,
+        /// separated by spaces, e.g. "0-6 8-10 16".
+        /// </summary>
+        public static string GetLocalEncoding(this BitArray bits)
+        {
+            var parts = new List<string>();
+            int i = 0;
+            while (i < bits.Length)
+            {
+                if (!bits[i])
+                {
+                    i++;
+                    continue;
+                }
+                int first = i;
+                while (i + 1 < bits.Length && bits[i + 1])
+                {
+                    i++;
+                }
+                parts.Add(first == i ? first.ToString() : first + "-" + i);
+                i++;
+            }
+            return string.Join(" ", parts);
+        }
+
+        /// <summary>
         /// Reads a row of flags, the first character for index 0: "011" sets 1 and 2. Spaces are
         /// skipped.
         /// </summary>

@@ -24,6 +24,14 @@ namespace Zenmerio.Common
             return z.Real == 0 && z.Imaginary != 0;
         }
 
+        /// <summary>
+        /// A real whole number (no imaginary part, finite, no fraction).
+        /// </summary>
+        public static bool IsRealInteger(this Complex z)
+        {
+            return z.Imaginary == 0 && !double.IsNaN(z.Real) && !double.IsInfinity(z.Real) && z.Real == Math.Floor(z.Real);
+        }
+
         public static bool IsNaN(this Complex z)
         {
             return double.IsNaN(z.Real) || double.IsNaN(z.Imaginary);

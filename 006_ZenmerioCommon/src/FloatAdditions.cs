@@ -81,6 +81,27 @@ namespace Zenmerio.Common
 			return Math.Min(Math.Max(value, minimum), maximum);
 		}
 
+		/// <summary>
+		/// value, raised to minimum or lowered to maximum when outside them; with flagOutside a
+		/// value outside stops at a breakpoint.
+		/// </summary>
+		public static int RestrictToRange(this int value, int minimum, int maximum, bool flagOutside = false)
+		{
+			if (flagOutside && (value < minimum || value > maximum))
+			{
+				Debugging.CommonDebug.BreakPoint("Out of range");
+			}
+			return Math.Min(Math.Max(value, minimum), maximum);
+		}
+
+		/// <summary>
+		/// value kept within the list's indexes, 0 to Count - 1.
+		/// </summary>
+		public static int RestrictToRange<T>(this int value, System.Collections.Generic.IList<T> list, bool flagOutside = false)
+		{
+			return value.RestrictToRange(0, list.Count - 1, flagOutside);
+		}
+
 		public static float Max(params float[] values)
 		{
 			return values.Max();

@@ -101,6 +101,34 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// All but the last entry.
+		/// </summary>
+		public static IEnumerable<T> SkipLast<T>(this IEnumerable<T> items)
+		{
+			return Enumerable.SkipLast(items, 1);
+		}
+
+		/// <summary>
+		/// Row and column of the first entry, row by row, that matches the predicate; both -1 when
+		/// none does.
+		/// </summary>
+		public static void NestedFirst<T>(this IEnumerable<IEnumerable<T>> rows, Func<T, bool> predicate, out int row, out int column)
+		{
+			row = 0;
+			foreach (var entries in rows)
+			{
+				column = entries.FirstIndex(predicate);
+				if (column != -1)
+				{
+					return;
+				}
+				row++;
+			}
+			row = -1;
+			column = -1;
+		}
+
+		/// <summary>
 		/// All but the first entry.
 		/// </summary>
 		public static IEnumerable<T> SkipFirst<T>(this IEnumerable<T> items)

@@ -17,7 +17,7 @@ namespace Zenmerio.Calculator.Core.Expressions
 		{
 			var listWrapper = wrapper?.ToListWrapper();
 
-			var wrappedGrid = listWrapper?.ToWrapperMatrix();
+			var wrappedGrid = listWrapper?.ToWrapperMatrix(true);
 			var hasAllEntries = false;
 			ConcreteExpressionUIStateGrid output = null;
 

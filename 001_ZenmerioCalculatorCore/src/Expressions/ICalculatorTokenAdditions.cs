@@ -6,10 +6,10 @@ namespace Zenmerio.Calculator.Core.Expressions
     {
         static public void ApplyAttributes(this ICalculatorToken token, string encodedAttributes)
         {
-            // Decodes the encoded text into a collection and then applies it through the overload
-            // that takes a collection.
+            // Decodes the encoded text into a collection and then applies it through
+            // SetAttributes, which takes a collection.
             AttributeCollection attributes = new AttributeCollection(encodedAttributes);
-            token.ApplyAttributes(attributes);
+            token.SetAttributes(attributes);
         }
     }
 }

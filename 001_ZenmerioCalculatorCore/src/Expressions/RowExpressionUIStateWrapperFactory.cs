@@ -64,7 +64,7 @@ namespace Zenmerio.Calculator.Core.Expressions
 
                 // Returns null for a null wrapper, for non-list non-product wrappers, and for
                 // rejected products, so callers must handle null. An empty list still yields an
-                // empty horizontal group.
+                // empty row.
                 if (ofInterest != null)
                 {
                     var states = new List<IExpressionUIState>();
@@ -74,7 +74,7 @@ namespace Zenmerio.Calculator.Core.Expressions
                         states.Add(inner);
                     }
 
-                    ret = new ExpressionUIStateList(states, ExpressionUIStateType.HorizontalGroup);
+                    ret = new ExpressionUIStateList(states, ExpressionUIStateType.Row);
                 }
             }
             

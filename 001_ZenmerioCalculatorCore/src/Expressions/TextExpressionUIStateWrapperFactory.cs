@@ -27,7 +27,7 @@ namespace Zenmerio.Calculator.Core.Expressions
                 symbol = wrapper.DisplayStringWithSettings(settings);
             }
 
-            var ret = TextExpressionUIStates.Create(symbol);
+            var ret = TextExpressionUIStates.Create(symbol, 0, false);
             if (wrapper != null)
             {
                 // The attribute lookup may return null; comparing to true treats a missing or

@@ -28,7 +28,7 @@ namespace Zenmerio.Calculator.Core.Expressions
             {
                 // The given expression is cloned into the existing instance, not assigned, so
                 // holders of Expression keep seeing the same object.
-                Expression.BecomeClone(expression, markAsResults: true, doForce: true);
+                Expression.BecomeClone(expression);
             }
         }
 

@@ -11,7 +11,7 @@ namespace Zenmerio.Calculator.Core.Expressions
         public static void BecomeClone(this UserExpression expression, string cloneMe)
         {
             TokenExpression root = TokenExpression.Decode(cloneMe);
-            expression.Expression.BecomeClone(root, markAsResults: true, doForce: true);
+            expression.Expression.BecomeClone(root);
         }
         public static void BecomeCompleteClone(this UserEquation equation, UserEquation other)
         {

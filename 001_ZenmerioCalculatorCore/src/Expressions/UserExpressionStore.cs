@@ -365,7 +365,7 @@ namespace Zenmerio.Calculator.Core.Expressions
             {
                 if (attr is StringAttribute s)
                 {
-                    ret = s.Payload.ContainsInvariant(TokenExpressions.IdentityMatrix(2).Encoding);
+                    ret = s.Payload.ContainsInvariant(TokenExpressions.IdentityMatrix(2, true).Encoding);
                 }
             }
 
@@ -380,7 +380,7 @@ namespace Zenmerio.Calculator.Core.Expressions
         {
             var saveList = Matrices;
             var op = DictionaryOperations.Save(null);
-            var defaultMatrix = TokenExpressions.IdentityMatrix(2).Encoding;
+            var defaultMatrix = TokenExpressions.IdentityMatrix(2, true).Encoding;
 
             Predicate<GenericAttribute> discard = ShouldDiscardEncodedMatrix;
 
@@ -616,12 +616,12 @@ namespace Zenmerio.Calculator.Core.Expressions
         }
         private UserExpression CreateMatrixNamed(string matrixName)
         {
-            TokenExpression tokenExpression = TokenExpressions.IdentityMatrix(2);
+            TokenExpression tokenExpression = TokenExpressions.IdentityMatrix(2, true);
             return new UserExpression(matrixName, tokenExpression);
         }
         private UserExpression CreateSystemNamed(string systemName)
         {
-            TokenExpression tokenExpression = TokenExpressions.ZeroMatrix(3, 2);
+            TokenExpression tokenExpression = TokenExpressions.ZeroMatrix(3, 2, true);
             return new UserExpression(systemName, tokenExpression);
         }
 

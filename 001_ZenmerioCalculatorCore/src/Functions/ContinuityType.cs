@@ -15,6 +15,8 @@ namespace Zenmerio.Calculator.Core.Functions
         BooleanClosed,
         BooleanUnknown,
         BooleanNegating,
+        BooleanOpenOfClosed,
+        BooleanClosedOfOpen,
 
         /// <summary>
         /// Marks a parse error, not a real kind of continuity.

@@ -50,7 +50,7 @@ namespace Zenmerio.Calculator.Core.Json {
             // Both values must be strings; the dictionary form holds encodings, not nested
             // objects.
             var expression = TokenExpression.Decode(inputStr);
-            var answer = answerStr.Decode();
+            var answer = IWrapperAdditions.Decode(answerStr);
             var entry = new CalculatorHistoryEntry(expression, answer);
             // The validity result is discarded; the entry is returned either way.
             _ = entry.IsValid();

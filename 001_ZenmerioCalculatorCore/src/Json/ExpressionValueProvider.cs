@@ -40,7 +40,7 @@ namespace Zenmerio.Calculator.Core.Json {
             var texp = target as TokenExpression;
             var str = value as string;
             // Does nothing unless the target is an expression and the value a string.
-            if (CommonDebug.ReturningNullCheck(texp) && CommonDebug.ReturningNullCheck(str)) {
+            if (CommonDebug.ReturningNullCheck(texp, str)) {
                 var expression = TokenExpression.Decode(str);
                 // Decodes into the existing instance, so references to the target stay valid.
                 texp.BecomeClone(expression, false, true);

@@ -87,7 +87,7 @@ namespace Zenmerio.Calculator.Core.Maths
 
 			// A lone minus sign in a cell counts as zero rather than failing evaluation.
 			var filledInWrappers = augmentedTEMatrix.NestedApply(
-				te => te.IsLoneMinusSign() ? Wrappers.Zero : te.Evaluate(window,parser:null,stringHandling:null,exceptionCatcher:ExceptionCatchingStrategies.ErrorWrapper)
+				te => te.IsLoneMinusSign() ? Wrappers.Zero : te.Evaluate(window,stringStrat:null,exceptionStrat:ExceptionCatchingStrategies.ErrorWrapper)
 			);
 			// Any NaN payload marks a failed cell; the first one found is reported and solving
 			// stops.

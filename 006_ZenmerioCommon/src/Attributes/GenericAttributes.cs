@@ -13,7 +13,7 @@ namespace Zenmerio.Common
 		/// booleans and dates become leaves, dictionaries (also parsed JSON objects and other
 		/// flexible dictionaries) and lists become containers. Anything else is kept as its text.
 		/// </summary>
-		public static GenericAttribute Wrap(object value)
+		public static GenericAttribute Wrap(this object value)
 		{
 			switch (value)
 			{

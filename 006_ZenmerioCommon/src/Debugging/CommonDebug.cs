@@ -309,6 +309,14 @@ namespace Zenmerio.Common.Debugging
 		}
 
 		/// <summary>
+		/// Whether both are there; a null stops at a breakpoint.
+		/// </summary>
+		public static bool ReturningNullCheck(object o1, object o2)
+		{
+			return ReturningNullCheck(o1) && ReturningNullCheck(o2);
+		}
+
+		/// <summary>
 		/// Throws when o is null.
 		/// </summary>
 		public static void HardNullCheck(object o)

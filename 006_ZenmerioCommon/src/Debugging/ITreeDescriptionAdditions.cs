@@ -28,5 +28,22 @@ namespace Zenmerio.Common.Debugging
 			}
 			return result;
 		}
+
+		/// <summary>
+		/// The tree under root, one line per node described by describe, children indented.
+		/// </summary>
+		public static string ToStringTreeGeneric<T, TChild>(this T root, Func<T, string> describe, Func<T, IEnumerable<TChild>> getChildren)
+			where TChild : T
+		{
+			return ToStringTree(root, node => EnumerateAs(getChildren(node)), "", false, describe);
+		}
+
+		static IEnumerable<T> EnumerateAs<T, TChild>(IEnumerable<TChild> children) where TChild : T
+		{
+			foreach (var child in children)
+			{
+				yield return child;
+			}
+		}
 	}
 }

@@ -151,7 +151,7 @@ namespace Zenmerio.Calculator.Core.Expressions.Editors
                 // List.Insert throw.
                 entries.Insert(listIndex, insertMe);
                 TokenExpression replaceMe = TokenExpressions.List(entries);
-                listExpression.BecomeClone(replaceMe, temporary: true);
+                listExpression.BecomeClone(replaceMe, cloneTokens: true);
 
                 // A negative or missing first path element means the cursor is not inside this
                 // list, so it is left alone.
@@ -168,7 +168,7 @@ namespace Zenmerio.Calculator.Core.Expressions.Editors
                     }
 
                     CursorIndexPathSetHandling setHandling = CursorIndexPathSetHandlings.Default;
-                    listExpression.SetCursorIndexPath(temporary: true, result: setHandling, listPath: path);
+                    listExpression.SetCursorIndexPath(really: true, handling: setHandling, indexPath: path);
                 }
             }
 
@@ -237,13 +237,13 @@ namespace Zenmerio.Calculator.Core.Expressions.Editors
 
                     entries.RemoveAt(listIndex);
                     TokenExpression replaceMe = TokenExpressions.List(entries);
-                    listExpression.BecomeClone(replaceMe, temporary: true);
+                    listExpression.BecomeClone(replaceMe, cloneTokens: true);
                     result = true;
 
                     CursorIndexPathSetHandling setHandling = CursorIndexPathSetHandlings.Default;
                     // The path is restored even when it was not adjusted, because BecomeClone
                     // rebuilt the tokens under the cursor.
-                    listExpression.SetCursorIndexPath(temporary: true, result: setHandling, listPath: path);
+                    listExpression.SetCursorIndexPath(really: true, handling: setHandling, indexPath: path);
                 }
             }
 

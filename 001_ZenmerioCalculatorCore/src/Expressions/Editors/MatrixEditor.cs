@@ -1,4 +1,5 @@
 using Zenmerio.Calculator.Core.Commands.Calculator;
+using Zenmerio.Calculator.Core.Commands.Executor;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
@@ -47,7 +48,7 @@ namespace Zenmerio.Calculator.Core.Expressions.Editors
                 // The rows were edited in place, so the matrix is rebuilt from them and the cursor
                 // path taken beforehand is put back.
                 matrix.BecomeClone(temp);
-                matrix.SetCursorIndexPath(temporary: true, listPath: path);
+                matrix.SetCursorIndexPath(really: true, handling: CursorIndexPathSetHandlings.Default, indexPath: path);
             }
 
             return result;
@@ -140,7 +141,7 @@ namespace Zenmerio.Calculator.Core.Expressions.Editors
                 var normalize = IndexOutOfBoundsHandlings.AdjustOffendingIndexAndAllSuccessive;
                 // The adjusting handling moves a cursor that pointed into the removed column back
                 // inside the new bounds.
-                matrix.SetCursorIndexPath(true, normalize, normalize, listPath: path);
+                matrix.SetCursorIndexPath(true, normalize, normalize, indexPath: path);
             }
 
             return result;
@@ -265,7 +266,7 @@ namespace Zenmerio.Calculator.Core.Expressions.Editors
                 matrix.BecomeClone(removeMe);
                 // ShrinkList brings a cursor that was in the dropped row back into the remaining
                 // rows.
-                matrix.SetCursorIndexPath(temporary: true, CursorIndexPathSetHandlings.ShrinkList, path);
+                matrix.SetCursorIndexPath(really: true, CursorIndexPathSetHandlings.ShrinkList, path);
             }
 
             return result;
@@ -307,13 +308,13 @@ namespace Zenmerio.Calculator.Core.Expressions.Editors
                 TokenExpression toReduceTo = TokenExpressions.ZeroMatrix(nColumns, nRows, zeroZero);
                 var cursorPath = matrix.GetCursorIndexPath();
                 matrix.BecomeClone(toReduceTo, true);
-                matrix.SetCursorIndexPath(temporary: true, result: CursorIndexPathSetHandlings.ShrinkList, listPath: cursorPath);
+                matrix.SetCursorIndexPath(really: true, handling: CursorIndexPathSetHandlings.ShrinkList, indexPath: cursorPath);
                 result = true;
             }
             else
             {
                 TokenExpression toReduceTo = TokenExpressions.ZeroMatrix(2, 2, zeroZero);
-                matrix.BecomeClone(toReduceTo, temporary: true);
+                matrix.BecomeClone(toReduceTo, cloneTokens: true);
                 result = true;
             }
 
@@ -327,7 +328,7 @@ namespace Zenmerio.Calculator.Core.Expressions.Editors
                 : TokenExpressions.EmptyExpression();
 
             // Every cell is replaced in place, so the matrix keeps its shape.
-            matrix.NestedApply(te => te.BecomeClone(cloneMe, temporary: true));
+            matrix.NestedApply(te => te.BecomeClone(cloneMe, cloneTokens: true));
 
             return true;
         }

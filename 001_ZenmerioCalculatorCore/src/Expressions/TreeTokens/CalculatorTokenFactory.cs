@@ -1,4 +1,5 @@
 using Zenmerio.Common.Debugging;
+using Zenmerio.Calculator.Core.Functions.Visiting;
 using System;
 
 namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
@@ -28,7 +29,7 @@ public static class CalculatorTokenFactory
     public static ITreeToken CreateSymbolToken(string name)
     {
         var value = SymbolTokenValues.ValueForSymbol(name);
-        value.DisplayStringFoo = name;
+        value.AttributeDisplayString = name;
         return value;
     }
 

@@ -53,7 +53,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
         /// <summary>
         /// Unescaping happens once, at construction; QuoteEscapedPayload reverses it for output.
         /// </summary>
-        public StringWrapper(string str, bool shouldUnescape) : base(StringAdditions.UnescapeQuotesIf(str, shouldUnescape))
+        public StringWrapper(string str, bool shouldUnescape = false) : base(StringAdditions.UnescapeQuotesIf(str, shouldUnescape))
         {
         }
 

@@ -323,8 +323,8 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
 			{
 				var display = expression.BeforeCursorExpression(logicalIndexOverride).GetDisplayString(window);
 				var attrDisplay = AttributedStrings.Empty();
-				attrDisplay.SetText(display, true);
-				ret = attrDisplay.Length;
+				attrDisplay.SetText(display);
+				ret = attrDisplay.Text.Length;
 			}
 			ret = ret.RestrictToRange(0, expression.GetDisplayString(window).Length, true);
 			return ret;

@@ -1,4 +1,5 @@
 using Zenmerio.Calculator.Core.Expressions.Parser;
+using Zenmerio.Calculator.Core.Functions.Visiting;
 using System.Linq;
 
 namespace Zenmerio.Calculator.Core.Expressions.TreeTokens

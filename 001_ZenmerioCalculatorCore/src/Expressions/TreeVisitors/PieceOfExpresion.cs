@@ -99,7 +99,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeVisitors
             foreach (var c in visitedToken.GetChildren())
             {
                 c.Accept(this);
-                if ((object)_Result == (object)Maths.DisplayStrings.OutputForms.String)
+                if ((object)_Result == (object)Zenmerio.Common.Maths.DisplayStrings.OutputForms.String)
                 {
                     break;
                 }
@@ -116,20 +116,20 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeVisitors
             if (name.StartsWithInvariantIgnoreCase("toFraction")
                     || name.StartsWithInvariantIgnoreCase("roundToFraction"))
             {
-                result = Maths.DisplayStrings.OutputForms.Fraction;
+                result = Zenmerio.Common.Maths.DisplayStrings.OutputForms.Fraction;
             }
             else if (name.StartsWithInvariantIgnoreCase("toMixedNumber")
                     || name.StartsWithInvariantIgnoreCase("roundToMixedNumber"))
             {
-                result = Maths.DisplayStrings.OutputForms.MixedNumber;
+                result = Zenmerio.Common.Maths.DisplayStrings.OutputForms.MixedNumber;
             }
             else if (name.StartsWithInvariantIgnoreCase("toDecimal"))
             {
-                result = Maths.DisplayStrings.OutputForms.Decimal;
+                result = Zenmerio.Common.Maths.DisplayStrings.OutputForms.Decimal;
             }
             else if (name.StartsWithInvariantIgnoreCase("degToDMS"))
             {
-                result = Maths.DisplayStrings.OutputForms.DegreesMinutesSeconds;
+                result = Zenmerio.Common.Maths.DisplayStrings.OutputForms.DegreesMinutesSeconds;
             }
             // The cast yields null if the output form does not implement IWrapperFunction.
             return result as Calculator.Core.Functions.Visiting.IWrapperFunction;
@@ -137,7 +137,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeVisitors
         public override void Visit(VariableToken visitedToken)
         {
             // A variable always overwrites any earlier result, even one set by a function.
-            _Result = (object)Maths.DisplayStrings.OutputForms.Identity as Calculator.Core.Functions.Visiting.IWrapperFunction;
+            _Result = (object)Zenmerio.Common.Maths.DisplayStrings.OutputForms.Identity as Calculator.Core.Functions.Visiting.IWrapperFunction;
         }
         public override void Visit(FunctionToken visitedToken)
         {

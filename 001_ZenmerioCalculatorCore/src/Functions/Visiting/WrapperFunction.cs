@@ -25,7 +25,7 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
     /// Function that is evaluated on wrapped values, with a fixed-arity entry point for each
     /// argument count.
     /// </summary>
-    public interface IWrapperFunction : IFunction
+    public interface IWrapperFunction : IFunction, IDerivative
     {
         /// <summary>
         /// F0 to F3 take zero to three arguments; more arguments go to FList.

@@ -96,7 +96,7 @@ namespace Zenmerio.Calculator.Core.Maths.Stats
 				case RegressionType.None: break;
 
 				default:
-					throw new BreakingException<RegressionType>(type);
+					throw new BreakingException("Unknown regression type " + type);
 			}
 			return result;
 		}

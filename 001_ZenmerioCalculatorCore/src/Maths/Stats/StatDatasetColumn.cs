@@ -244,7 +244,7 @@ namespace Zenmerio.Calculator.Core.Maths.Stats
 		{
 			// Wrapping the text in braces lets it decode as one list literal, which is then
 			// unwrapped into its elements.
-			var tokens = UnwrappedFromList
+			var tokens = TokenExpressionEnumerableFactory.UnwrappedFromList
 				(TokenExpression.Decode("{" + commaSeparatedValues + "}"));
 			// Starts at 1 to keep the title row. Rows past the last value keep their old contents.
 			int i = 1;
