@@ -1,6 +1,7 @@
 using System;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Maths;
 
 namespace Zenmerio.Calculator.Core
 {

@@ -2,6 +2,7 @@ using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
 using System.Drawing;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core
 {

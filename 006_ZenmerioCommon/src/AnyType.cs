@@ -24,7 +24,7 @@ namespace Zenmerio.Common
 		/// <summary>
 		/// True for null, and for a value type's default (0, false, ...).
 		/// </summary>
-		public static bool EqualsDefault<T>(T value)
+		public static bool EqualsDefault<T>(this T value)
 		{
 			return DoesEqual(value, default(T));
 		}

@@ -309,11 +309,16 @@ namespace Zenmerio.Common.Debugging
 		}
 
 		/// <summary>
-		/// Whether both are there; a null stops at a breakpoint.
+		/// Stops at a breakpoint when any of the objects is null; returns whether none is.
 		/// </summary>
-		public static bool ReturningNullCheck(object o1, object o2)
+		public static bool ReturningNullCheck(params object[] objects)
 		{
-			return ReturningNullCheck(o1) && ReturningNullCheck(o2);
+			bool ok = objects != null && objects.All(o => o != null);
+			if (!ok)
+			{
+				BreakPoint("Null");
+			}
+			return ok;
 		}
 
 		/// <summary>
