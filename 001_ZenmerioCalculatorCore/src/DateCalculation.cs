@@ -1,7 +1,6 @@
 using System;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
-using Zenmerio.Common.Maths;
 
 namespace Zenmerio.Calculator.Core
 {

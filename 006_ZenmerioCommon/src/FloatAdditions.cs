@@ -81,6 +81,38 @@ namespace Zenmerio.Common
 			return Math.Min(Math.Max(value, minimum), maximum);
 		}
 
+		/// <summary>
+		/// value, raised to minimum or lowered to maximum when outside them; complain stops at a
+		/// breakpoint when it was outside.
+		/// </summary>
+		public static int RestrictToRange(this int value, int minimum, int maximum, bool complain = false)
+		{
+			var result = Math.Min(Math.Max(value, minimum), maximum);
+			if (complain && result != value)
+			{
+				Debugging.CommonDebug.BreakPoint("Out of range");
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// A valid index of the list: value held to 0..Count-1.
+		/// </summary>
+		public static int RestrictToRange<T>(this int value, System.Collections.Generic.IList<T> list, bool complain = false)
+		{
+			return value.RestrictToRange(0, list.Count - 1, complain);
+		}
+
+		/// <summary>
+		/// The count and the word: "1 day", "3 days"; plural defaults to singular + "s"; without
+		/// includeCount just the word.
+		/// </summary>
+		public static string SingularOrPluralString(this int count, string singular, string plural = null, bool includeCount = true)
+		{
+			var word = count == 1 ? singular : (plural ?? singular + "s");
+			return includeCount ? count + " " + word : word;
+		}
+
 		public static float Max(params float[] values)
 		{
 			return values.Max();

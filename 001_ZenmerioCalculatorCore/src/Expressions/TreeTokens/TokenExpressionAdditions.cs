@@ -6,7 +6,6 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
 	using System.Collections.Generic;
 	using Zenmerio.Common;
 	using Zenmerio.Common.Debugging;
-	using Zenmerio.Common.Maths;
 	using Zenmerio.Common.Maths.DisplayStrings;
 	using Zenmerio.Calculator.Core.Expressions.Parser;
 	using Zenmerio.Calculator.Core.Expressions.TreeVisitors;

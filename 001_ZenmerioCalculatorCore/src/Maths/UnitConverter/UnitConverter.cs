@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Linq;
 using Zenmerio.Common;
-using Zenmerio.Common.Maths;
 using Zenmerio.Common.Notifications;
 using Newtonsoft.Json;
 using Zenmerio.Common.UserData;
