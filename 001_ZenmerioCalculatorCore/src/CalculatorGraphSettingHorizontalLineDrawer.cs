@@ -28,7 +28,7 @@ namespace Zenmerio.Calculator.Core
         /// </summary>
         public override Color GetStrokeColor(HorizontalLineDrawerModel state)
         {
-            var color = StaticUserExpressions.UserEquationColor(0);
+            var color = Expressions.UserExpressionStore.UserEquationColor(null, 0);
 			return color;
         }
     }

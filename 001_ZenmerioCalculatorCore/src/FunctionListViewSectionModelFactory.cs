@@ -38,7 +38,7 @@ namespace Zenmerio.Calculator.Core
 		/// requirements already met.
 		/// </summary>
 		public static IScreenContext ListContext(ICurrentExpressionContext currentExpressionContext, FunctionListSource source, Requirements metRequirements) {
-			var numEq = Calculator.Core.Expressions.Parser.StaticUserExpressions.NEquations(EquationsTabMode.Function);
+			var numEq = Calculator.Core.Expressions.UserExpressionStoreConstants.NEquations(UserExpressionType.Function);
 			var flist = FunctionListFactory.FromSource(source, numEq, metRequirements);
 			var context = new Contexts.FunctionListContext(currentExpressionContext, flist, source);
 			return context;
