@@ -87,16 +87,6 @@ namespace Zenmerio.Common
         }
 
         /// <summary>
-        /// 3.SingularOrPluralString("day") gives "3 days", 1 gives "1 day"; plural defaults to the
-        /// singular plus "s"; without the count just the word.
-        /// </summary>
-        public static string SingularOrPluralString(this int count, string singular, string plural = null, bool includeCount = true)
-        {
-            var word = count == 1 ? singular : (plural ?? singular + "s");
-            return includeCount ? count + " " + word : word;
-        }
-
-        /// <summary>
         /// The lines of the text, split at \r\n, \n or \r.
         /// </summary>
         public static string[] SplitIntoLines(this string s)

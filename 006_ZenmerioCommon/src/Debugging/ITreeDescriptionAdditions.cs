@@ -32,6 +32,23 @@ namespace Zenmerio.Common.Debugging
 		}
 
 		/// <summary>
+		/// The tree under root, one line per node described by describe, children indented.
+		/// </summary>
+		public static string ToStringTreeGeneric<T, TChild>(this T root, Func<T, string> describe, Func<T, IEnumerable<TChild>> getChildren)
+			where TChild : T
+		{
+			return ToStringTree(root, node => EnumerateAs<T, TChild>(getChildren(node)), "", false, describe);
+		}
+
+		static IEnumerable<T> EnumerateAs<T, TChild>(IEnumerable<TChild> children) where TChild : T
+		{
+			foreach (var child in children)
+			{
+				yield return child;
+			}
+		}
+
+		/// <summary>
 		/// Writes the description tree to the debug log now (no delays, or a delay of 0) and again
 		/// after each other delay, in seconds. A node whose short string contains recursionStop is
 		/// described without its children.
