@@ -167,7 +167,7 @@ namespace Zenmerio.Calculator.Droid
 					if(parentActivity != null && parentActivity != _PoolContext) {
 						ClearPool (parentActivity);
 
-						_Pool.Dispose (this);
+						lock (_Pool) if (!_Pool.Contains (this)) _Pool.Add (this);
 						this.Reset (); //Reset or clear our model...
 						base.Left = 0;	//debug - see if there is a layout hidden like this
 						base.Right = 0;

@@ -48,6 +48,27 @@ namespace Zenmerio.Common
         }
 
         /// <summary>
+        /// The runs of set bits, each as its first and last index: 0110111 gives (1, 2) and (4, 6).
+        /// </summary>
+        public static List<Tuple<int, int>> GetRanges(this BitArray bits)
+        {
+            var ranges = new List<Tuple<int, int>>();
+            for (var i = 0; i < bits.Length; i++)
+            {
+                if (bits[i])
+                {
+                    var first = i;
+                    while (i + 1 < bits.Length && bits[i + 1])
+                    {
+                        i++;
+                    }
+                    ranges.Add(Tuple.Create(first, i));
+                }
+            }
+            return ranges;
+        }
+
+        /// <summary>
         /// Reads a row of flags, the first character for index 0: "011" sets 1 and 2. Spaces are
         /// skipped.
         /// </summary>

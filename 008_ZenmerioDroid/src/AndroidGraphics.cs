@@ -65,6 +65,15 @@ namespace Zenmerio.Droid
 			return g;
 			}
 
+		/// <summary>
+		/// Drops the translation, so drawing starts at the canvas origin.
+		/// </summary>
+		public void ResetTransform()
+			{
+			dx = 0;
+			dy = 0;
+			}
+
 		public void SetCanvas(Android.Graphics.Canvas canvas)
 			{
 			var android = InnerDroidContext;
