@@ -6,6 +6,7 @@ using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Graphics.TestGraphics;
 using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common.Graphics;
 using System.Drawing;
 using Zenmerio.Common.Debugging;
@@ -32,6 +33,13 @@ namespace Zenmerio.Calculator.Core.Contexts
         private Int32 Count { get; set; }
 
         protected GenericPropertyStore<ReloadType> _ReloadTypeProperty { get; set; }
+
+        ReloadTestContentElement _ContentElement { get; set; }
+
+        /// <summary>
+        /// The page's drawing, with its count and next-reload labels.
+        /// </summary>
+        protected abstract ReloadTestContentElement CreateContentElement();
 
         protected TextElement CreateTextElement(IElement parent, TextElement recycleMe)
         {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Threading;
 using Newtonsoft.Json;
@@ -81,6 +82,48 @@ namespace Zenmerio.Calculator.ReferenceResources
 				}
 			}
 			return result;
+		}
+
+		/// <summary>
+		/// A downloaded file is a calculator file, which loads as a store, or else a reference
+		/// package, kept as the unread stream that HandleBusy installs.
+		/// </summary>
+		public static GraphcalcCheckResult LoadGraphcalcOrMathRef(Stream stream)
+		{
+			return GraphcalcChecks.FromStream(stream);
+		}
+
+		/// <summary>
+		/// Unpacks a package (a zip holding the meta file, named by the meta Id, beside its subject
+		/// and page files) into a folder named after its title under the uncompressed reference
+		/// path, then reads the installed packages again. A zip without a meta installs nothing.
+		/// </summary>
+		public static void InstallPackage(Stream zip)
+		{
+			using (var archive = new ZipArchive(zip, ZipArchiveMode.Read, true))
+			{
+				var names = archive.Entries.Select(e => e.FullName).ToList();
+				// As in MetasIn: the meta's Id names its own file, and the Id plus one its subject.
+				var meta = archive.Entries.Where(e => names.Contains(ExportSubjectModels.AddOneToGuid(e.FullName)))
+					.Select(e => new { e.FullName, Meta = ReadMeta(e) }).FirstOrDefault(m => m.Meta?.Id == m.FullName)?.Meta;
+				if (meta == null)
+				{
+					return;
+				}
+				var root = CalculatorReferenceFunctions.Current.GetUncompressedReferencePath();
+				var directory = Path.Combine(root, meta.SuggestUncompressedDirectoryName());
+				Directory.CreateDirectory(directory);
+				archive.ExtractToDirectory(directory, true);
+			}
+			Launch();
+		}
+
+		private static ReferenceMetaModel ReadMeta(ZipArchiveEntry entry)
+		{
+			using (var reader = new StreamReader(entry.Open()))
+			{
+				return JsonConvert.DeserializeObject<ReferenceMetaModel>(reader.ReadToEnd());
+			}
 		}
 
 		/// <summary>
