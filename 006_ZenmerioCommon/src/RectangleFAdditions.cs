@@ -163,5 +163,16 @@ namespace Zenmerio.Common
 		{
 			return string.Format("{{{0},{1} {2}x{3}}}", rect.X, rect.Y, rect.Width, rect.Height);
 		}
+
+		/// <summary>
+		/// The rectangle moved, not resized, so that it lies inside (0, 0, size) as far as it fits;
+		/// the top-left corner wins when it is larger.
+		/// </summary>
+		public static RectangleF TranslateToBeInsideOf(this RectangleF rect, SizeF size)
+		{
+			var x = Math.Max(0, Math.Min(rect.X, size.Width - rect.Width));
+			var y = Math.Max(0, Math.Min(rect.Y, size.Height - rect.Height));
+			return new RectangleF(x, y, rect.Width, rect.Height);
+		}
 	}
 }

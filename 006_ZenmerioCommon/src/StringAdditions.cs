@@ -229,5 +229,32 @@ namespace Zenmerio.Common
         {
             return s == null ? 0 : s.Length;
         }
+
+        /// <summary>
+        /// The text after the first occurrence of the marker, or all of it when there is none.
+        /// </summary>
+        public static string SubstringFromFirstOccurrence(this string s, string marker)
+        {
+            var index = s.IndexOf(marker, StringComparison.Ordinal);
+            return index == -1 ? s : s.Substring(index + marker.Length);
+        }
+
+        /// <summary>
+        /// The text without any of the characters listed in chars.
+        /// </summary>
+        public static string RemoveCharactersInString(this string s, string chars)
+        {
+            return new string(s.Where(c => chars.IndexOf(c) < 0).ToArray());
+        }
+
+        /// <summary>
+        /// The text without the lines the predicate picks; a null predicate keeps every line.
+        /// </summary>
+        public static string RemoveLines(this string s, Predicate<string> remove)
+        {
+            if (remove == null)
+                return s;
+            return string.Join("\n", s.Split('\n').Where(line => !remove(line.TrimEnd('\r'))));
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Splat;
@@ -21,10 +22,10 @@ namespace Zenmerio.Calculator.Core.Display
 	/// </summary>
 	internal partial class InputOutputPairElement
 	{
-		public InputOutputPairElement (InputOutputPairListItem ioPair)
+		public InputOutputPairElement (InputOutputPairListItem ioPair) : this(null, ioPair)
 		{
-			var input = ioPair.Input;
-			var output = ioPair.Output;
+			var input = ioPair.Inputs.LastOrDefault () as AbstractExpressionUIState;
+			var output = ioPair.GetOutputs (false)?.LastOrDefault () as AbstractExpressionUIState;
 
 			var entry = ioPair.HistoryEntry;
 
@@ -166,7 +167,7 @@ namespace Zenmerio.Calculator.Core.Display
 				if (Arranged.Width == available.Width) {
 					return;
 				} else {
-					ClearAllCaches ();
+					ClearLayout ();
 				}
 			}
 			Layout (available);

@@ -156,7 +156,7 @@ namespace Zenmerio.Calculator.Core.Display
             if (recognizer == myTapRecognizer)
                 {
                 // Only a completed tap acts. Other states of the recognizer are ignored.
-                if (myTapRecognizer.State == GestureRecognizerState.Ended)
+                if (myTapRecognizer.State == GestureRecognizerState.Fired)
                     {
                     var location = myTapRecognizer.GetRecentLocation();
                     var x = location.X;
@@ -194,6 +194,11 @@ namespace Zenmerio.Calculator.Core.Display
             // touch handling of their own.
             yield return TapRecognizer;
             }
+
+        /// <summary>
+        /// The history row this element shows.
+        /// </summary>
+        public InputOutputPairListItem ListItem { get; set; }
 
         public InputOutputPairElement(IElement parent, InputOutputPairListItem ioPair)
             : base(parent)

@@ -42,7 +42,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
             // The key supplies its own right-click menu for each context.
             var result = ButtonElements.Create(parent, attributedString,
-                imagePath, foregroundImageColoring: foregroundImagePath, getMenu: ctx => key.GetRightClickMenu(ctx));
+                imagePath, foregroundImagePath: foregroundImagePath, rightClickMenuGetter: ctx => key.GetRightClickMenu(ctx));
 
 
             var backgroundImagePressed = key.PressedImagePath;

@@ -69,6 +69,18 @@ namespace Zenmerio.Calculator.Core.ListView
         }
 
         public CalculatorHistoryEntry HistoryEntry { get; set; }
+
+        /// <summary>
+        /// The UI states of the entered expression, last one shown.
+        /// </summary>
+        public List<IExpressionUIState> Inputs { get; set; }
+
+        private List<IExpressionUIState> _Outputs;
+
+        /// <summary>
+        /// The element last created for this row, told when the outputs change.
+        /// </summary>
+        private InputOutputPairElement CacheInputOutputPairElement { get; set; }
         public InputOutputPairListItem(CalculatorHistoryEntry historyEntry, List<IExpressionUIState> inputs)
         {
             HistoryEntry = historyEntry;

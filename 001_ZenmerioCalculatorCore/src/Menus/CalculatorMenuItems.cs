@@ -138,8 +138,7 @@ namespace Zenmerio.Calculator.Core.Menus
                 var entry1 = itm.Context as InputOutputPairElement;
                 entry1?.DeleteRequested();
             };
-            var displayCalc = ("Delete calculation " + calc)
-                .CreateOrUpdate(CommonFonts.Menu(), Color.Red);
+            var displayCalc = AttributedStrings.CreateOrUpdate("Delete calculation " + calc, CommonFonts.Menu(), Color.Red);
             return CommonMenuItems.Create(displayCalc, action, entry);
         }
 

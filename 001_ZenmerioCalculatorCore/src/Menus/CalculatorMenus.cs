@@ -165,7 +165,7 @@ namespace Zenmerio.Calculator.Core.Menus
             
             var returnValue = FromTitleAndProgrammableInserts(context, "Trig", functions);
 
-            var anglesItem = CalculatorMenuItems.Angles(context);
+            var anglesItem = CalculatorMenuItems.Angles(context as IGetWindowModel);
 
             // The angle setting goes in front of the trig functions, so it is always the first
             // item.
@@ -328,7 +328,7 @@ namespace Zenmerio.Calculator.Core.Menus
                 var index = expression.GetCursorLogicalIndex();
                 var previous = expression.GetTokenBeforeCursorLogicalIndex(index);
 
-                if (previous == null || !previous.IsDigit())
+                if (previous == null || !previous.IsDigit(true))
                 {
                     prefix = "1";
                 }

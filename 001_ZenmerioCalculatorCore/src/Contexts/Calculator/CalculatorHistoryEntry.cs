@@ -90,6 +90,16 @@ namespace Zenmerio.Calculator.Core.Contexts.Calculator {
       }
       return result;
     }
+    /// <summary>
+    /// "input=output" as the history row shows them, shortened for a menu title when abbreviate
+    /// is set.
+    /// </summary>
+    public static string GetCalculationString(this CalculatorHistoryEntry entry, IGetWindowModel window, bool abbreviate) {
+      var input = ExpressionUIStateOptionFactories.CalculatorHistoryInput(window).FromToken(entry.Expression, window)?.LastOrDefault();
+      var output = entry.GetOutputStates(window)?.LastOrDefault();
+      var raw = input?.CopyText() + "=" + output?.CopyText();
+      return abbreviate ? Menus.CalculatorMenus.Abbreviate(raw) : raw;
+    }
     public static List<IExpressionUIState> GetOutputStates(this CalculatorHistoryEntry entry, IGetWindowModel window) {
       var answer = entry.Answer;
       var rawInputExpression = entry.Expression;
