@@ -53,8 +53,10 @@ namespace Zenmerio.Common
                     var childMeasured = child.Measured;
                     var childValue = variableGetter.Invoke(childMeasured);
                     sizedSum += childValue;
-                    i++;
                 }
+                // Every child, slop or not, takes the next index, so the slop getter and the
+                // spacer see each child's own position.
+                i++;
             }
                 
 
@@ -73,9 +75,12 @@ namespace Zenmerio.Common
                 var threshold = (int) (remainder / slopCount);
                 int plus = FloatAdditions.RoundToInt(remainder - threshold * slopCount);
                 var j = 0;
+                var k = 0;
                 foreach (var child in children)
                 {
-                    if (childSlop.Invoke(internalAvailable, child, i, count))
+                    var isSlop = childSlop.Invoke(internalAvailable, child, k, count);
+                    k++;
+                    if (isSlop)
                     {
                         var thresh = threshold;
                         if (j < plus)
@@ -95,7 +100,7 @@ namespace Zenmerio.Common
 
         /// <summary>
         /// Places children one after another along the variable axis, each at its measured size,
-        /// with the gap from spacer added before every child, the first included.
+        /// with the gap from spacer between each child and the next, as measuring counts them.
         /// </summary>
         public static void GenericUnadjustedArrangeChildrenLine(IEnumerable<ILayoutNode> children, SizeF internalAvailable, Func<SizeF, int, int, float> spacer, Func<SizeF, float> variableGetter, Func<SizeF, float> fixedGetter, Func<float, float, PointF> pointMaker, Func<float, float, float> oppositeDirectionCoordFinder)
         {
@@ -107,8 +112,11 @@ namespace Zenmerio.Common
 
             foreach (var child in children)
             {
-                var space = spacer.Invoke(internalAvailable, runningIndex, count);
-                currentVariable += space;
+                if (runningIndex > 0)
+                {
+                    var space = spacer.Invoke(internalAvailable, runningIndex - 1, count);
+                    currentVariable += space;
+                }
 
                 var measured = child.Measured;
 
@@ -124,6 +132,7 @@ namespace Zenmerio.Common
                 RectangleF newRectangle = new RectangleF(newPoint, measured);
                 child.Arrange(newRectangle);
                 currentVariable += variableMeasured;
+                runningIndex++;
             }
         }
     }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Graphics.Framework;
@@ -105,6 +107,25 @@ namespace Zenmerio.Calculator.Core.Graphics
         public IAttributedString AttributedText { get; set; }
 
         /// <summary>
+        /// Other forms of the text, longest first; measuring picks the first that fits the width
+        /// on one line, or the last when none does. Empty for an element with one text.
+        /// </summary>
+        public List<IAttributedString> PossibleTexts { get; set; } = new List<IAttributedString>();
+
+        /// <summary>
+        /// Makes the fitting possible text the one shown.
+        /// </summary>
+        void ChoosePossibleText(float availableWidth)
+        {
+            var possibilities = PossibleTexts;
+            if (possibilities.Count > 0)
+            {
+                var fitting = possibilities.FirstOrDefault(p => WJOperatingSystem.TS.BoundingWidth(p) <= availableWidth);
+                AttributedText = fitting ?? possibilities.Last();
+            }
+        }
+
+        /// <summary>
         /// A copy whose drawing font size is fitted to availableSize, so the stored AttributedText
         /// keeps its own size.
         /// </summary>
@@ -183,6 +204,7 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// </summary>
         public override SizeF DoUnadjustedMeasure(SizeF internalAvailable)
         {
+            ChoosePossibleText(internalAvailable.Width);
             var attrString = new AttributedString(AttributedText);
             attrString.ComputeDrawingFontSize(new SizeF(internalAvailable.Width, float.MaxValue), 1, SingleLineShrinkRatio);
             var internalSize = WJOperatingSystem.TS.BoundingSize(attrString, true, internalAvailable.Width);

@@ -1,5 +1,7 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using Zenmerio.Common;
 using Zenmerio.Calculator.Core.Graphics.Framework;
@@ -12,11 +14,11 @@ namespace Zenmerio.Calculator.Core.Graphics
     public abstract class TextElementWithButtons : ScrollContentElement
     {
         /// <summary>
-        /// A vertically or horizontally scrolling element with a text block above a row of two
-        /// buttons. Subclasses must set TextElement and Buttons before layout.
+        /// The content of a scroll element: a text block above rows of buttons. Subclasses must
+        /// create the text and the buttons before layout.
         /// </summary>
-        public TextElementWithButtons( ScrollDirection direction )
-            : base( direction )
+        public TextElementWithButtons( IElement parent )
+            : base( parent )
         {
         }
 
@@ -26,46 +28,60 @@ namespace Zenmerio.Calculator.Core.Graphics
             set;
         }
 
-        public TwoButtonElement Buttons
+        /// <summary>
+        /// The rows of buttons, top to bottom, each usually a TwoButtonElement.
+        /// </summary>
+        public List<IElement> Buttons
         {
             get;
-            set;
-        }
+        } = new List<IElement>();
 
         public virtual Color GetTextColor()
         {
             return Color.Black;
         }
 
-        public virtual void CreateTextElement( string text )
+        /// <summary>
+        /// Sets the text of the existing text element, or creates it when there is none.
+        /// </summary>
+        public virtual void CreateOrUpdateTextElement( string text )
         {
-            PCLFont font = PCLFonts.TextElementWithButtonsTextFont;
+            if (this.TextElement != null)
+            {
+                this.TextElement.Text = text;
+                return;
+            }
+            CommonFont font = CommonFonts.TextElementWithButtonsTextFont();
             Color color = this.GetTextColor();
 
-            var textElement = new TextElement( text, font, color );
-            textElement.Padding = ThicknessF.ProportionalThicknessCM( 0.4f );
+            var textElement = new TextElement( this, text, font, color );
+            textElement.SetPadding( ThicknessF.ProportionalThicknessCM( 0.4f ) );
 
             this.TextElement = textElement;
         }
 
         /// <summary>
-        /// Text is placed at the top at its measured height. The buttons follow directly below it,
-        /// and both span the full width.
+        /// Text is placed at the top at its measured height. The button rows follow directly below
+        /// it, each at its measured height, and all span the full width.
         /// </summary>
         public override void UnadjustedArrangeChildren(SizeF internalSize)
         {
             var textElement = this.TextElement as IElement;
-            var buttonsElement = Buttons as IElement;
 
             float textHeight = textElement.Measured.Height;
-            float buttonsHeight = buttonsElement.Measured.Height;
             float width = internalSize.Width;
 
             var textRect = new RectangleF( 0, 0, width, textHeight );
-            var buttonRect = new RectangleF( 0, textHeight, width, buttonsHeight );
-
             ( (ILayout) textElement ).Arrange( textRect );
-            ( (ILayout) buttonsElement ).Arrange( buttonRect );
+
+            float y = textHeight;
+            foreach (var buttonsElement in Buttons)
+            {
+                float buttonsHeight = buttonsElement.Measured.Height;
+                var buttonRect = new RectangleF( 0, y, width, buttonsHeight );
+                ( (ILayout) buttonsElement ).Arrange( buttonRect );
+                y += buttonsHeight;
+            }
         }
 
         /// <summary>
@@ -74,7 +90,7 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// </summary>
         public override SizeF DoUnadjustedMeasureSelfAfterMeasuringChildren( SizeF available)
         {
-            var heightButtons = this.Buttons.Measured.Height;
+            var heightButtons = this.Buttons.Sum( b => b.Measured.Height );
 
             var heightText = this.TextElement.Measured.Height;
 
@@ -85,14 +101,35 @@ namespace Zenmerio.Calculator.Core.Graphics
             return result;
         }
 
-        public void CreateButtons( MeasuringButtonElement left, MeasuringButtonElement right )
+        /// <summary>
+        /// Adds a row of the two buttons, each built by its function with the row as parent; with
+        /// replaceExisting the rows there were go first.
+        /// </summary>
+        public void CreateOrUpdateButtons( bool replaceExisting, params Func<IElement, ButtonElement>[] buttonFunctions )
         {
-            var buttons = new TwoButtonElement( left, right );
+            var buttons = new TwoButtonElement( this, buttonFunctions[0], buttonFunctions[1] );
+            AddButtonsRow( replaceExisting, buttons );
+        }
 
-            buttons.Padding = ButtonPadding;
+        /// <summary>
+        /// Adds a row of the two buttons (the second may be null); with replaceExisting the rows
+        /// there were go first.
+        /// </summary>
+        public void CreateOrUpdateButtons( bool replaceExisting, params ButtonElement[] buttonElements )
+        {
+            var buttons = new TwoButtonElement( this, buttonElements[0], buttonElements[1] );
+            AddButtonsRow( replaceExisting, buttons );
+        }
 
-            this.Buttons = buttons;
-            
+        void AddButtonsRow( bool replaceExisting, TwoButtonElement buttons )
+        {
+            buttons.SetPadding( ButtonPadding );
+
+            if (replaceExisting)
+            {
+                this.Buttons.Clear();
+            }
+            this.Buttons.Add( buttons );
         }
 
         /// <summary>
@@ -102,9 +139,9 @@ namespace Zenmerio.Calculator.Core.Graphics
         protected override IEnumerable<IElement> DoGetDefaultChildren()
         {
             var text = TextElement as IElement;
-            var buttons = Buttons as IElement;
 
-            List<IElement> result = new List<IElement>() { text, buttons };
+            List<IElement> result = new List<IElement>() { text };
+            result.AddRange( Buttons );
 
             return result;
         }
@@ -127,14 +164,12 @@ namespace Zenmerio.Calculator.Core.Graphics
         }
 
         /// <summary>
-        /// A fresh instance is built on each access, so callers can set Text without affecting each
+        /// A fresh instance is built on each call, so callers can set Text without affecting each
         /// other.
         /// </summary>
-        public static AttributedString ButtonTextEmpty
+        public static AttributedString ButtonTextEmpty()
         {
-            get
-            {
-                PCLFont FONT = PCLFonts.TextElementWithButtonsButtonFont;
+                CommonFont FONT = CommonFonts.TextElementWithButtonsButtonFont();
                 Color FONT_COLOR = TextElementWithButtons.ButtonColor;
 
                 AttributedString result = new AttributedString
@@ -145,7 +180,6 @@ namespace Zenmerio.Calculator.Core.Graphics
                     );
 
                 return result;
-            }
         }
     }
 }

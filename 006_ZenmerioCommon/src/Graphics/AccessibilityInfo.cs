@@ -31,6 +31,22 @@ namespace Zenmerio.Common.Graphics
 			return Label;
 		}
 
+		/// <summary>
+		/// The info holds a label only, so there is no hint to read out: empty.
+		/// </summary>
+		public string GetAccessibilityHint()
+		{
+			return "";
+		}
+
+		/// <summary>
+		/// The info holds a label only, so there is no value to read out: empty.
+		/// </summary>
+		public string GetAccessibilityValue()
+		{
+			return "";
+		}
+
 		public override string ToString()
 		{
 			return Label;

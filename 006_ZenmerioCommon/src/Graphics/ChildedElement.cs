@@ -12,7 +12,7 @@ namespace Zenmerio.Common.Graphics
         /// Set once by a constructor; there is no public way to replace the child.
         /// </summary>
         private TContent _Child { get; set; }
-        public TContent Child { get { return _Child; } }
+        public TContent Child { get { return _Child; } protected set { _Child = value; } }
         public IMeasureFamily1 MeasureArrangeStrategy { get; set; }
 
         public ChildedElement(IElement parent, TContent child, IMeasureFamily1 strategy = null) : base(parent)

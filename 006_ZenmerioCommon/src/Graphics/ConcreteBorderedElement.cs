@@ -5,6 +5,6 @@ namespace Zenmerio.Common.Graphics
     /// </summary>
     public class ConcreteBorderedElement : BorderedElement
     {
-        public ConcreteBorderedElement() : base() { }
+        public ConcreteBorderedElement() : base(null) { }
     }
 }

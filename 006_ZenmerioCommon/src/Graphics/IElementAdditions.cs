@@ -21,7 +21,7 @@ namespace Zenmerio.Common.Graphics
     /// </summary>
     public static class IElementAdditions
     {
-        public static void ClearLayoutTree(this IElement element, ElementChildTypes childTypes)
+        public static void ClearLayoutTree(this IElement element, ElementChildTypes childTypes = ElementChildTypes.All)
         {
             element.ClearLayout(true);
             ClearDescendantLayouts(element, childTypes);
@@ -185,7 +185,7 @@ namespace Zenmerio.Common.Graphics
             return new SizeF(totalWidth, totalHeight);
         }
 
-        public static void GetSizeFromNativeElement(this IElement coreElement, SizeF available)
+        public static SizeF GetSizeFromNativeElement(this IElement coreElement, SizeF available)
         {
             var nativelySizedNativeElement =
                 coreElement.GetNativelySizedNativeElement(false);
@@ -207,6 +207,7 @@ namespace Zenmerio.Common.Graphics
 
             coreElement.Width = result.Width;
             coreElement.Height = result.Height;
+            return result;
         }
 
         public static WindowElement GetContainingWindowElement(this IElement element)
@@ -661,7 +662,7 @@ namespace Zenmerio.Common.Graphics
         }
 
         public static void InvalidateTree(this IElement element,
-            ElementChildTypes childTypes,
+            ElementChildTypes childTypes = ElementChildTypes.All,
             InvalidationType invalidationType = InvalidationType.FrameBackgroundDraw)
         {
             element.Invalidate(invalidationType);

@@ -65,7 +65,7 @@ namespace Zenmerio.Common.Graphics
 				provider = provider.GetParent();
 				if (provider == null)
 				{
-					if (HideCompilerWarnings(false))
+					if (BoolAdditions.HideCompilerWarnings(false))
 					{
 						recv = GetValueViaSS(stylable, provider, inner, valueIsSpecial);	
 					}

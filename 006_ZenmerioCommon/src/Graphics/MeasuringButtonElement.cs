@@ -11,7 +11,7 @@ namespace Zenmerio.Common.Graphics {
 	public class MeasuringButtonElement : ButtonElement {
 
 		public MeasuringButtonElement(AttributedString attributedText, string bitmapPath, Action pressAction = null, string foregroundImagePath = null) 
-            : base(attributedText, bitmapPath, pressAction, foregroundImagePath) {
+            : base(null, ButtonModels.Create(attributedText, bitmapPath, pressAction, foregroundImagePath), ButtonMeasureStrategies.TextOrImage) {
 			
 		}
 
@@ -20,7 +20,7 @@ namespace Zenmerio.Common.Graphics {
         /// added on both axes.
         /// </summary>
         SizeF TextSize(SizeF internalAvailable) { 
-			AttributedString at = AttributedText;
+			IAttributedString at = AttributedText;
 			var fontContext = WJOperatingSystem.TS;
 			SizeF rSize = TextSizingAdditions.BoundingRectangle(fontContext, at, false, float.NaN).Size;
 

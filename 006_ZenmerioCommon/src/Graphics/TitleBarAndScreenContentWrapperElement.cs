@@ -14,7 +14,7 @@ namespace Zenmerio.Common.Graphics {
         /// <summary>
         /// The Content setter calls SetParent, so content must not be null here.
         /// </summary>
-        public TitleBarAndScreenContentWrapperElement(TitleBarElement bar, IElement content) { 
+        public TitleBarAndScreenContentWrapperElement(TitleBarElement bar, IElement content) : base(null) { 
             TitleBar = bar;
             Content = content; 
         }

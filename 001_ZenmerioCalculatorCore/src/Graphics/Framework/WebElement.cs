@@ -19,6 +19,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Framework
 
         bool DebugFirstHTML = true;
         public WebElement(Func<string> htmlGetter)
+            : base(null)
         {
             HTMLGetter = htmlGetter;
             HTMLPrefix = String.Empty;

@@ -18,7 +18,7 @@ namespace Zenmerio.Common.Graphics.Bars {
         /// </summary>
         public ToolbarModel CreateToolbarModel(IScreenContext context) {
             var items = new List<IToolbarItem>();
-            var titleBarInfo = context is null ? null : context.GetTitleBarInfo();
+            var titleBarInfo = context is null ? null : context.GetTitleBarInfo(false);
             var parent = context?.GetParentScreenContext(true);
             if (parent != null) {
                 var parentTitleBarInfo = parent.GetCurrentScreenContext()?.GetTitleBarInfo(true);

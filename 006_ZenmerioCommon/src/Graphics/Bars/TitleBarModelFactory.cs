@@ -3,7 +3,7 @@ namespace Zenmerio.Common.Graphics.Bars {
 
     public class TitleBarModelFactory : BarModelFactory {
         public override IBarModel CreateBarModel(IScreenContext context) {
-            return context.GetTitleBarInfo();
+            return context.GetTitleBarInfo(false);
         }
     }
 }

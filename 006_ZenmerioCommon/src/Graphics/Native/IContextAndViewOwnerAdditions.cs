@@ -38,10 +38,6 @@ namespace Zenmerio.Common.Graphics.Native
             IScreenContextAdditions.Resume(owner.GetScreenContext());
             switch (reload)
             {
-                case ReloadType.Context:
-                case ReloadType.Layout:
-                case ReloadType.Resource:
-                    break;
                 case ReloadType.Full:
                     // Only a full reload drops the content view; the other reload types keep the
                     // existing one and CheckForContentView leaves it as is.

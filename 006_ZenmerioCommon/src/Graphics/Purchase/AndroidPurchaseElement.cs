@@ -16,7 +16,7 @@ namespace Zenmerio.Common.Graphics.Purchase
         public string DoneText { get; set; } = "Done";
 
         public AndroidPurchaseElement(AndroidPurchaseElementState state)
-            : base(ScrollDirection.Vertical)
+            : base(null)
         {
             // This element replaces main text with a description for the pro upgrade.
             CreateTextElement(state);
