@@ -90,7 +90,7 @@ namespace Zenmerio.Common
 
 		public ButtonModel (
 			AttributedString attributedText, 
-			string bitmapPath, 
+			string bitmapPath = null, 
 			Action pressAction = null, 
 			string foregroundImagePath = null) : this ()
 		{

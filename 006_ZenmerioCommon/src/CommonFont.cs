@@ -20,11 +20,11 @@ namespace Zenmerio.Common
 		{
 		}
 
-		public CommonFont(float pointSize, bool bold = false, bool italic = false)
+		public CommonFont(float pointSize, bool isBold = false, bool isItalic = false)
 		{
 			_PointSize = pointSize;
-			_Bold = bold;
-			_Italic = italic;
+			_Bold = isBold;
+			_Italic = isItalic;
 		}
 
 		public CommonFont(CommonFont otherFont)

@@ -20,7 +20,7 @@ namespace Zenmerio.Common
 		/// NaN means "use the scale from the app settings". Unless shrinking is allowed, a scale
 		/// below 1 is raised to 1.
 		/// </summary>
-		public static void ResolveFontScale (ref float inputScale, bool canShrink)
+		public static void ResolveFontScale (ref float inputScale, bool canShrink = true)
 		{
 			if (float.IsNaN(inputScale)) {
 				CommonSettings settings = AppType.Current.GetSettings();

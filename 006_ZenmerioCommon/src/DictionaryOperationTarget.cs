@@ -53,7 +53,7 @@ namespace Zenmerio.Common
 
 		public virtual void LoadFromTable (
 			IFlexibleDictionary table,
-			bool recursive
+			bool recursive = true
 		)
 		{
 			var op = DictionaryOperations.Load (table);
@@ -62,7 +62,7 @@ namespace Zenmerio.Common
 
 		public void SaveToTable (
 			IFlexibleDictionary table,
-			bool recursive,
+			bool recursive = true,
 			bool evenIfNotLoaded = false
 		)
 		{
@@ -75,7 +75,7 @@ namespace Zenmerio.Common
 		}
 
 		public virtual bool HasDefaultState (
-			bool recursive
+			bool recursive = true
 		)
 		{
 			DictionaryOperation defaultCheck =

@@ -15,7 +15,7 @@ namespace Zenmerio.Common
 	{
 		object _LoadLock { get; } = new object();
 
-		public LoadSynchronizer(ILoadSynchTarget target, bool checkImmediately)
+		public LoadSynchronizer(ILoadSynchTarget target, bool checkImmediately = true)
 		{
 			Target = target;
 			if (checkImmediately)

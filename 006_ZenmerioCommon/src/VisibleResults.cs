@@ -36,7 +36,7 @@ namespace Zenmerio.Common
                 false);
         }
 
-        public static VisibleResult TextWithHint(Func<string> text, Func<string> hint, bool success)
+        public static VisibleResult TextWithHint(Func<string> text, Func<string> hint, bool success = true)
         {
             // Both delegates run on each text request and are joined by one space, e.g. "Save
             // failed please report".

@@ -120,7 +120,7 @@ namespace Zenmerio.Common
 			return false;
 		}
 
-		public virtual GraphicsContext BeginOffscreenDrawing(Size size, bool useScreenScale)
+		public virtual GraphicsContext BeginOffscreenDrawing(Size size, bool useScreenScale = false)
 		{
 			return null;
 		}

@@ -40,7 +40,7 @@ namespace Zenmerio.Calculator.Core.ListView
 			var list = items == null ? new List<IListItem>() : items.ToList();
 			// Every item reset through this list has its element caches cleared across the whole
 			// element tree.
-			var managedList = new ManagedList<IListItem>(null, DefaultResetOperator, list);
+			var managedList = new ManagedList<IListItem>(null, null, DefaultResetOperator, list);
 			return managedList;
 		}
 

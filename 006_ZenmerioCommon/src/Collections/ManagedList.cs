@@ -55,13 +55,12 @@ namespace Zenmerio.Common.Collections
 				var prep = this.IdempotentPrep;
 				var act = this.IdempotentAct;
 				// The callbacks are captured when this property is read, so later changes do not
-				// affect an operator already taken. Both must be non-null, since they are called
-				// without checks.
+				// affect an operator already taken. A missing callback is skipped, as in Prep.
 				Action<T, int> ret = (t, n) =>
 				{
 					// For each item, prep always runs before act.
-					prep(t, n);
-					act(t, n);
+					prep?.Invoke(t, n);
+					act?.Invoke(t, n);
 				};
 
 				return ret;
@@ -75,7 +74,7 @@ namespace Zenmerio.Common.Collections
 		public List<T> Payload { get; set; }
 		//-----------------------------------------------------------------------
 		//-----------------------------------------------------------------------
-		public void OperateAll(bool resetFirst)
+		public void OperateAll(bool resetFirst = false)
 		{
 			// Resetting first returns every item to its base state before the callbacks run again.
 			if(resetFirst)
@@ -89,7 +88,7 @@ namespace Zenmerio.Common.Collections
 		}
 
 		//-----------------------------------------------------------------------
-		public void PrepAll(bool resetFirst)
+		public void PrepAll(bool resetFirst = false)
 		{
 			if(resetFirst)
 			{

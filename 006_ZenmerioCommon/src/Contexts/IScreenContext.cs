@@ -60,7 +60,7 @@ namespace Zenmerio.Common.Contexts
 
 		/// <summary>
 		/// Argument invalidate currently only used as false on iOS</summary>
-		IBarElement UpdateTopBar(ScreenElementMetadata meta, bool invalidate);
+		IBarElement UpdateTopBar(ScreenElementMetadata meta, bool invalidate = true);
 
 		/// <summary>
 		/// If the bottom bar would take a standard ad, should it buy the pro upgrade instead?</summary>

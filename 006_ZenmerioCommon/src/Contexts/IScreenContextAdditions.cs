@@ -171,7 +171,7 @@ namespace Zenmerio.Common.Contexts
             return context?.GetParent();
         }
 
-        public static IScreenContext GetParentScreenContext(this IScreenContext context, bool unwrapFirst)
+        public static IScreenContext GetParentScreenContext(this IScreenContext context, bool unwrapFirst = true)
         {
             return context.GetParent(unwrapFirst) as IScreenContext;
         }

@@ -223,7 +223,7 @@ namespace Zenmerio.Common.Contexts
             window.ShowModal(element, ModalStyles.Dimmed);
         }
 
-        public override IBarElement UpdateTopBar(ScreenElementMetadata meta, bool invalidate)
+        public override IBarElement UpdateTopBar(ScreenElementMetadata meta, bool invalidate = true)
         {
             SetLastKnownMeta(meta);
             var model = meta.TopBarType.CreateBarModel(this);
@@ -469,7 +469,7 @@ namespace Zenmerio.Common.Contexts
             return _CacheWindowElement?.Content as BarAndScreenContentWrapperElement;
         }
 
-        public IElement GetElement(ScreenElementMetadata meta)
+        public IElement GetElement(ScreenElementMetadata meta = null)
         {
             // Null meta reuses the last known one, which can itself be null if never set or
             // collected.

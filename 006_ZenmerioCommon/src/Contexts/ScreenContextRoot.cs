@@ -25,7 +25,7 @@ namespace Zenmerio.Common.Contexts
         public abstract void FontSizeSettingChanged();
         public abstract bool IsPaused();
         public abstract BarPositioningStrategy GetAdPositioningStrategy();
-        public abstract IBarElement UpdateTopBar(ScreenElementMetadata meta, bool invalidate);
+        public abstract IBarElement UpdateTopBar(ScreenElementMetadata meta, bool invalidate = true);
         public abstract ReloadType GetReloadTypeNextOrCurrentResume();
         public abstract WindowElement GetWindowElement();
         public abstract WindowElement GetWindowElement(ScreenElementMetadata meta);

@@ -88,6 +88,17 @@ namespace Zenmerio.Common.Contexts {
             RightButtonPressAction = rightButtonPress;
         }
 
+        /// <summary>
+        /// A null title gives the title bar CreateTitleBarInfo makes for no titles.
+        /// </summary>
+        public TextScreenContext(Func<string> textGetter, string title)
+            : this(textGetter, title == null ? CreateTitleBarInfo() : CreateTitleBarInfo(title), null) {
+        }
+
+        public TextScreenContext(string text, string title = null)
+            : this(() => text, title) {
+        }
+
         public static TextScreenContext FromPath(string resourcePath, string title) {
             // The resource is read only when the text is needed, not when the context is created.
             Func<string> func = () => CalculatorResourceProvider.StringFromFile(resourcePath);

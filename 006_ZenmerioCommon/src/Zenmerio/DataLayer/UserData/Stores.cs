@@ -38,7 +38,7 @@ namespace  Zenmerio.DataLayer.UserData
             /// The path is split with the injected file system here, whereas PreloadedFile uses
             /// PathProvider.Current.
             /// </summary>
-            public static FileStore FileFromPath(System.IO.Abstractions.IFileSystem fileSystem, string path, bool needToLoad)
+            public static FileStore FileFromPath(System.IO.Abstractions.IFileSystem fileSystem, string path, bool needToLoad = true)
             {
                 string directoryPath = fileSystem.Path.GetDirectoryName(path);
                 string filename = fileSystem.Path.GetFileName(path);
