@@ -67,11 +67,6 @@ namespace Zenmerio.Common
 			}
 		}
 
-		public static bool IsTrue(this FuzzyBool value)
-		{
-			return value == FuzzyBool.True;
-		}
-
 		/// <summary>
 		/// True or Maybe.
 		/// </summary>

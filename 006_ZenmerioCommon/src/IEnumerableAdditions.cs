@@ -45,22 +45,6 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
-		/// Calls action on the items of both sequences side by side, stopping at the end of the
-		/// shorter one.
-		/// </summary>
-		public static void CoEnumerate<T>(this IEnumerable<T> items, IEnumerable<T> others, Action<T, T> action)
-		{
-			using (var a = items.GetEnumerator())
-			using (var b = others.GetEnumerator())
-			{
-				while (a.MoveNext() && b.MoveNext())
-				{
-					action(a.Current, b.Current);
-				}
-			}
-		}
-
-		/// <summary>
 		/// Compares two sequences item by item: the first pair that differs decides, and when one
 		/// sequence is a prefix of the other the longer one is greater, so (1, 10) follows (1, 9)
 		/// and (1, 2, 0) follows (1, 2).
@@ -174,6 +158,34 @@ namespace Zenmerio.Common
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		/// All but the last entry.
+		/// </summary>
+		public static IEnumerable<T> SkipLast<T>(this IEnumerable<T> items)
+		{
+			return Enumerable.SkipLast(items, 1);
+		}
+
+		/// <summary>
+		/// Row and column of the first entry, row by row, that matches the predicate; both -1 when
+		/// none does.
+		/// </summary>
+		public static void NestedFirst<T>(this IEnumerable<IEnumerable<T>> rows, Func<T, bool> predicate, out int row, out int column)
+		{
+			row = 0;
+			foreach (var entries in rows)
+			{
+				column = entries.FirstIndex(predicate);
+				if (column != -1)
+				{
+					return;
+				}
+				row++;
+			}
+			row = -1;
+			column = -1;
 		}
 
 		/// <summary>
