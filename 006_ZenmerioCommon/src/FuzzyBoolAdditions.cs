@@ -46,11 +46,6 @@ namespace Zenmerio.Common
 			}
 		}
 
-		public static bool IsTrue(this FuzzyBool value)
-		{
-			return value == FuzzyBool.True;
-		}
-
 		/// <summary>
 		/// True or Maybe.
 		/// </summary>

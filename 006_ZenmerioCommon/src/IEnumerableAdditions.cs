@@ -60,22 +60,6 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
-		/// Calls action on the items of both sequences side by side, stopping at the end of the
-		/// shorter one.
-		/// </summary>
-		public static void CoEnumerate<T>(this IEnumerable<T> items, IEnumerable<T> others, Action<T, T> action)
-		{
-			using (var a = items.GetEnumerator())
-			using (var b = others.GetEnumerator())
-			{
-				while (a.MoveNext() && b.MoveNext())
-				{
-					action(a.Current, b.Current);
-				}
-			}
-		}
-
-		/// <summary>
 		/// Compares two sequences item by item: the first pair that differs decides, and when one
 		/// sequence is a prefix of the other the longer one is greater, so (1, 10) follows (1, 9)
 		/// and (1, 2, 0) follows (1, 2).

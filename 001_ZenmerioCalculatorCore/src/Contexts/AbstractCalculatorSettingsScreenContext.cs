@@ -47,7 +47,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
 		public override ReloadType GetDefaultReloadTypeOnResume()
 		{
-			return ReloadType.Redraw;
+			return ReloadType.RepositionAndRedraw;
 		}
 
 		public override LinearMeasure GetMinimumRowHeight()

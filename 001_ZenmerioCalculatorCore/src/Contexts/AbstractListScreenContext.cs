@@ -118,12 +118,11 @@ namespace Zenmerio.Calculator.Core.Contexts
 			if (cacheModel == null)
 			{
 
-				cacheModel = new ListViewSectionModel(rows, titleBarInfo, this);
+				cacheModel = new ListViewSectionModel(rows, this);
 				
 			}
 			else
 			{
-				cacheModel.TitleBarInfo = titleBarInfo;
 				cacheModel.Clear();
 
 				foreach (var row in rows)
@@ -159,7 +158,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         public IListViewModel GetListViewModel()
         {
-            return GetModel();
+            return GetModel() as IListViewModel;
         }
 
 		protected override IElement CreateElement()
@@ -185,7 +184,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 			var titleBarInfo = GetTitleBarInfo();
 			var rows = GetRowsForModel();
 
-			var newModel = ListViewSectionModel.CreateOrUpdate(rows, titleBarInfo, this, cacheModel);
+			var newModel = ListViewSectionModel.CreateOrUpdate(rows, this, cacheModel);
 			_CacheModel = newModel;
 			AfterCreateOrUpdateModel(newModel);
 		}
@@ -217,7 +216,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 						_CacheModel = null;
 					}
 					break;
-				case ReloadType.ListViewRows:
+				case ReloadType.ListViewRowsKeepCachedElements:
 					{
 						ReloadCacheModelRows();
 						// Rows are reloaded before the tree is resumed, so the resumed tree shows

@@ -9,6 +9,7 @@ using Zenmerio.Calculator.Core.Graphics.Native;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Bars;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {
@@ -40,7 +41,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		public override FuzzyBool WantsAd()
 		{
 			var canHaveAd = CanHaveAd();
-			var notIsPro = Settings.S.IsProVersionFuzzy.Not();
+			var notIsPro = AppType.Current.HasAds();
 
 			if (canHaveAd)
 			{
@@ -92,7 +93,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         {
             var titleBarInfo = GetTitleBarInfo();
 
-            var coreTitleBar = meta.CoreTitleBar;
+            var coreTitleBar = meta.TopBarType == BarModelFactories.Title;
 
             var shouldHaveTitleBar = coreTitleBar && titleBarInfo != null;
 
@@ -111,13 +112,13 @@ namespace Zenmerio.Calculator.Core.Contexts
 
 					if (screenWrapper != null)
 					{
-						var windowSize = screenWrapper.ContentFrame().Size;
+						var windowSize = screenWrapper.ContentBounds().Size;
 						var newTitleBarFrame = screenWrapper.TitleBarFrame(windowSize);
 
-						screenWrapper.RedoChildNativeTree(result, newTitleBarFrame);
+						screenWrapper.RedoChildNativeTree(result, newTitleBarFrame, ElementChildTypes.All);
 					}
 
-					result.InvalidateTree();
+					result.InvalidateTree(ElementChildTypes.All);
 				}
 			}
 
@@ -132,7 +133,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		{
 			get
 			{
-				var result = Settings.S.MetRequirements;
+				var result = AppType.Current.GetMetRequirements();
 				var result2 = result.Clone();
 				return result2;
 			}
@@ -283,7 +284,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		private TitleBarElement GetTitleBarElement(TitleBarInfo info)
         {
             var existing = GetExistingTitleBarElement();
-            var result = TitleBarElement.GetOrCreate(info, this, existing);
+            var result = TitleBarElement.CreateOrUpdate(existing?.GetParent(), info, this, existing);
             return result;
         }
 
@@ -299,7 +300,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         {
             var titleBarInfo = GetTitleBarInfo();
 
-            var coreTitleBar = meta.CoreTitleBar;
+            var coreTitleBar = meta.TopBarType == BarModelFactories.Title;
 
             var shouldHaveTitleBar = coreTitleBar && titleBarInfo != null;
 

@@ -29,7 +29,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		}
 
 		public override ReloadType GetReloadTypeOnResume() {
-			return ReloadType.ListViewRows;
+			return ReloadType.ListViewRowsKeepCachedElements;
 		}
 
 		/// <summary>

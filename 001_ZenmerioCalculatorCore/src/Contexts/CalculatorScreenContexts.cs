@@ -40,7 +40,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             const string indexKey = IndexKey;
 
             var indexString = dictionary.StringForKey(indexKey);
-            var indexOneOriginMaybe = indexString.TryParseQ();
+            int? indexOneOriginMaybe = int.TryParse(indexString, out var parsedIndex) ? parsedIndex : (int?)null;
             if (indexOneOriginMaybe != null)
             {
                 var indexOneOrigin = indexOneOriginMaybe.Value;

@@ -31,7 +31,8 @@ namespace Zenmerio.Calculator.Core.Contexts
     public abstract class CurrentExpressionContext :
         CalculatorActionContext, IGetCurrentExpression,
         IGetClearStrategy,
-        IClosableCurrentExpressionContext
+        IClosableCurrentExpressionContext,
+        Zenmerio.Calculator.Core.Contexts.ContextInterfaces.ICurrentExpressionContext
 
     {
         #region Constructors

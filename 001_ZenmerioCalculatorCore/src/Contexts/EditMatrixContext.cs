@@ -112,7 +112,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         public override void UpdateKeyboard()
         {
-            Equation.UpdateEqualsRightParenKey(this);
+            Graphics.RightParenKeyUpdaters.Equation.UpdateEqualsRightParenKey(this);
         }
 
     }

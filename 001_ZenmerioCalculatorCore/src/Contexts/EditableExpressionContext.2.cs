@@ -103,13 +103,6 @@ namespace Zenmerio.Calculator.Core.Contexts
         }
 
 
-        protected IUpdateableKeyboardElement GetUpdateableKeyboardElement()
-        {
-            var element = this.GetCacheElement();
-            var updateable = element as IUpdateableKeyboardElement;
-            return updateable;
-        }
-
         /// <summary>
         /// The base version always returns a new empty expression; subclasses return an existing
         /// one instead.
@@ -150,7 +143,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         public void UpdateEqualsRightParenKey(EqualsRightParenKeyState state)
         {
             this.RightParenKeyState = state;
-            var element = this.GetUpdateableKeyboardElement();
+            var element = this.GetCacheElement() as IUpdateableKeyboardElement;
             if (element != null)
             {
                 element.UpdateRightParenKey(state);

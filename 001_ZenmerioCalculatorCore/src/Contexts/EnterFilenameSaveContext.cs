@@ -1,5 +1,6 @@
 using Zenmerio.Calculator.Core.SettingsUI;
 using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Notifications;

@@ -25,13 +25,6 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// </summary>
     partial class EquationContext
     {
-        #region ctor
-        public EquationContext(UserEquation equation)
-        {
-            this.Equation = equation;
-        } 
-        #endregion
-
         #region user equation
         public UserEquation Equation
         {

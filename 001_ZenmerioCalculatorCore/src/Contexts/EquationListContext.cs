@@ -78,10 +78,10 @@ namespace Zenmerio.Calculator.Core.Contexts {
     public string GetCacheRestoreLeftButtonTitle() {
       var state = this.GetCacheRestoreState();
       switch (state) {
-        case CacheRestoreState.SaveState:
-        case CacheRestoreState.SaveOrRestoreState:
+        case CacheRestoreState.CanCache:
+        case CacheRestoreState.CanCacheOrRestore:
           return "Clear all";
-        case CacheRestoreState.RestoreState:
+        case CacheRestoreState.CanRestore:
           return "Restore";
       }
       return null;
@@ -96,19 +96,19 @@ namespace Zenmerio.Calculator.Core.Contexts {
       var store = this.GetExpressionStoreViaWM();
       var equations = this.Equations;
       switch (state) {
-        case CacheRestoreState.SaveState:
-        case CacheRestoreState.SaveOrRestoreState:
+        case CacheRestoreState.CanCache:
+        case CacheRestoreState.CanCacheOrRestore:
           store.CacheUserEquationList(equations);
           foreach (var equation in equations) {
             equation.Reset();
           }
           break;
-        case CacheRestoreState.RestoreState:
+        case CacheRestoreState.CanRestore:
           store.UncacheUserEquationList(equations, true);
           break;
       }
       var data = AppEnvironment.DefaultScreenElementMetadata;
-      this.UpdateTopBar(data);
+      this.UpdateTopBar(data, true);
       this.ReloadWhenPossible();
     }
 
@@ -129,7 +129,7 @@ namespace Zenmerio.Calculator.Core.Contexts {
     public List<UserEquation> Equations {
       get {
         var type = this.EquationsTabType;
-        var gv = PlatformCalculatorAppConvenience.EquationsForExpressionType(this, type);
+        var gv = PlatformCalculatorAppConvenience.EquationsForExpressionType(this.GetExpressionStore(), type);
         return gv;
       }
     }
@@ -152,7 +152,7 @@ namespace Zenmerio.Calculator.Core.Contexts {
     public override void OnResume() {
       base.OnResume();
       var data = AppEnvironment.DefaultScreenElementMetadata;
-      this.UpdateTopBar(data);
+      this.UpdateTopBar(data, true);
     }
 
     public override TitleBarInfo GetTitleBarInfo(bool tryHard) {

@@ -108,7 +108,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         #region Reloading
         public override ReloadType GetDefaultReloadTypeOnResume()
         {
-            return ReloadType.PreserveState;
+            return ReloadType.None;
         }
         #endregion
 

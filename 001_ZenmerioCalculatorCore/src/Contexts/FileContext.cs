@@ -94,7 +94,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		/// </summary>
 		public override ReloadType GetDefaultReloadTypeOnResume()
 		{
-			return ReloadType.ExtensiveReload;
+			return ReloadType.Full;
 		}
 		public override BarPositioningStrategy GetAdPositioningStrategy()
 		{

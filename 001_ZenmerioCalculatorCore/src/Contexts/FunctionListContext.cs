@@ -76,7 +76,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             // The trig list is rebuilt on every resume so that it reflects settings changed
             // elsewhere; other lists keep their cache.
             if (this.MyFunctionListSource == FunctionListSource.TRIG)
-                return ReloadType.Rebuild;
+                return ReloadType.Full;
             else
                 return ReloadType.None;
         }
@@ -108,7 +108,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             var title = MyFunctionList.Title;
             if (title == null)
                 throw new ArgumentException();
-            return TitleBarInfo.FromTitles(title);
+            return TitleBarInfos.FromTitles(title);
         }
 
         #endregion
@@ -119,7 +119,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         {
             // Drops the cached list before the base resume runs, so the rebuild uses freshly
             // generated content.
-            if (this.GetReloadTypeNextOrCurrentResume() >= ReloadType.Rebuild)
+            if (this.GetReloadTypeNextOrCurrentResume() >= ReloadType.Full)
             {
                 _CacheFunctionList = null;
             }
@@ -133,7 +133,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         public override ReloadType GetMajorReloadType()
         {
-            return ReloadType.Rebuild;
+            return ReloadType.Full;
         }
 
         #endregion

@@ -20,18 +20,16 @@ namespace Zenmerio.Calculator.Core.Contexts
 	public partial class GraphScreenContext
 	{
 		/// <summary>
-		/// Registers for edit cursor changes so that cached plots are dropped whenever the cursor
-		/// moves.
+		/// Initialize (through New) registers for edit cursor changes, so that cached plots are
+		/// dropped whenever the cursor moves.
 		/// </summary>
-		public GraphScreenContext() {
-			this.BecomeNotificationObserver();
-			this.CachePlots = new Dictionary<UserEquation, CoordSpacePlot>();
+		protected GraphScreenContext(IGetWindowModel getStore) : base(getStore) {
 		}
 
 		public Dictionary<UserEquation, CoordSpacePlot> CachePlots { get; set; }
 		
 		public void SaveToDB() {
-			Settings.S.SaveToDB();
+			this.SaveToTable();
 		}
 
 		public override ScreenContextType GetScreenContextType() {

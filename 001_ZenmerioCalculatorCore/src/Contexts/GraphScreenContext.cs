@@ -56,13 +56,15 @@ namespace Zenmerio.Calculator.Core.Contexts
         }
         public void SaveToTable()
         {
-            this.SaveSettingsViaWM(only_if_unsaved: false);
+            this.SaveSettingsViaWM(false);
         }
 
         public override bool IsBookmark()
         {
             return true;
         }
+
+        private GraphSettings _GraphSettingsOverride { get; set; }
 
         public virtual GraphSettings GetGraphSettings()
         {
@@ -123,7 +125,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         }
         public override ReloadType GetDefaultReloadTypeOnResume()
         {
-            return ReloadType.Slow;
+            return ReloadType.RepositionAndRedraw;
         }
         public void HandleGraphImage()
         {
@@ -154,6 +156,8 @@ namespace Zenmerio.Calculator.Core.Contexts
             var result = e.GetScaleAdjustmentMode();
             return result;
         }
+
+        private GraphZoomMode _CommandZoomMode { get; set; }
 
         public GraphZoomMode GetCommandZoomMode()
         {

@@ -12,8 +12,12 @@ using Zenmerio.DataLayer.UserData;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {
-    internal class LoadContext: WindowModelListScreenContext, LoadSave.IPathCopied
+    internal class LoadContext: WindowModelListScreenContext, LoadSave.IPathCopied, IGetLastAction
     {
+        public LoadContext(IGetWindowModel source) : base(source)
+        {
+        }
+
         #region IPathCopied
         private bool _PathCopied;
 
@@ -56,6 +60,8 @@ namespace Zenmerio.Calculator.Core.Contexts
                 continuation.HandleExceptions(ErrorHandling.SimpleShow)).DoNotAwait();
         }
 
+        private LastAction _LastAction { get; } = new LastAction("");
+
         public LastAction GetLastAction()
         {
             return _LastAction;
@@ -87,6 +93,8 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         #endregion
 
+        private TableCache _CachePreviousState { get; set; }
+
         private void CloneCurrentTables()
         {
             var tables = new TableCache(this.GetTablesViaWM());
@@ -95,7 +103,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         public void HandleLoad(string path, Action<IStore, TableCache> completion)
         {
-            var store = Stores.FileFromPath(WJOperatingSystem.Current.FileSystem, path);
+            var store = Stores.FileFromPath(WJOperatingSystem.Current.FileSystem, path, true);
             // Each load fills a fresh cache, so a peek never shares tables with a real load.
             var cache = new TableCache();
             Action<IStore> loadCompletion = st =>
@@ -181,7 +189,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         public override ReloadType GetDefaultReloadTypeOnResume()
         {
-            return ReloadType.ReadyRightNow;
+            return ReloadType.ListViewRowsKeepCachedElements;
         }
 
         private TextWithHint CreateLoadTextWithHint(string path)
@@ -238,7 +246,7 @@ namespace Zenmerio.Calculator.Core.Contexts
                                 var loadItem = ListItems.Selectable(CreateLoadTextWithHint(path),
                                     () => { CellSelectedForPath(path); });
 
-                                loadItem.SetAccessoryType(AccessoryType.DetailButton);
+                                loadItem.SetAccessoryType(AccessoryType.InfoButton);
 
                                 loadItem.SetAccessoryAction<LoadContext>(ctx => { ctx.PeekLoadFromPath(path); });
 

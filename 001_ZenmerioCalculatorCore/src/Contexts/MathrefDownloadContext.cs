@@ -27,7 +27,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		public void Setup()
 		{
 			SetupNotifications();
-			MathrefDownloadModel.GetAvailablePackages();
+			MathrefDownloadModel.GetAvailablePackages(false);
 		}
 
 		public void SetupNotifications()
@@ -78,7 +78,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		public IListItem ContributeItem()
 		{
 			var item = Text("Contribute");
-			item.SetAccessoryType(AccessoryType.DetailButton);
+			item.SetAccessoryType(AccessoryType.InfoButton);
 			var provider = AppType.Current.GetCalculatorResourceProvider();
 			item.SetSelectionAction(Push(() => FromResourceFile("Html.ContributeMathref.html", provider, new string[] { "Contribute" })));
 			return item;

@@ -56,15 +56,15 @@ namespace Zenmerio.Calculator.Core.Contexts
                 ExpressionListItemElement Insert(IElement parent) => new ExpressionListItemElement(parent, this, expression, ExpressionUIStateFactories.Matrix, sheet);
 
                 ConcreteListItem item = new ConcreteListItem(Insert);
-                item.SetAccessoryType(AccessoryType.BUTTON);
+                item.SetAccessoryType(AccessoryType.InfoButton);
 
                 // The name is read once, when the rows are built. The edit and select actions both
                 // use that captured value instead of looking the expression up again later.
                 var name = expression.DisplayNameResolved;
                 void OnEdit(MatrixListContext ctx) => ctx.Push(EditMatrixContext.New(ctx, name));
                 void OnSelect(MatrixListContext ctx) => ctx.InsertMatrix(name);
-                item.SetAccessoryAction(OnEdit);
-                item.SetSelectionAction(OnSelect);
+                item.SetAccessoryAction<MatrixListContext>(OnEdit);
+                item.SetSelectionAction<MatrixListContext>(OnSelect);
                 yield return item;
             }
 
@@ -74,7 +74,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         }
         public override ReloadType GetDefaultReloadTypeOnResume()
         {
-            return ReloadType.REFRESH;
+            return ReloadType.ListViewRowsKeepCachedElements;
         }
     }
 }

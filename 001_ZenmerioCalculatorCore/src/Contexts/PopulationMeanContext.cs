@@ -45,7 +45,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         public IListItem NoneRow()
         {
             var accessory = this.GetMode() == PopulationMeanMode.Unknown
-                ? AccessoryType.Checkmark
+                ? AccessoryType.Other
                 : AccessoryType.None;
             var result = ListItems.Drawer("unknown", accessory);
             result.SetSelectionAction<PopulationMeanContext>(context => context.SetMode(PopulationMeanMode.Unknown));
@@ -72,7 +72,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         public IListItem SampleMeanRow()
         {
-            var accessory = this.GetMode() == PopulationMeanMode.UseSampleMean ? AccessoryType.Checkmark : AccessoryType.None;
+            var accessory = this.GetMode() == PopulationMeanMode.UseSampleMean ? AccessoryType.Other : AccessoryType.None;
             var result = ListItems.Drawer($"use sample mean (currently {this.CurrentSampleMeanString()})", accessory);
             result.SetSelectionAction<PopulationMeanContext>(context => context.SampleMeanRowSelected());
             return result;

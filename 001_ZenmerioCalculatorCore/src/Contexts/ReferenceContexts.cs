@@ -92,7 +92,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 			// list.
 			if (type == ReferenceContextType.Root)
 			{
-				WJNotificationCenter.DefaultCenter.AddObserver(this, NotificationKey.ReferenceUnzip, () =>
+				WJNotificationCenter.DefaultCenter.AddObserver(this, NotificationKey.ReferenceUnzip, _ =>
 				{
 					DisplayUnzips();
 				});

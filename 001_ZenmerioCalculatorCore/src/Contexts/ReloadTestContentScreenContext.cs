@@ -84,7 +84,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             var contentElement = CreateContentElement();
             _ContentElement = contentElement;
 
-            var fullButton = new TestWrapperElementButtonModel("Full", () => NextReload(ReloadType.Foreground));
+            var fullButton = new TestWrapperElementButtonModel("Full", () => NextReload(ReloadType.Full));
             var noneButton = new TestWrapperElementButtonModel("None", () => NextReload(ReloadType.None));
 
             var element = TestWrapperElementWithButtons.FromContentAndButtonModels(null, contentElement, fullButton, noneButton);

@@ -38,7 +38,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         public void SetupNotifications()
         {
             WJNotificationCenter.DefaultCenter.ConditionallyAddObserver(
-                this, NotificationKey.LoadedFromDiskAndAppSettings, delegate
+                this, NotificationKey.LoadedFromDiskAndAppSettings, () =>
                 {
                     ReloadWhenPossible();
                 });
@@ -46,7 +46,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         public override ReloadType GetDefaultReloadTypeOnResume()
         {
-            return ReloadType.NextResume;
+            return ReloadType.None;
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
 using System.Collections.Generic;

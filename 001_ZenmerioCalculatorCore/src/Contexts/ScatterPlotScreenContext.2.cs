@@ -14,7 +14,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 	/// </summary>
 	public partial class ScatterPlotScreenContext
 	{
-		public ScatterPlotScreenContext() { }
+		protected ScatterPlotScreenContext(IGetWindowModel getStore) : base(getStore) { }
 
 
 		public override ScreenContextType GetScreenContextType() {

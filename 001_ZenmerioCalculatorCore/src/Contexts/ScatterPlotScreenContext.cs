@@ -34,7 +34,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         }
         public override ReloadType GetDefaultReloadTypeOnResume()
         {
-            return ReloadType.Slow;
+            return ReloadType.RepositionAndRedraw;
         }
 
         protected override IElement CreateElement()
@@ -61,6 +61,8 @@ namespace Zenmerio.Calculator.Core.Contexts
         {
             return CalculatorBindingTables.Graph;
         }
+
+        private GraphZoomMode _CommandZoomMode { get; set; }
 
         public GraphZoomMode GetCommandZoomMode()
         {

@@ -99,7 +99,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             var rightText = this.GetPopulationMeanText();
             var left = new TextWithHint("Population mean", WJOperatingSystem.Current.TapVerb(false) + " to set");
             var right = new TextWithHint(rightText);
-            var ret = ListItems.TwoColumnDrawer(left, right, AccessoryType.Disclosure);
+            var ret = ListItems.TwoColumnDrawer(left, right, AccessoryType.Submenu);
             // Selecting the row pushes a screen for editing the population mean with this screen
             // as its parent; this list is rebuilt from the column when it is shown again.
             ret.SetSelectionActionGetter(ContextActionGetters.Push<StatsSummaryScreenContext>(parent => new PopulationMeanContext(parent)));

@@ -3,6 +3,7 @@ using System.Text;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.User;
+using Zenmerio.Calculator.Core.Maths;
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics.ListView;
@@ -84,7 +85,7 @@ namespace Zenmerio.Calculator.Core.Contexts
                 }
                 using (var parameter = EvaluationParameters.NonChecking())
                 {
-                    var function = equation.Function(this, parameter);
+                    var function = equation.Function(this, parameter, true);
                     if (function == null)
                     {
                         continue;

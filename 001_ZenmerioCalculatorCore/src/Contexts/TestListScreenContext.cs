@@ -47,7 +47,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             string osName = WJOperatingSystem.Current.OSName();
             string needsText = needsBack ? "returns true from NeedsOnScreenBackButton(), so we provide a title bar, with a back button, even though the title is empty." : "returns false from NeedsOnScreenBackButton().";
             string text = "You tapped the accessoryButton.  The " + osName + " operating system " + needsText;
-            IScreenContext result = new TextScreenContext(text);
+            IScreenContext result = TextScreenContexts.FromContent(text);
             return result;
         }
         /// <summary>
@@ -58,11 +58,11 @@ namespace Zenmerio.Calculator.Core.Contexts
         {
             DrawerModelListItem result = ListItems.Drawer(new TextWithHint("text", "hint"), accessory);
 
-            if (accessory == AccessoryType.DrillDown)
+            if (accessory == AccessoryType.Submenu)
             {
 
                 ContextAction action = new PushContextAction(
-                    (s) => new TextScreenContext("tapped"));
+                    (s) => TextScreenContexts.FromContent("tapped"));
 
                 result.SetSelectionAction(action);
 
@@ -150,9 +150,9 @@ namespace Zenmerio.Calculator.Core.Contexts
             yield return ReloadDrillDownItem();
             yield return SectionTitle(2);
             yield return CreateTWHItem(AccessoryType.None);
-            yield return CreateTWHItem(AccessoryType.Info);
-            yield return CreateTWHItem(AccessoryType.DrillDown);
-            yield return CreateTWHItem(AccessoryType.Check);
+            yield return CreateTWHItem(AccessoryType.InfoButton);
+            yield return CreateTWHItem(AccessoryType.Submenu);
+            yield return CreateTWHItem(AccessoryType.Other);
             yield return SectionTitle(3);
             yield return PlainItem(1);
             yield return PlainItem(2);
@@ -181,9 +181,9 @@ namespace Zenmerio.Calculator.Core.Contexts
         }
         public override void RightButtonPressed()
         {
-            var model = GetListViewSectionModel();
+            var model = GetListViewModel();
             // Asks the native list to reload rather than rebuilding the rows from GetRowsForModel.
-            model.NativeReload();
+            model.NativeReload(false);
         }
         public override ScreenContextType GetScreenContextType()
         {

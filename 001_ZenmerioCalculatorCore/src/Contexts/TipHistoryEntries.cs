@@ -63,18 +63,15 @@ namespace Zenmerio.Calculator.Core.Contexts {
             return "You can type most math. Control-? for help about current screen.\nA lot of things have right click menus.";
           }
         } else {
-          // On other platforms the tip shows only outside help mode and when settings are default,
-          // in degrees, or in a base other than decimal.
+          // On other platforms the tip shows when settings are default or in degrees (these
+          // settings have no help mode and no number base).
           var settings = window.GetSettingsViaWM();
-          if (!settings.IsHelpMode()) {
+          {
             var tryMessage = "Right-click operator adds multiplication.\nTap :)=( or Hold entry to view Help.";
-            if (settings.HasDefaultState()) {
+            if (settings.HasDefaultState(true)) {
               return tryMessage;
             }
-            if (settings.TrigMode == TrigTypeExtensions.TrigMode.Degrees) {
-              return tryMessage;
-            }
-            if (settings.Base != NumberBase.DEC) {
+            if (settings.AngleMode == AngleMode.Degrees) {
               return tryMessage;
             }
           }

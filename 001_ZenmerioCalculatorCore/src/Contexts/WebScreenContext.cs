@@ -57,7 +57,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         protected override IElement CreateElement()
         {
-            return new WebElement(null, Model);
+            return new Zenmerio.Calculator.Core.Graphics.Framework.WebElement(GetHtml);
         }
 
         #region Interface: IsWeb
@@ -72,7 +72,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         public override ResizeHandlingType GetResizeHandling(System.Drawing.SizeF oldSize, System.Drawing.SizeF newSize)
         {
-            return ResizeHandlingType.Normal;
+            return ResizeHandlingType.FromScratch;
         }
         #endregion
 

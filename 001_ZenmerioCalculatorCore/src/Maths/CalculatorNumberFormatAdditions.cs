@@ -16,7 +16,7 @@ namespace Zenmerio.Calculator.Core.Maths
   /// </summary>
   static class CalculatorNumberFormatAdditions
   {
-    public static string DisplayString(double value, NumberDisplaySettings settings)
+    public static string DisplayString(this double value, NumberDisplaySettings settings)
     {
       // Wraps the double as a token so the token's own formatting is used with the explicit
       // settings passed in.

@@ -117,8 +117,8 @@ namespace Zenmerio.Calculator.Core.Contexts.UnitConverter
 
             var model = UnitConverterModel;
 
-            var latest = ExchangeRateUpdates.Latest;
-            ExchangeRateUpdates.SaveUpdateToTable(latest, miscTable);
+            var latest = _ExchangeRateUpdates.Latest;
+            _ExchangeRateUpdates.SaveUpdateToTable(latest, miscTable);
 
             PushToDB();
         }

@@ -78,6 +78,8 @@ namespace Zenmerio.Calculator.Core.Contexts.UnitConverter
             misc.SetValue("ExchangeRatesLastUpdate", null);
             return table;
         }
+        ExchangeRateUpdates ___ExchangeRateUpdates { get; set; }
+        object ExchangeRateLockObject { get; set; }
         ExchangeRateUpdates _ExchangeRateUpdates
         {
             get
@@ -236,9 +238,9 @@ namespace Zenmerio.Calculator.Core.Contexts.UnitConverter
         }
         public override void UpdateModelOnResume()
         {
-            // Only a "New" reload discards the model and re-reads currencies. Other resumes keep
+            // Only a Full reload discards the model and re-reads currencies. Other resumes keep
             // the current model.
-            if(this.GetReloadTypeNextOrCurrentResume() == ReloadType.New)
+            if(this.GetReloadTypeNextOrCurrentResume() == ReloadType.Full)
             {
                 this.UnitConverterModel.Reload(true);
                 this.TryUpdateCurrencies();
@@ -258,7 +260,7 @@ namespace Zenmerio.Calculator.Core.Contexts.UnitConverter
                 {
                     var keyboardAndDisplayElement = element.KeyboardAndDisplay;
                     keyboardAndDisplayElement.UpdateDisplay(this);
-                    keyboardAndDisplayElement.Display.InvalidateDescendants(ElementChildTypes.Contained | ElementChildTypes.Child, InvalidationType.LayoutConstraints);
+                    keyboardAndDisplayElement.Display.InvalidateDescendants(ElementChildTypes.Default, InvalidationType.Frame);
 
                 }
             }
@@ -320,6 +322,8 @@ namespace Zenmerio.Calculator.Core.Contexts.UnitConverter
 
             }
         }
+
+        string _SelectedQuantityName { get; set; }
 
         public string SelectedQuantityName
         {
