@@ -29,21 +29,6 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
-		/// Calls action on the items of both sequences pairwise, as far as the shorter goes.
-		/// </summary>
-		public static void CoEnumerate<T1, T2>(this IEnumerable<T1> leader, IEnumerable<T2> follower, Action<T1, T2> action)
-		{
-			using (var e1 = leader.GetEnumerator())
-			using (var e2 = follower.GetEnumerator())
-			{
-				while (e1.MoveNext() && e2.MoveNext())
-				{
-					action(e1.Current, e2.Current);
-				}
-			}
-		}
-
-		/// <summary>
 		/// Writes each item to the debug log, one per line.
 		/// </summary>
 		public static void LogEnumerable<T>(this IEnumerable<T> items)
@@ -173,6 +158,34 @@ namespace Zenmerio.Common
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		/// All but the last entry.
+		/// </summary>
+		public static IEnumerable<T> SkipLast<T>(this IEnumerable<T> items)
+		{
+			return Enumerable.SkipLast(items, 1);
+		}
+
+		/// <summary>
+		/// Row and column of the first entry, row by row, that matches the predicate; both -1 when
+		/// none does.
+		/// </summary>
+		public static void NestedFirst<T>(this IEnumerable<IEnumerable<T>> rows, Func<T, bool> predicate, out int row, out int column)
+		{
+			row = 0;
+			foreach (var entries in rows)
+			{
+				column = entries.FirstIndex(predicate);
+				if (column != -1)
+				{
+					return;
+				}
+				row++;
+			}
+			row = -1;
+			column = -1;
 		}
 
 		/// <summary>
