@@ -30,7 +30,7 @@ namespace Zenmerio.Calculator.Core.Actions {
                     case "/":
                         // Binary operators typed first act on the previous answer: Ans is put in
                         // before the operator.
-                        calc.InsertAns();
+                        calc.InsertAns(true);
                         base.TryHandleTextKeypress(action, target);
                         break;
                     // A minus is normally a negation, so it goes in as typed; only a second minus

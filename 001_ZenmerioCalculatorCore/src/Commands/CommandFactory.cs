@@ -54,7 +54,7 @@ namespace Zenmerio.Calculator.Core.Commands
 			Func<string> textGetter, string title)
 		{
 			var result = new PushContextCommand<IActionContext>(
-				c => new TextScreenContext(textGetter, title)
+				c => new TextScreenContext(textGetter, TextScreenContext.CreateTitleBarInfo(title), null)
 			);
 
 			return result;

@@ -4,6 +4,7 @@ using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
+using Zenmerio.Common.Maths;
 using System;
 using System.Linq;
 

@@ -3,6 +3,7 @@ using Zenmerio.Common.Commands;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Commands
 {

@@ -97,7 +97,7 @@ namespace Zenmerio.Calculator.Core.Commands
             // remove the equation's sign.
             if (leftToken != null && leftToken.TokenType.IsRelation())
             {
-                expression.MoveLeft();
+                expression.MoveLeft(true);
             }
             else
             {

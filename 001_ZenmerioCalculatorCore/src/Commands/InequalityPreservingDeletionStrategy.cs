@@ -24,7 +24,7 @@ namespace Zenmerio.Calculator.Core.Commands
             var isinequality = (tok != null) && tok.TokenType.IsInequality();
             if (isinequality)
             {
-                exp.MoveCursorLeft();
+                exp.MoveLeft(true);
             }
             else
             {

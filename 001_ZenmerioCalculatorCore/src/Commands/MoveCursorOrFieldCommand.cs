@@ -35,10 +35,10 @@ namespace Zenmerio.Calculator.Core.Commands
             switch (direction)
             {
                 case (HorizontalDirection.Left):
-                    moveSuccess = exp.MoveCursorLeft();
+                    moveSuccess = exp.MoveLeft(true);
                     break;
                 case (HorizontalDirection.Right):
-                    moveSuccess = exp.MoveCursorRight();
+                    moveSuccess = exp.MoveRight(true);
                     break;
 
             }

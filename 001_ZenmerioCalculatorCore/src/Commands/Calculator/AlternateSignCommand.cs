@@ -19,7 +19,7 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
 		{
 			if ( really )
 			{
-				var te = context.CurrentExpression.Value;
+				var te = context.GetCurrentExpression().Value;
 				if
 				( te.IsEmpty || te.First.TokenType != TreeTokenType.SUBTRACT )
 				{
@@ -38,7 +38,7 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
 					te.RemoveAt(0, TokenExpressionDeletionCursorHandlings.UpdateCursor);
 				}
 				// Notify is needed because the expression was changed in place.
-				context.CurrentExpression.Notify ( );
+				context.GetCurrentExpression().Notify ( );
 			}
 			return true;
 		}

@@ -41,6 +41,13 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
 		{
 		}
 
+		/// <summary>
+		/// Typed and entered, these expressions turn on the developer options or start the
+		/// stress test before the usual close-paren or evaluation runs.
+		/// </summary>
+		private const string DeveloperOptionsEasterEgg = "666/0";
+		private const string StressTestEasterEgg = "6666/0";
+
 		#region implemented abstract members of CommandBase
 
 		/// <summary>
@@ -77,7 +84,7 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
 
 						// Evaluation runs with a null variable stack and must produce a fresh
 						// output object.
-						var ctx = context.NullComplaining (null, true); //Use a NULL variable stack.
+						var ctx = EvaluationContexts.NullComplaining (context, null, true); //Use a NULL variable stack.
                         ctx.NumberStrategy = (context as IGetWindowModel).GetNumericalWrapperStrategyViaWM();
                         ctx.HackNumericalWrapperStrategy(context, te);
 						ctx.RequireThatOutputBeFreshObject = true;

@@ -21,16 +21,13 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
 		public string KeypressName { get; set; }
 
 		/// <summary>
-		/// Read from settings on every access, so it always reflects the current programming.
+		/// Read from the window's settings on every call, so it always reflects the current programming.
 		/// </summary>
-		public string ProgrammedString
+		public string ProgrammedString(IGetWindowModel window)
 		{
-			get
-			{
-				var name = this.KeypressName;
-				var programmed = Settings.S.ProgrammableInsertCommandLookups.ProgrammedCommandForKeypress(name);
-				return programmed;
-			}
+			var name = this.KeypressName;
+			var programmed = window.GetLookupsViaWM().ProgrammedCommandForKeypress(name);
+			return programmed;
 		}
 
 		/// <summary>
@@ -40,10 +37,11 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
 		public bool CanExecute(IActionContext context, object data = null)
 		{
 			bool ret = false;
-			var enabled = Settings.S.ProgrammableKeysEnabled;
+			var window = context as IGetWindowModel;
+			var enabled = window != null && window.GetProgrammableKeysEnabledViaWM();
 			if(enabled)
 			{
-				var programmed = ProgrammedString;
+				var programmed = ProgrammedString(window);
 				ret = programmed != null;
 			}
 			return ret;
@@ -55,7 +53,7 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
 			{
 				return this.CanExecute(context, data);
 			}
-			var programmed = ProgrammedString;
+			var programmed = ProgrammedString(context);
 			// Checked again because the settings can change between CanExecute and Execute.
 			if (programmed != null)
 			{

@@ -30,8 +30,8 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
 					c.InsertAns(true);
 				}
 				// The token is cloned so repeated presses never share one token instance.
-				context.CurrentExpression.Value.InsertTokenAtCursorPosition ( InsertionToken.Clone ( ) );
-				context.CurrentExpression.Notify ( );
+				context.GetCurrentExpression().Value.InsertTokenAtCursorPosition ( InsertionToken.Clone ( ) );
+				context.GetCurrentExpression().Notify ( );
 			}
 			return true;
 		}

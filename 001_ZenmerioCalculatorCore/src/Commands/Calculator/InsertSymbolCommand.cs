@@ -1,4 +1,5 @@
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
+using Zenmerio.Calculator.Core.Functions.Visiting;
 
 namespace Zenmerio.Calculator.Core.Commands.Calculator
 {

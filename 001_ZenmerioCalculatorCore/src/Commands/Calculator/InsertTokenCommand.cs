@@ -20,7 +20,7 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
 		{
 			if ( really )
 			{
-				var expV = context.CurrentExpression;
+				var expV = context.GetCurrentExpression();
 				var exp = expV.Value;
 				// Cloned so each insertion gets its own token and the command's template stays
 				// unchanged.

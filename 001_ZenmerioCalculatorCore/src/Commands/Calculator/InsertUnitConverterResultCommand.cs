@@ -27,7 +27,7 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
             var expression = context.GetCurrentExpression().Value;
 
             // Inserting the result inside parens keeps nearby operators from binding into it.
-            expression.InsertTokenAtCursorPosition(this.TokenExpression.CloneWithParens());
+            expression.InsertTokenAtCursorPosition(this.TokenExpression.CloneWithParens(context));
 
             context.GetCurrentExpression().Notify();
             return true;

@@ -29,7 +29,7 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
                 }
                 else
                 {
-                    (context as ExpressionListOwningContext)?.ChangeActiveFieldBy(1);
+                    (context as ExpressionListOwningContext)?.ChangeActiveFieldBy(1, true, true);
                 }
             }
             return true;

@@ -1,5 +1,4 @@
 using Zenmerio.Calculator.Core.Commands.Calculator.OperatorKeyUpdating;
-using Zenmerio.Calculator.Core.Maths.ScaleAdjustment;
 
 namespace Zenmerio.Calculator.Core.Commands.Calculator
 {

@@ -82,7 +82,7 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
 
                     for (int i = 0; i < c; ++i)
                     {
-                        current.MoveCursorLeft();
+                        current.MoveCursorLeft(true, false);
                     }
                     current.Notify();
                 }

@@ -31,7 +31,7 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
 
                     // Recents are updated before Close, while the context's expression is still
                     // the one being saved.
-                    GlobalCalculatorSettings.G.UpdateRecents(currentExpression);
+                    GlobalCalculatorSettings.G.UpdateRecents(currentExpression, true);
                     context.Close();
                 }
             }

@@ -42,7 +42,7 @@ namespace Zenmerio.Calculator.Core.Commands.GenericProperties
 			if (window != null)
 			{
 				var disp = GetDisplay();
-				foreach(var item in disp .GetCurrentAndPending(LayerEnum.CURRENT))
+				foreach(var item in disp .GetCurrentAndPending())
 				{
 					var io = item as InputOutputPairListItem;
 					if (io != null)

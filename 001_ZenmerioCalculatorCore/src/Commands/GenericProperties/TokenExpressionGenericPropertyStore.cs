@@ -16,6 +16,8 @@ namespace Zenmerio.Calculator.Core.Commands.GenericProperties
 			return "TEStore " + Value;
 		}
 
+		private IExpressionUIState _CacheDisplay { get; set; }
+
 		public override IExpressionUIState GetDisplay ()
 		{
 			// The display is cached so that the next conversion starts from the most recent
@@ -34,6 +36,8 @@ namespace Zenmerio.Calculator.Core.Commands.GenericProperties
 		{
 		}
 		#endregion
+
+		private Action _NotifyCoreAction { get; set; }
 
 		/// <summary>
 		/// The getter and setter both turn null into a no-op, so Notify can always call this

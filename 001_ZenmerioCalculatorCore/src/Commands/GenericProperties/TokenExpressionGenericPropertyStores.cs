@@ -21,7 +21,7 @@ namespace Zenmerio.Calculator.Core.Commands.GenericProperties
 					te,
 					window,
 					true,
-					cacheOutput: _cacheOutput
+					recycleMe: _cacheOutput
 				);
 		}
 

@@ -11,7 +11,7 @@ namespace Zenmerio.Calculator.Core.Contexts.ContextInterfaces
 	 * Key presses are translated into actions/commands.  Key presses are not sent directly to the context -> by the time the context knows about something happening -> it is an action.
 	 * Actions are user intention.
 	 */
-	public interface ICurrentExpressionContext :  IActionContext, IContext
+	public interface ICurrentExpressionContext :  IWindowActionScreenContext, IActionContext, IContext
 	{
 		TokenExpressionGenericPropertyStore GetCurrentExpression ();
 
