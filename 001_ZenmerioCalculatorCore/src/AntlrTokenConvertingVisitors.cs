@@ -157,9 +157,7 @@ namespace Zenmerio.Calculator.Core
                 TokenExpression result = strat.HandleStrings(expression);
                 if (!result.Any(token => token.IsError()))
                 {
-                    // Keywords from the result are merged in, but the caller's variables are left
-                    // alone.
-                    expression.BecomeClone(result, extendKeywordTable: true, extendVariables: false);
+                    expression.BecomeClone(result);
                 }
             }
         }
@@ -312,6 +310,13 @@ namespace Zenmerio.Calculator.Core
     internal class TextOrNailedExpressionUIStateFactory
         : ExpressionUIStateFactory
     {        
+        /// <summary>
+        /// The first of the text-or-nailed options: nailed for short display strings, else linear.
+        /// </summary>
+        public override Common.Graphics.Expressions.IExpressionUIState FromToken(ITreeToken token, IGetWindowModel window, bool editing = true, int? cursorLogicalIndexOverride = null, Common.Graphics.Expressions.IExpressionUIState recycleMe = null)
+        {
+            return ExpressionUIStateOptionFactories.TextOrNailed.FromToken(token, window)[0];
+        }
     }
     
 }

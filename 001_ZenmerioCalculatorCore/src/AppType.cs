@@ -23,6 +23,11 @@ namespace Zenmerio.Common
 		public static ResourceProvider ResourceProvider => Current?.GetCalculatorResourceProvider();
 
 		/// <summary>
+		/// Heights of the banner ad the calculator screens leave room for.
+		/// </summary>
+		public virtual Zenmerio.Calculator.Core.Graphics.BannerSizes BannerSizes { get; } = new Zenmerio.Calculator.Core.Graphics.BannerSizes();
+
+		/// <summary>
 		/// A null customOrder keeps the tabs in their default order.
 		/// </summary>
 		public abstract TabContext CreateTabContext(List<string> customOrder);
@@ -133,6 +138,15 @@ namespace Zenmerio.Common
 		public virtual TitleBarInfo GetTriangleSolverTitleBarInfo()
 		{
 			return null;
+		}
+
+		/// <summary>
+		/// The text of the About screen: the app's name and the version that runs.
+		/// </summary>
+		public virtual string About()
+		{
+			var version = GetVersionName();
+			return GetCapitalizedAppName() + (string.IsNullOrEmpty(version) ? "" : "\nVersion " + version);
 		}
 	}
 }

@@ -20,20 +20,46 @@ namespace Zenmerio.Common
 		{
 		}
 
-		public AttributedString(string text, CommonFont font, Color color, HorizontalAlignmentEnum? horizontalAlignment = null)
-			: this(text, () => font, color, horizontalAlignment)
+		/// <summary>
+		/// Black text in the last-resort font.
+		/// </summary>
+		public AttributedString(string text) : this(text, (Func<CommonFont>)null, Color.Black)
 		{
 		}
 
-		public AttributedString(string text, Func<CommonFont> fontGetter, Color color, HorizontalAlignmentEnum? horizontalAlignment = null)
+		public AttributedString(string text, CommonFont font) : this(text, font, Color.Black)
+		{
+		}
+
+		public AttributedString(string text, CommonFont font, Color foregroundColor, AttributeCollection attributes = null)
+			: this(text, () => font, foregroundColor, attributes)
+		{
+		}
+
+		/// <summary>
+		/// The string gets its own copy of attributes.
+		/// </summary>
+		public AttributedString(string text, Func<CommonFont> fontGetter, Color foregroundColor, AttributeCollection attributes = null)
 		{
 			_Text = text;
 			FontGetter = fontGetter;
-			_TextColor = color;
-			if (horizontalAlignment.HasValue)
+			_TextColor = foregroundColor;
+			if (attributes != null)
 			{
-				HorizontalAlignmentQ = horizontalAlignment;
+				SetAttributes(attributes);
 			}
+		}
+
+		public AttributedString(string text, CommonFont font, Color foregroundColor, HorizontalAlignmentEnum horizontalAlignmentEnum, VerticalAlignmentEnum? verticalAlignmentEnum = null)
+			: this(text, () => font, foregroundColor, horizontalAlignmentEnum, verticalAlignmentEnum)
+		{
+		}
+
+		public AttributedString(string text, Func<CommonFont> fontGetter, Color foregroundColor, HorizontalAlignmentEnum horizontalAlignmentEnum, VerticalAlignmentEnum? verticalAlignmentEnum = null)
+			: this(text, fontGetter, foregroundColor)
+		{
+			HorizontalAlignmentQ = horizontalAlignmentEnum;
+			VerticalAlignmentQ = verticalAlignmentEnum;
 		}
 
 		/// <summary>
@@ -130,7 +156,52 @@ namespace Zenmerio.Common
 			return font;
 		}
 
+		/// <summary>
+		/// The font as set, without a fitted drawing size; setting it fixes the font (no getter).
+		/// </summary>
+		public CommonFont BaseFont
+		{
+			get
+			{
+				return FontGetter?.Invoke();
+			}
+			set
+			{
+				FontGetter = () => value;
+			}
+		}
+
+		/// <summary>
+		/// Moves the drawing font size by delta points, starting from the font's size when none
+		/// has been fitted yet.
+		/// </summary>
+		public void ChangeDrawingFontSize(float delta)
+		{
+			var current = float.IsNaN(_DrawingFontSize) ? GetFont(false).GetPointSize() : _DrawingFontSize;
+			_DrawingFontSize = current + delta;
+		}
+
+		public int Length
+		{
+			get
+			{
+				return _Text?.Length ?? 0;
+			}
+		}
+
 		Color _TextColor { get; set; }
+
+		public Color Color
+		{
+			get
+			{
+				return _TextColor;
+			}
+			set
+			{
+				_TextColor = value;
+			}
+		}
 
 		public Color GetTextColor()
 		{
@@ -264,6 +335,36 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// With overwrite off, an alignment the string already has stays.
+		/// </summary>
+		public void SetHorizontalAlignmentQ(HorizontalAlignmentEnum? value, bool overwrite = true)
+		{
+			if (overwrite || !HorizontalAlignmentQ.HasValue)
+			{
+				HorizontalAlignmentQ = value;
+			}
+		}
+
+		public void SetVerticalAlignmentQ(VerticalAlignmentEnum? value, bool overwrite = true)
+		{
+			if (overwrite || !VerticalAlignmentQ.HasValue)
+			{
+				VerticalAlignmentQ = value;
+			}
+		}
+
+		/// <summary>
+		/// The vertical alignment, LastResorts' when none is set.
+		/// </summary>
+		public VerticalAlignmentEnum VerticalAlignment
+		{
+			get
+			{
+				return VerticalAlignmentQ ?? LastResorts.VerticalAlignment;
+			}
+		}
+
+		/// <summary>
 		/// One bit per character; set bits are drawn underlined.
 		/// </summary>
 		public BitArray Underline
@@ -357,6 +458,17 @@ namespace Zenmerio.Common
 		}
 
 		#endregion
+
+		/// <summary>
+		/// Same text, same colour and fonts that EqualsFont reports equal.
+		/// </summary>
+		public bool EqualsTextFontColor(IAttributedString other)
+		{
+			return other != null
+				&& Text == other.Text
+				&& _TextColor.ToArgb() == other.GetTextColor().ToArgb()
+				&& GetFont(false).EqualsFont(other.GetFont(false));
+		}
 
 		public override string ToString()
 		{

@@ -16,9 +16,18 @@ namespace Zenmerio.Common
 		/// <summary>
 		/// Stops at a breakpoint when the condition is false; gives the condition.
 		/// </summary>
-		public static bool AssertTrue(bool condition)
+		public static bool AssertTrue(this bool condition)
 		{
 			return CommonDebug.ReturningAssert(condition);
+		}
+
+		/// <summary>
+		/// Stops at a breakpoint when the value is true; gives whether it was false, as in
+		/// "if (point.IsNaN().AssertFalse()) use the point".
+		/// </summary>
+		public static bool AssertFalse(this bool value)
+		{
+			return CommonDebug.ReturningAssert(!value);
 		}
 	}
 }

@@ -2,6 +2,35 @@ namespace Zenmerio.Common
 {
 	public static class FuzzyBoolAdditions
 	{
+		/// <summary>
+		/// True and False swap; Maybe stays Maybe.
+		/// </summary>
+		public static FuzzyBool Not(this FuzzyBool value)
+		{
+			switch (value)
+			{
+				case FuzzyBool.True:
+					return FuzzyBool.False;
+				case FuzzyBool.False:
+					return FuzzyBool.True;
+				default:
+					return FuzzyBool.Maybe;
+			}
+		}
+
+		public static bool IsMaybe(this FuzzyBool value)
+		{
+			return value == FuzzyBool.Maybe;
+		}
+
+		/// <summary>
+		/// False or Maybe.
+		/// </summary>
+		public static bool CouldBeFalse(this FuzzyBool value)
+		{
+			return value != FuzzyBool.True;
+		}
+
 		public static FuzzyBool FromBool(bool value)
 		{
 			return value ? FuzzyBool.True : FuzzyBool.False;
@@ -39,6 +68,14 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// True or Maybe.
+		/// </summary>
+		public static bool CouldBeTrue(this FuzzyBool value)
+		{
+			return value != FuzzyBool.False;
+		}
+
+		/// <summary>
 		/// True when either is True, False when both are False, else Maybe.
 		/// </summary>
 		public static FuzzyBool Or(this FuzzyBool a, FuzzyBool b)
@@ -57,7 +94,7 @@ namespace Zenmerio.Common
 		/// <summary>
 		/// "true"/"false" in any case, and "1"/"0"; Maybe for null or other text.
 		/// </summary>
-		public static FuzzyBool TryParseQ(this string text)
+		public static FuzzyBool TryParseQ(string text)
 		{
 			switch (text?.Trim().ToLowerInvariant())
 			{

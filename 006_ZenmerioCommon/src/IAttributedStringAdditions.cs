@@ -11,6 +11,14 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// Text to draw: not empty, in a colour that is not fully transparent.
+		/// </summary>
+		public static bool HasDrawableText(this IAttributedString s)
+		{
+			return s != null && !s.IsEmpty() && s.GetTextColor().A > 0;
+		}
+
+		/// <summary>
 		/// The font as set, without any fitted drawing size.
 		/// </summary>
 		public static CommonFont GetFont(this IAttributedString s)
@@ -26,6 +34,22 @@ namespace Zenmerio.Common
 		public static VerticalAlignmentEnum GetVerticalAlignment(this IAttributedString s)
 		{
 			return s.GetAttributes(false)?.VerticalAlignmentQ ?? LastResorts.VerticalAlignment;
+		}
+
+		/// <summary>
+		/// Sets each alignment that the string does not have yet; one it has stays.
+		/// </summary>
+		public static void SetAlignmentIfAbsent(this IAttributedString s, HorizontalAlignmentEnum horizontal, VerticalAlignmentEnum vertical)
+		{
+			var attributes = s.GetAttributes(true);
+			if (!attributes.HorizontalAlignmentQ.HasValue)
+			{
+				attributes.HorizontalAlignmentQ = horizontal;
+			}
+			if (!attributes.VerticalAlignmentQ.HasValue)
+			{
+				attributes.VerticalAlignmentQ = vertical;
+			}
 		}
 
 		/// <summary>

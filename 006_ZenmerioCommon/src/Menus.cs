@@ -18,12 +18,12 @@ namespace Zenmerio.Common
 			return FromTitleAndItems(new AttributedString(title, font), items);
 		}
 
-		public static CommonMenu FromTitleAndItems(AttributedString title, params ICommonMenuItem[] items)
+		public static CommonMenu FromTitleAndItems(this AttributedString title, params ICommonMenuItem[] items)
         {
 			return new CommonMenu(title, items);
         }
 
-		public static CommonMenu FromTitleAndItems(AttributedString title, IEnumerable<ICommonMenuItem> items)
+		public static CommonMenu FromTitleAndItems(this AttributedString title, IEnumerable<ICommonMenuItem> items)
         {
 			return new CommonMenu(title, items);
         }
@@ -44,7 +44,7 @@ namespace Zenmerio.Common
 		/// Lazy: neither item is built until the sequence is enumerated, and copy always comes
 		/// before paste.
 		/// </summary>
-		public static IEnumerable<CommonMenuItem> GetCopyPasteMenuItems<T>(T target) where T: class, IGetCopyPaste, IGetNativeObject
+		public static IEnumerable<CommonMenuItem> GetCopyPasteMenuItems<T>(T target) where T: class, IGetCopyTextObject, IGetPasteTo, IGetNativeObject
         {
 			var copy = SpecificCommonMenuItems.CopyFrom(target);
 			var paste = SpecificCommonMenuItems.PasteTo(target);

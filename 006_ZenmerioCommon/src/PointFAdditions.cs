@@ -25,9 +25,41 @@ namespace Zenmerio.Common
 			return new PointF(point.X - other.X, point.Y - other.Y);
 		}
 
+		/// <summary>
+		/// Every point moved by minus offset, e.g. into a child's coordinates.
+		/// </summary>
+		public static System.Collections.Generic.IEnumerable<PointF> Minus(this System.Collections.Generic.IEnumerable<PointF> points, PointF offset)
+		{
+			foreach (var point in points)
+			{
+				yield return point.Minus(offset);
+			}
+		}
+
 		public static PointF Times(this PointF point, float factor)
 		{
 			return new PointF(point.X * factor, point.Y * factor);
+		}
+
+		/// <summary>
+		/// The dot product.
+		/// </summary>
+		public static float Times(this PointF point, PointF other)
+		{
+			return point.X * other.X + point.Y * other.Y;
+		}
+
+		public static bool EqualsPoint(this PointF point, PointF other)
+		{
+			return point.X == other.X && point.Y == other.Y;
+		}
+
+		/// <summary>
+		/// The same direction with length 1; the zero vector gives NaN.
+		/// </summary>
+		public static PointF Normalized(this PointF point)
+		{
+			return point.Times(1 / point.Length());
 		}
 
 		public static float Length(this PointF point)

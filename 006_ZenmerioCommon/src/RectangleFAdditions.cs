@@ -96,6 +96,19 @@ namespace Zenmerio.Common
 			return new RectangleF(rect.X + offset.X, rect.Y + offset.Y, rect.Width, rect.Height);
 		}
 
+		public static RectangleF Minus(this RectangleF rect, PointF offset)
+		{
+			return new RectangleF(rect.X - offset.X, rect.Y - offset.Y, rect.Width, rect.Height);
+		}
+
+		/// <summary>
+		/// Position and size all scaled by factor, as if the whole drawing were scaled.
+		/// </summary>
+		public static RectangleF Times(this RectangleF rect, float factor)
+		{
+			return new RectangleF(rect.X * factor, rect.Y * factor, rect.Width * factor, rect.Height * factor);
+		}
+
 		/// <summary>
 		/// The rectangle shrunk by the thickness on each side; a negative thickness grows it.
 		/// </summary>
@@ -121,6 +134,24 @@ namespace Zenmerio.Common
 		public static float ProportionalY(this RectangleF rect, float proportion)
 		{
 			return rect.Y + rect.Height * proportion;
+		}
+
+		public static float YMid(this RectangleF rect)
+		{
+			return rect.ProportionalY(0.5f);
+		}
+
+		/// <summary>
+		/// Top-left, top-right, bottom-right, bottom-left.
+		/// </summary>
+		public static PointF[] Corners(this RectangleF rect)
+		{
+			return new[] {
+				new PointF(rect.Left, rect.Top),
+				new PointF(rect.Right, rect.Top),
+				new PointF(rect.Right, rect.Bottom),
+				new PointF(rect.Left, rect.Bottom)
+			};
 		}
 
 		public static PointF Center(this RectangleF rect)

@@ -86,6 +86,38 @@ namespace Zenmerio.Common
             return includeCount ? count + " " + word : word;
         }
 
+        /// <summary>
+        /// The lines of the text, split at \r\n, \n or \r.
+        /// </summary>
+        public static string[] SplitIntoLines(this string s)
+        {
+            return s.Split(new[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
+        }
+
+        /// <summary>
+        /// Drops the grouping commas of numbers: a comma with a digit on each side.
+        /// </summary>
+        public static string RemoveNumberCommas(this string s)
+        {
+            return System.Text.RegularExpressions.Regex.Replace(s, "(?<=[0-9]),(?=[0-9])", "");
+        }
+
+        /// <summary>
+        /// Whether value stands in s once spaces are removed from both; with wholeString the two
+        /// must be equal rather than one contain the other.
+        /// </summary>
+        public static bool ContainsIgnoreSpaces(this string s, string value, bool ignoreCase, bool wholeString)
+        {
+            if (s == null || value == null)
+            {
+                return false;
+            }
+            var comparison = ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
+            var text = s.Replace(" ", "");
+            var sought = value.Replace(" ", "");
+            return wholeString ? string.Equals(text, sought, comparison) : text.IndexOf(sought, comparison) >= 0;
+        }
+
         public static string WrapInQuotes(string s)
         {
             return "\"" + s + "\"";
@@ -159,6 +191,43 @@ namespace Zenmerio.Common
             return s.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(Uri.UnescapeDataString)
                 .ToList();
+        }
+
+        /// <summary>
+        /// False for null, empty and all-blank strings.
+        /// </summary>
+        public static bool IsNotWhiteSpace(this string s)
+        {
+            return !string.IsNullOrWhiteSpace(s);
+        }
+
+        /// <summary>
+        /// Reads "name value" lines into a table: each line splits at its first space; blank lines
+        /// are skipped and a later line overrides an earlier one of the same name.
+        /// </summary>
+        public static Dictionary<string, string> FromSpaceAndLinebreakDelimitedString(this string s)
+        {
+            var result = new Dictionary<string, string>();
+            foreach (var rawLine in s.Split('\n'))
+            {
+                var line = rawLine.TrimEnd('\r');
+                if (line.Length == 0)
+                    continue;
+                var space = line.IndexOf(' ');
+                if (space < 0)
+                    result[line] = "";
+                else
+                    result[line.Substring(0, space)] = line.Substring(space + 1);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The length, with null counting as empty.
+        /// </summary>
+        public static int SafeLength(this string s)
+        {
+            return s == null ? 0 : s.Length;
         }
     }
 }

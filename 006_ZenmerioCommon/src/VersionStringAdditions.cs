@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Zenmerio.Common.Maths;
 
 namespace Zenmerio.Common
 {

@@ -1,4 +1,5 @@
 using Zenmerio.Common.Contexts;
+using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Calculator.Core.Keyboard;
@@ -17,7 +18,7 @@ namespace Zenmerio.Calculator.Core.Graphics
   {
     public abstract KeyboardGroup WhichKeyboard { get; }
 
-    public ElementWithOrientationDependentKeyboard(IActionContext context)
+    public ElementWithOrientationDependentKeyboard(IActionContext context) : this(null, context as IWindowActionScreenContext)
     {
       _Context = context;
       DisplayMode = DeviceDisplayMode.NoMode;
@@ -29,9 +30,8 @@ namespace Zenmerio.Calculator.Core.Graphics
       get { return _Context; }
     }
 
-    public override void PrepareToLayout(RectangleF rect)
+    public virtual void PrepareToLayout(RectangleF rect)
     {
-      base.PrepareToLayout(rect);
       // A square rectangle counts as portrait.
       var isLandscape = rect.Width > rect.Height;
       DisplayMode = isLandscape ? DeviceDisplayMode.Landscape : DeviceDisplayMode.Portrait;
@@ -54,9 +54,8 @@ namespace Zenmerio.Calculator.Core.Graphics
     /// <summary>
     /// Dropping the cache makes the next Keyboard get rebuild for the current orientation.
     /// </summary>
-    public override void ClearAllCaches()
+    public virtual void ClearAllCaches()
     {
-      base.ClearAllCaches();
       CacheKeyboard = null;
     }
 

@@ -42,7 +42,10 @@ namespace Zenmerio.Calculator.Core.Graphics
 
 
 
-        protected abstract AbstractExpressionElementFactory GetExpressionElementFactory();
+        /// <summary>
+        /// Plain text expressions unless a subclass builds another kind.
+        /// </summary>
+        protected virtual AbstractExpressionElementFactory GetExpressionElementFactory() => new TextExpressionElementFactory();
 
         public abstract IStyleSheet GetStyleSheet();
 
@@ -116,9 +119,11 @@ namespace Zenmerio.Calculator.Core.Graphics
 
                 context: editableContext,
 
-                scrollDirection: direction,
+                direction: direction,
 
-                wantsAnimation: true
+                touchHandling: ExpressionTouchHandlings.All,
+
+                parent: this
 
                 );
 
@@ -328,7 +333,10 @@ namespace Zenmerio.Calculator.Core.Graphics
 
 
 
-        public abstract string EqualsRightParenKeyText(EqualsRightParenKeyState state);
+        /// <summary>
+        /// ")" while a parenthesis is open, "=" otherwise, unless a subclass labels the key its own way.
+        /// </summary>
+        public virtual string EqualsRightParenKeyText(EqualsRightParenKeyState state) => state == EqualsRightParenKeyState.RightParen ? ")" : "=";
 
 
 
@@ -487,7 +495,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
 
 
-            var invalidation = InvalidationTypes.Now;
+            var invalidation = InvalidationTimes.Now;
 
 
 
@@ -497,7 +505,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
 
 
-            IExpressionElementAdditions.Update(this.Display, state: state, invalidation: invalidation);
+            IExpressionElementAdditions.Update(this.Display, state: state, invalidate: invalidation);
 
         }
 

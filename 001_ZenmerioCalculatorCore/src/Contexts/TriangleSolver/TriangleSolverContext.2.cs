@@ -12,6 +12,7 @@ using Zenmerio.Common.Actions;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Calculator.Core.Commands.GenericProperties;
 using Zenmerio.Common.GenericProperties;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Calculator.Core.Contexts.TriangleSolver
 {
@@ -21,6 +22,8 @@ namespace Zenmerio.Calculator.Core.Contexts.TriangleSolver
     /// Created lazily on first access, so every caller shares the same model instance even before
     /// initialization runs.
     /// </summary>
+    private TriangleSolverModel _Model { get; set; }
+
     public TriangleSolverModel SolverModel
     {
       get
@@ -58,6 +61,16 @@ namespace Zenmerio.Calculator.Core.Contexts.TriangleSolver
     {
       bool result = MoveFieldByDelta(negativeIsLeft, really, really);
       return result;
+    }
+
+    public bool MoveFieldLeft()
+    {
+      return MoveFieldHorizontal(-1, true);
+    }
+
+    public bool MoveFieldRight()
+    {
+      return MoveFieldHorizontal(1, true);
     }
 
     public void ToggleSolution()

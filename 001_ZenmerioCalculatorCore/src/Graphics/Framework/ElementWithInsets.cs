@@ -48,9 +48,76 @@ namespace Zenmerio.Calculator.Core.Graphics.Framework
         public void Measure(SizeF available)
         {
             var element = Element;
-            var thicknessSizeF = Insets.SizeF();
+            var thicknessSizeF = Insets.LinearSize();
             var remainingSize = available.Minus(thicknessSizeF);
             element.Measure(remainingSize);
+        }
+
+        /// <summary>
+        /// The element's measured size with the insets added back around it.
+        /// </summary>
+        public SizeF Measured
+        {
+            get
+            {
+                var measured = Element.Measured;
+                var insets = Insets;
+                return new SizeF(measured.Width + insets.Left + insets.Right, measured.Height + insets.Top + insets.Bottom);
+            }
+        }
+
+        public bool HasLayout
+        {
+            get { return Element.HasLayout; }
+        }
+
+        public bool CanMeasure()
+        {
+            return Element.CanMeasure();
+        }
+
+        public bool CanArrange()
+        {
+            return Element.CanArrange();
+        }
+
+        /// <summary>
+        /// The element's arranged frame grown back by the insets.
+        /// </summary>
+        public RectangleF GetArranged()
+        {
+            var arranged = Element.GetArranged();
+            var insets = Insets;
+            return new RectangleF(arranged.X - insets.Left, arranged.Y - insets.Top,
+                arranged.Width + insets.Left + insets.Right, arranged.Height + insets.Top + insets.Bottom);
+        }
+
+        public void TranslateArranged(PointF dxy)
+        {
+            Element.TranslateArranged(dxy);
+        }
+
+        public void ClearLayout(bool includingWidthAndHeightProperties = true)
+        {
+            Element.ClearLayout(includingWidthAndHeightProperties);
+        }
+
+        public LinearMeasure ApplyUnadjustedWidthSettings(LinearMeasure proposedWidth)
+        {
+            return Element.ApplyUnadjustedWidthSettings(proposedWidth);
+        }
+
+        public LinearMeasure ApplyUnadjustedHeightSettings(LinearMeasure proposedHeight)
+        {
+            return Element.ApplyUnadjustedHeightSettings(proposedHeight);
+        }
+
+        /// <summary>
+        /// The insets are this wrapper's padding.
+        /// </summary>
+        public ThicknessF GetPadding()
+        {
+            return Insets;
         }
 
         /// <summary>
@@ -62,7 +129,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Framework
 
             var elementName = ObjectNamer.NameForObject(Element);
 
-            var shortStringInsets = Insets.ToShortString();
+            var shortStringInsets = Insets.ToString();
 
             var result = debugName + " " + elementName + " " + shortStringInsets;
             return result;

@@ -7,13 +7,13 @@ namespace Zenmerio.Common.Graphics.Native
     /// <summary>
     /// Platform-native view that mirrors one framework element, which GetModel returns.
     /// </summary>
-    public interface INativeElement
+    public interface INativeElement : INativeInvalidate
     {
         IEnumerable<INativeElement> GetNativeElementChildren();
 
         IElement GetModel();
 
-        void Invalidate();
+        void Invalidate(InvalidationType type = InvalidationType.FrameBackgroundDraw);
 
         void UpdateVisibilityFromModel();
 
