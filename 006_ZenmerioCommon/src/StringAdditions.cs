@@ -118,6 +118,14 @@ namespace Zenmerio.Common
             return wholeString ? string.Equals(text, sought, comparison) : text.IndexOf(sought, comparison) >= 0;
         }
 
+        /// <summary>
+        /// The string as a one-entry list; LINQ's ToList on a string would give its characters.
+        /// </summary>
+        public static List<string> ToList(this string s)
+        {
+            return new List<string> { s };
+        }
+
         public static string WrapInQuotes(string s)
         {
             return "\"" + s + "\"";

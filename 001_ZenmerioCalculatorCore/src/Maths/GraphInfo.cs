@@ -36,7 +36,7 @@ namespace Zenmerio.Calculator.Core.Maths
 			set
 			{
 				double currentXMax = this.XMax;
-				_XMin = GraphBoundsSetter.MinWithFullCheck(value, maxBound: currentXMax);
+				_XMin = GraphBoundsSetter.MinWithFullCheck(value, max: currentXMax);
 			}
 		}
 
@@ -435,12 +435,12 @@ namespace Zenmerio.Calculator.Core.Maths
 			get
 			{
 				return
-					DoubleAdditions.Max(
+					DoubleAdditions.Max(new[] {
 					   	Math.Abs(this.XMin),
 						Math.Abs(this.YMin),
 						Math.Abs(this.XMax),
 						Math.Abs(this.YMax)
-					);
+					});
 			}
 		}
 
