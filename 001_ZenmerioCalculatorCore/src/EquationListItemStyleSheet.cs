@@ -21,7 +21,7 @@ namespace Zenmerio.Calculator.Core
 
         public override VerticalAlignmentEnum? GetVerticalAlignmentQ(AbstractExpressionUIState target)
         {
-            return Common.VerticalAlignmentEnum.VerySmartMiddle;
+            return Common.VerticalAlignmentEnum.Center;
         }
 
         public override PCLFont GetFontQ(AbstractExpressionUIState target)
@@ -36,7 +36,7 @@ namespace Zenmerio.Calculator.Core
 
         public override LineBreakMode? GetLineBreakModeQ(AbstractExpressionUIState target)
         {
-            return LineBreakMode.WordWrap;
+            return LineBreakMode.CharacterWrap;
         }
     }
 }
