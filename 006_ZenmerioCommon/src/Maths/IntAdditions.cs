@@ -60,7 +60,7 @@ namespace Zenmerio.Common.Maths
 		/// <summary>
 		/// Invariant-culture parse; text that is no whole number gives null.
 		/// </summary>
-		public static int? TryParseQ(string text)
+		public static int? TryParseQ(this string text)
 		{
 			int result;
 			if (int.TryParse(text?.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out result))
