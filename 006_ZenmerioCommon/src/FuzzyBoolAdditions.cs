@@ -31,6 +31,14 @@ namespace Zenmerio.Common
 			return value != FuzzyBool.True;
 		}
 
+		/// <summary>
+		/// Only True counts; Maybe does not.
+		/// </summary>
+		public static bool IsTrue(this FuzzyBool value)
+		{
+			return value == FuzzyBool.True;
+		}
+
 		public static FuzzyBool FromBool(bool value)
 		{
 			return value ? FuzzyBool.True : FuzzyBool.False;
