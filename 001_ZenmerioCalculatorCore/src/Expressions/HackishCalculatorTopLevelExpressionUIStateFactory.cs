@@ -23,8 +23,9 @@ namespace Zenmerio.Calculator.Core.Expressions
 		}
 
 		/// <summary>
-		/// Tries a grid, falls back to text, then to the error state; never null. The cursor
-		/// override is used only for the text fallback.
+		/// Tries a grid, falls back to text (also when the grid attempt throws, as for a plain
+		/// vector), then to the error state; never null. The cursor override is used only for the
+		/// text fallback.
 		/// </summary>
 		public static IExpressionUIState UnwrappedFromToken(
 			TreeTokens.ITreeToken token,
@@ -39,6 +40,13 @@ namespace Zenmerio.Calculator.Core.Expressions
 				try
 				{
 					ret = ExpressionUIStateFactories.Matrix.FromToken(token as TreeTokens.TokenExpression, window, editing);
+				}
+				catch (System.Exception)
+				{
+					ret = null;
+				}
+				try
+				{
 					if (ret == null)
 					{
 						ret = ExpressionUIStateFactories.Text.FromToken(token, window, editing, cursorLogicalIndexOverride, recycleMe);
