@@ -247,7 +247,7 @@ namespace Zenmerio.Calculator.Droid
 		    var model = view.GetModel();
             if (model != null)
             {
-                model.UnregisterNativeElement(view);
+                model.UnregisterNativeElement(view, false);
                 view.ClearModel();
 		    }
 	    }
@@ -531,7 +531,7 @@ namespace Zenmerio.Calculator.Droid
 		    var model = view.GetModel();
             if (model != null)
             {
-                model.UnregisterNativeElement(view);
+                model.UnregisterNativeElement(view, false);
                 view.ClearModel();
 		    }
 	    }

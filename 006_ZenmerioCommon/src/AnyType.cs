@@ -77,5 +77,13 @@ namespace Zenmerio.Common
 			var name = boxed.GetType().Name;
 			return full ? name + "#" + System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(boxed) : name;
 		}
+
+		/// <summary>
+		/// Whether the debug name (DebugName) starts with the prefix.
+		/// </summary>
+		public static bool DebugNameStartsWith<T>(this T value, bool full, string prefix)
+		{
+			return value.DebugName(full).StartsWith(prefix, System.StringComparison.Ordinal);
+		}
 	}
 }

@@ -27,5 +27,20 @@ namespace Zenmerio.Droid
 				inputMethodManager.HideSoftInputFromWindow(view.WindowToken, Android.Views.InputMethods.HideSoftInputFlags.NotAlways);
 				}
 			}
+
+		/// <summary>
+		/// The activity's class and whether it is finishing or destroyed, for crash reports.
+		/// </summary>
+		public static string ToDebugString(this Activity activity)
+			{
+			if (activity == null)
+				return "null";
+			var result = activity.GetType().Name;
+			if (activity.IsFinishing)
+				result += " finishing";
+			if (activity.IsDestroyed)
+				result += " destroyed";
+			return result;
+			}
 		}
 	}

@@ -105,7 +105,7 @@ namespace Zenmerio.Droid
 		public void DestroyAd()
 		{
 			var wantsAd = WantsAd;
-			var noAdNeeded = (wantsAd.IsFalse());
+			var noAdNeeded = (wantsAd == FuzzyBool.False);
 			if (noAdNeeded)
 			{
 				var container = AdContainer;

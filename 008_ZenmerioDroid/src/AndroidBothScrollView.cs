@@ -80,7 +80,7 @@ namespace Zenmerio.Droid
 
 				if (sizeOkay)
 				{
-					container.CreateContentView(scrollContent, size);
+					container.CreateContentView(scrollContent, size, true);
 				}
 				else
 				{

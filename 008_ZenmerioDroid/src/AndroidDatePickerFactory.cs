@@ -5,6 +5,7 @@ using Android.Widget;
 using Zenmerio.Common.GenericProperties;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
+using Zenmerio.Calculator.Core.Graphics.Native;
 using Zenmerio.Calculator.Droid;
 
 namespace Zenmerio.Droid

@@ -13,6 +13,7 @@ using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
+using Native = Zenmerio.Common.Graphics.Native;
 using Zenmerio.Calculator.Droid;
 
 namespace Zenmerio.Droid
@@ -21,7 +22,7 @@ namespace Zenmerio.Droid
 	/// Model input types map to Android input flags here, and any value without a case falls
 	/// through to the throw.
 	/// </summary>
-	public class AndroidEditText : EditText, Native.INativelySizedNativeElement, Native.INativeTextInput, View.IOnClickListener
+	public class AndroidEditText : EditText, Native.INativelySizedNativeElement, INativeTextInput, View.IOnClickListener
 	{
 		public static InputTypes GetInputType(TextInputType inputType)
 		{
@@ -143,7 +144,7 @@ namespace Zenmerio.Droid
 		public bool InputCompletedWithText( string text )
 		{
 			var model = this.GetNonNullModel() as ITextInputElement;
-			var suppressDone = ( (Native.INativeTextInput)model ).InputCompletedWithText( text );
+			var suppressDone = ( (INativeTextInput)model ).InputCompletedWithText( text );
 			
 			// The field is reloaded from the model after it handles the text, so the model's
 			// version of the text replaces what was typed.
@@ -283,7 +284,7 @@ namespace Zenmerio.Droid
 		}
 		
 		public IEnumerable<Native.INativeElement> GetNativeElementChildren() => new List<Native.INativeElement>();
-		public IElement GetModel() => this.Model;
+		public IElement GetModel() => this.Model as IElement;
 		
 		public void UpdateLayoutFromModel()
 		{

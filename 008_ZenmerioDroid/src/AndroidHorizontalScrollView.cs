@@ -298,12 +298,9 @@ namespace Zenmerio.Droid
             => this.GetAndroidChildren();
         public bool RequiresMainThreadForTreeDescription() => false;
 
-        /// <summary>
-        /// Content size is read from ScrollContentElement rather than from the container layout.
-        /// </summary>
         public SizeF GetScrollContentSize()
         {
-            var size = ScrollContentElement.GetNativeSize();
+            var size = ContentContainerLayout.GetNativeSize();
             return size;
         }
     }//***** class AndroidHorizontalScrollView *****

@@ -245,7 +245,7 @@ namespace Zenmerio.Droid
 			void SetupImageMetrics(float density)
 		{
 			var scaled = (int)(32f * density);
-			ImageMetrics.TabBarIconDesiredSize = new Size(scaled, scaled);
+			Zenmerio.Calculator.Core.ImageMetrics.TabBarIconDesiredSize = new Size(scaled, scaled);
 		}
 
 		static
@@ -340,7 +340,7 @@ namespace Zenmerio.Droid
 			CommonDebug.GetStackTrace = () => Environment.StackTrace;
 
 			IBitmapLoader platformLoader = new PlatformBitmapLoader();
-			BitmapLoader.Current = platformLoader;
+			Splat.BitmapLoader.Current = platformLoader;
 		}
 
 		public override
@@ -508,7 +508,7 @@ namespace Zenmerio.Droid
 				result = VisibleResults.TextWithHint(() => "Saved to", () => filePath, true);
 			}
 
-			return Task.FromResult(result);
+			return Task.FromResult<IVisibleResult>(result);
 		}
 
 		Android.Content.ClipboardManager GetClipboardManager(IGetNativeObject helper)
@@ -572,7 +572,7 @@ namespace Zenmerio.Droid
 			recognizer.ShouldNotify =
 				(gestureRecognizer) =>
 				{
-					return (gestureRecognizer.State == GestureRecognizerState.Ended);
+					return (gestureRecognizer.State == GestureRecognizerState.Fired);
 				};
 			return recognizer;
 		}

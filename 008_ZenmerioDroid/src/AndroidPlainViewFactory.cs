@@ -2,6 +2,7 @@ using System;
 using Android.Views;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
+using Zenmerio.Calculator.Core.Graphics.Native;
 using AView = Android.Views.View;
 using Zenmerio.Calculator.Droid;
 

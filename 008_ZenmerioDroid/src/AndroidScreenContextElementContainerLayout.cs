@@ -43,7 +43,7 @@ namespace Zenmerio.Droid
 			// Resizing needs a non-zero previous size to scale from, so the first layout pass (old
 			// size zero) and unchanged sizes are skipped.
 			if (View != null && (oldw != w || oldh != h) && (oldw != 0 && oldh != 0))
-				ScreenContext?.ResizeComponents(new SizeF(oldw, oldh), new SizeF(w, h));
+				ScreenContext?.ResizeComponents(new SizeF(oldw, oldh), new SizeF(w, h), AppEnvironment.DefaultScreenElementMetadata, false);
 		}
 	}
 }

@@ -70,7 +70,7 @@ namespace Zenmerio.Droid
 			return windowElement;
 		}
 		
-		public float ScreenWidth => MainScreen.PixelSize.Width;
+		public float ScreenWidth => Screen.MainScreen.PixelSize.Width;
 		
 		public int TransitDuration => 500;
 
@@ -406,7 +406,7 @@ namespace Zenmerio.Droid
 				var element = GetElement();
 				// The element tree is laid out again at the container size before the reused
 				// native views are updated from it.
-				element.ClearLayoutTree();
+				element.ClearLayoutTree(ElementChildTypes.All);
 				element.Layout( new RectangleF( 0.0f, 0.0f, width, height ) );
 				
 				var elementTree = element.ToStringTree();

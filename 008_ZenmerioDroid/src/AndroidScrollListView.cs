@@ -205,7 +205,7 @@ namespace Zenmerio.Droid
 				var height = float.MaxValue;
 				var size = new SizeF(width, height);
 				var container = new AndroidElementContainerLayout(Context);
-				var cellView = container.CreateContentView(cell, size);
+				var cellView = container.CreateContentView(cell, size, true);
 
 				var l = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
 				contentLayout.AddView(container, l);
@@ -506,7 +506,7 @@ namespace Zenmerio.Droid
 			if (width > 0 && height > 0 && contentWidth > 0 && contentHeight > 0)
 			{
 				var model = Model;
-				var scrollModel = model.GetSuggestedScroll();
+				var scrollModel = model.GetSuggestedScroll(true);
 				ScrollToScrollModel(scrollModel);
 				SetFrontEndSelectionFromScrollModel(scrollModel);
 			}

@@ -36,7 +36,7 @@ namespace Zenmerio.Droid
 			var fragments = Fragments;
 			foreach (var f in fragments)
 			{
-				var result = f.GetDebugString();
+				var result = CommonDebug.GetDebugString(f);
 				if (f.IsDetached)
 				{
 					result += " DETACHED";

@@ -9,5 +9,10 @@ namespace Zenmerio.Droid
     public interface IAndroidListElement : INativeListElement
     {
         void SetFrontEndSelectionFromScrollModel(Common.Graphics.ListView.ListViewScrollModel scrollModel);
+
+        /// <summary>
+        /// Rebuilds the rows from the model; from scratch drops the rows already built.
+        /// </summary>
+        void NativeReload(bool forceFromScratch);
     }
 }

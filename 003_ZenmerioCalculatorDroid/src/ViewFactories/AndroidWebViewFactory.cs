@@ -6,6 +6,7 @@ using Android.Views;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
+using Zenmerio.Calculator.Core.Graphics.Native;
 using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Droid.ViewFactories
@@ -24,8 +25,7 @@ namespace Zenmerio.Calculator.Droid.ViewFactories
             // the same one once it exists.
             return constructor = constructor ?? ((e, parent) =>
             {
-                // The element is ignored; only the parent is used.
-                var ret = AndroidWebView.GetOrCreate(parent);
+                var ret = AndroidWebView.GetOrCreate(parent, e as IWebElement);
 
                 return ret;
             });

@@ -32,6 +32,17 @@ namespace Zenmerio.Common.Debugging
 		}
 
 		/// <summary>
+		/// The description tree below root, one node a line (ToShortString), children indented.
+		/// </summary>
+		public static string ToStringTree(this ITreeDescription root)
+		{
+			return ToStringTree<object>(root,
+				node => (node as ITreeDescription)?.GetTreeDescriptionChildren(),
+				"", false,
+				node => (node as ITreeDescription)?.ToShortString() ?? node?.ToString());
+		}
+
+		/// <summary>
 		/// Writes the description tree to the debug log now (no delays, or a delay of 0) and again
 		/// after each other delay, in seconds. A node whose short string contains recursionStop is
 		/// described without its children.

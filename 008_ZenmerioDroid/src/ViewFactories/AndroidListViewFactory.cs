@@ -3,6 +3,7 @@ using Android.Views;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics.Native;
+using Zenmerio.Calculator.Core.Graphics.Native;
 using Zenmerio.Droid.ElementViews;
 using Zenmerio.Droid.ViewFactories;
 

@@ -1,6 +1,7 @@
 using System;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Native;
+using Zenmerio.Calculator.Core.Graphics.Native;
 using AView = Android.Views.View;
 using AViewGroup = Android.Views.ViewGroup;
 using Zenmerio.Calculator.Droid;

@@ -1,7 +1,7 @@
 using System;
 using Zenmerio.Common.Graphics.Native;
 
-namespace Zenmerio.Calculator.Core.Graphics.Native
+namespace Zenmerio.Common.Graphics.Native
 {
     public interface INativeDatePickerElement : INativeElement
     {
@@ -9,6 +9,6 @@ namespace Zenmerio.Calculator.Core.Graphics.Native
         /// Sets the selected date.
         /// </summary>
         /// <param name="date">The date.</param>
-        void SetSelectedDate(DateTime date, bool animated);
+        void SetSelectedDate(DateTime date, bool animate);
     }
 }

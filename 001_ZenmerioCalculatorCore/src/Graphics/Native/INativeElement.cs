@@ -13,6 +13,11 @@ namespace Zenmerio.Common.Graphics.Native
 
         IElement GetModel();
 
+        /// <summary>
+        /// Forgets the model, which no longer knows this view.
+        /// </summary>
+        void ClearModel();
+
         void Invalidate();
 
         void UpdateVisibilityFromModel();
@@ -21,7 +26,5 @@ namespace Zenmerio.Common.Graphics.Native
         /// Pulls the current layout from the model into the native view.
         /// </summary>
         void UpdateLayoutFromModel();
-
-        void DebugLog(params int[] delays);
     }
 }

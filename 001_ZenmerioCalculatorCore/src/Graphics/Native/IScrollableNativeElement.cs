@@ -4,7 +4,7 @@ using Zenmerio.Common.Graphics.Native;
 
 namespace Zenmerio.Common.Graphics.Native
 {
-    public interface IScrollableNativeElement : INativeElement, IGetNativeScrollOffset
+    public interface IScrollableNativeElement : INativeElement
     {
         /// <summary>
         /// Called when the model asks the native view to scroll.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Zenmerio.Common.Debugging;
 
 namespace Zenmerio.Common.Graphics.Native
 {
@@ -15,6 +16,15 @@ namespace Zenmerio.Common.Graphics.Native
         public static void DisconnectModel(this INativeElement nativeElement)
         {
 
+        }
+
+        /// <summary>
+        /// Writes the native tree below this view to the debug log, now and after each delay in
+        /// seconds (ITreeDescription.DebugLog); a view that describes no tree logs nothing.
+        /// </summary>
+        public static void DebugLog(this INativeElement native, params int[] delays)
+        {
+            (native as ITreeDescription)?.DebugLog(null, delays);
         }
 
         // in Android GetNativeElementChildren isn't readily available as an enumerator, but GetNativeElementChildrenForTreeWalk is
