@@ -17,7 +17,8 @@ namespace Zenmerio.Calculator.Core
     public abstract partial class ExpressionContentElement
         :
             ScrollContentElement,
-            IExpressionContentElement
+            IExpressionContentElement,
+            IExpressionElement
     {
         /// <summary>
         /// The background and text colours come from the state's style sheet when drawn, so a

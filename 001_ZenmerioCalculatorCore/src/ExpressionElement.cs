@@ -52,6 +52,10 @@ namespace Zenmerio.Calculator.Core
         {
             return ContentElement.CanUpdate(state);
         }
+        public void PrepareUpdate(IExpressionUIState state, InvalidationTime invalidate)
+        {
+            ContentElement.PrepareUpdate(state, invalidate);
+        }
         /// <summary>
         /// The padding flag is ignored and the content is always asked with true.
         /// </summary>

@@ -12,6 +12,8 @@ namespace Zenmerio.Calculator.Core
     {
         bool CanUpdate(IExpressionUIState state);
 
+        void PrepareUpdate(IExpressionUIState state, InvalidationTime invalidate);
+
         RectangleF GetCursorFrame(bool adjustForMyPadding);
 
         void LayoutCursor();

@@ -34,14 +34,14 @@ namespace Zenmerio.Calculator.Core.Graphics
         // IGetMinAscent
         public float GetMinAscent()
 		{
-			var result = base.LayoutNode.GetMinAscent();
+			var result = ((IGetMinAscent)base.LayoutNode).GetMinAscent();
 			return result;
 		}
 
         // Zenmerio.Common.IGetMinDescent
         public float GetMinDescent()
 		{
-			var result = base.LayoutNode.GetMinDescent();
+			var result = ((IGetMinDescent)base.LayoutNode).GetMinDescent();
 			return result;
 		}
 
