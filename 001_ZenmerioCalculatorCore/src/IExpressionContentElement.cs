@@ -17,5 +17,7 @@ namespace Zenmerio.Calculator.Core
         RectangleF GetCursorFrame(bool adjustForMyPadding);
 
         void LayoutCursor();
+
+        void AddNativeCursorIfNeeded();
     }
 }

@@ -13,5 +13,13 @@ namespace Zenmerio.Calculator.Core.Graphics
 			var blue = color.B > 127 ? color.B - 1 : color.B + 1;
 			return Color.FromArgb(color.A, color.R, color.G, blue);
 		}
+
+		/// <summary>
+		/// Mostly transparent (alpha under half) or dark (brightness under half).
+		/// </summary>
+		public static bool IsDarkOrTransparent(this Color color)
+		{
+			return color.A < 128 || color.GetBrightness() < 0.5f;
+		}
 	}
 }

@@ -17,7 +17,7 @@ namespace Zenmerio.Calculator.Core.Graphics
     /// </summary>
     partial class CursorElement
     {
-        public CursorElement(Color onColor, CursorState state = CursorState.BlinkingOnLong)
+        public CursorElement(Color onColor, CursorState state = CursorState.BlinkingOnLong) : this(null, onColor, state)
         {
             OnBackgroundColor = onColor;
             State = state;

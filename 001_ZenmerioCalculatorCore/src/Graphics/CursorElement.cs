@@ -12,6 +12,11 @@ namespace Zenmerio.Calculator.Core.Graphics
 {
   partial class CursorElement : Element
   {
+    /// <summary>
+    /// The cursors the shared blink timer toggles.
+    /// </summary>
+    static List<CursorElement> TimerWatchers { get; set; }
+
     static CursorElement()
     {
       TimerWatchers = new List<CursorElement>();
@@ -74,7 +79,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
     public override ElementType GetElementType()
     {
-      return ElementType.Static;
+      return ElementType.Plain;
     }
 
     public override string ToString()
@@ -91,7 +96,7 @@ namespace Zenmerio.Calculator.Core.Graphics
       var duration = 500;
       // One shared timer serves every cursor; it is created once, fires every 500 ms, and is never
       // disposed here, so stopping only removes the watcher.
-      if (CursorTimer == null) CursorTimer = new Timer(a => TimerFired(a), null, duration, duration, repeat: true);
+      if (CursorTimer == null) CursorTimer = new Timer(a => TimerFired(a), null, duration, duration);
       var timerWatchers = TimerWatchers;
       // The Contains check keeps a cursor from being toggled twice per tick.
       if (!timerWatchers.Contains(this))
@@ -152,7 +157,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
       // Repaint only when visibility flips; background-only invalidation suffices since Draw
       // paints nothing.
-      if (wasOn != isOn) Invalidate(InvalidationType.PaintOnly);
+      if (wasOn != isOn) Invalidate(Zenmerio.Common.Graphics.InvalidationType.Background);
 
       // Once the blink sequence ends in a steady state, this cursor leaves the shared timer.
       if (!newState.IsBlinking()) StopTimer();

@@ -135,6 +135,16 @@ namespace Zenmerio.Calculator.Core.Graphics
         }
 
         /// <summary>
+        /// Touch handlers added beside the element's own recognizers.
+        /// </summary>
+        public List<ITouchHandler> AdditionalTouchHandlers { get; set; }
+
+        /// <summary>
+        /// Set once the cursor has been returned as a child.
+        /// </summary>
+        private bool HaveEverReturnedCursorChild { get; set; }
+
+        /// <summary>
         /// The initial cursor state is read from the first possible state only, so the caller must
         /// pass at least one state; First() throws on an empty sequence.
         /// </summary>
@@ -184,11 +194,11 @@ namespace Zenmerio.Calculator.Core.Graphics
             //Reset the widths and heights
             //Layout again in place
             var arranged = Arranged;
-            if (arranged.IsSane(false, 100000f))
+            if (arranged.Size.IsSane(false, 100000f))
             {
                 // The layout tree must be cleared first; otherwise Measure and Arrange would reuse
                 // cached sizes from the previous content.
-                LayoutNode.ClearLayoutTree(ElementChildTypes.ArrangeChildren | ElementChildTypes.MeasureChildren | ElementChildTypes.AdjustChildFrames);
+                LayoutNode.ClearLayoutTree(ElementChildTypes.All);
                 DoUnadjustedMeasure(arranged.Size);
                 Arrange(arranged);
                 // The cursor frame depends on the new arrangement, so it is laid out only after
@@ -196,7 +206,7 @@ namespace Zenmerio.Calculator.Core.Graphics
                 LayoutCursor();
                 if (invalidate)
                 {
-                    Invalidate(InvalidationType.Width | InvalidationType.Height | InvalidationType.Arrange);
+                    Invalidate(Zenmerio.Common.Graphics.InvalidationType.FrameBackgroundDraw);
                     Cursor?.Invalidate();
                 }
             }
@@ -213,7 +223,7 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// </summary>
         protected override void ClearWidthsAndHeights()
         {
-            LayoutNode.ClearLayoutTree(ElementChildTypes.ArrangeChildren | ElementChildTypes.MeasureChildren | ElementChildTypes.AdjustChildFrames);
+            LayoutNode.ClearLayoutTree(ElementChildTypes.All);
             base.ClearWidthsAndHeights();
         }
 
@@ -267,7 +277,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             newState.SetStyleSheet(newStyle);
             var states = Enumerables.Singleton(newState);
             var rtn = new DummyTreeOwningExpressionContentElement(parent, states, null, ExpressionTouchHandlings.None);
-            var realSize = Arranged.Size.Times(scale);
+            var realSize = new SizeF(Arranged.Width * scale, Arranged.Height * scale);
             rtn.CursorState = CursorState.On;
             rtn.MinWidth = realSize.Width;
             rtn.MinHeight = realSize.Height;

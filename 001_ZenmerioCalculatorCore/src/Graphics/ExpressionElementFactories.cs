@@ -37,6 +37,18 @@ namespace Zenmerio.Calculator.Core.Graphics
 		/// </summary>
 		public static DummyWrappingExpressionElementFactory DummyWrapping { get; }
 
+		/// <summary>
+		/// The factory for each kind of state; set only in the static constructor below.
+		/// </summary>
+		public static TextExpressionElementFactory Text { get; }
+		public static MatrixExpressionElementFactory Matrix { get; }
+		public static GridExpressionElementFactory Grid { get; }
+		public static RowExpressionElementFactory Row { get; }
+		public static ColumnExpressionElementFactory Column { get; }
+		public static AdjustableNumberExpressionElementFactory AdjustableNumber { get; }
+		public static NailableExpressionElementFactory Nailable { get; }
+		public static SymbolExpressionElementFactory Symbol { get; }
+
 		public static AbstractExpressionElementFactory GetDefaultFactory(ExpressionUIStateType uiStateType)
 		{
 			switch (uiStateType)

@@ -84,9 +84,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			{
 				// Background, content and children are all drawn so the expression renders in full
 				// from the given origin.
-				var dtype = ElementChildTypes.Background | 
-					ElementChildTypes.Content | 
-					ElementChildTypes.Children;
+				var dtype = ElementChildTypes.All;
 				transformingContext.RecursiveDraw(el, origin, dtype);
 			}
 		}
