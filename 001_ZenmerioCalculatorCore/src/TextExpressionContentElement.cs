@@ -16,7 +16,7 @@ namespace Zenmerio.Calculator.Core
     /// Leaf element of an expression display that shows one piece of text; its measurement, drawing
     /// and cursor placement all go through the TextExpressionUIState it holds.
     /// </summary>
-    public partial class TextExpressionContentElement : ExpressionContentElement, IHideSystemKeyboard
+    public partial class TextExpressionContentElement : ExpressionContentElement, IHideSystemKeyboard, IDrawerElement<TextExpressionUIState>
     {
         public override bool IsText()
         {

@@ -11,8 +11,9 @@ public class TextExpressionElement : ExpressionElement<TextExpressionContentElem
     /// <summary>
     /// Always scrolls horizontally; only the cursor-on-touch behaviour can be chosen.
     /// </summary>
-    public TextExpressionElement(TextExpressionUIState state, ICurrentExpressionContext context, bool movesCursorWhenTouched) : base(new TextExpressionContentElement(state, context, ScrollDirection.Horizontal, movesCursorWhenTouched))
+    public TextExpressionElement(TextExpressionUIState state, ICurrentExpressionContext context, bool movesCursorWhenTouched) : base(null, new TextExpressionContentElement(null, state, context), ScrollDirection.Horizontal)
     {
+        ContentElement.MovesCursorWhenTouched = movesCursorWhenTouched;
     }
 }
 }

@@ -124,7 +124,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             var hl = listGetter.GetDisplay() ?? listGetter.GetDisplay();
             this.UpdateHistory(hl);
             // Every history update from the store also requests a save.
-            this.CalculatorContext?.RequestSave();
+            this.CalculatorContext?.RequestSave(SaveRequestType.ToTable);
         }
 
         public override float KeyboardMaxHeight(float internalHeight)

@@ -86,6 +86,11 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// Private, so instances come only from ElementForProgramming or ElementForDeprogramming.
         /// The text child is created here and must exist before any measure, arrange or draw.
         /// </summary>
+        /// <summary>
+        /// The text shown inside the border.
+        /// </summary>
+        public TextElement TextElement { get; set; }
+
         private ProgrammingOverlayElement(IElement parent, string displayText) : base(parent)
         {
             CommonFont textFont = TextFont;
@@ -138,7 +143,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             // The stroke is centred on the rectangle edge, so insetting by half its width keeps
             // the whole stroke inside Bounds().
             var borderThicknesses = new ThicknessF(borderThickness / 2, borderThickness / 2, borderThickness / 2, borderThickness / 2);
-            RectangleF borderEdge = Bounds().Inset(borderThicknesses);
+            RectangleF borderEdge = this.Bounds().Inset(borderThicknesses);
             Color foregroundColor = GetForegroundColor();
             g.DrawRectangle(borderEdge, foregroundColor, borderThickness);
             g.DrawPath();

@@ -109,7 +109,7 @@ namespace Zenmerio.Calculator.Core.Graphics {
           button.Text = newText;
           string bitmapText = EqualsRightParenKeyBitmapPath(state);
           button.BitmapPath = bitmapText;
-          button.Invalidate(InvalidationType.Display);
+          button.Invalidate(Zenmerio.Common.Graphics.InvalidationType.Draw);
         }
       }
     }
