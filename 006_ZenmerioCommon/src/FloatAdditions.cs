@@ -71,6 +71,22 @@ namespace Zenmerio.Common
 			return float.IsNaN(value) ? nanValue : value;
 		}
 
+		/// <summary>
+		/// 0 for NaN, the largest float of the same sign for an infinity, else the value.
+		/// </summary>
+		public static float ToFinite(this float value)
+		{
+			if (float.IsNaN(value))
+			{
+				return 0;
+			}
+			if (float.IsInfinity(value))
+			{
+				return value > 0 ? float.MaxValue : float.MinValue;
+			}
+			return value;
+		}
+
 		public static bool IsFinite(this float value)
 		{
 			return !float.IsNaN(value) && !float.IsInfinity(value);

@@ -36,6 +36,11 @@ namespace Zenmerio.Common
 			}
 		}
 
+		public static PointF MultiplyAndRound(this PointF point, float factor)
+		{
+			return new PointF(point.X.MultiplyAndRound(factor), point.Y.MultiplyAndRound(factor));
+		}
+
 		public static PointF Times(this PointF point, float factor)
 		{
 			return new PointF(point.X * factor, point.Y * factor);

@@ -104,6 +104,70 @@ namespace Zenmerio.Common
 		/// <summary>
 		/// Position and size all scaled by factor, as if the whole drawing were scaled.
 		/// </summary>
+		public static float XMid(this RectangleF rect)
+		{
+			return rect.X + rect.Width / 2;
+		}
+
+		public static float MinDimension(this RectangleF rect)
+		{
+			return Math.Min(rect.Width, rect.Height);
+		}
+
+		/// <summary>
+		/// Squared distance from the point to the nearest point of the rectangle; 0 inside it.
+		/// </summary>
+		public static float DistanceSquaredFromPoint(this RectangleF rect, PointF point)
+		{
+			var dx = Math.Max(0, Math.Max(rect.Left - point.X, point.X - rect.Right));
+			var dy = Math.Max(0, Math.Max(rect.Top - point.Y, point.Y - rect.Bottom));
+			return dx * dx + dy * dy;
+		}
+
+		public static RectangleF Intersection(this RectangleF rect, RectangleF other)
+		{
+			return RectangleF.Intersect(rect, other);
+		}
+
+		/// <summary>
+		/// The rectangle cut down vertically to the band from top, height high; x and width stay.
+		/// A rectangle outside the band keeps no height.
+		/// </summary>
+		public static RectangleF IntersectY(this RectangleF rect, float top, float height)
+		{
+			var y0 = Math.Max(rect.Top, top);
+			var y1 = Math.Min(rect.Bottom, top + height);
+			return new RectangleF(rect.X, y0, rect.Width, Math.Max(0, y1 - y0));
+		}
+
+		/// <summary>
+		/// x and width scaled by xScale, y and height by yScale; with round, to whole units.
+		/// </summary>
+		public static RectangleF TimesXY(this RectangleF rect, float xScale, float yScale, bool round)
+		{
+			var result = new RectangleF(rect.X * xScale, rect.Y * yScale, rect.Width * xScale, rect.Height * yScale);
+			if (round)
+			{
+				result = new RectangleF(result.X.RoundToFloat(), result.Y.RoundToFloat(), result.Width.RoundToFloat(), result.Height.RoundToFloat());
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Whether inner lies within rect, leaving out an axis on which inner is NaN (a target
+		/// known only across or only down). A NaN rect contains nothing.
+		/// </summary>
+		public static bool ContainsNaNAware(this RectangleF rect, RectangleF inner)
+		{
+			if (rect.IsNaN())
+			{
+				return false;
+			}
+			var xOK = float.IsNaN(inner.X) || float.IsNaN(inner.Width) || (inner.Left >= rect.Left && inner.Right <= rect.Right);
+			var yOK = float.IsNaN(inner.Y) || float.IsNaN(inner.Height) || (inner.Top >= rect.Top && inner.Bottom <= rect.Bottom);
+			return xOK && yOK;
+		}
+
 		public static RectangleF Times(this RectangleF rect, float factor)
 		{
 			return new RectangleF(rect.X * factor, rect.Y * factor, rect.Width * factor, rect.Height * factor);

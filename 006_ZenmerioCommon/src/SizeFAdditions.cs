@@ -78,6 +78,55 @@ namespace Zenmerio.Common
 			return size.Width + "x" + size.Height;
 		}
 
+		/// <summary>
+		/// The size grown by the thickness on every side.
+		/// </summary>
+		public static SizeF Plus(this SizeF size, ThicknessF thickness)
+		{
+			return size.Plus(thickness.LinearSize());
+		}
+
+		public static SizeF Times(this SizeF size, float factor)
+		{
+			return new SizeF(size.Width * factor, size.Height * factor);
+		}
+
+		/// <summary>
+		/// Whether the height is at least ratio times the width: 2 for very tall, under 1 to let
+		/// nearly square sizes count.
+		/// </summary>
+		public static bool IsPortraitWithRatio(this SizeF size, float ratio)
+		{
+			return size.Height >= size.Width * ratio;
+		}
+
+		/// <summary>
+		/// The largest of the four strips of the size (left of, right of, above and below avoid)
+		/// that does not overlap avoid; the whole size when avoid lies outside it.
+		/// </summary>
+		public static RectangleF LargestRectNotContaining(this SizeF size, RectangleF avoid)
+		{
+			var whole = size.ToRectangleF();
+			if (!whole.IntersectsWith(avoid))
+			{
+				return whole;
+			}
+			var left = new RectangleF(0, 0, Math.Max(0, avoid.Left), size.Height);
+			var right = new RectangleF(Math.Min(size.Width, avoid.Right), 0, Math.Max(0, size.Width - avoid.Right), size.Height);
+			var above = new RectangleF(0, 0, size.Width, Math.Max(0, avoid.Top));
+			var below = new RectangleF(0, Math.Min(size.Height, avoid.Bottom), size.Width, Math.Max(0, size.Height - avoid.Bottom));
+			var strips = new[] { left, right, above, below };
+			var result = strips[0];
+			foreach (var strip in strips)
+			{
+				if (strip.Width * strip.Height > result.Width * result.Height)
+				{
+					result = strip;
+				}
+			}
+			return result;
+		}
+
 		public static bool IsFinite(this SizeF size)
 		{
 			return size.Width.IsFinite() && size.Height.IsFinite();

@@ -7,6 +7,7 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common.Maths;
 using Zenmerio.Calculator.Core.Graphics.TriangleSolver;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.AccessibilityStrats;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {
@@ -28,10 +29,6 @@ namespace Zenmerio.Calculator.Core.Graphics
         }
 
 
-        public TextElement(IElement parent, string text, CommonFont font, Color color)
-            : this(parent, new AttributedString(text, font, color))
-        {
-        }
 
         /// <summary>
         /// The font is read through the getter each time, so it follows the font size setting.
@@ -40,13 +37,14 @@ namespace Zenmerio.Calculator.Core.Graphics
             : this(parent, new AttributedString(text, fontGetter, color))
         {
         }
-        public TextElement(IElement parent, string text, CommonFont font, Color color, HorizontalAlignmentEnum? horizontialAlignment, VerticalAlignmentEnum? verticalAlignment)
+        public TextElement(IElement parent, string text, CommonFont font, Color color, HorizontalAlignmentEnum? horizontalAlignment = null, VerticalAlignmentEnum? verticalAlignment = null, bool tryToBeAccessible = true)
             : this(parent, new AttributedString(text, font, color))
         {
-            if (horizontialAlignment.HasValue)
-                this.HorizontalAlignment = horizontialAlignment.Value;
+            if (horizontalAlignment.HasValue)
+                this.HorizontalAlignment = horizontalAlignment.Value;
             if (verticalAlignment.HasValue)
                 this.VerticalAlignment = verticalAlignment.Value;
+            TryToBeAccessible = tryToBeAccessible;
         }
 
         /// <summary>
@@ -62,6 +60,22 @@ namespace Zenmerio.Calculator.Core.Graphics
             SingleLineShrinkRatio = 0.7f;
         }
         public bool ShrinkTextToFit { get; set; }
+
+        /// <summary>
+        /// On by default: the element reads out its text as static text. Cells that repeat what
+        /// their row already says turn it off.
+        /// </summary>
+        public bool TryToBeAccessible { get; set; } = true;
+
+        public override AccessibilityStrategy GetAccessibilityStrategy(bool tryHard)
+        {
+            return TryToBeAccessible ? AccessibilityStrategies.Local : base.GetAccessibilityStrategy(tryHard);
+        }
+
+        public override AccessibilityInfo GetLocalAccessibilityInfo()
+        {
+            return new AccessibilityInfo(Text, true);
+        }
         public float SingleLineShrinkRatio { get; set; }
 
         public int MinimumFontSize { get; set; }

@@ -23,11 +23,11 @@ namespace Zenmerio.Calculator.Core.Graphics
 		{
 		}
 
-		public TextWithHintElement(TextWithHint twh){
+		public TextWithHintElement(TextWithHint twh) : base(null) {
 			TextWithHint = twh;
 			// The padding is computed once, when the element is built. Setting TextFont or
 			// HintFont later does not recompute it.
-			Padding = computePadding;
+			SetPadding(computePadding);
 
 
 		}
@@ -54,9 +54,9 @@ namespace Zenmerio.Calculator.Core.Graphics
 			get
 			{
 				var textFont = TextFont;
-				var pixelTextHeight = textFont.PointSize;
+				var pixelTextHeight = textFont.GetPointSize();
 
-				var baseFontPointSize = Settings.S.BaseFontSize;
+				var baseFontPointSize = WJOperatingSystem.Current.BaseFontSize();
 				// rr is given the left proportion and ll the right one. Both are 1.26, so swapping
 				// them changes nothing.
 				const float rr = LeftMarginProportion;
@@ -74,20 +74,20 @@ namespace Zenmerio.Calculator.Core.Graphics
 			}
 		}
 
-		PCLFont _TextFontOverride { get; set; }
-		PCLFont _HintFontOverride { get; set; }
-		public PCLFont TextFont {
+		CommonFont _TextFontOverride { get; set; }
+		CommonFont _HintFontOverride { get; set; }
+		public CommonFont TextFont {
 			get { 
-				var retVal = _TextFontOverride ?? PCLFonts.DefaultFunctionsSettingsFont;
+				var retVal = _TextFontOverride ?? CommonFonts.TextFont();
 				return retVal;
 			}
 			set {
 				_TextFontOverride = value;
 			}
 		}
-		public PCLFont HintFont {
+		public CommonFont HintFont {
 			get { 
-				var retVal = _HintFontOverride ?? PCLFonts.DefaultHintFont;
+				var retVal = _HintFontOverride ?? CommonFonts.HintFont();
 				return retVal;
 			}
 			set {
@@ -128,7 +128,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 		/// </summary>
 		public float MaxAccessoryWidth {
 			get {
-				var textSize = TextFont.PointSize;
+				var textSize = TextFont.GetPointSize();
 				var retVal = textSize * 3;
 				return retVal;
 			}
@@ -138,7 +138,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 		/// Throws when the padding plus the accessory reserve is wider than the total width given.
 		/// </summary>
 		public LinearMeasure MaxTextWidth(float totalWidthIncludingPadding){
-			var horizontalPadding = Padding.LinearWidth ();
+			var horizontalPadding = GetPadding().LinearWidth ();
 			var accessoryWidth = MaxAccessoryWidth;
 			var maxTextWidth = totalWidthIncludingPadding - horizontalPadding - accessoryWidth;
 			if (maxTextWidth < 0) {
@@ -149,13 +149,13 @@ namespace Zenmerio.Calculator.Core.Graphics
 
 		public float TextHeight(float maxTextWidth){
 			var attributedText = this.AttributedText;
-			var h = Settings.TS.BoundingHeight (attributedText, maxTextWidth);
+			var h = WJOperatingSystem.TS.BoundingHeight (attributedText, false, maxTextWidth);
 			return h;
 		}
 
 		public float HintHeight(float maxHintWidth){
 			var attributedText = this.AttributedHint;
-			var h = Settings.TS.BoundingHeight (attributedText, maxHintWidth);
+			var h = WJOperatingSystem.TS.BoundingHeight (attributedText, false, maxHintWidth);
 			return h;
 		}
 
@@ -167,7 +167,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			// The hint wraps to the same width as the text.
 			var hintHeight = HintHeight (maxTextWidth);
 			var totalHeight = textHeight + hintHeight;
-			var size = new SizeL (totalWidth, totalHeight);
+			var size = new SizeF (totalWidth, totalHeight);
 			return size;
 		}
 
@@ -175,7 +175,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			var maxTextWidth = MaxTextWidth (width);
 			var textHeight = TextHeight (maxTextWidth);
 			var hintHeight = HintHeight (maxTextWidth);
-			var vertPadding = Padding.LinearHeight ();
+			var vertPadding = GetPadding().LinearHeight ();
 			var total = textHeight + hintHeight + vertPadding;
 			return total;
 		}
@@ -198,7 +198,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			var contentY = ContentY ();
 			var textFont = TextFont;
 			// The baseline y is the top of the block plus the font's ascent.
-			var ascent = TextSizingAdditions.Ascent (Settings.TS, textFont);
+			var ascent = TextSizingAdditions.Ascent (WJOperatingSystem.TS, textFont);
 			var ret = contentY + ascent;
 			return ret;
 		}
@@ -209,24 +209,27 @@ namespace Zenmerio.Calculator.Core.Graphics
 			var maxTextWidth = MaxTextWidth (arrangedWidth);
 			var textHeight = TextHeight (maxTextWidth);
 			var hintFont = HintFont;
-			var ascent = TextSizingAdditions.Ascent (Settings.TS, hintFont);
+			var ascent = TextSizingAdditions.Ascent (WJOperatingSystem.TS, hintFont);
 			// The hint baseline is placed below the full wrapped text height, plus the hint font's
 			// own ascent.
 			var ret = contentY + textHeight + ascent;
 			return ret;
 		}
 
-		public override void Draw (GraphicsContext g)
+		/// <summary>
+		/// Draws in content coordinates: the padding has already been applied to the context.
+		/// </summary>
+		public override void LocalDraw (GraphicsContext g)
 		{
-			base.Draw (g);
+			base.LocalDraw (g);
 			var arrangedWidth = Arranged.Width;
 			var attributedText = AttributedText;
 			var attributedHint = AttributedHint;
 			var maxTextWidth = MaxTextWidth (arrangedWidth);
 			var textY = TextY ();
 			var hintY = HintY ();
-			g.DrawTextImplementation (attributedText, x: 0f, y: textY, maxWidth: maxTextWidth);
-			g.DrawTextImplementation (attributedHint, x: 0f, y: hintY, maxWidth: maxTextWidth);
+			g.DrawTextXY (attributedText, x: 0f, y: textY, maxWidth: maxTextWidth);
+			g.DrawTextXY (attributedHint, x: 0f, y: hintY, maxWidth: maxTextWidth);
 		}
 
 		/// <summary>

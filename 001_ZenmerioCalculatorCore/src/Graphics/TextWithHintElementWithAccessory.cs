@@ -18,7 +18,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 		/// Shared by the public path; the error finder is kept so the accessory image lookup can
 		/// use it.
 		/// </summary>
-		TextWithHintElementWithAccessory (TextWithHint twh, IElement accessory, IImageVersionErrorFinder errorFinder)
+		TextWithHintElementWithAccessory (TextWithHint twh, IElement accessory, IImageVersionElementErrorFinder errorFinder)
 			: base(twh)
 		{
 			Accessory = accessory;
@@ -28,8 +28,8 @@ namespace Zenmerio.Calculator.Core.Graphics
 			: this(twh, accessoryType, AccessoryImageVersionErrorFinders.ImageVersionErrorFinder(accessoryType)) 
 		{
 		}
-		private TextWithHintElementWithAccessory (TextWithHint twh, AccessoryType accessoryType, IImageVersionErrorFinder errorFinder)
-			: this(twh, ListViewAccessoryFactory.AccessoryElement(accessoryType, errorFinder), errorFinder)
+		private TextWithHintElementWithAccessory (TextWithHint twh, AccessoryType accessoryType, IImageVersionElementErrorFinder errorFinder)
+			: this(twh, ListViewAccessoryFactory.AccessoryElement(null, accessoryType), errorFinder)
 		{
 			// AccessoryDX is set only through this path; the private element constructor leaves it
 			// at zero.
@@ -44,7 +44,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			get;
 			set;
 		}
-		public IImageVersionErrorFinder VersionErrorFinder{
+		public IImageVersionElementErrorFinder VersionErrorFinder{
 			get;
 			set;
 
@@ -106,97 +106,6 @@ namespace Zenmerio.Calculator.Core.Graphics
 				children.Add (accessory);
 			}
 			return children;
-		}
-	}
-	public static class ListViewAccessoryFactory
-	{
-		/// <summary>
-		/// Smaller side of the main screen in pixels, so sizes follow the short edge in either
-		/// orientation.
-		/// </summary>
-		public static int MinScreenSide {
-			get {
-				var screen = Screen.MainScreen;
-				var pixelSize = screen.PixelSize;
-				var minSide = pixelSize.MinSide ();
-				return minSide;
-			}
-		}
-		public static IElement NewCheckMarkElement (IImageVersionErrorFinder errorFinder)
-		{
-			var al = new ImageElement("ListView.checkmark", default(ThicknessF));
-			al.SetCustomErrorFunction (errorFinder);
-			return al;
-		}
-		public static IElement NewDrillDownElement (IImageVersionErrorFinder errorFinder)
-		{
-			var al = new ImageElement("ListView.drilldown", default(ThicknessF));
-			al.SetCustomErrorFunction (errorFinder);
-			return al;
-		}
-		public static IElement NewInfoButtonElement (IImageVersionErrorFinder errorFinder)
-		{
-			var name = "ListView.info";
-			
-			var ats = AttributedString.SharedInvisibleAttributedString;
-			var but = new ButtonElement (ats, null, null, name);
-			but.ImageVersionErrorFinderGetter = requestedWidth => errorFinder;
-			but.ForegroundSizeProportion = 0.5f;
-
-			var screenMinSide = MinScreenSide;
-			// Info button is a square 12% of the short screen side, e.g. 1080 gives 129.6.
-			var size = (float)(screenMinSide * 0.12f);
-			but.Width = size;
-			but.Height = size;
-			return  but;
-		}
-
-		/// <summary>
-		/// Returns null for None, and for every type on systems that draw their own row icons; an
-		/// unknown type throws.
-		/// </summary>
-		public static IElement AccessoryElement (AccessoryType type, IImageVersionErrorFinder errorFinder)
-		{
-			if (OperatingSystem.WantsCustomIconsOnListViewRows) {
-				switch (type) {
-					case AccessoryType.None:
-						return null;
-					case AccessoryType.Other:
-						return NewCheckMarkElement (errorFinder);
-					case AccessoryType.Submenu:
-						return NewDrillDownElement (errorFinder);
-					case AccessoryType.InfoButton:
-						return NewInfoButtonElement (errorFinder);
-					default:
-						throw new NotImplementedException ();
-				}
-			}
-			return null;
-		}
-
-		/// <summary>
-		/// Horizontal offset of the accessory: 2% of the short side, rounded, e.g. 1080 gives 22;
-		/// drill-down sits flush with zero.
-		/// </summary>
-		public static float AccessoryDX (AccessoryType type)
-		{
-			float ret;
-			float minSide = Screen.MainScreen.PixelSize.MinSide ();
-			switch (type) {
-				case AccessoryType.None:
-				case AccessoryType.Other:
-					ret = (minSide * 0.02f).RoundToFloat ();
-					break;
-				case AccessoryType.Submenu:
-					ret = 0;
-					break;
-				case AccessoryType.InfoButton:
-					ret = (minSide * 0.02f).RoundToFloat ();
-					break;
-				default:
-					throw new NotImplementedException ();
-			}
-			return ret;
 		}
 	}
 }

@@ -808,7 +808,7 @@ namespace Zenmerio.Common.Graphics
             return result;
         }
 
-        public static INativeListElement GetNativeListElement(this IElement This, bool breakPointIfNull)
+        public static INativeListElement GetNativeListElement(this IElement This, bool breakPointIfNull = false)
         {
             var result = This.GetNativeElement() as INativeListElement;
             return result;

@@ -56,7 +56,7 @@ namespace Zenmerio.Common.Graphics
         {
             var fromRect = FromRect;
             var available = wrappingSize.LargestRectNotContaining(fromRect);
-            coreModal.Measure(available);
+            coreModal.Measure(available.Size);
             var measured = coreModal.Measured;
             var midX = fromRect.XMid();
             var midY = fromRect.YMid();

@@ -21,7 +21,7 @@ namespace Zenmerio.Common.Graphics
             {
                 // Only a different element changes the links: the old content is detached before
                 // the field is replaced, and the new one then gets this container as its parent.
-                if (value.DoesNotEqual(_ContentElement))
+                if (AnyType.DoesNotEqual(value, _ContentElement))
                 {
                     _ContentElement?.SetParent(null);
                     _ContentElement = value;

@@ -97,6 +97,15 @@ namespace Zenmerio.Common.Maths
 		/// <summary>
 		/// Greatest common divisor by Euclid; GCD(0, 0) is 0.
 		/// </summary>
+		/// <summary>
+		/// value times factor, rounded, and at least minimum: 1080 by 0.14 with minimum 10 gives
+		/// 151.
+		/// </summary>
+		public static int MultiplyAndRound(this int value, float factor, int minimum)
+		{
+			return Math.Max(minimum, (int)Math.Round(value * factor));
+		}
+
 		public static int GCD(int a, int b)
 		{
 			a = Math.Abs(a);

@@ -8,7 +8,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics {
 	/// </summary>
 	public class ReloadTestCircleContext : ReloadTestContentScreenContext {
 		protected override ReloadTestContentElement CreateContentElement() {
-			return new CircleDrawingReloadTestElement(null, CreateTextElement(), CreateNextReloadElement());
+			return new CircleDrawingReloadTestElement(null, CreateTextElement(null, null), CreateNextReloadElement(null, null));
 		}
 
 		public ReloadTestCircleContext(GenericPropertyStore<Common.ReloadType> property) : base(property) {

@@ -8,7 +8,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics {
 	/// </summary>
 	public class ReloadTestSquareContext : ReloadTestContentScreenContext {
 		protected override ReloadTestContentElement CreateContentElement() {
-			return new SquareDrawingReloadTestElement(null, CreateTextElement(), CreateNextReloadElement());
+			return new SquareDrawingReloadTestElement(null, CreateTextElement(null, null), CreateNextReloadElement(null, null));
 		}
 
 		public ReloadTestSquareContext(GenericPropertyStore<Common.ReloadType> property) : base(property) {

@@ -2,6 +2,7 @@ using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics.ImageVersions;
 using Zenmerio.Common.Navigation;
 using System;
+using Zenmerio.Common.Maths;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;

@@ -66,7 +66,7 @@ namespace Zenmerio.Common.Graphics.ListView
                 var suggestedHeight = model.Measured.Width;
                 // A zero or non-finite width skips layout, leaving the height at 0 before the
                 // minimum is applied.
-                if(suggestedHeight.IsFiniteFloat() && suggestedHeight > 0)
+                if(suggestedHeight.IsFinite() && suggestedHeight > 0)
                 {
                     var windowSize = new SizeF(suggestedHeight, float.MaxValue);
                     rowElement.Layout(windowSize);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
+using Zenmerio.Common.Maths;
 
 namespace Zenmerio.Common.Graphics.Picker
 {
@@ -82,7 +83,7 @@ namespace Zenmerio.Common.Graphics.Picker
 			int widthToAllocateInt = (int)Math.Floor(widthToAllocate);
 			if(widthToAllocateInt > 0)
 			{
-				List<int> columnWidths = widthToAllocateInt.SplitProportionally(nChildren);
+				List<int> columnWidths = IntAdditions.SplitProportionally(widthToAllocateInt, nChildren);
 				float x = 0;
 				int i = 0;
 				foreach(IElement child in children)
