@@ -29,19 +29,7 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
-		/// Writes each item to the debug log, one per line.
-		/// </summary>
-		public static void LogEnumerable<T>(this IEnumerable<T> items)
-		{
-			foreach (var item in items)
-			{
-				Debugging.CommonDebug.WriteLine(item?.ToString() ?? "null");
-			}
-		}
-
-		/// <summary>
-		/// Calls action on the items of both sequences side by side, stopping at the end of the
-		/// shorter one.
+		/// Calls action on the items of both sequences pairwise, as far as the shorter goes.
 		/// </summary>
 		public static void CoEnumerate<T1, T2>(this IEnumerable<T1> leader, IEnumerable<T2> follower, Action<T1, T2> action)
 		{
@@ -52,6 +40,17 @@ namespace Zenmerio.Common
 				{
 					action(e1.Current, e2.Current);
 				}
+			}
+		}
+
+		/// <summary>
+		/// Writes each item to the debug log, one per line.
+		/// </summary>
+		public static void LogEnumerable<T>(this IEnumerable<T> items)
+		{
+			foreach (var item in items)
+			{
+				Debugging.CommonDebug.WriteLine(item?.ToString() ?? "null");
 			}
 		}
 
