@@ -31,5 +31,10 @@ namespace Zenmerio.Calculator.Core
         /// Pushes a new solver model into the view; the view draws from the model it is given here.
         /// </summary>
         void UpdateState(TriangleSolverModel model);
+
+        /// <summary>
+        /// Redraws only the field under key with the given state.
+        /// </summary>
+        void UpdateExpression(string key, Zenmerio.Common.Graphics.Expressions.TextExpressionUIState state);
     }
 }

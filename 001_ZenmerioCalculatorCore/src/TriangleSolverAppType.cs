@@ -2,6 +2,7 @@ using Zenmerio.Common;
 using System.Collections.Generic;
 using Zenmerio.Common.Tabs;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Calculator.Core.Tabs;
 
 
 namespace Zenmerio.Calculator.Core

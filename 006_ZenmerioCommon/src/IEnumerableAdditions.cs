@@ -29,6 +29,21 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// Calls action on the items of both sequences pairwise, as far as the shorter goes.
+		/// </summary>
+		public static void CoEnumerate<T1, T2>(this IEnumerable<T1> leader, IEnumerable<T2> follower, Action<T1, T2> action)
+		{
+			using (var e1 = leader.GetEnumerator())
+			using (var e2 = follower.GetEnumerator())
+			{
+				while (e1.MoveNext() && e2.MoveNext())
+				{
+					action(e1.Current, e2.Current);
+				}
+			}
+		}
+
+		/// <summary>
 		/// Writes each item to the debug log, one per line.
 		/// </summary>
 		public static void LogEnumerable<T>(this IEnumerable<T> items)

@@ -72,7 +72,7 @@ namespace Zenmerio.Calculator.Core.Contexts {
     /// </summary>
     public IEnumerable<string> PossibleTitles() {
       var title = this.Model.Title;
-      if (this.Style == AboutReferenceContextStyle.About) { yield return "About " + title; }
+      if (this.Style == AboutReferenceContextStyle.Library) { yield return "About " + title; }
       yield return title;
     }
     public override TitleBarInfo GetTitleBarInfo(bool tryHard) {
@@ -82,7 +82,7 @@ namespace Zenmerio.Calculator.Core.Contexts {
     public IEnumerable<IListItem> GetRowsForModelIncludingNulls() {
       yield return DescriptionListItem();
       yield return AuthorListItem();
-      if (Style == AboutReferenceContextStyle.About) {
+      if (Style == AboutReferenceContextStyle.Library) {
         yield return AuthorEmailListItem();
         yield return CopyrightListItem();
       }

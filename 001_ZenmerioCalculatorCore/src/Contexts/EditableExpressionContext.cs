@@ -170,7 +170,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 			// report the touch as handled.
 			switch (recognizer.State)
 			{
-				case GestureRecognizerState.Active:
+				case GestureRecognizerState.Fired:
 					var point = recognizer.RecentLocation;
 					elementWithMagnifyingGlass.AddOrMoveMagnifyingGlass(point);
 					return true;

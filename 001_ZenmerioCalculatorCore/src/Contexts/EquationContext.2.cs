@@ -46,8 +46,8 @@ namespace Zenmerio.Calculator.Core.Contexts
         /// </summary>
         public void SaveToDB()
         {
-            var mode = this.Equation.GraphType;
-            StaticUserExpressions.SaveUserEquationsOfType(mode);
+            var mode = this.Equation.MyEquationsTabMode;
+            GetExpressionStore().SaveUserEquationsOfType(mode, GetWindowModel());
         }
         #endregion
 
@@ -61,9 +61,9 @@ namespace Zenmerio.Calculator.Core.Contexts
         #region clear type overriding
         public override ClearCommands.ClearType GetClearType()
         {
-            var type = this.Equation.GraphType;
+            var type = this.Equation.MyEquationsTabMode;
             // Inequalities use the Constant clear type; every other mode clears all.
-            var clear = type == EquationsTabMode.Inequality ? ClearCommands.ClearType.Constant : ClearCommands.ClearType.All;
+            var clear = type == EquationsTabModes.Inequalities ? ClearCommands.ClearType.Constant : ClearCommands.ClearType.All;
             return clear;
         } 
 
@@ -85,10 +85,10 @@ namespace Zenmerio.Calculator.Core.Contexts
         {
             get
             {
-                var mode = this.Equation.GraphType;
+                var mode = this.Equation.MyEquationsTabMode;
                 switch (mode)
                 {
-                    case EquationsTabMode.Constants:
+                    case var constants when constants == EquationsTabModes.MyConstants:
                         return NotificationKey.DidPopConstantContext;
                     default:
                         return NotificationKey.DidPopEquationContext;

@@ -13,6 +13,7 @@ using System.Threading.Tasks;
 using Color = System.Drawing.Color;
 
 using static Zenmerio.Calculator.Core.Maths.GraphDrawing.GraphBitmaps;
+using static Zenmerio.Calculator.Core.GraphImageListItems;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {
@@ -37,13 +38,20 @@ namespace Zenmerio.Calculator.Core.Contexts
         public override void OnPause()
         {
             base.OnPause();
-            this.SaveSettingsViaWM(only_if_unsaved: false);
+            this.SaveSettingsViaWM(false);
         }
 
         /// <summary>
         /// Info is built as a new GraphInfo from baseInfo, so adjustments made here act on this
         /// instance and not on the graph screen's object.
         /// </summary>
+        public GraphSettings GS { get; private set; }
+        public GraphInfo Info { get; private set; }
+        private IListItem _AdjustMaxYListItem { get; set; }
+        private IListItem _SaveListItem { get; set; }
+        private string _SaveFailReason { get; set; }
+        private IVisibleResult _SaveResult { get; set; }
+
         public GraphImageContext(IGetWindowModel model, GraphSettings gs, GraphInfo baseInfo) : base(model)
         {
             GS = gs;
@@ -84,7 +92,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             string t;
             switch (mode)
             {
-                case GraphBitmapSettings.GraphBitmapSettingsMode.Simplified:
+                case GraphBitmapSettings.GraphBitmapSettingsMode.OneScaleFactor:
                     t = "more choices";
                     break;
                 default:
@@ -123,7 +131,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             yield return ChoicesListItem();
             switch (mode)
             {
-                case GraphBitmapSettings.GraphBitmapSettingsMode.Simplified:
+                case GraphBitmapSettings.GraphBitmapSettingsMode.OneScaleFactor:
                     {
                         // GetOrCreateListItem is keyed by the title text, so each row keeps its
                         // item across reloads.
@@ -226,7 +234,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         /// </summary>
         public override ReloadType GetDefaultReloadTypeOnResume()
         {
-            return ReloadType.Everything;
+            return ReloadType.Full;
         }
 
         public IVisibleResult SaveResult
@@ -250,7 +258,7 @@ namespace Zenmerio.Calculator.Core.Contexts
                         }
                         return result;
                     };
-                    _SaveResult = VisibleResults.TextWithHint(() => t1, t2);
+                    _SaveResult = VisibleResults.TextWithHint(() => t1, t2, false);
                 }
                 // Logged once per text and time pair, so repeated reads of the property do not
                 // flood the log.
@@ -275,8 +283,8 @@ namespace Zenmerio.Calculator.Core.Contexts
         {
             var adjustMaxY = _AdjustMaxYListItem;
             var save = _SaveListItem;
-            adjustMaxY.TryInvalidateElement(InvalidationType.Everything, true);
-            save.TryInvalidateElement(InvalidationType.Everything, true);
+            adjustMaxY.TryInvalidateElement(InvalidationType.All, true);
+            save.TryInvalidateElement(InvalidationType.All, true);
         }
 
         public override LinearMeasure GetMinimumRowHeight()

@@ -68,6 +68,8 @@ namespace Zenmerio.Calculator.Core.Contexts
             return element;
         }
 
+        private DrawerElement _CacheDrawerElement { get; set; }
+
         private void UpdateElement()
         {
             // The cached element is null until CreateElement runs, so updates before that are
@@ -76,7 +78,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             var model = CreateTextElementModel();
 
             element?.SetDrawerModel(model);
-            element?.Invalidate(InvalidationType.Drawing | InvalidationType.Layout);
+            element?.Invalidate(InvalidationType.Draw | InvalidationType.Frame);
         }
 
         public override void OnResume()

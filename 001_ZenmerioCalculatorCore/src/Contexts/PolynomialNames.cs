@@ -1,4 +1,5 @@
 using Zenmerio.Common;
+using Zenmerio.Common.Maths;
 using System.Linq;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Common.Graphics;
@@ -35,7 +36,7 @@ namespace Zenmerio.Calculator.Core.Contexts
                     return "Quintic";
                 default:
                     {
-                        string suffix = degree.NthSuffix();
+                        string suffix = IntAdditions.NthSuffix(degree);
                         string b = withWordPolynomial ? " degree polynomial" : " degree";
                         return string.Concat(degree, suffix, b);
                     }

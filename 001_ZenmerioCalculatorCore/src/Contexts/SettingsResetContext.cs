@@ -29,7 +29,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
 			// Every row posts the same notification after a reset, so one observer can refresh all
 			// dependent screens.
-			const NotificationKey defaultKey = NotificationKey.SettingsWereReset;
+			var defaultKey = NotificationKey.SettingsWereReset;
 			yield return SettingsListItems.ReversibleReset(model, "calculator settings", defaultKey, false, true, "");
 			yield return SettingsListItems.ReversibleReset(graph, "regular graph settings", defaultKey, false, true, "includes graph type");
 			yield return SettingsListItems.ReversibleReset(param, "parameteric graph settings", defaultKey, true, true, "");
@@ -52,7 +52,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 			if (ret.IsEmptyEnumerable())
 			{
 				IListItem item = ListItems.TextWithHint("Nothing to reset!", "settings are in their default state");
-				ret = ret.AppendItem(item);
+				ret = ret.Append(item);
 			}
 			return ret;
 		}

@@ -90,6 +90,11 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         public SOEState State { get; set; }
 
+        /// <summary>
+        /// The solution of the last Solve, shown under the grid until ClearAll.
+        /// </summary>
+        public SystemOfEquationsSolution LastSolution { get; set; }
+
         public override void FireAction(IAction action, Object data = null)
         {
             // Any action, including a cell edit, leaves solution-only mode before the base class
@@ -164,7 +169,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             if (sol != null)
             {
                 var strings = sol.ToSolutionStrings(this);
-                var states = new ExpressionUIStateList(Enumerables.Singleton(state), ExpressionUIStateType.GridCoordinate);
+                var states = new ExpressionUIStateList(Enumerables.Singleton(state), ExpressionUIStateType.Column);
                 ans = states;
                 foreach (var st in strings)
                 {

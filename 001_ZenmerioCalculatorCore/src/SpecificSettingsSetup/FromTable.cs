@@ -21,7 +21,7 @@ namespace Zenmerio.Calculator.Core.SpecificSettingsSetup
 		{
 			// The callback runs on each setup, not at construction.
 			var table = LoadTable();
-			s.LoadFromTable(table);
+			s.LoadFromTable(table, true);
 		}
 	}
 }

@@ -14,7 +14,7 @@ namespace Zenmerio.Calculator.Core.SpecificSettingsSetup
 		{
 			var store = WJOperatingSystem.Current;
 			var table = TableCache.Global.GetKeyValueTable("userSettings", store);
-			s.LoadFromTable(table);
+			s.LoadFromTable(table, true);
 		}
 	}
 }

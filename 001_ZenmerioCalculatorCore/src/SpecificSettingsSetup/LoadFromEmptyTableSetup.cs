@@ -11,7 +11,7 @@ namespace Zenmerio.Calculator.Core.SpecificSettingsSetup
 		/// </summary>
 		public override void Setup(Settings s)
 		{
-			s.LoadFromTable(KeyValueTables.Empty());
+			s.LoadFromTable(KeyValueTables.Empty(), true);
 		}
 	}
 }
