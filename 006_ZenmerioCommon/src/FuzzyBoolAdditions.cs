@@ -3,14 +3,6 @@ namespace Zenmerio.Common
 	public static class FuzzyBoolAdditions
 	{
 		/// <summary>
-		/// Only True counts; Maybe does not.
-		/// </summary>
-		public static bool IsTrue(this FuzzyBool value)
-		{
-			return value == FuzzyBool.True;
-		}
-
-		/// <summary>
 		/// True and False swap; Maybe stays Maybe.
 		/// </summary>
 		public static FuzzyBool Not(this FuzzyBool value)

@@ -13,7 +13,7 @@ namespace Zenmerio.Common
             {
                 // A component TryParseQ rejects counts as 0, so "1.x" and "1.0" give the same
                 // numbers.
-                int? i = c.TryParseQ();
+                int? i = Maths.IntAdditions.TryParseQ(c);
                 if (i.HasValue)
                 {
                     yield return i.Value;
