@@ -209,7 +209,7 @@ namespace Zenmerio.Calculator.Core
         public virtual void StyleQuantityElement(Graphics.UnitConverterQuantityElement quantity)
         {
             var icon = quantity.Icon;
-            icon.SizeMode = ImageElement.ImageSizeMode.UnequalProportional;
+            icon.SizeMode = ImageElement.ImageSizeMode.AspectRatioAndSize;
             // Icons are limited to a height of 0.7 cm.
             icon.SetCustomErrorFunction(Common.Graphics.ImageVersions.ImageVersionErrorFinders.MaxHeight(Screen.MainScreen.ScreenCM(0.7f)));
         }

@@ -15,24 +15,24 @@ namespace Zenmerio.Calculator.Core
         {
             switch (mode)
             {
-                case InputOutputMode.DecimalDecimal:
+                case InputOutputMode.Decimal:
                     return CalculatorOutputForms.Decimal;
-                case InputOutputMode.FractionFraction:
+                case InputOutputMode.Fraction:
                     return CalculatorOutputForms.Identity;
-                case InputOutputMode.FractionMixedNumberStyle:
+                case InputOutputMode.Identity:
                     return CalculatorOutputForms.Identity;
-                case InputOutputMode.DecimalMixedNumberStyle:
+                case InputOutputMode.MixedNumber:
                     return CalculatorOutputForms.MixedNumber;
-                // In both auto modes a pure fraction is shown as a decimal, and everything else is
+                // In both smart modes a pure fraction is shown as a decimal, and everything else is
                 // left as it is.
-                case InputOutputMode.AutoRounding:
+                case InputOutputMode.SmartFraction:
                     if (expression != null && expression.IsPureFraction())
                     {
                         return CalculatorOutputForms.Decimal;
                     }
 
                     return CalculatorOutputForms.Identity;
-                case InputOutputMode.Auto:
+                case InputOutputMode.SmartIdentity:
                     if (expression != null)
                     {
                         if (expression.IsPureFraction())
@@ -61,13 +61,13 @@ namespace Zenmerio.Calculator.Core
         {
             switch (mode)
             {
-                case InputOutputMode.DecimalDecimal:
-                case InputOutputMode.FractionMixedNumberStyle:
-                case InputOutputMode.Auto:
+                case InputOutputMode.Decimal:
+                case InputOutputMode.Identity:
+                case InputOutputMode.SmartIdentity:
                     return NumericalWrapperStrategies.BigIntExceptExponentialNotation;
-                case InputOutputMode.FractionFraction:
-                case InputOutputMode.AutoRounding:
-                case InputOutputMode.DecimalMixedNumberStyle:
+                case InputOutputMode.Fraction:
+                case InputOutputMode.SmartFraction:
+                case InputOutputMode.MixedNumber:
                     return NumericalWrapperStrategies.DecimalToBigFraction;
                 default:
                     return NumericalWrapperStrategies.DoubleAndComplex;

@@ -61,7 +61,7 @@ namespace Zenmerio.Calculator.Core
 		/// <summary>
 		/// Tablets never get a separate portrait keyboard setting.
 		/// </summary>
-		public static bool AllowsSettingOfPortraitKeyboard => AppEnvironment.GetScreenType() != ScreenType.TABLET;
+		public static bool AllowsSettingOfPortraitKeyboard => AppEnvironment.GetScreenType() != ScreenType.Tablet;
 
 		public List<IListItem> GetMatrixRowsForModel(IListItemCaching cache)
 		{
@@ -176,7 +176,7 @@ namespace Zenmerio.Calculator.Core
 
 		public void Invalidate()
 		{
-			this.GetContentElement().Invalidate(InvalidationType.LAYOUT_AND_REFRESH);
+			this.GetContentElement().Invalidate(InvalidationType.FrameBackgroundDraw);
 		}
 
 		/// <summary>
@@ -191,7 +191,7 @@ namespace Zenmerio.Calculator.Core
 
 		public void LoadFromDB()
 		{
-			this.GetSettingsViaWM().LoadFromTable(this.GetSettingsTableViaWM(true), loading: true);
+			this.GetSettingsViaWM().LoadFromTable(this.GetSettingsTableViaWM(true), true);
 		}
 
 		public override ResizeHandlingType GetResizeHandling(SizeF oldSize, SizeF newSize)
@@ -211,12 +211,12 @@ namespace Zenmerio.Calculator.Core
 			{
 				this.RightButtonWasPressed = true;
 				this.UpdateTopBar(AppEnvironment.DefaultScreenElementMetadata,
-					remetadata: true); // Will change the button text to "no reset"
+					invalidate: true); // Will change the button text to "no reset"
 			}
 			else
 			{
 				var resetContext = new SettingsResetContext(this);
-				this.Push(resetContext, noAnimation: false);
+				this.Push(resetContext);
 			}
 		}
 

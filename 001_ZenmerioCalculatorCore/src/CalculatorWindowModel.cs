@@ -173,7 +173,7 @@ namespace Zenmerio.Calculator.Core
 		{
 			var kvTable = this.GetTablesViaWM().GetKeyValueTable(
 				tableName: "Tables",
-				getStore: this,
+				store: this,
 				loadIfNecessary: true);
 			_TableSettings = new TableSettings(kvTable);
 		}

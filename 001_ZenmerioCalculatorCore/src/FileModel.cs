@@ -10,6 +10,7 @@ using Zenmerio.DataLayer.UserData;
 using Zenmerio.Common.UserData;
 using System.IO.Abstractions;
 using Zenmerio.DataLayer;
+using ITable = Zenmerio.DataLayer.SQLite.ITable;
 
 namespace Zenmerio.Calculator.Core
 {
@@ -42,7 +43,7 @@ namespace Zenmerio.Calculator.Core
 		protected override void DoPerformOperation(DictionaryOperation op, bool recursive)
 		{
 			// A missing or absent setting defaults to OneMonth.
-			CleanupTime = (AutosaveCleanupPeriod)op.PerformInt((int)CleanupTime, CleanupTimeKey, AutosaveCleanupPeriod.OneMonth.IntValue());
+			CleanupTime = (AutosaveCleanupPeriod)op.PerformInt((int)CleanupTime, CleanupTimeKey, (int)AutosaveCleanupPeriod.OneMonth);
 		}
 	}
 
@@ -277,7 +278,7 @@ namespace Zenmerio.Calculator.Core
 
 		public static string GetDefaultSaveDirectory()
 		{
-			IOperatingSystem system = WJOperatingSystem.Current;
+			WJOperatingSystem system = WJOperatingSystem.Current;
 			return system.GetUserFacingDirectory();
 		}
 

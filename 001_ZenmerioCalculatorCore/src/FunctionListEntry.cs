@@ -79,7 +79,7 @@ namespace Zenmerio.Calculator.Core
             if (info is String)
             {
                 var contextAction = CalculatorContextActions.FunctionListChildWebScreenContextAction((String)info);
-                SetAccessoryAction(contextAction);
+                this.SetAccessoryAction(contextAction);
             }
             else if (info is DictionaryAttribute)
             {
@@ -88,7 +88,7 @@ namespace Zenmerio.Calculator.Core
                 {
                     return CalculatorScreenContexts.FromDictionary(parent.CurrentExpressionContext, infoDictionary);
                 };
-                SetAccessoryAction(ContextActions.Push(childScreenContextGetter));
+                this.SetAccessoryAction(ContextActions.Push(childScreenContextGetter));
             }
         }
 
@@ -140,7 +140,7 @@ namespace Zenmerio.Calculator.Core
             var infoDictionary = info as DictionaryAttribute;
             if (IsNonempty(infoString) || (infoDictionary != null))
             {
-                result = AccessoryType.DetailDisclosureButton;
+                result = AccessoryType.InfoButton;
             }
             return result;
         }
@@ -188,7 +188,7 @@ namespace Zenmerio.Calculator.Core
 
         public override AccessoryType GetAccessoryType()
         {
-            return AccessoryType.DrillInButton;
+            return AccessoryType.Submenu;
         }
 
         /// <summary>

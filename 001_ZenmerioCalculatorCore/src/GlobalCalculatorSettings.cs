@@ -29,7 +29,7 @@ namespace Zenmerio.Calculator.Core
 
         public GlobalCalculatorSettings()
         {
-            LoadSynchronizer loadSync = new LoadSynchronizer(this);
+            LoadSynchronizer loadSync = new LoadSynchronizer(this, true);
             // The synchronizer may notify at once inside its constructor; it is kept only if it is
             // still waiting.
             if (!loadSync.HaveNotifiedTarget)
@@ -218,7 +218,7 @@ namespace Zenmerio.Calculator.Core
             AppType appType = AppType.Current;
             switch (op.OperationType)
             {
-                case FlexibleDictionaryOperationType.Get:
+                case FlexibleDictionaryOperationType.Load:
                 {
                     // A missing key yields NoPreviousVersion, which IsFirstLaunchOfApp reads as a
                     // first launch.
@@ -231,7 +231,7 @@ namespace Zenmerio.Calculator.Core
                         // main thread.
                         Task.Delay(5000).ContinueWith((task) =>
                         {
-                            SaveToTable(table);
+                            SaveToTable(table, false);
                             TableCache.Global.SaveLocal();
                         });
                     }
@@ -250,7 +250,7 @@ namespace Zenmerio.Calculator.Core
                     }
                 }
                     break;
-                case FlexibleDictionaryOperationType.Set:
+                case FlexibleDictionaryOperationType.Save:
                     {
                         string thisVersion = AppType.Current.GetVersionName();
                         // A save always records the running version, making it the previous
@@ -301,13 +301,13 @@ namespace Zenmerio.Calculator.Core
         public void LoadFromDB()
         {
             KeyValueTable table = GetTable();
-            LoadFromTable(table);
+            LoadFromTable(table, true);
         }
 
         public void SaveToTable()
         {
             KeyValueTable table = GetTable();
-            SaveToTable(table);
+            SaveToTable(table, true);
         }
 
         #region ILoadSynchTarget

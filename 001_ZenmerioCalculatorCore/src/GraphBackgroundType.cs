@@ -13,6 +13,11 @@ namespace Zenmerio.Calculator.Core
         /// <summary>
         /// Only these two background colors are offered; there is no custom color.
         /// </summary>
-        White, Black
+        White, Black,
+
+        /// <summary>
+        /// No graph settings to read the background from.
+        /// </summary>
+        Undefined
     }
 }

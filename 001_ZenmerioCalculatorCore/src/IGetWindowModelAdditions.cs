@@ -114,7 +114,7 @@ namespace Zenmerio.Calculator.Core
 		{
 			var tt = model.GetWindowModel().Tables;
 			var tname = "ConverterQuantities";
-			return tt.GetTable<DefaultTable<int>>(tname, getStore: model.GetWindowModel());
+			return tt.GetTable<DefaultTable<int>>(tname, store: model.GetWindowModel());
 		}
 
 		public static void SaveSettingsViaWM(this IGetWindowModel model, bool requestToDisk)

@@ -4,6 +4,7 @@ using System.Drawing;
 using Zenmerio.Common;
 using Zenmerio.Common.Notifications;
 using Zenmerio.Common.UserData;
+using Zenmerio.Common.Maths;
 using Zenmerio.Common.Maths.DisplayStrings;
 using Zenmerio.Calculator.Core.Functions.Visiting;
 using Zenmerio.Calculator.Core.Expressions.Parser;
@@ -165,7 +166,7 @@ public sealed class Settings : DictionaryOperationTarget, IGetSettings {
 
     }
 
-    internal IWrapperFunction DefaultOutputForm => InputOutputMode.GetOutputForm();
+    internal IWrapperFunction DefaultOutputForm => InputOutputMode.GetOutputForm(null);
     CalculatorExpressionFormat GetDefaultHistoryFormat() => CalculatorExpressionFormat.Math;
 
     #endregion

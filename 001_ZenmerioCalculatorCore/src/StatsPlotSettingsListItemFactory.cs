@@ -170,7 +170,7 @@ namespace Zenmerio.Calculator.Core
 		public static IListItem SummaryRow()
 		{
 			var item = ListItems.Drawer(
-				new TextWithHint("Summary screen", "also on the table tab"), AccessoryType.DisclosureIndicator);
+				new TextWithHint("Summary screen", "also on the table tab"), AccessoryType.Submenu);
 			// The pushing context is passed as IGetWindowModel via "as", so a context of another
 			// type gives the summary screen null.
 			item.SetSelectionAction(ContextActions.Push<IScreenContext>(

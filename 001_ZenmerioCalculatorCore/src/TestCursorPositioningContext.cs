@@ -29,7 +29,7 @@ namespace Zenmerio.Calculator.Core
         /// </summary>
         public TestCursorPositioningContext(IGetWindowModel getStore) : base(getStore)
         {
-            var gps = new TokenExpressionGenericPropertyStore();
+            var gps = new TokenExpressionGenericPropertyStore(TokenExpressionGenericPropertyStores.__DefaultConvert(getStore));
             // The seed expression is a string token followed by a number, used as fixed sample
             // content.
             var te = TokenExpression.Decode(@"""ABC"" 123");

@@ -36,7 +36,7 @@ namespace Zenmerio.Calculator.Core
 
 				string hint = this.Hint;
 
-				var ret = new Graphics.TextWithHint(text, hint);
+				var ret = new TextWithHint(text, hint);
 
 				return ret;
 			}

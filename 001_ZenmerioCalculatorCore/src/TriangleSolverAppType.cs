@@ -1,6 +1,7 @@
 using Zenmerio.Common;
 using System.Collections.Generic;
 using Zenmerio.Common.Tabs;
+using Zenmerio.Calculator.Core.Tabs;
 using Zenmerio.Common.Contexts;
 
 

@@ -44,6 +44,19 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// Puts value at index; an index past the end first pads the gap with entries from
+		/// padding, so later entries keep their own index.
+		/// </summary>
+		public static void SetAtIndex<T>(this List<T> list, int index, T value, Func<T> padding)
+		{
+			while (list.Count <= index)
+			{
+				list.Add(padding());
+			}
+			list[index] = value;
+		}
+
+		/// <summary>
 		/// Grows or shrinks the list at both ends: a positive change adds that many new entries
 		/// (at the start for startChange, at the end for endChange), a negative one removes them.
 		/// </summary>

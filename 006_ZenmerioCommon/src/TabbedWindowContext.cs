@@ -4,7 +4,7 @@ using Zenmerio.Common.Contexts;
 
 namespace Zenmerio.Common
 {
-	public class TabbedWindowContext : WindowContext, ITabbedWindowContext
+	public class TabbedWindowContext : WindowContext, ITabbedWindowContext, IGetTabbedWindowContext
 	{
 		public TabContext TabContext {
 			get;

@@ -28,7 +28,7 @@ namespace Zenmerio.Calculator.Core.ListView
             string title = meta.Title;
             string author = meta.Author;
 
-            var item = ListItems.Drawer(new TextWithHint(title, author), AccessoryType.Disclosure, null);
+            var item = ListItems.Drawer(new TextWithHint(title, author), AccessoryType.Submenu, null);
             // Selecting the row shows the reference's about screen in download style; it does not
             // start the download itself.
             var action = ContextActions.Push(() => new AboutReferenceContext(meta, AboutReferenceContextStyle.PotentialDownload));

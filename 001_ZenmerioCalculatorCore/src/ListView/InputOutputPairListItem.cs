@@ -34,7 +34,7 @@ namespace Zenmerio.Calculator.Core.ListView
         private CalculatorWindowModel TryGetWindowModel()
         {
             return TryGetListViewModel().
-                FindAncestor<CalculatorElement>(ErrorHandling.ReturnDefaultValue)?.GetWindowModel();
+                FindAncestor<CalculatorElement>(ErrorHandling.None)?.GetWindowModel();
         }
 
         public List<IExpressionUIState> GetOutputs(bool requireNotNull)
@@ -69,6 +69,13 @@ namespace Zenmerio.Calculator.Core.ListView
         }
 
         public CalculatorHistoryEntry HistoryEntry { get; set; }
+
+        public List<IExpressionUIState> Inputs { get; set; }
+
+        private List<IExpressionUIState> _Outputs { get; set; }
+
+        private InputOutputPairElement CacheInputOutputPairElement { get; set; }
+
         public InputOutputPairListItem(CalculatorHistoryEntry historyEntry, List<IExpressionUIState> inputs)
         {
             HistoryEntry = historyEntry;

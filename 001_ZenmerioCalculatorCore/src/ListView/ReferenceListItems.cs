@@ -112,7 +112,7 @@ namespace Zenmerio.Calculator.Core.ListView
             string rowId = child.Id;
             string directory = meta.UncompressedDirectoryPath;
             
-            var item = new TextWithHintListItem(rowText, null, null, AccessoryType.Disclosure);
+            var item = new TextWithHintListItem(rowText, null, null, AccessoryType.Submenu);
             // The source is loaded asynchronously when the row is selected, and the child screen
             // is built from it afterwards.
             Func<Task<IContextSource>> promiseSource = async () => await GetContextSource(rowText, directory, context, child);
@@ -146,7 +146,7 @@ namespace Zenmerio.Calculator.Core.ListView
             var action = ContextActions.PreppedPush<ReferenceContext, ExportSubjectModel>(subjectPromise, childContext);
             var rv = ListItems.Text(meta.Title);
             rv.SetSelectionAction(action);
-            rv.SetAccessoryType(AccessoryType.Disclosure);
+            rv.SetAccessoryType(AccessoryType.Submenu);
             return rv;
         }
     }

@@ -11,7 +11,7 @@ namespace Zenmerio.Calculator.Core.SettingsUI
     static class ComplexNumberSettingsListItemFactory
     {
         public static IListItem ComplexNumberSectionTitleRow()
-            => "Complex Numbers".SectionTitleRow();
+            => SettingsListItems.SectionTitleRow("Complex Numbers");
 
         /// <summary>
         /// The row reads and writes the given settings object directly, so changes apply to it at

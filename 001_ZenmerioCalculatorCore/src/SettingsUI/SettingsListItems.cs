@@ -232,8 +232,8 @@ namespace Zenmerio.Calculator.Core.SettingsUI
                                        settings.InputOutputMode = (InputOutputMode)i,
                 "Output Form", models));
             // The accessory opens help text; the row itself still opens the output-form picker.
-            row.SetAccessoryType(AccessoryType.ModalDisclosureIndicator);
-            row.SetAccessoryAction((ctx) => ctx.Push(TextScreenContexts.FromAppProvider("Help.Misc.CalculatorOutputForm.txt", new[] { "Output Forms" }), false));
+            row.SetAccessoryType(AccessoryType.InfoButton);
+            ((IListItem)row).SetAccessoryAction((IScreenContext ctx) => ctx.Push(TextScreenContexts.FromAppProvider("Help.Misc.CalculatorOutputForm.txt", new[] { "Output Forms" }), false));
             return row;
         }
 
@@ -270,8 +270,8 @@ namespace Zenmerio.Calculator.Core.SettingsUI
         public static IListItem SigFigsRow(Settings settings)
         {
             // The boolean toggles sig figs, while the accessory opens the help text instead.
-            var row = ListItems.Boolean(() => settings.SigFigs, (bool b) => settings.SigFigs = b, "Sig Figs", AccessoryType.ModalDisclosureIndicator);
-            ((IListItem)row).SetAccessoryAction((ctx0) => ctx0.Push(TextScreenContexts.FromAppProvider("Help.Misc.SigFigs.txt", new[] { "Sig Figs" }), false));
+            var row = ListItems.Boolean(() => settings.SigFigs, (bool b) => settings.SigFigs = b, "Sig Figs", AccessoryType.InfoButton);
+            ((IListItem)row).SetAccessoryAction((IScreenContext ctx0) => ctx0.Push(TextScreenContexts.FromAppProvider("Help.Misc.SigFigs.txt", new[] { "Sig Figs" }), false));
             return row;
         }
 
@@ -279,7 +279,7 @@ namespace Zenmerio.Calculator.Core.SettingsUI
         {
             var title = new TextWithHint(() => settings.EngineeringNotation ? "Engineering notation" : "Scientific notation", () => "");
             var row = ListItems.Drawer<TextWithHint>(title);
-            ((ListItem)row).SetAccessoryType(AccessoryType.EditorUseIndicator);
+            ((ListItem)row).SetAccessoryType(AccessoryType.Submenu);
             ((IListItem)row).SetSelectionAction(ContextActions.Push<IWindowScreenContext>((IWindowScreenContext parent) => new ScientificNotationSettingsContext(parent, settings)));
             return row;
         }
@@ -303,8 +303,8 @@ namespace Zenmerio.Calculator.Core.SettingsUI
             var row = ListItems.Boolean(() => settings.ProgrammableKeysEnabled,
                                           (bool b) => settings.ProgrammableKeysEnabled = b,
                                           "Programmable Keys",
-                                          AccessoryType.ModalDisclosureIndicator);
-            ((IListItem)row).SetAccessoryAction((ctx) => ctx.Push(TextScreenContexts.FromAppProvider("Help.Misc.ProgrammableKeys.txt", new[] { "Programmable keys" }), false));
+                                          AccessoryType.InfoButton);
+            ((IListItem)row).SetAccessoryAction((IScreenContext ctx) => ctx.Push(TextScreenContexts.FromAppProvider("Help.Misc.ProgrammableKeys.txt", new[] { "Programmable keys" }), false));
             return row;
         }
 
@@ -411,10 +411,10 @@ namespace Zenmerio.Calculator.Core.SettingsUI
             r.SetSelectionAction(() =>
             {
                 resettable.ToggleResetState(resetRecursively);
-                r.TryInvalidateElement(InvalidationType.AllChanges, true);
+                r.TryInvalidateElement(InvalidationType.All, true);
                 if (notificationKey != null)
                 {
-                    WJNotificationCenter.DefaultCenter.Post(notificationKey);
+                    WJNotificationCenter.DefaultCenter.Post((NotificationKey)notificationKey);
                 }
             });
             return r;
