@@ -9,6 +9,10 @@ namespace Zenmerio.Calculator.Core.Functions
         Constant,
         Continuous,
         MaybeNotContinuous,
+        /// <summary>
+        /// The first level that is not known to be continuous; the levels below it are.
+        /// </summary>
+        Discontinuous = MaybeNotContinuous,
 
         // Available for Boolean functions only
         BooleanOpen,

@@ -66,6 +66,14 @@ namespace Zenmerio.Calculator.Core.Functions
             return result;
         }
 
+        /// <summary>
+        /// Not known to be continuous (and no Boolean kind).
+        /// </summary>
+        public static bool IsDiscontinuous(this ContinuityType mapping)
+        {
+            return mapping == ContinuityType.Discontinuous;
+        }
+
         public static bool IsBoolean(this ContinuityType mapping)
         {
             switch (mapping)
