@@ -54,22 +54,6 @@ namespace Zenmerio.Common
 			}
 		}
 
-		/// <summary>
-		/// Calls action on the items of both sequences side by side, stopping at the end of the
-		/// shorter one.
-		/// </summary>
-		public static void CoEnumerate<T1, T2>(this IEnumerable<T1> leader, IEnumerable<T2> follower, Action<T1, T2> action)
-		{
-			using (var e1 = leader.GetEnumerator())
-			using (var e2 = follower.GetEnumerator())
-			{
-				while (e1.MoveNext() && e2.MoveNext())
-				{
-					action(e1.Current, e2.Current);
-				}
-			}
-		}
-
 		public static bool IsEmptyEnumerable<T>(this IEnumerable<T> items)
 		{
 			return !items.Any();
