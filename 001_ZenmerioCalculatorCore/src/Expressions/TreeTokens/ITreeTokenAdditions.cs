@@ -95,7 +95,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
         /// With digitStringsOK, a string wrapper counts as a digit if its payload parses as a
         /// finite number or as a BigInteger, e.g. "12.5" or "123456789012345678901234567890".
         /// </summary>
-        public static Boolean IsDigit([NotNull] this ITreeToken token, Boolean digitStringsOK)
+        public static Boolean IsDigit([NotNull] this ITreeToken token, Boolean digitStringsOK = false)
         {
             var returnValue = token is DigitToken;
             if (digitStringsOK)

@@ -251,7 +251,7 @@ namespace Zenmerio.Calculator.Core.Expressions.User
 
         public Func<double, System.Numerics.Complex> ComplexFunction(IGetWindowModel getStore, NonCheckingUnivariateEvaluationParameter workParameter, bool returnNullIfUndefined)
             => UnivariateFunction(getStore, workParameter, returnNullIfUndefined, w => w.ComplexPayload, ComplexAdditions.NaN);
-        public Func<double, double> Function(IGetWindowModel getStore, NonCheckingUnivariateEvaluationParameter workParameter, bool returnNullIfUndefined)
+        public Func<double, double> Function(IGetWindowModel getStore, NonCheckingUnivariateEvaluationParameter workParameter, bool returnNullIfUndefined = true)
             => UnivariateFunction(getStore, workParameter, returnNullIfUndefined, w => w.DoublePayload, double.NaN);
 
         /// <summary>
