@@ -138,6 +138,15 @@ namespace Zenmerio.Calculator.Core.Maths.TriangleSolver
 			}
 		}
 
+		/// <summary>
+		/// The entered expression of the field named key; null for a name the model does not hold.
+		/// </summary>
+		public TokenExpressionGenericPropertyStore GetStore(string key)
+		{
+			TokenExpressionGenericPropertyStore store;
+			return Expressions.TryGetValue(key, out store) ? store : null;
+		}
+
 		public bool IsSolved()
 		{
 			var state = State;
