@@ -50,7 +50,7 @@ namespace Zenmerio.Calculator.Core
 		/// </summary>
 		internal TokenExpressionGenericPropertyStore CreateOrUpdateStore(int index, TokenExpression te = null)
 		{
-			var f = Expressions.SafeEntry (index, null) ?? TokenExpressionGenericPropertyStores.Default (state => DummyUpdateExpression (index, state), null);
+			var f = Expressions.SafeEntry (index) ?? TokenExpressionGenericPropertyStores.Default (state => DummyUpdateExpression (index, state), null);
 			// With no expression given, the store is returned unchanged.
 			if (te != null) {
 				f.Value.BecomeClone(te, true, true);

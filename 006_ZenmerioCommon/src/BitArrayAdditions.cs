@@ -48,6 +48,32 @@ namespace Zenmerio.Common
         }
 
         /// <summary>
+        /// Writes the set indexes as Decode reads them: runs as "first-last", lone indexes alone,
+        /// separated by spaces, e.g. "0-6 8-10 16".
+        /// </summary>
+        public static string GetLocalEncoding(this BitArray bits)
+        {
+            var parts = new List<string>();
+            int i = 0;
+            while (i < bits.Length)
+            {
+                if (!bits[i])
+                {
+                    i++;
+                    continue;
+                }
+                int first = i;
+                while (i + 1 < bits.Length && bits[i + 1])
+                {
+                    i++;
+                }
+                parts.Add(first == i ? first.ToString() : first + "-" + i);
+                i++;
+            }
+            return string.Join(" ", parts);
+        }
+
+        /// <summary>
         /// The runs of set bits, each as its first and last index: 0110111 gives (1, 2) and (4, 6).
         /// </summary>
         public static List<Tuple<int, int>> GetRanges(this BitArray bits)

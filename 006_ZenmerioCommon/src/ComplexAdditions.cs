@@ -25,6 +25,14 @@ namespace Zenmerio.Common
         }
 
         /// <summary>
+        /// A real whole number (no imaginary part, finite, no fraction).
+        /// </summary>
+        public static bool IsRealInteger(this Complex z)
+        {
+            return z.Imaginary == 0 && !double.IsNaN(z.Real) && !double.IsInfinity(z.Real) && z.Real == Math.Floor(z.Real);
+        }
+
+        /// <summary>
         /// The imaginary part is within tolerance of zero.
         /// </summary>
         public static bool IsAlmostReal(this Complex z, double tolerance = Maths.RoundoffTolerances.DoubleTypicalRoundoff)

@@ -87,16 +87,6 @@ namespace Zenmerio.Common
         }
 
         /// <summary>
-        /// 3.SingularOrPluralString("day") gives "3 days", 1 gives "1 day"; plural defaults to the
-        /// singular plus "s"; without the count just the word.
-        /// </summary>
-        public static string SingularOrPluralString(this int count, string singular, string plural = null, bool includeCount = true)
-        {
-            var word = count == 1 ? singular : (plural ?? singular + "s");
-            return includeCount ? count + " " + word : word;
-        }
-
-        /// <summary>
         /// The lines of the text, split at \r\n, \n or \r.
         /// </summary>
         public static string[] SplitIntoLines(this string s)
@@ -201,6 +191,43 @@ namespace Zenmerio.Common
             return s.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(Uri.UnescapeDataString)
                 .ToList();
+        }
+
+        /// <summary>
+        /// False for null, empty and all-blank strings.
+        /// </summary>
+        public static bool IsNotWhiteSpace(this string s)
+        {
+            return !string.IsNullOrWhiteSpace(s);
+        }
+
+        /// <summary>
+        /// Reads "name value" lines into a table: each line splits at its first space; blank lines
+        /// are skipped and a later line overrides an earlier one of the same name.
+        /// </summary>
+        public static Dictionary<string, string> FromSpaceAndLinebreakDelimitedString(this string s)
+        {
+            var result = new Dictionary<string, string>();
+            foreach (var rawLine in s.Split('\n'))
+            {
+                var line = rawLine.TrimEnd('\r');
+                if (line.Length == 0)
+                    continue;
+                var space = line.IndexOf(' ');
+                if (space < 0)
+                    result[line] = "";
+                else
+                    result[line.Substring(0, space)] = line.Substring(space + 1);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The length, with null counting as empty.
+        /// </summary>
+        public static int SafeLength(this string s)
+        {
+            return s == null ? 0 : s.Length;
         }
     }
 }

@@ -18,8 +18,6 @@ namespace Zenmerio.Common.Graphics.Native
         /// </summary>
         void ClearModel();
 
-        void Invalidate();
-
         void UpdateVisibilityFromModel();
 
         /// <summary>
