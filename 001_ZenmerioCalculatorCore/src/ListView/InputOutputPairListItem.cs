@@ -34,7 +34,7 @@ namespace Zenmerio.Calculator.Core.ListView
         private CalculatorWindowModel TryGetWindowModel()
         {
             return TryGetListViewModel().
-                FindAncestor<CalculatorElement>(ErrorHandling.ReturnDefaultValue)?.GetWindowModel();
+                FindAncestor<CalculatorElement>(ErrorHandling.None)?.GetWindowModel();
         }
 
         public List<IExpressionUIState> GetOutputs(bool requireNotNull)
@@ -81,6 +81,7 @@ namespace Zenmerio.Calculator.Core.ListView
         /// The element last created for this row, told when the outputs change.
         /// </summary>
         private InputOutputPairElement CacheInputOutputPairElement { get; set; }
+
         public InputOutputPairListItem(CalculatorHistoryEntry historyEntry, List<IExpressionUIState> inputs)
         {
             HistoryEntry = historyEntry;
