@@ -3,5 +3,5 @@ namespace Zenmerio.Calculator.Core
     /// <summary>
     /// Shape of the gridlines: a spider web or a rectangular grid.
     /// </summary>
-    public enum GridlinesGeometry { SpiderWeb, Rectangular }
+    public enum GridlinesGeometry { SpiderWeb, Rectangular, Automatic }
 }

@@ -74,6 +74,23 @@ public Func<GraphElement, List<UserEquation>> EquationsToGraph { get; set; }
 
 public bool HasOptionsButton { get; set; }
 
+public GraphElementMode Mode { get; set; }
+public GraphLabelHolderElement GraphLabelHolder { get; set; }
+public MeasuringButtonElement OptionsButton { get; set; }
+public GraphTraceElement TraceLine { get; set; }
+public bool ShouldDrawQuickly { get; set; }
+
+/// <summary>
+/// Set by the graph screen while it is showing.
+/// </summary>
+public bool ContextIsRunning { get; set; }
+public FunctionPlotterSpeedTradeoff SpeedTradeoff { get; set; } = new FunctionPlotterSpeedTradeoff();
+
+/// <summary>
+/// Where the top-left labels were last drawn, so the hashmark labels can avoid them.
+/// </summary>
+public RectangleF LastKnownCombinedTopLeftLabelRect { get; set; }
+
 WeakReference<IHandleGraphImage> _ImageHandlerReference;
 
 /// <summary>
@@ -96,7 +113,7 @@ public override void UnadjustedArrangeChildren(SizeF internalSize)
     ArrangeOptionsButton(internalSize);
 }
 
-public override ElementType GetElementType() => ElementType.Default;
+public override ElementType GetElementType() => ElementType.Plain;
 
 public override void LocalDraw(GraphicsContext g)
 {
@@ -141,7 +158,7 @@ public void SetMode(GraphElementMode mode, bool invalidate = true, bool removeMo
 
     if (invalidate && modeChanges)
     {
-        Invalidate(InvalidationType.DrawOrLayout);
+        Invalidate(InvalidationType.FrameBackgroundDraw);
     }
 
     UpdateOptionsButton(true);
@@ -199,7 +216,7 @@ Dictionary<UserEquation, CoordSpacePlot> CachePlots
 
 public void SetupNotifications()
 {
-    WJNotificationCenter.DefaultCenter.ConditionallyAddObserver(this, NotificationKey.UpdateBackgroundColor, () => { this.InvalidateAllTree(InvalidationType.DrawOrLayout); });
+    WJNotificationCenter.DefaultCenter.ConditionallyAddObserver(this, NotificationKey.UpdateBackgroundColor, () => { this.InvalidateAllTree(InvalidationType.FrameBackgroundDraw); });
 }
 
 
@@ -260,12 +277,12 @@ public HashmarkType GetHashmarkType()
 
 public void DrawRedText(GraphicsContext g, string text)
 {
-    var bounds = Bounds();
+    var bounds = this.Bounds();
     var insetMeasure = ThicknessF.ProportionalThicknessCM(.3f);
     var inset = bounds.Inset(insetMeasure);
     var font = ((CommonFont) CalculatorFonts.SmallishEditableExpressionFont()).Times(1.15f);
     var redText = AttributedStrings.CreateOrUpdate(text, font, Color.Red,
-        HorizontalAlignmentEnum.HorizontalAlignmentLeft, VerticalAlignmentEnum.VerticalAlignmentTop);
+        HorizontalAlignmentEnum.Left, VerticalAlignmentEnum.Top);
     g.DrawTextFoo(redText, inset);
 }
 
@@ -547,7 +564,7 @@ IVisibleResult LastSaveResult { get; set; }
 void FinishSave(Task<IVisibleResult> task)
 {
     LastSaveResult = task.ResultOrDefault();
-    Invalidate(InvalidationType.DrawOrLayout);
+    Invalidate(InvalidationType.FrameBackgroundDraw);
 }
 
 public void RepeatDetailedPng()
@@ -893,8 +910,8 @@ public void UpdateOptionsButton(bool invalidate)
         button.SetIsHidden(!hide);
         if (invalidate)
         {
-            Invalidate(InvalidationType.DrawOrLayout);
-            button.Invalidate(InvalidationType.DrawOrLayout);
+            Invalidate(InvalidationType.FrameBackgroundDraw);
+            button.Invalidate(InvalidationType.FrameBackgroundDraw);
         }
     }
 }
@@ -908,7 +925,7 @@ public void CreateOptionsButton()
         var textColor = Color.FromArgb(140, Color.Teal);
         Func<CommonFont> textFont = () => CalculatorFonts.GraphOptionsButtonFont();
         var textAttString = AttributedStrings.CreateOrUpdate(title, textFont, textColor,
-            HorizontalAlignmentEnum.HorizontalAlignmentCenter, VerticalAlignmentEnum.VerticalAlignmentCenter);
+            HorizontalAlignmentEnum.Center, VerticalAlignmentEnum.Center);
         var uiButton = ButtonModels.Create(textAttString, null, () => OptionsButtonPressed());
         var graphButton = new OptionsButtonElement(this, uiButton);
         graphButton.MinHeight = ScreenAdditions.ScreenInches(Screen.MainScreen, 0.3f);
@@ -1471,7 +1488,7 @@ public void SetupTraceLine(double mathX)
     else
     {
         ArrangeTraceLine(screenX, mathX);
-        traceLine.Invalidate(InvalidationType.DrawOrLayout);
+        traceLine.Invalidate(InvalidationType.FrameBackgroundDraw);
     }
 }
 
@@ -1527,7 +1544,7 @@ public override bool TouchesBegan(List<PointF> locationsOfSortedTouches)
     var handled = TouchHandler.TouchesBegan(locationsOfSortedTouches, out var needsInvalidate, this);
     if (needsInvalidate)
     {
-        Invalidate(InvalidationType.DrawOrLayout);
+        Invalidate(InvalidationType.FrameBackgroundDraw);
     }
 
     return handled;
@@ -1542,7 +1559,7 @@ public override bool TouchesMoved(List<PointF> locationsOfSortedTouches)
         // Every move that changes the view redraws in quick mode. TouchesEnded clears the flag
         // again.
         ShouldDrawQuickly = true;
-        Invalidate(InvalidationType.DrawOrLayout);
+        Invalidate(InvalidationType.FrameBackgroundDraw);
     }
 
     return handled;
@@ -1557,7 +1574,7 @@ public override bool TouchesEnded(List<PointF> locationsOfSortedTouches)
     // makes the next draw a full one, because quick mode is switched off just below.
     if (needsInvalidate || dx > 1 || ShouldDrawQuickly)
     {
-        Invalidate(InvalidationType.DrawOrLayout);
+        Invalidate(InvalidationType.FrameBackgroundDraw);
     }
 
     ShouldDrawQuickly = false;

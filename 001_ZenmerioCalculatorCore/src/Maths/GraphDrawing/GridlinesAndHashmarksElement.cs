@@ -3,6 +3,7 @@ using System.Drawing;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Calculator.Core.Graphing;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 {
@@ -128,7 +129,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 				case HashmarkType.Trig:
 					// Rounding down means input -1 gives -1 here while 0 gives 0, so only the
 					// cycle just below zero takes the 3 or 6 branches.
-					int div3Round = input125.DivideRoundDown(3);
+					int div3Round = (int)Math.Floor(input125 / 3.0);
 					switch (thingMod3)
 					{
 					case 0:
