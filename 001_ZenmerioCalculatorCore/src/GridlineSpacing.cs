@@ -1,7 +1,7 @@
 namespace Zenmerio.Calculator.Core
 {
     /// <summary>
-    /// Relative gridline spacing; Close draws more lines than Far.
+    /// Relative gridline spacing; Close draws more lines than Far, None draws none.
     /// </summary>
-    public enum GridlineSpacing { Close, Far};
+    public enum GridlineSpacing { Close, Far, None};
 }

@@ -179,6 +179,15 @@ namespace Zenmerio.Common
         }
 
         /// <summary>
+        /// x / y rounded toward negative infinity, e.g. -1 / 3 gives -1 and 2 / 3 gives 0.
+        /// </summary>
+        public static int DivideRoundDown(this int x, int y)
+        {
+            var quotient = x / y;
+            return (x % y != 0 && ((x < 0) != (y < 0))) ? quotient - 1 : quotient;
+        }
+
+        /// <summary>
         /// The next double above x, one unit in the last place away.
         /// </summary>
         public static double AddQuantum(this double x)

@@ -13,6 +13,38 @@ namespace Zenmerio.Common
 		public static Random Randomizer { get; } = new Random();
 
 		/// <summary>
+		/// The index of item, or -1 when the list is null or lacks it.
+		/// </summary>
+		public static int SafeIndexOf<T>(this IList<T> list, T item)
+		{
+			return list == null ? -1 : list.IndexOf(item);
+		}
+
+		/// <summary>
+		/// Adds all the given items in the order given.
+		/// </summary>
+		public static void Add<T>(this List<T> list, params T[] items)
+		{
+			list.AddRange(items);
+		}
+
+		/// <summary>
+		/// Adds the items at the end, last item first.
+		/// </summary>
+		public static void AddReversed<T>(this List<T> list, IEnumerable<T> items)
+		{
+			list.AddRange(items.Reverse());
+		}
+
+		/// <summary>
+		/// Inserts the items at index, last item first.
+		/// </summary>
+		public static void InsertReversed<T>(this List<T> list, int index, IEnumerable<T> items)
+		{
+			list.InsertRange(index, items.Reverse());
+		}
+
+		/// <summary>
 		/// The texts of the whole numbers from min to max, both included.
 		/// </summary>
 		public static List<string> IntegerStringList(int min, int max)

@@ -31,6 +31,18 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// True when the two rectangles share some area; an empty or NaN rectangle meets nothing.
+		/// </summary>
+		public static bool ReallyIntersectsWith(this RectangleF rect, RectangleF other)
+		{
+			if (rect.IsNaNOrEmpty() || other.IsNaNOrEmpty())
+			{
+				return false;
+			}
+			return rect.IntersectsWith(other);
+		}
+
+		/// <summary>
 		/// Finite, with a size that is not negative.
 		/// </summary>
 		public static bool IsSane(this RectangleF rect)

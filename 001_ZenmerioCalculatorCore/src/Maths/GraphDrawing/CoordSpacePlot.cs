@@ -297,9 +297,9 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
       ContinuityType continuityType = equation.GetContinuityType();
       if (performUpdate)
       {
-        // Continuity levels below Discontinuous count as continuous, so this relies on the enum
+        // Continuity levels below MaybeNotContinuous count as continuous, so this relies on the enum
         // order.
-        bool knownToBeContinuous = continuityType < ContinuityType.Discontinuous;
+        bool knownToBeContinuous = continuityType < ContinuityType.MaybeNotContinuous;
         Update(f, plotBounds, xSegments, ySegments, false, knownToBeContinuous);
       }
       // A change to variable values only marks the plot invalid; the next Update then rebuilds the

@@ -5,6 +5,7 @@ using System.Drawing;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Calculator.Core.Functions;
 using Zenmerio.Calculator.Core.Functions.Visiting;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
@@ -636,9 +637,9 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
             g.SetStrokeWidth(pixelSquareSide);
             g.SetColor(color);
 
-            // Screen blending on black and overlay otherwise keep shading visible on either
+            // Screen blending on black and multiply otherwise keep shading visible on either
             // background.
-            var blendMode = bgType == GraphBackgroundType.Black ? BlendMode.Screen : BlendMode.Overlay;
+            var blendMode = bgType == GraphBackgroundType.Black ? BlendMode.Screen : BlendMode.Multiply;
 
             g.SetBlendMode(blendMode);
 
@@ -695,7 +696,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 
             g.DrawPath();
             // Restores normal blending so later drawing is not blended.
-            g.SetBlendMode(BlendMode.SourceOver);
+            g.SetBlendMode(BlendMode.None);
         }
 
 

@@ -105,7 +105,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
                     using (var transforming = TransformingGraphicsContexts.GetOrCreate(context, true))
                     {
                         transforming.RecursiveDraw(container, new PointF(),
-                            ElementChildTypes.NonNativeChildren, true, null);
+                            ElementChildTypes.AllFrontEnd);
                     }
                 }
             }

@@ -11,6 +11,7 @@ using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Expressions.Parser;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Expressions.User;
+using Zenmerio.Calculator.Core.Functions;
 using Zenmerio.Calculator.Core.Functions.Visiting;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Maths;
@@ -74,6 +75,24 @@ public Func<GraphElement, List<UserEquation>> EquationsToGraph { get; set; }
 
 public bool HasOptionsButton { get; set; }
 
+public GraphElementMode Mode { get; set; }
+public GraphLabelHolderElement GraphLabelHolder { get; set; }
+internal OptionsButtonElement OptionsButton { get; set; }
+public GraphTraceElement TraceLine { get; set; }
+public bool ShouldDrawQuickly { get; set; }
+
+/// <summary>
+/// Set by the graph screen context while it runs; a parse failure is labelled as one only then.
+/// </summary>
+public bool ContextIsRunning { get; set; }
+
+public FunctionPlotterSpeedTradeoff SpeedTradeoff { get; set; } = new FunctionPlotterSpeedTradeoff();
+
+/// <summary>
+/// Where the label holder was last arranged; the mark labels keep out of it.
+/// </summary>
+public RectangleF LastKnownCombinedTopLeftLabelRect { get; set; }
+
 WeakReference<IHandleGraphImage> _ImageHandlerReference;
 
 /// <summary>
@@ -96,7 +115,7 @@ public override void UnadjustedArrangeChildren(SizeF internalSize)
     ArrangeOptionsButton(internalSize);
 }
 
-public override ElementType GetElementType() => ElementType.Default;
+public override ElementType GetElementType() => ElementType.Plain;
 
 public override void LocalDraw(GraphicsContext g)
 {
@@ -141,7 +160,7 @@ public void SetMode(GraphElementMode mode, bool invalidate = true, bool removeMo
 
     if (invalidate && modeChanges)
     {
-        Invalidate(InvalidationType.DrawOrLayout);
+        Invalidate(InvalidationType.FrameBackgroundDraw);
     }
 
     UpdateOptionsButton(true);
@@ -199,14 +218,14 @@ Dictionary<UserEquation, CoordSpacePlot> CachePlots
 
 public void SetupNotifications()
 {
-    WJNotificationCenter.DefaultCenter.ConditionallyAddObserver(this, NotificationKey.UpdateBackgroundColor, () => { this.InvalidateAllTree(InvalidationType.DrawOrLayout); });
+    WJNotificationCenter.DefaultCenter.ConditionallyAddObserver(this, NotificationKey.UpdateBackgroundColor, () => { this.InvalidateAllTree(InvalidationType.FrameBackgroundDraw); });
 }
 
 
 public override GridlineSpacing GridlinesTypeForDrawType(bool quickDraw)
 {
     var gridlinesType = GridlinesType;
-    if (gridlinesType == GridlineSpacing.Automatic)
+    if (gridlinesType == GridlineSpacing.Close)
     {
         if (quickDraw && SpeedTradeoff.ForceFarGridlines)
         {
@@ -260,12 +279,12 @@ public HashmarkType GetHashmarkType()
 
 public void DrawRedText(GraphicsContext g, string text)
 {
-    var bounds = Bounds();
+    var bounds = this.Bounds();
     var insetMeasure = ThicknessF.ProportionalThicknessCM(.3f);
     var inset = bounds.Inset(insetMeasure);
     var font = ((CommonFont) CalculatorFonts.SmallishEditableExpressionFont()).Times(1.15f);
     var redText = AttributedStrings.CreateOrUpdate(text, font, Color.Red,
-        HorizontalAlignmentEnum.HorizontalAlignmentLeft, VerticalAlignmentEnum.VerticalAlignmentTop);
+        HorizontalAlignmentEnum.Left, VerticalAlignmentEnum.Top, null);
     g.DrawTextFoo(redText, inset);
 }
 
@@ -316,9 +335,9 @@ public void LocalDraw(GraphicsContext g, bool quickly)
     }
 
     var gridlinesGeometry = GridlinesGeometry.Rectangular;
-    // Polar graphs with automatic geometry get a spider-web grid. Everything else gets rectangular
+    // Polar graphs set to spider-web geometry get a spider-web grid. Everything else gets rectangular
     // gridlines.
-    if (tabType == UserExpressionType.Polar && gs.PolarGraphSettings.GridlinesGeometry == GridlinesGeometry.Automatic)
+    if (tabType == UserExpressionType.Polar && gs.PolarGraphSettings.GridlinesGeometry == GridlinesGeometry.SpiderWeb)
     {
         gridlinesGeometry = GridlinesGeometry.SpiderWeb;
     }
@@ -516,7 +535,7 @@ public float OptionsButtonEstimatedTextX(SizeF myAssigned)
 {
     var frame = OptionsButtonFrame(myAssigned);
     var at = OptionsButton.AttributedTextForDrawing(frame.Size);
-    var buttonSize = WJOperatingSystem.TS.RawBoundingRectangle(at).Size;
+    var buttonSize = WJOperatingSystem.TS.RawBoundingRectangle(at, true).Size;
     // This estimates where the centered title text starts inside the button frame.
     return frame.X + (frame.Width - buttonSize.Width) / 2;
 }
@@ -547,7 +566,7 @@ IVisibleResult LastSaveResult { get; set; }
 void FinishSave(Task<IVisibleResult> task)
 {
     LastSaveResult = task.ResultOrDefault();
-    Invalidate(InvalidationType.DrawOrLayout);
+    Invalidate(InvalidationType.FrameBackgroundDraw);
 }
 
 public void RepeatDetailedPng()
@@ -827,12 +846,12 @@ void OptionsButtonPressed()
             break;
         }
 
-        case GraphElementModeType.Pan:
-        case GraphElementModeType.Scale:
         case GraphElementModeType.Trace:
-        case GraphElementModeType.Image:
-        case GraphElementModeType.RotateRadians:
-        case GraphElementModeType.RotateDegrees:
+        case GraphElementModeType.DefiniteIntegral:
+        case GraphElementModeType.Derivative:
+        case GraphElementModeType.MinMax:
+        case GraphElementModeType.Roots:
+        case GraphElementModeType.Intersections:
         {
             OptionsButtonPressedNotDefaultMode();
             break;
@@ -854,12 +873,12 @@ public string OptionsButtonTextForMode(GraphElementMode mode)
             return "Options";
         }
 
-        case GraphElementModeType.Pan:
-        case GraphElementModeType.Scale:
         case GraphElementModeType.Trace:
-        case GraphElementModeType.Image:
-        case GraphElementModeType.RotateRadians:
-        case GraphElementModeType.RotateDegrees:
+        case GraphElementModeType.DefiniteIntegral:
+        case GraphElementModeType.Derivative:
+        case GraphElementModeType.MinMax:
+        case GraphElementModeType.Roots:
+        case GraphElementModeType.Intersections:
         {
             return "   Done";
         }
@@ -893,8 +912,8 @@ public void UpdateOptionsButton(bool invalidate)
         button.SetIsHidden(!hide);
         if (invalidate)
         {
-            Invalidate(InvalidationType.DrawOrLayout);
-            button.Invalidate(InvalidationType.DrawOrLayout);
+            Invalidate(InvalidationType.FrameBackgroundDraw);
+            button.Invalidate(InvalidationType.FrameBackgroundDraw);
         }
     }
 }
@@ -908,7 +927,7 @@ public void CreateOptionsButton()
         var textColor = Color.FromArgb(140, Color.Teal);
         Func<CommonFont> textFont = () => CalculatorFonts.GraphOptionsButtonFont();
         var textAttString = AttributedStrings.CreateOrUpdate(title, textFont, textColor,
-            HorizontalAlignmentEnum.HorizontalAlignmentCenter, VerticalAlignmentEnum.VerticalAlignmentCenter);
+            HorizontalAlignmentEnum.Center, VerticalAlignmentEnum.Center, null);
         var uiButton = ButtonModels.Create(textAttString, null, () => OptionsButtonPressed());
         var graphButton = new OptionsButtonElement(this, uiButton);
         graphButton.MinHeight = ScreenAdditions.ScreenInches(Screen.MainScreen, 0.3f);
@@ -1022,8 +1041,7 @@ public float DrawGraph(GraphicsContext g, bool quickly, List<List<IExpressionUIS
                         // Boundary lines are drawn only on full draws with the setting on, and
                         // only when the continuity type yields a line type. A null graphLabels
                         // means the boundary adds no label of its own.
-                        var lineType = eq.GetContinuityType()
-                            .InequalityBoundaryLineType();
+                        var lineType = InequalityBoundaryHelper.InequalityBoundaryLineType(eq.GetContinuityType());
                         if (lineType != null)
                         {
                             Func<UserEquation, XYEvaluationParameter, Func<double, double, double>>
@@ -1121,7 +1139,7 @@ public void GraphUserEquation(UserEquation equation, GraphicsContext g, LineStyl
             else
             {
                 texts = equation.StyledExpressionUIStatesForGraph(this, style.StrokeColor);
-                var functionGetter = equation.Function(this, nonChecking);
+                var functionGetter = equation.Function(this, nonChecking, false);
                 if (functionGetter != null)
                 {
                     switch (tabType)
@@ -1330,10 +1348,9 @@ public void GraphImplicitFunction(UserEquation equation, GraphicsContext g, Line
                 plots[equation] = plot;
             }
 
-            var shouldMarkPoints = equation.GetContinuityType()
-                .IsDiscontinuous();
-            // Equations whose continuity type is discontinuous ask the plot to mark points.
-            plot.Update(bivarFunction, frame, 40, 40, quickly, shouldMarkPoints);
+            // Continuity levels below MaybeNotContinuous count as continuous, as in CoordSpacePlot.
+            var knownToBeContinuous = equation.GetContinuityType() < ContinuityType.MaybeNotContinuous;
+            plot.Update(bivarFunction, frame, 40, 40, quickly, knownToBeContinuous);
 
             var strokeWidth = GS().GraphedFunctionStrokeWidth;
 
@@ -1471,7 +1488,7 @@ public void SetupTraceLine(double mathX)
     else
     {
         ArrangeTraceLine(screenX, mathX);
-        traceLine.Invalidate(InvalidationType.DrawOrLayout);
+        traceLine.Invalidate(InvalidationType.FrameBackgroundDraw);
     }
 }
 
@@ -1527,7 +1544,7 @@ public override bool TouchesBegan(List<PointF> locationsOfSortedTouches)
     var handled = TouchHandler.TouchesBegan(locationsOfSortedTouches, out var needsInvalidate, this);
     if (needsInvalidate)
     {
-        Invalidate(InvalidationType.DrawOrLayout);
+        Invalidate(InvalidationType.FrameBackgroundDraw);
     }
 
     return handled;
@@ -1542,7 +1559,7 @@ public override bool TouchesMoved(List<PointF> locationsOfSortedTouches)
         // Every move that changes the view redraws in quick mode. TouchesEnded clears the flag
         // again.
         ShouldDrawQuickly = true;
-        Invalidate(InvalidationType.DrawOrLayout);
+        Invalidate(InvalidationType.FrameBackgroundDraw);
     }
 
     return handled;
@@ -1557,7 +1574,7 @@ public override bool TouchesEnded(List<PointF> locationsOfSortedTouches)
     // makes the next draw a full one, because quick mode is switched off just below.
     if (needsInvalidate || dx > 1 || ShouldDrawQuickly)
     {
-        Invalidate(InvalidationType.DrawOrLayout);
+        Invalidate(InvalidationType.FrameBackgroundDraw);
     }
 
     ShouldDrawQuickly = false;

@@ -81,8 +81,8 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
                             // The colour is looked up by the equation's position in the full list,
                             // so it matches that equation's colour on the graph.
                             var eqnArrIndex = equations.IndexOf(equation);
-                            var eqnColor = gContext.UserEquationColor
-                                (eqnArrIndex);
+                            var eqnColor = UserExpressionStore.UserEquationColor
+                                (gContext, eqnArrIndex);
                             gElement.SetMode(GraphElementModes.DefiniteIntegral
                                 (equation, eqnColor, fromX, toX), true);
 

@@ -194,7 +194,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
                             if (AngleMode.Radians == mode) {
                                 // In radians the label is built from the multiplier times i, so it
                                 // reads as a multiple of π instead of a long decimal.
-                                markString = (GraphAndPlotStatics.FirstDigit125(input125, markType) * i).TermDisplayString("π", false, false);
+                                markString = (GraphAndPlotStatics.FirstDigit125(input125, markType) * i).ToString().TermDisplayString("π", false, false);
                             } else {
                                 markString = (mark).ToString();
                             }

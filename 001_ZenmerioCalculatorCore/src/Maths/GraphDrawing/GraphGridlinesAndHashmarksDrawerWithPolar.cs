@@ -24,6 +24,11 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing {
 
         public IGridlinesAndHashmarksWithPolar TargetElementWithPolar { get; set; }
 
+        /// <summary>
+        /// The radial line label, updated in place for each line.
+        /// </summary>
+        AttributedString _WorkAttributedString;
+
         private void LabelPolarLine(GraphicsContext g, LineD radialLineD, string labelText, GraphInfo info, LineD avoid1, LineD avoid2) {
 
             var target = TargetElementWithPolar;
@@ -77,7 +82,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing {
                 return;
             }
             _WorkAttributedString.HorizontalAlignmentQ = HorizontalAlignmentEnum.Center;
-            _WorkAttributedString.VerticalAlignmentQ = VerticalAlignmentEnum.Middle;
+            _WorkAttributedString.VerticalAlignmentQ = VerticalAlignmentEnum.Center;
             g.DrawTextFoo(_WorkAttributedString, bestRect, float.NaN);
 
         }

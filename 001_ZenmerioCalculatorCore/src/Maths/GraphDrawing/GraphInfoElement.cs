@@ -12,6 +12,21 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 	/// </summary>
 	public partial class GraphInfoElement : Element, IGetGraphSettings, IGetGraphInfo, IGetWindowModel, IGetExpressionStore, IGetStore, IGetScaleAdjustmentMode
 	{
+		public GraphInfoElement(IElement parent, IGetWindowModel getStore, Func<GraphSettings> gs, GraphInfo info)
+			: base(parent)
+		{
+			GS = gs;
+			GraphInfo = info;
+			SetWindowModel(getStore);
+		}
+
+		/// <summary>
+		/// Gives the graph settings on each call (see <see cref="GetGraphSettings"/>).
+		/// </summary>
+		public Func<GraphSettings> GS { get; set; }
+
+		public GraphInfo GraphInfo { get; set; }
+
 		/// <summary>
 		/// Settings come from the delegate given at construction, so each call can see a different
 		/// object; nothing here caches them.

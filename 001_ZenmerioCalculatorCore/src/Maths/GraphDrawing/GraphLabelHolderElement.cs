@@ -16,6 +16,15 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
         /// <summary>
         /// Only sets a flag. The re-measure itself happens on the next update.
         /// </summary>
+        /// <summary>
+        /// Set when the labels must be measured again on the next update.
+        /// </summary>
+        public bool ForceReloadNextUpdate { get; set; }
+
+        string _CopyText;
+
+        IGestureRecognizer _CopyPasteRecognizer;
+
         public void InvalidateSizing()
             {
             ForceReloadNextUpdate = true;
@@ -48,7 +57,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
         /// </summary>
         public void PrepareGraphLabels(List<List<IExpressionUIState>> labels, ILabeledGraphElement parent)
             {
-            IFontSpecification font = CommonFonts.TextFont();
+            CommonFont font = CommonFonts.TextFont();
             Color color = Color.Black;
             int nLabels = labels.Count;
             int nChildren = Children.Count;
@@ -95,7 +104,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
         /// </summary>
         public override bool CanPerform(EditAction action)
             {
-            if (action == EditAction.COPY)
+            if (action == EditAction.Copy)
                 {
                 return _CopyText != null;
                 }

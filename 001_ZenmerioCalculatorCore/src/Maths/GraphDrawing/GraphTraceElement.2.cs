@@ -18,9 +18,5 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
         /// </summary>
         const float DotRadiusInchLength = 0.035f;
         List<GraphTraceElementCircleModel> _Circles;
-
-        public GraphTraceElement()
-        {
-        }
     }
 }

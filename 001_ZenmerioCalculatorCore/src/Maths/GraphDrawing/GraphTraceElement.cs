@@ -14,7 +14,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing {
         public float BaseDotRadius {
             get {
                 float baseRadius = 0.035f;
-                float inches_diag = MainScreen.InchesDiagonal;
+                float inches_diag = Screen.MainScreen.InchesDiagonal;
                 if (inches_diag > 10) {
                     // Screens up to 10 inches keep the base radius; larger ones scale it by the
                     // square root of their size, so 40 inches gives 0.035 × 2 = 0.07.
@@ -81,7 +81,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing {
                 float y = item.Y;
                 Color color = item.Color;
                 // Skips curves with no finite value at this position.
-                if (y.IsFiniteFloat()) {
+                if (y.IsFinite()) {
                     g.DrawFilledCircle(middle, y, radius, color);
                 }
             }

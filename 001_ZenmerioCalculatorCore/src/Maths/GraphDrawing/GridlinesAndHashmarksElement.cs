@@ -3,6 +3,7 @@ using System.Drawing;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Calculator.Core.Graphing;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 {

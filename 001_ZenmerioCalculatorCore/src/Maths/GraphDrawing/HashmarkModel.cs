@@ -86,6 +86,8 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing {
             return;
         }
 
+        AttributedString _CacheAttributedLabelText;
+
         public AttributedString AttributedLabelText(GraphicsContext g, Color color, CommonFont fontQ = null) {
             CommonFont font = fontQ;
             if (font == null) {

@@ -14,7 +14,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing {
                 GraphInfo info = getInfo.GetGraphInfo();
                 if (info != null) action(info);
                 // Invalidation happens only when really is true, even if no graph info is found.
-                getInfo.GetContentElement()?.Invalidate(InvalidationType.Recursive_Scrollbars);
+                getInfo.GetContentElement()?.Invalidate(InvalidationType.FrameBackgroundDrawScroll);
                 return;
             }
         }
@@ -25,7 +25,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing {
             info.Zoom(factor, mode);
             // Scales are re-tied after the zoom so that a shared scale survives zooming.
             getInfo.GetScaleAdjustmentMode().AdjustForSameScale(info);
-            getInfo.GetWindowElement().InvalidateAllTree(InvalidationType.Recursive_Scrollbars);
+            getInfo.GetWindowElement().InvalidateAllTree(InvalidationType.FrameBackgroundDrawScroll);
         }
     }
 }

@@ -18,7 +18,7 @@ using Zenmerio.Calculator.Core.Keyboard;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 {
-    public interface ILabeledGraphElement : IGraphElement
+    public interface ILabeledGraphElement : IGraphElement, IElement
     {
         /// <summary>
         /// When redoIfArranged is false an already-arranged label holder is left as is.

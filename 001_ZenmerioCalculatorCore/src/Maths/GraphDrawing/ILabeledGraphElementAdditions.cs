@@ -3,6 +3,7 @@ using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
 using System.Collections.Generic;
+using System.Drawing;
 using Zenmerio.Calculator.Core.Expressions;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
@@ -33,7 +34,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
                     var holder = element.GraphLabelHolder;
                     if (holder == null)
                         return;
-                    holder.RecursiveDraw(g);
+                    holder.RecursiveDraw(g, PointF.Empty);
                 }
         }
 

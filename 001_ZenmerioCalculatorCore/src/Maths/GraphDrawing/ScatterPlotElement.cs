@@ -106,7 +106,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 			{
 				ShouldDrawQuickly = true;
 				//We invalidate more, since we want to be careful.
-				Invalidate(InvalidationType.MeasureDraw);
+				Invalidate(InvalidationType.FrameBackgroundDraw);
 			}
 			return ret;
 		}
@@ -121,7 +121,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 			{
 				ShouldDrawQuickly = false;
 				//We invalidate more, since we want to be careful.
-				Invalidate(InvalidationType.MeasureDraw);
+				Invalidate(InvalidationType.FrameBackgroundDraw);
 			}
 			return ret;
 		}
@@ -261,7 +261,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 						return regressionEvaluator(p);
 					}
 				};
-				regLineStyle.PrepareGraphicsContext(g);
+				regLineStyle.PrepareGraphicsContext(g, null);
 				PlotFunction(regFunc, g, regWidth);
 				CommonFont labelFont = GetGraphLabelFont();
 				string myString = regression.GetDisplayString(this);
@@ -277,7 +277,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 		protected void DrawTrendGuess(GraphicsContext g, List<List<IExpressionUIState>> labels)
 		{
 			var trendStyle = this.GetLineStyle(1);
-			trendStyle.PrepareGraphicsContext(g);
+			trendStyle.PrepareGraphicsContext(g, null);
 			UserEquation trend = GetBivarPlotSettings().TrendGuess;
 			// The trend guess line style is applied even when the guess is off.
 			if (trend.IsOn)

@@ -20,6 +20,11 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing.Extras
         public Color Color { get; set; }
 
         /// <summary>
+        /// The area label, updated in place for each rectangle.
+        /// </summary>
+        AttributedString _WorkString;
+
+        /// <summary>
         /// Maps a step count to a rectangle count, never below 1, that rises ever faster: 9 -&gt;
         /// 9, 10 -&gt; 10, 15 -&gt; 35, 16 -&gt; 40, 22 -&gt; 100, 28 -&gt; 400, 34 -&gt; 1000, 40
         /// -&gt; 4000.
@@ -80,10 +85,10 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing.Extras
                 // Math.Min gives NaN for a NaN y, and the label then sits at the axis.
                 var yShift = double.IsNaN(y0) ? ((double)0) : y0;
                 float yScreen0 = GraphInfoAdditions.ToScreenY(info, yShift) + fontPtSize;
-                if (avoidScreenY.IsFiniteFloat() && Math.Abs(avoidScreenY - yScreen0) < fontPtSize * 0.9f)
+                if (avoidScreenY.IsFinite() && Math.Abs(avoidScreenY - yScreen0) < fontPtSize * 0.9f)
                     yScreen0 = avoidScreenY + fontPtSize;
                 var xScreenCenter = GraphInfoAdditions.ToScreenX(info, xCenter);
-                if (yScreen0.IsFiniteFloat())
+                if (yScreen0.IsFinite())
                 {
                     var dxScreen = GraphInfoAdditions.ToScreenDX(info, 2 * rectWidth);
                     _WorkString = Zenmerio.Common.AttributedStrings.CreateOrUpdate(s, font, color, HorizontalAlignmentEnum.Center, VerticalAlignmentEnum.Bottom, _WorkString);

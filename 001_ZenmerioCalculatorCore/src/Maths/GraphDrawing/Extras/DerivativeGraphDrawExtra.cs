@@ -49,7 +49,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing.Extras
             GraphGridlinesAndHashmarksDrawer drawer = new GraphGridlinesAndHashmarksDrawer(graphElement);
             // The hashmark spacing dx and its exponent come from the x-axis marks, so the second
             // point lands one tick away.
-            drawer.AddMarksX(g, HashmarkType.Default, out int exp, out var dx, graphElement);
+            drawer.AddMarksX(g, HashmarkType.Default, out int exp, out var dx, graphElement, false);
             var xMid = (info.XMax + info.XMin) / 2.0;
             var xStep = info.XStep;
             // Based on how far x is from the center of the graph,
