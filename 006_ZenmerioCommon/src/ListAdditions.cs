@@ -13,6 +13,38 @@ namespace Zenmerio.Common
 		public static Random Randomizer { get; } = new Random();
 
 		/// <summary>
+		/// The index of item, or -1 when the list is null or lacks it.
+		/// </summary>
+		public static int SafeIndexOf<T>(this IList<T> list, T item)
+		{
+			return list == null ? -1 : list.IndexOf(item);
+		}
+
+		/// <summary>
+		/// Adds all the given items in the order given.
+		/// </summary>
+		public static void Add<T>(this List<T> list, params T[] items)
+		{
+			list.AddRange(items);
+		}
+
+		/// <summary>
+		/// Adds the items at the end, last item first.
+		/// </summary>
+		public static void AddReversed<T>(this List<T> list, IEnumerable<T> items)
+		{
+			list.AddRange(items.Reverse());
+		}
+
+		/// <summary>
+		/// Inserts the items at index, last item first.
+		/// </summary>
+		public static void InsertReversed<T>(this List<T> list, int index, IEnumerable<T> items)
+		{
+			list.InsertRange(index, items.Reverse());
+		}
+
+		/// <summary>
 		/// The texts of the whole numbers from min to max, both included.
 		/// </summary>
 		public static List<string> IntegerStringList(int min, int max)
@@ -47,22 +79,6 @@ namespace Zenmerio.Common
 		/// Puts value at index; an index past the end first pads the gap with entries from
 		/// padding, so later entries keep their own index.
 		/// </summary>
-		/// <summary>
-		/// Appends the items in reverse order.
-		/// </summary>
-		public static void AddReversed<T>(this List<T> list, IEnumerable<T> items)
-		{
-			list.AddRange(items.Reverse());
-		}
-
-		/// <summary>
-		/// Inserts the items at index in reverse order.
-		/// </summary>
-		public static void InsertReversed<T>(this List<T> list, int index, IEnumerable<T> items)
-		{
-			list.InsertRange(index, items.Reverse());
-		}
-
 		public static void SetAtIndex<T>(this List<T> list, int index, T value, Func<T> padding)
 		{
 			while (list.Count <= index)

@@ -5,8 +5,8 @@ using System.Drawing;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
-using Zenmerio.Calculator.Core.Functions.Visiting;
 using Zenmerio.Calculator.Core.Functions;
+using Zenmerio.Calculator.Core.Functions.Visiting;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 {
