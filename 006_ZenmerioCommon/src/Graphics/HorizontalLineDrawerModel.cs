@@ -1,4 +1,5 @@
 using System.Drawing;
+using Zenmerio.Calculator.Core;
 
 namespace Zenmerio.Common.Graphics
 {

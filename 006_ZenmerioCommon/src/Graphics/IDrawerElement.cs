@@ -14,9 +14,7 @@ namespace Zenmerio.Common.Graphics
 	/// <summary>
 	/// An element drawn from a drawer model of any type, by its drawer.
 	/// </summary>
-	public interface IDrawerElement : IElement, IStylable, IGetDrawerModel
+	public interface IDrawerElement : IDrawerElement<IDrawerModel>
 	{
-		IDrawerModel GetSpecificDrawerModel();
-		IDrawer GetDrawer();
 	}
 }

@@ -3,7 +3,7 @@ namespace Zenmerio.Common.Graphics
 	/// <summary>
 	/// An element the user can press, such as a button.
 	/// </summary>
-	public interface IPressableElement : IElement
+	public interface IPressableElement : IElement, IPressable
 	{
 	}
 }

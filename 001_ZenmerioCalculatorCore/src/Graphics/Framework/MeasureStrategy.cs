@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Graphics;
 

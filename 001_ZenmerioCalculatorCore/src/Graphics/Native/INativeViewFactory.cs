@@ -20,6 +20,11 @@ namespace Zenmerio.Common.Graphics.Native
         /// generic native elements as needed.
         /// </summary>
         TRootNativeView CreateAndAddGenericNativeView(IElement element, TRootNativeContainer nativeParent);
+
+        /// <summary>
+        /// The size the platform's own view would take for the element; NaN where it has none.
+        /// </summary>
+        System.Drawing.SizeF TryGetNativeSize(IElement element);
     }
 
     /// <summary>

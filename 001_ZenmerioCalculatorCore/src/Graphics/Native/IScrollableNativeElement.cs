@@ -10,5 +10,11 @@ namespace Zenmerio.Common.Graphics.Native
         /// Called when the model asks the native view to scroll.
         /// </summary>
         void ModelRequestsScroll();
+
+        /// <summary>
+        /// The room the view's scrollers take along its edges; with includingInvisibleScrollers
+        /// also the room of scrollers not shown now.
+        /// </summary>
+        ThicknessF GetScrollerPadding(bool includingInvisibleScrollers = false);
     }
 }
