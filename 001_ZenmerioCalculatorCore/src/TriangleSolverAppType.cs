@@ -1,7 +1,9 @@
 using Zenmerio.Common;
 using System.Collections.Generic;
 using Zenmerio.Common.Tabs;
+using Zenmerio.Calculator.Core.Tabs;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Calculator.Core.Tabs;
 
 
 namespace Zenmerio.Calculator.Core
