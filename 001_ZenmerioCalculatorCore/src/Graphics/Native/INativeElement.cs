@@ -18,8 +18,6 @@ namespace Zenmerio.Common.Graphics.Native
         /// </summary>
         void ClearModel();
 
-        void Invalidate(InvalidationType type = InvalidationType.FrameBackgroundDraw);
-
         void UpdateVisibilityFromModel();
 
         /// <summary>
