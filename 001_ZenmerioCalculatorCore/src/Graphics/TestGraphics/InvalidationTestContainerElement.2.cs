@@ -10,7 +10,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {
     partial class InvalidationTestContainerElement
     {
-        public InvalidationTestContainerElement()
+        public InvalidationTestContainerElement() : base(null)
         {
             // The toggle changes both elements but invalidates only the inner one on purpose, so
             // redraw of the outer one is left to the platform.

@@ -13,7 +13,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
     /// </summary>
     public class MultiTextElementTest : Element
     {
-        public MultiTextElementTest()
+        public MultiTextElementTest() : base(null)
         {
             CreateChildren();
         }

@@ -9,7 +9,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
     /// </summary>
     public abstract partial class ReloadTestContentElement
     {
-        public ReloadTestContentElement(TextElement text, TextElement reload)
+        public ReloadTestContentElement(TextElement text, TextElement reload) : base(null)
         {
             MyText = text;
             ReloadText = reload;

@@ -9,10 +9,10 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {
 	public class ResizingTestContentElement : Element
 	{
-		public ResizingTestContentElement()
+		public ResizingTestContentElement() : base(null)
 		{
-			Top = new Element ();
-			Bottom = new Element ();
+			Top = new Element (this);
+			Bottom = new Element (this);
 			Top.SetBackgroundColor (Color.Red);
 			Bottom.SetBackgroundColor (Color.Green);
 		}

@@ -10,14 +10,14 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {
 	public class ResizingTestElement : Element
 	{
-		public ResizingTestElement()
+		public ResizingTestElement() : base(null)
 		{
 			// The no-argument constructor creates its own test content; the other constructor
 			// wraps the content it is given.
 			CreateChildren ();
 		}
 
-		public ResizingTestElement(IElement content)
+		public ResizingTestElement(IElement content) : base(null)
 		{
 			Content = content;
 			CreateBar ();

@@ -15,7 +15,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
     public class StabilityTestElement : BorderedElement
     {
         const float _FiniteValue = 0.0f;
-        public StabilityTestElement()
+        public StabilityTestElement() : base(null)
         {
         }
 

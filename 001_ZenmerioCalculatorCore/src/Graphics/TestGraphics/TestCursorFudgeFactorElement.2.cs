@@ -19,7 +19,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
     /// </summary>
     internal partial class TestCursorFudgeFactorElement
     {
-        internal TestCursorFudgeFactorElement(ICurrentExpressionContext context)
+        internal TestCursorFudgeFactorElement(ICurrentExpressionContext context) : base(null)
         {
             // Children must exist before anything else runs, because GetDefaultChildren and
             // arrangement both read Content.

@@ -13,7 +13,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
     /// </summary>
     public partial class TestNonstretchImageWrapperElement
     {
-        public TestNonstretchImageWrapperElement()
+        public TestNonstretchImageWrapperElement() : base(null)
         {
             SetBackgroundColor(Color.FromArgb(255, 100, 100, 100));
 

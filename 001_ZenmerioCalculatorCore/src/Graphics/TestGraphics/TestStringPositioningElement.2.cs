@@ -9,7 +9,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 	public partial class TestStringPositioningElement
 	{
 
-		public TestStringPositioningElement()
+		public TestStringPositioningElement() : base(null)
 		{
 		}
 

@@ -16,7 +16,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
         /// <summary>
         /// Constructor.
         /// </summary>
-        public TestTapGestureContainerElement()
+        public TestTapGestureContainerElement() : base(null)
         {
             CreateContent();
         }

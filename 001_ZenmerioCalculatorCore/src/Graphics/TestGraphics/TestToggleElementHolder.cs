@@ -15,7 +15,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
     /// </summary>
     class TestToggleElementHolder : Element
     {
-        public TestToggleElementHolder()
+        public TestToggleElementHolder() : base(null)
         {
             Random random = new Random();
             // Next(2) returns 0 or 1, so the toggle starts on about half the time.
