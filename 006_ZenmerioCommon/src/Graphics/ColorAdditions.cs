@@ -11,5 +11,18 @@ namespace Zenmerio.Common.Graphics
 		{
 			return color.A == 0 ? "" : color.ToString();
 		}
+
+		/// <summary>
+		/// The colour; when there is none, a breakpoint, then the last-resort text colour.
+		/// </summary>
+		public static Color SafeColorWithCheck(this Color? color)
+		{
+			if (color.HasValue)
+			{
+				return color.Value;
+			}
+			Debugging.CommonDebug.ReturningNullCheck((object)null);
+			return LastResorts.TextColor;
+		}
 	}
 }
