@@ -118,6 +118,30 @@ namespace Zenmerio.Common
         }
 
         /// <summary>
+        /// Lengthens the array with false bits until index is in it, then reads that bit.
+        /// </summary>
+        public static bool GrowAndGet(this BitArray bits, int index)
+        {
+            if (bits.Length <= index)
+            {
+                bits.Length = index + 1;
+            }
+            return bits[index];
+        }
+
+        /// <summary>
+        /// Lengthens the array with false bits until index is in it, then sets that bit.
+        /// </summary>
+        public static void GrowAndSet(this BitArray bits, int index, bool value)
+        {
+            if (bits.Length <= index)
+            {
+                bits.Length = index + 1;
+            }
+            bits[index] = value;
+        }
+
+        /// <summary>
         /// The first index holding the value; -1 when there is none.
         /// </summary>
         public static int FirstIndex(this BitArray bits, bool value)

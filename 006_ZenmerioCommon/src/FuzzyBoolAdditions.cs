@@ -76,14 +76,6 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
-		/// Only True counts; Maybe does not.
-		/// </summary>
-		public static bool IsTrue(this FuzzyBool value)
-		{
-			return value == FuzzyBool.True;
-		}
-
-		/// <summary>
 		/// True or Maybe.
 		/// </summary>
 		public static bool CouldBeTrue(this FuzzyBool value)
