@@ -20,6 +20,14 @@ namespace Zenmerio.Common
             DeepCopyIvarsFrom(cloneMe);
         }
 
+        /// <summary>
+        /// The newer font type with the same size, bold and italic.
+        /// </summary>
+        public static implicit operator CommonFont(PCLFont font)
+        {
+            return font == null ? null : new CommonFont(font.PointSize, font.Bold, font.Italic);
+        }
+
         public bool Bold { get; set; }
         public bool Italic { get; set; }
         public float PointSize { get; set; }
