@@ -115,10 +115,10 @@ namespace Zenmerio.Calculator.Core.Contexts
 						var windowSize = screenWrapper.ContentBounds().Size;
 						var newTitleBarFrame = screenWrapper.TitleBarFrame(windowSize);
 
-						screenWrapper.RedoChildNativeTree(result, newTitleBarFrame, ElementChildTypes.All);
+						screenWrapper.RedoChildNativeTree(result, newTitleBarFrame, ElementChildTypes.AllFrontEnd);
 					}
 
-					result.InvalidateTree(ElementChildTypes.All);
+					result.InvalidateTree(ElementChildTypes.AllFrontEnd);
 				}
 			}
 

@@ -203,7 +203,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 			var peG = PluralItem.GetExistingElement();
 			if (peG != null)
 			{
-				peG.InvalidateDescendants();
+				peG.InvalidateDescendants(ElementChildTypes.AllFrontEnd);
 			}
 			return base.Reload();
 		}

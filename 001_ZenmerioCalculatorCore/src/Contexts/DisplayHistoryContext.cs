@@ -32,7 +32,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 			get {
 				if (_HistoryStore == null) {
 					var managedList = ListViewModelStatics.DefaultManagedList ();
-					_HistoryStore = new CalculatorHistoryGenericPropertyStore (managedList);
+					_HistoryStore = new CalculatorHistoryGenericPropertyStore (managedList, CurrentExpressionOwner);
 				}
 				return _HistoryStore;
 			}

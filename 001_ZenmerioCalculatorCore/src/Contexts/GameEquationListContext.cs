@@ -76,7 +76,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         public void Invalidate()
         {
-            this.GetContentElement().InvalidateAllTree(InvalidationType.Measure);
+            this.GetContentElement().InvalidateAllTree(InvalidationType.Frame);
         }
 
         #endregion

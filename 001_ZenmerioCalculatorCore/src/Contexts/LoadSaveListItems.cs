@@ -62,7 +62,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 							os.SetCopyPasteBufferContents(path, context);
 							context.SetPathCopied(true);
 							context.ForceMajorReloadNextResume();
-							item.TryInvalidateElement(InvalidationType.REDRESS, true);
+							item.TryInvalidateElement(InvalidationType.FrameBackgroundDraw, true);
 						};
 				retval =
 					ListItems.Selectable(text, click);

@@ -76,7 +76,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             if (container == null)
                 return;
             // Every disposable element in the tree is disposed; those that are not are skipped.
-            container.ActOnTree(e => (e as IDisposable)?.Dispose());
+            container.ActOnTree(e => (e as IDisposable)?.Dispose(), ElementChildTypes.All, false);
         }
 	}
 }

@@ -57,8 +57,8 @@ namespace Zenmerio.Calculator.Core.Contexts
 
             var newRow = ListItems.Text("from reload " + _NReloads);
             model.Insert(0, newRow);
-            // One Rows invalidation after both edits covers the text changes and the insert.
-            model.Invalidate(InvalidationType.Rows);
+            // One list-cells invalidation after both edits covers the text changes and the insert.
+            model.Invalidate(InvalidationType.ListCells);
             return true;
         }
 

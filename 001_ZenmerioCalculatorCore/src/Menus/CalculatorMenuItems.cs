@@ -138,8 +138,8 @@ namespace Zenmerio.Calculator.Core.Menus
                 var entry1 = itm.Context as InputOutputPairElement;
                 entry1?.DeleteRequested();
             };
-            var displayCalc = ("Delete calculation " + calc)
-                .CreateOrUpdate(CommonFonts.Menu(), Color.Red);
+            var displayCalc = AttributedStrings.CreateOrUpdate("Delete calculation " + calc,
+                CommonFonts.Menu(), Color.Red);
             return CommonMenuItems.Create(displayCalc, action, entry);
         }
 
@@ -149,7 +149,7 @@ namespace Zenmerio.Calculator.Core.Menus
         /// </summary>
         public static CommonMenuItem RestoreHistoryEntry(CalculatorHistoryEntry entry, CalculatorContext ctx)
         {
-            var calc = entry.GetCalculationString(ctx, true);
+            var calc = InputOutputPairListItems.CreateOrRecycleCalculator(null, ctx, entry).GetCalculationString(true);
 
             Action<CommonMenuItem> action = (itm) =>
             {

@@ -422,7 +422,7 @@ namespace Zenmerio.Common.Graphics
         }
 
 
-        public static void ReLayoutInPlace(this IElement element, bool invalidateTree)
+        public static void ReLayoutInPlace(this IElement element, bool invalidateTree = true)
         {
             var arranged = element.Arranged;
             var measure = element.Measured;
