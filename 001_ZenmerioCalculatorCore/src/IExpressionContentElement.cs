@@ -12,8 +12,12 @@ namespace Zenmerio.Calculator.Core
     {
         bool CanUpdate(IExpressionUIState state);
 
+        void PrepareUpdate(IExpressionUIState state, InvalidationTime invalidate);
+
         RectangleF GetCursorFrame(bool adjustForMyPadding);
 
         void LayoutCursor();
+
+        void AddNativeCursorIfNeeded();
     }
 }
