@@ -30,7 +30,6 @@ namespace Zenmerio.Common.Contexts
 		UnitConverter,
 		Unknown,
 		Web,
-		NumericalStats,
 		Root,
 		SimpleWebView,
 		TransparentNavigationBar

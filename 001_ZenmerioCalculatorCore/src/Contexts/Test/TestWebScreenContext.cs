@@ -18,6 +18,6 @@ namespace Zenmerio.Calculator.Core.Contexts.Test {
     public static WebScreenContext Simple() { return new TestWebScreenContext(TestWebScreenModels.Simple()); }
   }
   public static class TestWebScreenModels {
-    public static WebScreenModel Simple() { return WebScreenModels.FromStrings("Hello", "about:blank"); }
+    public static WebScreenModel Simple() { return WebScreenModels.FromStrings("Hello", "about:blank", null); }
   }
 }
