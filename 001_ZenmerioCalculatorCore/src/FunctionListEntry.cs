@@ -112,7 +112,7 @@ namespace Zenmerio.Calculator.Core
         public override void HandleAccessoryFailure()
         {
             TextWithHint.AddHintSuffix(" loading info");
-            this.TryInvalidateElement(InvalidationType.Accessory | InvalidationType.Subtree);
+            this.TryInvalidateElement(InvalidationType.FrameBackgroundDraw);
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace Zenmerio.Calculator.Core
             var info = Info;
             var infoString = info as String;
             var infoDictionary = info as DictionaryAttribute;
-            if (IsNonempty(infoString) || (infoDictionary != null))
+            if (infoString.IsNonempty() || (infoDictionary != null))
             {
                 result = AccessoryType.InfoButton;
             }

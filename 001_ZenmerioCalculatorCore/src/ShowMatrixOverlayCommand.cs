@@ -32,7 +32,7 @@ namespace Zenmerio.Calculator.Core {
 					// overlay form.
 					expressionUIState.SetStyleSheet(context.GetMatrixOverlaySSViaWM());
 					
-					IExpressionElement expressionElement = Graphics.ExpressionElementFactories.WrappedExpressionContentElement(null, expressionUIState, context as ICurrentExpressionContext, Graphics.ExpressionTouchHandlings.None);
+					var expressionElement = Graphics.ExpressionElementFactories.WrappedExpressionContentElement(null, expressionUIState, context as ICurrentExpressionContext, Graphics.ExpressionTouchHandlings.None);
 					
 					// Tapping the overlay removes it from its parent keyboard; if the parent is
 					// not a KeyboardElement nothing happens.

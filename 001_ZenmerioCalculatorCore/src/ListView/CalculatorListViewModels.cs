@@ -31,7 +31,7 @@ namespace Zenmerio.Calculator.Core.ListView
         {
             if (recycleMe == null)
             {
-                list.ApplyChanges(resetApply: true);
+                list.ApplyChanges(true);
                 recycleMe = new CalculatorListViewModel(parent, list, context);
             }
             else
@@ -267,7 +267,7 @@ namespace Zenmerio.Calculator.Core.ListView
             }
             // FirstOrDefault gives null when there are no titles. The prefix check then relies on
             // StartsWithInvariant handling a null receiver.
-            var titleElement = context.GetTitleBarInfo().PossibleTitles.FirstOrDefault();
+            var titleElement = context.GetTitleBarInfo(false).PossibleTitles.FirstOrDefault();
             // Screens whose title starts with this text get two extra entries, which open the
             // transform screen in linear and affine mode.
             bool isCat = titleElement.StartsWithInvariant("Matrices and");

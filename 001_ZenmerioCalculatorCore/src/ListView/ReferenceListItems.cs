@@ -9,6 +9,7 @@ using Zenmerio.Common.Navigation;
 using System.Threading.Tasks;
 using Zenmerio.Model.ReferenceEditor;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Calculator.ReferenceResources;
 
 namespace Zenmerio.Calculator.Core.ListView
 {
