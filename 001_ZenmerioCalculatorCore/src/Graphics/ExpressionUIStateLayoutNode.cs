@@ -34,14 +34,14 @@ namespace Zenmerio.Calculator.Core.Graphics
         // IGetMinAscent
         public float GetMinAscent()
 		{
-			var result = base.LayoutNode.GetMinAscent();
+			var result = ((IGetMinAscent)base.LayoutNode).GetMinAscent();
 			return result;
 		}
 
         // Zenmerio.Common.IGetMinDescent
         public float GetMinDescent()
 		{
-			var result = base.LayoutNode.GetMinDescent();
+			var result = ((IGetMinDescent)base.LayoutNode).GetMinDescent();
 			return result;
 		}
 
@@ -84,9 +84,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			{
 				// Background, content and children are all drawn so the expression renders in full
 				// from the given origin.
-				var dtype = ElementChildTypes.Background | 
-					ElementChildTypes.Content | 
-					ElementChildTypes.Children;
+				var dtype = ElementChildTypes.All;
 				transformingContext.RecursiveDraw(el, origin, dtype);
 			}
 		}
