@@ -1,7 +1,7 @@
 namespace Zenmerio.Calculator.Core
 {
     /// <summary>
-    /// Relative gridline spacing; Close draws more lines than Far, None draws none.
+    /// Relative gridline spacing; Close draws more lines than Far.
     /// </summary>
-    public enum GridlineSpacing { Close, Far, None};
+    public enum GridlineSpacing { Close, Far, Automatic, None };
 }
