@@ -17,7 +17,7 @@ namespace Zenmerio.Calculator.Core.Expressions
         /// <summary>
         /// Creates an empty TextExpressionUIState.
         /// </summary>
-        public static TextExpressionUIState CreateEmpty(bool editing)
+        public static TextExpressionUIState CreateEmpty(bool editing = false)
         {
             // An empty text with the cursor at index 0, so the cursor sits at the start of the
             // empty content.
