@@ -230,14 +230,14 @@ namespace Zenmerio.DataLayer.UserData
         /// With loadIfNecessary false the cache is read without locking or loading. A null result
         /// in either path is replaced by an empty table from CreateTable, stored outside any lock.
         /// </summary>
-        public TTable GetTable<TTable> (string tableName, IGetStore getStore, bool loadIfNecessary = true) where TTable : ITable
+        public TTable GetTable<TTable> (string tableName, IGetStore store, bool loadIfNecessary = true) where TTable : ITable
         {
             Dictionary<string, ITable> cache = _AllTables;
             TTable table;
             if (loadIfNecessary)
             {
                 NamedLock locks = _LocalLocks;
-                table = GetTable<TTable>(tableName, cache, locks, getStore);
+                table = GetTable<TTable>(tableName, cache, locks, store);
             }
             else
             {
@@ -255,9 +255,9 @@ namespace Zenmerio.DataLayer.UserData
             return table;
         }
 
-        public KeyValueTable GetKeyValueTable (string tableName, IGetStore getStore, bool loadIfNecessary = true)
+        public KeyValueTable GetKeyValueTable (string tableName, IGetStore store, bool loadIfNecessary = true)
         {
-            return GetTable<KeyValueTable>(tableName, getStore, loadIfNecessary);
+            return GetTable<KeyValueTable>(tableName, store, loadIfNecessary);
         }
 
         /// <summary>
