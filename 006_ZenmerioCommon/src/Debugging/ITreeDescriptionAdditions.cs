@@ -32,6 +32,17 @@ namespace Zenmerio.Common.Debugging
 		}
 
 		/// <summary>
+		/// The description tree below root, one node a line (ToShortString), children indented.
+		/// </summary>
+		public static string ToStringTree(this ITreeDescription root)
+		{
+			return ToStringTree<object>(root,
+				node => (node as ITreeDescription)?.GetTreeDescriptionChildren(),
+				"", false,
+				node => (node as ITreeDescription)?.ToShortString() ?? node?.ToString());
+		}
+
+		/// <summary>
 		/// The tree under root, one line per node described by describe, children indented.
 		/// </summary>
 		public static string ToStringTreeGeneric<T, TChild>(this T root, Func<T, string> describe, Func<T, IEnumerable<TChild>> getChildren)
@@ -46,17 +57,6 @@ namespace Zenmerio.Common.Debugging
 			{
 				yield return child;
 			}
-		}
-
-		/// <summary>
-		/// The description tree below root, one node a line (ToShortString), children indented.
-		/// </summary>
-		public static string ToStringTree(this ITreeDescription root)
-		{
-			return ToStringTree<object>(root,
-				node => (node as ITreeDescription)?.GetTreeDescriptionChildren(),
-				"", false,
-				node => (node as ITreeDescription)?.ToShortString() ?? node?.ToString());
 		}
 
 		/// <summary>
