@@ -14,7 +14,7 @@ using Zenmerio.DataLayer.UserData;
 using Zenmerio.Droid;
 
 namespace Zenmerio.Calculator.Droid {
-	public class AndroidApp : PlatformApp
+	public abstract class AndroidApp : PlatformApp
 	{
 		public AndroidApp ()
 		{

@@ -154,7 +154,7 @@ namespace Zenmerio.Calculator.Droid
         /// The list index is cast straight to TabBarTabType, so the string order must match that
         /// enum.
         /// </summary>
-        public static IListItem TabBarSettingsListItem(Settings settings)
+        public static IListItem TabBarSettingsListItem(GlobalCalculatorSettings settings)
         {   
             Func<int> getter = () => (int)settings.TabBarTabType;
             Action<int> setter = 
@@ -173,7 +173,7 @@ namespace Zenmerio.Calculator.Droid
             (IListItemCaching cache, Settings s)
         {
             yield return cache.GetOrCreateListItem("Android tab bar", () =>
-                TabBarSettingsListItem(s)
+                TabBarSettingsListItem(GlobalCalculatorSettings.G)
             );
         }
     }

@@ -49,6 +49,14 @@ namespace Zenmerio.Calculator.Droid
 		}
 
 		/// <summary>
+		/// The family's apps share the calculator's contact address.
+		/// </summary>
+		public override string GetContactEmail ()
+		{
+			return "contact@app.example";
+		}
+
+		/// <summary>
 		/// Gets the unit converter style this app will use.
 		/// </summary>
 		/// <returns>The unit converter style.</returns>

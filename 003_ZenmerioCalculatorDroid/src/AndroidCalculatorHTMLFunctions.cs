@@ -17,13 +17,21 @@ namespace Zenmerio.Calculator.Droid
 			return val;
 		}
 
-		public override string GetImagePath ()
+		/// <summary>
+		/// The style sheets ship in the APK's assets, where the web view's base URL points.
+		/// </summary>
+		public override string AbsoluteCssPath ()
+		{
+			return GetHtmlJsPathPrefix ();
+		}
+
+		public string GetImagePath ()
 		{
 			// The web view rewrites this prefix to "Images/" before loading.
 			return "Content\\images\\";
 		}
 
-		public override string GetReferenceDatabasePath ()
+		public string GetReferenceDatabasePath ()
 		{
 			return "../databases/reference.db";
 		}

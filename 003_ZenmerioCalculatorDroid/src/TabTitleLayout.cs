@@ -49,7 +49,7 @@ namespace Zenmerio.Calculator.Droid
             // notification arrives.
             if (SettingsState.SettingsAreLoaded)
             {
-                Settings s = Settings.S;
+                GlobalCalculatorSettings s = GlobalCalculatorSettings.G;
                 UpdateState(s);
             }
         }
@@ -105,7 +105,7 @@ namespace Zenmerio.Calculator.Droid
         /// Icon-only mode removes the label and text-left-of-icon adds it; both calls can be repeated safely
         /// because each checks the current label first.
         /// </summary>
-        public void UpdateState(Settings s)
+        public void UpdateState(GlobalCalculatorSettings s)
         {
             switch (s.TabBarTabType)
             {
@@ -128,12 +128,12 @@ namespace Zenmerio.Calculator.Droid
         }
 
         /// <summary>
-        /// Notifications whose sender is not a Settings object are ignored.
+        /// Notifications whose sender is not the global settings are ignored.
         /// </summary>
         void UpdateState(Notification n)
         {
             object o = n.Sender;
-            var settings = o as Settings;
+            var settings = o as GlobalCalculatorSettings;
             if (settings == null)
             {
                 return;
