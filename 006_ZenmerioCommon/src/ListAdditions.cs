@@ -79,22 +79,6 @@ namespace Zenmerio.Common
 		/// Puts value at index; an index past the end first pads the gap with entries from
 		/// padding, so later entries keep their own index.
 		/// </summary>
-		/// <summary>
-		/// Appends the items in reverse order.
-		/// </summary>
-		public static void AddReversed<T>(this List<T> list, IEnumerable<T> items)
-		{
-			list.AddRange(items.Reverse());
-		}
-
-		/// <summary>
-		/// Inserts the items at index in reverse order.
-		/// </summary>
-		public static void InsertReversed<T>(this List<T> list, int index, IEnumerable<T> items)
-		{
-			list.InsertRange(index, items.Reverse());
-		}
-
 		public static void SetAtIndex<T>(this List<T> list, int index, T value, Func<T> padding)
 		{
 			while (list.Count <= index)

@@ -12,21 +12,6 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 	/// </summary>
 	public partial class GraphInfoElement : Element, IGetGraphSettings, IGetGraphInfo, IGetWindowModel, IGetExpressionStore, IGetStore, IGetScaleAdjustmentMode
 	{
-		public GraphInfoElement(IElement parent, IGetWindowModel getStore, Func<GraphSettings> gs, GraphInfo info)
-			: base(parent)
-		{
-			GS = gs;
-			GraphInfo = info;
-			SetWindowModel(getStore);
-		}
-
-		/// <summary>
-		/// Gives the graph settings on each call (see <see cref="GetGraphSettings"/>).
-		/// </summary>
-		public Func<GraphSettings> GS { get; set; }
-
-		public GraphInfo GraphInfo { get; set; }
-
 		/// <summary>
 		/// The graph's window (info) and settings getter; the window model is taken from getStore
 		/// when one is given.
