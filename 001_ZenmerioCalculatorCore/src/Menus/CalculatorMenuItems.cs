@@ -148,7 +148,7 @@ namespace Zenmerio.Calculator.Core.Menus
         /// </summary>
         public static CommonMenuItem RestoreHistoryEntry(CalculatorHistoryEntry entry, CalculatorContext ctx)
         {
-            var calc = entry.GetCalculationString(ctx, true);
+            var calc = InputOutputPairListItems.CreateOrRecycleCalculator(null, ctx, entry).GetCalculationString(true);
 
             Action<CommonMenuItem> action = (itm) =>
             {
