@@ -11,6 +11,24 @@ namespace Zenmerio.Calculator.Core.Graphics
 {
 	public partial class AdjustableNumberElement : ExpressionContentElement, IDrawerElement<AdjustableNumberExpressionUIState>
 	{
+		AttributedString _CacheSizingText;
+		AttributedString _CacheAttributedDisplayText;
+		public ButtonElement PlusButton { get; set; }
+		public ButtonElement MinusButton { get; set; }
+		/// <summary>
+		/// Runs after each plus or minus tap, once the model holds the new value.
+		/// </summary>
+		public System.Action ValueChanged { get; set; }
+		public ThicknessF TextPadding { get; set; } = new ThicknessF(4);
+		public CommonFont TextFont { get; set; } = CommonFonts.ProportionalFont(1.3f);
+		/// <summary>
+		/// The widest text the value shows, e.g. "00.00"; the element is measured with it.
+		/// </summary>
+		public string SizingText { get; set; } = "00.00";
+		public AdjustableNumberElement(IElement parent, AdjustableNumberExpressionUIState state) : base(parent, state, null)
+		{
+			CreateButtons();
+		}
 		/// <summary>
 		/// The cast yields null when the current state is not an AdjustableNumberExpressionUIState,
 		/// so callers that dereference it assume PrepareUpdate only ever stored that type.
@@ -55,7 +73,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			// The model changes before listeners run and before redraw, so both see the new value.
 			GetAdjustableNumberExpressionUIState().ChangeModelValue(delta);
 			ValueChanged.SafeInvoke();
-			Invalidate(InvalidationType.Redraw);
+			Invalidate(Zenmerio.Common.Graphics.InvalidationType.Draw);
 		}
 		public double DisplayedValue()
 		{
@@ -109,8 +127,8 @@ namespace Zenmerio.Calculator.Core.Graphics
 			var plusSize = PlusButton.Measured;
 			var minusSize = MinusButton.Measured;
 			// Left and right at 1 push the button to the right edge; top 0 keeps it at the top.
-			var plusRect = internalSize.RectangleWithNail(plusSize, left: 1.0f, top: 0, right: 1.0f, bottom: 0);
-			var minusRect = internalSize.RectangleWithNail(minusSize, left: 1.0f, top: 1.0f, right: 1.0f, bottom: 1.0f);
+			var plusRect = internalSize.RectangleWithNail(plusSize, nailOuterX: 1.0f, nailOuterY: 0, nailInnerX: 1.0f, nailInnerY: 0);
+			var minusRect = internalSize.RectangleWithNail(minusSize, nailOuterX: 1.0f, nailOuterY: 1.0f, nailInnerX: 1.0f, nailInnerY: 1.0f);
 			PlusButton.Arrange(plusRect);
 			MinusButton.Arrange(minusRect);
 		}

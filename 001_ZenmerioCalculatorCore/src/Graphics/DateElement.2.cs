@@ -12,10 +12,10 @@ namespace Zenmerio.Calculator.Core.Graphics
     {
         public const string BackgroundImagePath = "DaysBetweenDates.dateCalculator-date";
 
-        public DateElement(DateTime date, PCLFont font, Color textColor)
+        public DateElement(DateTime date, PCLFont font, Color textColor) : base(null)
         {
             Date = date;
-            Font = font;
+            Font = new CommonFont(font.PointSize, font.Bold, font.Italic);
             TextColor = textColor;
 
             // The three children must exist before any measure or arrange call, since those paths
@@ -26,7 +26,7 @@ namespace Zenmerio.Calculator.Core.Graphics
         public ImageElement BackgroundImage { get; set; }
         public DateTime Date { get; set; }
         Color TextColor { get; set; }
-        public PCLFont Font { get; set; }
+        public CommonFont Font { get; set; }
         public TextElement WeekdayElement { get; set; }
         public TextElement MonthDayYearElement { get; set; }
         /// <summary>

@@ -8,6 +8,8 @@ namespace Zenmerio.Calculator.Core.Graphics
 {
 	internal partial class DateElement: Element
 	{
+		AttributedString _WorkString;
+
 		/// <summary>
 		/// Both child texts are updated as well, since they keep their own colour after creation.
 		/// </summary>
@@ -31,7 +33,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
 			if (invalidate)
 			{
-				Invalidate(InvalidationType.Aggregate);
+				Invalidate(Zenmerio.Common.Graphics.InvalidationType.FrameBackgroundDraw);
 			}
 		}
 
@@ -49,7 +51,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			var font = WeekdayFont;
 			var textColor = TextColor;
 			var attributedString = AttributedStrings.CreateOrUpdate(WeekdayText, font, textColor);
-			attributedString.HorizontalAlignmentQ = HorizontalAlignmentEnum.Centered;
+			attributedString.HorizontalAlignmentQ = HorizontalAlignmentEnum.Center;
 			var textElement = new TextElement(this, attributedString);
 			WeekdayElement = textElement;
 		}
@@ -60,7 +62,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			var textColor = TextColor;
 			var font = Font;
 			var attributedString = AttributedStrings.CreateOrUpdate(monthDayYear, font, textColor);
-			attributedString.HorizontalAlignmentQ = HorizontalAlignmentEnum.Centered;
+			attributedString.HorizontalAlignmentQ = HorizontalAlignmentEnum.Center;
 			var textElement = new TextElement(this, attributedString);
 			MonthDayYearElement = textElement;
         }

@@ -29,7 +29,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			this.RightSide = right;
 		}
 
-		public UnitConverterDisplayElement()
+		public UnitConverterDisplayElement() : base(null)
 		{
 			this.BackgroundColor = Color.FromArgb(255, 34, 35, 47);
 		}

@@ -26,7 +26,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
 		public const float InternalYMarginProportion = 0.02f;
 
-		public UnitConverterDisplaySide(string amount, string name, bool left)
+		public UnitConverterDisplaySide(string amount, string name, bool left) : base(null)
 		{
 			this.Amount = amount;
 			this.Name = name;

@@ -15,7 +15,7 @@ namespace Zenmerio.Calculator.Core.Graphics
     /// </summary>
     internal partial class UnitConverterElement
     {                 
-        public UnitConverterElement(UnitConverterContext converterContext)
+        public UnitConverterElement(UnitConverterContext converterContext) : base(null)
         {
             CreateChildren(converterContext);
             SetupNotifications(converterContext);

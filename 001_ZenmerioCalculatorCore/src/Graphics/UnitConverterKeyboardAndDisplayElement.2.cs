@@ -19,7 +19,7 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// Set in CreateChildren before CreateKeyboard, which reads it to build the keypad.
         /// </summary>
         private UnitConverterContext _Context;
-        public UnitConverterKeyboardAndDisplayElement(UnitConverterContext context)
+        public UnitConverterKeyboardAndDisplayElement(UnitConverterContext context) : base(null)
         {
             CreateChildren(context);
         }

@@ -70,7 +70,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             var rightSideName = context.OutputUnitName;
             display.RightSide.Name = rightSideName;
 
-            display.InvalidateDescendants(ElementChildTypes.All, InvalidationType.Aggregate);
+            display.InvalidateDescendants(ElementChildTypes.All, Zenmerio.Common.Graphics.InvalidationType.FrameBackgroundDraw);
         }
 
 		protected override IEnumerable<IElement> DoGetDefaultChildren()

@@ -16,7 +16,7 @@ namespace Zenmerio.Calculator.Core.Graphics
     /// </summary>
     public partial class UnitConverterQuantityElement
     {
-        public UnitConverterQuantityElement(Quantity quantity)
+        public UnitConverterQuantityElement(Quantity quantity) : base(null)
         {
             var quantityName = quantity.Name;
             var iconPath = UnitConverterStatics.IconPath(quantity);

@@ -17,7 +17,7 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
     /// </summary>
     internal partial class DatePickerElement
     {
-        public DatePickerElement(DateTime selectedDate)
+        public DatePickerElement(DateTime selectedDate) : base(null)
         {
             this._SelectedDate = selectedDate;
         }

@@ -9,7 +9,7 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
 {
     internal partial class DaysBetweenDatesContentElement
     {
-        public DaysBetweenDatesContentElement(DaysBetweenDatesContext context)
+        public DaysBetweenDatesContentElement(DaysBetweenDatesContext context) : base(null)
         {
             CreateChildren(context);
 

@@ -28,7 +28,7 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
             // Update.
             datePicker.OnDateChangedAction = delegate(System.DateTime dt)
             {
-                context.DateSelected(date: dt);
+                context.DateSelected(dt: dt);
             };
             this.DatePicker = datePicker;
         }
@@ -78,10 +78,10 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
             float dp_x = (ac_width - dp_width) / 2f;
             dp_x = dp_x.RoundToFloat();
             var dp_frame = new RectangleF(x: dp_x, y: 0f, width: dp_width, height: dp_height);
-            dp.Arrange(frame: dp_frame);
+            dp.Arrange(dp_frame);
             float display_height = ac_height - dp_height;
             var display_frame = new RectangleF(x: 0f, y: dp_height, width: ac_width, height: display_height);
-            this.Display.Arrange(frame: display_frame);
+            this.Display.Arrange(display_frame);
         }
 
         /// <summary>
@@ -109,9 +109,9 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
                 dpY = 0f;
             }
             var dpFrame = new RectangleF(x: 0f, y: dpY, width: dpWidth, height: dpHeight);
-            dp.Arrange(frame: dpFrame);
+            dp.Arrange(dpFrame);
             var displayFrame = new RectangleF(x: dpWidth, y: 0f, width: acWidth - dpWidth, height: acHeight);
-            this.Display.Arrange(frame: displayFrame);
+            this.Display.Arrange(displayFrame);
         }
 
         public override void UnadjustedArrangeChildren(SizeF internalSize)

@@ -27,7 +27,7 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates {
     /// context, OK and Cancel buttons.
     /// </summary>
     internal partial class DaysBetweenDatesDisplayElement {
-        public DaysBetweenDatesDisplayElement(DaysBetweenDatesContext context) {
+        public DaysBetweenDatesDisplayElement(DaysBetweenDatesContext context) : base(null) {
             // Held weakly, so this element does not keep its context alive; every later use has to
             // go through GetContext and cope with null.
             ContextReference = new WeakReference<DaysBetweenDatesContext>(context);

@@ -53,7 +53,7 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
         public void UpdateDateElementActive(DateElement dateElement, bool active)
         {
             bool hidden = !active;
-            dateElement.BackgroundImage.SetIsHidden(isHidden: hidden);
+            dateElement.BackgroundImage.SetIsHidden(value: hidden);
             Color textColor;
             if (active == true)
             {
@@ -80,15 +80,15 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
                 active: !toDateActive
             );
             var fromDate = context.FromDate;
-            this.FromDateElement.UpdateDate(date: fromDate, animated: false);
+            this.FromDateElement.UpdateDate(date: fromDate, invalidate: false);
             var toDate = context.ToDate;
-            this.ToDateElement.UpdateDate(date: toDate, animated: false);
+            this.ToDateElement.UpdateDate(date: toDate, invalidate: false);
             // The date text can change size, so the whole subtree is invalidated before the labels
             // are refreshed.
             this.InvalidateTree
             (
                 childTypes: ElementChildTypes.All,
-                invalidationType: InvalidationType.Needed
+                invalidationType: Zenmerio.Common.Graphics.InvalidationType.FrameBackgroundDraw
             );
             this.UpdateWasWillBeText(context: context);
             this.UpdateElapsedTimeText(context: context);
@@ -108,7 +108,7 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
             var font = CalculatorFonts.DaysBetweenDatesContentFont();
             // SetBold is called on the font this call returns. That font is shared only if
             // DaysBetweenDatesContentFont hands back a shared object.
-            font.SetBold(isBold: true);
+            font.SetBold(value: true);
             var text = context.GetElapsedTimeText();
             var element = new TextElement
             (
@@ -155,7 +155,7 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
             var date = DateTime.Now;
             var color = this.TextColor;
             var font = CalculatorFonts.DaysBetweenDatesContentFont();
-            font.SetBold(isBold: true);
+            font.SetBold(value: true);
             var element = new DateElement
             (
                 parent: parent,
@@ -189,16 +189,16 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
             var fromElement = new InvisibleButtonOverlayElement
             (
                 parent: this,
-                contentCreator: fromDateCreator,
-                buttonAction: fromButtonAction
+                createContent: fromDateCreator,
+                pressAction: fromButtonAction
             );
             this.FromDateButtonElement = fromElement;
             Func<IElement, IElement> toDateCreator = this.CreateDateElement;
             var toElement = new InvisibleButtonOverlayElement
             (
                 parent: this,
-                contentCreator: toDateCreator,
-                buttonAction: toButtonAction
+                createContent: toDateCreator,
+                pressAction: toButtonAction
             );
             this.ToDateButtonElement = toElement;
             // The content is cast with "as", so UpdateDateElementActive gets a null element if a
@@ -225,8 +225,8 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
             var notificationCenter = WJNotificationCenter.DefaultCenter;
             notificationCenter.Post
             (
-                name: NotificationKey.PopToBookmark,
-                obj: context
+                key: NotificationKey.PopToBookmark,
+                sender: context
             );
         }
 
@@ -258,12 +258,12 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
             var buttonElement = ButtonElements.Create
             (
                 parent: this,
-                title: asAS,
-                accessibilityName: accessibilityName,
-                buttonPressedAction: okButtonPressedAction,
-                titleRTL: null,
-                title_pl: null,
-                menuCreator: null
+                attributedText: asAS,
+                accessibilityTextOverride: accessibilityName,
+                pressAction: okButtonPressedAction,
+                bitmapPath: null,
+                foregroundImagePath: null,
+                rightClickMenuGetter: null
             );
             this.OKButton = buttonElement;
         }
@@ -280,18 +280,18 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
             var asAs = AttributedStrings.CreateOrUpdate
             (
                 "Cancel",
-                fontFunction: fontFunction,
+                fontGetter: fontFunction,
                 color: Color.White
             );
             var buttonElement = ButtonElements.Create
             (
                 parent: this,
-                title: asAs,
-                accessibilityName: accessibilityName,
-                buttonPressedAction: action,
-                titleRTL: null,
-                title_pl: null,
-                menuCreator: null
+                attributedText: asAs,
+                accessibilityTextOverride: accessibilityName,
+                pressAction: action,
+                bitmapPath: null,
+                foregroundImagePath: null,
+                rightClickMenuGetter: null
             );
             this.CancelButton = buttonElement;
         }
@@ -427,8 +427,7 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
                 float okHeightInInches = 0.41052634f;
                 ok_height = Screen.MainScreen.ScreenInches
                 (
-                    inches: okHeightInInches,
-                    isWidth: true
+                    inches: okHeightInInches
                 );
             }
             else
@@ -458,7 +457,7 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
             get
             {
                 var context = this.GetContext();
-                CalculatorContext calculatorContext =
+                var calculatorContext =
                     context?.CalculatorContext;
                 var hasOkCancelButtons = calculatorContext != null;
                 return hasOkCancelButtons;
@@ -557,8 +556,8 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
                 width: width,
                 height: height
             );
-            fromElement.Arrange(frame: fromFrame);
-            toElement.Arrange(frame: toFrame);
+            fromElement.Arrange(fromFrame);
+            toElement.Arrange(toFrame);
         }
 
         /// <summary>
@@ -570,15 +569,14 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
             float internalWidth = internalSize.Width;
             var inchBasedWidth = Screen.MainScreen.ScreenInches
             (
-                inches: 1.1f,
-                isWidth: true
+                inches: 1.1f
             );
             var proportionalWidth =
                 (internalWidth * 0.37f).RoundToFloat();
             float width = Math.Min(inchBasedWidth, proportionalWidth);
             var height =
                 (width * 0.37320575f).RoundToFloat();
-            float x = (internalWidth / 2f - Screen.MainScreen.ScreenCM(cm: 0.3f, isWidth: true)).RoundToFloat() - width;
+            float x = (internalWidth / 2f - Screen.MainScreen.ScreenCM(cm: 0.3f)).RoundToFloat() - width;
             var frame = new RectangleF(x: x, y: y, width: width, height: height);
             return frame;
         }
@@ -635,15 +633,15 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
             var midY = (fromFrame.Top + fromFrame.Bottom) / 2f;
             var wwInY = fromBottom + margin;
             var dashFrame = this.DashFrame(internalSize: internalSize, midY: midY);
-            this.DashElement.Arrange(frame: dashFrame);
+            this.DashElement.Arrange(dashFrame);
             var wwFrame = this.WasWillBeFrame(internalSize: internalSize, y: wwInY);
             var wwBottom = wwFrame.Bottom;
             var etInY = wwBottom + margin;
             var etFrame = this.ElapsedTimeFrame(internalSize: internalSize, y: etInY);
             var etBottom = etFrame.Bottom;
             var okInY = etBottom + margin;
-            this.WasWillBeElement.Arrange(frame: wwFrame);
-            this.ElapsedTimeElement.Arrange(frame: etFrame);
+            this.WasWillBeElement.Arrange(wwFrame);
+            this.ElapsedTimeElement.Arrange(etFrame);
             var hasOkCancelButtons = this.HasOKCancelButtons;
             // The buttons are arranged only when they were created, which matches the
             // null-filtered child list.
@@ -651,8 +649,8 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
             {
                 var okFrame = this.OKFrame(internalSize: internalSize, y: okInY);
                 var cancelFrame = this.CancelFrame(internalSize: internalSize, okFrame: okFrame);
-                this.OKButton.Arrange(frame: okFrame);
-                this.CancelButton.Arrange(frame: cancelFrame);
+                this.OKButton.Arrange(okFrame);
+                this.CancelButton.Arrange(cancelFrame);
             }
         }
 

@@ -19,7 +19,7 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
 	{
 		public const string PathPrefix = "DaysBetweenDates.";
 
-		public DaysBetweenDatesElement(DaysBetweenDatesContext context)
+		public DaysBetweenDatesElement(DaysBetweenDatesContext context) : base(null)
 		{
 			// The context is held weakly, so this element does not keep it alive; calls into it
 			// must tolerate a collected context.

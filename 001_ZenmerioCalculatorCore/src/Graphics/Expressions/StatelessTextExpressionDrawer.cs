@@ -63,7 +63,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Expressions
 			var measuredWidth = internalAvailable.Width;
 
 			var font = state.Font;
-            var ts = Settings.TS;
+            var ts = WJOperatingSystem.TS;
 			var fudge = GetCursorFudge(state);
 			var attributed = state.GetAttributedText();
 			var calculatedWidth = ts.BoundingWidth(attributed);

@@ -112,7 +112,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
             PCLFont font = Font;
             Color textColor = TextColor;
             AttributedString attrString = new AttributedString(datum, font, textColor, (AttributeCollection)null);
-            SizeF datumSize = Settings.TS.BoundingSize(attrString, null);
+            SizeF datumSize = WJOperatingSystem.TS.BoundingSize(attrString, null);
             return datumSize;
         }
 

@@ -186,7 +186,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
                 this.MeasureActiveCell();
                 this.ArrangeActiveCell();
                 this.AddNativeChild(newExpressionElement);
-                this.ContentElement.Invalidate(InvalidationType.Self | InvalidationType.SelfSize | InvalidationType.Descendents);
+                this.ContentElement.InvalidateTree();
             }
             else
             {

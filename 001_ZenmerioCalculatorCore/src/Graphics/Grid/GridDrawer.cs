@@ -524,7 +524,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
         protected override int ComputeColumnContentWidth(int columnIndex)
         {
             var result = MinimumColumnContentWidth;
-            var ts = Settings.TS;
+            var ts = WJOperatingSystem.TS;
             var data = Data;
             foreach (List<TData> row in data)
             {
@@ -652,7 +652,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
         protected override int ComputeColumnContentWidth(int columnIndex)
         {
             int result = MinimumColumnContentWidth;
-            TextSizing ts = Settings.TS;
+            TextSizing ts = WJOperatingSystem.TS;
             var data = Data;
             var col = data[columnIndex];
             foreach (var cell in col)

@@ -23,7 +23,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
         public abstract GridDrawer<TData> CreateDrawer(List<List<TData>> data);
 
 
-        public GridElement(List<List<TData>> data, ITappableGrid tappableContext = null)
+        public GridElement(List<List<TData>> data, ITappableGrid tappableContext = null) : base(null)
         {
 
             // CreateDrawer is an abstract method called from the constructor, so an override runs

@@ -69,7 +69,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
             var wasChanged = Drawer.UpdateDatum(columnAndRow, datum, invalidateIfChanged);
             if (wasChanged && invalidateIfChanged)
             {
-                this.Invalidate(InvalidationType.Self | InvalidationType.SelfSize | InvalidationType.Descendents);
+                this.InvalidateTree();
             }
             return wasChanged;
         }

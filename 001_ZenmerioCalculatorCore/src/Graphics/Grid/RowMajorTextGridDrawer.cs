@@ -97,7 +97,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
 
 		public override SizeF ContentSizeForDatum(AttributedString datum)
 		{
-			var size = Settings.TS.BoundingSize(datum);
+			var size = WJOperatingSystem.TS.BoundingSize(datum);
 			return size;
 		}
 

@@ -13,7 +13,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TabBars
     /// </summary>
     internal partial class BarButtonContentElement
     {
-        public BarButtonContentElement(String iconPath,List<String> names)
+        public BarButtonContentElement(String iconPath,List<String> names) : base(null)
         {
             // The name is created before the icon, although MeasureChildren later sizes the icon
             // from the name's height.

@@ -15,7 +15,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TabBars
     /// </summary>
     internal partial class BarElement
     {
-        public BarElement(IEnumerable<BarItem> items):base()
+        public BarElement(IEnumerable<BarItem> items):base(null)
         {
             int n=0;
             foreach(var item in items)

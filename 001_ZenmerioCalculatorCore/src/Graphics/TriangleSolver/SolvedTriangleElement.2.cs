@@ -17,7 +17,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 	/// </summary>
 	internal partial class SolvedTriangleElement
 	{
-		public SolvedTriangleElement(TriangleForSolver triangle)
+		public SolvedTriangleElement(TriangleForSolver triangle) : base(null)
 		{
 			this.Triangle = triangle;
 			ShouldLabelVertices = true;

@@ -12,7 +12,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 	/// </summary>
 	internal partial class TriangleElement
 	{
-		protected TriangleElement()
+		protected TriangleElement() : base(null)
 		{
 			// Keeps a visible row height even for a flat triangle.
 			MinHeight = 40;

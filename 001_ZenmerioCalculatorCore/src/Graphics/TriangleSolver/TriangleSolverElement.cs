@@ -57,7 +57,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 				var size = Arranged.Size;
 				MeasureChildren(size);
 				this.ArrangeChildrenIfPossible();
-                instructions.Invalidate(InvalidationType.Arrangement);
+                instructions.Invalidate(Zenmerio.Common.Graphics.InvalidationType.Frame);
 			}
 		}
 		
@@ -85,7 +85,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 				// swapped and its layout invalidated.
 				var triangleElement = overlay.Content as SolvedTriangleElement;
 				triangleElement.Triangle = displayTriangle;
-				triangleElement.Invalidate(InvalidationType.Arrangement);
+				triangleElement.Invalidate(Zenmerio.Common.Graphics.InvalidationType.Frame);
 			}
         }
 		

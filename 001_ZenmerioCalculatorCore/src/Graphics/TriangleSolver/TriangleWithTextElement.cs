@@ -113,8 +113,8 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 			// The hint baseline sits below the caption by the caption's descent plus the hint's
 			// ascent, rounded up to a whole unit; e.g. 3.2 + 9.5 = 12.7 gives 13, so the hint is
 			// drawn at y = 28.
-			var descentBase = TextSizingAdditions.Descent(Settings.TS, attributedTextFont);
-			var ascentHint = TextSizingAdditions.Ascent(Settings.TS, attributedHintFont);
+			var descentBase = TextSizingAdditions.Descent(WJOperatingSystem.TS, attributedTextFont);
+			var ascentHint = TextSizingAdditions.Ascent(WJOperatingSystem.TS, attributedHintFont);
 			var ascentSum = descentBase + ascentHint;
 			var ascentSumHigh = (float)Math.Ceiling(ascentSum);
 			g.DrawTextImplementation(aText, 20, 15, null);
