@@ -9,6 +9,12 @@ namespace Zenmerio.Calculator.Core.Graphics
 {
 	partial class TransformTheCatContainerElement : WindowModelElement
 	{
+		public ExpressionUIStateList UpperExpressionState { get; set; }
+		public bool Affine { get; set; }
+		public TransformTheCatSettings Settings { get; set; }
+		public ScrollElement TransformationElement { get; set; }
+		public TransformableCatElement CatElement { get; set; }
+
 		/// <summary>
 		/// Upper state, affine flag and settings must be set before CreateChildren, which reads
 		/// Settings and Affine and, through the scroll content, the upper state.
@@ -32,7 +38,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			var transformationElement = TransformationElement;
 			// The old scroll element is detached before a new one is made, so the container never
 			// lists two transformation elements; removal errors throw.
-			IElementAdditions.RemoveNativeChild(this, transformationElement, ErrorHandling.ThrowOnError, NativeElementUnregistrationHandling.LazyNoRemoveUnregister);
+			IElementAdditions.RemoveNativeChild(this, transformationElement, ErrorHandling.Exception, NativeElementUnregistrationHandling.Recursive);
 			CreateTransformationElement();
 			transformationElement = TransformationElement;
 			// The property now points at the replacement, which is what gets added as the native

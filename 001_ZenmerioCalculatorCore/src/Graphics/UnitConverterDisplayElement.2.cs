@@ -31,7 +31,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
 		public UnitConverterDisplayElement() : base(null)
 		{
-			this.BackgroundColor = Color.FromArgb(255, 34, 35, 47);
+			this.SetBackgroundColor(Color.FromArgb(255, 34, 35, 47));
 		}
 
 		public UnitConverterDisplaySide LeftSide

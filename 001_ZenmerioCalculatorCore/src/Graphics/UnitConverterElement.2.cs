@@ -23,6 +23,8 @@ namespace Zenmerio.Calculator.Core.Graphics
 
         public UnitConverterKeyboardAndDisplayElement KeyboardAndDisplay { get; set; }
 
+        public IElement Background { get; set; }
+
         public enum ConverterPickerUpdateType {
             New, Full, ReloadUnits, SelectedUnit
         }

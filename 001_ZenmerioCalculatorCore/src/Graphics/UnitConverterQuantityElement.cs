@@ -29,7 +29,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             // The strategy places the text and icon, so both must exist before the style is
             // applied below.
             var textElt = new TextElement(this, quantityName, CalculatorFonts.UnitConverterQuantityFont(), Color.Black);
-            textElt.HorizontalAlignment = HorizontalAlignmentEnum.Centered;
+            textElt.HorizontalAlignment = HorizontalAlignmentEnum.Center;
             TextElement = textElt;
 
             var style = CalculatorAppEnvironment.GetConverterStyleInfo();

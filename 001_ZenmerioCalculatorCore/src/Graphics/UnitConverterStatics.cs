@@ -172,7 +172,7 @@ namespace Zenmerio.Calculator.Core.Graphics
                     var rightUnitList = UnitsElementList(selectedQuantity, quantityContext, 2);
 
                     quantityList.UpdateType = leftUnitList.UpdateType = rightUnitList.UpdateType
-                        = Common.Graphics.ListView.ListViewUpdateType.NewItemsAndFullRefresh;
+                        = Common.Graphics.ListView.ListViewUpdateType.All;
 
                     var listUpdates = new List<PickerColumnUpdateInfo> { quantityList, leftUnitList, rightUnitList };
                     result.UpdateColumns(listUpdates, true);
@@ -194,10 +194,10 @@ namespace Zenmerio.Calculator.Core.Graphics
                         var rightUnitList2 = UnitsElementList(selectedQuantity, quantityContext, 2);
 
                         // The quantity items are rebuilt but sent as a refresh only.
-                        quantityList2.UpdateType = Common.Graphics.ListView.ListViewUpdateType.FullRefresh;
+                        quantityList2.UpdateType = Common.Graphics.ListView.ListViewUpdateType.Selection;
 
-                        leftUnitList2.UpdateType = Common.Graphics.ListView.ListViewUpdateType.NewItemsAndFullRefresh;
-                        rightUnitList2.UpdateType = Common.Graphics.ListView.ListViewUpdateType.NewItemsAndFullRefresh;
+                        leftUnitList2.UpdateType = Common.Graphics.ListView.ListViewUpdateType.All;
+                        rightUnitList2.UpdateType = Common.Graphics.ListView.ListViewUpdateType.All;
                         result.UpdateColumn(0, quantityList2, true);
                         result.UpdateColumn(1, leftUnitList2, true);
                         result.UpdateColumn(2, rightUnitList2, true);

@@ -36,6 +36,11 @@ namespace Zenmerio.Calculator.Core.Contexts.UnitConverter
 {
     public partial class UnitConverterContext : CurrentExpressionContext, ICloseOKContext
     {
+        /// <summary>
+        /// The unit picker's columns in order: quantity, then the input and output units.
+        /// </summary>
+        public enum ConverterPickerColumn { Quantity, InputUnit, OutputUnit }
+
 
 
         private static KeyValueTable GetMiscTable(bool global, IGetWindowModel helper)

@@ -13,7 +13,7 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
         {
             CreateChildren(context);
 
-            BackgroundColor = Color.FromArgb(217, 217, 217);
+            SetBackgroundColor(Color.FromArgb(217, 217, 217));
         }
         public DatePickerElement DatePicker { get; set; }
         public DaysBetweenDatesDisplayElement Display { get; set; }

@@ -1,6 +1,7 @@
 using System.Drawing;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics.Expressions;
+using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;

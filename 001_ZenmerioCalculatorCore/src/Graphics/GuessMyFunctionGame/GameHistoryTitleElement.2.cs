@@ -18,7 +18,7 @@ namespace Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame
         public GameHistoryTitleElement()
         {
             this.CreateChildren();
-            this.BackgroundColor = TitleBarElement.GetDefaultBackgroundColor();
+            this.SetBackgroundColor(TitleBarElement.GetDefaultBackgroundColor());
             // Matches the title bar's minimum height, including its padding.
             this.MinHeight = TitleBarElement.GetMinInternalHeight() + TitleBarElement.GetDefaultPadding().LinearHeight();
         }

@@ -56,7 +56,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Matrix
         public void UpdateButtonVisibility(MatrixEditMode mode)
         {
             KeyboardElement keys = Keyboard.GetKeyboardElement();
-            if ( keys.IsNotNull() )
+            if ( keys.IsNonNull() )
             {
                 foreach ( ButtonElement button in keys.Buttons )
                 {

@@ -178,11 +178,11 @@ namespace Zenmerio.Calculator.Core.Graphics.Purchase
         /// </summary>
         public override void MeasureChildren(SizeF internalAvailable)
         {
-            if ( UpgradeButton.IsNotNull() )
+            if ( UpgradeButton.IsNonNull() )
             {
                 UpgradeButton.Measure(internalAvailable);
             }
-            if ( UpgradeInfoElement.IsNotNull() )
+            if ( UpgradeInfoElement.IsNonNull() )
             {
                 float width = InfoWidth(internalAvailable);
                 var available = new SizeF(width, internalAvailable.Height);

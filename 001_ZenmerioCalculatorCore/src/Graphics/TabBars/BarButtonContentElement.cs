@@ -42,7 +42,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TabBars
             {
                 var nameString = AttributedStrings.CreateOrUpdate(name, nameFontGetter, nameColor 
                     , null);
-                nameString.HorizontalAlignmentQ = HorizontalAlignmentEnum.Middle;
+                nameString.HorizontalAlignmentQ = HorizontalAlignmentEnum.Center;
 
                 nameStrings.Add(nameString);
             }
@@ -71,7 +71,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TabBars
             {
                 Selected = selected;
                 UpdateBackgroundColor();
-                this.Invalidate(InvalidationType.Draw);
+                this.Invalidate(Zenmerio.Common.Graphics.InvalidationType.Draw);
             }
         }
 

@@ -34,7 +34,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TabBars
             {
                 Selected = selected;
                 UpdateColor();
-                Invalidate(InvalidationType.Draw);
+                Invalidate(Zenmerio.Common.Graphics.InvalidationType.Draw);
             }
         }
     }

@@ -5,6 +5,7 @@ using System.Linq;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Maths;
 
 namespace Zenmerio.Calculator.Core.Graphics.TabBars
 {

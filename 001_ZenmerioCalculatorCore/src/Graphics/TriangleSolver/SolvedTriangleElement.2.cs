@@ -43,7 +43,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 			// Solves from three side lengths and lays the element out at a fixed 320 by 120.
 			var t = new TriangleForSolver (a, b, c);
 			var sol = new TriangleSolutionComputer (t);
-			sol.Solve ();
+			sol.Solve (false);
 			sol.MapToTriangle ();
 
 			var width = 320f;
@@ -55,7 +55,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 
 			if (a == 5)
 			{
-				result.BackgroundColor = Color.Aqua;
+				result.SetBackgroundColor(Color.Aqua);
 			}
 
 			return result;

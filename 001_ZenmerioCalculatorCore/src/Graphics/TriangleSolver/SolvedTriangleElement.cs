@@ -90,7 +90,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 			var dir1 = dspace1.Normalized();
 			var dir2 = dspace2.Normalized();
 			var bisect = dir1.Plus(dir2).Normalized();
-			var size = g.BoundingRectangle(text);
+			var size = g.BoundingRectangle(text, false);
 			float diagonal = (float)Math.Sqrt(size.Width * size.Width + size.Height * size.Height);
 			var describeTheLabelsDisplacement = bisect.Times(-diagonal / 2.0f);
 			var labelPoint = myVertex.Plus(describeTheLabelsDisplacement);

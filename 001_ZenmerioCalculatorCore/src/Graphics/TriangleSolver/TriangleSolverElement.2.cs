@@ -29,7 +29,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
         public TriangleSolverElement(TriangleSolverContext context, string instructions, TriangleForSolver displayTriangle, string areaText) : base(context)
         {
             CreateChildren(instructions, displayTriangle, areaText, null);
-            this.BackgroundColor = Color.Black;
+            this.SetBackgroundColor(Color.Black);
         }
         public TextElement Instructions { get; set; }
         /// <summary>
@@ -83,7 +83,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
                         var d = x.Value;
                         // This is the value as it is shown in the field.
                         var text = d.DisplayString(5, 99, false, false);
-                        expressionUIState = new TextExpressionUIState(text, 0, false);
+                        expressionUIState = new TextExpressionUIState(text, () => 0, false);
                         StyleSheets.ComputedTriangleSolverField.Apply(expressionUIState);
                     }
                 }

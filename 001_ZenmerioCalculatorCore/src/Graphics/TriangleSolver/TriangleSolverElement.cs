@@ -108,7 +108,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 			foreach (var name in VertexAndEdgeNames)
 			{
 				var field = fieldsElement.FieldNamed(name);
-				var state = TextExpressionUIStates.CreateEmpty();
+				var state = TextExpressionUIStates.CreateEmpty(false);
 				// Cleared fields take the entered-field style, so they look like input rather than
 				// computed values.
 				CalculatorStyleSheets.EnteredTriangleSolverField.Apply(state);
@@ -168,7 +168,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
                 {
                     double value = dws.X.Value;
                     var options = DecimalDisplayOptionsFactory.AlwaysDecimalWithPlaces(5);
-                    expressionState = TextExpressionUIStates.Create(NumberFormatAdditions.DisplayString(value, options), 0, false, null, true, false);
+                    expressionState = TextExpressionUIStates.Create(NumberFormatAdditions.DisplayString(value, options), 0, false, null, true);
                     CalculatorStyleSheets.ComputedTriangleSolverField.Apply(expressionState);
                 }
                 else
@@ -360,7 +360,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 
         public void ArrangeChildren(List<float> proportions)
         {
-            List<ILayout> children = GetDefaultChildren().ToList();
+            List<ILayout> children = GetDefaultChildren().ToList<ILayout>();
             // The leading GenericLayout takes the first share, the top margin, so the real
             // children line up with the remaining proportions in the same order that
             // MeasureChildren uses.

@@ -26,7 +26,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
         public void CreateInvisibleButton()
         {
             AttributedString a = AttributedString.SharedInvisibleAttributedString;
-            InvisibleButton = ButtonElements.Create(this, a);
+            InvisibleButton = ButtonElements.Create(this, a, null);
         }
 
 
@@ -60,7 +60,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
         private TextExpressionUIState CreateContentState()
         {
             bool isEditable = this.FieldName == "a";
-            return TextExpressionUIStates.Create("", 0, isEditable, null, true, false);
+            return TextExpressionUIStates.Create("", 0, isEditable, null, true);
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
         {
             // Stored before the list is built, because ComponentUIStates reads this field.
             this._ContentState = state;
-            ExpressionUIStateList list = new ExpressionUIStateList(this.ComponentUIStates(), ExpressionUIStateType.Default);
+            ExpressionUIStateList list = new ExpressionUIStateList(this.ComponentUIStates(), ExpressionUIStateType.Row);
             CalculatorStyleSheets.EnteredTriangleSolverField.Apply(list);
             
             DummyTreeOwningExpressionContentElement element = this.ContentElement;
@@ -120,7 +120,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
                 // With invalidate false the redraw is deferred to a later invalidation instead of
                 // happening now.
                 InvalidationTime time = invalidate ? InvalidationTimes.Now : InvalidationTimes.Later;
-                IExpressionElementAdditions.Update(element, list, time);
+                element.PrepareUpdate(list, time);
                 element.ReLayoutInPlace(invalidate);
             }
         }

@@ -29,6 +29,9 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
     }
     partial class TriangleSolverFieldElement
     {
+        TextExpressionUIState _PrefixState;
+        TextExpressionUIState _SuffixState;
+        TextExpressionUIState _ContentState;
         public ButtonElement InvisibleButton { get; set; }
         public DummyTreeOwningExpressionContentElement ContentElement { get; set; }
         public bool HasDegreeSign { get; set; }
