@@ -7,6 +7,7 @@ using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Calculator.Core.Functions;
 using Zenmerio.Calculator.Core.Functions.Visiting;
+using Zenmerio.Calculator.Core.Functions;
 
 namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 {
