@@ -29,6 +29,10 @@ namespace Zenmerio.Calculator.Core.Graphics
         {
         }
 
+        public FixedWidthRowElement(IElement parent) : base(parent)
+        {
+        }
+
         private List<int> _CacheChildWidths = null;
 
         public override SizeF DoUnadjustedMeasure(SizeF internalAvailable)

@@ -84,7 +84,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 		void CreateKeyboard()
         {
             var keyboardGroup = KeyboardGroups.Converter;
-            var displayMode = DeviceDisplayMode.Device;
+            var displayMode = DeviceDisplayModes.FromSize(Screen.MainScreen.PixelSize);
             var context = _Context;
             var keyboard = new KeyboardElement(this, keyboardGroup, displayMode, context);
             Keyboard = keyboard;

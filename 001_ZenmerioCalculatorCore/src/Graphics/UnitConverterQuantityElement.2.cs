@@ -30,7 +30,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             IImageVersionErrorFinder errorFinder = new ImageVersionMaxHeightErrorFinder(height);
             icon.SetCustomErrorFunction(errorFinder);
             Icon = icon;
-            var textElement = new TextElement(quantityName, PCLFonts.UnitConverterQuantityFont, Color.Black);
+            var textElement = new TextElement(this, quantityName, CalculatorFonts.UnitConverterQuantityFont(), Color.Black);
             textElement.HorizontalAlignment = HorizontalAlignmentEnum.Center;
             TextElement = textElement;
         }

@@ -31,7 +31,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Expressions
 		public float GetCursorFudge(TextExpressionUIState state)
 		{
 			var font = state.Font;
-			var result = OperatingSystem.CursorPositioningFudgeFactor(font);
+			var result = WJOperatingSystem.CursorPositioningFudgeFactor(font);
 			return result;
 		}
 		
@@ -51,7 +51,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Expressions
 				rectSize.Height);
 			var origin = new PointF(rect.X, rect.Y);
 			var textRect = new RectangleF(origin,actualSize);
-			g.DrawText(attributed, textRect);
+			g.DrawTextFoo(attributed, textRect);
 		}
 
 		/// <summary>
@@ -73,7 +73,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Expressions
 				calculatedWidthFloat);
 			// Height is measured at the capped width, so narrow space can wrap text and raise the
 			// height.
-			var contentHeight = ts.BoundingHeight(attributed,
+			var contentHeight = ts.BoundingHeight(attributed, false,
 				actualMeasuredWidth);
 			var rawAscent = ts.RawAscent(font);
 			var rawDescent = ts.RawDescent(font);

@@ -103,7 +103,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
 
 		public override void DrawDatum(GraphicsContext g, AttributedString datum, RectangleF rect, int rowIndex)
 		{
-			g.DrawText(datum, rect);
+			g.DrawTextFoo(datum, rect);
 		}
 		
 		/// <summary>

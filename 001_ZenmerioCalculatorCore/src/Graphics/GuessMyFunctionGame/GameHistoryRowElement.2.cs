@@ -29,5 +29,10 @@ namespace Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame
 		public TextElement GuessedElement { get; set; }
 
 		public TextElement NGuessesElement { get; set; }
+
+		/// <summary>
+		/// The function cell's wanted width, or -1 before it is measured.
+		/// </summary>
+		public int CachedFunctionElementRequestedWidth { get; set; } = -1;
 	}
 }

@@ -21,6 +21,8 @@ namespace Zenmerio.Calculator.Core.Graphics.Matrix
     {
         #region "Initialization"
 
+        public ExpressionElement<DummyTreeOwningExpressionContentElement> Matrix { get; set; }
+
         /// <summary>
         /// If the style sheet is null the grid keeps its current style and the second lookup is
         /// discarded. The scrolling element allows copy and paste only, with no editing touches.
@@ -74,7 +76,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Matrix
             UpdateButtonVisibility(mode);
             if ( invalidate )
             {
-                this.InvalidateAllTree(InvalidationType.AfterLayout);
+                this.InvalidateAllTree();
             }
         }
 
@@ -188,7 +190,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Matrix
 
         #region "Per-keyboard Changes"
 
-        public override KeyboardGroup WhichKeyboard => MatrixEntry;
+        public override KeyboardGroup WhichKeyboard => KeyboardGroups.MatrixEntry;
 
         #endregion
 
@@ -201,13 +203,13 @@ namespace Zenmerio.Calculator.Core.Graphics.Matrix
         #region "Equals Right Paren Button"
 
         /// <summary>
-        /// Every state other than Paren shows "save".
+        /// Every state other than RightParen shows "save".
         /// </summary>
         public string EqualsRightParenKeyText(EqualsRightParenKeyState state)
         {
             switch ( state )
             {
-                case EqualsRightParenKeyState.Paren:
+                case EqualsRightParenKeyState.RightParen:
                     return ")";
                 default:
                     return "save";

@@ -16,6 +16,8 @@ namespace Zenmerio.Calculator.Core.Graphics.Matrix
 
         #region "Initialization"
 
+        public bool MoreKeyboard { get; set; }
+
         /// <summary>
         /// MoreKeyboard is set after the base constructor has run, so any read of WhichKeyboard
         /// during base construction sees its default value.
@@ -38,9 +40,9 @@ namespace Zenmerio.Calculator.Core.Graphics.Matrix
             {
                 if ( !MoreKeyboard )
                 {
-                    return SystemOfEquations;
+                    return KeyboardGroups.SystemOfEquations;
                 }
-                return SystemOfEquationsMore;
+                return KeyboardGroups.SystemOfEquationsMore;
             }
         }
 

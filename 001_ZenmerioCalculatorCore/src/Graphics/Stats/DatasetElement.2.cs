@@ -20,7 +20,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Stats
 		{
 			var lists = StringListsFromDataset(dataset);
 			EditableTextGridScrollContainerElement scrollContainer =
-				new EditableTextGridScrollContainerElement(lists, context, context);
+				new EditableTextGridScrollContainerElement(this, lists, context, context);
 			ScrollContainer = scrollContainer;
 		}
 		public EditableTextGridScrollContainerElement ScrollContainer 

@@ -24,7 +24,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TabBars
                 // index rather than the final value of n.
                 int buttonIndex=n;
                 Action press=()=>this.ButtonPressedAtIndex(buttonIndex);
-                var be=new BarButtonElement(item,press);
+                var be=new BarButtonElement(this,item,press);
                 this.Add(be);
                 n++;
             }
