@@ -29,9 +29,9 @@ namespace Zenmerio.Calculator.Core.Graphics
 			this.RightSide = right;
 		}
 
-		public UnitConverterDisplayElement()
+		public UnitConverterDisplayElement() : base(null)
 		{
-			this.BackgroundColor = Color.FromArgb(255, 34, 35, 47);
+			this.SetBackgroundColor(Color.FromArgb(255, 34, 35, 47));
 		}
 
 		public UnitConverterDisplaySide LeftSide

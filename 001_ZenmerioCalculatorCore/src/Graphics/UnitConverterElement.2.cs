@@ -15,13 +15,15 @@ namespace Zenmerio.Calculator.Core.Graphics
     /// </summary>
     internal partial class UnitConverterElement
     {                 
-        public UnitConverterElement(UnitConverterContext converterContext)
+        public UnitConverterElement(UnitConverterContext converterContext) : base(null)
         {
             CreateChildren(converterContext);
             SetupNotifications(converterContext);
         }
 
         public UnitConverterKeyboardAndDisplayElement KeyboardAndDisplay { get; set; }
+
+        public IElement Background { get; set; }
 
         public enum ConverterPickerUpdateType {
             New, Full, ReloadUnits, SelectedUnit

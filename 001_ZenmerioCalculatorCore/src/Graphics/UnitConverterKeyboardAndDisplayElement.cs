@@ -70,7 +70,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             var rightSideName = context.OutputUnitName;
             display.RightSide.Name = rightSideName;
 
-            display.InvalidateDescendants(ElementChildTypes.All, InvalidationType.Aggregate);
+            display.InvalidateDescendants(ElementChildTypes.All, Zenmerio.Common.Graphics.InvalidationType.FrameBackgroundDraw);
         }
 
 		protected override IEnumerable<IElement> DoGetDefaultChildren()
@@ -84,7 +84,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 		void CreateKeyboard()
         {
             var keyboardGroup = KeyboardGroups.Converter;
-            var displayMode = DeviceDisplayMode.Device;
+            var displayMode = DeviceDisplayModes.FromSize(Screen.MainScreen.PixelSize);
             var context = _Context;
             var keyboard = new KeyboardElement(this, keyboardGroup, displayMode, context);
             Keyboard = keyboard;

@@ -16,7 +16,7 @@ namespace Zenmerio.Calculator.Core.Graphics
     /// </summary>
     public partial class UnitConverterQuantityElement
     {
-        public UnitConverterQuantityElement(Quantity quantity)
+        public UnitConverterQuantityElement(Quantity quantity) : base(null)
         {
             var quantityName = quantity.Name;
             var iconPath = UnitConverterStatics.IconPath(quantity);
@@ -30,7 +30,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             IImageVersionErrorFinder errorFinder = new ImageVersionMaxHeightErrorFinder(height);
             icon.SetCustomErrorFunction(errorFinder);
             Icon = icon;
-            var textElement = new TextElement(quantityName, PCLFonts.UnitConverterQuantityFont, Color.Black);
+            var textElement = new TextElement(this, quantityName, CalculatorFonts.UnitConverterQuantityFont(), Color.Black);
             textElement.HorizontalAlignment = HorizontalAlignmentEnum.Center;
             TextElement = textElement;
         }

@@ -9,11 +9,11 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
 {
     internal partial class DaysBetweenDatesContentElement
     {
-        public DaysBetweenDatesContentElement(DaysBetweenDatesContext context)
+        public DaysBetweenDatesContentElement(DaysBetweenDatesContext context) : base(null)
         {
             CreateChildren(context);
 
-            BackgroundColor = Color.FromArgb(217, 217, 217);
+            SetBackgroundColor(Color.FromArgb(217, 217, 217));
         }
         public DatePickerElement DatePicker { get; set; }
         public DaysBetweenDatesDisplayElement Display { get; set; }

@@ -1,6 +1,7 @@
 using System.Drawing;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics.Expressions;
+using Zenmerio.Common;
 using Zenmerio.Common.Maths;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
@@ -30,7 +31,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Expressions
 		public float GetCursorFudge(TextExpressionUIState state)
 		{
 			var font = state.Font;
-			var result = OperatingSystem.CursorPositioningFudgeFactor(font);
+			var result = WJOperatingSystem.CursorPositioningFudgeFactor(font);
 			return result;
 		}
 		
@@ -50,7 +51,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Expressions
 				rectSize.Height);
 			var origin = new PointF(rect.X, rect.Y);
 			var textRect = new RectangleF(origin,actualSize);
-			g.DrawText(attributed, textRect);
+			g.DrawTextFoo(attributed, textRect);
 		}
 
 		/// <summary>
@@ -63,7 +64,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Expressions
 			var measuredWidth = internalAvailable.Width;
 
 			var font = state.Font;
-            var ts = Settings.TS;
+            var ts = WJOperatingSystem.TS;
 			var fudge = GetCursorFudge(state);
 			var attributed = state.GetAttributedText();
 			var calculatedWidth = ts.BoundingWidth(attributed);
@@ -72,7 +73,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Expressions
 				calculatedWidthFloat);
 			// Height is measured at the capped width, so narrow space can wrap text and raise the
 			// height.
-			var contentHeight = ts.BoundingHeight(attributed,
+			var contentHeight = ts.BoundingHeight(attributed, false,
 				actualMeasuredWidth);
 			var rawAscent = ts.RawAscent(font);
 			var rawDescent = ts.RawDescent(font);

@@ -97,13 +97,13 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
 
 		public override SizeF ContentSizeForDatum(AttributedString datum)
 		{
-			var size = Settings.TS.BoundingSize(datum);
+			var size = WJOperatingSystem.TS.BoundingSize(datum);
 			return size;
 		}
 
 		public override void DrawDatum(GraphicsContext g, AttributedString datum, RectangleF rect, int rowIndex)
 		{
-			g.DrawText(datum, rect);
+			g.DrawTextFoo(datum, rect);
 		}
 		
 		/// <summary>
