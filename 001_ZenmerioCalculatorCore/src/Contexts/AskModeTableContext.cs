@@ -168,7 +168,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             {
                 cacheElement.CreateOrUpdateTable(this);
                 cacheElement.TableContent.InvalidateTree(
-                    invalidationType: InvalidationTypes.All);
+                    invalidationType: Zenmerio.Common.Graphics.InvalidationType.All);
             }
         }
 
