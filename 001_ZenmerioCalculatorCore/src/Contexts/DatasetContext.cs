@@ -14,6 +14,7 @@ using Zenmerio.Common.Contexts;
 using Zenmerio.Common.GenericProperties;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {
@@ -166,6 +167,21 @@ namespace Zenmerio.Calculator.Core.Contexts
         {
             var container = this.GetTextGridContainerElement();
             this.SetActiveColumnAndRow(columnAndRow, container);
+        }
+
+        /// <summary>
+        /// Loads the cell's text into the grid, makes it the edited cell and scrolls it into view.
+        /// A missing datum is shown as an empty expression without adding it to the dataset.
+        /// </summary>
+        public void SetActiveColumnAndRow(Point columnAndRow, EditableTextGridScrollContainerElement containerElement)
+        {
+            var element = containerElement.ContentElement;
+            var datum = this.Dataset.GetDatum(columnAndRow, false) ?? new TokenExpression();
+            element.UpdateText(columnAndRow, ExpressionUIStateFactories.Text.SpecificFromToken(datum, this, true));
+            // Must follow the text update above; setting the cell clears the cached store.
+            this.EditingColumnAndRow = columnAndRow;
+            var rect = element.ContentElement.FrameForCell(columnAndRow);
+            containerElement.RequestScroll(new ScrollViewScrollModel(new ScrollViewScrollRectangle(rect), true));
         }
 
         public string GetCopyDatasetText()

@@ -165,7 +165,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         /// </summary>
         public void SetMode(MatrixEditMode mode) {
             Mode = mode;
-            GetGenericMatrixEditElement()?.SetMode(mode);
+            GetGenericMatrixEditElement()?.SetMode(mode, true);
         }
 
         public override void CellTapped(Point columnAndRow) {
@@ -264,16 +264,16 @@ namespace Zenmerio.Calculator.Core.Contexts
             PerformMatrixEdit(m => MatrixEditor.RemoveLastRow(m));
         }
         public void AddRow() {
-            PerformMatrixEdit(m => MatrixEditor.AddRow(m));
+            PerformMatrixEdit(m => MatrixEditor.AddRow(m, false));
         }
         public void AddColumn() {
-            PerformMatrixEdit(m => MatrixEditor.AddColumn(m));
+            PerformMatrixEdit(m => MatrixEditor.AddColumn(m, false));
         }
         public void RemoveColumn(int index) {
             PerformMatrixEdit(m => MatrixEditor.RemoveColumn(m, index));
         }
         public void InsertColumn(int atIndex) {
-            PerformMatrixEdit(m => MatrixEditor.InsertColumn(m, atIndex));
+            PerformMatrixEdit(m => MatrixEditor.InsertColumn(m, atIndex, false));
         }
         public virtual void ClearAll() {
             PerformMatrixEdit(m => m.ClearAll());

@@ -57,7 +57,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             Action continuation = () => { this.ReloadWhenPossible(); };
 
             FileModel.UserFiles.MoveToBackup(path, false, true, true,
-                continuation.HandleExceptions(ErrorHandling.SimpleShow)).DoNotAwait();
+                continuation.HandleExceptions(ErrorHandling.BreakPoint)).DoNotAwait();
         }
 
         private LastAction _LastAction { get; } = new LastAction("");
