@@ -26,6 +26,15 @@ namespace Zenmerio.Calculator.Core
 		/// </summary>
 		public bool Affine => Transform.ColumnCount == 3;
 
+		/// <summary>
+		/// The transform in math units, as the context's matrix gives it.
+		/// </summary>
+		public Matrix<double> MathSpaceTransform { get; set; }
+
+		public GraphInfo GraphInfo { get; set; }
+
+		public TransformTheCatSettings Settings { get; set; }
+
 		public Matrix<double> Transform
 		{
 			get

@@ -1,6 +1,7 @@
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Calculator.Core.Graphics;
 
 namespace Zenmerio.Calculator.Core.Contexts
 {

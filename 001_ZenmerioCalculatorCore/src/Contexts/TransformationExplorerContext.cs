@@ -46,6 +46,16 @@ namespace Zenmerio.Calculator.Core.Contexts
         /// </summary>
         public bool Affine { get; set; }
 
+        /// <summary>
+        /// The row shown above the cat: x′,y′ = M·(x,y[,1]), then the determinant text when shown.
+        /// </summary>
+        public ExpressionUIStateList UpperExpressionState { get; set; }
+
+        /// <summary>
+        /// The adjustable matrix M inside UpperExpressionState.
+        /// </summary>
+        public MatrixExpressionUIState MatrixUIState { get; set; }
+
         public TransformTheCatSettings GetSettings()
         {
             var affine = this.Affine;
@@ -86,7 +96,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             var catElement = GetCatElement();
             catElement.MathSpaceTransform = math;
             UpdateExpressionUIState(true);
-            catElement.Invalidate(InvalidationType.DRAW);
+            catElement.Invalidate(InvalidationType.Draw);
         }
 
         public MathNet.Numerics.LinearAlgebra.Matrix<double> GetMathMatrix()
@@ -218,14 +228,14 @@ namespace Zenmerio.Calculator.Core.Contexts
             var right = TokenExpression.Decode(GetEncodedPrimeVector());
             var rightExpression = ExpressionUIStateFactories.Matrix.SpecificFromToken(right, this);
 
-            var inside = new ExpressionUIStateList(new List<IExpressionUIState> { rightExpression, mid, this.MatrixUIState, leftExpression }, ExpressionUIStateType.FRACTION);
+            var inside = new ExpressionUIStateList(new List<IExpressionUIState> { rightExpression, mid, this.MatrixUIState, leftExpression }, ExpressionUIStateType.Row);
 
-            var list = new ExpressionUIStateList(new List<IExpressionUIState> { inside }, ExpressionUIStateType.MATH_SUBSCRIPT_CONTAINER);
+            var list = new ExpressionUIStateList(new List<IExpressionUIState> { inside }, ExpressionUIStateType.Row);
 
 
             var extra = 
-                CalculatorStyleSheets.HorizontalAlignmentOnly(HorizontalAlignmentEnum.CENTER)
-                .Chained(CalculatorStyleSheets.MatrixLightBackground)
+                StyleSheets.Chained(CalculatorStyleSheets.HorizontalAlignmentOnly(HorizontalAlignmentEnum.Center),
+                CalculatorStyleSheets.MatrixLightBackground)
                 ;
             list.SetStyleSheet(extra);
             this.UpperExpressionState = list;
