@@ -44,7 +44,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 			var loc=@"MiscButtons.OK";
 			var attrText=new AttributedString(text,CoreFonts.DaysBetweenDatesOKCancelFont(),Color.White);
 			var but=new MeasuringButtonElement(attrText,loc,SaveButtonPressed);
-            but.TextPadding=ButtonTextPadding();
+            but.SetTextPadding(ButtonTextPadding());
 			return but;
 		}
 		ButtonElement _CancelButton()
@@ -53,7 +53,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 			var loc=@"MiscButtons.cancel";
 			var attrText=new AttributedString(text,CoreFonts.DaysBetweenDatesOKCancelFont(),Color.White);
 			var but=new MeasuringButtonElement(attrText,loc,CancelButtonPressed);
-            but.TextPadding=ButtonTextPadding();
+            but.SetTextPadding(ButtonTextPadding());
 			return but;
 		}
 		ButtonElement _DeleteButton()
@@ -63,7 +63,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 			var loc=@"MiscButtons.cancel";
 			var attrText=new AttributedString(text,CoreFonts.DaysBetweenDatesOKCancelFont(),Color.White);
 			var but=new MeasuringButtonElement(attrText,loc,DeleteButtonPressed);
-            but.TextPadding=ButtonTextPadding();
+            but.SetTextPadding(ButtonTextPadding());
 			return but;
 		}
         /// <summary>
