@@ -67,6 +67,13 @@ namespace Zenmerio.Common
 			return point.Times(1 / point.Length());
 		}
 
+		public static PointF Rotate(this PointF point, double counterclockwiseRadians)
+		{
+			var cos = Math.Cos(counterclockwiseRadians);
+			var sin = Math.Sin(counterclockwiseRadians);
+			return new PointF((float)(point.X * cos - point.Y * sin), (float)(point.X * sin + point.Y * cos));
+		}
+
 		public static float Length(this PointF point)
 		{
 			return (float)Math.Sqrt(point.X * point.X + point.Y * point.Y);

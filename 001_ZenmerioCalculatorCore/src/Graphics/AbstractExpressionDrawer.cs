@@ -6,7 +6,7 @@ using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {
-	public class AbstractExpressionDrawer
+	public class AbstractExpressionDrawer : IModelDrawer<IExpressionUIState>
 	{
 		public AbstractExpressionDrawer() { }
 

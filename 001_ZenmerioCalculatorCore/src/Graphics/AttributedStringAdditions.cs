@@ -15,7 +15,7 @@ public static class AttributedStringAdditions
     /// </summary>
     public static float SingleLineCursorIndexForX(this AttributedString aString, float x)
     {
-        var maxWidth = Settings.TS.BoundingWidth(aString);
+        var maxWidth = WJOperatingSystem.TS.BoundingWidth(aString);
         var text = aString.Text;
         var length = text.Length;
         float result;
@@ -55,7 +55,7 @@ public static class AttributedStringAdditions
 
             var prefixString = new AttributedString(aString);
             prefixString.Text = text.Substring(0, guessIndex);
-            var prefixWidth = Settings.TS.RawBoundingRectangle(prefixString).Width;
+            var prefixWidth = WJOperatingSystem.TS.RawBoundingRectangle(prefixString, false).Width;
             // The prefix overshoots x, so the search continues inside the prefix; otherwise it
             // goes into the suffix with the prefix width subtracted.
             var tooLow = prefixWidth > x;
@@ -86,10 +86,10 @@ public static class AttributedStringAdditions
     /// </summary>
     private static void ReduceFontSizeToFit(this AttributedString aString, System.Drawing.SizeF available, int maxDepth)
     {
-        var ts = Settings.TS;
+        var ts = WJOperatingSystem.TS;
         var text = aString.Text;
         
-        var brSize = ts.BoundingRectangle(aString).Size.ToSize();
+        var brSize = ts.BoundingRectangle(aString, true).Size.ToSize();
         var done = brSize.Width <= available.Width && brSize.Height <= available.Height;
         
         if (!done)
@@ -99,9 +99,9 @@ public static class AttributedStringAdditions
             var ratio = Math.Max(widthRatio, heightRatio);
 
 
-            var pointSize = aString.Font.PointSize;
+            var pointSize = aString.GetFont(true).GetPointSize();
             var newPointSize = ((int)pointSize) / ratio;
-            aString.Font.PointSize = newPointSize;
+            aString.SetDrawingFontSize(newPointSize);
 
             if (maxDepth > 1)
             {
@@ -128,10 +128,10 @@ public static class AttributedStringAdditions
         }
         else
         {
-            var ts = Settings.TS;
-            aString.Font.PointSize = testFontSize;
+            var ts = WJOperatingSystem.TS;
+            aString.SetDrawingFontSize(testFontSize);
 
-            var r = ts.BoundingRectangle(aString, available.Width);
+            var r = ts.BoundingRectangle(aString, true, available.Width);
             var s = r.Size;
             int fontSize;
             if (s.Height > available.Height)
@@ -167,10 +167,10 @@ public static class AttributedStringAdditions
         }
         else
         {
-            var ts = Settings.TS;
-            aString.Font.PointSize = testFontSize;
+            var ts = WJOperatingSystem.TS;
+            aString.SetDrawingFontSize(testFontSize);
 
-            var r = ts.BoundingRectangle(aString);
+            var r = ts.BoundingRectangle(aString, true);
             var s = r.Size;
             int fontSize;
             if (s.Width > available.Width)
@@ -198,7 +198,7 @@ public static class AttributedStringAdditions
     private static int MultilineFontSizeThatFits(this AttributedString aString, System.Drawing.SizeF available, int maxDepth, int badFontSize, int goodFontSize, int testFontSize, float singleLineShrinkRatio)
     {
         bool useSingleLine = false;
-        var originalFontSize = aString.Font.PointSize;
+        var originalFontSize = aString.GetFont(true).GetPointSize();
         var singleLineFontSize = (originalFontSize * singleLineShrinkRatio).RoundToInt();
         if (singleLineShrinkRatio >= 1)
         {
@@ -206,11 +206,11 @@ public static class AttributedStringAdditions
         }
         else
         {
-            var ts = Settings.TS;
+            var ts = WJOperatingSystem.TS;
             var text = aString.Text;
-            aString.Font.PointSize = singleLineFontSize;
+            aString.SetDrawingFontSize(singleLineFontSize);
 
-            var width = ts.BoundingRectangle(aString).Width;
+            var width = ts.BoundingRectangle(aString, true).Width;
 
             if (width <= available.Width)
             {
@@ -222,7 +222,7 @@ public static class AttributedStringAdditions
             }
 
             // The probe changed the font size, so it is put back before the search.
-            aString.Font.PointSize = originalFontSize;
+            aString.SetDrawingFontSize(originalFontSize);
         }
 
         int result;
@@ -243,12 +243,12 @@ public static class AttributedStringAdditions
     /// </summary>
     public static int MultilineFontSizeThatFits(this AttributedString aString, System.Drawing.SizeF available, int minimumFontSize, float singleLineShrinkRatio = 1.0f)
     {
-        var fontSize = aString.Font.PointSize; ;
+        var fontSize = aString.GetFont(true).GetPointSize(); ;
         
         var intFontSize = (int)fontSize;
         var result = aString.MultilineFontSizeThatFits(available, 10, intFontSize, minimumFontSize, intFontSize, singleLineShrinkRatio);
         
-        aString.Font.PointSize = fontSize;
+        aString.SetDrawingFontSize(fontSize);
         return result;
     }
 
@@ -264,11 +264,11 @@ public static class AttributedStringAdditions
     /// </summary>
     public static float BaselineAdjustment(this AttributedString aString)
     {
-        var rect = Settings.TS.RawBoundingRectangle(aString);
+        var rect = WJOperatingSystem.TS.RawBoundingRectangle(aString, true);
         var actualHeight = rect.Height;
 
 
-        var ascender = Settings.TS.RawAscent(aString.Font);
+        var ascender = WJOperatingSystem.TS.RawAscent(aString.GetFont(true));
         var alignment = aString.VerticalAlignment;
 
         var dy = GraphicsContextAdditions.TextDY(actualHeight, ascender, alignment);

@@ -1,4 +1,5 @@
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
 
 namespace Zenmerio.Calculator.Core.Graphics
 {
@@ -8,6 +9,8 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// Sets GenericExpression when the class is first used, so it is ready before any drawer is
         /// read.
         /// </summary>
+        static public IModelDrawer<IExpressionUIState> GenericExpression { get; }
+
         static CalculatorModelDrawers()
         {
             GenericExpression = new AbstractExpressionDrawer();

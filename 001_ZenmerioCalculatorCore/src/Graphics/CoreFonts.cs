@@ -11,7 +11,7 @@ namespace Zenmerio.Calculator.Core.Graphics
     {
       // Settings above 0 are moved down by 2 and held at 0, e.g. 1 and 2 both become 0 and 3
       // becomes 1.
-      var min = Settings.S.FontSizeMode;
+      var min = GlobalCalculatorSettings.G.FontSizeMode;
       if (min > 0)
         min = Math.Max(min - 2, 0);
       var a = CommonFonts.FontScaleForSetting(min);
@@ -28,7 +28,7 @@ namespace Zenmerio.Calculator.Core.Graphics
     /// </summary>
     public static MutableCoreFont SmallishEditableExpressionFont(float scale = float.NaN)
     {
-      var font = CommonFonts.DefaultFunctionsSettingsFont(scale);
+      var font = CommonFonts.TextFont(scale);
       return font;
     }
     public static MutableCoreFont EquationElementContentFont(float scale = float.NaN)

@@ -22,21 +22,21 @@ namespace Zenmerio.Calculator.Core.Graphics
     partial class EquationListItemElement
     {
         public EquationListItemElement(UserEquation equation, Color textColor, bool couldHaveToggle)
+            : base(null, null, equation)
         {
             Equation = equation;
             TextColor = textColor;
             if (couldHaveToggle)
             {
-                if (Settings.S.IsProVersion) //Only PRO version has on/off toggles for equations in the list
+                if (CalculatorAppEnvironment.IsProCalculator()) //Only PRO version has on/off toggles for equations in the list
                 {
                     // The property writes straight through to the equation, so flipping the toggle
                     // changes the equation itself.
                     var IsOnObj = new GenericProperty<bool>(
-                        getter: () => equation.IsOn,
-                        setter: b => { equation.IsOn = b; },
-                        context: null);
+                        get: () => equation.IsOn,
+                        set: b => { equation.IsOn = b; });
 
-                    ToggleElement = new GenericPropertyToggleElement(IsOnObj);
+                    ToggleButton = new GenericPropertyToggleElement(this, IsOnObj);
                 }
 
             }
@@ -45,6 +45,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
         public UserEquation Equation { get; set; }
         public Color TextColor { get; set; }
-        public ToggleElement ToggleElement { get; set; }
+        public IGenericPropertyToggleElement ToggleButton { get; set; }
+        public UserExpressionDisplayType DisplayType { get; set; }
     }
 }

@@ -72,7 +72,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			var result = 0.0f;
 			if (ToggleButton is var toggle && toggle != null)
 			{
-				result = toggle.Measured.Width.UndefinedToZero();
+				result = toggle.Measured.Width.ResolveNaN(0);
 			}
 			return result;
 		}

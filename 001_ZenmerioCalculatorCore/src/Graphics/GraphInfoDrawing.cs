@@ -82,8 +82,8 @@ namespace Zenmerio.Calculator.Core.Graphics
 			var screenY = info.ToScreenY(coordY);
 			var screenXWithOffset = screenX + screenDX;
 			var screenYWithOffset = screenY + screenDY;
-			var textBoundingRectangle = TextSizingAdditions.BoundingRectangle(
-				WJOperatingSystem.TS,
+			var textBoundingRectangle = GraphicsContextAdditions.BoundingRectangle(
+				g,
 				attributedText,
 				true,
 				screenXWithOffset,

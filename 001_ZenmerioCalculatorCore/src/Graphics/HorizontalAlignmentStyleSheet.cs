@@ -7,6 +7,8 @@ namespace Zenmerio.Calculator.Core.Graphics
 {
   internal partial class HorizontalAlignmentStyleSheet : EmptyStyleSheet
   {
+    HorizontalAlignmentEnum MyHorizontalAlignment { get; }
+
     /// <summary>
     /// Fixes one horizontal alignment for every target and provider; vertical alignment still
     /// answers null.

@@ -1,5 +1,6 @@
 using System.Drawing;
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Common;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
@@ -17,5 +18,15 @@ namespace Zenmerio.Calculator.Core.Graphics
 		/// </summary>
 		/// <param name="childTypes">Child types.</param>
 		void ClearLayoutTree(ElementChildTypes childTypes);
+		void LocalDraw(GraphicsContext g);
+		void PrepareUpdate(IExpressionUIState state, InvalidationTime invalidate, DummyTreeOwningExpressionContentElement parent, ICurrentExpressionContext context);
+		bool ResolveDraw(GraphicsContext g, RectangleF rect, FamilyDrawer drawer);
+		RectangleF ResolveGetDrawingBounds(RectangleF available, FamilyDrawer drawer);
+		SizeF ResolveDoUnadjustedMeasure(SizeF available, FamilyDrawer drawer);
+		IDrawerModel GetScaledDrawerModel(float scaleFactor);
+		SizeF ResolveRemeasure(SizeF initialMeasuredSize, SizeF containerArrangingSize);
+		AccessibilityInfo GetAccessibilityInfo(bool tryHard = false);
+		RectangleF CopyPasteBounds();
+		RectangleF GetCursorFrame(bool adjustForMyPadding);
 	}
 }

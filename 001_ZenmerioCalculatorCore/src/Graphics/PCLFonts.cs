@@ -16,7 +16,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 		/// </summary>
 		public static PCLFont ProportionalFont(float sizeRatio, bool bold = false, bool italic = false)
 		{
-			float ptSize = Settings.S.BaseFontSize;
+			float ptSize = WJOperatingSystem.Current.BaseFontSize();
 			float ptSizeWithoutScreenSizeConsideration = sizeRatio * ptSize;
 			float rounded = (float)Math.Round(ptSizeWithoutScreenSizeConsideration);
 			PCLFont returnValue = new PCLFont(rounded, bold, italic);
@@ -54,7 +54,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 		/// </summary>
 		public static PCLFont FontThatFitsHeight(this PCLFont font, float singleLineHeight) 
 		{
-			var sizing = Settings.TS;
+			var sizing = WJOperatingSystem.TS;
 			
 			var targetFont = new PCLFont(font);
 

@@ -8,6 +8,8 @@ namespace Zenmerio.Calculator.Core.Graphics
 {
   internal partial class PaddingStyleSheet : EmptyStyleSheet
   {
+    Func<IStylable, ThicknessF> PaddingGetter { get; }
+
     /// <summary>
     /// The same getter is used for matrix and non-matrix padding and is called on each request with
     /// the target only, so results can vary per target.

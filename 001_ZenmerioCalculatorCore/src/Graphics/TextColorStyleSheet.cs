@@ -7,6 +7,8 @@ namespace Zenmerio.Calculator.Core.Graphics
 {
   internal partial class TextColorStyleSheet : EmptyStyleSheet
   {
+    Color TextColor { get; }
+
     /// <summary>
     /// Every target gets this text colour whatever the provider; other properties stay unset.
     /// </summary>
