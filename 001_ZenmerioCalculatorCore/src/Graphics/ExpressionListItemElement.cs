@@ -64,7 +64,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			TokenExpression tokenExpression = expression.Expression;
 			ExpressionUIStateFactory factory = UIStateFactory;
 			IGetWindowModel winModel = TryFindWindowModel();
-			var uiState = factory.FromToken(tokenExpression, winModel, forDefinitionBox: false);
+			var uiState = factory.FromToken(tokenExpression, winModel, editing: false);
 			string text = expression.DisplayNameResolved;
 			var constantUIState = TextExpressionUIStates.Constant(string.Format("{0} = ", text));
 			var uiStates = new List<IExpressionUIState>

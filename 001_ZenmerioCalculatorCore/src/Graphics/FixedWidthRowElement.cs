@@ -21,12 +21,16 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// </summary>
         public abstract int? GetWidthForChild(TEntry child, int childIndex, float myInternalWidth);
 
-        public FixedWidthRowElement()
+        public FixedWidthRowElement() : base(null)
         {
         }
 
-        public FixedWidthRowElement(List<TEntry> children) : base(children)
+        public FixedWidthRowElement(List<TEntry> children) : base(null)
         {
+            foreach (var child in children)
+            {
+                Add(child);
+            }
         }
 
         public FixedWidthRowElement(IElement parent) : base(parent)

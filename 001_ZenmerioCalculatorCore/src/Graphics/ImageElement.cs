@@ -27,7 +27,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
 
 		public ImageElement(string path, ThicknessF nonStretch = default(ThicknessF))
-			: base()
+			: base(null)
 		{
 			this.BitmapPath = path;
 			this.NonStretchThickness = nonStretch;

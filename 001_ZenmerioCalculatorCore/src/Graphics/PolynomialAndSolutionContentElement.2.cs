@@ -18,7 +18,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			PolynomialSolverContext context,
 			int degree,
 			ScrollDirection direction)
-            : base(direction)
+            : base(null)
 		{
 			var polynomialElement = new PolynomialElement(context, degree);
 			this.PolynomialElement = polynomialElement;

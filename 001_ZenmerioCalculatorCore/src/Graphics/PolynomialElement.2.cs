@@ -22,6 +22,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 		public PolynomialElement(
 			PolynomialSolverContext context,
 			int degree)
+			: base(null)
 		{
 			this.Degree = degree;
 			// Monomials run from the highest degree down to zero, so degree n gives n+1 monomials,
@@ -29,7 +30,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 			CreateMonomials(context, degree);
 			CreatePlusSigns(degree);
 			CreateEqualsZeroElement();
-			this.BackgroundColor = Color.FromArgb(217, 217, 217);
+			this.SetBackgroundColor(Color.FromArgb(217, 217, 217));
 		}
 
 		public int Degree { get; set; }

@@ -15,6 +15,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 	partial class PolynomialSolutionElement
 	{
 		public PolynomialSolutionElement()
+			: base(null, null)
 		{
 			this.RootElements = new List<TextElement>();
 		}

@@ -21,10 +21,10 @@ namespace Zenmerio.Calculator.Core.Graphics
     /// </summary>
     partial class PolynomialSolverElement
     {
-        public PolynomialSolverElement(PolynomialSolverContext context, int degree) : base(context)
+        public PolynomialSolverElement(PolynomialSolverContext context, int degree) : base(null, context)
         {
-            PolynomialElement = new PolynomialAndSolutionElement(context, degree);
-            BackgroundColor = Color.FromArgb(230, 230, 230);
+            PolynomialElement = new PolynomialAndSolutionElement(this, context, degree);
+            SetBackgroundColor(Color.FromArgb(230, 230, 230));
         }
         public PolynomialAndSolutionElement PolynomialElement {get;set;}
 
@@ -35,7 +35,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             // scroll to the top stays in range.
             var nonnegative = System.Math.Max(0f, y - 1f);
             var caretRect = new RectangleF(0f, nonnegative, 1f, 1f);
-            var pos = new ListView.ScrollViewScrollPosition(caretRect);
+            var pos = new ScrollViewScrollPosition(caretRect);
             var model = new ScrollViewScrollModel(pos, true);
             polyAndSolution.SuggestedScroll = model;
         }

@@ -7,6 +7,7 @@ using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Maths;
 using Zenmerio.Common;
+using Zenmerio.Common.Maths;
 using Zenmerio.Common.Graphics.Native;
 
 namespace Zenmerio.Calculator.Core.Graphics
@@ -24,7 +25,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
         }
 
-        public override Keyboard.KeyboardGroup WhichKeyboard => Keyboard.KeyboardGroups.PolynomialInput;
+        public override Keyboard.KeyboardGroup WhichKeyboard => Core.Keyboard.KeyboardGroups.PolynomialInput;
 
         protected override IEnumerable<IElement> DoGetDefaultChildren()
         {
@@ -123,7 +124,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             // since the native one measures, but doesn't relayout, native objects. :/
             //
             {
-                var polynomialNativeParent = polynomialAndSolutionContentElement.GetNativeContainerElement(ErrorHandling.CrashIfNotFound);
+                var polynomialNativeParent = polynomialAndSolutionContentElement.GetNativeContainerElement(ErrorHandling.Exception);
                 polynomialNativeParent.UpdateLayoutFromModel();
                 // Removing and re-adding the solution element forces the native parent to re-lay
                 // it out, not just remeasure it.
