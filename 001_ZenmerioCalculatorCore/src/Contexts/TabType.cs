@@ -26,6 +26,11 @@ namespace Zenmerio.Common.Graphics.Tabs
 		/// <summary>
 		/// The one tab that wraps a lone screen (SingleTabContexts, TabBarStates).
 		/// </summary>
-		Single
+		Single,
+		/// <summary>
+		/// Tab kinds that TabAdditions gives icons for (2130837591 ...).
+		/// </summary>
+		AboutTab, FundamentalConstantsTab, ConversionTab, FundamentalParticleReferenceTab, MolecularTab, CompoundInterestTab,
+		MoreTab, ProductSelectionTab, ElectronTab, StatisticalErrorPropagationTab, CalculatorTab
 	}
 }
