@@ -18,7 +18,7 @@ namespace Zenmerio.Calculator.Core
         public override float GetStrokeWidth(HorizontalLineDrawerModel state)
         {
             int lineWidthInput = state.WidthInput;
-            float strokeWidth = GraphSettings.GraphedFunctionStrokeWidthForSetting(lineWidthInput);
+            float strokeWidth = LineStyle.GraphedFunctionStrokeWidthForSetting(lineWidthInput);
             return strokeWidth;
         }
 

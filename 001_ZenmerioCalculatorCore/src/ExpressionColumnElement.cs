@@ -91,6 +91,11 @@ namespace Zenmerio.Calculator.Core
         }
 
         /// <summary>
+        /// The column strategy set in the constructor and used for measuring and arranging.
+        /// </summary>
+        MeasureFamilyColumn MeasureArrangeStrategy { get; set; }
+
+        /// <summary>
         /// Alignment is copied from the style sheet on every call, so style changes take effect at
         /// the next measure or arrange.
         /// </summary>

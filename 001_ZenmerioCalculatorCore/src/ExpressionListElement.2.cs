@@ -24,7 +24,7 @@ namespace Zenmerio.Calculator.Core
         {
             foreach (IExpressionElement child in Children)
             {
-                child.PrepareNotifyCursorChanges();
+                (child as ExpressionContentElement)?.PrepareNotifyCursorChanges();
             }
         }
     }

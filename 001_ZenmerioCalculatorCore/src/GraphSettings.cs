@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Calculator.Core.Graphing;
 using Zenmerio.Calculator.Core.Maths;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;

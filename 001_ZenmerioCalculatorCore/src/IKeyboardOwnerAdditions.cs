@@ -83,7 +83,7 @@ namespace Zenmerio.Calculator.Core
       {
 
         var context = owner as ICurrentExpressionContext;
-        var insertion = CommandFactory.ProgrammableInsert(key);
+        var insertion = CalculatorCommands.ProgrammableInsert(key);
         insertion.ExecuteAndUpdate(context);
       }
       else if (rawKey.Length > 1 && rawKey.TryParse().IsFinite())

@@ -21,6 +21,11 @@ namespace Zenmerio.Calculator.Core
 		/// </summary>
 		public Color BracketColor => ExpressionUIState?.GetTextColorViaSS() ?? Color.Red;
 
+		/// <summary>
+		/// The matrix's content, drawn between the brackets.
+		/// </summary>
+		public ExpressionContentElement ContentElement { get; private set; }
+
 
 
 

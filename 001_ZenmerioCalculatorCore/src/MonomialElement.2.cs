@@ -28,18 +28,18 @@ namespace Zenmerio.Calculator.Core
     {
         private TextExpressionUIState _LastKnownState;
 
-        public MonomialElement(ICurrentExpressionContext context, int degree, bool editing)
+        public MonomialElement(IElement parent, ICurrentExpressionContext context, int degree, bool isDegreeTerm) : base(parent)
         {
-            CreateChildren(context, degree, editing);
+            CreateChildren(context, degree, isDegreeTerm);
         }
 
-        public void PrepareUpdate(TextExpressionUIState state, InvalidationType invalidate)
+        public void PrepareUpdate(TextExpressionUIState state, InvalidationTime invalidate)
         {
-            // An empty coefficient shows a ghosted 0, matching a missing term.
-            state.GhostedText = "0";
             var styleSheet = GetStyleSheet();
             styleSheet.Apply(state);
-            ExpressionElement.PrepareUpdate(state, invalidate.InvalidationTypeForChildren);
+            // An empty coefficient shows a ghosted 0, matching a missing term.
+            state.SetStyleSheetGhostedText("0");
+            ExpressionElement.PrepareUpdate(state, invalidate);
             // The last state is kept so editing can be toggled later without a new state from the
             // context.
             _LastKnownState = state;
@@ -57,11 +57,11 @@ namespace Zenmerio.Calculator.Core
 
         public bool CanUpdate(AbstractExpressionUIState state)
         {
-           var result = state.IsText;
+           var result = state.IsText();
             return result;
         }
 
-        public void PrepareUpdate(AbstractExpressionUIState state, InvalidationType invalidate)
+        public void PrepareUpdate(AbstractExpressionUIState state, InvalidationTime invalidate)
         {
            var state2 = state as TextExpressionUIState;
             if (state2 == null) { return;}

@@ -158,7 +158,7 @@ namespace Zenmerio.Calculator.Core
 				var expressionSize = ExpressionElement.Measured;
 				var expressionWidth = expressionSize.Width;
 				var expressionHeight = expressionSize.Height;
-				var topOffset = RoundToFloat((mySizeHeight - expressionHeight) / 2);
+				var topOffset = ((mySizeHeight - expressionHeight) / 2).RoundToFloat();
 				var retval = new RectangleF(0, topOffset, expressionWidth, expressionHeight);
 				return retval;
 			}
@@ -214,6 +214,8 @@ namespace Zenmerio.Calculator.Core
 		{
 			return TouchToCursorInfos.None();
 		}
+
+		private Action _SinglePressAction;
 
 		public void SetSinglePressAction(Action action)
 		{

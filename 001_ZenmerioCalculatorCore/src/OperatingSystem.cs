@@ -141,8 +141,8 @@ namespace Zenmerio.Calculator.Core
 
 		protected virtual ScreenElementMetadata DefaultScreenElementMetadataImplementation()
 		{
-			// Platforms get ScreenElementMetadata.DefaultTest unless they override this.
-			return ScreenElementMetadata.DefaultTest;
+			// Platforms get a title bar and no bottom bar unless they override this.
+			return new ScreenElementMetadata(Zenmerio.Common.Graphics.Bars.BarModelFactories.Title);
 		}
 
 		public static ScreenElementMetadata DefaultScreenElementMetadata

@@ -17,11 +17,11 @@ namespace Zenmerio.Calculator.Core
         public const float ExponentYOffsetProportion = .6f;
         public const float ExponentFontSizeProportion = .7f;
 
-        public PowerElement(AttributedString baseString, string exponentString)
+        public PowerElement(AttributedString baseString, string exponentString) : base(null)
         {
-            Base = new TextElement(baseString);
+            Base = new TextElement(this, baseString);
             var attributedExponent = MakeAttributedExponent(baseString, exponentString);
-            Exponent = new TextElement(attributedExponent);
+            Exponent = new TextElement(this, attributedExponent);
         }
 
         public TextElement Base { get; set; }

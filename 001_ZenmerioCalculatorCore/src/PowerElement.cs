@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Calculator.Core.Graphics;
 using static Zenmerio.Common.FloatAdditions;
 using System.Drawing;
 using Newtonsoft.Json;
@@ -32,7 +33,7 @@ namespace Zenmerio.Calculator.Core
 		{
 			var baseHeight = Base.Measured.Height;
 			var proportion = ExponentYOffsetProportion;
-			var retVal = RoundToFloat(baseHeight * proportion);
+			var retVal = (baseHeight * proportion).RoundToFloat();
 			return retVal;
 		}
 

@@ -17,9 +17,9 @@ namespace Zenmerio.Calculator.Core
         public IExpressionUIState GetSpecificDrawerModel() => this.ExpressionUIState;
 
         /// <summary>
-        /// Only content-element states can update this element.
+        /// Only symbol states can update this element.
         /// </summary>
-        public override bool CanUpdate(IExpressionUIState state) => state.StateType == ExpressionUIStateType.ExpressionContentElement;
+        public override bool CanUpdate(IExpressionUIState state) => state.StateType == ExpressionUIStateType.Symbol;
 
         /// <summary>
         /// A NaN frame means this element offers no cursor position, whatever the padding flag.

@@ -522,7 +522,7 @@ namespace Zenmerio.Calculator.Core
 			// 1.5 px of its start. It opens x entry instead of moving the trace.
 			if (DateTimeAdditions.MillisecondsBeforeNow(TouchesBeganTime) < 300)
 			{
-				float cm = Screen.MainScreen.ScreenCM;
+				float cm = Screen.MainScreen.ScreenCM();
 				var beganPoint = TouchesBeganPoint;
 				if (beganPoint.X < 2.5 * cm && beganPoint.Y < 2.5 * cm)
 				{

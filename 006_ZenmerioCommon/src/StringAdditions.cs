@@ -256,6 +256,14 @@ namespace Zenmerio.Common
         }
 
         /// <summary>
+        /// The text without any whitespace characters, e.g. "Snow White" gives "SnowWhite".
+        /// </summary>
+        public static string RemoveWhitespace(this string s)
+        {
+            return new string(s.Where(c => !char.IsWhiteSpace(c)).ToArray());
+        }
+
+        /// <summary>
         /// The text without the lines the predicate picks; a null predicate keeps every line.
         /// </summary>
         public static string RemoveLines(this string s, Predicate<string> remove)
