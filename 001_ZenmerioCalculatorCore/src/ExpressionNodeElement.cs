@@ -4,6 +4,7 @@ using System.Linq;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common;
+using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Expressions;
 using Zenmerio.Common.Graphics.Nailing;
@@ -13,9 +14,18 @@ namespace Zenmerio.Calculator.Core
 {
     internal partial class ExpressionNodeElement
         :
-        ExpressionContentElement
+        ExpressionContentElement,
+        IDrawerElement<NailableExpressionUIState>
     {
         public NailableExpressionUIState NailableExpressionUIState => ExpressionUIState as NailableExpressionUIState;
+
+        public NailableExpressionUIState GetSpecificDrawerModel() => NailableExpressionUIState;
+
+        /// <summary>
+        /// The element of the root state, and one element per root child that has content state.
+        /// </summary>
+        public ExpressionContentElement Root { get; private set; }
+        public List<IExpressionElement> RootChildren { get; private set; }
 
         /// <summary>
         /// Builds the root element first, then one element per root child that has content state;
@@ -25,14 +35,14 @@ namespace Zenmerio.Calculator.Core
         {
             
             var rootState = state.Root;
-            Root = AbstractExpressionElementFactory.CreateExpressionContentElement(this, rootState);
+            Root = AbstractExpressionElementFactory.CreateExpressionContentElement(this, rootState, _Context);
             RootChildren = new List<IExpressionElement>();
             foreach (var child in state.GetRootChildren())
             {
                 var childState = child.ContentState;
-                if (childState.IsNotNull())
+                if (childState != null)
                 {
-                    var childElement = AbstractExpressionElementFactory.CreateExpressionContentElement(this, childState);
+                    var childElement = AbstractExpressionElementFactory.CreateExpressionContentElement(this, childState, _Context);
                     RootChildren.Add(childElement);
 
                 }
@@ -81,7 +91,7 @@ namespace Zenmerio.Calculator.Core
         /// </summary>
         public override bool CanUpdate(IExpressionUIState state)
         {
-            return state.StateType == ExpressionUIStateType.NailableExpressionState;
+            return state.StateType == ExpressionUIStateType.Nailable;
         }
 
         public override RectangleF GetCursorFrame(bool adjustForMyPadding)
@@ -96,7 +106,7 @@ namespace Zenmerio.Calculator.Core
 
         public override TouchToCursorInfo GetCursorInfoForLocation(PointF touchLocation)
         {
-            this.BreakPoint();
+            CommonDebug.BreakPoint();
             return null;
         }
 

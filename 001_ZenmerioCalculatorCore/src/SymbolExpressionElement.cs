@@ -7,7 +7,7 @@ namespace Zenmerio.Calculator.Core
     using Zenmerio.Common.Graphics.Expressions;
     using Zenmerio.Common.Graphics.Native;
 
-    internal class SymbolExpressionElement : ExpressionContentElement, IGetDrawerModel
+    internal class SymbolExpressionElement : ExpressionContentElement, IDrawerElement<IExpressionUIState>
     {
         public SymbolExpressionElement(IElement parent, IExpressionUIState state, Contexts.ContextInterfaces.ICurrentExpressionContext context)
              : base(parent, state, context) { }

@@ -1,6 +1,7 @@
 using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Calculator.Core.Graphing;
 using Zenmerio.Calculator.Core.Maths;
 using Zenmerio.Calculator.Resources;
 using Zenmerio.Common;
@@ -25,6 +26,19 @@ namespace Zenmerio.Calculator.Core
 		/// display in Draw.
 		/// </summary>
 		public bool Affine => Transform.ColumnCount == 3;
+
+		/// <summary>
+		/// The transform as entered, in math units; Transform gives it with the translation in
+		/// pixels.
+		/// </summary>
+		public Matrix<double> MathSpaceTransform { get; set; }
+
+		public TransformTheCatSettings Settings { get; set; }
+
+		/// <summary>
+		/// The math window over the arranged size, set in DoArrange.
+		/// </summary>
+		public GraphInfo GraphInfo { get; set; }
 
 		public Matrix<double> Transform
 		{
@@ -85,7 +99,7 @@ namespace Zenmerio.Calculator.Core
 				var h = arranged.Height;
 				
 				var ratio = (double)h / w;
-				double cutoff = ScreenAdditions.ScreenCM(Screen.MainScreen, shortSide: true);
+				double cutoff = ScreenAdditions.ScreenCM(Screen.MainScreen);
 				// Larger areas get a wider view: 5 units against 3 units for the short side.
 				var min = assigned.MinSide() > cutoff ? 5 : 3;
 				// The shorter side keeps `min` units and the longer side is stretched by the
@@ -250,7 +264,7 @@ namespace Zenmerio.Calculator.Core
 				var point = eigenvector.Vector;
 
 				var graphInfo = GraphInfo;
-				var tipSize = (float)Math.Min(ScreenAdditions.ScreenMM(Screen.MainScreen), this.Arranged.MinSide() * .05f);
+				var tipSize = (float)Math.Min(ScreenAdditions.ScreenMM(Screen.MainScreen), this.Arranged.Size.MinSide() * .05f);
 				
 				var backgroundColor = this.GetFirstNonTransparentBackgroundColor(Color.White);
 
@@ -268,7 +282,7 @@ namespace Zenmerio.Calculator.Core
 			var strings = EigenvectorHelper.GetNondrawableEigenvectorStrings(complexTransform, showStyle);
 
 			var attributedStrings = strings.Select(str =>
-				new AttributedString(str, CommonFonts.ProportionalFont(1.15f, isBold: true), Color.Red)).ToList();
+				new AttributedString(str, CommonFonts.ProportionalFont(1.15f, bold: true), Color.Red)).ToList();
 
 			g.DrawTextLines(attributedStrings, 0, 0, float.NaN);
 		}

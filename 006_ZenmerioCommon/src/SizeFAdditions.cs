@@ -143,5 +143,13 @@ namespace Zenmerio.Common
 			}
 			return size.IsSane() && size.Width <= maxSide && size.Height <= maxSide;
 		}
+
+		/// <summary>
+		/// The shorter of the two sides.
+		/// </summary>
+		public static float MinSide(this SizeF size)
+		{
+			return Math.Min(size.Width, size.Height);
+		}
 	}
 }
