@@ -13,6 +13,22 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 	public partial class GraphInfoElement : Element, IGetGraphSettings, IGetGraphInfo, IGetWindowModel, IGetExpressionStore, IGetStore, IGetScaleAdjustmentMode
 	{
 		/// <summary>
+		/// The graph's window (info) and settings getter; the window model is taken from getStore
+		/// when one is given.
+		/// </summary>
+		public GraphInfoElement(IElement parent, IGetWindowModel getStore, Func<GraphSettings> gs, GraphInfo info) : base(parent)
+		{
+			if (getStore != null)
+				SetWindowModel(getStore);
+			GS = gs;
+			GraphInfo = info;
+		}
+
+		public Func<GraphSettings> GS { get; set; }
+
+		public GraphInfo GraphInfo { get; set; }
+
+		/// <summary>
 		/// Settings come from the delegate given at construction, so each call can see a different
 		/// object; nothing here caches them.
 		/// </summary>
