@@ -23,5 +23,15 @@ namespace Zenmerio.Common
 			var ms = time.RawMillisecondsBeforeNow();
 			return (int)Math.Max(int.MinValue, Math.Min(int.MaxValue, ms));
 		}
+
+		/// <summary>
+		/// Whole minutes from time until now (cut toward zero), held to the int range like
+		/// MillisecondsBeforeNow.
+		/// </summary>
+		public static int MinutesBeforeNow(this DateTime time)
+		{
+			var minutes = time.RawMillisecondsBeforeNow() / 60000;
+			return (int)Math.Max(int.MinValue, Math.Min(int.MaxValue, minutes));
+		}
 	}
 }

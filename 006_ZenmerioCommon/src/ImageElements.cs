@@ -9,7 +9,7 @@ namespace Zenmerio.Common
 		/// <summary>
 		/// Images load through the calculator resource provider of the current app type.
 		/// </summary>
-		public static ImageElement FromPath(IElement parent, string path, ThicknessF nonStretch = new ThicknessF()) {
+		public static ImageElement FromPath(this IElement parent, string path, ThicknessF nonStretch = new ThicknessF()) {
 			var source = new ImageLoadSource (path, AppType.Current.GetCalculatorResourceProvider ());
 			return FromImageSource (parent, source, nonStretch);
 		}

@@ -27,7 +27,20 @@ namespace Zenmerio.Calculator.Core.Graphics
 
 
 		public ImageElement(string path, ThicknessF nonStretch = default(ThicknessF))
-			: base()
+			: this(null, path, nonStretch)
+		{
+		}
+
+		/// <summary>
+		/// The image at the source's path, as a child of parent.
+		/// </summary>
+		public ImageElement(IElement parent, ImageLoadSource source, ThicknessF nonStretch = default(ThicknessF))
+			: this(parent, source.Path, nonStretch)
+		{
+		}
+
+		ImageElement(IElement parent, string path, ThicknessF nonStretch)
+			: base(parent)
 		{
 			this.BitmapPath = path;
 			this.NonStretchThickness = nonStretch;

@@ -9,6 +9,9 @@ namespace Zenmerio.Common.Graphics.ListView
         None,
         Selection,
         Created,
-        All
+        All,
+        Replace,
+        Preserve,
+        PreserveAndScroll
     }
 }

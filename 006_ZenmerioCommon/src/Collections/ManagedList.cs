@@ -65,6 +65,13 @@ namespace Zenmerio.Common.Collections
 
 				return ret;
 			}
+
+			// Setting an operator replaces both callbacks: it becomes the act, with no prep.
+			set
+			{
+				this.IdempotentPrep = null;
+				this.IdempotentAct = value;
+			}
 		}
 
 		//-----------------------------------------------------------------------

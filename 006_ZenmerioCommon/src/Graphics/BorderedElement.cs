@@ -5,7 +5,7 @@ namespace Zenmerio.Common.Graphics
 {
 	public class BorderedElement : Element
 	{
-		protected virtual ThicknessF Padding { private get; set; }
+		public virtual ThicknessF Padding { get; set; }
 
 		#region Padding
 
@@ -69,6 +69,9 @@ namespace Zenmerio.Common.Graphics
 		}
 
 		public BorderedElement(IElement parent) : base(parent)
+		{ }
+
+		protected BorderedElement() : base(null)
 		{ }
 	}
 }

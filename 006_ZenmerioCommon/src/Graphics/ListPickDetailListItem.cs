@@ -16,7 +16,7 @@ namespace Zenmerio.Common.Graphics
 
         public ListPickDetailListItem(IDrawerModel dm, bool isCurrent, FamilyDrawer factory) : base(dm, AccessoryType.None, null, null, null)
         {
-            MyAccessoryType = isCurrent ? AccessoryType.Checkmark : AccessoryType.None;
+            MyAccessoryType = isCurrent ? AccessoryType.Other : AccessoryType.None;
             // The factory is captured so GetLeftFactory returns it for CreateRawElement.
             LeftFactoryGetter = () => { return factory; };
         }

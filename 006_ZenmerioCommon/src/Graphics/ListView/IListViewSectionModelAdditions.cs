@@ -48,7 +48,10 @@ namespace Zenmerio.Common.Graphics.ListView
             {
                 // Each row adds the native row leading once, e.g. 3 rows of 20 with leading 2 give
                 // 66.
-                result += rows * listView.GetRowLeading();
+                for (var r = 0 ; r < rows ; r++)
+                {
+                    result += listView.GetRowLeading(r);
+                }
             }
             return result;
         }

@@ -558,7 +558,7 @@ namespace Zenmerio.Common.Graphics.ListView
             var prop = GetGenericProperty();
             var element = new GenericPropertyIntegerInputElement(parent, prop)
             {
-                TextInputType = CanBeNegative ? TextInputType.SignedNumeric : TextInputType.UnsignedInteger
+                TextInputType = CanBeNegative ? TextInputType.Integer : TextInputType.PositiveInteger
             };
             // An empty string is treated the same as null here.
             if (!String.IsNullOrEmpty(TextForWidth))

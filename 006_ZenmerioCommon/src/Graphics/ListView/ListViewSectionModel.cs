@@ -23,7 +23,7 @@ namespace Zenmerio.Common.Graphics.ListView
         IListViewSectionModel
 	{
 		public ListViewSectionModel(IEnumerable<IListItem> data, IListSelectionHandler listContext)
-			: this (data.DefaultManagedListWithUpdates(), listContext)
+			: this (ManagedLists.DefaultManagedListWithUpdates(data), listContext)
 		{}
 
         LinearMeasure _MaxCellHeight { get; set; } = LinearMeasure.MaxValue;
