@@ -70,7 +70,7 @@ namespace Zenmerio.Common
 		/// <summary>
 		/// A list's entries' debug texts in braces, e.g. "{a, b}".
 		/// </summary>
-		public static string ToBracedDebugString<T>(List<T> list)
+		public static string ToBracedDebugString<T>(this List<T> list)
 		{
 			return list.ToCommaSeparatedList(entry => CommonDebug.GetDebugString(entry), ", ", ParenTypes.CurlyBraces);
 		}

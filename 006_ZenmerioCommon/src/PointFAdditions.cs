@@ -76,5 +76,28 @@ namespace Zenmerio.Common
 		{
 			return point.Minus(other).Length();
 		}
+
+		/// <summary>
+		/// The point as the vector (X, Y), for multiplying by a 2-column matrix.
+		/// </summary>
+		public static MathNet.Numerics.LinearAlgebra.Vector<double> ToMathnetVector(this PointF point)
+		{
+			return MathNet.Numerics.LinearAlgebra.Vector<double>.Build.DenseOfArray(new double[] { point.X, point.Y });
+		}
+
+		/// <summary>
+		/// The point (first value, second value) of a sequence such as a 2-entry vector.
+		/// </summary>
+		public static PointF FromDoubleEnumerable(this System.Collections.Generic.IEnumerable<double> values)
+		{
+			using (var e = values.GetEnumerator())
+			{
+				e.MoveNext();
+				var x = e.Current;
+				e.MoveNext();
+				var y = e.Current;
+				return new PointF((float)x, (float)y);
+			}
+		}
 	}
 }

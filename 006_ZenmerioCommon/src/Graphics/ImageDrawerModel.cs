@@ -20,7 +20,7 @@ namespace Zenmerio.Common.Graphics
 			ResourceProvider = provider;
             RequestedSize = requestedSize;
             LockAspectRatio = lockAspectRatio;
-			provider.LoadAllBitmapVersions(path, BitmapLoadStyleArrays.AsyncOnly);
+			Bitmap.LoadAllBitmapVersions(provider, path, BitmapLoadStyleArrays.AsyncOnly);
 		}
 
 		public override bool IsText()

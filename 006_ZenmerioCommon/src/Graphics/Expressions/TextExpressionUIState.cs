@@ -276,7 +276,7 @@ namespace Zenmerio.Common.Graphics.Expressions
 				CommonFont font = this.Font;
                 AttributedString attrString = AttributedStrings.CreateOrUpdate(null, font, textColor, _CacheAttributedText);
 				_CacheAttributedText = attrString;
-				attrString.SetText(text, true);
+				attrString.SetText(text);
 				this.ApplyStyleToAttributedString(this, attrString, false);
 				return attrString;
 			}
