@@ -13,13 +13,6 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 	public partial class GraphInfoElement : Element, IGetGraphSettings, IGetGraphInfo, IGetWindowModel, IGetExpressionStore, IGetStore, IGetScaleAdjustmentMode
 	{
 		/// <summary>
-		/// Gives the graph settings on each call (see <see cref="GetGraphSettings"/>).
-		/// </summary>
-		public Func<GraphSettings> GS { get; set; }
-
-		public GraphInfo GraphInfo { get; set; }
-
-		/// <summary>
 		/// The graph's window (info) and settings getter; the window model is taken from getStore
 		/// when one is given.
 		/// </summary>
@@ -30,6 +23,10 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 			GS = gs;
 			GraphInfo = info;
 		}
+
+		public Func<GraphSettings> GS { get; set; }
+
+		public GraphInfo GraphInfo { get; set; }
 
 		/// <summary>
 		/// Settings come from the delegate given at construction, so each call can see a different
