@@ -82,7 +82,7 @@ namespace Zenmerio.Calculator.Core
 		/// </summary>
 		public void OldLoadExpressionsFromTable(IFlexibleDictionary table)
 		{
-			var s = table.StringForKey(ExpressionsKey, null);
+			var s = table.StringForKey(ExpressionsKey, (string)null);
 			if (s != null) {
 				var exprs = JsonConvertAdditions.DeserializeExpressionObject<List<TokenExpression>>(s);
 				if (!exprs.IsNullOrEmpty()) {

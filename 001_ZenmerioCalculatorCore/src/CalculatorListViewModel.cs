@@ -70,7 +70,7 @@ namespace Zenmerio.Calculator.Core
         {
             var baseMethod = base.PrepCell(myWidth);
             Action<IListItem, int> localMethod = (item, n) => LocalPrepCell(item);
-            return baseMethod.Concat(localMethod);
+            return ActionAdditions.Concat(baseMethod, localMethod);
         }
     }
 }

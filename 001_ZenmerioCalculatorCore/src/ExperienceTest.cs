@@ -45,7 +45,7 @@ namespace Zenmerio.Calculator.Core
 			var styledString = AttributedStrings.CreateOrUpdate($"Test Scroll Element {width} x {height}. IOS behavior is ideal; Android needs to be different.", CommonFonts.AdjustedProportionalFont(2.4f), Color.BlueViolet);
 
 			styledString.SetHorizontalAlignmentQ(HorizontalAlignmentEnum.Center, true);
-			styledString.SetVerticalAlignmentQ(VerticalAlignmentEnum.Middle, true);
+			styledString.SetVerticalAlignmentQ(VerticalAlignmentEnum.Center, true);
 			g.DrawTextFoo(styledString, measuredSize.ToRectangleF().Inset(20));
 
 

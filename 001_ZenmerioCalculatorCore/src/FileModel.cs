@@ -322,7 +322,7 @@ namespace Zenmerio.Calculator.Core
 						{
 							try
 							{
-								cache.GetTable<ITable>(name, store, true);
+								cache.GetTable<ITable>(name, window.GetWindowModel(), true);
 							}
 							catch
 							{

@@ -28,7 +28,7 @@ namespace Zenmerio.Calculator.Core
 		public static void MoveToAutosave(string sourcePath)
 		{
 			IFileSystem system = WJOperatingSystem.Current.FileSystem;
-			PathBase path = system.Path;
+			IPath path = system.Path;
 
 			if (system.File.Exists(sourcePath))
 			{

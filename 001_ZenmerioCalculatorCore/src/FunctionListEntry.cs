@@ -31,7 +31,7 @@ namespace Zenmerio.Calculator.Core
 
         public virtual String ToShortString()
         {
-            return Model.ToString();
+            return this.TextWithHint.ToString();
         }
 
         public virtual IEnumerable<Object> GetTreeDescriptionChildren()

@@ -146,7 +146,7 @@ namespace Zenmerio.Calculator.Core
             {
                 return PurchaseScreenContexts.Create(upgradeModel);
             };
-            return ListItems.PushContext("Pro upgrade", "Complex numbers, numerical integration, and more.  No ads.", null, getCalcScreen);
+            return ListItems.PushContext(DrawerModels.List(null, DrawerModels.SettingsTitle("Pro upgrade"), DrawerModels.SettingsText("Complex numbers, numerical integration, and more.  No ads.")), getCalcScreen);
         }
     }
 }

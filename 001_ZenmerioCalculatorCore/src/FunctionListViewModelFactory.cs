@@ -55,7 +55,7 @@ namespace Zenmerio.Calculator.Core
         {
 			// The cast must succeed, since the next line writes to the row.
 			var degreesOrRadsRow = SettingsListItems.AnglesRow(window.GetSettingsViaWM()) as KeyValueSettingsListItem;
-			degreesOrRadsRow.ContainerContextType = ContainerContextType.Never;
+			degreesOrRadsRow.ContainerContextType = ContainerContextType.List;
 			items.Insert(0, degreesOrRadsRow);
 		}
 		static void HackAddDaysBetweenDatesRow(List<IListItem> items, ICurrentExpressionContext currentExpressionContext)

@@ -39,25 +39,25 @@ namespace Zenmerio.Calculator.Core
 			// Min must stay below max by at least the larger of the two gaps.
 			var smallNumberResult = max - smallNumber;
 			var smallRatioResult = max - smallRatio * Math.Abs(max);
-			var options = smallNumberResult.Min(smallRatioResult);
+			var options = Math.Min(smallNumberResult, smallRatioResult);
 			// An infinite or NaN min is replaced by max minus one before clamping.
 			if (double.IsInfinity(min) || double.IsNaN(min))
 			{
 				min = max - 1;
 			}
-			return MinWithMinimalCheck(min.Min(options));
+			return MinWithMinimalCheck(Math.Min(min, options));
 		}
 
 		public static double MaxWithFullCheck(double min, double max)
 		{
 			var smallNumberResult = min + smallNumber;
 			var smallRatioResult = min + smallRatio * Math.Abs(min);
-			var options = smallNumberResult.Max(smallRatioResult);
+			var options = Math.Max(smallNumberResult, smallRatioResult);
 			if (double.IsInfinity(max) || double.IsNaN(max))
 			{
 				max = min + 1;
 			}
-			return MaxWithMinimalCheck(max.Max(options));
+			return MaxWithMinimalCheck(Math.Max(max, options));
 		}
 
 		/// <summary>
@@ -69,7 +69,7 @@ namespace Zenmerio.Calculator.Core
 			var center = (max + min) / 2;
 			var centerishValue = Math.Abs(center) * smallRatio;
 			var magnitude = max - min;
-			var top = smallNumber.Max(centerishValue);
+			var top = Math.Max(smallNumber, centerishValue);
 			var result = top / magnitude;
 			return result;
 		}
@@ -96,7 +96,7 @@ namespace Zenmerio.Calculator.Core
 
 				var minFactor = maxAbsAnyBound / -min;
 				var maxFactor = maxAbsAnyBound / max;
-				result = minFactor.Min(maxFactor);
+				result = Math.Min(minFactor, maxFactor);
 			}
 			return result;
 		}

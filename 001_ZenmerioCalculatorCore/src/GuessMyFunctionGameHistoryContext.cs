@@ -24,7 +24,7 @@ namespace Zenmerio.Calculator.Core
 		public override IEnumerable<IListItem> GetRowsForModel()
 		{
 			var elements = new List<IElement>();
-			var title = CalculatorListViewModels.GetGameHistoryTitleElement();
+			var title = CalculatorListViewModels.GetGameHistoryTitleElement(null);
 			elements.Add(title);
 
 			// History must not be null; an empty list shows only the title.

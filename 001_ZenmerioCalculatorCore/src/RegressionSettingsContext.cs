@@ -43,7 +43,7 @@ namespace Zenmerio.Calculator.Core
 
 			if (regression == this.PlotSettings.RegressionType)
 			{
-				item.SetAccessoryType(AccessoryType.CHECKMARK);
+				item.SetAccessoryType(AccessoryType.Other);
 			}
 
 			return item;
@@ -73,7 +73,7 @@ namespace Zenmerio.Calculator.Core
 
 			if (settings.RegressionType == RegressionType.Polynomial && settings.RegressionPolynomialDegree == degree)
 			{
-				item.SetAccessoryType(AccessoryType.CHECKMARK);
+				item.SetAccessoryType(AccessoryType.Other);
 			}
 
 			return item;

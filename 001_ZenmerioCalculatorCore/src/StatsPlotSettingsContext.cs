@@ -15,14 +15,14 @@ namespace Zenmerio.Calculator.Core
 	/// Settings screen for the current dataset's statistics plot. Which rows appear depends on the
 	/// selected plot type.
 	/// </summary>
-	public class StatsPlotSettingsContext
-		: AbstractSettingsScreenContext
+	internal class StatsPlotSettingsContext
+		: AbstractCalculatorSettingsScreenContext
 	{
 		#region Init
 
-		public StatsPlotSettingsContext() { }
+		public StatsPlotSettingsContext(IGetWindowModel window) : base(window) { }
 		
-		public override TitleBarInfo GetTitleBarInfo() {
+		public override TitleBarInfo GetTitleBarInfo(bool tryHard) {
 			return new TitleBarInfo("Plot Settings", null);
 		}
 
@@ -30,12 +30,12 @@ namespace Zenmerio.Calculator.Core
 		#region Current Stuff
 		
 		/// <summary>
-		/// This is read from StaticStatsDatasets on every access, so rows are built from whatever
+		/// This is read from the window's dataset store on every access, so rows are built from whatever
 		/// dataset is current at that moment.
 		/// </summary>
 		Calculator.Core.Maths.Stats.DatasetAndFriends DatasetAndFriends {
 			get {
-				var dnf = StaticStatsDatasets.DatasetAndFriends;
+				var dnf = this.GetDatasetStoreViaWM().DatasetAndFriends;
 				return dnf;
 			}
 		}
@@ -101,7 +101,7 @@ namespace Zenmerio.Calculator.Core
 			var dnf = DatasetAndFriends;
 
 			var typeRow = StatsPlotSettingsListItemFactory.PlotTypeRow(dnf);
-			var dsRow = StatsPlotSettingsListItemFactory.DatasetRow();
+			var dsRow = StatsPlotSettingsListItemFactory.DatasetRow(this);
 
 			var rows = new List<IListItem> { typeRow, dsRow };
 
@@ -135,8 +135,8 @@ namespace Zenmerio.Calculator.Core
 		/// </summary>
 		public override void OnPause()
 		{
-			StaticStatsDatasets.ClearCache();
-			StaticStatsDatasets.SaveCurrentDatasetAndFriends();
+			this.GetDatasetStoreViaWM().ClearCache();
+			this.GetDatasetStoreViaWM().SaveCurrentDatasetAndFriends(this);
 		}
 
 		#endregion

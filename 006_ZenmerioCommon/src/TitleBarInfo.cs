@@ -57,6 +57,11 @@ namespace Zenmerio.Common
 			// a check. TopBarType is stored as given.
 			this.BottomBarType = bottomBarType ?? Graphics.Bars.BarModelFactories.None;
 		}
+
+		/// <summary>
+		/// A title bar on top and none below, for platforms that give no metadata of their own.
+		/// </summary>
+		public static ScreenElementMetadata DefaultTest => new ScreenElementMetadata(Graphics.Bars.BarModelFactories.Title);
 	}
 
 	public class TitleBarInfo : IBarModel, ITitleBarInfo

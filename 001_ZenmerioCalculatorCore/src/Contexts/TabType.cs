@@ -26,6 +26,9 @@ namespace Zenmerio.Common.Graphics.Tabs
 		/// <summary>
 		/// The one tab that wraps a lone screen (SingleTabContexts, TabBarStates).
 		/// </summary>
-		Single
+		Single,
+		OLD_DEPRECATED_TAB_DEBUG,
+		HELP,
+		PROMOTE
 	}
 }

@@ -193,7 +193,7 @@ namespace Zenmerio.Calculator.Core.ListView
 				i <= count;
 				i++)
 			{
-				items.Add(ListItemStatics.PolynomialSolverSelectionListItem(i));
+				items.Add(CalculatorListItems.PolynomialSolverSelectionListItem(i));
 			}
 			var titleBarInfo = new TitleBarInfo("Polynomial Solvers");
 			var result = new ListViewSectionModel(items, titleBarInfo, context);

@@ -15,7 +15,7 @@ namespace Zenmerio.Calculator.Core.SettingsUI
         public GenericPropertySettingsListItem( Func<TPayload> getter, Action<TPayload> setter, string text )
             : base( text )
         {
-            this.value = new GenericProperty<TPayload>( getter, setter, this.Notify );
+            this.value = new GenericProperty<TPayload>( getter, setter, _ => this.Notify() );
         }
 
         protected GenericProperty<TPayload> value;

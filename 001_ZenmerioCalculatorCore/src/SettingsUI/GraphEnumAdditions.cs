@@ -16,9 +16,8 @@ namespace Zenmerio.Calculator.Core.SettingsUI
             {
                 case GridlineSpacing.Close: return "Close Together";
                 case GridlineSpacing.Far: return "Far Apart";
-                // Unknown and any value not listed share one fallback name, so the list still has
-                // one entry per enum value.
-                case GridlineSpacing.Unknown:
+                // Any value not listed gets the one fallback name, so the list still has one
+                // entry per enum value.
                 default: return "Unknown gridlines type";
             }
         }

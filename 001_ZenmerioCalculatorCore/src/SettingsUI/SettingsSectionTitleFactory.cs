@@ -23,11 +23,10 @@ namespace Zenmerio.Calculator.Core.SettingsUI
             var color = Color.Black;
             
 
-            return new TextElement(text, font, color)
-            {
-                BackgroundColor = GetBackgroundColor(),
-                Padding = SettingsElementDefaults.SettingsElementPadding
-            };
+            var result = new TextElement(null, new AttributedString(text, font, color, null));
+            result.SetBackgroundColor(GetBackgroundColor());
+            result.SetPadding(SettingsElementDefaults.SettingsElementPadding);
+            return result;
         }
     }
 }

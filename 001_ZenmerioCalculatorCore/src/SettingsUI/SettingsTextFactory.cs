@@ -21,7 +21,7 @@ namespace Zenmerio.Calculator.Core.SettingsUI
             var font = PCLFonts.DefaultFunctionsSettingsFont;
             var attributedString = new AttributedString(text, font, Color.Black, null);
 
-            var settingsPieceElement = new TextElement(attributedString)
+            var settingsPieceElement = new TextElement(null, attributedString)
             {
                 SingleLineShrinkRatio = 1
             };
@@ -36,7 +36,7 @@ namespace Zenmerio.Calculator.Core.SettingsUI
         public static TextElement SettingsElement(IGetText row)
         {
             var result = SettingsPieceElement(row);
-            result.Padding = SettingsElementDefaults.SettingsElementPaddingWithDY(.09f);
+            result.SetPadding(SettingsElementDefaults.SettingsElementPaddingWithDY(.09f));
             return result;
         }
     }
