@@ -92,7 +92,7 @@ namespace Zenmerio.Common
 		/// Grows or shrinks the list at both ends: a positive change adds that many new entries
 		/// (at the start for startChange, at the end for endChange), a negative one removes them.
 		/// </summary>
-		public static void AdjustSize<T>(List<T> list, int startChange, int endChange, Func<T> create)
+		public static void AdjustSize<T>(this List<T> list, int startChange, int endChange, Func<T> create)
 		{
 			if (startChange > 0)
 			{
@@ -110,6 +110,25 @@ namespace Zenmerio.Common
 			{
 				int remove = Math.Min(-endChange, list.Count);
 				list.RemoveRange(list.Count - remove, remove);
+			}
+		}
+
+		/// <summary>
+		/// Grows or shrinks the list at its end to newSize entries.
+		/// </summary>
+		public static void AdjustSize<T>(this List<T> list, int newSize, Func<T> create)
+		{
+			AdjustSize(list, 0, newSize - list.Count, create);
+		}
+
+		/// <summary>
+		/// Sets every entry to the value.
+		/// </summary>
+		public static void SetAll<T>(this List<T> list, T value)
+		{
+			for (var i = 0; i < list.Count; i++)
+			{
+				list[i] = value;
 			}
 		}
 

@@ -17,6 +17,12 @@ namespace Zenmerio.Common
 {
 	public partial class ExpressionGridElement : ExpressionContentElement
 	{
+		List<List<IExpressionElement>> _NestedChildren;
+		List<int> _RowContentHeights;
+		List<int> _ColumnContentWidths;
+		AttributedString _CacheOneString;
+		ThicknessF CellPadding { get; set; }
+
 		public override float GetMinAscent()
 		{
 			return float.NaN;

@@ -8,6 +8,8 @@ namespace Zenmerio.Common.Graphics.Expressions {
 	//in theory this code could be calculated somewhere, but it is kind of complicated
 	//so I'm just saving time by having it here.
 	internal class MinAscentGettingEuiStateVisitor : NailableExpressionUIStateVisitor {
+		private Func<ExpressionNodeElement, float> _Result;
+
 		/// <summary>
 		/// Holds the measure picked by the last Visit call; it is null until the state has accepted
 		/// this visitor.

@@ -8,6 +8,8 @@ namespace Zenmerio.Common.Graphics.Expressions {
 	//in theory this code could be calculated somewhere, but it is kind of complicated
 	//so I'm just saving time by having it here.
 	internal class MinDescentGettingEuiStateVisitor : NailableExpressionUIStateVisitor {
+		private Func<ExpressionNodeElement, float> _Result;
+
 		/// <summary>
 		/// Holds the measure picked by the last Visit call; it is null until the state has accepted
 		/// this visitor.
@@ -31,7 +33,7 @@ namespace Zenmerio.Common.Graphics.Expressions {
 		float GetMinDescentViaChild(ExpressionNodeElement e, IExpressionElement child) {
 			// Adds the space between the child's bottom and this element's bottom; height 30 with
 			// child bottom 24 and child descent 2 gives 8.
-			return ((IGetMinDescent)child).GetMinDescent() + e.Arranged.Height - child.Arranged.YMax();
+			return ((IGetMinDescent)child).GetMinDescent() + e.Arranged.Height - child.Arranged.Bottom;
 		}
 		
 		float GetMinDescentViaRootChild(ExpressionNodeElement e, int index) {
