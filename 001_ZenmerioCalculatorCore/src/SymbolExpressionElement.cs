@@ -7,7 +7,7 @@ namespace Zenmerio.Calculator.Core
     using Zenmerio.Common.Graphics.Expressions;
     using Zenmerio.Common.Graphics.Native;
 
-    internal class SymbolExpressionElement : ExpressionContentElement, IGetDrawerModel
+    internal class SymbolExpressionElement : ExpressionContentElement, IDrawerElement<IExpressionUIState>
     {
         public SymbolExpressionElement(IElement parent, IExpressionUIState state, Contexts.ContextInterfaces.ICurrentExpressionContext context)
              : base(parent, state, context) { }
@@ -17,9 +17,9 @@ namespace Zenmerio.Calculator.Core
         public IExpressionUIState GetSpecificDrawerModel() => this.ExpressionUIState;
 
         /// <summary>
-        /// Only content-element states can update this element.
+        /// Only symbol states can update this element.
         /// </summary>
-        public override bool CanUpdate(IExpressionUIState state) => state.StateType == ExpressionUIStateType.ExpressionContentElement;
+        public override bool CanUpdate(IExpressionUIState state) => state.StateType == ExpressionUIStateType.Symbol;
 
         /// <summary>
         /// A NaN frame means this element offers no cursor position, whatever the padding flag.

@@ -29,6 +29,11 @@ namespace Zenmerio.Common.Graphics.Tabs
 		Single,
 		OLD_DEPRECATED_TAB_DEBUG,
 		HELP,
-		PROMOTE
+		PROMOTE,
+		/// <summary>
+		/// Tab kinds that TabAdditions gives icons for (2130837591 ...).
+		/// </summary>
+		AboutTab, FundamentalConstantsTab, ConversionTab, FundamentalParticleReferenceTab, MolecularTab, CompoundInterestTab,
+		MoreTab, ProductSelectionTab, ElectronTab, StatisticalErrorPropagationTab, CalculatorTab
 	}
 }
