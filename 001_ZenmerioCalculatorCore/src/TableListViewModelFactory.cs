@@ -198,7 +198,7 @@ namespace Zenmerio.Calculator.Core
                 var uiState = uiFactory.SpecificFromToken(expr, parent, isUserTouching);
 
                 CalculatorStyleSheets.Table.Apply(uiState);
-                IExpressionElement element = ExpressionElementFactories.ScrollingExpressionElement(rowElement, uiState, context, ScrollDirection.Horizontal);
+                IExpressionElement element = ExpressionElementFactories.ScrollingExpressionElement(rowElement, uiState, context, ScrollDirection.Horizontal, ExpressionTouchHandlings.None);
                 rowElement.Add(element);
 
                 // Determine whether the row is empty (and hence should not do any parsing)

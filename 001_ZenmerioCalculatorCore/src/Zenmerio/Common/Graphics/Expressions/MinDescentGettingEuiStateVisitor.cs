@@ -51,7 +51,7 @@ namespace Zenmerio.Common.Graphics.Expressions {
 		/// </summary>
 		public override void Visit(FractionExpressionUIState state) {
 			_Result = e => {
-				var rootDescent = e.Arranged.Height - e.Root.Arranged.YMax();
+				var rootDescent = e.Arranged.Height - e.Root.Arranged.Bottom;
 				var pointSize = e.GetFontViaSS().GetPointSize();
 				return rootDescent - pointSize * 0.56F;
 			};
