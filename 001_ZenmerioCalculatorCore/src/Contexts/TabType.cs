@@ -27,6 +27,9 @@ namespace Zenmerio.Common.Graphics.Tabs
 		/// The one tab that wraps a lone screen (SingleTabContexts, TabBarStates).
 		/// </summary>
 		Single,
+		OLD_DEPRECATED_TAB_DEBUG,
+		HELP,
+		PROMOTE,
 		/// <summary>
 		/// Tab kinds that TabAdditions gives icons for (2130837591 ...).
 		/// </summary>
