@@ -18,7 +18,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid {
 			var neverInvalidate = invalidate.NotNow();
 			var ret = editor.UpdateAllContent(strings, neverInvalidate);
 			if (ret && invalidate.ShouldInvalidateNow)
-				container.InvalidateAllTree(InvalidationTypes.AllNonstructural);
+				container.InvalidateAllTree();
 			return ret;
 		}
 	}

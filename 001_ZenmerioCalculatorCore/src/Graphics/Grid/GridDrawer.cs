@@ -222,7 +222,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
         {
             var xInterval = XIntervalForColumn(columnAndRow.X);
             var yInterval = YIntervalForRow(columnAndRow.Y);
-            var result = RectangleFAdditions.FromIntervals(xInterval, yInterval);
+            var result = new RectangleF(xInterval.Start, yInterval.Start, xInterval.Width, yInterval.Width);
             return result;
         }
 

@@ -124,7 +124,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
         public override void ClearLayout(bool clearWidthAndHeightProperties = true)
         {
             base.ClearLayout(clearWidthAndHeightProperties);
-            this.Drawer.ClearLayout();
+            this.Drawer.ClearAllCaches();
         }
 
         public ITappableGrid GetContext()
