@@ -53,24 +53,8 @@ namespace Zenmerio.Common
         /// </summary>
         public static string GetLocalEncoding(this BitArray bits)
         {
-            var parts = new List<string>();
-            int i = 0;
-            while (i < bits.Length)
-            {
-                if (!bits[i])
-                {
-                    i++;
-                    continue;
-                }
-                int first = i;
-                while (i + 1 < bits.Length && bits[i + 1])
-                {
-                    i++;
-                }
-                parts.Add(first == i ? first.ToString() : first + "-" + i);
-                i++;
-            }
-            return string.Join(" ", parts);
+            return string.Join(" ", bits.GetRanges()
+                .Select(r => r.Item1 == r.Item2 ? r.Item1.ToString() : r.Item1 + "-" + r.Item2));
         }
 
         /// <summary>
