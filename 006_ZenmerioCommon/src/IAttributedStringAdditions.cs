@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Zenmerio.Common.Graphics;
 
 namespace Zenmerio.Common
 {
@@ -139,6 +140,29 @@ namespace Zenmerio.Common
 				var size = LargestFitting(low, fontSize, maxDepth, p => FitsWrapped(s, available, p));
 				s.SetDrawingFontSize(size);
 			}
+		}
+
+		/// <summary>
+		/// The vertical extent, from the top of the ascent to the bottom of the descent, of the
+		/// first line when the text is drawn into rect.
+		/// </summary>
+		public static IntervalF GetRenderedYInterval(this IAttributedString s, RectangleF rect)
+		{
+			var font = s.GetFont(true);
+			var ascent = WJOperatingSystem.TS.Ascent(font);
+			return new IntervalF(s.BaselineInRect(rect) - ascent, ascent + WJOperatingSystem.TS.Descent(font));
+		}
+
+		/// <summary>
+		/// The cursor index for x in single-line text, with the squared distance from x to the
+		/// text's horizontal extent (0 inside it).
+		/// </summary>
+		public static TouchToCursorInfo SingleLineCursorIndexForX(this AttributedString s, float x)
+		{
+			var width = WJOperatingSystem.TS.BoundingWidth(s);
+			var outside = x < 0 ? -x : Math.Max(0, x - width);
+			return TouchToCursorInfos.Get(Calculator.Core.Graphics.AttributedStringAdditions.SingleLineCursorIndexForX(s, x),
+				outside * outside);
 		}
 	}
 }
