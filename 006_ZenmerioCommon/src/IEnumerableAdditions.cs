@@ -97,6 +97,15 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
+		/// One of the items, each equally likely, drawn with the shared ListAdditions.Randomizer.
+		/// </summary>
+		public static T RandomObject<T>(this IEnumerable<T> items)
+		{
+			var list = items as IList<T> ?? items.ToList();
+			return list[ListAdditions.Randomizer.Next(list.Count)];
+		}
+
+		/// <summary>
 		/// The entry at index; out of range (or a null list) gives getDefault(index), or the
 		/// default without one.
 		/// </summary>

@@ -10,7 +10,8 @@ namespace Zenmerio.Calculator.Core.Graphics.Purchase
 
     public partial class ProUpgradeBannerElement :
         Element,
-        IScrollerVisibilityChanged
+        IScrollerVisibilityChanged,
+        IBarElement
     {
         #region "Button"
 

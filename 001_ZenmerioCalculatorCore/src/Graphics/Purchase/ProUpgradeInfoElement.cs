@@ -4,6 +4,7 @@ using System.Drawing.Text;
 using System.Collections.Generic;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.ImageVersions;
 
 namespace Zenmerio.Calculator.Core.Graphics.Purchase
 {
@@ -14,6 +15,11 @@ namespace Zenmerio.Calculator.Core.Graphics.Purchase
         #region "Image"
 
         /// <summary>
+        /// Null when the mode has no image.
+        /// </summary>
+        public ImageElement Image { get; set; }
+
+        /// <summary>
         /// Mode.Filename is appended to a fixed resource prefix, so it must name an embedded image
         /// under that path.
         /// </summary>
@@ -21,6 +27,8 @@ namespace Zenmerio.Calculator.Core.Graphics.Purchase
         #endregion
 
         #region "Body"
+
+        public DrawerElement DrawerElement { get; set; }
 
         /// <summary>
         /// Called again on every mode change. The image is rebuilt or dropped each time, while the
@@ -34,7 +42,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Purchase
                 var imageSource = new ImageLoadSource(ImagePath, PlatformApp.Current.ResourceProvider);
                 var imageElement = ImageElements.FromImageSource(this, imageSource);
                 Image = imageElement;
-                imageElement.SizeMode = ImageElement.ImageSizeMode.ScaleToFitPreserveAspectRatio;
+                imageElement.SizeMode = ImageElement.ImageSizeMode.AspectRatioAndSize;
             }
             else
             {
@@ -115,6 +123,8 @@ namespace Zenmerio.Calculator.Core.Graphics.Purchase
         #endregion
 
         #region "Model"
+
+        public ProUpgradeInfoMode Mode { get; set; }
 
         /// <summary>
         /// Children are only rebuilt when the mode actually differs, which avoids reloading the

@@ -101,7 +101,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Purchase
 
 		public static ProUpgradeInfoMode ComplexNumbers() => new ProUpgradeInfoMode("The pro upgrade has complex numbers.", null, null, true);
 		public static ProUpgradeInfoMode ManyEquations() {
-			var num = Expressions.UserExpressionStoreConstants.NEquations(UserExpressionType.Function, true);
+			var num = Calculator.Core.Expressions.UserExpressionStoreConstants.NEquations(UserExpressionType.Function, true);
 			return new ProUpgradeInfoMode($"With the pro upgrade, you get {num} functions.", "You can also turn them on and off", null, true);
 		}
 		public static ProUpgradeInfoMode GetOld() => new ProUpgradeInfoMode("These messages will get old eventually.", "Upgrade now", "old", true);

@@ -13,7 +13,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Purchase
 	/// </summary>
 	public class PurchaseElement : TextElementWithButtons
 	{
-		public PurchaseElement(PurchaseElementState state) : base(ScrollDirection.Vertical)
+		public PurchaseElement(PurchaseElementState state) : base(null)
 		{
 			// The text must exist before the buttons are added below it.
 			CreateTextElement(state);
@@ -55,7 +55,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Purchase
 		{
 			string text = GetText(state);
 
-			CreateTextElement(text); 
+			CreateOrUpdateTextElement(text); 
 		}
 
 		#region Buttons
@@ -79,7 +79,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Purchase
 		public MeasuringButtonElement CreateLeftButton()
 		{
 			// The Text is set on what ButtonTextEmpty returns, so each button needs its own copy.
-			var attS = TextElementWithButtons.ButtonTextEmpty;
+			var attS = TextElementWithButtons.ButtonTextEmpty();
 			attS.Text = "Purchase";
 
 			var buttonImage = "KeyboardLayouts.Images.buttonBigDarkGreen";
@@ -110,7 +110,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Purchase
 			switch(state)
 			{
 			case PurchaseElementState.NotPurchased:
-				var attS = TextElementWithButtons.ButtonTextEmpty;
+				var attS = TextElementWithButtons.ButtonTextEmpty();
 				attS.Text = "No thanks";
 
 				var buttonImage = "KeyboardLayouts.Images.buttonBigDarkRed";
@@ -131,7 +131,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Purchase
 
 		public MeasuringButtonElement CreateBackButton()
 		{
-			var attS = TextElementWithButtons.ButtonTextEmpty;
+			var attS = TextElementWithButtons.ButtonTextEmpty();
 			attS.Text = "Done";
 
 			var buttonImage = "KeyboardLayouts.Images.buttonBigDarkGreen";
@@ -150,7 +150,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Purchase
 			var left = CreateLeftButton(state);
 			var right = CreateRightButton(state);
 
-			CreateButtons(left, right);
+			CreateOrUpdateButtons(false, left, right);
 		}
 
 		#endregion
