@@ -65,7 +65,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             // `degree` and the last entry holds power 0.
             for (int i = degree; i >= 0 ; i--)
             {
-                var monomial = new MonomialElement(this, context, i, editing: i == degree);
+                var monomial = new MonomialElement(this, context, i, isDegreeTerm: i == degree);
 
                 // The copy gives each lambda its own power; capturing the loop variable would make
                 // every tap report the final value of i.

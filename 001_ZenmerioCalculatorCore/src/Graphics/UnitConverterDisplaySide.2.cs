@@ -40,6 +40,14 @@ namespace Zenmerio.Calculator.Core.Graphics
 		public bool IsLeftSide
 		{ get; set; }
 
+		/// <summary>
+		/// The bitmap of one resource file, loaded off the calling thread.
+		/// </summary>
+		Task<IBitmap> GetIBitmapAsync(string path)
+		{
+			return Task.Run(() => this.GetIBitmap(path));
+		}
+
 		async Task<IBitmap> BackgroundBitmap()
 		{
 			var path = this.BackgroundBitmapPath;

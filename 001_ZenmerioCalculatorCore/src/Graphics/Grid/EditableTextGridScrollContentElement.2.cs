@@ -17,17 +17,17 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
 	internal partial class EditableTextGridScrollContentElement
 	{
 		public EditableTextGridScrollContentElement(List<List<String>> textColumns,
-			ITappableGrid context, IHandleSystemKeypress systemKeypressContext) :
-			base(ScrollDirection.Both)
+			ITappableGrid context, IExternalKeyboard systemKeypressContext) :
+			base((IElement)null)
 		{
 			CreateContentElement(textColumns, context);
 			// Held weakly so this element does not keep the keypress handler alive; TryGetContext
 			// can return null once it is collected.
-			this.ContextReference = new WeakReference<IHandleSystemKeypress>(systemKeypressContext);
+			this.ContextReference = new WeakReference<IExternalKeyboard>(systemKeypressContext);
 		}
 		public ColumnMajorTextGridElement ContentElement { get; set; }
-		ExpressionElement<TextExpressionContentElement> ActiveElement { get; set; }
-		WeakReference<IHandleSystemKeypress> ContextReference { get; set; }
+		ExpressionElement<DummyTreeOwningExpressionContentElement> ActiveElement { get; set; }
+		WeakReference<IExternalKeyboard> ContextReference { get; set; }
 		Point? ActiveCell  { get; set; }
 		public void UpdateAllContent(List<List<String>> textColumns, InvalidationType invalidateIfChanged)
 		{

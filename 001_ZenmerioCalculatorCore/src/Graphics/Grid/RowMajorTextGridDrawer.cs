@@ -115,7 +115,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
 			var data = this.FlattenData;
 			foreach (var datum in data)
 			{
-				datum.Font = font;
+				datum.BaseFont = font;
 			}
 		}
 	}

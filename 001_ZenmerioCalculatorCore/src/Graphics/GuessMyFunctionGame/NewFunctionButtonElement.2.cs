@@ -21,17 +21,17 @@ namespace Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame
             System.Action pressAction = null,
             string foregroundImagePath = null
             )
-            :base(
+            :base(null, ButtonModels.Create(
                 GetAttributedText(context.GetButtonState()),
                 bitmapPath,
                 pressAction,
                 foregroundImagePath
-                )
+                ), ButtonMeasureStrategies.TextOrImage)
         {
             // Held weakly so the button does not keep the game context alive; once the context is
             // collected, GetContext returns null and GetState would then throw.
             this.ContextReference = new System.WeakReference<GameEquationListContext>(context);
-            this.TextPadding = GetTextPadding();
+            this.SetTextPadding(GetTextPadding());
         }
 
         public System.WeakReference<GameEquationListContext> ContextReference

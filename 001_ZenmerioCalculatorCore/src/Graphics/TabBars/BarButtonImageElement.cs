@@ -1,6 +1,7 @@
 using System.Drawing;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.ImageVersions;
 
 namespace Zenmerio.Calculator.Core.Graphics.TabBars
 {
