@@ -10,6 +10,7 @@ namespace Zenmerio.Common
         ListViewRowsKeepCachedElements,
         ListViewRowsRelayoutCachedElements,
         ListViewRowsClearCachedElements,
-        Full
+        Full,
+        Random
     }
 }

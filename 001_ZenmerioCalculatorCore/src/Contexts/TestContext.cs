@@ -24,7 +24,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		}
 		protected override IElement CreateElement()
 		{
-			return new ExperienceTestScrollContainerElement();
+			return new ExperienceTestScrollContainerElement(null);
 		}
 
 	}

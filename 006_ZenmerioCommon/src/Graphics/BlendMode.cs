@@ -1,12 +1,14 @@
 namespace Zenmerio.Common.Graphics
 {
 	/// <summary>
-	/// None leaves drawing unblended; Multiply and Screen select those blend modes.
+	/// None leaves drawing unblended; the others select those blend modes where the platform has them.
 	/// </summary>
 	public enum BlendMode
 	{
 		None,
 		Multiply,
-		Screen
+		Screen,
+		SourceAtop,
+		Xor
 	}
 }

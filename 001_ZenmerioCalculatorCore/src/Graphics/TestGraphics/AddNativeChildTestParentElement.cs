@@ -19,12 +19,14 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 
             Func<CommonFont> parentFontGetter = () =>
                 CommonFonts.ProportionalFont(1.2f);
-            var parentString = AttributedStrings.CreateOrUpdate("parent", parentFontGetter, Color.Black, HorizontalAlignmentEnum.Left,
+            var parentString = _AttributedParentString = AttributedStrings.CreateOrUpdate("parent", parentFontGetter, Color.Black, HorizontalAlignmentEnum.Left,
                 VerticalAlignmentEnum.Top, _AttributedParentString);
             float left = Screen.MainScreen.ScreenCM(0.2f);
             float top = Screen.MainScreen.ScreenCM(0.2f);
             g.DrawTextFromPoint(parentString, left, top);
         }
+
+        private AttributedString _AttributedParentString;
 
         private IElement _Child;
         internal IElement Child
@@ -114,7 +116,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
                 // Shifts the arranged frame directly, without a relayout, so the next arrange puts
                 // the child back in the centre.
                 child.TranslateArranged(move);
-                child.Invalidate(InvalidationType.Draw);
+                child.Invalidate(Zenmerio.Common.Graphics.InvalidationType.Draw);
             }
         }
 
@@ -128,7 +130,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
             {
                 // Unregisters the native view first and throws on error, so Child is cleared only
                 // on success.
-                this.RemoveNativeChild(child, ErrorHandling.Throw, NativeElementUnregistrationHandling.TellChildNot);
+                this.RemoveNativeChild(child, ErrorHandling.Exception, NativeElementUnregistrationHandling.TopLevelOnly);
                 Child = null;
             }
         }

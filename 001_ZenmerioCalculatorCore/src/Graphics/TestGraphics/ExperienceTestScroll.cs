@@ -4,6 +4,7 @@ using Zenmerio.Calculator.Core.Graphics.Framework;
 using Zenmerio.Common;
 using Zenmerio.Common.Timers;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.ListView;
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {
@@ -13,10 +14,10 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
     /// </summary>
     public class ExperienceTestScrollContainerElement : ScrollElement<ExperienceTestScrollContentElement>
     {
-        public ExperienceTestScrollContainerElement() : base(ScrollDirection.Both)
+        public ExperienceTestScrollContainerElement(IElement parent) : base(parent, ScrollDirection.Both)
         {
-            BackgroundColor = Color.RosyBrown;
-            var content = new ExperienceTestScrollContentElement();
+            SetBackgroundColor(Color.RosyBrown);
+            var content = new ExperienceTestScrollContentElement(this);
             ContentElement = content;
             // The starting content size is 400 by 500; each timer tick adds 100 to both.
             ContentWidth = 400;
@@ -54,24 +55,41 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
         }
 
 
-        public override SizeL DoUnadjustedMeasureSelfAfterMeasuringChildren(SizeF internalAvailable)
+        public override SizeF DoUnadjustedMeasureSelfAfterMeasuringChildren(SizeF internalAvailable)
         {
             //This experiment is done to check the threading and the basic mechanics of scrolling and invalidation.
-            return new SizeL(internalAvailable);
+            return internalAvailable;
+        }
+
+        public void ScrollToTopLeft() => ScrollToCorner(false, false);
+        public void ScrollToTopRight() => ScrollToCorner(true, false);
+        public void ScrollToBottomLeft() => ScrollToCorner(false, true);
+        public void ScrollToBottomRight() => ScrollToCorner(true, true);
+
+        /// <summary>
+        /// Asks the native scroller to show a 1 by 1 rectangle at that corner of the arranged
+        /// content, e.g. (399, 499) for the bottom right of 400 by 500 content.
+        /// </summary>
+        private void ScrollToCorner(bool right, bool bottom)
+        {
+            var size = ContentElement.Arranged.Size;
+            var x = right ? System.Math.Max(0, size.Width - 1) : 0;
+            var y = bottom ? System.Math.Max(0, size.Height - 1) : 0;
+            RequestScroll(new ScrollViewScrollModel(new ScrollViewScrollRectangle(new RectangleF(x, y, 1, 1)), true));
         }
     }
 }
 
-namespace Zenmerio.Calculator.Core
+namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 {
     /// <summary>
     /// Scrollable test content drawn as a background with two stripes and a label.
     /// </summary>
     public class ExperienceTestScrollContentElement : ScrollContentElement
     {
-        public ExperienceTestScrollContentElement() : base(ScrollDirection.Both)
+        public ExperienceTestScrollContentElement(IElement parent) : base(parent)
         {
-            BackgroundColor = Color.Salmon;
+            SetBackgroundColor(Color.Salmon);
         }
 
         public override void Arrange(RectangleF assigned)
@@ -96,16 +114,16 @@ namespace Zenmerio.Calculator.Core
             g.DrawLine(0, 3*height, width, 3*height, Color.Yellow);
             g.DrawPath();
 
-            var font = PCLFonts.AdjustedProportionalFont(1.4f, false, false);
+            var font = CommonFonts.AdjustedProportionalFont(1.4f);
             AttributedString mystring = new AttributedString("Test Scroll Element",font, Color.White);
-            g.DrawText(mystring, 100, 100);
+            g.DrawTextXY(mystring, 100, 100);
         }
 
 
 
-        public override void Draw(GraphicsContext g)
+        public override void LocalDraw(GraphicsContext g)
         {
-            base.Draw(g);
+            base.LocalDraw(g);
             DrawStripes(g);
         }
     }

@@ -10,8 +10,8 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
     {
         // test elment used to see whether the touch bounds on buttons
         // gets updated when its text changes
-        public GrowingTextElement()
-            : base("1", () => CommonFonts.ProportionalFont(2.0f), Color.Purple)
+        public GrowingTextElement(IElement parent)
+            : base(parent, "1", () => CommonFonts.ProportionalFont(2.0f), Color.Purple)
         {
             N = 1;
             SetBackgroundColor(Color.White);
@@ -24,7 +24,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
         public void FixSize()
         {
             var s2 = AttributedText;
-            var s1 = Zenmerio.Common.OperatingSystem.TS.BoundingSize(s2, false);
+            var s1 = WJOperatingSystem.TS.BoundingSize(s2, false);
             Measured = s1;
         }
 
@@ -61,7 +61,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
         {
             // Changes a global setting, so every element using that setting is affected, not just
             // this one.
-            Settings.S.FontSizeMode++; 
+            GlobalCalculatorSettings.G.FontSizeMode++; 
             ReLayout();
         }
     }

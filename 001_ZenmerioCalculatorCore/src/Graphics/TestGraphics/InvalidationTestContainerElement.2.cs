@@ -17,13 +17,14 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
             var s = @"When you toggle, this test sets the text and color of the inner and outer elements. " +
                 @"It then invalidates the inner element only. The outer element may or may not be updated; we make no promises.";
             var t1 = new TextElement(
+                this,
                 s,
                 CommonFonts.TextScreenFont()
             );
             Explanation = t1;
-            var t2 = new TextElement("yellow");
+            var t2 = new TextElement(null, "yellow");
             t2.SetPadding(ThicknessF.ProportionalThicknessCM(.1f));
-            ActiveChild = new ChildedElement<TextElement>(t2);
+            ActiveChild = new ChildedElement<TextElement>(this, t2);
             YellowState = true;
             this.SetPadding(ThicknessF.ProportionalThicknessCM(.15f));
             this.SetBackgroundColor(Color.LightGreen);

@@ -25,27 +25,27 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 
         public void CreateBigTextChild()
         {
-            var baselineElement = new TextElement(Text, new PCLFont(200))
+            var baselineElement = new TextElement(this, Text, new CommonFont(200))
             {
                 AttributedText =
                 {
-                    VerticalAlignmentQ = VerticalAlignmentEnum.BaselineAlign
-                },
-                BackgroundColor = Color.Olive
+                    VerticalAlignmentQ = VerticalAlignmentEnum.Baseline
+                }
             };
+            baselineElement.SetBackgroundColor(Color.Olive);
             BaselineElementBig = baselineElement;
         }
 
         public void CreateSmallTextChild()
         {
-            var baselineElement = new TextElement(Text, new PCLFont(100))
+            var baselineElement = new TextElement(this, Text, new CommonFont(100))
             {
                 AttributedText =
                 {
-                    VerticalAlignmentQ = VerticalAlignmentEnum.BaselineAlign
-                },
-                BackgroundColor = Color.Orange
+                    VerticalAlignmentQ = VerticalAlignmentEnum.Baseline
+                }
             };
+            baselineElement.SetBackgroundColor(Color.Orange);
             BaselineElementSmall = baselineElement;
         }
 

@@ -14,7 +14,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics {
 		ReloadTestContentScreenContext _CircleContext { get; set; }
 		ReloadTestContentScreenContext _SquareContext { get; set; }
 
-		GenericPropertyStore<ReloadType> ReloadTypeProperty { get; set; } = new ConcreteGenericPropertyStore<ReloadType>(ReloadType.Always, null);
+		GenericPropertyStore<ReloadType> ReloadTypeProperty { get; set; } = new ConcreteGenericPropertyStore<ReloadType>(ReloadType.Full, null);
 
 		ReloadTestContentScreenContext GetCircleContext() {
 			if (_CircleContext == null)

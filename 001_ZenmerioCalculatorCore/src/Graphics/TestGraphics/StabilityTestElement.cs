@@ -15,7 +15,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
     public class StabilityTestElement : BorderedElement
     {
         const float _FiniteValue = 0.0f;
-        public StabilityTestElement() : base(null)
+        public StabilityTestElement(IElement parent) : base(parent)
         {
         }
 
@@ -78,9 +78,9 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
         public void ClaimSuccess(GraphicsContext g)
         {
             var s1 = @"If you see this, your front end passes the stability check.";
-            Func<CoreFont> formatter = () => CommonFonts.ProportionalFont(1.2f);
+            Func<CommonFont> formatter = () => CommonFonts.ProportionalFont(1.2f);
             var at = new AttributedString(s1, formatter, Color.Black);
-            g.DrawText(at, this.Bounds());
+            g.DrawTextFoo(at, this.Bounds());
         }
 
         public override void LocalDraw(GraphicsContext g)

@@ -2,6 +2,7 @@ using System.Drawing;
 
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Resources;
 
 
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics

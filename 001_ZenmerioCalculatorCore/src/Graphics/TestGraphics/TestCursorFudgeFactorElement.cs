@@ -3,6 +3,7 @@ using System.Drawing;
 
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.Expressions;
 
 using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Contexts;
@@ -19,6 +20,8 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
       CreateChildren(context);
       SetBackgroundColor(Color.Red);
     }
+
+    private IExpressionElement _Content;
 
     internal IExpressionElement Content
     {

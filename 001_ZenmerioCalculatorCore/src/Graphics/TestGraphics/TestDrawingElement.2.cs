@@ -12,14 +12,14 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
     {
         public const string UpperText = "The left and right sides are drawn with different commands, but they should look the same.";
         public TestDrawingElement()
-            : base(CreateChildren())
+            : this(null)
         {
         }
         static IEnumerable<IElement> CreateChildren()
         {
-            IElement text = TextElements.CreateOrUpdate(UpperText, CommonFonts.ProportionalFont(1.2f));
+            IElement text = TextElements.CreateOrUpdate(null, UpperText, CommonFonts.ProportionalFont(1.2f), Color.Black, null);
             {
-                IElement content = new TestDrawingContentElement();
+                IElement content = new TestDrawingContentElement(null);
                 yield return text;
                 yield return content;
             }

@@ -36,7 +36,8 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
         public TestDrawingElement(IElement parent)
             : base(parent, FamilyMeasureStrategiesN.SlopColumn(1,0))
 		{
-
+			foreach (var child in CreateChildren(this))
+				Add(child);
 		}
 	}
 }

@@ -40,7 +40,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
     public override void UnadjustedArrangeChildren(SizeF internalSize)
     {
       // A 50-unit inset on every side leaves the grey parent visible around the red image frame.
-      var renderSize = internalSize.Inset(50);
+      var renderSize = internalSize.ToRectangleF().Inset(50);
       Content.Arrange(renderSize);
     }
   }

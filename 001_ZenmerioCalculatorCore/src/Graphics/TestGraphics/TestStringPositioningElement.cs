@@ -74,7 +74,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 			{
 				// Width is measured with truncation at the allowed maximum, so it never exceeds
 				// half the measured width.
-				return WJOperatingSystem.TS.BoundingWidth(AttributedText, truncateToMaxWidth: true, maxWidth: TextMaxAllowedWidth);
+				return WJOperatingSystem.TS.BoundingWidth(AttributedText, true, TextMaxAllowedWidth);
 			}
 		}
 
@@ -120,8 +120,8 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 		{
 			get
 			{
-				var result = AttributedText.BoundingRectangle(TextSizing.Current,
-					truncateToMaxWidth: true, upperLeftX: TextX, upperLeftY: TextY, maxWidth: TextMaxAllowedWidth);
+				var result = TextSizing.Current.BoundingRectangle(AttributedText,
+					true, TextMaxAllowedWidth).Plus(new PointF(TextX, TextY));
 				return result;
 			}
 		}
@@ -149,8 +149,8 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 		public override void LocalDraw(GraphicsContext g)
 		{
 			var attributedText = AttributedText;
-			var textRect = attributedText.BoundingRectangle(WJOperatingSystem.TS, truncateToMaxWidth: true,
-				upperLeftX: TextX, upperLeftY: TextY, maxWidth: TextMaxAllowedWidth);
+			var textRect = WJOperatingSystem.TS.BoundingRectangle(attributedText, true,
+				TextMaxAllowedWidth).Plus(new PointF(TextX, TextY));
 			// Bars start 10 units right of the measured text and span 80% of the remaining width,
 			// the second half that, to compare lengths by eye.
 			var additionalTextX = textRect.X + textRect.Width + 10;
@@ -163,7 +163,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 			g.DrawAndFillRectangle(testRect, 0, testColor, testColor);
 			g.DrawAndFillRectangle(lesserRect, 0, testColor, testColor);
 
-			g.DrawTextXY(attributedText, textX: TextX, textY: TextY, maxWidth: TextMaxAllowedWidth);
+			g.DrawTextXY(attributedText, TextX, TextY, TextMaxAllowedWidth);
 
 			DrawAboveBelow(g);
 

@@ -7,7 +7,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
     /// A test element that asks for the system keyboard and ignores its keypresses.</summary>
     public class TestSystemKeyboardElement : Element, IHandleSystemKeypress
     {
-        public TestSystemKeyboardElement() : base(null)
+        public TestSystemKeyboardElement(IElement parent) : base(parent)
         {
         }
 

@@ -13,7 +13,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
         /// <summary>
         /// Constructor.
         /// </summary>
-        public TestTapGestureContentElement() : base(null)
+        public TestTapGestureContentElement(IElement parent) : base(parent)
         {
             // The recognizer is this element's only touch handler and reports back to this element
             // as its listener.

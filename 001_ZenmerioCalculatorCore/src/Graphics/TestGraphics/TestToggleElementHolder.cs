@@ -22,7 +22,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
             int randomNumber = random.Next(2);
             bool choice = randomNumber == 1;
 
-            ToggleElement = new ToggleElement(choice);
+            ToggleElement = new ToggleElement(this, choice);
         }
 
         public ToggleElement ToggleElement { get; set; }

@@ -17,7 +17,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
         TestWrapperElementWithButtons(
             IElement contentElement,
             IEnumerable<TestWrapperElementButtonModel> buttonModels
-        )
+        ) : base(null)
         {
             // The content is stored before the button row is built, so GetDefaultChildren never
             // yields a null content slot once construction finishes.

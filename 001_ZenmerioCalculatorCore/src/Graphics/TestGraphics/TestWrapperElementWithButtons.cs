@@ -15,6 +15,8 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 		/// Setting a new content element also makes this wrapper its parent; assigning the same
 		/// instance again does nothing.
 		/// </summary>
+		private IElement _TestContentElement;
+
 		public IElement TestContentElement
 		{
 			get
