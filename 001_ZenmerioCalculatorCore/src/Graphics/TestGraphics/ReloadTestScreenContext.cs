@@ -8,7 +8,7 @@ using Zenmerio.Calculator.Core.Contexts;
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics {
 	/// <summary>
 	/// Switches between the square and circle pages; both are built lazily and share one ReloadType
-	/// setting that starts as Always.
+	/// setting that starts as Full.
 	/// </summary>
 	public class ReloadTestScreenContext : WrapperScreenContext {
 		ReloadTestContentScreenContext _CircleContext { get; set; }
