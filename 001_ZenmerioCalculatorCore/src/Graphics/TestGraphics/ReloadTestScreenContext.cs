@@ -8,13 +8,13 @@ using Zenmerio.Calculator.Core.Contexts;
 namespace Zenmerio.Calculator.Core.Graphics.TestGraphics {
 	/// <summary>
 	/// Switches between the square and circle pages; both are built lazily and share one ReloadType
-	/// setting that starts as Always.
+	/// setting that starts as Full.
 	/// </summary>
 	public class ReloadTestScreenContext : WrapperScreenContext {
 		ReloadTestContentScreenContext _CircleContext { get; set; }
 		ReloadTestContentScreenContext _SquareContext { get; set; }
 
-		GenericPropertyStore<ReloadType> ReloadTypeProperty { get; set; } = new ConcreteGenericPropertyStore<ReloadType>(ReloadType.Always, null);
+		GenericPropertyStore<ReloadType> ReloadTypeProperty { get; set; } = new ConcreteGenericPropertyStore<ReloadType>(ReloadType.Full, null);
 
 		ReloadTestContentScreenContext GetCircleContext() {
 			if (_CircleContext == null)
