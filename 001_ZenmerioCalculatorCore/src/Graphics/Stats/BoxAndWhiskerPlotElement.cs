@@ -8,6 +8,7 @@ using Zenmerio.Calculator.Core.Maths.GraphDrawing;
 using Zenmerio.Common;
 using System.Linq;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Calculator.Core.Graphing;
 
 namespace Zenmerio.Calculator.Core.Graphics.Stats
 {
@@ -16,7 +17,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Stats
 	/// </summary>
 	public class BoxAndWhiskerPlotElement : UnivarPlotElement
 	{
-		public BoxAndWhiskerPlotElement(DatasetAndFriends friends) : base(friends)
+		public BoxAndWhiskerPlotElement(IElement parent, IGetWindowModel context, DatasetAndFriends friends) : base(parent, context, friends)
 		{
 		}
 
@@ -155,9 +156,9 @@ namespace Zenmerio.Calculator.Core.Graphics.Stats
 
 		#endregion
 
-		public PCLFont GetHashmarkLabelFont()
+		public CommonFont GetHashmarkLabelFont()
 		{
-			var ret = PCLFonts.StatPlotContentFont;
+			var ret = CalculatorFonts.StatPlotContentFont();
 			return ret;
 		}
 
@@ -182,13 +183,13 @@ namespace Zenmerio.Calculator.Core.Graphics.Stats
 
 			var length = ScreenAdditions.ScreenCM(Screen.MainScreen, 0.2f);
 			var color = GetHashmarkLabelColor();
-			RectangleF? lastLabelRect = null;
+			RectangleF lastLabelRect = RectangleFAdditions.NaN;
 			var labelFont = GetHashmarkLabelFont();
 
 			for(int iP = iPMin; iP <= iPMax; iP++)
 			{
 				double xP = iP * roundingInterval;
-				string text = xP.ToString();
+				string text = xP.DisplayString(this.GetNumberDisplaySettingsViaWM());
 				PointF pF = graphInfo.ToScreen(new PointD(xP, 0));
 				var hashmarkModel = new HashmarkModel(pF, text, true, false);
 
@@ -200,6 +201,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Stats
 					length,
 					color,
 					lastLabelRect,
+					RectangleFAdditions.NaN,
 					this.Bounds(),
 					labelFont
 				);
@@ -240,8 +242,8 @@ namespace Zenmerio.Calculator.Core.Graphics.Stats
 
 		public float GetWhiskerStrokeWidth()
 		{
-			// About 0.03 cm wide, with 2 as the last argument.
-			var ret = ScreenAdditions.ScreenCM(Screen.MainScreen, 0.03f, 2);
+			// About 0.03 cm wide, rounded to whole pixels.
+			var ret = ScreenAdditions.ScreenCM(Screen.MainScreen, 0.03f, true);
 			return ret;
 		}
 
@@ -251,7 +253,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Stats
 			var friends = DataAndFriends;
 			var column = friends.GetColumnForUnivarPlot();
 
-			var data = column.GetDataAsSortedDoubles();
+			var data = column?.GetDataAsSortedDoubles(this) ?? new List<double>();
 			return data;
 		}
 	}
