@@ -48,6 +48,12 @@ namespace Zenmerio.Calculator.Core.Graphics.Stats
 			// Data is sorted, so the first and last items are the min and max.
 			double xMin = sortedDatBase[0];
 			double xMax = sortedDatBase.Last();
+			// All values equal: one unit to each side gives the plot a width.
+			if (xMax == xMin)
+			{
+				xMin -= 1;
+				xMax += 1;
+			}
 			double y = 2;
 
 			float padAbove = GetVerticalPixelsBelowXAxisAbovePadding();

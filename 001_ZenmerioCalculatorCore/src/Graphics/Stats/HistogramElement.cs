@@ -41,6 +41,8 @@ namespace Zenmerio.Calculator.Core.Graphics.Stats
 		{
 			var column = DataAndFriends.GetColumnForUnivarPlot();
 			var data = column?.GetDataAsSortedDoubles(this) ?? new List<double>();
+			// An infinite value has no bin.
+			data.RemoveAll(double.IsInfinity);
 			return data;
 		}
 
