@@ -12,21 +12,10 @@ namespace Zenmerio.Common.Graphics.ListView
     /// A list section is itself a list of its items, so inserting or removing items changes the
     /// rows the section lays out and selects.
     /// </summary>
-    public interface IListViewSectionModel : IElement, IList<IListItem>, ISelectItem, IPostArrangeAction, IScrollableElement, ILayout,
+    public interface IListViewSectionModel : IListViewModel, ILayout,
         ITouchHandler, IGetNativeListOffset, ISetDisplayMode, IGetNativeScrollOffset, IHideSystemKeyboard, ITreeDescription,
         ITreeOwnerDescription, IInvalidate, IGetAccessibility, ICopyPaste, IGetParent<IElement>, IArrange, IGetArranged,
         ICollection<IListItem>, IEnumerable<IListItem>, IEnumerable
     {
-        IElement GetElement(int index, bool forceLayout);
-
-        ListViewSeparatorModel SeparatorModel { get; set; }
-
-        /// <summary>
-        /// Sets the selected index without raising the selection side effects that ISelectItem
-        /// selection would.
-        /// </summary>
-        void SetIndexOfSelectedItemWithoutSideEffects(int index);
-        void SetMaxCellHeight(LinearMeasure value);
-        LinearMeasure MinimumRowHeight { get; set; }
     }
 }

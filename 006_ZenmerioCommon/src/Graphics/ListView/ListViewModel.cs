@@ -741,7 +741,7 @@ namespace Zenmerio.Common.Graphics.ListView
         /// True only at row 0 with zero proportion and within-row offset, and a native view whose
         /// computed offset from the row top is also 0; without a native view it is false.
         /// </summary>
-        public static bool IsZero(this IListViewScrollPosition position, ListViewModel model)
+        public static bool IsZero(this IListViewScrollPosition position, IListViewModel model)
         {
             if (position.GetRowIndexForModel(model) == 0 &&
                 position.GetScreenProportion() == 0 &&

@@ -49,14 +49,14 @@ namespace Zenmerio.Common.Graphics.ListView
             CellsWithUpdates.ForceReloadNextUpdate();
         }
 
-        public void NativeReload()
+        public void NativeReload(bool forceFromScratch = false)
         {
             var list = this.GetNativeListElement();
             if (list == null)
             {
                 return;
             }
-            list.NativeReload();
+            list.NativeReload(forceFromScratch);
         }
 
 
@@ -139,7 +139,7 @@ namespace Zenmerio.Common.Graphics.ListView
             }
         }
 
-        public IListSelectionHandler TryGetContext()
+        public IListSelectionHandler TryGetSelectionHandler()
         {
             IListSelectionHandler result;
             ListContext.TryGetTarget (out result);
@@ -152,7 +152,7 @@ namespace Zenmerio.Common.Graphics.ListView
         /// </summary>
         public void SelectItem(int position)
         {
-            var context = TryGetContext ();
+            var context = TryGetSelectionHandler ();
             if (context != null) {
                 var item = this [position];
                 context.SelectItem (item, position, null);
@@ -172,16 +172,17 @@ namespace Zenmerio.Common.Graphics.ListView
             }
         }
 
-        public void AccessoryButtonTapped(int position)
+        public bool AccessoryButtonTapped(int position)
         {
             var item = this[position];
-            var context = TryGetContext();
+            var context = TryGetSelectionHandler();
             // Only contexts that are list screen contexts receive accessory taps; others are
             // silently ignored.
             if (context is IListScreenContext)
             {
-                ((IListScreenContext)context).AccessoryButtonTapped(item, position);
+                return ((IListScreenContext)context).AccessoryButtonTapped(item, position);
             }
+            return false;
         }
 
         public void AccessoryButtonTapped(IListItem item)
@@ -321,6 +322,8 @@ namespace Zenmerio.Common.Graphics.ListView
         }
 
         ManagedListWithUpdates<IListItem> _CellsWithUpdates{ get; set; }
+
+        public ManagedListWithUpdates<IListItem> GetCellsWithUpdates() => CellsWithUpdates;
 
         public ManagedListWithUpdates<IListItem> CellsWithUpdates
         {
@@ -590,6 +593,10 @@ namespace Zenmerio.Common.Graphics.ListView
 			var result = Cells.IndexOf(item);
             return result;
 		}
+
+        public bool CanDeleteRow(int rowIndex) => TryGetSelectionHandler()?.CanDeleteRow(rowIndex) ?? false;
+
+        public bool DeleteRow(int rowIndex) => TryGetSelectionHandler()?.DeleteRow(rowIndex) ?? false;
 
 		public void Insert(int index, IListItem item)
 		{
