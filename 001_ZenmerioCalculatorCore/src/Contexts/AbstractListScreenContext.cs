@@ -98,7 +98,7 @@ namespace Zenmerio.Calculator.Core.Contexts
         /// </summary>
         public virtual void AfterCreateOrUpdateModel(ListViewSectionModel model)
         {
-            model.MinimumRowHeight = ListViewModelStatics.DefaultMinimumRowHeight;
+            model.MinimumRowHeight = ListViewModelDefaults.MinimumRowHeight;
         }
 
         public virtual ListViewSectionModel CreateModel()

@@ -31,7 +31,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		internal CalculatorHistoryGenericPropertyStore HistoryStore {
 			get {
 				if (_HistoryStore == null) {
-					var managedList = ListViewModelStatics.DefaultManagedList ();
+					var managedList = ManagedLists.DefaultManagedList ();
 					_HistoryStore = new CalculatorHistoryGenericPropertyStore (managedList, CurrentExpressionOwner);
 				}
 				return _HistoryStore;

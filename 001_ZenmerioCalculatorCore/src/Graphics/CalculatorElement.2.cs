@@ -55,7 +55,7 @@ namespace Zenmerio.Calculator.Core.Graphics {
 			return history;
 		}
 		public void CreateHistory() {
-			var list = ListViewModelStatics.DefaultManagedListWithUpdates(null);
+			var list = ManagedLists.DefaultManagedListWithUpdates(null);
 			UpdateHistory(list);
 		}
 		public void CreateChildren(CalculatorContext context) {

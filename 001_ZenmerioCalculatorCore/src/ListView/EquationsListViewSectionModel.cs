@@ -21,7 +21,7 @@ namespace Zenmerio.Calculator.Core.ListView
     public class EquationsListViewSectionModel : ListViewSectionModel
     {
         public EquationsListViewSectionModel(IEnumerable<IListItem> items, TitleBarInfo info, IListSelectionHandler handler)
-            : base(items, info, handler)
+            : base(items, handler)
         {
 
         }

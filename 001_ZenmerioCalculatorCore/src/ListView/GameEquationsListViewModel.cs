@@ -26,7 +26,7 @@ namespace Zenmerio.Calculator.Core.ListView
         public override float GetMinimumRowHeight(int iRow)
             {
             float baseResult = base.GetMinimumRowHeight(iRow);
-            float extra = GameEquationListItemElement.GetButtonCombinedHeightAndLowerMargin();
+            float extra = GetButtonCombinedHeightAndLowerMargin();
             var calculated = iRow == 0 ? baseResult + extra : baseResult - extra / 3;
             var result = calculated.RoundToFloat();
             return result;

@@ -113,7 +113,7 @@ namespace Zenmerio.Calculator.Core.ListView
             string rowId = child.Id;
             string directory = meta.UncompressedDirectoryPath;
             
-            var item = new TextWithHintListItem(rowText, null, null, AccessoryType.Submenu);
+            var item = new TextWithHintListItem(rowText, null, accessory: AccessoryType.Submenu);
             // The source is loaded asynchronously when the row is selected, and the child screen
             // is built from it afterwards.
             Func<Task<IContextSource>> promiseSource = async () => await GetContextSource(rowText, directory, context, child);
