@@ -45,9 +45,9 @@ namespace Zenmerio.Calculator.Core.Contexts
         DrawerModelListItem CreateTWHItem(AccessoryType accessory)
         {
             var item = ListItems.Drawer(new TextWithHint("text", "hint"), accessory);
-            // Only the single-disclosure row gets a selection action; the other accessory types
+            // Only the Other (checkmark) row gets a selection action; the other accessory types
             // test the accessory button alone.
-            if (accessory == AccessoryType.SingleDisclosureIndicator)
+            if (accessory == AccessoryType.Other)
             {
                 var textAction = ContextActions.Push(() => TextScreenContexts.FromContent("tapped"));
                 item.SetSelectionAction(textAction);
@@ -121,10 +121,10 @@ namespace Zenmerio.Calculator.Core.Contexts
 
             yield return this.SectionTitle(2);
             {
-                yield return this.CreateTWHItem(AccessoryType.NoAccessory);
-                yield return this.CreateTWHItem(AccessoryType.DisclosureIndicator);
-                yield return this.CreateTWHItem(AccessoryType.SingleDisclosureIndicator);
-                yield return this.CreateTWHItem(AccessoryType.DetailDisclosureButton);
+                yield return this.CreateTWHItem(AccessoryType.None);
+                yield return this.CreateTWHItem(AccessoryType.Submenu);
+                yield return this.CreateTWHItem(AccessoryType.Other);
+                yield return this.CreateTWHItem(AccessoryType.InfoButton);
             }
             const int max = 3;
             yield return this.SectionTitle(3);

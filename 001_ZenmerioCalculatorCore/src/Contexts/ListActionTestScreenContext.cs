@@ -142,7 +142,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             int row = this.ScrollToRowIndex;
             float screen = this.GetScreenProportion();
             float inRow = this.GetRowProportion();
-            return new ListViewScrollPosition(rowIndex: row, screenProportion: screen, rowProportion: inRow, offset: new PointF());
+            return new ListViewScrollPosition(rowIndex: row, screenProportion: screen, positionWithinRow: inRow, overallOffset: new PointF());
         }
 
         public ListViewScrollModel CreateScrollModel()
@@ -150,7 +150,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             var position = this.CreateScrollPosition();
             bool animate = this.Animate;
 
-            return new ListViewScrollModel(toDo: position, animate: animate);
+            return new ListViewScrollModel(position: position, animate: animate);
         }
 
         /// <summary>
@@ -162,7 +162,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             var scrollModel = this.CreateScrollModel();
             var lvModel = this.GetListViewModel();
             lvModel.SuggestedScroll = scrollModel;
-            lvModel.Invalidate(InvalidationType.MoveToScroll);
+            lvModel.Invalidate(InvalidationType.ScrollPosition);
         }
 
         public void ScrollDown()
@@ -172,9 +172,9 @@ namespace Zenmerio.Calculator.Core.Contexts
             // Starts from the native list's current offset and moves it a further 100 units,
             // whatever row is selected.
             position.ScrollBy(100);
-            var scrollModel = new ListViewScrollModel(toDo: position, animate: this.Animate);
+            var scrollModel = new ListViewScrollModel(position: position, animate: this.Animate);
             lvModel.SuggestedScroll = scrollModel;
-            lvModel.Invalidate(InvalidationType.MoveToScroll);
+            lvModel.Invalidate(InvalidationType.ScrollPosition);
         }
 
         public void Select()
@@ -182,9 +182,9 @@ namespace Zenmerio.Calculator.Core.Contexts
             var scrollModel = this.CreateScrollModel();
             var lvModel = this.GetListViewModel();
             lvModel.SuggestedScroll = scrollModel;
-            // Same scroll model as Scroll, but MoveToSelection makes the list select the row
+            // Same scroll model as Scroll, but ListSelection makes the list select the row
             // instead of only moving to it.
-            lvModel.Invalidate(InvalidationType.MoveToSelection);
+            lvModel.Invalidate(InvalidationType.ListSelection);
         }
 
 

@@ -146,7 +146,7 @@ namespace Zenmerio.Calculator.Core.Graphics.TestGraphics
 		/// </summary>
 		public void ChangeBarPosition(BarPositionType newPosition, 
 		    bool setDisplayMode, 
-		    InvalidationType invalidation,
+		    Zenmerio.Common.Graphics.InvalidationType invalidation,
 			PointF externalDXY = default(PointF))
 		{
 			var oldPosition = BarPosition;
