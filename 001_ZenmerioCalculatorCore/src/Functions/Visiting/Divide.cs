@@ -24,11 +24,16 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
         
         protected override void Fff(Fraction<BigIntegerWrapper> x, Fraction<BigIntegerWrapper> y)
         {
-            // Exact division by zero or NaN gives NaN here, while the double and complex paths
-            // report an error.
-            if (y.IsNaN() || y.IsZero())
+            // A NaN divisor gives NaN; exact division by zero is an error, as on the double and
+            // complex paths.
+            if (y.IsNaN())
             {
                 _SetResult(double.NaN);
+                return;
+            }
+            if (y.IsZero())
+            {
+                _SetError("Division by Zero");
                 return;
             }
             var fraction = x / y;

@@ -1,0 +1,78 @@
+using System.Numerics;
+using Xunit;
+using Zenmerio.Calculator.Core;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
+using Zenmerio.Common;
+
+namespace Zenmerio.Tests.Engine {
+	/// <summary>
+	/// Calculations through the evaluator the calculator runs (TokenExpression.Evaluate on a window
+	/// model), on the forms the keypad and the menus insert. The start sets the operating system and
+	/// the output forms (CoreStartupTasks.PreStartup); these tests do the same two steps.
+	/// </summary>
+	public class EvaluatorTests {
+		static CalculatorWindowModel Window(AngleMode angleMode = AngleMode.Radians) {
+			WJOperatingSystem.Current ??= new UnknownOperatingSystem();
+			CoreStartupTasks.InjectOutputForms();
+			var settings = Settings.New(SettingsSetupTypes.LoadFromEmptyTable);
+			settings.AngleMode = angleMode;
+			return new CalculatorWindowModel(null, null, settings, null, null, false);
+		}
+
+		static IWrapper Evaluate(string typed, AngleMode angleMode = AngleMode.Radians)
+			=> TokenExpression.Evaluate(typed, Window(angleMode));
+
+		[Fact]
+		public void MultiplicationBindsBeforeAddition() {
+			Assert.Equal(14, Evaluate("2+3*4").DoublePayload);
+		}
+
+		[Theory]
+		[InlineData("sin(π/2)", AngleMode.Radians)]
+		[InlineData("sin(90)", AngleMode.Degrees)]
+		public void SineReadsTheAngleMode(string typed, AngleMode angleMode) {
+			Assert.Equal(1, Evaluate(typed, angleMode).DoublePayload, 12);
+		}
+
+		[Fact]
+		public void MatrixDeterminantAndInverse() {
+			Assert.Equal(-2, Evaluate("det({{1, 2}, {3, 4}})").DoublePayload, 12);
+			var inverse = Evaluate("mInverse({{1, 2}, {3, 4}})").ToDoubleMatrix(true);
+			var expected = new[] { new[] { -2.0, 1 }, new[] { 1.5, -0.5 } };
+			for (int r = 0; r < 2; r++)
+				for (int c = 0; c < 2; c++)
+					Assert.Equal(expected[r][c], inverse[r][c], 12);
+		}
+
+		[Fact]
+		public void ImaginaryUnitSquaredIsMinusOne() {
+			Assert.Equal(new Complex(-1, 0), Evaluate("i*i").ComplexPayload);
+		}
+
+		[Theory]
+		[InlineData("1/0")]
+		[InlineData("1.5/0")]
+		[InlineData("7/(2-2)")]
+		public void DivisionByZeroGivesItsErrorOnEveryNumberPath(string typed) {
+			// Whole numbers divide exactly (as fractions), decimals as doubles; both write the error.
+			Assert.Equal("Division by Zero", Evaluate(typed).ErrorPayload);
+		}
+
+		[Fact]
+		public void UnbalancedOpenParenIsAParseError() {
+			// The calculator's = closes an unmatched paren before it evaluates; evaluated as it
+			// stands, the expression is a parse error.
+			Assert.Equal("Parse error!", Evaluate("(2+3").ErrorPayload);
+			Assert.Equal(5, Evaluate("(2+3)").DoublePayload);
+		}
+
+		[Theory]
+		[InlineData("-2^2", -4)]
+		[InlineData("2(3+1)", 8)]
+		[InlineData("12/4/3", 1)]
+		[InlineData("2-3-4", -5)]
+		public void NegationPowersImplicitProductsAndLeftToRight(string typed, double expected) {
+			Assert.Equal(expected, Evaluate(typed).DoublePayload, 12);
+		}
+	}
+}
