@@ -27,6 +27,8 @@ namespace AndroidSystem
 				Console.Error.WriteLine ("usage: dotnet run --project stubs/AndroidSystem -- <package name>");
 				return 2;
 			}
+			// ANDROID_LOG=1 echoes the system log (the app's debug lines, uncaught exceptions) to standard error.
+			Log.Echo = System.Environment.GetEnvironmentVariable ("ANDROID_LOG") == "1";
 			try {
 				var device = Device.Start (args [0]);
 				device.PrintScreen (Console.Out);
@@ -108,6 +110,7 @@ namespace AndroidSystem
 			try {
 				action ();
 			} catch (Exception e) when (!(e is AppNotRunnableException)) {
+				Log.Debug ("AndroidRuntime", "Uncaught in " + step + ": " + e);
 				if (!AndroidEnvironment.RaiseThrowable (e))
 					throw new AppNotRunnableException ("The app crashed in " + step + ": " + e, e);
 			}
