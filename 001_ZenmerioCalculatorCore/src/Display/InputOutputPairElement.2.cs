@@ -149,11 +149,12 @@ namespace Zenmerio.Calculator.Core.Display
 		public override void Arrange (RectangleF available)
 		{
 			// The base pass sets the outer frame that the button frames are derived from, so it
-			// has to run first.
+			// has to run first. A row made with a parent has no tap-zone buttons (its tap
+			// recognizer takes the taps).
 			base.Arrange (available);
 			var f = this.OuterFrame ();
-			LeftButton.Arrange (LeftButtonFrame (f));
-			RightButton.Arrange (RightButtonFrame (f));
+			LeftButton?.Arrange (LeftButtonFrame (f));
+			RightButton?.Arrange (RightButtonFrame (f));
 			ArrangeInputOutput (available.Width);
 		}
 
