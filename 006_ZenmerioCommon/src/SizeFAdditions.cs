@@ -40,11 +40,12 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
-		/// The smallest size holding both: the larger width by the larger height.
+		/// The smallest size holding both: the larger width by the larger height. A NaN side (a size
+		/// not known yet) adds nothing.
 		/// </summary>
 		public static SizeF Union(this SizeF size, SizeF other)
 		{
-			return new SizeF(Math.Max(size.Width, other.Width), Math.Max(size.Height, other.Height));
+			return new SizeF(FloatAdditions.Max(size.Width, other.Width), FloatAdditions.Max(size.Height, other.Height));
 		}
 
 		/// <summary>

@@ -152,8 +152,10 @@ namespace Zenmerio.Calculator.Core.Display
 			// has to run first.
 			base.Arrange (available);
 			var f = this.OuterFrame ();
-			LeftButton.Arrange (LeftButtonFrame (f));
-			RightButton.Arrange (RightButtonFrame (f));
+			// Only rows made from a list item alone have the tap-zone buttons; the others take
+			// taps through their tap recognizer.
+			LeftButton?.Arrange (LeftButtonFrame (f));
+			RightButton?.Arrange (RightButtonFrame (f));
 			ArrangeInputOutput (available.Width);
 		}
 
