@@ -11,11 +11,17 @@ namespace Zenmerio.Common
     /// </summary>
     public abstract class TextSizing
     {
+        static TextSizing _Current;
+
         /// <summary>
         /// The sizing that layout and drawing use; a platform's sizing built with makeCurrent
-        /// takes this place.
+        /// takes this place. Until one is built, the current platform builds its own here.
         /// </summary>
-        public static TextSizing Current { get; set; }
+        public static TextSizing Current
+        {
+            get { return _Current ?? WJOperatingSystem.Current?.TextSizing; }
+            set { _Current = value; }
+        }
 
         protected TextSizing() : this(false)
         {
