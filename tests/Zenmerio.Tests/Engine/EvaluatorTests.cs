@@ -45,6 +45,14 @@ namespace Zenmerio.Tests.Engine {
 		}
 
 		[Fact]
+		public void VectorProductsTakePlainLists() {
+			// A plain list is no matrix; the conversion gives none and the vector form is read.
+			Assert.Equal(11, Evaluate("dot({1, 2}, {3, 4})").DoublePayload, 12);
+			Assert.Equal(new[] { 0.0, 0, 1 }, Evaluate("cross({1, 0, 0}, {0, 1, 0})").ToDoubleList(true));
+			Assert.Equal("Singular matrix", Evaluate("mInverse({{1, 2}, {2, 4}})").ErrorPayload);
+		}
+
+		[Fact]
 		public void ImaginaryUnitSquaredIsMinusOne() {
 			Assert.Equal(new Complex(-1, 0), Evaluate("i*i").ComplexPayload);
 		}

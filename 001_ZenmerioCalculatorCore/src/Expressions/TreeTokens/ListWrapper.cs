@@ -164,8 +164,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
 
         /// <summary>
         /// The nullOnEntryFailure flag is also passed to ToWrapperMatrix, but that method returns
-        /// null on a bad shape even when the flag is false, and wrapperMatrix is then used without
-        /// a check.
+        /// null on a bad shape even when the flag is false; the result is then null as well.
         /// </summary>
         public override List<List<double>> ToDoubleMatrix(bool nullOnEntryFailure)
         {
@@ -181,7 +180,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
             }
             // Entries that match failurePredicate are what make NestedApply fail; the always-false
             // predicate keeps NaN entries.
-            List<List<double>> ret = wrapperMatrix.NestedApply(w => w.DoublePayload, failurePredicate)
+            List<List<double>> ret = wrapperMatrix?.NestedApply(w => w.DoublePayload, failurePredicate)
                 .ToNestedList();
             return ret;
         }
@@ -198,7 +197,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
             {
                 failurePredicate = x => false;
             }
-            List<List<Complex>> ret = wrapperMatrix.NestedApply(w => w.ComplexPayload, failurePredicate)
+            List<List<Complex>> ret = wrapperMatrix?.NestedApply(w => w.ComplexPayload, failurePredicate)
                 .ToNestedList();
             return ret;
         }
