@@ -16,7 +16,7 @@ namespace Zenmerio.Tests.Engine {
 			CoreStartupTasks.InjectOutputForms();
 			var settings = Settings.New(SettingsSetupTypes.LoadFromEmptyTable);
 			settings.AngleMode = angleMode;
-			return new CalculatorWindowModel(null, null, settings, null, null, false);
+			return new CalculatorWindowModel(null, null, settings, null, null, true);
 		}
 
 		static IWrapper Evaluate(string typed, AngleMode angleMode = AngleMode.Radians)
@@ -42,6 +42,12 @@ namespace Zenmerio.Tests.Engine {
 			for (int r = 0; r < 2; r++)
 				for (int c = 0; c < 2; c++)
 					Assert.Equal(expected[r][c], inverse[r][c], 12);
+		}
+
+		[Fact]
+		public void MatrixKeyReadsTheWindowsMatrix() {
+			// A window without a store still has its tables; MatrixA starts as the 2x2 identity.
+			Assert.Equal(1, Evaluate("det(MatrixA)").DoublePayload, 12);
 		}
 
 		[Fact]

@@ -139,7 +139,7 @@ namespace Zenmerio.DataLayer.UserData
                 {
                     IStore theStore = store.GetStore();
                     Dictionary<string, ITable> allTables = GetAllTables();
-                    Uri theStoreUri = theStore.GetUri();
+                    Uri theStoreUri = theStore?.GetUri();
                     // If we're loading the Store we want in this instance of running the app, it should already be in the dictionary
                     // (because the dictionary is static, the dictionary will stay around while the app is running.  So after
                     // loading the store once, the only time it should load a second time is if we switch databases.
