@@ -213,7 +213,7 @@ namespace Zenmerio.Calculator.Core
         public void CheckAppVersion(DictionaryOperation op)
         {
             bool isTest = WJOperatingSystem.Current.IsTest();
-            Common.Screen.MainScreen.IsTest();
+            Common.Screen.MainScreen?.IsTest();
             IFlexibleDictionary table = op.Target;
             AppType appType = AppType.Current;
             switch (op.OperationType)

@@ -81,7 +81,7 @@ namespace Zenmerio.Calculator.Droid
                 
                 // The window context is made before the startup hooks run, and it reads the app
                 // type and the file system, and may open the user database, as it is made.
-                AppEnvironment.PreStartup(opSys, appType, app, context);
+                CoreStartupTasks.PreStartup(opSys, appType, app, context);
                 CalculatorSQLiteHelper.ConnectionGetter = opSys.GetSQLiteConnectionGetter(context);
                 var screenMetadata = app.GetDefaultScreenElementMetadata();
                 var store = opSys.GetStore();

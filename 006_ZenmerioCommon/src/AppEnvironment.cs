@@ -81,6 +81,8 @@ namespace Zenmerio.Common
 			AppType = app;
 			AppType.Current = app;
 			PlatformApp = platformApp;
+			// The main window, made before Startup, reads the main screen as it loads its settings.
+			Screen.MainScreen = os.CreateScreen(platformContext) ?? Screen.MainScreen;
 		}
 
 		/// <summary>

@@ -1,7 +1,7 @@
 // Stand-in for Android.Content (Context, shared preferences, clipboard), Android.Content.PM (the
 // package's version), Android.Content.Res (Resources with DisplayMetrics and a resource table by id,
 // Configuration), Android.Preferences and Android.Util. A Context's files live under
-// ContextImpl.DataRoot/data/data/<package>.
+// ContextImpl.DataRoot/data/data/<package>; its files folder is the process's personal folder.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -104,6 +104,8 @@ namespace Android.Content
 			Assets = new AssetManager (assetsPath);
 			_Services [ClipboardService] = new ClipboardManager ();
 			_Services [InputMethodService] = new Android.Views.InputMethods.InputMethodManager ();
+			// As on Android, the process's personal folder (Environment.SpecialFolder.Personal) is the app's files folder.
+			Environment.SetEnvironmentVariable ("XDG_DOCUMENTS_DIR", FilesDir.Path);
 		}
 
 		public override string PackageName => _PackageName;

@@ -6,8 +6,8 @@ namespace Zenmerio.Common.UserData
 	public static class StoreLoadStateAdditions
 	{
 		/// <summary>
-		/// Tables may be read on the main thread only once the first load has finished; unknown
-		/// states give false.
+		/// Tables may be read on the main thread only once the first load has finished (the stores
+		/// say Loaded, or IndependentTables when they keep none); unknown states give false.
 		/// </summary>
 		public static bool CanGetTablesOnMainThread(this StoreLoadState state)
 		{
@@ -20,6 +20,8 @@ namespace Zenmerio.Common.UserData
 			case StoreLoadState.SecondLoadInProgress:
 				return true;
 			case StoreLoadState.FileStoreLoadComplete:
+			case StoreLoadState.Loaded:
+			case StoreLoadState.IndependentTables:
 				return true;
 			}
 			return false;
@@ -39,6 +41,7 @@ namespace Zenmerio.Common.UserData
 			case StoreLoadState.SecondLoadInProgress:
 				return true;
 			case StoreLoadState.FileStoreLoadComplete:
+			case StoreLoadState.Loaded:
 				return true;
 			}
 			return false;

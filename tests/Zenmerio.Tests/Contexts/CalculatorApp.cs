@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using Android.App;
+using Android.Content;
+using Android.Util;
+using AndroidSystem;
+using Zenmerio.Calculator.Core;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Droid;
+using System.Drawing;
+using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Droid;
+
+namespace Zenmerio.Tests.Contexts {
+	/// <summary>
+	/// An app of the family started as AndroidStartupTasks.AppSetup starts it (without its once-per-process
+	/// guard), on a phone whose data lives in a fresh folder; gives the main window context.
+	/// </summary>
+	public sealed class CalculatorApp : IDisposable {
+		public CalculatorApp(string packageName = "com.zenmerio.freegraphingcalculator") {
+			Android.OS.Looper.PrepareMainLooper();
+			DataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-contexts-" + Guid.NewGuid().ToString("N"));
+			var assets = ReferenceAsset.Ensure(Path.Combine(AppContext.BaseDirectory, "assets"));
+			var context = new ContextImpl(packageName, Device.VersionName, DisplayMetrics.ForScreen(1080, 1920, Device.ScreenDpi), assets, DataRoot);
+			context.Resources.PutString(Device.AdTextStringId, "%APPNAME%");
+			var opSys = new AndroidOperatingSystem();
+			var appType = AndroidStartupTasks.GetAppType(context);
+			var app = AndroidStartupTasks.GetPlatformApp(appType);
+			CoreStartupTasks.PreStartup(opSys, appType, app, context);
+			CalculatorSQLiteHelper.ConnectionGetter = opSys.GetSQLiteConnectionGetter(context);
+			var screenMetadata = app.GetDefaultScreenElementMetadata();
+			var store = opSys.GetStore();
+			Window = app.CreateMainContext(store, store, null, null);
+			AppEnvironment.Startup(opSys, appType, app, Window, screenMetadata, context);
+			// The window is shown once its stores have loaded (SynchronizerSaysReady), as the main looper runs.
+			for (int i = 0; i < 250 && !((CalculatorWindowContext)Window).GetWindowModel().GetSettingsViaWM().HaveLoaded; i++) {
+				Android.OS.Looper.MainLooper.RunUntilIdle();
+				System.Threading.Thread.Sleep(20);
+			}
+			Instrumentation = new Instrumentation(context);
+			Activity = Instrumentation.NewActivity(() => new Activity());
+			Instrumentation.Launch(Activity);
+		}
+
+		public Instrumentation Instrumentation { get; }
+		public Activity Activity { get; }
+
+		/// <summary>Shows the screen's element in the activity, with its native views, as a screen's fragment does.</summary>
+		public TScreen Show<TScreen>(TScreen screen) where TScreen : IScreenContext {
+			var layout = new AndroidScreenContextElementContainerLayout(Activity, screen);
+			Activity.SetContentView(layout);
+			layout.CreateContentView(screen.GetContentElement(), new SizeF(1080, 1700), true);
+			return screen;
+		}
+
+		public string DataRoot { get; }
+		public IWindowContext Window { get; }
+
+		public void Dispose() {
+			if (Directory.Exists(DataRoot))
+				Directory.Delete(DataRoot, true);
+		}
+	}
+}
