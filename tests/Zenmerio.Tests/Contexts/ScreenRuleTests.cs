@@ -1,0 +1,91 @@
+using System;
+using System.Linq;
+using Xunit;
+using Zenmerio.Calculator.Core;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Contexts.TriangleSolver;
+using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Calculator.Core.Maths.TriangleSolver;
+using Zenmerio.Common;
+using Zenmerio.Common.Actions;
+using Zenmerio.Common.Contexts;
+
+namespace Zenmerio.Tests.Contexts {
+	/// <summary>The rules the screens' jobs rest on: Ans, clearing, the solvers' special inputs, date order.</summary>
+	[Collection("Android")]
+	public class ScreenRuleTests {
+		static void Press(IActionContext screen, params string[] keys) {
+			foreach (var key in keys)
+				screen.FireAction(new KeyAction(key), null);
+		}
+
+		static TScreen Root<TScreen>(CalculatorApp app, string tab) {
+			var window = (ITabbedWindowContext)app.Window;
+			return (TScreen)app.Show(window.GetTabContext().Tabs.Single(t => t.DisplayString == tab).GetRootContext(window));
+		}
+
+		[Fact]
+		public void AnOperatorAfterEqualsWorksOnTheLastAnswer() {
+			using (var app = new CalculatorApp()) {
+				var calc = Root<CalculatorContext>(app, "Calculator");
+				Press(calc, "key_2", "key_add", "key_3", "key_equal", "key_multiply", "key_4", "key_equal");
+				Assert.Equal(new[] { "5", "20" }, calc.DisplayHistory.Value.Select(e => e.Answer.GetDisplayString()));
+			}
+		}
+
+		[Fact]
+		public void ClearEmptiesTheLineAndThreeClearsEmptyTheHistory() {
+			using (var app = new CalculatorApp()) {
+				var calc = Root<CalculatorContext>(app, "Calculator");
+				Press(calc, "key_7", "key_equal", "key_8", "key_clr");
+				Assert.True(calc.GetCurrentExpression().Value.IsEmpty);
+				Assert.Single(calc.DisplayHistory.Value);
+				Press(calc, "key_clr", "key_clr");
+				Assert.Empty(calc.DisplayHistory.Value);
+			}
+		}
+
+		[Fact]
+		public void ALoneMinusIsCoefficientMinusOne() {
+			using (var app = new CalculatorApp()) {
+				var solver = app.Show(PolynomialSolverContext.New((IGetWindowModel)app.Window, 2));
+				// -x² + 4
+				Press(solver, "key_subtract");
+				solver.MonomialWasTapped(0);
+				Press(solver, "key_4", "key_solve");
+				var element = (PolynomialSolverElement)solver.GetContentElement();
+				var lines = element.PolynomialElement.ContentElement.SolutionElement.RootElements.Select(e => e.Text);
+				Assert.Equal(new[] { "Solutions:", "x=-2", "x=2" }, lines);
+			}
+		}
+
+		[Fact]
+		public void SidesBreakingTheTriangleInequalityHaveNoSolution() {
+			using (var app = new CalculatorApp("com.zenmerio.trianglesolver")) {
+				var solver = Root<TriangleSolverContext>(app, "Triangle Solver");
+				Press(solver, "key_1");
+				solver.ButtonPressedOnFieldWithName("b");
+				Press(solver, "key_2");
+				solver.ButtonPressedOnFieldWithName("c");
+				Press(solver, "key_5", "key_solve");
+				Assert.Equal(TriangleSolverState.NoSolutionsTriangleInequality, solver.SolverModel.State);
+				Assert.False(solver.SolverModel.IsSolved());
+			}
+		}
+
+		[Fact]
+		public void AToDateBeforeTheFromDateSwapsThem() {
+			using (var app = new CalculatorApp("com.zenmerio.daysbetweendates")) {
+				var days = Root<DaysBetweenDatesContext>(app, "Days between Dates");
+				days.ToButtonPressed();
+				days.DateSelected(new DateTime(2000, 1, 1));
+				Assert.Equal(new DateTime(2000, 1, 1), days.FromDate);
+				Assert.False(days.ToDateActive);
+				days.BarButtonPressedAtIndex((int)DateCalculation.DateCalculationType.WeeksDays);
+				days.ToButtonPressed();
+				days.DateSelected(new DateTime(2000, 1, 18));
+				Assert.Equal("2 weeks and 3 days", days.GetElapsedTimeText());
+			}
+		}
+	}
+}
