@@ -63,5 +63,43 @@ namespace Zenmerio.Tests.Elements
 				Assert.All(keys, b => Assert.DoesNotContain(keys, o => o != b && o.Arranged.IntersectsWith(b.Arranged)));
 			}
 		}
+
+		/// <summary>The centre of an element in the window: its frame moved by each ancestor's.</summary>
+		static PointF CentreInWindow(IElement element)
+		{
+			var frame = element.Arranged;
+			var centre = new PointF(frame.X + frame.Width / 2, frame.Y + frame.Height / 2);
+			for (var parent = element.GetParent(); parent != null; parent = parent.GetParent())
+				centre = new PointF(centre.X + parent.Arranged.X, centre.Y + parent.Arranged.Y);
+			return centre;
+		}
+
+		[Fact]
+		public void TapAtAKeysCentreRunsItsCommand()
+		{
+			using (var host = new DroidHost())
+			{
+				// Shown in its native views, as a screen's fragment shows it.
+				var activity = host.LaunchActivity();
+				var screen = CalculatorScreen(activity);
+				var container = new AndroidElementContainerLayout(activity);
+				activity.SetContentView(container);
+				Android.OS.Looper.MainLooper.RunUntilIdle();
+				container.CreateContentView(screen, new SizeF(container.Width, container.Height), true);
+				Android.OS.Looper.MainLooper.RunUntilIdle();
+
+				var seven = screen.GetKeyboardElement().Buttons.Single(b => b.Text == "7");
+				var centre = CentreInWindow(seven);
+				activity.WindowRoot.Tap(centre.X, centre.Y);
+
+				var expression = ((IExpressionElement)screen.Display).GetExpressionUIState();
+				Assert.Equal("7", expression.CopyText());
+				// The new expression is drawn above the keypad, beside the key's own label.
+				var sevens = activity.WindowRoot.LastFrame.Texts.Where(t => t.Text == "7").ToList();
+				Assert.Equal(2, sevens.Count);
+				var keypadTop = ((IElement)screen.Keyboard).Arranged.Top;
+				Assert.Contains(sevens, t => t.Bounds.Bottom <= keypadTop);
+			}
+		}
 	}
 }
