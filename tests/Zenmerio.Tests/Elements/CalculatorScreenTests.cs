@@ -3,9 +3,12 @@ using System.Linq;
 using Xunit;
 using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Expressions;
+using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Droid;
 using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.Tabs;
 using Zenmerio.Droid;
@@ -20,17 +23,34 @@ namespace Zenmerio.Tests.Elements
 	[Collection("Android")]
 	public class CalculatorScreenTests
 	{
-		static ExpressionWithKeyboardElement CalculatorScreen(Android.App.Activity activity)
+		static CalculatorWindowContext FreeCalculator(Android.App.Activity activity)
 		{
+			// The app's personal folder, where its stores live, is its files folder.
+			System.Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", activity.FilesDir.AbsolutePath);
 			var os = new AndroidOperatingSystem();
 			var app = AndroidCalculatorFamilyApps.Calculator;
 			AppEnvironment.PreStartup(os, CalculatorFamilyAppTypes.FreeCalculator, app, activity);
 			CalculatorSQLiteHelper.ConnectionGetter = os.GetSQLiteConnectionGetter(activity);
 			os.MainThreadStartup(null, activity);
 			var store = os.GetStore();
-			var window = (CalculatorWindowContext)app.CreateMainContext(store, store, null, null);
+			return (CalculatorWindowContext)app.CreateMainContext(store, store, null, null);
+		}
+
+		static ExpressionWithKeyboardElement CalculatorScreen(Android.App.Activity activity)
+		{
+			var window = FreeCalculator(activity);
 			var root = window.TabContext.Tab(TabType.Calculator).GetRootContext(window);
 			return (ExpressionWithKeyboardElement)root.GetContentElement();
+		}
+
+		/// <summary>Shows an element in its native views, as a screen's fragment shows it.</summary>
+		static void Show(Android.App.Activity activity, IElement element)
+		{
+			var container = new AndroidElementContainerLayout(activity);
+			activity.SetContentView(container);
+			Android.OS.Looper.MainLooper.RunUntilIdle();
+			container.CreateContentView(element, new SizeF(container.Width, container.Height), true);
+			Android.OS.Looper.MainLooper.RunUntilIdle();
 		}
 
 		[Fact]
@@ -79,14 +99,9 @@ namespace Zenmerio.Tests.Elements
 		{
 			using (var host = new DroidHost())
 			{
-				// Shown in its native views, as a screen's fragment shows it.
 				var activity = host.LaunchActivity();
 				var screen = CalculatorScreen(activity);
-				var container = new AndroidElementContainerLayout(activity);
-				activity.SetContentView(container);
-				Android.OS.Looper.MainLooper.RunUntilIdle();
-				container.CreateContentView(screen, new SizeF(container.Width, container.Height), true);
-				Android.OS.Looper.MainLooper.RunUntilIdle();
+				Show(activity, screen);
 
 				var seven = screen.GetKeyboardElement().Buttons.Single(b => b.Text == "7");
 				var centre = CentreInWindow(seven);
@@ -99,6 +114,44 @@ namespace Zenmerio.Tests.Elements
 				Assert.Equal(2, sevens.Count);
 				var keypadTop = ((IElement)screen.Keyboard).Arranged.Top;
 				Assert.Contains(sevens, t => t.Bounds.Bottom <= keypadTop);
+			}
+		}
+	
+		[Fact]
+		public void GraphOfXSquaredOverTheDefaultWindowDrawsPointsOfTheCurve()
+		{
+			using (var host = new DroidHost())
+			{
+				var activity = host.LaunchActivity();
+				var window = FreeCalculator(activity);
+				var y1 = ((IGetExpressionStore)window).GetExpressionStore().YEquations[0];
+				y1.SetupExpression(y1.DefaultDisplayName, TokenExpression.Decode("x^2"));
+				var graphTab = window.TabContext.Tab(TabType.Graph).GetRootContext(window);
+				var graphScreen = (GraphOrPlotScreenContext)((AsyncLoadingScreenContext)graphTab).ContentFactory();
+				Show(activity, graphScreen.GetContentElement());
+
+				var info = graphScreen.GraphContext.GetGraphElement().GraphInfo;
+				Assert.Equal((-10.0, 10.0, -10.0, 10.0), (info.XMin, info.XMax, info.YMin, info.YMax));
+				var colour = UserExpressionStore.UserEquationColor(window, 0).ToArgb();
+				var pieces = activity.WindowRoot.LastFrame.Ops.Where(o => o.Kind == Android.Graphics.DrawKind.Line && o.Color.ToArgb() == colour)
+					.Select(o => o.Bounds).OrderBy(b => b.Left).ToList();
+
+				// Each piece joins the curve's points at two pixel columns side by side.
+				float CurveY(float screenX)
+				{
+					var x = info.XMin + screenX / info.WidthOnScreen * (info.XMax - info.XMin);
+					return (float)((info.YMax - x * x) * info.HeightOnScreen / (info.YMax - info.YMin));
+				}
+				bool Near(float a, float b) => System.Math.Abs(a - b) < 0.5f;
+				Assert.All(pieces, b => Assert.True(b.Right - b.Left == 1 &&
+					(Near(CurveY(b.Left), b.Top) && Near(CurveY(b.Right), b.Bottom) || Near(CurveY(b.Left), b.Bottom) && Near(CurveY(b.Right), b.Top)), b.ToString()));
+				// Together they run without a gap across the columns where the curve is in the
+				// window, |x| <= sqrt(10).
+				var columnWidth = (float)(info.WidthOnScreen / (info.XMax - info.XMin));
+				var originX = (float)-info.XMin * columnWidth;
+				Assert.InRange(pieces.First().Left, originX - 3.17f * columnWidth - 1, originX - 3.16f * columnWidth);
+				Assert.InRange(pieces.Last().Right, originX + 3.16f * columnWidth, originX + 3.17f * columnWidth + 1);
+				Assert.Equal(pieces.Last().Right - pieces.First().Left, pieces.Count);
 			}
 		}
 	}
