@@ -8,6 +8,7 @@ using Zenmerio.Common.Contexts;
 using Zenmerio.Common.UserData;
 using Zenmerio.DataLayer.UserData;
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.ReferenceResources;
 
 namespace Zenmerio.Calculator.Droid
 {
@@ -40,11 +41,14 @@ namespace Zenmerio.Calculator.Droid
 		}
 
 		/// <summary>
-		/// The base startup runs first, so the app name is set up before the ad text is loaded.
+		/// The base startup runs first, so the app name is set up before the ad text is loaded. The
+		/// reference tab reads its packages through the Android reference functions set here.
 		/// </summary>
 		public override void MainThreadDroidStartup (AppType app, IWindowContext mc, Context droidContext)
 		{
 			base.MainThreadDroidStartup (app, mc, droidContext);
+			CalculatorReferenceFunctions.Current = new AndroidCalculatorReferenceFunctions (droidContext);
+			CalculatorReferenceContextFunctions.Current = new AndroidCalculatorReferenceContextFunctions ();
 			this.LoadCalculatorAdText (droidContext);
 		}
 

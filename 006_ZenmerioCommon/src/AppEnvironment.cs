@@ -79,7 +79,7 @@ namespace Zenmerio.Common
 			WJOperatingSystem.Current = os;
 			ExceptionAdditions.OSExceptionHandler = os.HandleException;
 			AppType = app;
-			AppTypes.Current = app;
+			AppType.Current = app;
 			PlatformApp = platformApp;
 		}
 

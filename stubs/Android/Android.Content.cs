@@ -104,6 +104,9 @@ namespace Android.Content
 			Assets = new AssetManager (assetsPath);
 			_Services [ClipboardService] = new ClipboardManager ();
 			_Services [InputMethodService] = new Android.Views.InputMethods.InputMethodManager ();
+			// Xamarin.Android answers the package's files folder for Environment.SpecialFolder.Personal
+			// (AndroidPathProvider's user folder); .NET on Linux reads that folder from XDG_DOCUMENTS_DIR.
+			Environment.SetEnvironmentVariable ("XDG_DOCUMENTS_DIR", FilesDir.Path);
 		}
 
 		public override string PackageName => _PackageName;

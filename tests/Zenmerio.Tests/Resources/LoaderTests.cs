@@ -1,0 +1,117 @@
+using System;
+using System.Linq;
+using Xunit;
+using Zenmerio.Calculator.Core;
+using Zenmerio.Calculator.Core.Commands.Calculator;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Keyboard;
+using Zenmerio.Calculator.Core.Maths.UnitConverter;
+using Zenmerio.Calculator.Droid;
+using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Droid;
+using Zenmerio.Model.Export;
+using Zenmerio.Tests.Droid;
+
+namespace Zenmerio.Tests.Resources {
+	/// <summary>
+	/// The free calculator started on the Android stand-in the way AndroidStartupTasks.AppSetup
+	/// starts it (whose once-per-process guard keeps it from running for each test).
+	/// </summary>
+	sealed class FreeCalculatorSetup : IDisposable {
+		// The APK's assets as the system installs them: the reference.db the start copies.
+		readonly DroidHost Host = new DroidHost(AndroidSystem.ReferenceAsset.Ensure(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "zenmerio-test-assets")));
+
+		public IWindowContext Window { get; }
+
+		public FreeCalculatorSetup() {
+			Host.Context.Resources.PutString(AndroidSystem.Device.AdTextStringId, "%APPNAME%");
+			var appType = CalculatorFamilyAppTypes.FreeCalculator;
+			var app = AndroidStartupTasks.GetPlatformApp(appType);
+			var os = new AndroidOperatingSystem();
+			AppEnvironment.PreStartup(os, appType, app, Host.Context);
+			CalculatorSQLiteHelper.ConnectionGetter = os.GetSQLiteConnectionGetter(Host.Context);
+			var store = os.GetStore();
+			Window = app.CreateMainContext(store, store, null, null);
+			AppEnvironment.Startup(os, appType, app, Window, app.GetDefaultScreenElementMetadata(), Host.Context);
+		}
+
+		public void Dispose() => Host.Dispose();
+	}
+
+	[Collection("Android")]
+	public class LoaderTests {
+		static string[] Texts(System.Collections.Generic.IEnumerable<IListItem> rows) =>
+			rows.OfType<TextWithHintListItem>().Select(r => r.DisplayText).ToArray();
+
+		[Fact]
+		public void FunctionListIsBuiltFromTheFunctionsPlist() {
+			using (var setup = new FreeCalculatorSetup()) {
+				var list = FunctionListFactory.FromSource(FunctionListSource.FUNC, (IGetWindowModel)setup.Window, 3, new Requirements());
+				Assert.Equal("Functions", list.Title);
+				Assert.Equal(new[] { "Basic", "Logarithms", "Probability", "Complex numbers", "User functions" }, Texts(list.Children));
+				var probability = (FunctionListEntryWithSublist)list.Children[2];
+				Assert.Equal(new[] { "fact(", "comb(", "perm(" }, Texts(probability.GetChildren((IGetWindowModel)setup.Window)).Take(3));
+			}
+		}
+
+		[Fact]
+		public void UnitConverterQuantitiesComeFromTheUnitsPlist() {
+			using (new FreeCalculatorSetup()) {
+				var model = UnitConverterModelStatics.FromDisk();
+				Assert.Equal(new[] { "Length", "Mass", "Temperature", "Time" }, model.QuantityList.Select(q => q.Name));
+				var temperature = model.QuantityList.Single(q => q.Name == "Temperature");
+				// Through the main unit (kelvin), with each unit's offset.
+				var f = Quantity.ConvertedAmountBetweenUnits(100, temperature.UnitWithName("degree Celsius"), temperature.UnitWithName("degree Fahrenheit"));
+				Assert.Equal(212, f, 6);
+			}
+		}
+
+		[Fact]
+		public void CalculatorKeypadLayoutIsParsedIntoItsKeys() {
+			using (new FreeCalculatorSetup()) {
+				var layout = KeyboardLayoutEngine.SelectKeyboard(KeyboardStreamReaders.Calculator);
+				var keys = layout.Keys.ToDictionary(k => k.Name);
+				foreach (var name in new[] { "key_func", "key_trig", "key_cnst", "key_matrix", "key_units", "key_eE", "key_clr", "key_del", "key_0", "key_add", "key_equal" })
+					Assert.Contains(name, keys.Keys);
+				// The free calculator has no complex numbers, so "!dotI" gives the plain decimal key.
+				Assert.Contains("key_dot", keys.Keys);
+				Assert.DoesNotContain("key_dotI", keys.Keys);
+				Assert.Equal(keys["key_7"].KeyFrame.Y, keys["key_8"].KeyFrame.Y);
+				Assert.True(keys["key_7"].KeyFrame.X < keys["key_8"].KeyFrame.X);
+				Assert.True(keys["key_7"].KeyFrame.Y < keys["key_4"].KeyFrame.Y);
+			}
+		}
+
+		[Fact]
+		public void CalculatorHelpScreenShowsItsText() {
+			using (new FreeCalculatorSetup()) {
+				var help = SpecificTextScreenContexts.CalculatorHelp();
+				Assert.Equal(new AppResources().Text("Help.Tabs.CalculatorHelp.txt"), help.Text);
+			}
+		}
+
+		[Fact]
+		public void ReferenceTabListsTheBuiltInTopicsButNoUnboughtPurchase() {
+			using (var setup = new FreeCalculatorSetup()) {
+				var window = (CalculatorWindowContext)setup.Window;
+				var root = window.GetReferenceContextsViaWM().GetRoot(window);
+				var rows = root.GetRowsForModel().Select(r => ((IGetText)r).GetText());
+				// The package's root also offers a purchase, which is dropped while nothing is bought.
+				Assert.Equal(new[] { "Algebra", "Trigonometry", "Get more" }, rows);
+			}
+		}
+
+		[Fact]
+		public void UpgradeRowEndsTheFunctionListButNotTheMatrixList() {
+			using (var setup = new FreeCalculatorSetup()) {
+				var window = (IGetWindowModel)setup.Window;
+				var functions = FunctionListFactory.FromSource(FunctionListSource.FUNC, window, 3, new Requirements());
+				var matrix = FunctionListFactory.FromSource(FunctionListSource.MATRIX, window, 3, new Requirements());
+				Assert.IsNotType<FunctionListEntryWithSublist>(functions.Children.Last());
+				Assert.All(matrix.Children, c => Assert.IsAssignableFrom<FunctionListEntry>(c));
+			}
+		}
+	}
+}
