@@ -20,7 +20,7 @@ namespace Zenmerio.Calculator.Droid
 	{
 		public static bool first = false;
 
-		public AndroidWebView(Context context, IWebElement element) : base (context) {
+		public AndroidWebView(Context context, IHTML element) : base (context) {
 			WebElement = element;
 			this.Settings.AllowContentAccess = true;
 			this.Settings.AllowFileAccess = true;
@@ -47,7 +47,7 @@ namespace Zenmerio.Calculator.Droid
 			this.LoadDataWithBaseURL ("file:///android_asset/", text, "text/html", "UTF-8", null);
 		}
 
-		public IWebElement WebElement{ get; set; }
+		public IHTML WebElement{ get; set; }
 
 		public string GetHtml(){
 			var html = WebElement.GetHtml ();
@@ -65,7 +65,7 @@ namespace Zenmerio.Calculator.Droid
 		/// <summary>
 		/// Always creates a new view and loads its HTML in the constructor.
 		/// </summary>
-		public static AndroidWebView GetOrCreate(ViewGroup parent, IWebElement model) {
+		public static AndroidWebView GetOrCreate(ViewGroup parent, IHTML model) {
 			var view = new AndroidWebView (parent.Context, model);
 			parent.AddView (view);
 			return view;

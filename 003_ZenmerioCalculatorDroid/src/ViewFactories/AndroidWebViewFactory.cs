@@ -25,7 +25,7 @@ namespace Zenmerio.Calculator.Droid.ViewFactories
             // the same one once it exists.
             return constructor = constructor ?? ((e, parent) =>
             {
-                var ret = AndroidWebView.GetOrCreate(parent, e as IWebElement);
+                var ret = AndroidWebView.GetOrCreate(parent, e as IHTML);
 
                 return ret;
             });

@@ -6,6 +6,7 @@ using Android.Widget;
 using Xunit;
 using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Contexts.Test;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics;
@@ -26,6 +27,7 @@ namespace Zenmerio.Tests.Droid {
 			var os = new AndroidOperatingSystem();
 			AppEnvironment.PreStartup(os, CalculatorFamilyAppTypes.FreeCalculator, AndroidCalculatorFamilyApps.Calculator, activity);
 			os.MainThreadStartup(null, activity);
+			AppEnvironment.Html = new AndroidCalculatorHTMLFunctions();
 			return activity;
 		}
 
@@ -101,6 +103,47 @@ namespace Zenmerio.Tests.Droid {
 				// Both sizes stand on one baseline, below the title bar.
 				Assert.Equal(samples[0].Y, samples[1].Y);
 				Assert.True(samples[0].Bounds.Top > title.Bounds.Bottom);
+			}
+		}
+	
+		[Fact]
+		public void WebScreenFragmentDrawsItsPage() {
+			using (var host = new DroidHost()) {
+				var activity = Launch(host, host.Instrumentation.NewActivity(() => new FragmentActivity()));
+				activity.SetContentView(new FrameLayout(activity) { Id = 1 });
+				var context = new TestWebScreenContext(WebScreenModels.FromStrings("<p>Sine &amp; cosine</p>", "about:blank", null));
+				var fragment = AndroidFragmentFactory.FromScreenContext(context);
+				activity.SupportFragmentManager.BeginTransaction().Add(1, fragment).Commit();
+				Android.OS.Looper.MainLooper.RunUntilIdle();
+
+				Assert.IsType<AndroidWebScreenContextFragment>(fragment);
+				var texts = activity.WindowRoot.LastFrame.Texts.Select(t => t.Text).ToList();
+				Assert.Contains("Web Test", texts);
+				Assert.Contains("Sine & cosine", texts);
+			}
+		}
+	
+		[Fact]
+		public void WebScreenFragmentKeepsItsPageAcrossATabSwitch() {
+			using (var host = new DroidHost()) {
+				var activity = Launch(host, host.Instrumentation.NewActivity(() => new FragmentActivity()));
+				activity.SetContentView(new FrameLayout(activity) { Id = 1 });
+				var context = new TestWebScreenContext(WebScreenModels.FromStrings("<p>Sine</p>", "about:blank", null));
+				var fragment = AndroidFragmentFactory.FromScreenContext(context);
+				var fragments = activity.SupportFragmentManager;
+				fragments.BeginTransaction().Add(1, fragment).Commit();
+				Android.OS.Looper.MainLooper.RunUntilIdle();
+				var page = fragment.ElementLayout;
+
+				// As the tab bar switches tabs: the fragment is detached, then attached again.
+				fragments.BeginTransaction().Detach(fragment).Commit();
+				Android.OS.Looper.MainLooper.RunUntilIdle();
+				Assert.DoesNotContain("Sine", activity.WindowRoot.LastFrame.Texts.Select(t => t.Text));
+				fragments.BeginTransaction().Attach(fragment).Commit();
+				Android.OS.Looper.MainLooper.RunUntilIdle();
+
+				Assert.Same(page, fragment.ElementLayout);
+				Assert.Contains("Sine", activity.WindowRoot.LastFrame.Texts.Select(t => t.Text));
 			}
 		}
 	}
