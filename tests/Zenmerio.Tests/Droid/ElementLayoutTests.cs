@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Android.Views;
@@ -9,7 +10,9 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.Test;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Calculator.Droid;
 using Zenmerio.Droid;
 
@@ -40,6 +43,16 @@ namespace Zenmerio.Tests.Droid {
 			var view = container.CreateContentView(element, new SizeF(container.Width, container.Height), true);
 			Android.OS.Looper.MainLooper.RunUntilIdle();
 			return view;
+		}
+
+		/// <summary>As the tab activity shows a screen: its fragment added to a frame of a fragment activity.</summary>
+		static AndroidScreenContextFragment ShowInFragment(DroidHost host, IScreenContext context, out FragmentActivity activity) {
+			activity = Launch(host, host.Instrumentation.NewActivity(() => new FragmentActivity()));
+			activity.SetContentView(new FrameLayout(activity) { Id = 1 });
+			var fragment = AndroidFragmentFactory.FromScreenContext(context);
+			activity.SupportFragmentManager.BeginTransaction().Add(1, fragment).Commit();
+			Android.OS.Looper.MainLooper.RunUntilIdle();
+			return fragment;
 		}
 
 		[Fact]
@@ -88,12 +101,7 @@ namespace Zenmerio.Tests.Droid {
 		[Fact]
 		public void ScreenFragmentDrawsItsContextsElement() {
 			using (var host = new DroidHost()) {
-				var activity = Launch(host, host.Instrumentation.NewActivity(() => new FragmentActivity()));
-				var frame = new FrameLayout(activity) { Id = 1 };
-				activity.SetContentView(frame);
-				var fragment = AndroidFragmentFactory.FromScreenContext(new TextBaselineScreenContext());
-				activity.SupportFragmentManager.BeginTransaction().Add(1, fragment).Commit();
-				Android.OS.Looper.MainLooper.RunUntilIdle();
+				var fragment = ShowInFragment(host, new TextBaselineScreenContext(), out var activity);
 
 				Assert.IsAssignableFrom<AndroidLayout>(fragment.ElementLayout);
 				var texts = activity.WindowRoot.LastFrame.Texts.ToList();
@@ -105,16 +113,12 @@ namespace Zenmerio.Tests.Droid {
 				Assert.True(samples[0].Bounds.Top > title.Bounds.Bottom);
 			}
 		}
-	
+
 		[Fact]
 		public void WebScreenFragmentDrawsItsPage() {
 			using (var host = new DroidHost()) {
-				var activity = Launch(host, host.Instrumentation.NewActivity(() => new FragmentActivity()));
-				activity.SetContentView(new FrameLayout(activity) { Id = 1 });
 				var context = new TestWebScreenContext(WebScreenModels.FromStrings("<p>Sine &amp; cosine</p>", "about:blank", null));
-				var fragment = AndroidFragmentFactory.FromScreenContext(context);
-				activity.SupportFragmentManager.BeginTransaction().Add(1, fragment).Commit();
-				Android.OS.Looper.MainLooper.RunUntilIdle();
+				var fragment = ShowInFragment(host, context, out var activity);
 
 				Assert.IsType<AndroidWebScreenContextFragment>(fragment);
 				var texts = activity.WindowRoot.LastFrame.Texts.Select(t => t.Text).ToList();
@@ -122,17 +126,13 @@ namespace Zenmerio.Tests.Droid {
 				Assert.Contains("Sine & cosine", texts);
 			}
 		}
-	
+
 		[Fact]
 		public void WebScreenFragmentKeepsItsPageAcrossATabSwitch() {
 			using (var host = new DroidHost()) {
-				var activity = Launch(host, host.Instrumentation.NewActivity(() => new FragmentActivity()));
-				activity.SetContentView(new FrameLayout(activity) { Id = 1 });
 				var context = new TestWebScreenContext(WebScreenModels.FromStrings("<p>Sine</p>", "about:blank", null));
-				var fragment = AndroidFragmentFactory.FromScreenContext(context);
+				var fragment = ShowInFragment(host, context, out var activity);
 				var fragments = activity.SupportFragmentManager;
-				fragments.BeginTransaction().Add(1, fragment).Commit();
-				Android.OS.Looper.MainLooper.RunUntilIdle();
 				var page = fragment.ElementLayout;
 
 				// As the tab bar switches tabs: the fragment is detached, then attached again.
@@ -144,6 +144,38 @@ namespace Zenmerio.Tests.Droid {
 
 				Assert.Same(page, fragment.ElementLayout);
 				Assert.Contains("Sine", activity.WindowRoot.LastFrame.Texts.Select(t => t.Text));
+			}
+		}
+
+		sealed class Choices : ListScreenContext {
+			public int Chosen;
+			public override TitleBarInfo GetTitleBarInfo(bool tryHard) => TitleBarInfos.FromTitles("Choices");
+			public override IEnumerable<IListItem> GetRowsForModel() {
+				yield return ListItems.Selectable("Degrees", () => Chosen++);
+			}
+		}
+
+		[Fact]
+		public void ListScreenFragmentDrawsItsRows() {
+			using (var host = new DroidHost()) {
+				ShowInFragment(host, new CalculatorHelpContext(), out var activity);
+
+				var texts = activity.WindowRoot.LastFrame.Texts.Select(t => t.Text).ToList();
+				Assert.Equal("Help", texts[0]);
+				Assert.Equal(new[] { "Calculator", "Graph", "Unit Converter" }, texts.Skip(2).Take(3));
+			}
+		}
+
+		[Fact]
+		public void TappingAListRowRunsItsSelection() {
+			using (var host = new DroidHost()) {
+				var context = new Choices();
+				ShowInFragment(host, context, out var activity);
+
+				var row = activity.WindowRoot.LastFrame.Texts.Single(t => t.Text == "Degrees");
+				activity.WindowRoot.Tap(row.Bounds.CenterX(), row.Bounds.CenterY());
+
+				Assert.Equal(1, context.Chosen);
 			}
 		}
 	}
