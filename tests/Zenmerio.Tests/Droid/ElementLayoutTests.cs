@@ -46,10 +46,10 @@ namespace Zenmerio.Tests.Droid {
 		}
 
 		/// <summary>As the tab activity shows a screen: its fragment added to a frame of a fragment activity.</summary>
-		static AndroidScreenContextFragment ShowInFragment(DroidHost host, IScreenContext context, out FragmentActivity activity) {
+		static AndroidScreenContextFragment ShowInFragment(DroidHost host, System.Func<IScreenContext> create, out FragmentActivity activity) {
 			activity = Launch(host, host.Instrumentation.NewActivity(() => new FragmentActivity()));
 			activity.SetContentView(new FrameLayout(activity) { Id = 1 });
-			var fragment = AndroidFragmentFactory.FromScreenContext(context);
+			var fragment = AndroidFragmentFactory.FromScreenContext(create());
 			activity.SupportFragmentManager.BeginTransaction().Add(1, fragment).Commit();
 			Android.OS.Looper.MainLooper.RunUntilIdle();
 			return fragment;
@@ -101,7 +101,7 @@ namespace Zenmerio.Tests.Droid {
 		[Fact]
 		public void ScreenFragmentDrawsItsContextsElement() {
 			using (var host = new DroidHost()) {
-				var fragment = ShowInFragment(host, new TextBaselineScreenContext(), out var activity);
+				var fragment = ShowInFragment(host, () => new TextBaselineScreenContext(), out var activity);
 
 				Assert.IsAssignableFrom<AndroidLayout>(fragment.ElementLayout);
 				var texts = activity.WindowRoot.LastFrame.Texts.ToList();
@@ -117,8 +117,7 @@ namespace Zenmerio.Tests.Droid {
 		[Fact]
 		public void WebScreenFragmentDrawsItsPage() {
 			using (var host = new DroidHost()) {
-				var context = new TestWebScreenContext(WebScreenModels.FromStrings("<p>Sine &amp; cosine</p>", "about:blank", null));
-				var fragment = ShowInFragment(host, context, out var activity);
+				var fragment = ShowInFragment(host, () => new TestWebScreenContext(WebScreenModels.FromStrings("<p>Sine &amp; cosine</p>", "about:blank", null)), out var activity);
 
 				Assert.IsType<AndroidWebScreenContextFragment>(fragment);
 				var texts = activity.WindowRoot.LastFrame.Texts.Select(t => t.Text).ToList();
@@ -130,8 +129,7 @@ namespace Zenmerio.Tests.Droid {
 		[Fact]
 		public void WebScreenFragmentKeepsItsPageAcrossATabSwitch() {
 			using (var host = new DroidHost()) {
-				var context = new TestWebScreenContext(WebScreenModels.FromStrings("<p>Sine</p>", "about:blank", null));
-				var fragment = ShowInFragment(host, context, out var activity);
+				var fragment = ShowInFragment(host, () => new TestWebScreenContext(WebScreenModels.FromStrings("<p>Sine</p>", "about:blank", null)), out var activity);
 				var fragments = activity.SupportFragmentManager;
 				var page = fragment.ElementLayout;
 
@@ -158,7 +156,7 @@ namespace Zenmerio.Tests.Droid {
 		[Fact]
 		public void ListScreenFragmentDrawsItsRows() {
 			using (var host = new DroidHost()) {
-				ShowInFragment(host, new CalculatorHelpContext(), out var activity);
+				ShowInFragment(host, () => new CalculatorHelpContext(), out var activity);
 
 				var texts = activity.WindowRoot.LastFrame.Texts.Select(t => t.Text).ToList();
 				Assert.Equal("Help", texts[0]);
@@ -169,8 +167,7 @@ namespace Zenmerio.Tests.Droid {
 		[Fact]
 		public void TappingAListRowRunsItsSelection() {
 			using (var host = new DroidHost()) {
-				var context = new Choices();
-				ShowInFragment(host, context, out var activity);
+				var context = (Choices)ShowInFragment(host, () => new Choices(), out var activity).GetScreenContext();
 
 				var row = activity.WindowRoot.LastFrame.Texts.Single(t => t.Text == "Degrees");
 				activity.WindowRoot.Tap(row.Bounds.CenterX(), row.Bounds.CenterY());
