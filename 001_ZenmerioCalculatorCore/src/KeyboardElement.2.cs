@@ -33,8 +33,8 @@ namespace Zenmerio.Calculator.Core
 				var location = new ButtonElementWithLocation (keyboardLayoutKey, context);
 				locatedButton.Add (location);
 				var button = location.ButtonElement;
-				var shortAction = new KeyPress (key, KeyPressType.ShortPress) as IAction;
-				var longAction = new KeyPress (key, KeyPressType.LongPress) as IAction;
+				var shortAction = new KeyAction (key, KeyActionType.ShortPress) as IAction;
+				var longAction = new KeyAction (key, KeyActionType.LongPress) as IAction;
 				button.PressAction = () => context.FireAction (shortAction, null);
 				button.LongPressAction = () => context.FireAction (longAction, null);
 			}
