@@ -48,11 +48,18 @@ namespace Zenmerio.Tests.Resources {
 		[Fact]
 		public void FunctionListIsBuiltFromTheFunctionsPlist() {
 			using (var setup = new FreeCalculatorSetup()) {
-				var list = FunctionListFactory.FromSource(FunctionListSource.FUNC, (IGetWindowModel)setup.Window, 3, new Requirements());
+				var window = (IGetWindowModel)setup.Window;
+				var list = FunctionListFactory.FromSource(FunctionListSource.FUNC, window, 3, new Requirements());
 				Assert.Equal("Functions", list.Title);
 				Assert.Equal(new[] { "Basic", "Logarithms", "Probability", "Complex numbers", "User functions" }, Texts(list.Children));
 				var probability = (FunctionListEntryWithSublist)list.Children[2];
-				Assert.Equal(new[] { "fact(", "comb(", "perm(" }, Texts(probability.GetChildren((IGetWindowModel)setup.Window)).Take(3));
+				var rows = probability.GetChildren(window);
+				Assert.Equal(new[] { "fact(", "comb(", "perm(", "normal", "exponential" }, Texts(rows));
+				// A distribution row is the stat template filled in: one comma per parameter of the
+				// normal distribution (mean, standard deviation) after x.
+				var normal = ((FunctionListEntryWithSublist)rows[3]).GetChildren(window);
+				Assert.Equal("normalpdf( x , , )", Texts(normal)[0]);
+				Assert.Equal("Density at x with parameters mean, standard deviation", ((TextWithHintListItem)normal[0]).TextWithHint.Hint);
 			}
 		}
 
@@ -104,13 +111,15 @@ namespace Zenmerio.Tests.Resources {
 		}
 
 		[Fact]
-		public void UpgradeRowEndsTheFunctionListButNotTheMatrixList() {
+		public void UpgradeRowEndsTheFunctionListButNotTheConstants() {
 			using (var setup = new FreeCalculatorSetup()) {
 				var window = (IGetWindowModel)setup.Window;
 				var functions = FunctionListFactory.FromSource(FunctionListSource.FUNC, window, 3, new Requirements());
-				var matrix = FunctionListFactory.FromSource(FunctionListSource.MATRIX, window, 3, new Requirements());
+				var constants = FunctionListFactory.FromSource(FunctionListSource.CNST, window, 3, new Requirements());
 				Assert.IsNotType<FunctionListEntryWithSublist>(functions.Children.Last());
-				Assert.All(matrix.Children, c => Assert.IsAssignableFrom<FunctionListEntry>(c));
+				// Each constant shows the name its value is displayed by.
+				Assert.Equal(new[] { "c", "g", "G", "h", "NA" }, Texts(constants.Children));
+				Assert.All(constants.Children, c => Assert.IsAssignableFrom<FunctionListEntry>(c));
 			}
 		}
 	}
