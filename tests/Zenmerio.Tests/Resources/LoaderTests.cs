@@ -4,6 +4,7 @@ using Xunit;
 using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Keyboard;
 using Zenmerio.Calculator.Core.Maths.UnitConverter;
 using Zenmerio.Calculator.Droid;
@@ -72,6 +73,14 @@ namespace Zenmerio.Tests.Resources {
 				// Through the main unit (kelvin), with each unit's offset.
 				var f = Quantity.ConvertedAmountBetweenUnits(100, temperature.UnitWithName("degree Celsius"), temperature.UnitWithName("degree Fahrenheit"));
 				Assert.Equal(212, f, 6);
+			}
+		}
+
+		[Fact]
+		public void EveryQuantityOfTheUnitConverterHasItsIcon() {
+			using (new FreeCalculatorSetup()) {
+				foreach (var quantity in UnitConverterModelStatics.FromDisk().QuantityList)
+					Assert.NotNull(Zenmerio.Calculator.Resources.CalculatorResourceProvider.Provider.SelectImageVersion(UnitConverterStatics.IconPath(quantity), 64));
 			}
 		}
 
