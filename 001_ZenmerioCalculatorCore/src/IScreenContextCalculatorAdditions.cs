@@ -79,7 +79,7 @@ namespace Zenmerio.Calculator.Core
                     // The request is cleared before the task starts, so a new request made during
                     // the save starts another one later.
                     context.SaveRequestType = SaveRequestType.None;
-                    sTask = Task.Factory.StartNew(() =>
+                    context.SaveTask = Task.Factory.StartNew(() =>
                     {
                         context.PerformSave(currentRequestType);
                     });

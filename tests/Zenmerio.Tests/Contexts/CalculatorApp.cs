@@ -34,13 +34,18 @@ namespace Zenmerio.Tests.Contexts {
 			Window = app.CreateMainContext(store, store, null, null);
 			AppEnvironment.Startup(opSys, appType, app, Window, screenMetadata, context);
 			// The window is shown once its stores have loaded (SynchronizerSaysReady), as the main looper runs.
-			for (int i = 0; i < 250 && !((CalculatorWindowContext)Window).GetWindowModel().GetSettingsViaWM().HaveLoaded; i++) {
-				Android.OS.Looper.MainLooper.RunUntilIdle();
-				System.Threading.Thread.Sleep(20);
-			}
+			Settle(() => ((CalculatorWindowContext)Window).GetWindowModel().GetSettingsViaWM().HaveLoaded);
 			Instrumentation = new Instrumentation(context);
 			Activity = Instrumentation.NewActivity(() => new Activity());
 			Instrumentation.Launch(Activity);
+		}
+
+		/// <summary>Runs the main looper, as the app's own thread does, until done() holds (at most 5 s).</summary>
+		public static void Settle(Func<bool> done) {
+			for (int i = 0; i < 250 && !done(); i++) {
+				Android.OS.Looper.MainLooper.RunUntilIdle();
+				System.Threading.Thread.Sleep(20);
+			}
 		}
 
 		public Instrumentation Instrumentation { get; }
