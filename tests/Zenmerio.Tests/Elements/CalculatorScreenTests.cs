@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Xunit;
@@ -152,6 +153,50 @@ namespace Zenmerio.Tests.Elements
 				Assert.InRange(pieces.First().Left, originX - 3.17f * columnWidth - 1, originX - 3.16f * columnWidth);
 				Assert.InRange(pieces.Last().Right, originX + 3.16f * columnWidth, originX + 3.17f * columnWidth + 1);
 				Assert.Equal(pieces.Last().Right - pieces.First().Left, pieces.Count);
+			}
+		}
+	
+		[Fact]
+		public void TurnedSidewaysTheScreenTakesTheWideKeypadInsideTheNewSize()
+		{
+			using (var host = new DroidHost())
+			{
+				var activity = host.LaunchActivity();
+				var screen = CalculatorScreen(activity);
+				Show(activity, screen);
+				var portrait = screen.GetKeyboardElement();
+
+				var sideways = new RectangleF(0, 0, 1920, 1000);
+				screen.ReLayout(sideways, true, Zenmerio.Common.Graphics.InvalidationType.FrameBackgroundDraw, PointF.Empty);
+
+				var keypad = screen.GetKeyboardElement();
+				Assert.NotSame(portrait, keypad);
+				Assert.True(keypad.NColumns > portrait.NColumns);
+				var keypadFrame = ((IElement)screen.Keyboard).Arranged;
+				Assert.Equal(((IElement)screen.Display).Arranged.Bottom, keypadFrame.Top);
+				Assert.True(keypadFrame.Bottom <= sideways.Height && keypadFrame.Width == sideways.Width);
+				var inside = new RectangleF(PointF.Empty, keypadFrame.Size);
+				Assert.All(keypad.Buttons, b => Assert.True(inside.Contains(b.Arranged), b.Text + " " + b.Arranged));
+			}
+		}
+
+		[Fact]
+		public void AFingerThatStraysFromAKeyBeforeLiftingRunsNoCommand()
+		{
+			using (var host = new DroidHost())
+			{
+				var activity = host.LaunchActivity();
+				var screen = CalculatorScreen(activity);
+				Show(activity, screen);
+				var seven = screen.GetKeyboardElement().Buttons.Single(b => b.Text == "7");
+				var centre = new PointF(seven.Arranged.Width / 2, seven.Arranged.Height / 2);
+
+				// As the key's native view passes them on: down, a move 2 cm away, then up.
+				seven.TouchesBegan(new List<PointF> { centre });
+				seven.TouchesMoved(new List<PointF> { new PointF(centre.X, centre.Y + Screen.MainScreen.ScreenCM(2)) });
+				seven.TouchesEnded(new List<PointF>());
+
+				Assert.Equal("", ((IExpressionElement)screen.Display).GetExpressionUIState().CopyText());
 			}
 		}
 	}
