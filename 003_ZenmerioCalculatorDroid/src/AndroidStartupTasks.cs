@@ -80,9 +80,12 @@ namespace Zenmerio.Calculator.Droid
                 var app = GetPlatformApp(appType);
                 
                 // The window context is made before the startup hooks run, and it reads the app
-                // type and the file system, and may open the user database, as it is made.
-                AppEnvironment.PreStartup(opSys, appType, app, context);
+                // type, the file system, the main screen and the version name (as it loads the
+                // settings), and may open the user database, as it is made.
+                CoreStartupTasks.PreStartup(opSys, appType, app, context);
                 CalculatorSQLiteHelper.ConnectionGetter = opSys.GetSQLiteConnectionGetter(context);
+                Screen.MainScreen = opSys.CreateScreen(context);
+                appType.SetVersionName(AndroidApp.VersionName(context));
                 var screenMetadata = app.GetDefaultScreenElementMetadata();
                 var store = opSys.GetStore();
                 var mainContext = app.CreateMainContext(store, store, null, null);

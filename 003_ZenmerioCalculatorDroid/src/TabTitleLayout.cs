@@ -102,8 +102,8 @@ namespace Zenmerio.Calculator.Droid
 
         #region Instance Methods
         /// <summary>
-        /// Icon-only mode removes the label and text-left-of-icon adds it; both calls can be repeated safely
-        /// because each checks the current label first.
+        /// Icon-only mode removes the label, text-left-of-icon adds it and text alone adds it and
+        /// hides the icon; each call can be repeated safely because each checks the current label first.
         /// </summary>
         public void UpdateState(GlobalCalculatorSettings s)
         {
@@ -112,11 +112,19 @@ namespace Zenmerio.Calculator.Droid
                 case TabBarTabType.IconOnly:
                     {
                         RemoveTextView();
+                        _ImageView.Visibility = ViewStates.Visible;
                         break;
                     }
                 case TabBarTabType.TextLeftOfIcon:
                     {
                         AddTextView();
+                        _ImageView.Visibility = ViewStates.Visible;
+                        break;
+                    }
+                case TabBarTabType.Text:
+                    {
+                        AddTextView();
+                        _ImageView.Visibility = ViewStates.Gone;
                         break;
                     }
                 default:

@@ -33,8 +33,7 @@ namespace Zenmerio.Common
 		}
 
 		/// <summary>
-		/// Makes the main screen, the text sizing (TextSizing.Current, which layout reads) and the
-		/// widgets of this platform; runs in MainThreadStartup.
+		/// Makes the main screen and the widgets of this platform; runs in MainThreadStartup.
 		/// </summary>
 		partial void MainScreenStartup(object platformContext)
 		{
@@ -43,7 +42,6 @@ namespace Zenmerio.Common
 			{
 				Screen.MainScreen = screen;
 			}
-			TextSizing.Current = TextSizing ?? TextSizing.Current;
 			OSWidgets.Current = CreateOSWidgets();
 		}
 

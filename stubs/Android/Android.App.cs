@@ -646,7 +646,12 @@ namespace Android.App
 	/// </summary>
 	public sealed class Instrumentation
 	{
-		public Instrumentation (ContextImpl context) { Context = context; }
+		/// <summary>The app's process starts in the package's environment (AndroidEnvironment.SetProcessHome).</summary>
+		public Instrumentation (ContextImpl context)
+		{
+			Context = context;
+			Android.Runtime.AndroidEnvironment.SetProcessHome (context);
+		}
 
 		public ContextImpl Context { get; }
 		public Application Application { get; private set; }

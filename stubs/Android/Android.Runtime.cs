@@ -155,6 +155,21 @@ namespace Android.Runtime
 
 	public static class AndroidEnvironment
 	{
+		/// <summary>
+		/// The process environment the runtime sets for an app: HOME is the app's files folder, and
+		/// the Personal folder (Environment.SpecialFolder.Personal, where apps keep their data) is
+		/// that folder too.
+		/// </summary>
+		public static void SetProcessHome (Android.Content.Context context)
+		{
+			var files = context.FilesDir.Path;
+			var config = System.IO.Path.Combine (context.DataDir.Path, "config");
+			System.IO.Directory.CreateDirectory (config);
+			System.IO.File.WriteAllText (System.IO.Path.Combine (config, "user-dirs.dirs"), "XDG_DOCUMENTS_DIR=\"" + files + "\"\n");
+			Environment.SetEnvironmentVariable ("HOME", files);
+			Environment.SetEnvironmentVariable ("XDG_CONFIG_HOME", config);
+		}
+
 		public static event EventHandler<RaiseThrowableEventArgs> UnhandledExceptionRaiser;
 
 		/// <summary>What the runtime does with an exception nothing caught: offers it to the raisers; answers whether one handled it.</summary>

@@ -109,7 +109,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             // An existing view model is only invalidated. Scroll element use and the separator are
             // set up once, when History is first created.
             if (hadHistory)
-                vm.Invalidate();
+                vm.Invalidate(Zenmerio.Common.Graphics.InvalidationType.FrameBackgroundDrawScrollListCells);
             else
             {
                 History = vm;

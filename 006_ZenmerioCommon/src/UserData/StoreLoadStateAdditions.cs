@@ -6,8 +6,8 @@ namespace Zenmerio.Common.UserData
 	public static class StoreLoadStateAdditions
 	{
 		/// <summary>
-		/// Tables may be read on the main thread only once the first load has finished; unknown
-		/// states give false.
+		/// Tables may be read on the main thread only once the first load has finished (Loaded is
+		/// what the stores set then); unknown states give false.
 		/// </summary>
 		public static bool CanGetTablesOnMainThread(this StoreLoadState state)
 		{
@@ -20,6 +20,7 @@ namespace Zenmerio.Common.UserData
 			case StoreLoadState.SecondLoadInProgress:
 				return true;
 			case StoreLoadState.FileStoreLoadComplete:
+			case StoreLoadState.Loaded:
 				return true;
 			}
 			return false;
@@ -39,6 +40,7 @@ namespace Zenmerio.Common.UserData
 			case StoreLoadState.SecondLoadInProgress:
 				return true;
 			case StoreLoadState.FileStoreLoadComplete:
+			case StoreLoadState.Loaded:
 				return true;
 			}
 			return false;
