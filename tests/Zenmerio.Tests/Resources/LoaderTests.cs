@@ -5,11 +5,13 @@ using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Calculator.Core.Graphics.Purchase;
 using Zenmerio.Calculator.Core.Keyboard;
 using Zenmerio.Calculator.Core.Maths.UnitConverter;
 using Zenmerio.Calculator.Droid;
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Droid;
 using Zenmerio.Model.Export;
@@ -81,6 +83,18 @@ namespace Zenmerio.Tests.Resources {
 			using (new FreeCalculatorSetup()) {
 				foreach (var quantity in UnitConverterModelStatics.FromDisk().QuantityList)
 					Assert.NotNull(Zenmerio.Calculator.Resources.CalculatorResourceProvider.Provider.SelectImageVersion(UnitConverterStatics.IconPath(quantity), 64));
+			}
+		}
+
+		[Fact]
+		public void TitleBarButtonsAndUpgradeBannersHaveTheirImages() {
+			using (new FreeCalculatorSetup()) {
+				var banners = ProUpgradeInfoModes.ModeMakers().Concat(ProUpgradeInfoModes.AllDontUpgrades())
+					.Concat(new Func<ProUpgradeInfoMode>[] { ProUpgradeInfoModes.FridayThe13th, ProUpgradeInfoModes.IdesOfMarch })
+					.Select(make => make()).Where(mode => mode.HasImage()).Select(mode => "ProUpgrade.Images." + mode.Filename);
+				var prefixes = new[] { TitleBarResourcePaths.Button, TitleBarResourcePaths.UpArrow, TitleBarResourcePaths.BackArrow, ButtonElements.OKPath, ButtonElements.CancelPath };
+				foreach (var prefix in prefixes.Concat(banners))
+					Assert.True(Zenmerio.Calculator.Resources.CalculatorResourceProvider.Provider.SelectImageVersion(prefix, 64) != null, prefix);
 			}
 		}
 
