@@ -106,10 +106,11 @@ namespace Zenmerio.Calculator.Core.Graphics
             // Every history update asks the list to scroll to the bottom.
             var x = new ListViewScrollModel(ListViewScrollPositions.Bottom, true);
             vm.SuggestedScroll = x;
-            // An existing view model is only invalidated. Scroll element use and the separator are
-            // set up once, when History is first created.
+            // An existing view model is only invalidated, with its cells and scroll position, so
+            // the new rows show. Scroll element use and the separator are set up once, when
+            // History is first created.
             if (hadHistory)
-                vm.Invalidate();
+                vm.Invalidate(Zenmerio.Common.Graphics.InvalidationType.FrameBackgroundDrawListAll);
             else
             {
                 History = vm;

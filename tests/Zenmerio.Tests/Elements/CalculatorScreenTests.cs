@@ -30,7 +30,7 @@ namespace Zenmerio.Tests.Elements
 			System.Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", activity.FilesDir.AbsolutePath);
 			var os = new AndroidOperatingSystem();
 			var app = AndroidCalculatorFamilyApps.Calculator;
-			AppEnvironment.PreStartup(os, CalculatorFamilyAppTypes.FreeCalculator, app, activity);
+			CoreStartupTasks.PreStartup(os, CalculatorFamilyAppTypes.FreeCalculator, app, activity);
 			CalculatorSQLiteHelper.ConnectionGetter = os.GetSQLiteConnectionGetter(activity);
 			os.MainThreadStartup(null, activity);
 			var store = os.GetStore();
@@ -196,6 +196,28 @@ namespace Zenmerio.Tests.Elements
 				seven.TouchesMoved(new List<PointF> { new PointF(centre.X, centre.Y + Screen.MainScreen.ScreenCM(2)) });
 				seven.TouchesEnded(new List<PointF>());
 
+				Assert.Equal("", ((IExpressionElement)screen.Display).GetExpressionUIState().CopyText());
+			}
+		}
+	
+		[Fact]
+		public void AfterTwoPlusThreeEqualsTheHistoryShowsTheSumUnderItsInput()
+		{
+			using (var host = new DroidHost())
+			{
+				var activity = host.LaunchActivity();
+				var screen = CalculatorScreen(activity);
+				Show(activity, screen);
+				foreach (var name in new[] { "key_2", "key_add", "key_3", "key_equal" })
+				{
+					var centre = CentreInWindow(screen.GetKeyboardElement().Buttons.Single(b => b.ButtonName == name));
+					activity.WindowRoot.Tap(centre.X, centre.Y);
+				}
+
+				var history = ((IElement)screen).GetChildren(ElementChildTypes.All).Single(c => c != screen.Keyboard && c != screen.Display).Arranged;
+				var drawn = activity.WindowRoot.LastFrame.Texts.Where(t => t.Bounds.Bottom <= history.Bottom).ToList();
+				Assert.Equal(new[] { "2", "+", "3", "5" }, drawn.Select(t => t.Text));
+				Assert.True(drawn[3].Bounds.Top >= drawn[0].Bounds.Bottom);
 				Assert.Equal("", ((IExpressionElement)screen.Display).GetExpressionUIState().CopyText());
 			}
 		}
