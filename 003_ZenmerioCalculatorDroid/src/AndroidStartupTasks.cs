@@ -84,7 +84,6 @@ namespace Zenmerio.Calculator.Droid
                 // settings), and may open the user database, as it is made.
                 CoreStartupTasks.PreStartup(opSys, appType, app, context);
                 CalculatorSQLiteHelper.ConnectionGetter = opSys.GetSQLiteConnectionGetter(context);
-                Screen.MainScreen = opSys.CreateScreen(context);
                 appType.SetVersionName(AndroidApp.VersionName(context));
                 var screenMetadata = app.GetDefaultScreenElementMetadata();
                 var store = opSys.GetStore();
