@@ -29,15 +29,14 @@ namespace Zenmerio.Tests.Contexts {
 			using (var app = new CalculatorApp()) {
 				var window = (ITabbedWindowContext)app.Window;
 				var opened = new System.Collections.Generic.List<string>();
-				// Reference waits for a platform CalculatorReferenceFunctions (Current is set nowhere yet).
-				foreach (var tab in window.GetTabContext().Tabs.Where(t => t.DisplayString != "Reference")) {
+				foreach (var tab in window.GetTabContext().Tabs) {
 					var root = tab.GetRootContext(window);
 					// Choosing a tab resumes its root; a tab loaded in the background builds its screen then.
 					root.OnResume();
 					app.Show(root.GetCurrentScreenContext());
 					opened.Add(root.GetCurrentScreenContext().GetType().Name);
 				}
-				Assert.Equal(new[] { "CalculatorContext", "EquationListContext", "GraphScreenContext", "TableContext",
+				Assert.Equal(new[] { "CalculatorContext", "EquationListContext", "GraphScreenContext", "ReferenceContext", "TableContext",
 					"TriangleSolverContext", "PolynomialSolverListContext", "CalculatorSettingsContext" }, opened);
 			}
 		}
