@@ -33,8 +33,9 @@ namespace Zenmerio.Tests.Resources {
 			var appType = CalculatorFamilyAppTypes.FreeCalculator;
 			var app = AndroidStartupTasks.GetPlatformApp(appType);
 			var os = new AndroidOperatingSystem();
-			AppEnvironment.PreStartup(os, appType, app, Host.Context);
+			CoreStartupTasks.PreStartup(os, appType, app, Host.Context);
 			CalculatorSQLiteHelper.ConnectionGetter = os.GetSQLiteConnectionGetter(Host.Context);
+			appType.SetVersionName(AndroidApp.VersionName(Host.Context));
 			var store = os.GetStore();
 			Window = app.CreateMainContext(store, store, null, null);
 			AppEnvironment.Startup(os, appType, app, Window, app.GetDefaultScreenElementMetadata(), Host.Context);
