@@ -39,6 +39,16 @@ namespace Zenmerio.Droid
 			return true;
 		}
 
+		/// <summary>
+		/// An Android view tells its size only once it exists (GetNativeSize measures it), so the
+		/// native views are made before their elements are laid out.
+		/// </summary>
+		public override
+			bool CanGetHeightOfNativelySizedElementWithoutNativeElement()
+		{
+			return false;
+		}
+
 		public override
 			FuzzyBool ExternalKeyboardIsAttached()
 		{

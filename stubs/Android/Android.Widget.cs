@@ -629,6 +629,15 @@ namespace Android.Widget
 
 		public override IInputConnection OnCreateInputConnection (EditorInfo outAttrs) => new EditTextConnection (this);
 
+		/// <summary>A tap that leaves the editor focused brings up the soft keyboard for it, as TextView does.</summary>
+		public override bool OnTouchEvent (MotionEvent e)
+		{
+			var handled = base.OnTouchEvent (e);
+			if (e.ActionMasked == MotionEventActions.Up && IsFocused)
+				((InputMethodManager)Context.GetSystemService (Context.InputMethodService)).ShowSoftInput (this, ShowFlags.Implicit);
+			return handled;
+		}
+
 		/// <summary>Typing goes into the text; the action key is the editor action.</summary>
 		sealed class EditTextConnection : BaseInputConnection
 		{

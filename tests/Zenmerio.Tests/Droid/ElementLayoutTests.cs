@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using Android.Views;
 using Android.Support.V4.App;
+using Android.Views.InputMethods;
 using Android.Widget;
 using Xunit;
 using Zenmerio.Calculator.Core;
@@ -13,6 +14,7 @@ using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Common.Resources;
 using Zenmerio.Calculator.Droid;
 using Zenmerio.Droid;
 
@@ -147,9 +149,13 @@ namespace Zenmerio.Tests.Droid {
 
 		sealed class Choices : ListScreenContext {
 			public int Chosen;
+			public double Scale = 1;
+			public bool Radians;
 			public override TitleBarInfo GetTitleBarInfo(bool tryHard) => TitleBarInfos.FromTitles("Choices");
 			public override IEnumerable<IListItem> GetRowsForModel() {
 				yield return ListItems.Selectable("Degrees", () => Chosen++);
+				yield return ListItems.Double(() => Scale, v => Scale = v, "Scale");
+				yield return ListItems.Boolean(() => Radians, v => Radians = v, "Radians");
 			}
 		}
 
@@ -173,6 +179,55 @@ namespace Zenmerio.Tests.Droid {
 				activity.WindowRoot.Tap(row.Bounds.CenterX(), row.Bounds.CenterY());
 
 				Assert.Equal(1, context.Chosen);
+			}
+		}
+
+		[Fact]
+		public void HelpScreenFragmentDrawsItsText() {
+			using (var host = new DroidHost()) {
+				ShowInFragment(host, () => SpecificTextScreenContexts.GraphHelp(), out var activity);
+
+				var texts = activity.WindowRoot.LastFrame.Texts.ToList();
+				var lines = texts.Skip(1).Where(t => t.Text.Length > 0).ToList();
+				// The help file's words, broken into lines that each fit the screen's width.
+				var words = AppType.Current.GetCalculatorResourceProvider().StringFromFile("Help.Tabs.GraphHelp.txt").Split((char[])null, System.StringSplitOptions.RemoveEmptyEntries);
+				Assert.Equal("Graph tab", texts[0].Text);
+				Assert.True(lines.Count > 2);
+				Assert.Equal(words, lines.SelectMany(l => l.Text.Split(' ')));
+				Assert.All(lines, l => Assert.True(l.Bounds.Right <= 1080, l.ToString()));
+			}
+		}
+
+		[Fact]
+		public void NumberTypedInARowFieldIsSetOnDone() {
+			using (var host = new DroidHost()) {
+				var context = (Choices)ShowInFragment(host, () => new Choices(), out var activity).GetScreenContext();
+
+				// The field sits in its row beside the label, and shows the setting.
+				var label = activity.WindowRoot.LastFrame.Texts.Single(t => t.Text == "Scale");
+				var field = activity.WindowRoot.LastFrame.Texts.Single(t => t.Text == "1");
+				Assert.True(field.Bounds.Left > label.Bounds.Right, field.ToString());
+				Assert.InRange(field.Bounds.CenterY(), label.Bounds.Top, label.Bounds.Bottom);
+				activity.WindowRoot.Tap(field.Bounds.CenterX(), field.Bounds.CenterY());
+				var ime = (InputMethodManager)activity.GetSystemService(Android.Content.Context.InputMethodService);
+				var keys = ime.ServedView.OnCreateInputConnection(new EditorInfo());
+				keys.DeleteSurroundingText(1, 0);
+				keys.CommitText(new Java.Lang.String("2.5"), 1);
+				keys.PerformEditorAction(ImeAction.Done);
+				Android.OS.Looper.MainLooper.RunUntilIdle();
+
+				Assert.Equal(2.5, context.Scale);
+			}
+		}
+
+		[Fact]
+		public void TappingASwitchRowSetsItsSetting() {
+			using (var host = new DroidHost()) {
+				var context = (Choices)ShowInFragment(host, () => new Choices(), out var activity).GetScreenContext();
+				var box = activity.WindowRoot.LastFrame.Ops.Last(o => o.Kind == Android.Graphics.DrawKind.NinePatch);
+				activity.WindowRoot.Tap(box.Bounds.CenterX(), box.Bounds.CenterY());
+
+				Assert.True(context.Radians);
 			}
 		}
 	}
