@@ -202,6 +202,7 @@ namespace Android.App
 		readonly Activity _Activity;
 		readonly List<Tab> _Tabs = new List<Tab> ();
 		readonly LinearLayout _Strip;
+		readonly HorizontalScrollView _Scroller;
 
 		internal ActionBar (Activity activity)
 		{
@@ -209,10 +210,14 @@ namespace Android.App
 			_Strip = new LinearLayout (activity) { Orientation = Orientation.Horizontal };
 			var density = activity.Resources?.DisplayMetrics.Density ?? 1f;
 			_Strip.SetMinimumHeight ((int)Math.Round (48 * density));
-			_Strip.Visibility = ViewStates.Gone;
+			// The tabs sit in a horizontal scroller, each as wide as its header, as Android's
+			// scrolling tab container lays them out.
+			_Scroller = new HorizontalScrollView (activity);
+			_Scroller.AddView (_Strip, new FrameLayout.LayoutParams (ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent));
+			_Scroller.Visibility = ViewStates.Gone;
 		}
 
-		public View View => _Strip;
+		public View View => _Scroller;
 
 		ActionBarNavigationMode _NavigationMode;
 
@@ -220,13 +225,13 @@ namespace Android.App
 			get => _NavigationMode;
 			set {
 				_NavigationMode = value;
-				_Strip.Visibility = value == ActionBarNavigationMode.Tabs && IsShowing ? ViewStates.Visible : ViewStates.Gone;
+				_Scroller.Visibility = value == ActionBarNavigationMode.Tabs && IsShowing ? ViewStates.Visible : ViewStates.Gone;
 			}
 		}
 
 		public string Title { get; set; }
 		public bool IsShowing { get; private set; } = true;
-		public void Hide () { IsShowing = false; _Strip.Visibility = ViewStates.Gone; }
+		public void Hide () { IsShowing = false; _Scroller.Visibility = ViewStates.Gone; }
 		public void Show () { IsShowing = true; NavigationMode = _NavigationMode; }
 		public void SetDisplayShowTitleEnabled (bool showTitle) { }
 		public void SetDisplayShowHomeEnabled (bool showHome) { }
@@ -251,7 +256,7 @@ namespace Android.App
 			cell.AddView (content, new FrameLayout.LayoutParams (size.Width, size.Height, GravityFlags.Center));
 			cell.Click += (s, e) => SelectTab (tab);
 			tab.Cell = cell;
-			_Strip.AddView (cell, new LinearLayout.LayoutParams (0, ViewGroup.LayoutParams.MatchParent, 1f));
+			_Strip.AddView (cell, new LinearLayout.LayoutParams (ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.MatchParent));
 			if (setSelected)
 				SelectTab (tab);
 		}

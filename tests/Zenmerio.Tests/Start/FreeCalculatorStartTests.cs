@@ -11,9 +11,7 @@ namespace Zenmerio.Tests.Start {
 	/// </summary>
 	[Collection("Android")]
 	public class FreeCalculatorStartTests {
-		const string Blocked = "The start path is still out of the build: 003 Application, AndroidStartupTasks, AndroidApp and MainTabActivity wait for AppEnvironment, PlatformApp, the app types and the window context (Zenmerio/Excluded.props)";
-
-		[Fact(Skip = Blocked)]
+		[Fact]
 		public void FreeCalculatorStartsToItsKeypadAndAdds() {
 			var dataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-start-" + Guid.NewGuid().ToString("N"));
 			try {
