@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using AndroidSystem;
@@ -26,10 +27,40 @@ namespace Zenmerio.Tests.Start {
 					Assert.Null(device.Step(step));
 				// The result 5 shows beside the keypad's own 5 key.
 				Assert.True(device.Frame.Texts.Count(t => t.Text == "5") > fivesBefore);
+
+				// With no equations entered, the graph screen says so.
+				Assert.Null(device.Step("tab Graph"));
+				Assert.Contains(device.Frame.Texts, t => t.Text.StartsWith("No equations to graph!"));
 				device.Quit();
 			} finally {
 				if (Directory.Exists(dataRoot))
 					Directory.Delete(dataRoot, true);
+			}
+		}
+
+		/// <summary>
+		/// Each package runs in its own process, as on Android (the start sets process-wide
+		/// statics once): README's start command, the built system program, starts it.
+		/// </summary>
+		[Theory]
+		[InlineData("com.zenmerio.trianglesolver", "Triangle Solver", "solve")]
+		[InlineData("com.zenmerio.daysbetweendates", "Days between Dates", "weeks+days")]
+		public void PackageStartsToItsFirstScreen(string package, string title, string control) {
+			var start = new ProcessStartInfo("dotnet") {
+				RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
+			};
+			start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "AndroidSystem.dll"));
+			start.ArgumentList.Add(package);
+			using (var system = Process.Start(start)) {
+				system.StandardInput.WriteLine("quit");
+				system.StandardInput.Close();
+				var screen = system.StandardOutput.ReadToEnd();
+				Assert.True(system.WaitForExit(60000));
+				Assert.Equal(0, system.ExitCode);
+				Assert.DoesNotContain("Crash Report", screen);
+				var lines = screen.Split('\n').Select(l => l.Split(" @ ")[0].Trim()).ToList();
+				Assert.Contains(title, lines);
+				Assert.Contains(control, lines);
 			}
 		}
 	}
