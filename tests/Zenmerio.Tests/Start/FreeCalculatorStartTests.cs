@@ -5,10 +5,6 @@ using System.Linq;
 using AndroidSystem;
 using Xunit;
 
-// The app keeps its start in process-wide statics (one app per process, as on Android: the
-// operating system, the app type, the main screen); tests that start it cannot run beside others.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Zenmerio.Tests.Start {
 	/// <summary>
 	/// The start as README gives it: the program that plays the system starts the free calculator's
