@@ -65,8 +65,8 @@ namespace Zenmerio.Calculator.Core
         }
 
         /// <summary>
-        /// At most one save runs at a time; a request made while one is running waits until the
-        /// next call.
+        /// At most one save runs at a time; a request made while one is running starts when it
+        /// ends.
         /// </summary>
         public static void CheckBeginSave(this IScreenContext context)
         {
@@ -83,6 +83,7 @@ namespace Zenmerio.Calculator.Core
                     {
                         context.PerformSave(currentRequestType);
                     });
+                    context.SaveTask.ContinueWith(t => context.CheckBeginSave());
 
                 }
             }

@@ -104,12 +104,12 @@ namespace Zenmerio.Calculator.Droid {
 		}
 
 		/// <summary>
-		/// Android shows one window, which autosaves to the operating system's store
-		/// ("global.graphcalcglobal").
+		/// Android shows one window, which autosaves to its own file ("default.graphcalc", which the
+		/// load screen leaves out), beside the operating system's global store.
 		/// </summary>
 		public override IStore CreateAutosaveStore (int windowIndex)
 		{
-			return WJOperatingSystem.Current.GetStore ();
+			return CreateFileStore (Filenames.SingleWindowSystemDefaultGraphcalcFilename, true);
 		}
 
 		/// <summary>

@@ -86,7 +86,7 @@ namespace Zenmerio.Calculator.Droid
                 CalculatorSQLiteHelper.ConnectionGetter = opSys.GetSQLiteConnectionGetter(context);
                 appType.SetVersionName(AndroidApp.VersionName(context));
                 var screenMetadata = app.GetDefaultScreenElementMetadata();
-                var store = opSys.GetStore();
+                var store = app.CreateAutosaveStore(0);
                 var mainContext = app.CreateMainContext(store, store, null, null);
 
                 AppEnvironment.Startup(opSys, appType,

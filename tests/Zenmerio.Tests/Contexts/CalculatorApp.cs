@@ -15,12 +15,13 @@ using Zenmerio.Droid;
 namespace Zenmerio.Tests.Contexts {
 	/// <summary>
 	/// An app of the family started as AndroidStartupTasks.AppSetup starts it (without its once-per-process
-	/// guard), on a phone whose data lives in a fresh folder; gives the main window context.
+	/// guard), on a phone whose data lives in a fresh folder (or in dataRoot, to start it again on the
+	/// data of an earlier start); gives the main window context.
 	/// </summary>
 	public sealed class CalculatorApp : IDisposable {
-		public CalculatorApp(string packageName = "com.zenmerio.freegraphingcalculator") {
+		public CalculatorApp(string packageName = "com.zenmerio.freegraphingcalculator", string dataRoot = null) {
 			Android.OS.Looper.PrepareMainLooper();
-			DataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-contexts-" + Guid.NewGuid().ToString("N"));
+			DataRoot = dataRoot ?? Path.Combine(Path.GetTempPath(), "zenmerio-contexts-" + Guid.NewGuid().ToString("N"));
 			var assets = ReferenceAsset.Ensure(Path.Combine(AppContext.BaseDirectory, "assets"));
 			var context = new ContextImpl(packageName, Device.VersionName, DisplayMetrics.ForScreen(1080, 1920, Device.ScreenDpi), assets, DataRoot);
 			context.Resources.PutString(Device.AdTextStringId, "%APPNAME%");
@@ -30,7 +31,7 @@ namespace Zenmerio.Tests.Contexts {
 			CoreStartupTasks.PreStartup(opSys, appType, app, context);
 			CalculatorSQLiteHelper.ConnectionGetter = opSys.GetSQLiteConnectionGetter(context);
 			var screenMetadata = app.GetDefaultScreenElementMetadata();
-			var store = opSys.GetStore();
+			var store = app.CreateAutosaveStore(0);
 			Window = app.CreateMainContext(store, store, null, null);
 			AppEnvironment.Startup(opSys, appType, app, Window, screenMetadata, context);
 			// The window is shown once its stores have loaded (SynchronizerSaysReady), as the main looper runs.

@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Linq;
+using SQLitePCL;
+using Xunit;
+using Zenmerio.Calculator.Core;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Menus;
+using Zenmerio.Common;
+using Zenmerio.Common.Actions;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.UserData;
+using Zenmerio.DataLayer.UserData;
+using Zenmerio.Tests.Contexts;
+
+namespace Zenmerio.Tests.Data {
+	/// <summary>The app's data across a restart: what one start saves, a start on the same data folder reads back.</summary>
+	[Collection("Android")]
+	public class AppDataTests {
+		static IScreenContext RootOf(CalculatorApp app, string tab) {
+			var window = (ITabbedWindowContext)app.Window;
+			return app.Show(window.GetTabContext().Tabs.Single(t => t.DisplayString == tab).GetRootContext(window));
+		}
+
+		/// <summary>Saves the screen to disk as it does when it disappears, and waits until its stores' files are written.</summary>
+		static void SaveToDisk(CalculatorApp app, IScreenContext screen) {
+			screen.HandleDisappeared();
+			CalculatorApp.Settle(() => screen.SaveTask.IsCompleted);
+			foreach (var store in new[] { ((IGetWindowModel)app.Window).GetWindowModel().GetStore(), WJOperatingSystem.Current.GetStore() }.OfType<FileStore>())
+				CalculatorApp.Settle(() => store.SavedValue == (File.Exists(store.FullPath()) ? File.ReadAllText(store.FullPath()) : ""));
+		}
+
+		[Fact]
+		public void HistoryAndSettingsComeBackAfterARestart() {
+			using (var first = new CalculatorApp()) {
+				var calc = (CalculatorContext)RootOf(first, "Calculator");
+				foreach (var key in new[] { "key_2", "key_add", "key_3", "key_equal" })
+					calc.FireAction(new KeyAction(key), null);
+				SaveToDisk(first, calc);
+				var settings = RootOf(first, "Settings");
+				settings.OnResume(); // as its fragment does when it shows, which makes the content
+				var angles = ((IGetWindowModel)first.Window).GetAngleModeViaWM().Toggle();
+				CalculatorMenuItems.Angles((IGetWindowModel)first.Window).HandleSelected();
+				SaveToDisk(first, settings);
+
+				TableCache.Global = new GlobalTableCache(); // as in a new process
+				using (var again = new CalculatorApp(dataRoot: first.DataRoot)) {
+					var history = ((CalculatorContext)RootOf(again, "Calculator")).DisplayHistory;
+					CalculatorApp.Settle(() => history.Value.Count > 0);
+					// The loaded entries come first (a startup tip may follow them).
+					Assert.Equal("5", history.Value.First().Answer.GetDisplayString());
+					Assert.Equal(angles, ((IGetWindowModel)again.Window).GetSettingsViaWM().AngleMode);
+					// The global store's own file keeps the app-wide settings beside the window's.
+					Assert.Equal(AppType.Current.GetVersionName(), TableCache.Global.GetKeyValueTable("GlobalSettings").StringForKey("AppVersion"));
+				}
+			}
+		}
+
+		[Fact]
+		public void UserDatabaseUnderItsOldNameIsReadFromTheAppsFilesFolder() {
+			var dataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-data-" + Guid.NewGuid().ToString("N"));
+			// The stand-in phone's files folder of the free calculator in that data root.
+			var files = Directory.CreateDirectory(Path.Combine(dataRoot, "data", "data", "com.zenmerio.freegraphingcalculator", "files")).FullName;
+			var name = "T" + Guid.NewGuid().ToString("N");
+			using (var connection = new SQLiteConnection(Path.Combine(files, "foodknufflebar.db"))) {
+				var old = new KeyValueTable(name);
+				old.Create(connection);
+				old.SetString("Equation", "x^2");
+				old.Save(connection);
+			}
+			using (new CalculatorApp(dataRoot: dataRoot)) {
+				Assert.Equal("x^2", SQLiteTables.GetKeyValueTable(name).StringForKey("Equation"));
+				Assert.False(File.Exists(Path.Combine(files, "foodknufflebar.db")));
+			}
+		}
+	}
+}
