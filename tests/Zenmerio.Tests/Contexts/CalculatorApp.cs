@@ -30,6 +30,7 @@ namespace Zenmerio.Tests.Contexts {
 			var app = AndroidStartupTasks.GetPlatformApp(appType);
 			CoreStartupTasks.PreStartup(opSys, appType, app, context);
 			CalculatorSQLiteHelper.ConnectionGetter = opSys.GetSQLiteConnectionGetter(context);
+			appType.SetVersionName(AndroidApp.VersionName(context));
 			var screenMetadata = app.GetDefaultScreenElementMetadata();
 			var store = app.CreateAutosaveStore(0);
 			Window = app.CreateMainContext(store, store, null, null);

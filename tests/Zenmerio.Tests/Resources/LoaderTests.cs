@@ -15,35 +15,9 @@ using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Droid;
 using Zenmerio.Model.Export;
-using Zenmerio.Tests.Droid;
+using Zenmerio.Tests.Contexts;
 
 namespace Zenmerio.Tests.Resources {
-	/// <summary>
-	/// The free calculator started on the Android stand-in the way AndroidStartupTasks.AppSetup
-	/// starts it (whose once-per-process guard keeps it from running for each test).
-	/// </summary>
-	sealed class FreeCalculatorSetup : IDisposable {
-		// The APK's assets as the system installs them: the reference.db the start copies.
-		readonly DroidHost Host = new DroidHost(AndroidSystem.ReferenceAsset.Ensure(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "zenmerio-test-assets")));
-
-		public IWindowContext Window { get; }
-
-		public FreeCalculatorSetup() {
-			Host.Context.Resources.PutString(AndroidSystem.Device.AdTextStringId, "%APPNAME%");
-			var appType = CalculatorFamilyAppTypes.FreeCalculator;
-			var app = AndroidStartupTasks.GetPlatformApp(appType);
-			var os = new AndroidOperatingSystem();
-			CoreStartupTasks.PreStartup(os, appType, app, Host.Context);
-			CalculatorSQLiteHelper.ConnectionGetter = os.GetSQLiteConnectionGetter(Host.Context);
-			appType.SetVersionName(AndroidApp.VersionName(Host.Context));
-			var store = os.GetStore();
-			Window = app.CreateMainContext(store, store, null, null);
-			AppEnvironment.Startup(os, appType, app, Window, app.GetDefaultScreenElementMetadata(), Host.Context);
-		}
-
-		public void Dispose() => Host.Dispose();
-	}
-
 	[Collection("Android")]
 	public class LoaderTests {
 		static string[] Texts(System.Collections.Generic.IEnumerable<IListItem> rows) =>
@@ -51,7 +25,7 @@ namespace Zenmerio.Tests.Resources {
 
 		[Fact]
 		public void FunctionListIsBuiltFromTheFunctionsPlist() {
-			using (var setup = new FreeCalculatorSetup()) {
+			using (var setup = new CalculatorApp()) {
 				var window = (IGetWindowModel)setup.Window;
 				var list = FunctionListFactory.FromSource(FunctionListSource.FUNC, window, 3, new Requirements());
 				Assert.Equal("Functions", list.Title);
@@ -69,7 +43,7 @@ namespace Zenmerio.Tests.Resources {
 
 		[Fact]
 		public void UnitConverterQuantitiesComeFromTheUnitsPlist() {
-			using (new FreeCalculatorSetup()) {
+			using (new CalculatorApp()) {
 				var model = UnitConverterModelStatics.FromDisk();
 				Assert.Equal(new[] { "Length", "Mass", "Temperature", "Time" }, model.QuantityList.Select(q => q.Name));
 				var temperature = model.QuantityList.Single(q => q.Name == "Temperature");
@@ -81,7 +55,7 @@ namespace Zenmerio.Tests.Resources {
 
 		[Fact]
 		public void EveryQuantityOfTheUnitConverterHasItsIcon() {
-			using (new FreeCalculatorSetup()) {
+			using (new CalculatorApp()) {
 				foreach (var quantity in UnitConverterModelStatics.FromDisk().QuantityList)
 					Assert.NotNull(Zenmerio.Calculator.Resources.CalculatorResourceProvider.Provider.SelectImageVersion(UnitConverterStatics.IconPath(quantity), 64));
 			}
@@ -89,7 +63,7 @@ namespace Zenmerio.Tests.Resources {
 
 		[Fact]
 		public void TitleBarButtonsAndUpgradeBannersHaveTheirImages() {
-			using (new FreeCalculatorSetup()) {
+			using (new CalculatorApp()) {
 				var banners = ProUpgradeInfoModes.ModeMakers().Concat(ProUpgradeInfoModes.AllDontUpgrades())
 					.Concat(new Func<ProUpgradeInfoMode>[] { ProUpgradeInfoModes.FridayThe13th, ProUpgradeInfoModes.IdesOfMarch })
 					.Select(make => make()).Where(mode => mode.HasImage()).Select(mode => "ProUpgrade.Images." + mode.Filename);
@@ -101,7 +75,7 @@ namespace Zenmerio.Tests.Resources {
 
 		[Fact]
 		public void CalculatorKeypadLayoutIsParsedIntoItsKeys() {
-			using (new FreeCalculatorSetup()) {
+			using (new CalculatorApp()) {
 				var layout = KeyboardLayoutEngine.SelectKeyboard(KeyboardStreamReaders.Calculator);
 				var keys = layout.Keys.ToDictionary(k => k.Name);
 				foreach (var name in new[] { "key_func", "key_trig", "key_cnst", "key_matrix", "key_units", "key_eE", "key_clr", "key_del", "key_0", "key_add", "key_equal" })
@@ -117,7 +91,7 @@ namespace Zenmerio.Tests.Resources {
 
 		[Fact]
 		public void CalculatorHelpScreenShowsItsText() {
-			using (new FreeCalculatorSetup()) {
+			using (new CalculatorApp()) {
 				var help = SpecificTextScreenContexts.CalculatorHelp();
 				Assert.Equal(new AppResources().Text("Help.Tabs.CalculatorHelp.txt"), help.Text);
 			}
@@ -125,7 +99,7 @@ namespace Zenmerio.Tests.Resources {
 
 		[Fact]
 		public void ReferenceTabListsTheBuiltInTopicsButNoUnboughtPurchase() {
-			using (var setup = new FreeCalculatorSetup()) {
+			using (var setup = new CalculatorApp()) {
 				var window = (CalculatorWindowContext)setup.Window;
 				var root = window.GetReferenceContextsViaWM().GetRoot(window);
 				var rows = root.GetRowsForModel().Select(r => ((IGetText)r).GetText());
@@ -136,7 +110,7 @@ namespace Zenmerio.Tests.Resources {
 
 		[Fact]
 		public void UpgradeRowEndsTheFunctionListButNotTheConstants() {
-			using (var setup = new FreeCalculatorSetup()) {
+			using (var setup = new CalculatorApp()) {
 				var window = (IGetWindowModel)setup.Window;
 				var functions = FunctionListFactory.FromSource(FunctionListSource.FUNC, window, 3, new Requirements());
 				var constants = FunctionListFactory.FromSource(FunctionListSource.CNST, window, 3, new Requirements());
