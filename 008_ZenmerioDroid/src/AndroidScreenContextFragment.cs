@@ -335,7 +335,8 @@ namespace Zenmerio.Droid
 		public void SaveToTable()
 		{
 			var context = GetScreenContext();
-			context.RequestSave( SaveRequestType.ToTable );
+			// A pause may be the app's last moment, so the tables go on to disk.
+			context.RequestSave( SaveRequestType.ToDisk );
 		}
 		
 		public void LoadFromDB()
