@@ -5,11 +5,13 @@ using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Commands.Calculator;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics;
+using Zenmerio.Calculator.Core.Graphics.Purchase;
 using Zenmerio.Calculator.Core.Keyboard;
 using Zenmerio.Calculator.Core.Maths.UnitConverter;
 using Zenmerio.Calculator.Droid;
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Droid;
 using Zenmerio.Model.Export;
@@ -31,8 +33,9 @@ namespace Zenmerio.Tests.Resources {
 			var appType = CalculatorFamilyAppTypes.FreeCalculator;
 			var app = AndroidStartupTasks.GetPlatformApp(appType);
 			var os = new AndroidOperatingSystem();
-			AppEnvironment.PreStartup(os, appType, app, Host.Context);
+			CoreStartupTasks.PreStartup(os, appType, app, Host.Context);
 			CalculatorSQLiteHelper.ConnectionGetter = os.GetSQLiteConnectionGetter(Host.Context);
+			appType.SetVersionName(AndroidApp.VersionName(Host.Context));
 			var store = os.GetStore();
 			Window = app.CreateMainContext(store, store, null, null);
 			AppEnvironment.Startup(os, appType, app, Window, app.GetDefaultScreenElementMetadata(), Host.Context);
@@ -81,6 +84,18 @@ namespace Zenmerio.Tests.Resources {
 			using (new FreeCalculatorSetup()) {
 				foreach (var quantity in UnitConverterModelStatics.FromDisk().QuantityList)
 					Assert.NotNull(Zenmerio.Calculator.Resources.CalculatorResourceProvider.Provider.SelectImageVersion(UnitConverterStatics.IconPath(quantity), 64));
+			}
+		}
+
+		[Fact]
+		public void TitleBarButtonsAndUpgradeBannersHaveTheirImages() {
+			using (new FreeCalculatorSetup()) {
+				var banners = ProUpgradeInfoModes.ModeMakers().Concat(ProUpgradeInfoModes.AllDontUpgrades())
+					.Concat(new Func<ProUpgradeInfoMode>[] { ProUpgradeInfoModes.FridayThe13th, ProUpgradeInfoModes.IdesOfMarch })
+					.Select(make => make()).Where(mode => mode.HasImage()).Select(mode => "ProUpgrade.Images." + mode.Filename);
+				var prefixes = new[] { TitleBarResourcePaths.Button, TitleBarResourcePaths.UpArrow, TitleBarResourcePaths.BackArrow, ButtonElements.OKPath, ButtonElements.CancelPath };
+				foreach (var prefix in prefixes.Concat(banners))
+					Assert.True(Zenmerio.Calculator.Resources.CalculatorResourceProvider.Provider.SelectImageVersion(prefix, 64) != null, prefix);
 			}
 		}
 
