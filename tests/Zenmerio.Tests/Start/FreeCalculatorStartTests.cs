@@ -51,6 +51,8 @@ namespace Zenmerio.Tests.Start {
 			};
 			start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "AndroidSystem.dll"));
 			start.ArgumentList.Add(package);
+			// A data folder of its own (the system's default data root is under TMPDIR).
+			start.Environment["TMPDIR"] = Directory.CreateTempSubdirectory().FullName;
 			using (var system = Process.Start(start)) {
 				system.StandardInput.WriteLine("quit");
 				system.StandardInput.Close();
