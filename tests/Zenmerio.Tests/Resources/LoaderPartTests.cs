@@ -51,7 +51,7 @@ namespace Zenmerio.Tests.Resources {
 				.Where(l => !l.StartsWith("#")).SelectMany(l => l.Replace("!dotI", "dotI").Split((char[])null, System.StringSplitOptions.RemoveEmptyEntries))
 				.Select(t => "key_" + t.Substring(0, t.Length - 3)).ToList();
 			var bound = new[] { ButtonNames.Digit0, ButtonNames.Digit5, ButtonNames.Digit9, ButtonNames.DotI, ButtonNames.Add, ButtonNames.Subtract,
-				ButtonNames.Multiply, ButtonNames.Divide, ButtonNames.Power, ButtonNames.OpenParen, ButtonNames.CloseParen, ButtonNames.EqualButton,
+				ButtonNames.Multiply, ButtonNames.Divide, ButtonNames.Power, ButtonNames.OpenParen, ButtonNames.EqualCloseParen, ButtonNames.EqualButton,
 				ButtonNames.Clear, ButtonNames.Delete, ButtonNames.Func, ButtonNames.Trig, ButtonNames.Constants, ButtonNames.MatrixFunctions,
 				ButtonNames.eE, ButtonNames.Units };
 			Assert.All(bound, name => Assert.Contains(name, names));
