@@ -1,6 +1,6 @@
 // Stand-in for the list widgets of Android.Widget (BaseAdapter, AdapterView, AbsListView, ListView) and
 // Android.Database.DataSetObserver: the list asks its adapter for every row's view, stacks them with the
-// divider between, scrolls like a ScrollView and reports taps on a row as item clicks.
+// divider between, scrolls when a finger drags it past the touch slop, and reports taps on a row as item clicks.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -259,15 +259,45 @@ namespace Android.Widget
 		}
 
 		int _DownRow = -1;
+		float _LastY;
+		bool _Dragging;
 
-		/// <summary>A tap on a row that no view inside took is an item click (and checks the row when the list has a choice mode).</summary>
+		/// <summary>A finger moving more than the touch slop (8 px) scrolls the list instead of going to the row.</summary>
+		public override bool OnInterceptTouchEvent (MotionEvent ev)
+		{
+			switch (ev.ActionMasked) {
+			case MotionEventActions.Down:
+				_LastY = ev.GetY ();
+				_Dragging = false;
+				break;
+			case MotionEventActions.Move:
+				if (Math.Abs (ev.GetY () - _LastY) > 8)
+					_Dragging = true;
+				break;
+			}
+			return _Dragging;
+		}
+
+		/// <summary>A tap on a row that no view inside took is an item click (and checks the row when the list has a choice mode); a drag scrolls.</summary>
 		public override bool OnTouchEvent (MotionEvent e)
 		{
 			switch (e.ActionMasked) {
 			case MotionEventActions.Down:
+				_LastY = e.GetY ();
+				_Dragging = false;
 				_DownRow = RowAt (e.GetY () + ScrollY);
 				return _DownRow >= 0 || base.OnTouchEvent (e);
+			case MotionEventActions.Move:
+				if (Math.Abs (e.GetY () - _LastY) > 8)
+					_Dragging = true;
+				if (_Dragging) {
+					_DownRow = -1;
+					ScrollBy (0, (int)(_LastY - e.GetY ()));
+					_LastY = e.GetY ();
+				}
+				return true;
 			case MotionEventActions.Up:
+				_Dragging = false;
 				int row = RowAt (e.GetY () + ScrollY);
 				if (_DownRow >= 0 && row == _DownRow) {
 					if (ChoiceMode != ChoiceMode.None)
@@ -278,6 +308,7 @@ namespace Android.Widget
 				return true;
 			case MotionEventActions.Cancel:
 				_DownRow = -1;
+				_Dragging = false;
 				return true;
 			default:
 				return true;

@@ -151,11 +151,14 @@ namespace Zenmerio.Tests.Droid {
 			public int Chosen;
 			public double Scale = 1;
 			public bool Radians;
+			public int More;
 			public override TitleBarInfo GetTitleBarInfo(bool tryHard) => TitleBarInfos.FromTitles("Choices");
 			public override IEnumerable<IListItem> GetRowsForModel() {
 				yield return ListItems.Selectable("Degrees", () => Chosen++);
 				yield return ListItems.Double(() => Scale, v => Scale = v, "Scale");
 				yield return ListItems.Boolean(() => Radians, v => Radians = v, "Radians");
+				for (int i = 0; i < More; i++)
+					yield return ListItems.Selectable("Row " + i, () => { });
 			}
 		}
 
@@ -228,6 +231,26 @@ namespace Zenmerio.Tests.Droid {
 				activity.WindowRoot.Tap(box.Bounds.CenterX(), box.Bounds.CenterY());
 
 				Assert.True(context.Radians);
+			}
+		}
+
+		[Fact]
+		public void DraggingALongListBringsItsLastRowsIntoView() {
+			using (var host = new DroidHost()) {
+				ShowInFragment(host, () => new Choices { More = 30 }, out var activity);
+				Assert.DoesNotContain("Row 29", activity.WindowRoot.LastFrame.Texts.Select(t => t.Text));
+
+				var root = activity.WindowRoot.View;
+				long down = Android.OS.SystemClock.UptimeMillis();
+				root.DispatchTouchEvent(MotionEvent.Obtain(down, down, MotionEventActions.Down, 540, 1800, 0));
+				for (int y = 1700; y >= 200; y -= 100)
+					root.DispatchTouchEvent(MotionEvent.Obtain(down, down + 10, MotionEventActions.Move, 540, y, 0));
+				root.DispatchTouchEvent(MotionEvent.Obtain(down, down + 20, MotionEventActions.Up, 540, 200, 0));
+				Android.OS.Looper.MainLooper.RunUntilIdle();
+
+				var texts = activity.WindowRoot.LastFrame.Texts.Select(t => t.Text).ToList();
+				Assert.Contains("Row 29", texts);
+				Assert.DoesNotContain("Degrees", texts);
 			}
 		}
 	}
