@@ -25,7 +25,8 @@ namespace Zenmerio.Tests.Data {
 		/// <summary>Saves the screen to disk as it does when it disappears, and waits until its stores' files are written.</summary>
 		static void SaveToDisk(CalculatorApp app, IScreenContext screen) {
 			screen.HandleDisappeared();
-			CalculatorApp.Settle(() => screen.SaveTask.IsCompleted);
+			// A save asked for while another runs starts when that one ends.
+			CalculatorApp.Settle(() => screen.SaveRequestType == SaveRequestType.None && screen.SaveTask.IsCompleted);
 			foreach (var store in new[] { ((IGetWindowModel)app.Window).GetWindowModel().GetStore(), WJOperatingSystem.Current.GetStore() }.OfType<FileStore>())
 				CalculatorApp.Settle(() => store.SavedValue == (File.Exists(store.FullPath()) ? File.ReadAllText(store.FullPath()) : ""));
 		}
