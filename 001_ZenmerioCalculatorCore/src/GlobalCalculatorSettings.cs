@@ -164,7 +164,7 @@ namespace Zenmerio.Calculator.Core
             if(TabBarTabType != tabBarTabType)
             {
                 TabBarTabType = tabBarTabType;
-                WJNotificationCenter.DefaultCenter.Post(NotificationKey.ButtonTypeChanged, this,this);
+                WJNotificationCenter.DefaultCenter.Post(NotificationKey.TabBarTabDisplayChanged, this,this);
             }
         }
         #endregion
