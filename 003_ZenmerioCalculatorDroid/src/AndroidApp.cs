@@ -105,11 +105,14 @@ namespace Zenmerio.Calculator.Droid {
 
 		/// <summary>
 		/// Android shows one window, which autosaves to its own file ("default.graphcalc", which the
-		/// load screen leaves out), beside the operating system's global store.
+		/// load screen leaves out), beside the operating system's global store; like that store, it
+		/// is read as it is made, so the window's tables are there before its screens load them.
 		/// </summary>
 		public override IStore CreateAutosaveStore (int windowIndex)
 		{
-			return CreateFileStore (Filenames.SingleWindowSystemDefaultGraphcalcFilename, true);
+			var os = WJOperatingSystem.Current;
+			var path = os.FileSystem.Path.Combine (os.GetUserFacingDirectory (), Filenames.SingleWindowSystemDefaultGraphcalcFilenameWithExtension);
+			return Stores.PreloadedFile (os.FileSystem, path, FileAdditions.ReadAllText (path, ""));
 		}
 
 		/// <summary>

@@ -32,11 +32,22 @@ namespace AndroidSystem
 			try {
 				var device = Device.Start (args [0]);
 				device.PrintScreen (Console.Out);
-				return device.Run (Console.In, Console.Out);
+				var exitCode = device.Run (Console.In, Console.Out);
+				// As on a phone, the process outlives the activity: the work the app started as it left (its saves) ends first.
+				for (int i = 0; i < 250 && (System.Threading.ThreadPool.PendingWorkItemCount > 0 || BusyWorkers () > 0); i++)
+					System.Threading.Thread.Sleep (20);
+				return exitCode;
 			} catch (AppNotRunnableException e) {
 				Console.Error.WriteLine (e.Message);
 				return 1;
 			}
+		}
+
+		static int BusyWorkers ()
+		{
+			System.Threading.ThreadPool.GetMaxThreads (out var max, out _);
+			System.Threading.ThreadPool.GetAvailableThreads (out var available, out _);
+			return max - available;
 		}
 	}
 
