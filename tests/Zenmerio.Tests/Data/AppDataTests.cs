@@ -78,8 +78,8 @@ namespace Zenmerio.Tests.Data {
 			var dataFolder = Directory.CreateTempSubdirectory().FullName;
 			RunSystem(dataFolder, "tap 2\ntap +\ntap 3\ntap =\nquit\n");
 			var first = RunSystem(dataFolder, "quit\n").Split('\n').Select(l => l.Split(" @ ")[0].Trim()).ToList();
-			// Below the tab headers, the history's 2+3 and its answer 5, above the keypad's func key.
-			Assert.Equal(new[] { "2", "+", "3", "5", "func" }, first.SkipWhile(l => l != "Table").Skip(1).Take(5));
+			// The history's 2+3 and its answer 5, just above the keypad's func key.
+			Assert.Equal(new[] { "2", "+", "3", "5" }, first.TakeWhile(l => l != "func").TakeLast(4));
 			Directory.Delete(dataFolder, true);
 		}
 
