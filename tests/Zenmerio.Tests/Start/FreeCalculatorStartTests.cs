@@ -31,6 +31,15 @@ namespace Zenmerio.Tests.Start {
 				// With no equations entered, the graph screen says so.
 				Assert.Null(device.Step("tab Graph"));
 				Assert.Contains(device.Frame.Texts, t => t.Text.StartsWith("No equations to graph!"));
+
+				// y1 = x^2 typed on the equation keypad and saved with its save key is graphed.
+				foreach (var step in new[] { "tab Equations", "tap y1(x) =", "tap x", "tap ^", "tap 2", "tap save" })
+					Assert.Null(device.Step(step));
+				// Saving ends the editing and goes back to the list.
+				Assert.DoesNotContain(device.Frame.Texts, t => t.Text == "Clear+Save");
+				Assert.Null(device.Step("tab Graph"));
+				Assert.DoesNotContain(device.Frame.Texts, t => t.Text.StartsWith("No equations to graph!"));
+				Assert.Contains(device.Frame.Texts, t => t.Text == "y1(x) =");
 				device.Quit();
 			} finally {
 				if (Directory.Exists(dataRoot))
