@@ -46,10 +46,11 @@ namespace Zenmerio.Calculator.Droid
             AddIcon();
 
             // When settings are not loaded yet, only the icon is shown until a settings
-            // notification arrives.
-            if (SettingsState.SettingsAreLoaded)
+            // notification arrives. The header reads the global settings, so their load counts,
+            // not the window's.
+            GlobalCalculatorSettings s = GlobalCalculatorSettings.G;
+            if (s.HaveLoaded)
             {
-                GlobalCalculatorSettings s = GlobalCalculatorSettings.G;
                 UpdateState(s);
             }
         }

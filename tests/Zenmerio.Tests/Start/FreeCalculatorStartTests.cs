@@ -52,7 +52,7 @@ namespace Zenmerio.Tests.Start {
 		/// statics once): README's start command, the built system program, starts it.
 		/// </summary>
 		[Theory]
-		[InlineData("com.zenmerio.trianglesolver", "Ad-free Triangle Solver", "solve")]
+		[InlineData("com.zenmerio.trianglesolver", "Triangle Solver", "solve")]
 		[InlineData("com.zenmerio.daysbetweendates", "Days between Dates", "weeks+days")]
 		public void PackageStartsToItsFirstScreen(string package, string title, string control) {
 			var start = new ProcessStartInfo("dotnet") {
