@@ -40,11 +40,12 @@ namespace Zenmerio.Calculator.Core
     {
         public static void Update(this IExpressionElement element, Zenmerio.Common.Graphics.Expressions.IExpressionUIState state, InvalidationTime invalidate)
         {
-            // The state is always prepared. The cursor and the tree are refreshed only when
-            // invalidation is due now.
+            // The state is always prepared. The layout (the new state may need another size), the
+            // cursor and the tree are refreshed only when invalidation is due now.
             element.PrepareUpdate(state, invalidate);
             if (invalidate.ShouldInvalidateNow)
             {
+                element.ReLayoutInPlace(false);
                 element.AddNativeCursorIfNeeded();
                 element.InvalidateTree(ElementChildTypes.All, InvalidationType.All);
             }
