@@ -291,6 +291,14 @@ namespace Zenmerio.Calculator.Core.Contexts
         {
             try
             {
+                // On the main thread with the window's store already read (as the window is made),
+                // the history loads at once, so the calculator never shows or saves it before then.
+                if (CalculatorThreadInfo.IsMainThread() && this.GetStoreViaWM().CanGetTablesOnMainThread())
+                {
+                    this.HandleLoadCompletion(DisplayHistory.Value, this.LoadHistory());
+                    DisplayHistory.ForceUpdate(true, this);
+                    return;
+                }
                 var load = Task.Factory.StartNew<List<CalculatorHistoryEntry>>(() => this.LoadHistory());
                 //this continuation will be done by whatever thread it can, so we're not guaranteed that it will be done on main thread
                 //on iOS main thread we want to use an update mechanism so we can later Reload the active page to see the update
