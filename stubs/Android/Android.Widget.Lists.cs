@@ -259,45 +259,28 @@ namespace Android.Widget
 		}
 
 		int _DownRow = -1;
-		float _LastY;
-		bool _Dragging;
+		readonly TouchDrag _Drag = new TouchDrag ();
 
 		/// <summary>A finger moving more than the touch slop (8 px) scrolls the list instead of going to the row.</summary>
-		public override bool OnInterceptTouchEvent (MotionEvent ev)
-		{
-			switch (ev.ActionMasked) {
-			case MotionEventActions.Down:
-				_LastY = ev.GetY ();
-				_Dragging = false;
-				break;
-			case MotionEventActions.Move:
-				if (Math.Abs (ev.GetY () - _LastY) > 8)
-					_Dragging = true;
-				break;
-			}
-			return _Dragging;
-		}
+		public override bool OnInterceptTouchEvent (MotionEvent ev) => _Drag.Follow (ev, ev.GetY ());
 
 		/// <summary>A tap on a row that no view inside took is an item click (and checks the row when the list has a choice mode); a drag scrolls.</summary>
 		public override bool OnTouchEvent (MotionEvent e)
 		{
 			switch (e.ActionMasked) {
 			case MotionEventActions.Down:
-				_LastY = e.GetY ();
-				_Dragging = false;
+				_Drag.Follow (e, e.GetY ());
 				_DownRow = RowAt (e.GetY () + ScrollY);
 				return _DownRow >= 0 || base.OnTouchEvent (e);
 			case MotionEventActions.Move:
-				if (Math.Abs (e.GetY () - _LastY) > 8)
-					_Dragging = true;
-				if (_Dragging) {
+				if (_Drag.Follow (e, e.GetY ())) {
 					_DownRow = -1;
-					ScrollBy (0, (int)(_LastY - e.GetY ()));
-					_LastY = e.GetY ();
+					ScrollBy (0, (int)(_Drag.Last - e.GetY ()));
+					_Drag.Last = e.GetY ();
 				}
 				return true;
 			case MotionEventActions.Up:
-				_Dragging = false;
+				_Drag.Dragging = false;
 				int row = RowAt (e.GetY () + ScrollY);
 				if (_DownRow >= 0 && row == _DownRow) {
 					if (ChoiceMode != ChoiceMode.None)
@@ -308,7 +291,7 @@ namespace Android.Widget
 				return true;
 			case MotionEventActions.Cancel:
 				_DownRow = -1;
-				_Dragging = false;
+				_Drag.Dragging = false;
 				return true;
 			default:
 				return true;

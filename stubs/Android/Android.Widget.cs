@@ -394,37 +394,23 @@ namespace Android.Widget
 			return delta;
 		}
 
-		float _LastY;
-		bool _Dragging;
+		readonly TouchDrag _Drag = new TouchDrag ();
 
 		/// <summary>A finger moving more than the touch slop (8 px) scrolls instead of going to the child.</summary>
-		public override bool OnInterceptTouchEvent (MotionEvent ev)
-		{
-			switch (ev.ActionMasked) {
-			case MotionEventActions.Down:
-				_LastY = ev.GetY ();
-				_Dragging = false;
-				break;
-			case MotionEventActions.Move:
-				if (Math.Abs (ev.GetY () - _LastY) > 8)
-					_Dragging = true;
-				break;
-			}
-			return _Dragging;
-		}
+		public override bool OnInterceptTouchEvent (MotionEvent ev) => _Drag.Follow (ev, ev.GetY ());
 
 		public override bool OnTouchEvent (MotionEvent ev)
 		{
 			switch (ev.ActionMasked) {
 			case MotionEventActions.Down:
-				_LastY = ev.GetY ();
+				_Drag.Last = ev.GetY ();
 				return true;
 			case MotionEventActions.Move:
-				ScrollBy (0, (int)(_LastY - ev.GetY ()));
-				_LastY = ev.GetY ();
+				ScrollBy (0, (int)(_Drag.Last - ev.GetY ()));
+				_Drag.Last = ev.GetY ();
 				return true;
 			default:
-				_Dragging = false;
+				_Drag.Dragging = false;
 				return true;
 			}
 		}
@@ -491,38 +477,47 @@ namespace Android.Widget
 			return delta;
 		}
 
-		float _LastX;
-		bool _Dragging;
+		readonly TouchDrag _Drag = new TouchDrag ();
 
-		public override bool OnInterceptTouchEvent (MotionEvent ev)
-		{
-			switch (ev.ActionMasked) {
-			case MotionEventActions.Down:
-				_LastX = ev.GetX ();
-				_Dragging = false;
-				break;
-			case MotionEventActions.Move:
-				if (Math.Abs (ev.GetX () - _LastX) > 8)
-					_Dragging = true;
-				break;
-			}
-			return _Dragging;
-		}
+		public override bool OnInterceptTouchEvent (MotionEvent ev) => _Drag.Follow (ev, ev.GetX ());
 
 		public override bool OnTouchEvent (MotionEvent ev)
 		{
 			switch (ev.ActionMasked) {
 			case MotionEventActions.Down:
-				_LastX = ev.GetX ();
+				_Drag.Last = ev.GetX ();
 				return true;
 			case MotionEventActions.Move:
-				ScrollBy ((int)(_LastX - ev.GetX ()), 0);
-				_LastX = ev.GetX ();
+				ScrollBy ((int)(_Drag.Last - ev.GetX ()), 0);
+				_Drag.Last = ev.GetX ();
 				return true;
 			default:
-				_Dragging = false;
+				_Drag.Dragging = false;
 				return true;
 			}
+		}
+	}
+
+	/// <summary>A finger along one axis of a scrolling view: a drag once it has moved more than the touch slop (8 px) from where it went down.</summary>
+	class TouchDrag
+	{
+		public float Last;
+		public bool Dragging;
+
+		/// <summary>Follows the finger's position on the axis; answers whether it drags.</summary>
+		public bool Follow (MotionEvent ev, float position)
+		{
+			switch (ev.ActionMasked) {
+			case MotionEventActions.Down:
+				Last = position;
+				Dragging = false;
+				break;
+			case MotionEventActions.Move:
+				if (Math.Abs (position - Last) > 8)
+					Dragging = true;
+				break;
+			}
+			return Dragging;
 		}
 	}
 
