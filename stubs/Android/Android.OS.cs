@@ -104,6 +104,24 @@ namespace Android.OS
 			}
 			return ran;
 		}
+
+		/// <summary>
+		/// Lets <paramref name="millis"/> of real time pass on the main thread: the virtual clock keeps pace
+		/// with it and the messages run as it reaches them (timers on the real clock fire meanwhile too).
+		/// </summary>
+		public void RunFor (long millis)
+		{
+			var watch = System.Diagnostics.Stopwatch.StartNew ();
+			long start = SystemClock.UptimeMillis ();
+			for (;;) {
+				long elapsed = Math.Min (millis, watch.ElapsedMilliseconds);
+				RunUntilIdle (start + elapsed - SystemClock.UptimeMillis ());
+				SystemClock.AdvanceTo (start + elapsed);
+				if (elapsed >= millis)
+					break;
+				Thread.Sleep ((int)Math.Min (10, millis - elapsed));
+			}
+		}
 	}
 
 	/// <summary>The virtual clock the main looper runs on.</summary>

@@ -84,17 +84,25 @@ namespace Android.Views.InputMethods
 		public virtual bool SendKeyEvent (KeyEvent e) => true;
 	}
 
-	/// <summary>The soft keyboard: shown for a view, hidden for a window.</summary>
+	/// <summary>The soft keyboard: shown for a view, hidden for a window; its keys go through the input connection the view made.</summary>
 	public class InputMethodManager : Java.Lang.Object
 	{
 		public View ServedView { get; private set; }
 		public bool IsSoftInputShown => ServedView != null;
 
-		/// <summary>Shows the keyboard for the focused view; any other view is refused.</summary>
+		/// <summary>The served view's input connection and what it said of itself (its EditorInfo).</summary>
+		public IInputConnection Connection { get; private set; }
+		public EditorInfo EditorInfo { get; private set; }
+
+		/// <summary>Shows the keyboard for the focused view (asking it for its input connection); any other view is refused.</summary>
 		public bool ShowSoftInput (View view, ShowFlags flags)
 		{
 			if (view == null || !view.IsFocused)
 				return false;
+			if (ServedView != view) {
+				EditorInfo = new EditorInfo ();
+				Connection = view.OnCreateInputConnection (EditorInfo);
+			}
 			ServedView = view;
 			return true;
 		}
@@ -104,7 +112,20 @@ namespace Android.Views.InputMethods
 			if (ServedView == null || windowToken == null || ServedView.WindowToken != windowToken)
 				return false;
 			ServedView = null;
+			Connection = null;
 			return true;
+		}
+
+		/// <summary>The keyboard's keys: the text is committed through the connection, as a soft keyboard sends it.</summary>
+		public bool CommitText (string text) => Connection != null && Connection.CommitText (new Java.Lang.String (text), 1);
+
+		/// <summary>The keyboard's action key: the action the editor asked for, Done when it asked for none.</summary>
+		public bool PerformEditorAction ()
+		{
+			var action = EditorInfo == null ? ImeAction.Unspecified : (ImeAction)((int)EditorInfo.ImeOptions & 0xff);
+			if (action == ImeAction.Unspecified || action == ImeAction.None)
+				action = ImeAction.Done;
+			return Connection != null && Connection.PerformEditorAction (action);
 		}
 	}
 }

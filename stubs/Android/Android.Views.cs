@@ -1210,20 +1210,68 @@ namespace Android.Views
 			return canvas;
 		}
 
-		/// <summary>A finger down and up at (x, y) on the window, running the main looper between; a long tap holds past the long-press timeout.</summary>
+		/// <summary>How long a long tap holds the finger, in real time: past the views' long-press timeout and the app's own 1.5 s recognizers.</summary>
+		public const long LongTapMillis = 2000;
+
+		/// <summary>How many moves a drag or pinch sends, and the real time between two of them.</summary>
+		public const int GestureSteps = 12;
+		public const long GestureStepMillis = 16;
+
+		void Send (long downTime, MotionEventActions action, int actionIndex, params (int id, float x, float y) [] pointers)
+		{
+			var e = MotionEvent.ObtainMulti (downTime, SystemClock.UptimeMillis (), action, actionIndex, pointers);
+			e.SetRaw ();
+			View.DispatchTouchEvent (e);
+		}
+
+		/// <summary>A finger down and up at (x, y) on the window, running the main looper between; a long tap holds it LongTapMillis of real time.</summary>
 		public void Tap (float x, float y, bool longTap = false)
 		{
 			long down = SystemClock.UptimeMillis ();
-			var e = MotionEvent.Obtain (down, down, MotionEventActions.Down, x, y, 0);
-			e.SetRaw ();
-			View.DispatchTouchEvent (e);
-			Looper.MainLooper.RunUntilIdle (longTap ? View.LongPressTimeout + 100 : 0);
+			Send (down, MotionEventActions.Down, 0, (0, x, y));
 			if (longTap)
-				SystemClock.Sleep (View.LongPressTimeout + 100);
-			long up = SystemClock.UptimeMillis ();
-			var u = MotionEvent.Obtain (down, up, MotionEventActions.Up, x, y, 0);
-			u.SetRaw ();
-			View.DispatchTouchEvent (u);
+				Looper.MainLooper.RunFor (LongTapMillis);
+			else
+				Looper.MainLooper.RunUntilIdle (0);
+			Send (down, MotionEventActions.Up, 0, (0, x, y));
+			Looper.MainLooper.RunUntilIdle (0);
+		}
+
+		/// <summary>One finger down at (x1, y1), moved to (x2, y2) in GestureSteps steps of real time, and lifted there.</summary>
+		public void Drag (float x1, float y1, float x2, float y2)
+		{
+			long down = SystemClock.UptimeMillis ();
+			Send (down, MotionEventActions.Down, 0, (0, x1, y1));
+			for (int i = 1; i <= GestureSteps; i++) {
+				Looper.MainLooper.RunFor (GestureStepMillis);
+				float f = (float)i / GestureSteps;
+				Send (down, MotionEventActions.Move, 0, (0, x1 + (x2 - x1) * f, y1 + (y2 - y1) * f));
+			}
+			Looper.MainLooper.RunFor (GestureStepMillis);
+			Send (down, MotionEventActions.Up, 0, (0, x2, y2));
+			Looper.MainLooper.RunUntilIdle (0);
+		}
+
+		/// <summary>
+		/// Two fingers on either side of (x, y), 200 px apart, spread (factor &gt; 1) or closed to factor times
+		/// that distance in GestureSteps steps of real time, then lifted: the second finger first.
+		/// </summary>
+		public void Pinch (float x, float y, float factor)
+		{
+			const float half = 100;
+			long down = SystemClock.UptimeMillis ();
+			Send (down, MotionEventActions.Down, 0, (0, x - half, y));
+			Looper.MainLooper.RunUntilIdle (0);
+			Send (down, MotionEventActions.PointerDown, 1, (0, x - half, y), (1, x + half, y));
+			float d = half;
+			for (int i = 1; i <= GestureSteps; i++) {
+				Looper.MainLooper.RunFor (GestureStepMillis);
+				d = half * (1 + (factor - 1) * i / GestureSteps);
+				Send (down, MotionEventActions.Move, 0, (0, x - d, y), (1, x + d, y));
+			}
+			Looper.MainLooper.RunFor (GestureStepMillis);
+			Send (down, MotionEventActions.PointerUp, 1, (0, x - d, y), (1, x + d, y));
+			Send (down, MotionEventActions.Up, 0, (0, x - d, y));
 			Looper.MainLooper.RunUntilIdle (0);
 		}
 

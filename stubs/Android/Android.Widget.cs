@@ -571,11 +571,13 @@ namespace Android.Widget
 		IOnEditorActionListener _EditorActionListener;
 		public void SetOnEditorActionListener (IOnEditorActionListener l) => _EditorActionListener = l;
 
-		/// <summary>What the keyboard's action key does: the listener decides first.</summary>
+		/// <summary>What the keyboard's action key does: the listener decides first; else Done hides the keyboard.</summary>
 		public virtual void OnEditorAction (ImeAction actionCode)
 		{
 			if (_EditorActionListener != null && _EditorActionListener.OnEditorAction (this, actionCode, null))
 				return;
+			if (actionCode == ImeAction.Done)
+				((InputMethodManager)Context.GetSystemService (Context.InputMethodService)).HideSoftInputFromWindow (WindowToken, HideSoftInputFlags.None);
 		}
 
 		protected TextPaint CreatePaint ()

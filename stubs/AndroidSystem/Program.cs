@@ -3,7 +3,8 @@
 // [Activity], as the build writes them into AndroidManifest.xml), creates the Application with the
 // package name, calls OnCreate, starts the launcher activity through its lifecycle on a phone-sized
 // screen, and then takes commands from standard input, printing the screen after each:
-//   tap <text> | tap <x> <y> | longtap <text> | tab <title> | back | screen | quit
+//   tap <text> | tap <x> <y> | longtap <text> | drag <x1> <y1> <x2> <y2> | pinch <x> <y> <factor> |
+//   type <text> | enter | wait <ms> | tab <title> | back | screen | quit
 using System;
 using System.Globalization;
 using System.IO;
@@ -16,6 +17,7 @@ using Android.OS;
 using Android.Runtime;
 using Android.Util;
 using Android.Views;
+using Android.Views.InputMethods;
 
 namespace AndroidSystem
 {
@@ -218,6 +220,34 @@ namespace AndroidSystem
 				if (op == null)
 					return "No text \"" + rest + "\" on the screen.";
 				return Tap ((op.Bounds.Left + op.Bounds.Right) / 2, (op.Bounds.Top + op.Bounds.Bottom) / 2, command == "longtap");
+			case "drag":
+			case "pinch":
+				var numbers = rest.Split (' ', StringSplitOptions.RemoveEmptyEntries).Select (p => float.TryParse (p, NumberStyles.Float, CultureInfo.InvariantCulture, out var n) ? n : float.NaN).ToArray ();
+				if (numbers.Length != (command == "drag" ? 4 : 3) || numbers.Any (float.IsNaN))
+					return command == "drag" ? "drag <x1> <y1> <x2> <y2>" : "pinch <x> <y> <factor>";
+				var gestureWindow = Window;
+				if (command == "drag")
+					Guard ("a drag", () => gestureWindow.Drag (numbers [0], numbers [1], numbers [2], numbers [3]));
+				else
+					Guard ("a pinch", () => gestureWindow.Pinch (numbers [0], numbers [1], numbers [2]));
+				return null;
+			case "type":
+			case "enter":
+				var keyboard = (InputMethodManager)Activity.GetSystemService (Context.InputMethodService);
+				if (!keyboard.IsSoftInputShown || keyboard.Connection == null)
+					return "No keyboard on the screen: tap a field first.";
+				Guard (command, () => {
+					if (command == "type")
+						keyboard.CommitText (rest);
+					else
+						keyboard.PerformEditorAction ();
+				});
+				return null;
+			case "wait":
+				if (!long.TryParse (rest, NumberStyles.Integer, CultureInfo.InvariantCulture, out var millis) || millis < 0)
+					return "wait <ms>";
+				Guard ("the main looper", () => Looper.MainLooper.RunFor (millis));
+				return null;
 			case "tab":
 				var bar = Activity.ActionBar;
 				var tab = Enumerable.Range (0, bar.TabCount).Select (bar.GetTabAt).FirstOrDefault (t => t.Tag?.ToString () == rest || t.Text == rest);
@@ -226,7 +256,7 @@ namespace AndroidSystem
 				Guard ("tab " + rest, () => tab.Select ());
 				return null;
 			default:
-				return "Commands: tap <text>, tap <x> <y>, longtap <text>, tab <title>, back, screen, quit.";
+				return "Commands: tap <text>, tap <x> <y>, longtap <text>, drag <x1> <y1> <x2> <y2>, pinch <x> <y> <factor>, type <text>, enter, wait <ms>, tab <title>, back, screen, quit.";
 			}
 		}
 
