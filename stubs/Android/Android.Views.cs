@@ -1063,14 +1063,14 @@ namespace Android.Views
 
 		#region drawing
 
-		/// <summary>Draws each visible child translated to its frame (less this view's scroll) and clipped to it.</summary>
+		/// <summary>Draws each visible child translated to its frame (this view's scroll is already on the canvas: its parent put it there) and clipped to it.</summary>
 		protected override void DispatchDraw (Canvas canvas)
 		{
 			foreach (var child in _Children.ToList ()) {
 				if (child.Visibility != ViewStates.Visible)
 					continue;
 				canvas.Save ();
-				canvas.Translate (child.Left + child.TranslationX - ScrollX, child.Top + child.TranslationY - ScrollY);
+				canvas.Translate (child.Left + child.TranslationX, child.Top + child.TranslationY);
 				canvas.ClipRect (0, 0, child.Width, child.Height);
 				canvas.Translate (-child.ScrollX, -child.ScrollY);
 				child.Draw (canvas);

@@ -250,7 +250,7 @@ namespace Android.Widget
 		{
 			if (_Divider != null) {
 				for (int i = 1; i < ChildCount; i++) {
-					int top = GetChildAt (i).Top - DividerHeight - ScrollY;
+					int top = GetChildAt (i).Top - DividerHeight;
 					_Divider.SetBounds (0, top, Width, top + DividerHeight);
 					_Divider.Draw (canvas);
 				}

@@ -241,12 +241,14 @@ namespace Zenmerio.Tests.Droid {
 				Assert.DoesNotContain("Row 29", activity.WindowRoot.LastFrame.Texts.Select(t => t.Text));
 
 				var root = activity.WindowRoot.View;
-				long down = Android.OS.SystemClock.UptimeMillis();
-				root.DispatchTouchEvent(MotionEvent.Obtain(down, down, MotionEventActions.Down, 540, 1800, 0));
-				for (int y = 1700; y >= 200; y -= 100)
-					root.DispatchTouchEvent(MotionEvent.Obtain(down, down + 10, MotionEventActions.Move, 540, y, 0));
-				root.DispatchTouchEvent(MotionEvent.Obtain(down, down + 20, MotionEventActions.Up, 540, 200, 0));
-				Android.OS.Looper.MainLooper.RunUntilIdle();
+				for (int drag = 0; drag < 3; drag++) {
+					long down = Android.OS.SystemClock.UptimeMillis();
+					root.DispatchTouchEvent(MotionEvent.Obtain(down, down, MotionEventActions.Down, 540, 1800, 0));
+					for (int y = 1700; y >= 200; y -= 100)
+						root.DispatchTouchEvent(MotionEvent.Obtain(down, down + 10, MotionEventActions.Move, 540, y, 0));
+					root.DispatchTouchEvent(MotionEvent.Obtain(down, down + 20, MotionEventActions.Up, 540, 200, 0));
+					Android.OS.Looper.MainLooper.RunUntilIdle();
+				}
 
 				var texts = activity.WindowRoot.LastFrame.Texts.Select(t => t.Text).ToList();
 				Assert.Contains("Row 29", texts);
