@@ -24,6 +24,14 @@ namespace Zenmerio.Calculator.Core
 		}
 
 		/// <summary>
+		/// The answer is drawn at the row's right, where a tap on the row takes it (the input is left-aligned).
+		/// </summary>
+		public override HorizontalAlignmentEnum? GetHorizontalAlignmentQ(IStylable target, IStylable provider)
+		{
+			return HorizontalAlignmentEnum.Right;
+		}
+
+		/// <summary>
 		/// Output text may shrink to 90% of its size, the same as input.
 		/// </summary>
 		public override float GetSingleLineTextShrinkRatio(IStylable target, IStylable provider)

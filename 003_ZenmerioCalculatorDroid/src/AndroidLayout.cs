@@ -260,8 +260,12 @@ namespace Zenmerio.Calculator.Droid
 
 		public void WasLongPressed (object sender, EventArgs e)
 		{
+			// The finger's release then ends the touch sequence as cancelled, so no short press follows.
+			mLongPressed = true;
 			this.WasLongPressed ();
 		}
+
+		bool mLongPressed;
 
 		public void SetTouchBounds(View child, RectangleF bounds)
 		{
@@ -295,6 +299,8 @@ namespace Zenmerio.Calculator.Droid
 
 					//record the finger down events, and on up events, remove the item from the list.
 					var finger = ev.GetPoint(value);
+					if (ev.ActionMasked == MotionEventActions.Down)
+						mLongPressed = false;
 
 					if (mActivePointers == null) {
 						mActivePointers = new Dictionary<int, PointF> ();
@@ -347,7 +353,13 @@ namespace Zenmerio.Calculator.Droid
 					// Only the pointer that went up is forgotten; the others stay tracked.
 					mActivePointers.Remove (id);
 
-					handled = ((ITouchHandler)model).TouchesEnded (screenPoints);
+					if (mLongPressed) {
+						mLongPressed = false;
+						((ITouchHandler)model).TouchesCancelled (screenPoints);
+						handled = true;
+					} else {
+						handled = ((ITouchHandler)model).TouchesEnded (screenPoints);
+					}
 				}
 				break;
 			case MotionEventActions.Cancel:
@@ -359,9 +371,10 @@ namespace Zenmerio.Calculator.Droid
 
 			}
 
-			// Unhandled events fall through to the base view so clicks and long clicks still fire.
-			if (!handled) {
-				handled = base.OnTouchEvent (ev);
+			// Unhandled events fall through to the base view so clicks and long clicks still fire; a
+			// pressable model's events go there as well, for its long click (its presses come from its touches).
+			if (!handled || model is IPressable) {
+				handled = base.OnTouchEvent (ev) || handled;
 			}
 
 			return handled;
@@ -399,9 +412,9 @@ namespace Zenmerio.Calculator.Droid
 			Click -= WasPressed;
 			LongClick -= WasLongPressed;
 
+			// A press reaches the model through its touches (ButtonTouchesEnded), so only the long click is hooked.
 			bool accepts = model is IPressable;
 			if (accepts) {
-				Click += WasPressed;
 				this.LongClick += WasLongPressed;
 			}
 

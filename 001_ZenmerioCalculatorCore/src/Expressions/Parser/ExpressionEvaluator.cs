@@ -79,7 +79,15 @@ namespace Zenmerio.Calculator.Core.Expressions.Parser
                 antlrParser.RemoveErrorListeners();
                 antlrParser.AddErrorListener(new CalculatorParserErrorListener());
                 
-                failureOutcome = ParseOutcomes.Succeeded(antlrParser.mainExpr(), unaccountedForString);
+                try
+                {
+                    failureOutcome = ParseOutcomes.Succeeded(antlrParser.mainExpr(), unaccountedForString);
+                }
+                catch (CalculatorParserException)
+                {
+                    // The listener throws on the first syntax error; callers handle a failed outcome.
+                    failureOutcome = ParseOutcomes.Failed;
+                }
             }
 
             return failureOutcome;
