@@ -779,7 +779,12 @@ namespace Android.Widget
 		}
 	}
 
-	/// <summary>A date picker showing its date as text ("MMM d, yyyy"); months count from 0, as on Android.</summary>
+	/// <summary>
+	/// The spinner date picker: month, day and year columns ("MMM", "d", "yyyy"), each drawing the value
+	/// before the current one above it and the one after below it. A tap on the value above or below (or a
+	/// drag on the column) moves that column by one, carrying into the others as Android's spinners do
+	/// (December and one month on is January of the next year), and tells the listener. Months count from 0.
+	/// </summary>
 	public class DatePicker : FrameLayout
 	{
 		public DatePicker (Context context) : base (context) { }
@@ -791,6 +796,8 @@ namespace Android.Widget
 		{
 			void OnDateChanged (DatePicker view, int year, int monthOfYear, int dayOfMonth);
 		}
+
+		static readonly DateTime MinDate = new DateTime (1900, 1, 1), MaxDate = new DateTime (2100, 12, 31);
 
 		IOnDateChangedListener _Listener;
 		public int Year { get; private set; } = 1970;
@@ -817,26 +824,103 @@ namespace Android.Widget
 			_Listener?.OnDateChanged (this, year, month, dayOfMonth);
 		}
 
-		string DateText => new DateTime (Year, Month + 1, DayOfMonth).ToString ("MMM d, yyyy", CultureInfo.InvariantCulture);
+		DateTime Date => new DateTime (Year, Month + 1, DayOfMonth);
+
+		/// <summary>The date with one column (0 month, 1 day, 2 year) moved by steps, within 1900-2100.</summary>
+		DateTime Moved (int column, int steps)
+		{
+			var date = Date;
+			try {
+				date = column == 0 ? date.AddMonths (steps) : column == 1 ? date.AddDays (steps) : date.AddYears (steps);
+			} catch (ArgumentOutOfRangeException) {
+			}
+			return date < MinDate ? MinDate : date > MaxDate ? MaxDate : date;
+		}
+
+		/// <summary>What a column shows for a date: the day column wraps within its month, as the spinner does.</summary>
+		static string ColumnText (int column, DateTime date)
+			=> column == 0 ? date.ToString ("MMM", CultureInfo.InvariantCulture) : column == 1 ? date.Day.ToString (CultureInfo.InvariantCulture) : date.Year.ToString (CultureInfo.InvariantCulture);
+
+		string [] ColumnTexts (int column)
+		{
+			var date = Date;
+			if (column != 1)
+				return new [] { ColumnText (column, Moved (column, -1)), ColumnText (column, date), ColumnText (column, Moved (column, 1)) };
+			int days = DateTime.DaysInMonth (Year, Month + 1);
+			return new [] { (DayOfMonth == 1 ? days : DayOfMonth - 1).ToString (CultureInfo.InvariantCulture), ColumnText (1, date), (DayOfMonth == days ? 1 : DayOfMonth + 1).ToString (CultureInfo.InvariantCulture) };
+		}
 
 		Paint TextPaint => new Paint { TextSize = TypedValue.ApplyDimension (ComplexUnitType.Sp, 18, Context.Resources.DisplayMetrics) };
 
+		int ColumnWidth => (int)Math.Ceiling (TextPaint.MeasureText ("0000") + 32 * Context.Resources.DisplayMetrics.Density);
+
+		int RowHeight {
+			get {
+				var metrics = TextPaint.GetFontMetricsInt ();
+				return (metrics.Descent - metrics.Ascent) * 3 / 2;
+			}
+		}
+
 		protected override void OnMeasure (int widthMeasureSpec, int heightMeasureSpec)
 		{
-			var paint = TextPaint;
-			var metrics = paint.GetFontMetricsInt ();
-			int w = (int)Math.Ceiling (paint.MeasureText (DateText)) + PaddingLeft + PaddingRight;
-			int h = (metrics.Descent - metrics.Ascent) * 3 + PaddingTop + PaddingBottom;
-			SetMeasuredDimension (ResolveSize (w, widthMeasureSpec), ResolveSize (h, heightMeasureSpec));
+			SetMeasuredDimension (ResolveSize (ColumnWidth * 3 + PaddingLeft + PaddingRight, widthMeasureSpec), ResolveSize (RowHeight * 3 + PaddingTop + PaddingBottom, heightMeasureSpec));
 		}
 
 		protected override void OnDraw (Canvas canvas)
 		{
 			var paint = TextPaint;
-			var text = DateText;
-			float x = (Width - paint.MeasureText (text)) / 2;
-			float y = Height / 2f - (paint.Ascent () + paint.Descent ()) / 2;
-			canvas.DrawText (text, x, y, paint);
+			int left = (Width - ColumnWidth * 3) / 2, top = (Height - RowHeight * 3) / 2;
+			for (int column = 0; column < 3; column++) {
+				var texts = ColumnTexts (column);
+				for (int row = 0; row < 3; row++) {
+					paint.Color = row == 1 ? Color.Black : Color.Gray;
+					float x = left + column * ColumnWidth + (ColumnWidth - paint.MeasureText (texts [row])) / 2;
+					float y = top + row * RowHeight + RowHeight / 2f - (paint.Ascent () + paint.Descent ()) / 2;
+					canvas.DrawText (texts [row], x, y, paint);
+				}
+			}
+		}
+
+		int _DownColumn = -1;
+		float _DownY;
+		bool _Dragged;
+
+		/// <summary>A tap on the row above or below the current value, or a drag on the column (up: the next value), moves the column by one.</summary>
+		public override bool OnTouchEvent (MotionEvent e)
+		{
+			int left = (Width - ColumnWidth * 3) / 2, top = (Height - RowHeight * 3) / 2;
+			switch (e.ActionMasked) {
+			case MotionEventActions.Down:
+				_DownColumn = (int)Math.Floor ((e.GetX () - left) / ColumnWidth);
+				if (_DownColumn < 0 || _DownColumn > 2)
+					_DownColumn = -1;
+				_DownY = e.GetY ();
+				_Dragged = false;
+				return _DownColumn >= 0;
+			case MotionEventActions.Move:
+				if (_DownColumn >= 0 && !_Dragged && Math.Abs (e.GetY () - _DownY) > 8) {
+					_Dragged = true;
+					Step (_DownColumn, e.GetY () < _DownY ? 1 : -1);
+				}
+				return true;
+			case MotionEventActions.Up:
+				if (_DownColumn >= 0 && !_Dragged) {
+					int row = (int)Math.Floor ((e.GetY () - top) / RowHeight);
+					if (row == 0 || row == 2)
+						Step (_DownColumn, row - 1);
+				}
+				_DownColumn = -1;
+				return true;
+			default:
+				_DownColumn = -1;
+				return true;
+			}
+		}
+
+		void Step (int column, int steps)
+		{
+			var date = Moved (column, steps);
+			UpdateDate (date.Year, date.Month - 1, date.Day);
 		}
 	}
 

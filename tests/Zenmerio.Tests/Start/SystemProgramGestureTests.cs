@@ -34,5 +34,25 @@ namespace Zenmerio.Tests.Start {
 				Assert.Equal("5", rows.First().Text);
 			});
 		}
+
+		/// <summary>
+		/// Days between dates (Constants list): a tap on the year drawn above today's moves the first date a year
+		/// back, a drag up on the day column a day on; the answer follows the picked date.
+		/// </summary>
+		[Fact]
+		public void PickingADateWithTapAndDragChangesTheDaysBetween() {
+			WithFreeCalculator(device => {
+				foreach (var step in new[] { "tap cnst", "tap Days between dates" })
+					Assert.Null(device.Step(step));
+				var today = DateTime.Today;
+				Assert.Contains(device.Frame.Texts, t => t.Text == "0 days");
+				var year = device.Frame.Texts.Single(t => t.Text == today.Year.ToString());
+				var y = (year.Bounds.Top + year.Bounds.Bottom) / 2;
+				Assert.Null(device.Step("tap " + (today.Year - 1)));
+				Assert.Null(device.Step($"drag 540 {y} 540 {y - 150}"));
+				var days = (today - today.AddYears(-1).AddDays(1)).Days;
+				Assert.Contains(device.Frame.Texts, t => t.Text == days + " days");
+			});
+		}
 	}
 }
