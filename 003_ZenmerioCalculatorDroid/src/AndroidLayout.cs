@@ -49,7 +49,7 @@ namespace Zenmerio.Calculator.Droid
 	/// The actual Layout may choose to utilize a ViewGroup for more complex Elements, but ideally, it will
 	/// display the images and text contents of Elements.
 	/// </summary>
-	public class AndroidLayout : AndroidMutableElementParentLayout, INativeContainerElement<View, ViewGroup>, IFocusableNativeElement, IPressableNativeElement, IRecycleView
+	public class AndroidLayout : AndroidMutableElementParentLayout, INativeContainerElement<View, ViewGroup>, IFocusableNativeElement, IPressableNativeElement, IRecycleView, INativeCopyPasteElement
 	{
 		/// <summary>
 		/// Maps Android pointer ids to the point where each finger went down, so every finger can
@@ -275,6 +275,27 @@ namespace Zenmerio.Calculator.Droid
 			var model = ((INativeElement)child).GetModel ();
 
 			this.TouchDelegate = touchDelegate;
+		}
+		#endregion
+
+		#region INativeCopyPasteElement implementation
+		/// <summary>
+		/// The platform's popup menu on this view, one item for each edit action the model can perform;
+		/// an item performs its action through the phone's clipboard.
+		/// </summary>
+		public void ShowCopyPasteMenu(RectangleF rect)
+		{
+			var model = this.Model;
+			var menu = new PopupMenu (Context, this);
+			menu.AddEditActions (model);
+			menu.MenuItemClick += (sender, e) => {
+				EditAction action;
+				if (Enum.TryParse (e.Item.TitleFormatted.ToString (), out action)) {
+					model.Perform (model, action);
+				}
+			};
+			menu.DismissEvent += (sender, e) => model.EditMenuStateChanged (false);
+			menu.Show ();
 		}
 		#endregion
 

@@ -1,5 +1,6 @@
 // Stand-in for Android.App.AlertDialog: a window above the activity holding a title, a message and
-// up to two buttons, each calling its listener. Showing dialogs are listed (top last) for the system.
+// up to two buttons, each calling its listener (or a popup menu's items, one button each). Showing dialogs
+// are listed (top last) for the system.
 using System.Collections.Generic;
 using Android.Content;
 using Android.Views;
@@ -32,6 +33,17 @@ namespace Android.App
 					listener?.OnClick (this, which);
 					Dismiss ();
 				};
+				_Content.AddView (button);
+			}
+		}
+
+		/// <summary>A window of buttons, one per menu item (PopupMenu's); each calls its action.</summary>
+		internal AlertDialog (Context context, IEnumerable<(string text, System.Action click)> items)
+		{
+			_Content = new LinearLayout (context) { Orientation = Orientation.Vertical };
+			foreach (var (text, click) in items) {
+				var button = new Button (context) { Text = text };
+				button.Click += (s, e) => click ();
 				_Content.AddView (button);
 			}
 		}

@@ -846,8 +846,46 @@ namespace Android.Widget
 		public Context Context { get; }
 		public View Anchor { get; }
 		public IMenu Menu { get; } = MenuFactory.Create ();
-		public bool IsShowing { get; private set; }
-		public void Show () => IsShowing = true;
-		public void Dismiss () => IsShowing = false;
+		public bool IsShowing => _Window != null;
+
+		public event EventHandler<MenuItemClickEventArgs> MenuItemClick;
+		public event EventHandler<DismissEventArgs> DismissEvent;
+
+		/// <summary>The menu's window (a dialog window above the activity): one button per item; a tap on one closes the menu, then clicks the item.</summary>
+		Android.App.AlertDialog _Window;
+
+		public void Show ()
+		{
+			if (_Window != null)
+				return;
+			var items = Enumerable.Range (0, Menu.Size ()).Select (Menu.GetItem).ToList ();
+			_Window = new Android.App.AlertDialog (Context, items.Select (item => (item.TitleFormatted, (Action)(() => {
+				Dismiss ();
+				MenuItemClick?.Invoke (this, new MenuItemClickEventArgs (true, item));
+			}))));
+			_Window.Show ();
+		}
+
+		public void Dismiss ()
+		{
+			if (_Window == null)
+				return;
+			_Window.Dismiss ();
+			_Window = null;
+			DismissEvent?.Invoke (this, new DismissEventArgs (this));
+		}
+
+		public class MenuItemClickEventArgs : EventArgs
+		{
+			public MenuItemClickEventArgs (bool handled, IMenuItem item) { Handled = handled; Item = item; }
+			public bool Handled { get; set; }
+			public IMenuItem Item { get; }
+		}
+
+		public class DismissEventArgs : EventArgs
+		{
+			public DismissEventArgs (PopupMenu menu) { Menu = menu; }
+			public PopupMenu Menu { get; }
+		}
 	}
 }
