@@ -1,0 +1,61 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Zenmerio.Tests.Elements {
+	/// <summary>The calculator tab as a user drives it: README's start command, gestures on its standard input.</summary>
+	[Collection("Android")]
+	public class CalculatorTabTests {
+		/// <summary>Runs the system program on the data folder; answers each screen it printed, as its texts.</summary>
+		static string[][] RunSystem(string dataFolder, string input) {
+			var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
+			start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "AndroidSystem.dll"));
+			start.ArgumentList.Add("com.zenmerio.freegraphingcalculator");
+			start.Environment["TMPDIR"] = dataFolder;
+			using (var system = Process.Start(start)) {
+				system.StandardInput.Write(input);
+				system.StandardInput.Close();
+				var output = system.StandardOutput.ReadToEnd();
+				Assert.True(system.WaitForExit(60000));
+				Assert.Equal(0, system.ExitCode);
+				Assert.DoesNotContain("Crash Report", output);
+				return output.Split("--- screen ---").Skip(1)
+					.Select(s => s.Split('\n').Select(l => l.Split(" @ ")[0].Trim()).Where(l => l.Length > 0 && l != "---").ToArray()).ToArray();
+			}
+		}
+
+		[Fact]
+		public void SyntaxErrorsShowTheParseErrorAndTheHistoryStaysAfterARestart() {
+			var dataFolder = Directory.CreateTempSubdirectory().FullName;
+			var screens = RunSystem(dataFolder, "tap 1\ntap +\ntap 1\ntap =\ntap 2\ntap +\ntap ×\ntap 3\ntap =\ntap 2\ntap +\ntap =\ntap √\ntap )\ntap =\nquit\n");
+			Assert.Equal(3, screens.Last().Count(t => t == "Parse error!"));
+			// The next start shows every row again, the good one with its answer.
+			var again = RunSystem(dataFolder, "quit\n").Last();
+			Assert.Equal(3, again.Count(t => t == "Parse error!"));
+			foreach (var row in new[] { "2+*3", "2+", "sqrt()" })
+				Assert.Contains(row, again);
+			Assert.True(again.Count(t => t == "2") > 1);
+		}
+
+		[Fact]
+		public void LongPressOnClrClearsAll() {
+			var screens = RunSystem(Directory.CreateTempSubdirectory().FullName, "tap 7\ntap =\ntap 4\nlongtap clr\nquit\n");
+			// Before: the 7 key, the row's input and its answer; the 4 in the expression.
+			Assert.Equal(3, screens[3].Count(t => t == "7"));
+			Assert.Equal(2, screens[3].Count(t => t == "4"));
+			// After: only the keys are left (a short press would have kept the history).
+			Assert.Equal(1, screens[4].Count(t => t == "7"));
+			Assert.Equal(1, screens[4].Count(t => t == "4"));
+		}
+
+		[Fact]
+		public void LongPressOnTheExpressionCopiesAndPastesThroughTheClipboard() {
+			var screens = RunSystem(Directory.CreateTempSubdirectory().FullName, "tap 2\ntap +\ntap 3\nlongtap 2+3\ntap Copy\nlongtap 2+3\ntap Paste\nquit\n");
+			Assert.Equal(new[] { "Copy", "Paste" }, screens[4]);
+			// The long press put the cursor after the 2; the copied 2+3 goes in there.
+			Assert.Contains("22+3+3", screens.Last());
+		}
+	}
+}
