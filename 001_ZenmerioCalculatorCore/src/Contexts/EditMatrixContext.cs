@@ -15,7 +15,7 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// <summary>
     /// Edits the matrix stored under MatrixName and allows it to be resized.
     /// </summary>
-    partial class EditMatrixContext : GenericEditMatrixContext
+    partial class EditMatrixContext : GenericEditMatrixContext, ICloseOKContext
     {
         protected EditMatrixContext(IGetWindowModel getStore)
             : base(getStore)
@@ -113,6 +113,15 @@ namespace Zenmerio.Calculator.Core.Contexts
         public override void UpdateKeyboard()
         {
             Graphics.RightParenKeyUpdaters.Equation.UpdateEqualsRightParenKey(this);
+        }
+
+        /// <summary>
+        /// The OK key: the edited matrix is saved under its name and the editor closes.
+        /// </summary>
+        public void CloseOK()
+        {
+            SaveToTable();
+            this.Pop();
         }
 
     }

@@ -92,6 +92,11 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         public override TokenExpressionGenericPropertyStore CreateStringStore(Point columnAndRow) {
             TokenExpression token = GetExpression(columnAndRow, true);
+            // A cell holding just 0 is emptied as it is entered: it still shows a ghosted 0 and
+            // counts as 0, and the first digit typed replaces it (it followed it: 0 then 1 gave 01).
+            if (token.DigitText == "0") {
+                token.Clear();
+            }
             Func<IExpressionUIState, TokenExpression, IExpressionUIState> convertFunc
                 = (recycleMe, te) => ExpressionUIStateFactories.Text.SpecificFromToken(te, this, true, null, recycleMe as TextExpressionUIState);
             return TokenExpressionGenericPropertyStores.Create(

@@ -185,7 +185,13 @@ namespace Zenmerio.Calculator.Core.Contexts
                             // polynomial null.
                             return null;
                         }
-                        fa = new FractionWrapper(da.GetPayload().ToBigDecimal().ToBigFraction());
+                        // NaN and the infinities have no decimal: the polynomial is null, as above.
+                        var decimalValue = da.GetPayload().ToBigDecimal();
+                        if (decimalValue == null)
+                        {
+                            return null;
+                        }
+                        fa = new FractionWrapper(decimalValue.ToBigFraction());
                     }
                 }
                 if (fa == null)

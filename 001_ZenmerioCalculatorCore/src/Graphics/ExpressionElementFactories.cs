@@ -61,7 +61,9 @@ namespace Zenmerio.Calculator.Core.Graphics
 					return Grid;
 				case ExpressionUIStateType.Matrix:
 					return Matrix;
+				// A list (e.g. a list row's "name = " and its value) is laid out across, as a row.
 				case ExpressionUIStateType.Row:
+				case ExpressionUIStateType.List:
 					return Row;
 				case ExpressionUIStateType.Column:
 					return Column;

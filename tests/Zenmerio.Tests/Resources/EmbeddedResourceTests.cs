@@ -88,10 +88,11 @@ namespace Zenmerio.Tests.Resources {
 			var texts = SpaceDelimited("KeyDisplaySets.KeyDisplayText.txt");
 			var suffixes = SpaceDelimited("ResourceUtilities.SuffixToButton.txt");
 			var lines = R.Text(layout).Split('\n').Where(l => l != "" && !l.StartsWith("#"));
-			foreach (var token in lines.SelectMany(l => l.Split((char[])null, System.StringSplitOptions.RemoveEmptyEntries))) {
-				// A token is the key name, one separator and a two-letter colour code.
+			foreach (var token in lines.SelectMany(l => l.Split((char[])null, System.StringSplitOptions.RemoveEmptyEntries)).Select(t => t.Split('+')[0])) {
+				// A token is the key name, one separator and a two-letter colour code (and maybe
+				// "+" and a foreground image); the layout engine names size, more, up and down itself.
 				var name = token.Substring(0, token.Length - 3).Replace("!dotI", "dotI");
-				Assert.True(texts.ContainsKey(name) || name.StartsWith("Matrix") || name == "matrixList", token);
+				Assert.True(texts.ContainsKey(name) || name.StartsWith("Matrix") || new[] { "matrixList", "size", "more", "up", "down" }.Contains(name), token);
 				var images = suffixes[token.Substring(token.Length - 2)].Split('_');
 				// Key images are looked up as image versions: the prefix, a dot and "WxH.png".
 				Assert.Equal(new[] { "KeyboardLayouts.Images." + images[0] + ".64x64.png" }, R.WithPrefix("KeyboardLayouts.Images." + images[0] + "."));

@@ -94,13 +94,15 @@ namespace Zenmerio.Common.Graphics.Expressions
 		}
 
 		/// <summary>
-		/// Only Row and List are accepted; any other type is ignored and the current type stays.
+		/// Only Row, Column and List are accepted; any other type is ignored and the current type
+		/// stays.
 		/// </summary>
 		public void SetStateType ( ExpressionUIStateType type )
 		{
 			switch (type)
 			{
 				case ExpressionUIStateType.Row:
+				case ExpressionUIStateType.Column:
 				case ExpressionUIStateType.List:
 					_StateType = type;
 					break;
