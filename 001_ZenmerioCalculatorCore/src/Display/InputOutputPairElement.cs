@@ -124,7 +124,9 @@ namespace Zenmerio.Calculator.Core.Display
                             ExpressionTouchHandlings.None
                             );
                     // List results get a vertically scrolling wrapper around the built element.
-                    // Other results use the built element directly.
+                    // Other results use the built element directly. The wrapper is as tall as
+                    // its content: the output is measured with unbounded height, which a wrapper
+                    // filling what it is offered took whole, so the row had no finite height.
                     if(isList)
                         {
                         var scrollDirection = ScrollDirection.Vertical;
@@ -134,7 +136,8 @@ namespace Zenmerio.Calculator.Core.Display
                                 this,
                                 outputDrawingElement,
                                 scrollDirection
-                                );
+                                )
+                                { VerticalExpandToFillAvailableIfScrolling = false };
                         }
                     if(_OutputDrawingElement == null)
                         { _OutputDrawingElement = outputDrawingElement; }
