@@ -40,6 +40,9 @@ namespace Zenmerio.Tests.Contexts {
 			Instrumentation = new Instrumentation(context);
 			Activity = Instrumentation.NewActivity(() => new Activity());
 			Instrumentation.Launch(Activity);
+			// The app's statics now belong to this package: a later in-process start sets the app up
+			// again, as a new process would.
+			typeof(AndroidStartupTasks).GetField("_FirstCreation", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
 		}
 
 		/// <summary>Runs the main looper, as the app's own thread does, until done() holds (at most 5 s).</summary>
