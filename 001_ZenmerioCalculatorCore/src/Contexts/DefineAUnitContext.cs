@@ -18,6 +18,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 	{
 		public DefineAUnitContext(UnitConverterContext parentContext, UnitForConverter existingUnit = null) : base(parentContext)
 		{
+			ParentReference = new WeakReference<UnitConverterContext>(parentContext);
 			var quantity = parentContext.SelectedQuantity;
 			Quantity = quantity;
 			ExistingUnit = existingUnit;
@@ -110,7 +111,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
 		private UnitConverterContext GetUnitConverterParent()
 		{
-			return this.GetParentScreenContext() as UnitConverterContext;
+			return ParentReference.TryGetTarget(out var parent) ? parent : null;
 		}
 
 		private void DeleteButtonPressed()

@@ -166,7 +166,7 @@ namespace Zenmerio.Common.Graphics.Picker
 		            case ListView.ListViewUpdateType.All:
 						if( invalidate )
 						{
-							column.InvalidateTree();
+							column.InvalidateTree(ElementChildTypes.All, InvalidationType.FrameBackgroundDrawScrollListCells);
 						}
 						break;
 		            case ListView.ListViewUpdateType.Selection:

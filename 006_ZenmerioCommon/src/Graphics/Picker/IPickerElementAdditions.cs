@@ -29,7 +29,7 @@ namespace Zenmerio.Common.Graphics.Picker
 			}
 			if(invalidate)
 			{
-				picker.InvalidateTree();
+				picker.InvalidateTree(ElementChildTypes.All, InvalidationType.FrameBackgroundDrawScrollListCells);
 			}
 		}
 	}

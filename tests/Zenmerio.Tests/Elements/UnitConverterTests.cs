@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Linq;
+using Android.Views.InputMethods;
+using Android.Widget;
+using AndroidSystem;
+using Xunit;
+
+namespace Zenmerio.Tests.Elements {
+	/// <summary>
+	/// The unit converter from the free calculator's units key, through the system program's start.
+	/// </summary>
+	[Collection("Android")]
+	public class UnitConverterTests : IDisposable {
+		readonly string DataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-units-" + Guid.NewGuid().ToString("N"));
+		readonly Device Phone;
+
+		public UnitConverterTests() {
+			Phone = Device.Start("com.zenmerio.freegraphingcalculator", DataRoot);
+		}
+
+		public void Dispose() {
+			Phone.Quit();
+			if (Directory.Exists(DataRoot))
+				Directory.Delete(DataRoot, true);
+		}
+
+		System.Collections.Generic.List<string> Texts => Phone.Frame.Texts.Select(t => t.Text).ToList();
+
+		void Do(params string[] steps) {
+			foreach (var step in steps)
+				Assert.Null(Phone.Step(step));
+		}
+
+		/// <summary>Taps the unit in the output (right) column of the picker.</summary>
+		void TapOutputUnit(string unit) {
+			var row = Phone.Frame.Texts.Where(t => t.Text == unit).OrderBy(t => t.Bounds.Left).Last();
+			Do($"tap {row.Bounds.CenterX()} {row.Bounds.CenterY()}");
+		}
+
+		/// <summary>Types into the n-th text field of the screen and ends with Done, as the soft keyboard does.</summary>
+		void TypeInto(int field, string text) {
+			var edit = Fields()[field];
+			edit.RequestFocus();
+			var keys = edit.OnCreateInputConnection(new EditorInfo());
+			keys.DeleteSurroundingText(edit.Text.Length, 0);
+			keys.CommitText(new Java.Lang.String(text), 1);
+			keys.PerformEditorAction(ImeAction.Done);
+			Phone.Settle();
+		}
+
+		System.Collections.Generic.List<EditText> Fields() {
+			var found = new System.Collections.Generic.List<EditText>();
+			void Walk(Android.Views.View v) {
+				if (v is EditText e) found.Add(e);
+				if (v is Android.Views.ViewGroup g)
+					for (int i = 0; i < g.ChildCount; i++) Walk(g.GetChildAt(i));
+			}
+			Walk(Phone.Activity.Window.DecorView);
+			return found;
+		}
+
+		[Fact]
+		public void AnotherQuantityListsItsOwnUnitsAndConverts() {
+			Do("tap units", "tap Mass");
+			var texts = Texts;
+			Assert.Contains("gram", texts);
+			Assert.Contains("ounce", texts);
+			Assert.DoesNotContain("centimeter", texts);
+			TapOutputUnit("ounce");
+			Assert.Contains("0.0352739619", Texts);
+			// Cancel goes back to the calculator and puts nothing into it.
+			Do("tap cancel");
+			Assert.Contains("units", Texts);
+			Assert.DoesNotContain(Texts, t => t.Contains("g/oz"));
+		}
+
+		[Fact]
+		public void DefinedUnitIsListedConvertsAndGoesBackIntoTheCalculator() {
+			Do("tap units", "tap Length", "tap e", "tap e");
+			Assert.True(Texts.Contains("Unit of Length"), string.Join("\n", Texts));
+			// Saved with a blank name, nothing is added (AddErrorMessage shows nothing) and the converter is back.
+			Do("tap Save");
+			Assert.Contains("Unit Converter", Texts);
+			Assert.DoesNotContain(Texts, t => t.StartsWith("yd"));
+
+			Do("tap e", "tap e");
+			TypeInto(0, "yd3");
+			TypeInto(2, "0.9144");
+			Do("tap Save");
+			Assert.True(Texts.Contains("Unit Converter"), string.Join("\n", Texts));
+			Assert.True(Texts.Contains("yd3"), string.Join("|", Texts));
+
+			var left = Phone.Frame.Texts.Where(t => t.Text == "yd3").OrderBy(t => t.Bounds.Left).First();
+			Do($"tap {left.Bounds.CenterX()} {left.Bounds.CenterY()}");
+			TapOutputUnit("meter");
+			Do("tap 2");
+			Assert.Contains("1.8288", Texts);
+
+			// OK puts the converted value, labelled with the units' abbreviations (a defined unit's are its initials), into the calculator.
+			Do("tap OK");
+			Assert.True(Texts.Contains("(2y/m)"), string.Join("|", Texts));
+			// The expression outlives a start in this process (the app's statics), so it is cleared for the next test.
+			Do("tap clr");
+		}
+	}
+}
