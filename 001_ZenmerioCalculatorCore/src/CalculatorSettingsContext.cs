@@ -20,6 +20,17 @@ namespace Zenmerio.Calculator.Core
 	{
 		public CalculatorSettingsContext(IGetWindowModel model) : base(model)
 		{
+			// A reset (Settings reset screen) changes the values the rows show.
+			Zenmerio.Common.Notifications.WJNotificationCenter.DefaultCenter.ConditionallyAddObserver(this, Zenmerio.Common.Notifications.NotificationKey.SettingsWereReset, () =>
+			{
+				// The rows keep their elements; a reset changes the values behind them, so they are
+				// built anew.
+				foreach (var item in this.GetListViewModel())
+				{
+					item.HandleContextReload(ReloadType.ListViewRowsClearCachedElements);
+				}
+				this.ReloadWhenPossible();
+			});
 		}
 
 		private ReversibleResetState GetGlobalResetState()

@@ -300,7 +300,10 @@ namespace Zenmerio.Calculator.Core {
 				GridlinesType = GridlineSpacing.Far;
 			}
 			PerformEquationsTabModeOperation(op);
-			var adjustmentString = op.PerformString(BaseAdjustmentMode?.Serialize(), ScaleAdjustmentModeKey, "");
+			// Loading an empty table gives None (through the older-data path below), so None is
+			// what the default check compares against; loads keep "" to find older data.
+			var adjustmentDefault = op.OperationType == FlexibleDictionaryOperationType.Check ? ScaleAdjustmentModes.None.Serialize() : "";
+			var adjustmentString = op.PerformString(BaseAdjustmentMode?.Serialize(), ScaleAdjustmentModeKey, adjustmentDefault);
 			// No adjustment string means older data: the bool same-scale key is turned into MaxY
 			// or None, the old key is cleared and the new string written back to the target.
 			if (string.IsNullOrWhiteSpace(adjustmentString)) {

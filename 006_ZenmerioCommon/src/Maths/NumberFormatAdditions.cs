@@ -199,6 +199,11 @@ namespace Zenmerio.Common.Maths
                 return value.EngineeringDisplayString(decimalPlaces, trailingZeroes: includeTrailingZeroes);
             }
             var useScientificOrEngineeringNotation = useScientificNotationForLargeNumbers && !useEngineeringNotationForLargeNumbers;
+            // int.MaxValue places asks for every place the value has: a double carries no more
+            // than DoublePrecisionDigits, and the format string takes no more than that.
+            if (decimalPlaces == int.MaxValue) {
+                decimalPlaces = DecimalDisplayOptionsFactory.DoublePrecisionDigits;
+            }
             // In fixed notation each factor of ten below 1 adds one place, so small values keep
             // their digits. Example: 0.00123 at 2 places becomes F4, giving "0.0012".
             if (!useScientificOrEngineeringNotation) {
