@@ -88,7 +88,7 @@ namespace Zenmerio.Common.Graphics
 			T? recv = null;
 			while (true)
 			{
-				var sheet = provider?.GetStyleSheet() ?? LastResorts.StyleSheet;
+				var sheet = provider == null ? LastResorts.StyleSheet : provider.GetStyleSheet();
 				if (sheet != null)
 				{
 					recv = inner(stylable, provider, sheet);

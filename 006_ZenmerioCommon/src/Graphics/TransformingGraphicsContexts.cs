@@ -5,13 +5,14 @@ namespace Zenmerio.Common.Graphics
 	public static class TransformingGraphicsContexts
 	{
 		/// <summary>
-		/// g itself when it already transforms, else a new wrapper around g starting from no
-		/// translation. transformText says whether text moves with the other drawing.
+		/// A new wrapper around g starting from no translation, so the caller's using block
+		/// disposes only the wrapper, never the context it was handed. transformText says whether
+		/// text moves with the other drawing; over a transforming g it does as it does in g.
 		/// </summary>
 		public static TransformingGraphicsContext GetOrCreate(GraphicsContext g, bool transformText = false)
 		{
 			var existing = g as TransformingGraphicsContext;
-			return existing ?? new TransformingGraphicsContext(g, transformText);
+			return new TransformingGraphicsContext(g, existing?.TransformText ?? transformText);
 		}
 	}
 }

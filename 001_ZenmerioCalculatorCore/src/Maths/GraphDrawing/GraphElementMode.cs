@@ -71,17 +71,19 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 
     public static class GraphElementModeTypeAdditions {
         /// <summary>
-        /// The definite integral extra inserts its own labels while drawing, so labels are not
-        /// drawn after the graph. Unlisted values also give false.
+        /// Trace mode shows its own labels (the traced values), set as the trace line moves, so
+        /// the equation labels are not put back after the graph. The definite integral extra
+        /// inserts its labels among the equations' while drawing, so they are drawn after the
+        /// graph. Unlisted values give false.
         /// </summary>
         public static bool ShouldDrawLabelsAfterGraphDraw(this GraphElementModeType mode)
         {
             switch (mode) {
                 case GraphElementModeType.Default:
-                case GraphElementModeType.Trace:
+                case GraphElementModeType.DefiniteIntegral:
                 case GraphElementModeType.Derivative:
                     return true;
-                case GraphElementModeType.DefiniteIntegral:
+                case GraphElementModeType.Trace:
                 default:
                     return false;
             }
