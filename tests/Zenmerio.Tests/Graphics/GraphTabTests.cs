@@ -1,0 +1,114 @@
+using System.Collections.Generic;
+using System.Linq;
+using Android.Graphics;
+using Xunit;
+using Zenmerio.Calculator.Core;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Expressions;
+using Zenmerio.Calculator.Core.Maths.GraphDrawing;
+using Zenmerio.Common;
+using Zenmerio.Common.Actions;
+using Zenmerio.Tests.Contexts;
+
+namespace Zenmerio.Tests.Graphics
+{
+	/// <summary>
+	/// The Graph tab with y1 = x^2-4 and y2 = 2x+1, keyed in on the equation screen and saved; the
+	/// graph spans x from -10 to 10 over the 1080 px wide screen.
+	/// </summary>
+	[Collection("Android")]
+	public class GraphTabTests
+	{
+		static GraphScreenContext ShowGraph(CalculatorApp app)
+		{
+			var model = (IGetWindowModel)app.Window;
+			var keys = new[] { new[] { "key_x", "key_power", "key_2", "key_subtract", "key_4" }, new[] { "key_2", "key_x", "key_add", "key_1" } };
+			for (int i = 0; i < keys.Length; i++)
+			{
+				var equation = app.Show(EquationContext.New(model, new EquationListContext(model).Equations[i]));
+				foreach (var key in keys[i].Append("key_save"))
+					equation.FireAction(new KeyAction(key), null);
+			}
+			return app.Show(GraphScreenContext.New(model));
+		}
+
+		static List<DrawOp> Texts(CalculatorApp app)
+		{
+			Android.OS.Looper.MainLooper.RunUntilIdle();
+			return app.Activity.WindowRoot.PerformTraversals().Texts.ToList();
+		}
+
+		/// <summary>
+		/// Both equations' labels are drawn (each label owns a nested drawing block, which once
+		/// disposed the screen's context), each in its equation's colour, not the background's.
+		/// </summary>
+		[Fact]
+		public void TwoEquationsGraphTogetherEachLabelInItsColour()
+		{
+			using (var app = new CalculatorApp())
+			{
+				ShowGraph(app);
+				var texts = Texts(app);
+				for (int i = 0; i < 2; i++)
+				{
+					var label = Assert.Single(texts, t => t.Text == $"y{i + 1}(x) =");
+					var color = UserExpressionStore.UserEquationColor((IGetWindowModel)app.Window, i);
+					Assert.Equal(color.ToArgb(), label.Color.ToArgb());
+				}
+			}
+		}
+
+		/// <summary>
+		/// A tap in trace mode shows the traced x and each equation's value there, and the redraw
+		/// that follows does not put the equation labels back over them.
+		/// </summary>
+		[Fact]
+		public void TraceShowsThePointsCoordinates()
+		{
+			using (var app = new CalculatorApp())
+			{
+				var graph = ShowGraph(app);
+				graph.GetGraphElement().SetMode(GraphElementModes.Trace(x => x), false);
+				Texts(app);
+				app.Activity.WindowRoot.Tap(810, 600);
+				var texts = Texts(app).Select(t => t.Text).ToList();
+				Assert.Contains("x=5", texts);
+				Assert.Contains("y1(x)=21", texts);
+				Assert.Contains("y2(x)=11", texts);
+				Assert.DoesNotContain("y1(x) =", texts);
+			}
+		}
+
+		/// <summary>
+		/// The derivative at x = 3 draws its slope labels beside the equations', and the slope
+		/// nears y1'(3) = 6 as a pinch zooms in; the definite integral of y1 from 0 to 3 shows its
+		/// rectangle count and summed area among the labels, and a drag to the right adds
+		/// rectangles.
+		/// </summary>
+		[Fact]
+		public void CalculusModesShowTheirLabels()
+		{
+			using (var app = new CalculatorApp())
+			{
+				var graph = ShowGraph(app);
+				graph.SetupForDerivatives(3);
+				var texts = Texts(app).Select(t => t.Text).ToList();
+				Assert.Contains("y1(3)=5", texts);
+				Assert.Contains("Δy/Δx=7", texts);
+				app.Activity.WindowRoot.Pinch(540, 900, 3);
+				var slope = double.Parse(Texts(app).Single(t => t.Text.StartsWith("Δy/Δx=")).Text.Substring(6), System.Globalization.CultureInfo.InvariantCulture);
+				Assert.InRange(slope, 6, 6.9);
+
+				graph.GetGraphElement().SetMode(GraphElementModes.Default);
+				graph.SetupForDefiniteIntegrals(0, 3);
+				texts = Texts(app).Select(t => t.Text).ToList();
+				Assert.Contains("Rects: 1", texts);
+				Assert.Contains("∑ area = -12", texts);
+				app.Activity.WindowRoot.Drag(300, 900, 1000, 900);
+				texts = Texts(app).Select(t => t.Text).ToList();
+				Assert.DoesNotContain("Rects: 1", texts);
+				Assert.Contains(texts, t => t.StartsWith("Rects: "));
+			}
+		}
+	}
+}
