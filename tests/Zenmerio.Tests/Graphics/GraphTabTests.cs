@@ -13,7 +13,7 @@ using Zenmerio.Tests.Contexts;
 namespace Zenmerio.Tests.Graphics
 {
 	/// <summary>
-	/// The Graph tab with y1 = x^2-4 and y2 = 2x+1, keyed in on the equation screen and saved; the
+	/// The Graph tab with y1 = x^2-4 and y2 = 2x+1, keyed into the equation screen's context and saved; the
 	/// graph spans x from -10 to 10 over the 1080 px wide screen.
 	/// </summary>
 	[Collection("Android")]
@@ -25,7 +25,7 @@ namespace Zenmerio.Tests.Graphics
 			var keys = new[] { new[] { "key_x", "key_power", "key_2", "key_subtract", "key_4" }, new[] { "key_2", "key_x", "key_add", "key_1" } };
 			for (int i = 0; i < keys.Length; i++)
 			{
-				var equation = app.Show(EquationContext.New(model, new EquationListContext(model).Equations[i]));
+				var equation = EquationContext.New(model, new EquationListContext(model).Equations[i]);
 				foreach (var key in keys[i].Append("key_save"))
 					equation.FireAction(new KeyAction(key), null);
 			}
