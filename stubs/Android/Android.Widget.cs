@@ -173,8 +173,9 @@ namespace Android.Widget
 		int _TotalLength;
 
 		/// <summary>
-		/// Children are measured one after another along the orientation; the space left over (or missing)
-		/// is then shared among weighted children by weight, each measured again exactly.
+		/// Children are measured one after another along the orientation (once a weighted child is met, as if
+		/// no space were used, as Android does); the space left over (or missing) is then shared among
+		/// weighted children by weight, each measured again exactly.
 		/// </summary>
 		protected override void OnMeasure (int widthMeasureSpec, int heightMeasureSpec)
 		{
@@ -200,7 +201,7 @@ namespace Android.Widget
 					skipped.Add (child);
 					total += majorMargins;
 				} else {
-					int childMajorSpec = GetChildMeasureSpec (majorSpec, majorPadding + majorMargins + total, majorWanted == 0 && lp.Weight > 0 ? LayoutParams.WrapContent : majorWanted);
+					int childMajorSpec = GetChildMeasureSpec (majorSpec, majorPadding + majorMargins + (weightSum == 0 ? total : 0), majorWanted == 0 && lp.Weight > 0 ? LayoutParams.WrapContent : majorWanted);
 					int childMinorSpec = GetChildMeasureSpec (minorSpec, minorPadding + minorMargins, minorWanted);
 					if (vertical) child.Measure (childMinorSpec, childMajorSpec); else child.Measure (childMajorSpec, childMinorSpec);
 					total += (vertical ? child.MeasuredHeight : child.MeasuredWidth) + majorMargins;
