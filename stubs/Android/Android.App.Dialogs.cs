@@ -1,5 +1,5 @@
 // Stand-in for Android.App.AlertDialog: a window above the activity holding a title, a message and
-// up to two buttons, each calling its listener; a long message scrolls, the buttons staying on screen. Showing dialogs are listed (top last) for the system.
+// up to two buttons, each calling its listener. Showing dialogs are listed (top last) for the system.
 using System.Collections.Generic;
 using Android.Content;
 using Android.Views;
@@ -16,14 +16,10 @@ namespace Android.App
 		public static List<AlertDialog> Showing { get; } = new List<AlertDialog> ();
 
 		readonly LinearLayout _Content;
-		readonly FrameLayout _Window;
 
 		AlertDialog (Context context, string title, string message, (string text, IDialogInterfaceOnClickListener listener, int which) [] buttons)
 		{
 			_Content = new LinearLayout (context) { Orientation = Orientation.Vertical };
-			// The window holds the dialog as high as its content, at most the screen: a long message scrolls so the buttons stay on screen.
-			_Window = new FrameLayout (context);
-			_Window.AddView (_Content, new FrameLayout.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent));
 			if (title != null)
 				_Content.AddView (new TextView (context) { Text = title });
 			if (message != null) {
@@ -51,7 +47,13 @@ namespace Android.App
 			if (WindowRoot != null)
 				return;
 			var metrics = _Content.Context.Resources.DisplayMetrics;
-			WindowRoot = new ViewRootImpl (_Window, metrics.WidthPixels, metrics.HeightPixels);
+			// The window holds the dialog as high as its content, at most the screen: a long message scrolls so the buttons stay on screen.
+			var window = _Content.Parent as FrameLayout;
+			if (window == null) {
+				window = new FrameLayout (_Content.Context);
+				window.AddView (_Content, new FrameLayout.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent));
+			}
+			WindowRoot = new ViewRootImpl (window, metrics.WidthPixels, metrics.HeightPixels);
 			Showing.Add (this);
 		}
 
