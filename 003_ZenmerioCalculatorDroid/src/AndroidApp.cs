@@ -85,12 +85,17 @@ namespace Zenmerio.Calculator.Droid {
 		}
 
 		/// <summary>
-		/// No billing service is reachable here: nothing is bought, and every purchase stays
-		/// unpaid.
+		/// Asks the billing service (stubs/Billing) about every product the app offers: each
+		/// purchase model takes the answer as its state, and a bought product is delivered.
 		/// </summary>
 		public override void AttemptToContactAppStore ()
 		{
-			CommonDebug.LogTagged (DebugTags.Startup, "App store not reachable; nothing bought");
+			foreach (var model in PurchaseModels.AllPurchaseModels.Values) {
+				var bought = Billing.AppStore.IsBought (model.GetProductId ());
+				model.SetPurchaseState (bought ? CommonPurchaseState.Purchased : CommonPurchaseState.NotPurchased);
+				if (bought)
+					model.DeliverPurchase ();
+			}
 		}
 
 		/// <summary>

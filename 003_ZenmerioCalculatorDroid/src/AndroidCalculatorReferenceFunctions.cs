@@ -1,6 +1,8 @@
 using System.IO;
 using Android.Content;
 using Zenmerio.Calculator.ReferenceResources;
+using Zenmerio.Calculator.Core;
+using Zenmerio.Model.ReferenceEditor;
 
 namespace Zenmerio.Calculator.Droid
 {
@@ -35,6 +37,18 @@ namespace Zenmerio.Calculator.Droid
 		/// </summary>
 		public override IFileSource LaunchFileSource ()
 		{
+			return null;
+		}
+
+		/// <summary>
+		/// The paid subject is the one its meta names (Special relativity); its product id is the
+		/// meta's Id, answered only once the billing service (stubs/Billing) says it is bought.
+		/// </summary>
+		public override string GetPurchaseForName (string subjectName)
+		{
+			var meta = ReferenceMetaModels.FromResourcePath (ReferencePurchaseModel.SpecialRelativityMetaFilePath, ReferenceResourceProvider.Provider);
+			if (meta.Title == subjectName && Billing.AppStore.IsBought (meta.Id))
+				return meta.Id;
 			return null;
 		}
 

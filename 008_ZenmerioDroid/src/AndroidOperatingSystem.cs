@@ -120,6 +120,16 @@ namespace Zenmerio.Droid
 			return false;
 		}
 
+		/// <summary>
+		/// The billing service (stubs/Billing) says whether the upgrade is bought; one not bought
+		/// stays Maybe, as in the base, which leaves it unpaid.
+		/// </summary>
+		public override
+			FuzzyBool GetUpgradeState(string upgradeName)
+		{
+			return Billing.AppStore.IsBought(upgradeName) ? FuzzyBool.True : FuzzyBool.Maybe;
+		}
+
 		public override
 			String DeviceBrand()
 		{

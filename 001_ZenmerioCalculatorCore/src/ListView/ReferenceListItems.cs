@@ -17,8 +17,8 @@ namespace Zenmerio.Calculator.Core.ListView
     {
         
         /// <summary>
-        /// Resolves what a reference row opens. A linked row looks for a downloaded reference by
-        /// name and falls back to the upgrade offer. Other rows load JSON from the row id, and load
+        /// Resolves what a reference row opens. A linked or purchase row looks for a downloaded
+        /// reference by name and falls back to the upgrade offer. Other rows load JSON from the row id, and load
         /// the ".html" file when that text is empty or whitespace.
         /// </summary>
         private static async Task<IContextSource> GetContextSource(string rowText, string directory, ReferenceContext context, ExportSubjectRowModel child)
@@ -27,7 +27,7 @@ namespace Zenmerio.Calculator.Core.ListView
             string htmlPath = context.PathCombiner(directory, rowId);
 
             IContextSource source = null;
-            if (child.RowAction == SubjectAction.Linked)
+            if (child.RowAction == SubjectAction.Linked || child.RowAction == SubjectAction.Purchase)
             {
                 string text = child.Text;
                 // This blocks the calling thread until the uncompressed references have loaded,

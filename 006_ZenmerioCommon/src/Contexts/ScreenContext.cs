@@ -341,7 +341,7 @@ namespace Zenmerio.Common.Contexts
                 });
             if (AppEnvironment.PlatformApp.CouldProUpgrade() && ShouldRecreateOnPurchase())
             {
-                Notifications.WJNotificationCenter.DefaultCenter.ConditionallyAddObserver(this, Notifications.NotificationKey.PerformProUpgrade,
+                Notifications.WJNotificationCenter.DefaultCenter.ConditionallyAddObserver(this, Notifications.NotificationKey.UpgradePurchased,
                     () =>
                     {
                         ReloadWhenPossible();

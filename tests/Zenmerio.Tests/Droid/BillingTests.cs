@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using AndroidSystem;
+using Xunit;
+using Zenmerio.Calculator.Core;
+using Zenmerio.Calculator.Droid;
+using Zenmerio.Calculator.ReferenceResources;
+using Zenmerio.Common;
+using Zenmerio.Model.Export;
+
+namespace Zenmerio.Tests.Droid {
+	/// <summary>
+	/// The pro upgrade and the paid reference subject through the app's purchase path, with the
+	/// billing stand-in answering unpaid until the test itself marks a product bought.
+	/// </summary>
+	[Collection("Android")]
+	public class BillingTests {
+		/// <summary>The paid reference subject's product id: the Id of its meta (Json.SpecialRelativityMeta.json).</summary>
+		const string SpecialRelativity = "5A0C3E1F8B7D2A41";
+
+		static void Steps(Device device, params string[] steps) {
+			foreach (var step in steps)
+				Assert.Null(device.Step(step));
+		}
+
+		static bool Shows(Device device, string text) => device.Frame.Texts.Any(t => t.Text == text);
+
+		/// <summary>The screen's list scrolled to the given pixels from its top, as a finger's drag would.</summary>
+		static void ScrollTo(Device device, int pixels) {
+			device.Settle();
+			ScrollList(device.Window.View, pixels);
+			device.Settle();
+		}
+
+		static void ScrollList(Android.Views.View view, int pixels) {
+			if (view is Android.Widget.ScrollView list)
+				list.ScrollTo(0, pixels);
+			else if (view is Android.Views.ViewGroup group)
+				for (int i = 0; i < group.ChildCount; i++)
+					ScrollList(group.GetChildAt(i), pixels);
+		}
+
+		/// <summary>The reference root keeps the paid rows the first start found bought; a new process reads it again.</summary>
+		static void ForgetReferenceRoot() =>
+			typeof(ExportSubjectModels).GetProperty("_GlobalRoot", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+
+		/// <summary>The start sets the app up once per process (AndroidStartupTasks); each start here is a new process's.</summary>
+		static void NewProcess() =>
+			typeof(AndroidStartupTasks).GetField("_FirstCreation", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+
+		static void WithApp(Action<Device> run) {
+			var dataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-billing-" + Guid.NewGuid().ToString("N"));
+			NewProcess();
+			try {
+				var device = Device.Start("com.zenmerio.freegraphingcalculator", dataRoot);
+				run(device);
+				device.Quit();
+			} finally {
+				// What a new process would start from: nothing bought, the upgrade state not yet
+				// known and the reference root not yet read.
+				Billing.AppStore.Reset();
+				if (Zenmerio.Common.AppType.Current is CalculatorAppType app)
+					app.IsProVersionFuzzy = FuzzyBool.Maybe;
+				ForgetReferenceRoot();
+				NewProcess();
+				if (Directory.Exists(dataRoot))
+					Directory.Delete(dataRoot, true);
+			}
+		}
+
+		/// <summary>
+		/// Unpaid, Purchase leaves the offer and the app free; bought, the same tap delivers the
+		/// upgrade and the open screens take it at once: the i key and the Keyboard Type row.
+		/// </summary>
+		[Fact]
+		public void PurchaseDeliversTheProUpgradeOnlyOnceBought() {
+			WithApp(device => {
+				Assert.False(Shows(device, ".i"));
+				Steps(device, "tap func", "tap Pro upgrade", "tap Purchase");
+				Assert.True(Shows(device, "No thanks"));
+				Steps(device, "tab Settings");
+				ScrollTo(device, 700);
+				Assert.True(Shows(device, "Keyboard"));
+				Assert.False(Shows(device, "Keyboard Type"));
+
+				Billing.AppStore.MarkBought("pro_upgrade");
+				Steps(device, "tab Calculator", "tap Purchase", "tab Settings");
+				ScrollTo(device, 700);
+				Assert.True(Shows(device, "Keyboard Type"));
+				Steps(device, "tab Calculator", "tap No thanks");
+				Assert.False(Shows(device, "Pro upgrade"));
+				Steps(device, "back");
+				Assert.True(Shows(device, ".i"));
+			});
+		}
+
+		/// <summary>
+		/// The paid subject's row shows only once it is bought, and opens its purchase screen.
+		/// </summary>
+		[Fact]
+		public void BoughtReferenceSubjectShowsAndOpens() {
+			Billing.AppStore.MarkBought(SpecialRelativity);
+			ForgetReferenceRoot();
+			WithApp(device => {
+				Steps(device, "tab Reference");
+				Assert.True(Shows(device, "Special relativity"));
+				// The row's target is ready once the installed packages are read: a post-startup
+				// task the app runs some seconds after the start, run here at once.
+				if (!ReferenceModel.UncompressedLoaded.IsSet)
+					ReferenceModel.Launch();
+				Thread.Sleep(100);
+				device.Settle();
+				Steps(device, "tap Special relativity");
+				Assert.True(Shows(device, "Purchase"));
+			});
+		}
+	}
+}
