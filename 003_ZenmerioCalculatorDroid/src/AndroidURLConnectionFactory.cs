@@ -16,9 +16,8 @@ namespace Zenmerio.Calculator.Droid
     }
 
     /// <summary>
-    /// Downloads a URL in the background and buffers the whole response in memory. The callback
-    /// passed to the constructor is stored, but this class never calls it, so callers have to poll
-    /// GetState.
+    /// Downloads a URL in the background and buffers the whole response in memory, then calls the
+    /// callback passed to the constructor, whether the download completed or failed.
     /// </summary>
     public class AndroidURLConnection : IURLConnection
     {
@@ -83,6 +82,7 @@ namespace Zenmerio.Calculator.Droid
                 State = URLConnectionState.Failed;
                 FailureReason = ex.Message;
             }
+            CompletionCallback?.Invoke(this);
         }
 
         public void Go()

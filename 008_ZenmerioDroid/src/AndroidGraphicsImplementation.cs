@@ -282,6 +282,22 @@ namespace Zenmerio.Droid
             _canvas.DrawBitmap(theBitmap, x, y, null);
         }
 
+        /// <summary>
+        /// The bitmap stretched over baseRect, then moved by the transform (2 or 3 rows of x', y',
+        /// 1 in screen pixels).
+        /// </summary>
+        public override void DrawBitmapWithTransform(Splat.IBitmap bitmap, RectangleF baseRect, MathNet.Numerics.LinearAlgebra.Matrix<double> transform)
+        {
+            var theBitmap = ((BitmapDrawable)bitmap.ToNative()).Bitmap;
+            var matrix = new Android.Graphics.Matrix();
+            matrix.SetValues(new[] { (float)transform[0, 0], (float)transform[0, 1], (float)transform[0, 2],
+                (float)transform[1, 0], (float)transform[1, 1], (float)transform[1, 2], 0f, 0f, 1f });
+            _canvas.Save();
+            _canvas.Concat(matrix);
+            _canvas.DrawBitmap(theBitmap, null, new RectF(baseRect.Left, baseRect.Top, baseRect.Right, baseRect.Bottom), null);
+            _canvas.Restore();
+        }
+
         static AndroidGraphicsImplementation()
         {
         }

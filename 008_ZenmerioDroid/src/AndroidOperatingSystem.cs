@@ -121,6 +121,15 @@ namespace Zenmerio.Droid
 		}
 
 		/// <summary>
+		/// Connections read their URL through Java.Net (AndroidURLConnection).
+		/// </summary>
+		protected override
+			Zenmerio.Common.Internet.IURLConnectionFactory CreateURLConnectionFactory()
+		{
+			return new AndroidURLConnectionFactory();
+		}
+
+		/// <summary>
 		/// The billing service (stubs/Billing) says whether the upgrade is bought; one not bought
 		/// stays Maybe, as in the base, which leaves it unpaid.
 		/// </summary>

@@ -450,6 +450,15 @@ namespace Android.Graphics
 	/// A canvas that records each drawing operation with its position on the target, after the current
 	/// translation/rotation/scale; an operation wholly outside the current clip is not recorded.
 	/// </summary>
+	/// <summary>Stands in for android.graphics.Matrix: an affine transform set from its nine values.</summary>
+	public class Matrix : Java.Lang.Object
+	{
+		internal Matrix3x2 Value = Matrix3x2.Identity;
+
+		/// <summary>Scale x, skew x, translate x, skew y, scale y, translate y, then the perspective row (taken as 0 0 1).</summary>
+		public void SetValues (float [] values) => Value = new Matrix3x2 (values [0], values [3], values [1], values [4], values [2], values [5]);
+	}
+
 	public class Canvas : Java.Lang.Object
 	{
 		readonly Stack<(Matrix3x2 matrix, RectF clip)> _Saved = new Stack<(Matrix3x2, RectF)> ();
@@ -555,6 +564,10 @@ namespace Android.Graphics
 		public void DrawOval (RectF oval, Paint paint) => Record (DrawKind.Oval, null, oval.Left, oval.Top, oval.Right, oval.Bottom, paint);
 		public void DrawCircle (float cx, float cy, float radius, Paint paint) => Record (DrawKind.Circle, null, cx - radius, cy - radius, cx + radius, cy + radius, paint);
 		public void DrawBitmap (Bitmap bitmap, float left, float top, Paint paint) => Record (DrawKind.Bitmap, null, left, top, left + bitmap.Width, top + bitmap.Height, paint);
+		/// <summary>The bitmap (or its src part) scaled into dst.</summary>
+		public void DrawBitmap (Bitmap bitmap, Rect src, RectF dst, Paint paint) => Record (DrawKind.Bitmap, null, dst.Left, dst.Top, dst.Right, dst.Bottom, paint);
+		/// <summary>Pre-concatenates the matrix: it applies to what is drawn before the current transform.</summary>
+		public void Concat (Matrix matrix) { _Matrix = matrix.Value * _Matrix; }
 
 		public void DrawColor (Color color)
 		{

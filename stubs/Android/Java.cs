@@ -117,12 +117,32 @@ namespace Java.IO
 
 namespace Java.Net
 {
-	/// <summary>Stands in for java.net.URL.</summary>
+	/// <summary>
+	/// Stands in for java.net.URL. As a phone's network settings would, ANDROID_HOSTS maps host names
+	/// to addresses on this machine ("reference-store.example=127.0.0.1:8470 www.ecb.europa.eu=127.0.0.1:8471",
+	/// pairs split by spaces, commas or semicolons): a URL on a mapped host is read over plain HTTP from
+	/// that loopback address, with the same path.
+	/// </summary>
 	public class URL : Java.Lang.Object
 	{
 		public URL (string spec)
 		{
-			Uri = new Uri (spec);
+			Uri = Mapped (new Uri (spec));
+		}
+
+		static Uri Mapped (Uri uri)
+		{
+			var hosts = Environment.GetEnvironmentVariable ("ANDROID_HOSTS") ?? "";
+			foreach (var pair in hosts.Split (new [] { ' ', ',', ';' }, StringSplitOptions.RemoveEmptyEntries)) {
+				var parts = pair.Split ('=');
+				if (parts.Length != 2 || !string.Equals (parts [0], uri.Host, StringComparison.OrdinalIgnoreCase))
+					continue;
+				var local = new Uri ("http://" + parts [1]);
+				if (!local.IsLoopback)
+					throw new ArgumentException ("ANDROID_HOSTS maps " + parts [0] + " to " + parts [1] + ", which is not on this machine");
+				return new UriBuilder (uri) { Scheme = "http", Host = local.Host, Port = local.Port }.Uri;
+			}
+			return uri;
 		}
 
 		public Uri Uri { get; }

@@ -29,7 +29,7 @@ namespace Zenmerio.Calculator.Core.Contexts {
     /// </summary>
     public void SetupNotifications() {
       var center = WJNotificationCenter.DefaultCenter;
-      center.ConditionallyAddObserver(this, NotificationKey.ReferencePackageChanged,
+      center.ConditionallyAddObserver(this, NotificationKey.ReferenceUnzip,
         () => this.AnyThreadReload());
       center.ConditionallyAddObserver(this, NotificationKey.ReferenceDownloadStateChanged,
         () => this.AnyThreadReload());
@@ -58,8 +58,11 @@ namespace Zenmerio.Calculator.Core.Contexts {
       switch (availableDownload) {
         case ReferenceDownloadType.Requested: result = ListItems.Text("Download requested"); break;
         case ReferenceDownloadType.Unknown: result = ListItems.Text("App is confused about what download is available. Please report."); break;
+        case ReferenceDownloadType.AlreadyHave:
         case ReferenceDownloadType.NoneAvailable: result = ListItems.Text("Up to date"); break;
+        case ReferenceDownloadType.Update:
         case ReferenceDownloadType.UpdateAvailable: result = TappableDownloadListItem(tapString + " to update"); break;
+        case ReferenceDownloadType.New:
         case ReferenceDownloadType.InitialAvailable: result = TappableDownloadListItem(tapString + " to download"); break;
         // Unhandled enum values give a null row, which is dropped from the list.
         default: result = null; break;

@@ -33,7 +33,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		public void SetupNotifications()
 		{
 			var defaultNotificationCenter = WJNotificationCenter.DefaultCenter;
-			defaultNotificationCenter.ConditionallyAddObserver(this, RefreshDownloadableReferences, () =>
+			defaultNotificationCenter.ConditionallyAddObserver(this, MathrefPackageRefreshed, () =>
 			{
 				AnyThreadReload();
 			});
@@ -157,6 +157,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 				case MathrefDownloadState.Untried: return UntriedStateItem();
 				case MathrefDownloadState.NoInternet: return NoInternetItem();
 				case MathrefDownloadState.Failed: return FailedItem();
+				case MathrefDownloadState.RetryFailed:
 				case MathrefDownloadState.RedownloadFailed: return RedownloadFailedItem();
 			}
 			// An unlisted state yields null, which GetRowsForModel drops.

@@ -51,6 +51,8 @@ namespace Zenmerio.Calculator.Core.Graphics
 			// Content is created through a callback, so it reads UpperExpressionState when the
 			// scroller asks for it rather than now.
 			var transformationElement = new ScrollElement<ExpressionContentElement>(this, ScrollDirection.Both, CreateScrollContentElement);
+			// As tall as the expression, so the cat gets the height below it.
+			transformationElement.VerticalExpandToFillAvailableIfScrolling = false;
 			TransformationElement = transformationElement;
 			return transformationElement;
 		}

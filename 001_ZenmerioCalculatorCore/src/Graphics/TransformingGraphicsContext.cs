@@ -120,6 +120,25 @@ namespace Zenmerio.Common.Graphics
     }
 
     /// <summary>
+    /// The bitmap's transform (rows x' and y' over x, y, 1) is followed by this context's own
+    /// scale and offset.
+    /// </summary>
+    public override void DrawBitmapWithTransform(IBitmap bitmap, RectangleF baseRect, MathNet.Numerics.LinearAlgebra.Matrix<double> transform)
+    {
+      var t = transform.Clone();
+      double x0 = Transform.TransformX(0), y0 = Transform.TransformY(0);
+      double sx = Transform.TransformX(1) - x0, sy = Transform.TransformY(1) - y0;
+      for (int c = 0; c < t.ColumnCount; c++)
+      {
+        t[0, c] *= sx;
+        t[1, c] *= sy;
+      }
+      t[0, t.ColumnCount - 1] += x0;
+      t[1, t.ColumnCount - 1] += y0;
+      InnerContext.DrawBitmapWithTransform(bitmap, baseRect, t);
+    }
+
+    /// <summary>
     /// Replaces the offset instead of adding to it, so calls do not accumulate.
     /// </summary>
     public override void SetTransform(float x, float y)

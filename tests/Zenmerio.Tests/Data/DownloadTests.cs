@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using AndroidSystem;
+using Servers;
+using Xunit;
+using Zenmerio.Calculator.Core;
+using Zenmerio.Calculator.Droid;
+using Zenmerio.Tests.Contexts;
+
+namespace Zenmerio.Tests.Data {
+	/// <summary>
+	/// Reference packages and exchange rates downloaded through the app's own connections, from the
+	/// replacement servers (stubs/Servers) started here on the loopback address, with ANDROID_HOSTS
+	/// pointing the code's host names at them.
+	/// </summary>
+	[Collection("Android")]
+	public class DownloadTests {
+		static void WithHosts(string hosts, Action run) {
+			var before = Environment.GetEnvironmentVariable("ANDROID_HOSTS");
+			Environment.SetEnvironmentVariable("ANDROID_HOSTS", hosts);
+			try {
+				run();
+			} finally {
+				Environment.SetEnvironmentVariable("ANDROID_HOSTS", before);
+			}
+		}
+
+		static bool Shows(Device device, string text) => device.Frame.Texts.Any(t => t.Text == text);
+
+		/// <summary>Settles the app until the text shows (at most 10 s): the server answers on other threads.</summary>
+		static void Tap(Device device, string text) {
+			for (int i = 0; i < 100 && !Shows(device, text); i++)
+				Thread.Sleep(100);
+			Assert.Null(device.Step("tap " + text));
+		}
+
+		/// <summary>Where the cat's picture is drawn.</summary>
+		static string Cat(Device device) => string.Join(" ", device.Frame.Ops.Where(o => o.Kind == Android.Graphics.DrawKind.Bitmap).Select(o => o.Bounds.ToString()));
+
+		/// <summary>The start sets the app up once per process (AndroidStartupTasks); each start here is a new process's.</summary>
+		static void NewProcess() =>
+			typeof(AndroidStartupTasks).GetField("_FirstCreation", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+
+		/// <summary>
+		/// Reference › Get more › Download lists the store's free package; its About row downloads and
+		/// installs it; its subject opens its pages, and its transform-the-cat row a cat that a
+		/// 2x2 matrix entry moves.
+		/// </summary>
+		[Fact]
+		public void StorePackageInstallsAndItsSubjectOpensPagesAndTheCat() {
+			var dataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-download-" + Guid.NewGuid().ToString("N"));
+			using (var store = new ReferenceStore(Path.Combine(AppContext.BaseDirectory, "Packages")))
+				WithHosts("reference-store.example=" + store.Address, () => {
+					NewProcess();
+					try {
+						var device = Device.Start("com.zenmerio.freegraphingcalculator", dataRoot);
+						Assert.Null(device.Step("tab Reference"));
+						foreach (var row in new[] { "Get more", "Download", "Matrices and transformations", "Tap to download" })
+							Tap(device, row);
+						Tap(device, "Up to date");
+						foreach (var step in new[] { "back", "back", "back" })
+							Assert.Null(device.Step(step));
+
+						Tap(device, "Matrices and transformations");
+						Tap(device, "Matrix times a vector");
+						Tap(device, "y, c x + d y).");
+						foreach (var step in new[] { "back", "back" })
+							Assert.Null(device.Step(step));
+
+						Tap(device, "Matrices and transformations");
+						Tap(device, "Transform the Cat (linear)");
+						Tap(device, "Transform the Cat (Linear)");
+						var before = Cat(device);
+						Assert.NotEqual("", before);
+						// The + above the matrix's top-left entry.
+						var plus = device.Frame.Texts.First(t => t.Text == "+");
+						Assert.Null(device.Step(FormattableString.Invariant($"tap {plus.Bounds.CenterX()} {plus.Bounds.CenterY()}")));
+						Assert.NotEqual(before, Cat(device));
+						device.Quit();
+					} finally {
+						NewProcess();
+						if (Directory.Exists(dataRoot))
+							Directory.Delete(dataRoot, true);
+					}
+				});
+		}
+
+		/// <summary>
+		/// The daily rates come through the app's connection and parse into the currency quantity:
+		/// a rate of 1.25 US dollars per euro makes the dollar worth 0.8 euro; a line the server
+		/// cannot read and a currency the app does not list change nothing.
+		/// </summary>
+		[Fact]
+		public void DailyRatesParseThroughTheConnection() {
+			var ratesFile = Path.Combine(Path.GetTempPath(), "zenmerio-rates-" + Guid.NewGuid().ToString("N"));
+			File.WriteAllLines(ratesFile, new[] { "USD 1.25", "GBP", "XYZ 3" });
+			try {
+				using (var app = new CalculatorApp())
+				using (var rates = new ExchangeRates(ratesFile))
+					WithHosts("www.ecb.europa.eu=" + rates.Address, () => {
+						ExchangeRateUpdate update = null;
+						var done = new ManualResetEventSlim();
+						InternetExchangeRateUpdates.PerformExchangeRateUpdate(u => { update = u; done.Set(); });
+						Assert.True(done.Wait(10000));
+						var units = update.ParsedCurrencyData.Units;
+						Assert.Equal(0.8, units.Single(u => u.Abbreviation == "USD").Conversion, 9);
+						var raw = update.CreateRawCurrencyQuantity().Units;
+						Assert.Equal(raw.Single(u => u.Abbreviation == "GBP").Conversion, units.Single(u => u.Abbreviation == "GBP").Conversion);
+						Assert.DoesNotContain(units, u => u.Abbreviation == "XYZ");
+					});
+			} finally {
+				File.Delete(ratesFile);
+			}
+		}
+	}
+}
