@@ -2,7 +2,17 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Xunit;
+using Zenmerio.Calculator.Core.Actions;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Keyboard;
+using Zenmerio.Common.Actions;
+using Zenmerio.Common;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Common.Graphics;
+using Zenmerio.Tests.Contexts;
+using K = Zenmerio.Calculator.Core.Keyboard;
 
 namespace Zenmerio.Tests.Elements {
 	/// <summary>The calculator tab as a user drives it: README's start command, gestures on its standard input.</summary>
@@ -48,6 +58,31 @@ namespace Zenmerio.Tests.Elements {
 			// After: only the keys are left (a short press would have kept the history).
 			Assert.Equal(1, screens[4].Count(t => t == "7"));
 			Assert.Equal(1, screens[4].Count(t => t == "4"));
+		}
+
+		/// <summary>
+		/// The keypads of the calculator and equation screens, as the layout engine reads them at each width:
+		/// every key is one the screens' binding table binds, and every keypad that enters expressions has
+		/// the cursor keys (into a function's second argument); the calculus keypad has x.
+		/// </summary>
+		[Fact]
+		public void KeypadKeysAreBoundAndExpressionKeypadsMoveTheCursor() {
+			using (var app = new CalculatorApp()) {
+				var window = (ITabbedWindowContext)app.Window;
+				var calc = (CalculatorContext)app.Show(window.GetTabContext().Tabs.Single(t => t.DisplayString == "Calculator").GetRootContext(window));
+				var manager = (CalculatorActionManager)typeof(CalculatorContext).GetMethod("GetActionManager", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(calc, null);
+				var groups = new KeyboardGroup[] { new K.Calculator(), new K.CalculatorCalculus(), new K.CalculatorMatrix(), new K.Constant(), new K.Equation(),
+					new K.EquationPolar(), new K.EquationParametric(), new K.EquationXY(), new K.Inequality() };
+				foreach (var group in groups)
+					foreach (var width in new[] { KeyboardWidth.Thin, KeyboardWidth.Medium, KeyboardWidth.Wide }) {
+						var keys = KeyboardLayoutEngine.GetKeyboard(group, DeviceDisplayMode.Portrait, width).Keys.Select(k => k.Name).ToList();
+						Assert.All(keys, key => Assert.True(manager.HasBinding(new KeyAction(key)), group + " " + width + " " + key));
+						Assert.Contains(ButtonNames.Left, keys);
+						Assert.Contains(ButtonNames.Right, keys);
+						if (group is K.CalculatorCalculus)
+							Assert.Contains(ButtonNames.X, keys);
+					}
+			}
 		}
 
 		[Fact]
