@@ -23,8 +23,11 @@ namespace Android.App
 			_Content = new LinearLayout (context) { Orientation = Orientation.Vertical };
 			if (title != null)
 				_Content.AddView (new TextView (context) { Text = title });
-			if (message != null)
-				_Content.AddView (new TextView (context) { Text = message });
+			if (message != null) {
+				var scroll = new ScrollView (context);
+				scroll.AddView (new TextView (context) { Text = message });
+				_Content.AddView (scroll, new LinearLayout.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent, 1f));
+			}
 			foreach (var (text, listener, which) in buttons) {
 				if (text == null)
 					continue;
@@ -56,7 +59,13 @@ namespace Android.App
 			if (WindowRoot != null)
 				return;
 			var metrics = _Content.Context.Resources.DisplayMetrics;
-			WindowRoot = new ViewRootImpl (_Content, metrics.WidthPixels, metrics.HeightPixels);
+			// The window holds the dialog as high as its content, at most the screen: a long message scrolls so the buttons stay on screen.
+			var window = _Content.Parent as FrameLayout;
+			if (window == null) {
+				window = new FrameLayout (_Content.Context);
+				window.AddView (_Content, new FrameLayout.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent));
+			}
+			WindowRoot = new ViewRootImpl (window, metrics.WidthPixels, metrics.HeightPixels);
 			Showing.Add (this);
 		}
 
