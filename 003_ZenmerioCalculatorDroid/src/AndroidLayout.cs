@@ -49,7 +49,7 @@ namespace Zenmerio.Calculator.Droid
 	/// The actual Layout may choose to utilize a ViewGroup for more complex Elements, but ideally, it will
 	/// display the images and text contents of Elements.
 	/// </summary>
-	public class AndroidLayout : AndroidMutableElementParentLayout, INativeContainerElement<View, ViewGroup>, IFocusableNativeElement, IPressableNativeElement, IRecycleView
+	public class AndroidLayout : AndroidMutableElementParentLayout, INativeContainerElement<View, ViewGroup>, IFocusableNativeElement, IPressableNativeElement, IRecycleView, INativeCopyPasteElement
 	{
 		/// <summary>
 		/// Maps Android pointer ids to the point where each finger went down, so every finger can
@@ -260,8 +260,12 @@ namespace Zenmerio.Calculator.Droid
 
 		public void WasLongPressed (object sender, EventArgs e)
 		{
+			// The finger's release then ends the touch sequence as cancelled, so no short press follows.
+			mLongPressed = true;
 			this.WasLongPressed ();
 		}
+
+		bool mLongPressed;
 
 		public void SetTouchBounds(View child, RectangleF bounds)
 		{
@@ -271,6 +275,27 @@ namespace Zenmerio.Calculator.Droid
 			var model = ((INativeElement)child).GetModel ();
 
 			this.TouchDelegate = touchDelegate;
+		}
+		#endregion
+
+		#region INativeCopyPasteElement implementation
+		/// <summary>
+		/// The platform's popup menu on this view, one item for each edit action the model can perform;
+		/// an item performs its action through the phone's clipboard.
+		/// </summary>
+		public void ShowCopyPasteMenu(RectangleF rect)
+		{
+			var model = this.Model;
+			var menu = new PopupMenu (Context, this);
+			menu.AddEditActions (model);
+			menu.MenuItemClick += (sender, e) => {
+				EditAction action;
+				if (Enum.TryParse (e.Item.TitleFormatted.ToString (), out action)) {
+					model.Perform (model, action);
+				}
+			};
+			menu.DismissEvent += (sender, e) => model.EditMenuStateChanged (false);
+			menu.Show ();
 		}
 		#endregion
 
@@ -295,6 +320,8 @@ namespace Zenmerio.Calculator.Droid
 
 					//record the finger down events, and on up events, remove the item from the list.
 					var finger = ev.GetPoint(value);
+					if (ev.ActionMasked == MotionEventActions.Down)
+						mLongPressed = false;
 
 					if (mActivePointers == null) {
 						mActivePointers = new Dictionary<int, PointF> ();
@@ -347,7 +374,13 @@ namespace Zenmerio.Calculator.Droid
 					// Only the pointer that went up is forgotten; the others stay tracked.
 					mActivePointers.Remove (id);
 
-					handled = ((ITouchHandler)model).TouchesEnded (screenPoints);
+					if (mLongPressed) {
+						mLongPressed = false;
+						((ITouchHandler)model).TouchesCancelled (screenPoints);
+						handled = true;
+					} else {
+						handled = ((ITouchHandler)model).TouchesEnded (screenPoints);
+					}
 				}
 				break;
 			case MotionEventActions.Cancel:
@@ -359,9 +392,10 @@ namespace Zenmerio.Calculator.Droid
 
 			}
 
-			// Unhandled events fall through to the base view so clicks and long clicks still fire.
-			if (!handled) {
-				handled = base.OnTouchEvent (ev);
+			// Unhandled events fall through to the base view so clicks and long clicks still fire; a
+			// pressable model's events go there as well, for its long click (its presses come from its touches).
+			if (!handled || model is IPressable) {
+				handled = base.OnTouchEvent (ev) || handled;
 			}
 
 			return handled;
@@ -399,9 +433,9 @@ namespace Zenmerio.Calculator.Droid
 			Click -= WasPressed;
 			LongClick -= WasLongPressed;
 
+			// A press reaches the model through its touches (ButtonTouchesEnded), so only the long click is hooked.
 			bool accepts = model is IPressable;
 			if (accepts) {
-				Click += WasPressed;
 				this.LongClick += WasLongPressed;
 			}
 
