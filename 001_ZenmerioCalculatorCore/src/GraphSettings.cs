@@ -64,8 +64,10 @@ namespace Zenmerio.Calculator.Core {
 				if (!ReferenceEquals(value, old)) {
 					_EquationsTabMode = value;
 					// Posts only when a different instance is assigned; setting the same object
-					// again stays silent.
-					WJNotificationCenter.DefaultCenter.Post(NotificationKey.EquationsTabModeChanged, this, null, false);
+					// again stays silent. The equations tab and table reload for the new mode, and
+					// the window saves its settings so the mode is kept.
+					WJNotificationCenter.DefaultCenter.Post(NotificationKey.CacheReloadKey, this, null, false);
+					WJNotificationCenter.DefaultCenter.Post(NotificationKey.GraphSettingChanged, this, null, false);
 				}
 			}
 		}

@@ -163,7 +163,7 @@ namespace Zenmerio.Common.Contexts {
         {            
             _IsRunning = false;
             BannerAdPosition = BarPositionType.None;
-            this.GetCurrentScreenContext().OnPause();
+            this.DoGetCurrentScreenContext().OnPause();
         }
 
         public override bool IsPaused() {
@@ -172,16 +172,17 @@ namespace Zenmerio.Common.Contexts {
 
         public override void OnDisappeared()
         {
-            this.GetCurrentScreenContext().OnDisappeared();
+            this.DoGetCurrentScreenContext().OnDisappeared();
         }
 
         public override void OnResume() {
             _IsRunning = true;
-            IScreenContext screenContext = this.GetCurrentScreenContext();
-            screenContext.OnResume();
+            // Pause, disappear and resume go to the screen this wrapper holds, so a wrapper held
+            // inside it gets them too and passes them on.
+            this.DoGetCurrentScreenContext().OnResume();
             // Recorded after resume; GetReloadTypeNextOrCurrentResume compares the current screen
             // with it.
-            _PreviousContext = screenContext;
+            _PreviousContext = this.GetCurrentScreenContext();
         }
 
 

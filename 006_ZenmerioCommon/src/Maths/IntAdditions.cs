@@ -50,11 +50,19 @@ namespace Zenmerio.Common.Maths
 		}
 
 		/// <summary>
-		/// A missing weight counts as 0.
+		/// Given widths are kept and the missing ones share what is left of total: 100 by null, 30,
+		/// 20 gives 50, 30, 20. With none missing the weights are split proportionally.
 		/// </summary>
 		public static List<int> SplitProportionally(int total, IEnumerable<int?> weights)
 		{
-			return SplitProportionally(total, weights.Select(x => (float)(x ?? 0)));
+			var w = weights.ToList();
+			var missing = w.Count(x => x == null);
+			if (missing == 0)
+			{
+				return SplitProportionally(total, w.Select(x => (float)x.Value));
+			}
+			var shares = new Queue<int>(SplitProportionally(Math.Max(0, total - w.Sum(x => x ?? 0)), missing));
+			return w.Select(x => x ?? shares.Dequeue()).ToList();
 		}
 
 		/// <summary>

@@ -126,10 +126,10 @@ namespace Zenmerio.Calculator.Core.Expressions.User
             var immutablePiece = TextExpressionUIStates.Constant(mutablePrefix1 + immutableExpressionPiece1 + mutableSuffix1);
             
             // Math format shows both the nailed and the plain form; every other format shows only
-            // the plain text.
+            // the plain text. A mystery function shows only its label, never its tokens.
             switch(getWindow.GetSettingsViaWM().HistoryFormat)
             {
-                case CalculatorExpressionFormat.Math:
+                case CalculatorExpressionFormat.Math when !GuessMyFunctionGameStatics.IsMysteryFunctionString(expression.AttributeDisplayString):
                     result = new List<IExpressionUIState>() { nailedExpressioState, immutablePiece };
                     break;
                 case CalculatorExpressionFormat.Linear:
