@@ -56,7 +56,10 @@ namespace Zenmerio.Calculator.Core
 				() =>
 				{
 					var datasetTable = _Tables.GetKeyValueTable("Stats", this, true);
-					_DatasetStore = new StatDatasetStore(datasetTable);
+					// Read back from the table before it is shared, so every caller sees the kept datasets.
+					var store = new StatDatasetStore(datasetTable);
+					store.Load();
+					_DatasetStore = store;
 				});
 		}
 

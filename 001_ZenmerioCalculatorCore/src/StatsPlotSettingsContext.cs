@@ -8,6 +8,7 @@ using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 using Zenmerio.Calculator.Core.ListView;
 using Zenmerio.Common;
 using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Common.Notifications;
 
 namespace Zenmerio.Calculator.Core
 {
@@ -20,7 +21,10 @@ namespace Zenmerio.Calculator.Core
 	{
 		#region Init
 
-		public StatsPlotSettingsContext(IGetWindowModel window) : base(window) { }
+		public StatsPlotSettingsContext(IGetWindowModel window) : base(window) {
+			// The rows follow the plot type, so a change of type rebuilds them.
+			WJNotificationCenter.DefaultCenter.ConditionallyAddObserver(this, NotificationKey.StatsTypeSettingsDidChange, () => this.ReloadWhenPossible());
+		}
 		
 		public override TitleBarInfo GetTitleBarInfo(bool tryHard) {
 			return new TitleBarInfo("Plot Settings", null);
@@ -95,7 +99,7 @@ namespace Zenmerio.Calculator.Core
 
 		/// <summary>
 		/// The plot type and dataset rows always come first, followed by the rows for the selected
-		/// plot type. A plot type the switch does not list adds nothing beyond those two rows.
+		/// plot type and the summary row. A plot type the switch does not list adds nothing beyond those two rows.
 		/// </summary>
 		public override IEnumerable<IListItem> GetRowsForModel() {
 			var dnf = DatasetAndFriends;
@@ -120,6 +124,7 @@ namespace Zenmerio.Calculator.Core
 					break;
 				default: break;
 			}
+			rows.Add(StatsPlotSettingsListItemFactory.SummaryRow());
 			// Any null row from a factory is dropped here, so the list view never receives a null
 			// item.
 			rows.RemoveAll(item => item == null);

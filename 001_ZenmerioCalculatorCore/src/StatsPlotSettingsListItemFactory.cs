@@ -31,7 +31,7 @@ namespace Zenmerio.Calculator.Core
 				if (friends.PlotType != (StatsPlotType)value)
 				{
 					friends.PlotType = (StatsPlotType)value;
-					WJNotificationCenter.DefaultCenter.Post(NotificationKey.StatisticsDidChangePlotType);
+					WJNotificationCenter.DefaultCenter.Post(NotificationKey.StatsTypeSettingsDidChange);
 				}
 			}, "Plot Type", modelNames));
 		}

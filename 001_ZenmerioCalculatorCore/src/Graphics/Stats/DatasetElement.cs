@@ -68,6 +68,13 @@ namespace Zenmerio.Calculator.Core.Graphics.Stats
                 stringLists.Add(strings);
             }
 
+            // Row 0 is the header: the entered column title, or the default one while none is
+            // entered.
+            for (int i = 0; i < stringLists.Count; i++)
+            {
+                stringLists[i][0] = dataset.GetColumnTitle(i);
+            }
+
             return stringLists;
         }
 
