@@ -70,27 +70,18 @@ namespace Zenmerio.Calculator.Core
 			return candidateYears;
 		}
 		/// <summary>
-		/// Whole months: full years count as 12 each, then the remainder is taken from the month
-		/// numbers, minus one when toDate's day is earlier than fromDate's.
+		/// Whole months: the month difference, minus one if adding it to fromDate overshoots.
+		/// AddMonths keeps the day or takes the month's last, so 2020-02-29 to 2024-02-28 gives
+		/// 48 - 1 = 47 (2024-01-29 and 30 days).
 		/// </summary>
 		public static int FindMonths(DateTime fromDate, DateTime toDate)
 		{
-			var years = FindYears(fromDate, toDate);
-			if (years > 0)
-				return FindMonths(fromDate.AddYears(years), toDate) + 12 * years;
-			var fromMonth = fromDate.Month;
-			var toMonth = toDate.Month;
-			var fromDay = fromDate.Day;
-			var toDay = toDate.Day;
-			if (toDay < fromDay)
+			var months = 12 * (toDate.Year - fromDate.Year) + toDate.Month - fromDate.Month;
+			if (fromDate.AddMonths(months).CompareTo(toDate) > 0)
 			{
-				toMonth--;
+				months--;
 			}
-			if (toMonth < fromMonth)
-			{
-				toMonth += 12;
-			}
-			return toMonth - fromMonth;
+			return months;
 		}
 		public static int FindDays(DateTime fromDate, DateTime toDate)
 		{
@@ -117,10 +108,14 @@ namespace Zenmerio.Calculator.Core
 				years = FindYears(fromDate, toDate);
 				fromDate = fromDate.AddYears(years);
 			}
+			// Months count from the first date itself: one moved on by years may have lost its
+			// day (29 February becomes 28 February).
+			var startDate = fromDate;
 			void calculateMonths()
 			{
-				months = FindMonths(fromDate, toDate);
-				fromDate = fromDate.AddMonths(months);
+				var yearMonths = 12 * Math.Max(years, 0);
+				months = FindMonths(startDate, toDate) - yearMonths;
+				fromDate = startDate.AddMonths(yearMonths + months);
 			}
 			void calculateWeeks()
 			{

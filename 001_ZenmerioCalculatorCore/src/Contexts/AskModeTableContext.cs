@@ -20,7 +20,7 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// Ask mode table: an editable list of expression rows whose contents and active row live in
     /// the ask mode table settings.
     /// </summary>
-    internal class AskModeTableContext : ExpressionListOwningContext, IListSelectionHandler, ISave, IGetKeyboard
+    internal class AskModeTableContext : ExpressionListOwningContext, IListSelectionHandler, ISave, IGetKeyboard, IMoveFieldHorizontallyContext, ICloseOKContext
     {
         public void SaveToTable()
         {
@@ -35,6 +35,12 @@ namespace Zenmerio.Calculator.Core.Contexts
         protected override string GetEnterKeypressHelpText() => "right paren if needed; otherwise evaluate";
 
         public override IGenericCommand GetEnterKeypressCommand() => CalculatorCommands.MoveDownOrInsertCloseParen();
+
+        /// <summary>
+        /// The keypad's OK key does what enter does: the row is done, its values show and the
+        /// next row is active.
+        /// </summary>
+        public void CloseOK() => this.GetEnterKeypressCommand().TryDoExecute(this, null, true);
 
         public override void RightButtonPressed()
         {

@@ -13,7 +13,7 @@ namespace Zenmerio.Calculator.Core.Contexts
     /// <summary>
     /// Settings screen for table output; rows are rebuilt from TableSettings on every Reload.
     /// </summary>
-    internal class TableSettingsContext : AbstractCalculatorSettingsScreenContext
+    internal class TableSettingsContext : AbstractCalculatorSettingsScreenContext, ISave
     {
         public override TitleBarInfo GetTitleBarInfo(bool tryHard)
         {
@@ -33,8 +33,19 @@ namespace Zenmerio.Calculator.Core.Contexts
             : base(window)
         {
             TableSettings = window.GetTableSettingsViaWM();
+            _CopySource = window as ICopyText;
             _SetupNotifications();
         }
+
+        /// <summary>
+        /// The table that pushed this screen, whose rows "Copy entire table" copies.
+        /// </summary>
+        private ICopyText _CopySource { get; set; }
+
+        /// <summary>
+        /// The settings go into the window's "Tables" table with the rest of its tables.
+        /// </summary>
+        public void SaveToTable() => TableSettings.SaveWithWindowModelSource(this, false);
 
         public override IEnumerable<IListItem> GetRowsForModel()
         {
@@ -89,9 +100,7 @@ namespace Zenmerio.Calculator.Core.Contexts
             {
                 return ListItems.Selectable<TableSettingsContext>("Copy entire table", ctx =>
                     {
-                        // The parent context must implement ICopyText, otherwise the cast throws;
-                        // a null parent yields null and nothing is copied.
-                        var copy = ((ICopyText)ctx.GetParentContext(true))?.CopyText();
+                        var copy = _CopySource?.CopyText();
                         // Empty or whitespace text leaves the clipboard and LastCopyText
                         // unchanged.
                         if (!string.IsNullOrWhiteSpace(copy))

@@ -43,7 +43,9 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// </summary>
         public void UpdateRow(int index, IExpressionUIState state, InvalidationTime invalidate)
         {
-            var row = this.TableContent?.GetElement(index + 1, false) as EqualSpacedRowElement;
+            // The list shows each row inside its accessory wrapper.
+            var cell = this.TableContent?.GetElement(index + 1, false);
+            var row = ((cell as AccessoryWrapperElement)?.First ?? cell) as EqualSpacedRowElement;
             var expressionElement = row?.Children.FirstOrDefault() as IExpressionElement;
             expressionElement?.Update(state, invalidate);
         }

@@ -1,5 +1,6 @@
 using Zenmerio.Common.ListPick;
 using Zenmerio.Common.Graphics.ListView;
+using Zenmerio.Common.Notifications;
 
 namespace Zenmerio.Calculator.Core.SettingsUI {
   internal static class TableSettingsListItems {
@@ -10,7 +11,7 @@ namespace Zenmerio.Calculator.Core.SettingsUI {
       // must match the enum values.
       return ListItems.KeyValue(
         ListPickModels.FromStrings(() => (int)ts.Mode,
-                                   n => ts.Mode = (TableSettings.TableSettingsMode)n,
+                                   n => { ts.Mode = (TableSettings.TableSettingsMode)n; WJNotificationCenter.DefaultCenter.Post(NotificationKey.DidChangeTableSettings, ts); },
                                    "Mode",
                                    allModes));
     }

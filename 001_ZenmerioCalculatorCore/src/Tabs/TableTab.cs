@@ -2,6 +2,7 @@ using Zenmerio.Common.Graphics.Tabs;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Tabs;
+using Zenmerio.Common.Notifications;
 
 namespace Zenmerio.Calculator.Core.Tabs
 {
@@ -11,10 +12,19 @@ namespace Zenmerio.Calculator.Core.Tabs
 
 		public override TabType TabType => TabType.Table;
 
+		/// <summary>
+		/// The tab shows the automatic table or, in Ask mode, the ask-mode table, and follows the
+		/// mode when the table settings change.
+		/// </summary>
 		public override Common.Contexts.IScreenContext CreateRootCalculatorContext(CalculatorWindowContext mc)
 		{
-			// The as-cast gives null when the window does not implement IGetWindowModel.
-			return new TableContext(mc as IGetWindowModel);
+			var wrapper = new WindowModelWrapperScreenContext(mc);
+			Common.Contexts.IScreenContext auto = null, ask = null;
+			void ShowMode() => wrapper.SetCurrentContext(wrapper.GetTableSettingsViaWM().Mode == TableSettings.TableSettingsMode.Ask
+				? (ask = ask ?? AskModeTableContext.New(wrapper)) : (auto = auto ?? new TableContext(wrapper)));
+			ShowMode();
+			WJNotificationCenter.DefaultCenter.ConditionallyAddObserver(wrapper, NotificationKey.DidChangeTableSettings, ShowMode);
+			return wrapper;
 		}
 	}
 }

@@ -50,11 +50,19 @@ namespace Zenmerio.Common.Maths
 		}
 
 		/// <summary>
-		/// A missing weight counts as 0.
+		/// With no missing weight the split is proportional. Otherwise each given weight is a fixed
+		/// width and the missing ones share what is left equally: 10 by null, 4, null gives 3, 4, 3.
 		/// </summary>
 		public static List<int> SplitProportionally(int total, IEnumerable<int?> weights)
 		{
-			return SplitProportionally(total, weights.Select(x => (float)(x ?? 0)));
+			var w = weights.ToList();
+			if (!w.Contains(null))
+			{
+				return SplitProportionally(total, w.Select(x => (float)x.Value));
+			}
+			var shares = SplitProportionally(Math.Max(total - w.Sum(x => x ?? 0), 0), w.Count(x => x == null));
+			var k = 0;
+			return w.Select(x => x ?? shares[k++]).ToList();
 		}
 
 		/// <summary>

@@ -366,10 +366,9 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
             string ret = "";
             foreach (ITreeToken tkn in this)
             {
-                if (tkn is IDigitText cdt)
+                if (tkn is IDigitText cdt && cdt.DigitText != null)
                 {
-                    var caption = cdt.DigitText;
-                    ret += caption;
+                    ret += cdt.DigitText;
                 }
                 else
                 {

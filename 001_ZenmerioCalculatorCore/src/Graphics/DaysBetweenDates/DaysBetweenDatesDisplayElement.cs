@@ -217,7 +217,7 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
         }
 
         /// <summary>
-        /// Posts PopToBookmark with the context, which may be null. Both OK and Cancel end up here.
+        /// Posts PopToBookmarkRequest with the context, which may be null. Both OK and Cancel end up here.
         /// </summary>
         private void PopToBookmark()
         {
@@ -225,7 +225,7 @@ namespace Zenmerio.Calculator.Core.Graphics.DaysBetweenDates
             var notificationCenter = WJNotificationCenter.DefaultCenter;
             notificationCenter.Post
             (
-                key: NotificationKey.PopToBookmark,
+                key: NotificationKey.PopToBookmarkRequest,
                 sender: context
             );
         }

@@ -89,7 +89,9 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 			var dspace2 = otherVertex2.Minus(myVertex);
 			var dir1 = dspace1.Normalized();
 			var dir2 = dspace2.Normalized();
-			var bisect = dir1.Plus(dir2).Normalized();
+			var sum = dir1.Plus(dir2);
+			// At a straight angle (a flat triangle) the directions cancel: the label goes off the line.
+			var bisect = (sum.Length() > 1e-3f ? sum : new PointF(dir1.Y, -dir1.X)).Normalized();
 			var size = g.BoundingRectangle(text, false);
 			float diagonal = (float)Math.Sqrt(size.Width * size.Width + size.Height * size.Height);
 			var describeTheLabelsDisplacement = bisect.Times(-diagonal / 2.0f);

@@ -1,0 +1,56 @@
+using System;
+using System.Linq;
+using Xunit;
+using Zenmerio.Calculator.Core;
+using Zenmerio.Calculator.Core.Contexts;
+using Zenmerio.Calculator.Core.Contexts.TriangleSolver;
+using Zenmerio.Common;
+using Zenmerio.Common.Actions;
+using Zenmerio.Common.Contexts;
+using Zenmerio.Tests.Contexts;
+
+namespace Zenmerio.Tests.Elements {
+	/// <summary>The days app's months from 29 February and the triangle solver's √ field, through each app's own screen.</summary>
+	[Collection("Android")]
+	public class DaysAndTriangleTests {
+		static IScreenContext RootOf(CalculatorApp app, string tab) {
+			var window = (ITabbedWindowContext)app.Window;
+			return app.Show(window.GetTabContext().Tabs.Single(t => t.DisplayString == tab).GetRootContext(window));
+		}
+
+		static void Press(IActionContext screen, params string[] keys) {
+			foreach (var key in keys)
+				screen.FireAction(new KeyAction(key), null);
+		}
+
+		[Fact]
+		public void MonthsCountFromTheTwentyNinthOfFebruaryItself() {
+			using (var app = new CalculatorApp("com.zenmerio.daysbetweendates")) {
+				var days = (DaysBetweenDatesContext)RootOf(app, "Days between Dates");
+				days.FromButtonPressed();
+				days.DateSelected(new DateTime(2020, 2, 29));
+				days.ToButtonPressed();
+				days.DateSelected(new DateTime(2024, 2, 28));
+				days.CalculationType = DateCalculation.DateCalculationType.YearsMonthsDays;
+				Assert.Equal("3 years, 11 months, and 30 days", days.GetElapsedTimeText());
+				days.CalculationType = DateCalculation.DateCalculationType.MonthsDays;
+				Assert.Equal("47 months and 30 days", days.GetElapsedTimeText());
+			}
+		}
+
+		[Fact]
+		public void SquareRootFieldCountsAsNotEntered() {
+			using (var app = new CalculatorApp("com.zenmerio.trianglesolver")) {
+				var solver = (TriangleSolverContext)RootOf(app, "Triangle Solver");
+				Press(solver, "key_1");
+				solver.ButtonPressedOnFieldWithName("b");
+				Press(solver, "key_1");
+				solver.ButtonPressedOnFieldWithName("c");
+				Press(solver, "key_sqrt", "key_2", "key_solve");
+				// √2 is no side of 2: the sides 1, 1, 2 would solve to a flat triangle.
+				Assert.False(solver.SolverModel.GetDataEntryTriangle().SideOrAngleNamed("c").EnteredByUser);
+				Assert.Null(solver.SolverModel.SolvedTriangle);
+			}
+		}
+	}
+}
