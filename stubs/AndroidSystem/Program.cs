@@ -233,12 +233,15 @@ namespace AndroidSystem
 				return null;
 			case "type":
 			case "enter":
+			case "delete":
 				var keyboard = (InputMethodManager)Activity.GetSystemService (Context.InputMethodService);
 				if (!keyboard.IsSoftInputShown || keyboard.Connection == null)
 					return "No keyboard on the screen: tap a field first.";
 				Guard (command, () => {
 					if (command == "type")
 						keyboard.CommitText (rest);
+					else if (command == "delete")
+						keyboard.Connection.DeleteSurroundingText (1, 0);
 					else
 						keyboard.PerformEditorAction ();
 				});
@@ -256,7 +259,7 @@ namespace AndroidSystem
 				Guard ("tab " + rest, () => tab.Select ());
 				return null;
 			default:
-				return "Commands: tap <text>, tap <x> <y>, longtap <text>, drag <x1> <y1> <x2> <y2>, pinch <x> <y> <factor>, type <text>, enter, wait <ms>, tab <title>, back, screen, quit.";
+				return "Commands: tap <text>, tap <x> <y>, longtap <text>, drag <x1> <y1> <x2> <y2>, pinch <x> <y> <factor>, type <text>, enter, delete, wait <ms>, tab <title>, back, screen, quit.";
 			}
 		}
 
