@@ -159,7 +159,8 @@ namespace Zenmerio.Calculator.Droid
             Func<int> getter = () => (int)settings.TabBarTabType;
             Action<int> setter = 
                 (x) => settings.UpdateTabBarTabType((TabBarTabType)x);
-            var strs = new List<String>() {"Icons and Text","Icons only"};
+            // In TabBarTabType order; Text is the default.
+            var strs = new List<String>() {"Icons and Text","Icons only","Text only"};
             var model = ListPickModels.FromStrings
                 (getter, setter, "Tab Bar", strs);
             var result = ListItems.KeyValue(model);

@@ -23,6 +23,7 @@ namespace Zenmerio.Calculator.Droid
 
         public AndroidCrashReportSettings(Context context)
         {
+            Context = context;
             var crs = this.GetCrashReportStyle(context);
             this.SavedCrashReportStyle = crs;
             this.CrashReportStyle = crs;
@@ -50,6 +51,11 @@ namespace Zenmerio.Calculator.Droid
 
         public AndroidCrashReportStyle CrashReportStyle { get; set; }
         public AndroidCrashReportStyle SavedCrashReportStyle { get; set; }
+
+        /// <summary>
+        /// The context whose preferences keep the style.
+        /// </summary>
+        Context Context { get; set; }
 
         #endregion
 
@@ -92,7 +98,12 @@ namespace Zenmerio.Calculator.Droid
         public IEnumerable<IListItem> GetSettingsListItems(IListItemCaching cache)
         {
             Func<int> vGetter = () => (int)this.CrashReportStyle;
-            Action<int> vSetter = (x) => this.CrashReportStyle = (AndroidCrashReportStyle)x;
+            // A pick is kept in the preferences at once.
+            Action<int> vSetter = (x) =>
+            {
+                this.CrashReportStyle = (AndroidCrashReportStyle)x;
+                this.UpdateSavedCrashReportStyle(this.Context);
+            };
             var title = "Crash Reporting";
 
             var strs = AndroidCrashReportStyleAdditions.GetDisplayStrings();

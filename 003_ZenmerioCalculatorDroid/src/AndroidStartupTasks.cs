@@ -91,6 +91,8 @@ namespace Zenmerio.Calculator.Droid
 
                 AppEnvironment.Startup(opSys, appType,
                                        app, mainContext, screenMetadata, context);
+                // Settings' Crash Reporting row: the style kept in the app's preferences.
+                GlobalCalculatorSettings.G.CrashReportSettings = new AndroidCrashReportSettings(context);
             }
         }
 #endregion

@@ -591,6 +591,24 @@ namespace Zenmerio.Droid
 		}
 
 		/// <summary>
+		/// Android sends e-mail through the phone's mail app: a send intent with the subject and
+		/// the body as its text, started from the helper (the activity).
+		/// </summary>
+		public override
+			void ComposeEmail(object helper, string subject, string body, IEmailAttachment[] attachments)
+		{
+			var context = helper as Context;
+			if (context.ReturningNullCheck())
+			{
+				var intent = new Intent(Intent.ActionSend);
+				intent.SetType("message/rfc822");
+				intent.PutExtra(Intent.ExtraSubject, subject);
+				intent.PutExtra(Intent.ExtraText, body);
+				context.StartActivity(intent);
+			}
+		}
+
+		/// <summary>
 		/// A long press of 1.5 seconds within 0.4 cm reports only once it has ended.
 		/// </summary>
 		public override

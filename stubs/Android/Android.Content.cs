@@ -1,4 +1,4 @@
-// Stand-in for Android.Content (Context, shared preferences, clipboard), Android.Content.PM (the
+// Stand-in for Android.Content (Context, shared preferences, clipboard, Intent; StartActivity records the intent), Android.Content.PM (the
 // package's version), Android.Content.Res (Resources with DisplayMetrics and a resource table by id,
 // Configuration), Android.Preferences and Android.Util. A Context's files live under
 // ContextImpl.DataRoot/data/data/<package>; its files folder is the process's personal folder.
@@ -40,12 +40,37 @@ namespace Android.Content
 		public abstract Java.Lang.Object GetSystemService (string name);
 		public abstract ISharedPreferences GetSharedPreferences (string name, FileCreationMode mode);
 
+		/// <summary>The intents apps asked the system to start, in order (the system's apps, e.g. mail, are not run).</summary>
+		public static List<Intent> StartedActivities { get; } = new List<Intent> ();
+
+		public virtual void StartActivity (Intent intent) => StartedActivities.Add (intent);
+
 		public virtual Java.IO.File GetDatabasePath (string name)
 		{
 			var folder = Path.Combine (DataDir.Path, "databases");
 			Directory.CreateDirectory (folder);
 			return new Java.IO.File (folder, name);
 		}
+	}
+
+	/// <summary>Stands in for android.content.Intent: an action, a MIME type and string extras.</summary>
+	public class Intent : Java.Lang.Object
+	{
+		public const string ActionSend = "android.intent.action.SEND";
+		public const string ExtraEmail = "android.intent.extra.EMAIL";
+		public const string ExtraSubject = "android.intent.extra.SUBJECT";
+		public const string ExtraText = "android.intent.extra.TEXT";
+
+		public Intent (string action) { Action = action; }
+
+		public string Action { get; set; }
+		public string Type { get; private set; }
+		public Dictionary<string, object> Extras { get; } = new Dictionary<string, object> ();
+
+		public Intent SetType (string type) { Type = type; return this; }
+		public Intent PutExtra (string name, string value) { Extras [name] = value; return this; }
+		public Intent PutExtra (string name, string [] value) { Extras [name] = value; return this; }
+		public string GetStringExtra (string name) => Extras.TryGetValue (name, out var v) ? v as string : null;
 	}
 
 	public class ContextWrapper : Context

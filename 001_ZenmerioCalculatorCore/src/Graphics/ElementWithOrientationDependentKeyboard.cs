@@ -5,6 +5,7 @@ using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Debugging;
 using Zenmerio.Common.Graphics;
+using Zenmerio.Common.Notifications;
 using Zenmerio.Calculator.Core.Contexts.ContextInterfaces;
 
 namespace Zenmerio.Calculator.Core.Graphics
@@ -27,17 +28,22 @@ namespace Zenmerio.Calculator.Core.Graphics
                 if (value != _DisplayMode)
                 {
                     _DisplayMode = value;
-                    //remove any cached keyboard: the new one will be different
-                    var cached = CacheKeyboard;
-                    // The cached keyboard is only detached and dropped on the main thread. Off it,
-                    // the stale keyboard stays cached, and Keyboard keeps returning it until the
-                    // mode changes again on the main thread.
-                    if (cached != null && CalculatorThreadInfo.IsMainThread())
-                    {
-                        this.RemoveNativeChild(cached, ErrorHandling.BreakPoint, NativeElementUnregistrationHandling.Recursive);
-                        CacheKeyboard = null;
-                    }
+                    DropCachedKeyboard();
                 }
+            }
+        }
+
+        void DropCachedKeyboard()
+        {
+            //remove any cached keyboard: the new one will be different
+            var cached = CacheKeyboard;
+            // The cached keyboard is only detached and dropped on the main thread. Off it,
+            // the stale keyboard stays cached, and Keyboard keeps returning it until the
+            // mode changes again on the main thread.
+            if (cached != null && CalculatorThreadInfo.IsMainThread())
+            {
+                this.RemoveNativeChild(cached, ErrorHandling.BreakPoint, NativeElementUnregistrationHandling.Recursive);
+                CacheKeyboard = null;
             }
         }
 
@@ -52,6 +58,12 @@ namespace Zenmerio.Calculator.Core.Graphics
         public ElementWithOrientationDependentKeyboard(IElement parent, IWindowActionScreenContext context) : base(parent, context)
         {
             _Context = context;
+            // A new portrait keyboard width (Settings, Portrait Keyboard) is another keyboard.
+            WJNotificationCenter.DefaultCenter.ConditionallyAddObserver(this, NotificationKey.SettingsKeyboardType, () =>
+            {
+                DropCachedKeyboard();
+                this.InvalidateTree();
+            });
             // NoMode makes CreateRawKeyboard return null, so no keyboard is built until a
             // real size sets a display mode.
             DisplayMode = DeviceDisplayMode.NoMode;
