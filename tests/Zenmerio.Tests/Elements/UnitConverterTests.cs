@@ -16,6 +16,8 @@ namespace Zenmerio.Tests.Elements {
 		readonly Device Phone;
 
 		public UnitConverterTests() {
+			// Each start here is a new process's: the start sets the app up once per process.
+			typeof(Zenmerio.Calculator.Droid.AndroidStartupTasks).GetField("_FirstCreation", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
 			Phone = Device.Start("com.zenmerio.freegraphingcalculator", DataRoot);
 		}
 

@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using System.Linq;
+using Android.Content;
+using AndroidSystem;
+using Xunit;
+
+namespace Zenmerio.Tests.Contexts {
+	/// <summary>
+	/// The free calculator's Settings tab and crash report, through the system program's start.
+	/// </summary>
+	[Collection("Android")]
+	public class SettingsTabTests : IDisposable {
+		readonly string DataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-settings-" + Guid.NewGuid().ToString("N"));
+		readonly Device Phone;
+
+		public SettingsTabTests() {
+			// Each start here is a new process's: the start sets the app up once per process.
+			typeof(Zenmerio.Calculator.Droid.AndroidStartupTasks).GetField("_FirstCreation", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
+			Phone = Device.Start("com.zenmerio.freegraphingcalculator", DataRoot);
+		}
+
+		public void Dispose() {
+			Phone.Quit();
+			if (Directory.Exists(DataRoot))
+				Directory.Delete(DataRoot, true);
+		}
+
+		System.Collections.Generic.List<string> Texts => Phone.Frame.Texts.Select(t => t.Text).ToList();
+
+		void Do(params string[] steps) {
+			foreach (var step in steps) {
+				var message = Phone.Step(step);
+				Assert.True(message == null, message + ": " + string.Join("|", Texts));
+			}
+		}
+
+		/// <summary>A screen pushed from the one that pushed within half a second is dropped (a double tap), as a person is slower.</summary>
+		void AfterAPause(string step) {
+			System.Threading.Thread.Sleep((int)Zenmerio.Common.AppEnvironment.RepeatNavigationMilliseconds + 100);
+			Do(step);
+		}
+
+		[Fact]
+		public void ScientificNotationChoiceShowsInAnAnswer() {
+			Do("tab Settings", "tap Scientific notation");
+			AfterAPause("tap Use above");
+			Do("tap 1000000/1E6", "tab Calculator");
+			Do("tap 1", "tap 2", "tap 3", "tap 4", "tap 5", "tap 6", "tap 7", "tap ×", "tap π", "tap =");
+			Assert.Contains("3.87850662E6", Texts);
+
+			// Back to the default, for the tests after this one in the process.
+			Do("tab Settings");
+			AfterAPause("tap 1000000/1E6");
+			Do("tap 10000000000/1E10");
+			AfterAPause("back");
+		}
+
+		[Fact]
+		public void AfterAResetTheListShowsTheDefaults() {
+			Do("tab Settings", "tap Radians", "tap Degrees");
+			Assert.Contains("Degrees", Texts);
+			AfterAPause("tap reset");
+			Do("tap Tap to reset calculator settings", "back");
+			var texts = Texts;
+			Assert.Contains("Radians", texts);
+			Assert.DoesNotContain("Degrees", texts);
+		}
+
+		[Fact]
+		public void SendOnACrashReportStartsAnEmailWithTheReport() {
+			Android.Runtime.AndroidEnvironment.RaiseThrowable(new InvalidOperationException("a crash for the report"));
+			Assert.Contains("Crash Report", Texts);
+			var before = Context.StartedActivities.Count;
+			Do("tap Send");
+			var mail = Context.StartedActivities.Skip(before).First();
+			Assert.Equal(Intent.ActionSend, mail.Action);
+			Assert.Equal("Crash Report", mail.GetStringExtra(Intent.ExtraSubject));
+			Assert.Contains("a crash for the report", mail.GetStringExtra(Intent.ExtraText));
+			// Activities of earlier starts in this process report the crash too; their dialogs go.
+			for (int i = 0; i < 5 && Texts.Contains("Crash Report"); i++)
+				Do("tap Cancel");
+		}
+	}
+}
