@@ -9,6 +9,7 @@ using Zenmerio.Calculator.Core.Expressions.Editors;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Graphics.Matrix;
+using Zenmerio.Calculator.Core.Keyboard;
 using Zenmerio.Common;
 using Zenmerio.Common.Actions;
 using Zenmerio.Common.Commands;
@@ -40,6 +41,37 @@ namespace Zenmerio.Calculator.Core.Contexts
         private MatrixEditMode Mode { get; set; }
 
         private CalculatorActionManager _ResizeActionManager;
+
+        /// <summary>
+        /// The edited cell's store as it was made, with the cell's text and cursor then: while
+        /// they are unchanged the cell's value is as it was entered.
+        /// </summary>
+        private TokenExpressionGenericPropertyStore _EnteredCell;
+        private string _EnteredCellText;
+        private int _EnteredCellCursor;
+
+        private static readonly string[] DigitKeyNames = {
+            ButtonNames.Digit0, ButtonNames.Digit1, ButtonNames.Digit2, ButtonNames.Digit3, ButtonNames.Digit4,
+            ButtonNames.Digit5, ButtonNames.Digit6, ButtonNames.Digit7, ButtonNames.Digit8, ButtonNames.Digit9,
+            ButtonNames.DecimalPoint, ButtonNames.DotI
+        };
+
+        /// <summary>
+        /// The first digit typed into a cell whose value is as it was entered replaces the value,
+        /// as a new entry (it was appended to it: 0 then 1 gave 01). After an edit or a cursor
+        /// move in the cell, such as ← or →, digits are inserted at the cursor.
+        /// </summary>
+        public override void FireAction(IAction action, object data = null) {
+            if (action is KeyAction key && DigitKeyNames.Contains(key.KeyName)) {
+                TokenExpressionGenericPropertyStore cell = GetCurrentExpression();
+                TokenExpression value = cell?.Value;
+                if (cell != null && cell == _EnteredCell && value.GetDisplayString() == _EnteredCellText
+                    && value.GetCursorLogicalIndex() == _EnteredCellCursor) {
+                    value.Clear();
+                }
+            }
+            base.FireAction(action, data);
+        }
 
         public override void SetActiveColumnAndRow(Point columnAndRow) {
             EditingColumnAndRow = columnAndRow;
@@ -92,16 +124,15 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         public override TokenExpressionGenericPropertyStore CreateStringStore(Point columnAndRow) {
             TokenExpression token = GetExpression(columnAndRow, true);
-            // A cell holding just 0 is emptied as it is entered: it still shows a ghosted 0 and
-            // counts as 0, and the first digit typed replaces it (it followed it: 0 then 1 gave 01).
-            if (token.DigitText == "0") {
-                token.Clear();
-            }
             Func<IExpressionUIState, TokenExpression, IExpressionUIState> convertFunc
                 = (recycleMe, te) => ExpressionUIStateFactories.Text.SpecificFromToken(te, this, true, null, recycleMe as TextExpressionUIState);
-            return TokenExpressionGenericPropertyStores.Create(
+            TokenExpressionGenericPropertyStore cell = TokenExpressionGenericPropertyStores.Create(
                 stateGetter => PerformUpdate(),
                 convertFunc, token);
+            _EnteredCell = cell;
+            _EnteredCellText = cell.Value.GetDisplayString();
+            _EnteredCellCursor = cell.Value.GetCursorLogicalIndex();
+            return cell;
         }
 
         public void CreateTEMatrix() {
