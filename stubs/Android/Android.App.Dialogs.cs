@@ -1,5 +1,6 @@
 // Stand-in for Android.App.AlertDialog: a window above the activity holding a title, a message and
-// up to two buttons, each calling its listener. Showing dialogs are listed (top last) for the system.
+// up to two buttons, each calling its listener (or a popup menu's items, one button each). Showing dialogs
+// are listed (top last) for the system.
 using System.Collections.Generic;
 using Android.Content;
 using Android.Views;
@@ -22,8 +23,11 @@ namespace Android.App
 			_Content = new LinearLayout (context) { Orientation = Orientation.Vertical };
 			if (title != null)
 				_Content.AddView (new TextView (context) { Text = title });
-			if (message != null)
-				_Content.AddView (new TextView (context) { Text = message });
+			if (message != null) {
+				var scroll = new ScrollView (context);
+				scroll.AddView (new TextView (context) { Text = message });
+				_Content.AddView (scroll, new LinearLayout.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent, 1f));
+			}
 			foreach (var (text, listener, which) in buttons) {
 				if (text == null)
 					continue;
@@ -36,6 +40,17 @@ namespace Android.App
 			}
 		}
 
+		/// <summary>A window of buttons, one per menu item (PopupMenu's); each calls its action.</summary>
+		internal AlertDialog (Context context, IEnumerable<(string text, System.Action click)> items)
+		{
+			_Content = new LinearLayout (context) { Orientation = Orientation.Vertical };
+			foreach (var (text, click) in items) {
+				var button = new Button (context) { Text = text };
+				button.Click += (s, e) => click ();
+				_Content.AddView (button);
+			}
+		}
+
 		/// <summary>The dialog's window, while it is showing.</summary>
 		public ViewRootImpl WindowRoot { get; private set; }
 
@@ -44,7 +59,13 @@ namespace Android.App
 			if (WindowRoot != null)
 				return;
 			var metrics = _Content.Context.Resources.DisplayMetrics;
-			WindowRoot = new ViewRootImpl (_Content, metrics.WidthPixels, metrics.HeightPixels);
+			// The window holds the dialog as high as its content, at most the screen: a long message scrolls so the buttons stay on screen.
+			var window = _Content.Parent as FrameLayout;
+			if (window == null) {
+				window = new FrameLayout (_Content.Context);
+				window.AddView (_Content, new FrameLayout.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent));
+			}
+			WindowRoot = new ViewRootImpl (window, metrics.WidthPixels, metrics.HeightPixels);
 			Showing.Add (this);
 		}
 
