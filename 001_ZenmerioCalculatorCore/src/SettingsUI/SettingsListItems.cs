@@ -83,8 +83,9 @@ namespace Zenmerio.Calculator.Core.SettingsUI
             {
                 settings.CalculatorMode = (CalculatorMode)n;
                 // Posted after the mode is stored, so listeners reading settings see the new
-                // keyboard type.
-                WJNotificationCenter.DefaultCenter.Post(NotificationKey.KeyboardTypeChanged, settings);
+                // keyboard type: the calculator screen reloads on SettingsChanged from its
+                // settings (it was posted as KeyboardTypeChanged, which nothing observes).
+                WJNotificationCenter.DefaultCenter.Post(NotificationKey.SettingsChanged, settings);
             }, "Keyboard Type", models));
         }
 

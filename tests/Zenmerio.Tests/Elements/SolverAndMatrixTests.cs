@@ -3,7 +3,12 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using AndroidSystem;
 using Xunit;
+using Zenmerio.Calculator.Core;
+using Zenmerio.Calculator.Droid;
+using Zenmerio.Common;
 
 namespace Zenmerio.Tests.Elements {
 	/// <summary>
@@ -60,6 +65,49 @@ namespace Zenmerio.Tests.Elements {
 			// One below the other, under the equations.
 			Assert.True(solutions[0] > lastEquation);
 			Assert.True(solutions[1] > solutions[0] && solutions[2] > solutions[1]);
+		}
+	
+		/// <summary>
+		/// Bought through the app's own purchase path, the matrix keypad's A is resized from 2x2 to
+		/// 3x3 (size, ↓, →, done), its first cell typed over (1 becomes 5, not 15) and saved with
+		/// OK; A+2 then shows its matrix answer in the history.
+		/// </summary>
+		[Fact]
+		public void MatrixMadeBehindTheUpgradeShowsItsAnswerRow() {
+			// The system program in this process: the stand-in's purchase is marked here. The
+			// start sets the app up once per process (AndroidStartupTasks), so it is let run again.
+			var firstCreation = typeof(AndroidStartupTasks).GetField("_FirstCreation", BindingFlags.NonPublic | BindingFlags.Static);
+			var dataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-matrices-" + Guid.NewGuid().ToString("N"));
+			firstCreation.SetValue(null, true);
+			try {
+				var device = Device.Start("com.zenmerio.freegraphingcalculator", dataRoot);
+				Assert.Null(device.Step("tap func"));
+				Assert.Null(device.Step("tap Pro upgrade"));
+				Billing.AppStore.MarkBought("pro_upgrade");
+				// The info button right of A's row opens its editor; ↓ is the keypad's top row's
+				// third key (an arrow image, no text).
+				foreach (var step in new[] { "tap Purchase", "tap No thanks", "back",
+					"tab Settings", "drag 540 1500 540 300", "tap Keyboard Type", "tap Matrices", "back", "tab Calculator",
+					"tap list", "tap 1030 420", "tap size", "tap 936 958", "tap →", "tap done", "tap 5", "tap OK", "back",
+					"tap A", "tap +", "tap 2", "tap =" }) {
+					Assert.Null(device.Step(step));
+					// As the system program prints the screen after each step.
+					device.Settle();
+				}
+				// The history, above the expression being typed: A+2 and its 3x3 answer row by row.
+				var history = device.Frame.Texts.Where(t => t.Y < 900).ToList();
+				var rows = history.GroupBy(t => Math.Round(t.Y)).Select(g => string.Join(" ", g.OrderBy(t => t.X).Select(t => t.Text))).ToList();
+				Assert.Equal(new[] { "A + 2", "7 2 2", "2 3 2", "2 2 2" }, rows.Skip(rows.IndexOf("A + 2")).Take(4));
+				device.Quit();
+			} finally {
+				// What a new process would start from: nothing bought, the upgrade not yet known.
+				Billing.AppStore.Reset();
+				if (AppType.Current is CalculatorAppType app)
+					app.IsProVersionFuzzy = FuzzyBool.Maybe;
+				firstCreation.SetValue(null, true);
+				if (Directory.Exists(dataRoot))
+					Directory.Delete(dataRoot, true);
+			}
 		}
 	}
 }
