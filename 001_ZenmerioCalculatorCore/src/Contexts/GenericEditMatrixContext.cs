@@ -58,15 +58,17 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         /// <summary>
         /// The first digit typed into a cell whose value is as it was entered replaces the value,
-        /// as a new entry (it was appended to it: 0 then 1 gave 01). After an edit or a cursor
-        /// move in the cell, such as ← or →, digits are inserted at the cursor.
+        /// as a new entry (it was appended to it: 0 then 1 gave 01); so does (-) on a 0, which
+        /// starts a negative entry. After an edit or a cursor move in the cell, such as ← or →,
+        /// keys act at the cursor.
         /// </summary>
         public override void FireAction(IAction action, object data = null) {
-            if (action is KeyAction key && DigitKeyNames.Contains(key.KeyName)) {
+            if (action is KeyAction key) {
                 TokenExpressionGenericPropertyStore cell = GetCurrentExpression();
                 TokenExpression value = cell?.Value;
                 if (cell != null && cell == _EnteredCell && value.GetDisplayString() == _EnteredCellText
-                    && value.GetCursorLogicalIndex() == _EnteredCellCursor) {
+                    && value.GetCursorLogicalIndex() == _EnteredCellCursor
+                    && (DigitKeyNames.Contains(key.KeyName) || (key.KeyName == ButtonNames.AddSubtract && _EnteredCellText == "0"))) {
                     value.Clear();
                 }
             }

@@ -60,6 +60,8 @@ namespace Zenmerio.Tests.Elements {
 				steps.AddRange(cell.Split(' ').Select(key => "tap " + key).Append("tap next"));
 			steps.Add("tap solve");
 			var screen = LastScreen(steps);
+			// Keys typed into a cell holding its first 0 make a new entry (not -04).
+			Assert.Contains(screen, t => t.Text == "-4");
 			var lastEquation = screen.Single(t => t.Text == "27").Y;
 			var solutions = new[] { "x=5", "y=3", "z=-2" }.Select(s => screen.Single(t => t.Text == s).Y).ToList();
 			// One below the other, under the equations.
