@@ -32,11 +32,11 @@ namespace Zenmerio.Tests.Resources {
 				Assert.Equal(new[] { "Basic", "Logarithms", "Probability", "Complex numbers", "User functions" }, Texts(list.Children));
 				var probability = (FunctionListEntryWithSublist)list.Children[2];
 				var rows = probability.GetChildren(window);
-				Assert.Equal(new[] { "fact(", "comb(", "perm(", "normal", "exponential" }, Texts(rows));
+				Assert.Equal(new[] { "fact(", "comb( , )", "perm( , )", "normal", "exponential" }, Texts(rows));
 				// A distribution row is the stat template filled in: one comma per parameter of the
-				// normal distribution (mean, standard deviation) after x.
+				// normal distribution (mean, standard deviation), x last (the point comes last).
 				var normal = ((FunctionListEntryWithSublist)rows[3]).GetChildren(window);
-				Assert.Equal("normalpdf( x , , )", Texts(normal)[0]);
+				Assert.Equal("normalpdf( , , x )", Texts(normal)[0]);
 				Assert.Equal("Density at x with parameters mean, standard deviation", ((TextWithHintListItem)normal[0]).TextWithHint.Hint);
 			}
 		}
