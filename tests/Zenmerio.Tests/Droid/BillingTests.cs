@@ -48,11 +48,17 @@ namespace Zenmerio.Tests.Droid {
 			typeof(ExportSubjectModels).GetProperty("_GlobalRoot", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 
 		/// <summary>The start sets the app up once per process (AndroidStartupTasks); each start here is a new process's.</summary>
-		static void NewProcess() =>
+		static void NewProcess() {
 			typeof(AndroidStartupTasks).GetField("_FirstCreation", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+			// Nor has it read the packages installed in another's data.
+			foreach (var list in new[] { nameof(ReferenceModel.KnownMetas), nameof(ReferenceModel.DeletedMetas) })
+				typeof(ReferenceModel).GetProperty(list).SetValue(null, new System.Collections.Generic.List<Zenmerio.Model.ReferenceEditor.ReferenceMetaModel>());
+		}
+
+		static string DataRoot;
 
 		static void WithApp(Action<Device> run) {
-			var dataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-billing-" + Guid.NewGuid().ToString("N"));
+			var dataRoot = DataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-billing-" + Guid.NewGuid().ToString("N"));
 			NewProcess();
 			try {
 				var device = Device.Start("com.zenmerio.freegraphingcalculator", dataRoot);
@@ -73,7 +79,8 @@ namespace Zenmerio.Tests.Droid {
 
 		/// <summary>
 		/// Unpaid, Purchase leaves the offer and the app free; bought, the same tap delivers the
-		/// upgrade and the open screens take it at once: the i key and the Keyboard Type row.
+		/// upgrade and the open screens take it at once (the i key, the Keyboard Type row); the
+		/// next start finds it bought, with the matrix keypad chosen there.
 		/// </summary>
 		[Fact]
 		public void PurchaseDeliversTheProUpgradeOnlyOnceBought() {
@@ -87,35 +94,56 @@ namespace Zenmerio.Tests.Droid {
 				Assert.False(Shows(device, "Keyboard Type"));
 
 				Billing.AppStore.MarkBought("pro_upgrade");
-				Steps(device, "tab Calculator", "tap Purchase", "tab Settings");
-				ScrollTo(device, 700);
-				Assert.True(Shows(device, "Keyboard Type"));
-				Steps(device, "tab Calculator", "tap No thanks");
+				Steps(device, "tab Calculator", "tap Purchase", "tap No thanks");
 				Assert.False(Shows(device, "Pro upgrade"));
 				Steps(device, "back");
 				Assert.True(Shows(device, ".i"));
+				Steps(device, "tab Settings");
+				ScrollTo(device, 700);
+				Steps(device, "tap Keyboard Type", "tap Matrices");
+				device.Quit();
+
+				NewProcess();
+				var restarted = Device.Start("com.zenmerio.freegraphingcalculator", DataRoot);
+				foreach (var key in new[] { "A", "B", "C", "D", "list", ".i" })
+					Assert.True(Shows(restarted, key), key);
+				restarted.Quit();
 			});
 		}
 
 		/// <summary>
-		/// The paid subject's row shows only once it is bought, and opens its purchase screen.
+		/// The paid subject's row shows only once it is bought; its purchase screen delivers it,
+		/// downloaded from the store, and the row then opens the subject.
 		/// </summary>
 		[Fact]
-		public void BoughtReferenceSubjectShowsAndOpens() {
+		public void BoughtReferenceSubjectIsDeliveredAndOpens() {
 			Billing.AppStore.MarkBought(SpecialRelativity);
 			ForgetReferenceRoot();
-			WithApp(device => {
-				Steps(device, "tab Reference");
-				Assert.True(Shows(device, "Special relativity"));
-				// The row's target is ready once the installed packages are read: a post-startup
-				// task the app runs some seconds after the start, run here at once.
-				if (!ReferenceModel.UncompressedLoaded.IsSet)
-					ReferenceModel.Launch();
-				Thread.Sleep(100);
-				device.Settle();
-				Steps(device, "tap Special relativity");
-				Assert.True(Shows(device, "Purchase"));
-			});
+			var hosts = Environment.GetEnvironmentVariable("ANDROID_HOSTS");
+			using (var store = new Servers.ReferenceStore(Path.Combine(AppContext.BaseDirectory, "Packages")))
+				try {
+					Environment.SetEnvironmentVariable("ANDROID_HOSTS", "reference-store.example=" + store.Address);
+					WithApp(device => {
+						Steps(device, "tab Reference");
+						Assert.True(Shows(device, "Special relativity"));
+						// The row's target is ready once the installed packages are read: a post-startup
+						// task the app runs some seconds after the start, run here at once.
+						if (!ReferenceModel.UncompressedLoaded.IsSet)
+							ReferenceModel.Launch();
+						Thread.Sleep(100);
+						device.Settle();
+						Steps(device, "tap Special relativity");
+						Assert.True(Shows(device, "Purchase"));
+						for (int i = 0; i < 100 && !ReferenceModel.KnownMetas.Any(m => m.Id == SpecialRelativity); i++)
+							Thread.Sleep(100);
+						Steps(device, "back", "wait 600", "tap Special relativity");
+						for (int i = 0; i < 50 && !Shows(device, "Time dilation"); i++)
+							Thread.Sleep(100);
+						Assert.True(Shows(device, "Time dilation"));
+					});
+				} finally {
+					Environment.SetEnvironmentVariable("ANDROID_HOSTS", hosts);
+				}
 		}
 	}
 }
