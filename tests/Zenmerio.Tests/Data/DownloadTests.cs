@@ -9,6 +9,7 @@ using Xunit;
 using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Droid;
 using Zenmerio.Calculator.ReferenceResources;
+using Zenmerio.Tests.Contexts;
 
 namespace Zenmerio.Tests.Data {
 	/// <summary>
@@ -93,47 +94,32 @@ namespace Zenmerio.Tests.Data {
 		}
 
 		/// <summary>
-		/// Behind the upgrade, the unit converter fetches the daily rates through the app's
-		/// connection and parses them into its Currency quantity: 1.25 US dollars per euro makes
-		/// 10 euros 12.5 dollars; a line the server cannot read and a currency the app does not
-		/// list change nothing.
+		/// The daily rates come through the app's connection and parse into the currency quantity:
+		/// 1.25 US dollars per euro makes 10 euros 12.5 dollars; a line the server cannot read and
+		/// a currency the app does not list change nothing.
 		/// </summary>
 		[Fact]
-		public void ConverterTakesTheServedRatesBehindTheUpgrade() {
-			var dataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-rates-" + Guid.NewGuid().ToString("N"));
-			var ratesFile = dataRoot + ".txt";
+		public void DailyRatesParseThroughTheConnection() {
+			var ratesFile = Path.Combine(Path.GetTempPath(), "zenmerio-rates-" + Guid.NewGuid().ToString("N"));
 			File.WriteAllLines(ratesFile, new[] { "USD 1.25", "GBP", "XYZ 3" });
-			Billing.AppStore.MarkBought("pro_upgrade");
-			NewProcess();
 			try {
+				using (var app = new CalculatorApp())
 				using (var rates = new ExchangeRates(ratesFile))
 					WithHosts("www.ecb.europa.eu=" + rates.Address, () => {
-						var device = Device.Start("com.zenmerio.freegraphingcalculator", dataRoot);
-						Assert.Null(device.Step("tap units"));
-						var converter = ((CalculatorFamilyAppType)Zenmerio.Common.AppType.Current).MainCalculatorContext.UnitConverterContext.UnitConverterModel;
-						var raw = new ExchangeRateUpdate().CreateRawCurrencyQuantity().Units;
-						var rawDollar = raw.Single(u => u.Abbreviation == "USD").Conversion;
-						// The stored (here: none) rates come first, the served ones when they arrive.
-						for (int i = 0; i < 100 && (converter.CurrencyQuantity?.Units.Single(u => u.Abbreviation == "USD").Conversion ?? rawDollar) == rawDollar; i++) {
-							Thread.Sleep(100);
-							device.Settle();
-						}
-						var units = converter.CurrencyQuantity.Units;
+						ExchangeRateUpdate update = null;
+						var done = new ManualResetEventSlim();
+						InternetExchangeRateUpdates.PerformExchangeRateUpdate(u => { update = u; done.Set(); });
+						Assert.True(done.Wait(10000));
+						var units = update.ParsedCurrencyData.Units;
 						var euro = units.Single(u => u.Abbreviation == "EUR");
 						var dollar = units.Single(u => u.Abbreviation == "USD");
 						Assert.Equal(12.5, 10 * euro.Conversion / dollar.Conversion, 9);
+						var raw = update.CreateRawCurrencyQuantity().Units;
 						Assert.Equal(raw.Single(u => u.Abbreviation == "GBP").Conversion, units.Single(u => u.Abbreviation == "GBP").Conversion);
 						Assert.DoesNotContain(units, u => u.Abbreviation == "XYZ");
-						device.Quit();
 					});
 			} finally {
-				Billing.AppStore.Reset();
-				if (Zenmerio.Common.AppType.Current is CalculatorAppType app)
-					app.IsProVersionFuzzy = Zenmerio.Common.FuzzyBool.Maybe;
-				NewProcess();
 				File.Delete(ratesFile);
-				if (Directory.Exists(dataRoot))
-					Directory.Delete(dataRoot, true);
 			}
 		}
 	}

@@ -100,11 +100,15 @@ namespace Zenmerio.Tests.Droid {
 				Assert.True(Shows(device, ".i"));
 				Steps(device, "tab Settings");
 				ScrollTo(device, 700);
-				Steps(device, "tap Keyboard Type", "tap Matrices");
+				Steps(device, "tap Keyboard Type", "wait 600", "tap Matrices", "wait 600");
 				device.Quit();
+				// As the system program does, the process outlives the activity until its saves end.
+				Thread.Sleep(1000);
 
 				NewProcess();
 				var restarted = Device.Start("com.zenmerio.freegraphingcalculator", DataRoot);
+				for (int i = 0; i < 50 && !Shows(restarted, "A"); i++)
+					Thread.Sleep(100);
 				foreach (var key in new[] { "A", "B", "C", "D", "list", ".i" })
 					Assert.True(Shows(restarted, key), key);
 				restarted.Quit();
