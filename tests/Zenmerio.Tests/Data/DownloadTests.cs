@@ -8,6 +8,7 @@ using Servers;
 using Xunit;
 using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Droid;
+using Zenmerio.Calculator.ReferenceResources;
 using Zenmerio.Tests.Contexts;
 
 namespace Zenmerio.Tests.Data {
@@ -41,8 +42,12 @@ namespace Zenmerio.Tests.Data {
 		static string Cat(Device device) => string.Join(" ", device.Frame.Ops.Where(o => o.Kind == Android.Graphics.DrawKind.Bitmap).Select(o => o.Bounds.ToString()));
 
 		/// <summary>The start sets the app up once per process (AndroidStartupTasks); each start here is a new process's.</summary>
-		static void NewProcess() =>
+		static void NewProcess() {
 			typeof(AndroidStartupTasks).GetField("_FirstCreation", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+			// Nor has it read the packages installed in another's data.
+			foreach (var list in new[] { nameof(ReferenceModel.KnownMetas), nameof(ReferenceModel.DeletedMetas) })
+				typeof(ReferenceModel).GetProperty(list).SetValue(null, new System.Collections.Generic.List<Zenmerio.Model.ReferenceEditor.ReferenceMetaModel>());
+		}
 
 		/// <summary>
 		/// Reference › Get more › Download lists the store's free package; its About row downloads and
@@ -90,8 +95,8 @@ namespace Zenmerio.Tests.Data {
 
 		/// <summary>
 		/// The daily rates come through the app's connection and parse into the currency quantity:
-		/// a rate of 1.25 US dollars per euro makes the dollar worth 0.8 euro; a line the server
-		/// cannot read and a currency the app does not list change nothing.
+		/// 1.25 US dollars per euro makes 10 euros 12.5 dollars; a line the server cannot read and
+		/// a currency the app does not list change nothing.
 		/// </summary>
 		[Fact]
 		public void DailyRatesParseThroughTheConnection() {
@@ -106,7 +111,9 @@ namespace Zenmerio.Tests.Data {
 						InternetExchangeRateUpdates.PerformExchangeRateUpdate(u => { update = u; done.Set(); });
 						Assert.True(done.Wait(10000));
 						var units = update.ParsedCurrencyData.Units;
-						Assert.Equal(0.8, units.Single(u => u.Abbreviation == "USD").Conversion, 9);
+						var euro = units.Single(u => u.Abbreviation == "EUR");
+						var dollar = units.Single(u => u.Abbreviation == "USD");
+						Assert.Equal(12.5, 10 * euro.Conversion / dollar.Conversion, 9);
 						var raw = update.CreateRawCurrencyQuantity().Units;
 						Assert.Equal(raw.Single(u => u.Abbreviation == "GBP").Conversion, units.Single(u => u.Abbreviation == "GBP").Conversion);
 						Assert.DoesNotContain(units, u => u.Abbreviation == "XYZ");
