@@ -1,0 +1,82 @@
+using System.IO;
+using System.Linq;
+using AndroidSystem;
+using Xunit;
+using Zenmerio.Tests.Elements;
+
+namespace Zenmerio.Tests.Stats {
+	/// <summary>Datasets, plots and the summary, reached from Equations › Mode › stats through the system program.</summary>
+	[Collection("Android")]
+	public class StatsTests {
+		/// <summary>
+		/// Dataset 1 = 2 4 4 4 5 5 7 9 in its first column, a tap on each cell (rows 80 pixels apart); the
+		/// list is tapped 600 ms after its Mode key, which the app would take for a repeat.
+		/// </summary>
+		static readonly string[] EnterDataset1 = new[] { "tab Equations", "tap Mode", "tap stats", "wait 600", "tap Dataset 1" }
+			.Concat(new[] { "2", "4", "4", "4", "5", "5", "7", "9" }.SelectMany((v, i) => new[] { "tap 242 " + (416 + 80 * i), "tap " + v }))
+			.Concat(new[] { "back" }).ToArray();
+
+		static Device StartWithDataset1(string dataRoot) {
+			var device = Device.Start("com.zenmerio.freegraphingcalculator", dataRoot);
+			foreach (var step in EnterDataset1)
+				Assert.Null(device.Step(step));
+			return device;
+		}
+
+		static string[] Texts(Device device) => device.Frame.Texts.Select(t => t.Text).ToArray();
+
+		[Fact]
+		public void DatasetIsThereAtTheNextStart() {
+			var dataFolder = Directory.CreateTempSubdirectory().FullName;
+			try {
+				EquationsTabTests.RunSystem(dataFolder, string.Join("\n", EnterDataset1) + "\nquit\n");
+				var grid = EquationsTabTests.RunSystemLines(dataFolder, "tab Equations\ntap Dataset 1\nscreen\nquit\n");
+				// The first column's cells (the edited one drawn once more a few pixels aside).
+				var column = grid.Where(l => l.Contains(" @ 242,")).Select(l => l.Split(" @ ")[0].Trim());
+				Assert.Equal(new[] { "2", "4", "4", "4", "5", "5", "7", "9" }, column);
+			} finally {
+				Directory.Delete(dataFolder, true);
+			}
+		}
+
+		[Fact]
+		public void PickedPlotTypeIsDrawnAndItsSettingsShow() {
+			var dataRoot = Directory.CreateTempSubdirectory().FullName;
+			try {
+				var device = StartWithDataset1(dataRoot);
+				foreach (var step in new[] { "tab Graph", "tap options", "tap Plot Type", "tap Box and Whisker Plot" })
+					Assert.Null(device.Step(step));
+				// The settings rows follow the new type: the histogram's bin width row is gone.
+				Assert.Contains("Box and Whisker Plot", Texts(device));
+				Assert.DoesNotContain("bin width mode", Texts(device));
+				Assert.Null(device.Step("back"));
+				var plot = Texts(device);
+				Assert.Contains("Box and Whisker Plot", plot);
+				Assert.DoesNotContain(plot, t => t.StartsWith("To draw a"));
+				device.Quit();
+			} finally {
+				Directory.Delete(dataRoot, true);
+			}
+		}
+
+		[Fact]
+		public void SummaryRowShowsTheDatasetsSummary() {
+			var dataRoot = Directory.CreateTempSubdirectory().FullName;
+			try {
+				var device = StartWithDataset1(dataRoot);
+				foreach (var step in new[] { "tab Graph", "tap options", "tap Summary screen" })
+					Assert.Null(device.Step(step));
+				var rows = device.Frame.Texts.ToList();
+				string Right(string left) {
+					var l = rows.First(t => t.Text == left);
+					return rows.First(t => t != l && System.Math.Abs(t.Y - l.Y) < 20).Text;
+				}
+				Assert.Equal(new[] { "2", "4", "4.5", "6", "9", "5", "2.13808994" },
+					new[] { "Minimum", "Q1", "Median", "Q3", "Maximum", "Sample mean", "std. dev. (sample)" }.Select(Right));
+				device.Quit();
+			} finally {
+				Directory.Delete(dataRoot, true);
+			}
+		}
+	}
+}
