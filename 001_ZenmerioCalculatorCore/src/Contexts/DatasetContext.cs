@@ -208,11 +208,14 @@ namespace Zenmerio.Calculator.Core.Contexts
             task.ContinueWith(
                 copyTask =>
                 {
-                    // Loading replaces the data, so the cache and store are cleared before
-                    // completion lets the caller redraw.
+                    // Loading replaces the data, so the cache and store are cleared before the
+                    // grid is redrawn.
                     set.LoadEncodedData(copyTask.Result);
                     this.ClearCache();
                     this.ClearStore();
+                    // The grid shows the pasted data at once, as after a recover.
+                    this.SetActiveColumnAndRow(PointAdditions.FromColumnAndRow(0, 1));
+                    this.UpdateAllContent(true);
                     completion.SafeInvoke();
                 },
                 TaskContinuationOptions.ExecuteSynchronously | TaskContinuationOptions.NotOnCanceled | TaskContinuationOptions.NotOnFaulted);
