@@ -56,6 +56,9 @@ namespace Zenmerio.Calculator.Core.Contexts
 			// elsewhere.
 			this.GetDatasetStoreViaWM().Load();
 			UpdateContext();
+			// The plot screens draw the dataset they were built for, so the shown one is built
+			// again for the dataset picked meanwhile.
+			ForceMajorReloadNextResume();
 			base.OnResume();
 		}
 	}

@@ -142,7 +142,9 @@ namespace Zenmerio.Common.Contexts
 			{
 				return GetLoadingContext();
 			}
-			return ContentContext.GetCurrentScreenContext();
+			// The content itself, so pause and resume reach a wrapper it is; GetCurrentScreenContext
+			// follows the chain on from it.
+			return ContentContext;
 		}
 
 		public override string ToString()
