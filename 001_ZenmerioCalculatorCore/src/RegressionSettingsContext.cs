@@ -6,6 +6,7 @@ using Zenmerio.Common.Graphics.ListView;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Common.Navigation;
 using Zenmerio.Calculator.Core.Maths.Stats;
+using Zenmerio.Common.Notifications;
 
 namespace Zenmerio.Calculator.Core
 {
@@ -32,6 +33,8 @@ namespace Zenmerio.Calculator.Core
 			var action = ContextActions.Concrete<RegressionSettingsContext>(context =>
 			{
 				context.PlotSettings.RegressionType = regression;
+				// The Plot Settings rows show the regression picked.
+				WJNotificationCenter.DefaultCenter.Post(NotificationKey.StatsTypeSettingsDidChange);
 
 				this.Reload();
 
@@ -62,6 +65,7 @@ namespace Zenmerio.Calculator.Core
 				settings.RegressionType = RegressionType.Polynomial;
 
 				settings.RegressionPolynomialDegree = degree;
+				WJNotificationCenter.DefaultCenter.Post(NotificationKey.StatsTypeSettingsDidChange);
 
 				this.Reload();
 

@@ -164,7 +164,13 @@ namespace Zenmerio.Calculator.Core
 			// The picker index is the store's dataset index, so the names list must be in the same
 			// order as the store's datasets.
 			return ListItems.KeyValue(ListPickModels.FromStrings(() => store.DatasetAndFriendsIndex,
-							i => store.DatasetAndFriendsIndex = i, "Dataset", modelNames));
+							i =>
+							{
+								store.DatasetAndFriendsIndex = i;
+								// Each dataset has its own plot type and settings: the rows and the
+								// plot follow the picked one.
+								WJNotificationCenter.DefaultCenter.Post(NotificationKey.StatsTypeSettingsDidChange);
+							}, "Dataset", modelNames));
 		}
 
 		public static IListItem SummaryRow()
