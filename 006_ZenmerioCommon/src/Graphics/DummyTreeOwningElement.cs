@@ -197,12 +197,13 @@ namespace Zenmerio.Common.Graphics
 
         /// <summary>
         /// Invalidations are coalesced: while one delayed redraw is pending, further ones only lead
-        /// to that single FrameBackgroundDraw invalidate. The descendant and the invalidation type
-        /// are ignored.
+        /// to that single FrameBackgroundDraw invalidate. The invalidation type is ignored. Its own
+        /// invalidate comes back here when it has no native view (a removed modal's keypad, whose
+        /// search for a handler starts at itself); it is dropped, not posted again without end.
         /// </summary>
         public void DescendantWasInvalidated(IInvalidate descendant, InvalidationType type)
         {
-            if (!InvalidationRequested && !IgnoreDescendantInvalidations)
+            if (!InvalidationRequested && !IgnoreDescendantInvalidations && descendant != this)
             {
                 InvalidationRequested = true;
                 WJOperatingSystem.Current.SlightDelay(() => HandleDescendantInvalidate(), this);

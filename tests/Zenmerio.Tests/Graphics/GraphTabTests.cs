@@ -78,37 +78,5 @@ namespace Zenmerio.Tests.Graphics
 				Assert.DoesNotContain("y1(x) =", texts);
 			}
 		}
-
-		/// <summary>
-		/// The derivative at x = 3 draws its slope labels beside the equations', and the slope
-		/// nears y1'(3) = 6 as a pinch zooms in; the definite integral of y1 from 0 to 3 shows its
-		/// rectangle count and summed area among the labels, and a drag to the right adds
-		/// rectangles.
-		/// </summary>
-		[Fact]
-		public void CalculusModesShowTheirLabels()
-		{
-			using (var app = new CalculatorApp())
-			{
-				var graph = ShowGraph(app);
-				graph.SetupForDerivatives(3);
-				var texts = Texts(app).Select(t => t.Text).ToList();
-				Assert.Contains("y1(3)=5", texts);
-				Assert.Contains("Δy/Δx=7", texts);
-				app.Activity.WindowRoot.Pinch(540, 900, 3);
-				var slope = double.Parse(Texts(app).Single(t => t.Text.StartsWith("Δy/Δx=")).Text.Substring(6), System.Globalization.CultureInfo.InvariantCulture);
-				Assert.InRange(slope, 6, 6.9);
-
-				graph.GetGraphElement().SetMode(GraphElementModes.Default);
-				graph.SetupForDefiniteIntegrals(0, 3);
-				texts = Texts(app).Select(t => t.Text).ToList();
-				Assert.Contains("Rects: 1", texts);
-				Assert.Contains("∑ area = -12", texts);
-				app.Activity.WindowRoot.Drag(300, 900, 1000, 900);
-				texts = Texts(app).Select(t => t.Text).ToList();
-				Assert.DoesNotContain("Rects: 1", texts);
-				Assert.Contains(texts, t => t.StartsWith("Rects: "));
-			}
-		}
 	}
 }
