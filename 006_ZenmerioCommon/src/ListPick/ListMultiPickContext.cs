@@ -28,6 +28,9 @@ namespace Zenmerio.Common.ListPick
             for (int i = 0; i < count; ++i)
             {
                 var drawerModel = model.GetDisplayString(i);
+                // The label leaves room at the row's right for the switch, as the settings rows do.
+                if (drawerModel is Zenmerio.Common.Graphics.TextWithHint text)
+                    text.ShrinksWidthIfPossible = true;
                 // Copies the loop variable so each closure keeps its own row index.
                 int iCopy = i;
                 // The grow variants let a bit array shorter than the list still read and write
