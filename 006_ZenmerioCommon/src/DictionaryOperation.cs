@@ -259,7 +259,7 @@ namespace Zenmerio.Common
 
 			// When the operation yields no DictionaryAttribute, getDefaultValue supplies the
 			// result; otherwise a new dictionary is built, never the input.
-			var dw = op.PerformAttribute(inputDWA, key, () => null) as DictionaryAttribute;
+			var dw = op.PerformAttribute(inputDWA, key, () => DictionaryAttributes.WrapReadOnly(getDefaultValue())) as DictionaryAttribute;
 			Dictionary<string, string> result;
 			if (dw == null)
 			{

@@ -46,7 +46,8 @@ namespace Zenmerio.Tests.Contexts {
 			using (var app = new CalculatorApp()) {
 				var calc = Root<CalculatorContext>(app, "Calculator");
 				Press(calc, "key_2", "key_add", "key_3", "key_equal", "key_multiply", "key_4", "key_equal");
-				Assert.Equal(new[] { "5", "20" }, calc.DisplayHistory.Value.Select(e => e.Answer.GetDisplayString()));
+				// The first launch's tip (settings at their defaults) comes before the answers.
+				Assert.Equal(new[] { "5", "20" }, calc.DisplayHistory.Value.Select(e => e.Answer.GetDisplayString()).TakeLast(2));
 			}
 		}
 
@@ -54,9 +55,11 @@ namespace Zenmerio.Tests.Contexts {
 		public void ClearEmptiesTheLineAndThreeClearsEmptyTheHistory() {
 			using (var app = new CalculatorApp()) {
 				var calc = Root<CalculatorContext>(app, "Calculator");
+				// A first launch at default settings starts the history with a tip.
+				var before = calc.DisplayHistory.Value.Count;
 				Press(calc, "key_7", "key_equal", "key_8", "key_clr");
 				Assert.True(calc.GetCurrentExpression().Value.IsEmpty);
-				Assert.Single(calc.DisplayHistory.Value);
+				Assert.Equal(before + 1, calc.DisplayHistory.Value.Count);
 				Press(calc, "key_clr", "key_clr");
 				Assert.Empty(calc.DisplayHistory.Value);
 			}

@@ -65,6 +65,8 @@ namespace Zenmerio.Tests.Contexts {
 			var texts = Texts;
 			Assert.Contains("Radians", texts);
 			Assert.DoesNotContain("Degrees", texts);
+			// Nothing differs from the defaults now, so the title button no longer offers a reset.
+			Assert.DoesNotContain("reset", texts);
 		}
 
 		[Fact]

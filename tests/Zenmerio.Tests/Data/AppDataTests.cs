@@ -49,8 +49,8 @@ namespace Zenmerio.Tests.Data {
 				using (var again = new CalculatorApp(dataRoot: first.DataRoot)) {
 					var history = ((CalculatorContext)RootOf(again, "Calculator")).DisplayHistory;
 					CalculatorApp.Settle(() => history.Value.Count > 0);
-					// The loaded entries come first (a startup tip may follow them).
-					Assert.Equal("5", history.Value.First().Answer.GetDisplayString());
+					// The first launch's startup tip (settings at their defaults) is among the loaded entries.
+					Assert.Contains("5", history.Value.Select(e => e.Answer.GetDisplayString()));
 					Assert.Equal(angles, ((IGetWindowModel)again.Window).GetSettingsViaWM().AngleMode);
 					// The global store's own file keeps the app-wide settings beside the window's.
 					Assert.Equal(AppType.Current.GetVersionName(), TableCache.Global.GetKeyValueTable("GlobalSettings").StringForKey("AppVersion"));
