@@ -15,8 +15,7 @@ namespace Zenmerio.Droid
 		public static void PerformItemClick(this ListView view, int position)
 			{
 			var itemID = view.GetItemIdAtPosition(position);
-			// The adapter uses position as the id, so position 0 gives id 0 and is never clicked.
-			if (itemID > 0)
+			if (itemID >= 0)
 				{
 				try
 					{

@@ -78,7 +78,7 @@ namespace Android.Widget
 
 		public abstract int FirstVisiblePosition { get; }
 
-		public bool PerformItemClick (View view, int position, long id)
+		public virtual bool PerformItemClick (View view, int position, long id)
 		{
 			if (OnItemClickListener == null)
 				return false;
@@ -122,6 +122,14 @@ namespace Android.Widget
 		}
 
 		public void ClearChoices () => _Checked.Clear ();
+
+		/// <summary>As on Android, a click checks the row when the list has a choice mode.</summary>
+		public override bool PerformItemClick (View view, int position, long id)
+		{
+			if (ChoiceMode != ChoiceMode.None)
+				SetItemChecked (position, true);
+			return base.PerformItemClick (view, position, id);
+		}
 
 		/// <summary>Called only when the list is registered with a tree observer (it does not register itself).</summary>
 		public virtual void OnGlobalLayout () { }
@@ -283,8 +291,6 @@ namespace Android.Widget
 				_Drag.Dragging = false;
 				int row = RowAt (e.GetY () + ScrollY);
 				if (_DownRow >= 0 && row == _DownRow) {
-					if (ChoiceMode != ChoiceMode.None)
-						SetItemChecked (row, true);
 					PerformItemClick (GetChildAt (row), row, GetItemIdAtPosition (row));
 				}
 				_DownRow = -1;

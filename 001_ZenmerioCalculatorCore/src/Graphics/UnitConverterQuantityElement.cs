@@ -42,6 +42,11 @@ namespace Zenmerio.Calculator.Core.Graphics
             base.SetBackgroundColor(value);
         }
 
+        public override Color? GetSelectedBackgroundColor()
+        {
+            return UnitConverterStatics.SelectedBackgroundColor;
+        }
+
         protected override IEnumerable<IElement> DoGetDefaultChildren()
         {
             var text = TextElement;
