@@ -121,7 +121,7 @@ namespace Android.Widget
 				GetChildAt (i).Activated = _Checked.Contains (i);
 		}
 
-		public void ClearChoices () => _Checked.Clear ();
+		public void ClearChoices () { _Checked.Clear (); SelectedItemPosition = -1; }
 
 		/// <summary>As on Android, a click checks the row when the list has a choice mode.</summary>
 		public override bool PerformItemClick (View view, int position, long id)

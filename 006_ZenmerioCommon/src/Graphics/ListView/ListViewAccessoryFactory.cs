@@ -73,6 +73,11 @@ namespace Zenmerio.Common.Graphics.ListView
             return First?.GetBackgroundColor() ?? Color.White;
         }
 
+        public override Color? GetSelectedBackgroundColor()
+        {
+            return First?.GetSelectedBackgroundColor();
+        }
+
         public Action<AccessoryWrapperElement> SelectionAction { get; set; }
 
         /// <summary>
