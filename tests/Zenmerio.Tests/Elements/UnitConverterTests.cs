@@ -105,5 +105,18 @@ namespace Zenmerio.Tests.Elements {
 			// The expression outlives a start in this process (the app's statics), so it is cleared for the next test.
 			Do("tap clr");
 		}
+
+		/// <summary>A tapped quantity (Mass) shows the converter's selected background, and the one before it (Length) no longer does.</summary>
+		[Fact]
+		public void TappedQuantityRowIsHighlighted() {
+			bool Highlighted(string quantity) {
+				var row = Phone.Frame.Texts.First(t => t.Text == quantity).Bounds;
+				return Phone.Frame.Ops.Any(o => o.Kind == Android.Graphics.DrawKind.Rect && o.Color == new Android.Graphics.Color(136, 198, 254)
+					&& o.Bounds.Top <= row.CenterY() && o.Bounds.Bottom >= row.CenterY() && o.Bounds.Left <= row.CenterX() && o.Bounds.Right >= row.CenterX());
+			}
+			Do("tap units", "tap Mass");
+			Assert.True(Highlighted("Mass"));
+			Assert.False(Highlighted("Length"));
+		}
 	}
 }

@@ -693,7 +693,7 @@ namespace Zenmerio.Common.Graphics.ListView
     public static class ListViewUpdateAdditions
     {
         /// <summary>
-        /// Only Preserve and PreserveAndScroll give true; any unlisted value gives false.
+        /// Selection, Preserve and PreserveAndScroll give true; any unlisted value gives false.
         /// </summary>
         public static bool ShouldScrollToCenter(this ListViewUpdateType updateType)
         {
@@ -702,6 +702,7 @@ namespace Zenmerio.Common.Graphics.ListView
                 case ListViewUpdateType.None:
                 case ListViewUpdateType.Replace:
                     return false;
+                case ListViewUpdateType.Selection:
                 case ListViewUpdateType.Preserve:
                 case ListViewUpdateType.PreserveAndScroll:
                     return true;
