@@ -58,8 +58,12 @@ namespace Zenmerio.Tests.Elements {
 				Assert.DoesNotContain(texts, t => t != row && Math.Abs(t.Y - row.Y) < 20 && t.Bounds.Left < 700);
 				device.Quit();
 			} finally {
-				if (Directory.Exists(dataRoot))
-					Directory.Delete(dataRoot, true);
+				// The app may still be writing its leaving save into the folder.
+				try {
+					if (Directory.Exists(dataRoot))
+						Directory.Delete(dataRoot, true);
+				} catch (IOException) {
+				}
 			}
 		}
 	}
