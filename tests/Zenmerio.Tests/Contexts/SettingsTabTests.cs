@@ -67,6 +67,17 @@ namespace Zenmerio.Tests.Contexts {
 			Assert.DoesNotContain("Degrees", texts);
 			// Nothing differs from the defaults now, so the title button no longer offers a reset.
 			Assert.DoesNotContain("reset", texts);
+
+			// A "reset" drawn before the settings came back to their reset values answers a press with
+			// "no reset": the Sig Figs switch changes a value in place; the title is built when the screen shows.
+			var sigFigs = Phone.Frame.Texts.Last(t => t.Text == "Sig Figs");
+			var sigFigsSwitch = $"tap 726 {(sigFigs.Bounds.Top + sigFigs.Bounds.Bottom) / 2}";
+			Do(sigFigsSwitch);
+			AfterAPause("tap Help");
+			AfterAPause("back");
+			Assert.Contains("reset", Texts);
+			Do(sigFigsSwitch, "tap reset");
+			Assert.Contains("no reset", Texts);
 		}
 
 		[Fact]
