@@ -32,7 +32,7 @@ namespace Zenmerio.Calculator.Core
 			var productState = new CommonProductState(productId, CommonPurchaseState.PurchaseFailed);
 			Func<ReferencePurchaseModel> func = () =>
 				{
-					return new ReferencePurchaseModel(productState, title, productId, metaPath);
+					return new ReferencePurchaseModel(productState, title, "Thank you for purchasing the " + title, metaPath);
 				};
 			// One model is kept per product id; on a repeat call the paths below overwrite that
 			// shared instance.

@@ -80,11 +80,12 @@ namespace Zenmerio.Calculator.Droid
 
 		public override IScrollContentElement GetPurchaseContentElement (ScrollElement parent, IPurchaseScreenContext purchaseContext)
 		{
-			// Pro calculators get the purchased element (the thank-you) and all other apps the one
-			// offering the purchase; the parent and screen context are not used.
-			AndroidPurchaseElementState state = CalculatorAppEnvironment.IsProCalculator () ?
-				AndroidPurchaseElementState.Purchased : AndroidPurchaseElementState.NotPurchased;
-			return new AndroidPurchaseElement (state);
+			// The screen's own product (the pro upgrade or a paid reference subject): its text, and
+			// the thank-you once its purchase state is Purchased.
+			var model = purchaseContext.GetPurchaseModel ();
+			var state = model?.GetPurchaseState () == CommonPurchaseState.Purchased ?
+				GenericPurchaseElementState.Purchased : GenericPurchaseElementState.NotPurchased;
+			return new GenericPurchaseElement (parent, purchaseContext, state, model);
 		}
 
 		/// <summary>

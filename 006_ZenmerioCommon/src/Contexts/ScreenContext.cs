@@ -547,7 +547,7 @@ namespace Zenmerio.Common.Contexts
                         get.SetContentElement(newContent);
                         newContent.SetDisplayMode(size);
                         win.ReLayoutInPlace(true);
-                        win.AddNativeChild(newContent);
+                        parent.AddNativeChild(newContent);
                         retval = true;
                     }
                 }

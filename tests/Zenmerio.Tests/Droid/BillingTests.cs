@@ -116,7 +116,7 @@ namespace Zenmerio.Tests.Droid {
 		}
 
 		/// <summary>
-		/// The paid subject's row shows only once it is bought; its purchase screen delivers it,
+		/// The paid subject's row shows only once it is bought; its purchase screen thanks for it and delivers it,
 		/// downloaded from the store, and the row then opens the subject.
 		/// </summary>
 		[Fact]
@@ -137,7 +137,8 @@ namespace Zenmerio.Tests.Droid {
 						Thread.Sleep(100);
 						device.Settle();
 						Steps(device, "tap Special relativity");
-						Assert.True(Shows(device, "Purchase"));
+						// Its own purchase screen, bought: the subject's thank-you (it showed the pro upgrade's offer).
+						Assert.True(Shows(device, "the Special relativity"));
 						for (int i = 0; i < 100 && !ReferenceModel.KnownMetas.Any(m => m.Id == SpecialRelativity); i++)
 							Thread.Sleep(100);
 						Steps(device, "back", "wait 600", "tap Special relativity");

@@ -52,6 +52,16 @@ namespace Zenmerio.Tests.Elements {
 		}
 
 		[Fact]
+		public void MoreThenLessShowsTheSolverKeypadOnce() {
+			// The second reload swapped the content under the title bar but added the new one to
+			// the window, so the first reloaded keypad stayed under it.
+			var screen = LastScreen(new[] { "tab Polynomial Solvers", "tap Linear system solver", "wait 600", "tap more", "wait 600", "tap less", "wait 600" });
+			Assert.Single(screen, t => t.Text == "more");
+			Assert.DoesNotContain(screen, t => t.Text == "less");
+			Assert.Single(screen, t => t.Text == "solve");
+		}
+
+		[Fact]
 		public void ThreeByThreeSystemShowsItsSolutionsBelowTheEquations() {
 			// The size key's → grows the 2x2 system by an equation and a variable; then
 			// x+y+z=6, 2y+5z=-4, 2x+5y-z=27, cell by cell.

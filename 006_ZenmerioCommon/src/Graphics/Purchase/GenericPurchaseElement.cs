@@ -47,7 +47,7 @@ namespace Zenmerio.Common.Graphics.Purchase
 		public string GetText(GenericPurchaseElementState state)
 		{
 			string productDescription = 
-				state == GenericPurchaseElementState.NotPurchased ? this.GetProductDescriptionViaPM() : ThankYouForPurchaseString;
+				state == GenericPurchaseElementState.NotPurchased ? this.GetProductDescriptionViaPM() : this.GetThankYouStringViaPM() ?? ThankYouForPurchaseString;
 			return productDescription;
 		}
 
