@@ -197,35 +197,16 @@ namespace Zenmerio.Common.Graphics
 
         /// <summary>
         /// Invalidations are coalesced: while one delayed redraw is pending, further ones only lead
-        /// to that single FrameBackgroundDraw invalidate. The invalidation type is ignored. Its own
-        /// invalidate comes back here while it has no native view; once it is removed (no ancestor
-        /// shown natively, like a closed modal's keypad) that one is dropped, not posted again
-        /// without end.
+        /// to that single FrameBackgroundDraw invalidate. The descendant and the invalidation type
+        /// are ignored.
         /// </summary>
         public void DescendantWasInvalidated(IInvalidate descendant, InvalidationType type)
         {
-            if (descendant == this && !IsShownNatively())
-            {
-                return;
-            }
             if (!InvalidationRequested && !IgnoreDescendantInvalidations)
             {
                 InvalidationRequested = true;
                 WJOperatingSystem.Current.SlightDelay(() => HandleDescendantInvalidate(), this);
             }
-        }
-
-        /// <summary>
-        /// Whether it or an ancestor has a native view.
-        /// </summary>
-        bool IsShownNatively()
-        {
-            IElement element = this;
-            while (element != null && element.GetNativeElement() == null)
-            {
-                element = element.GetParent();
-            }
-            return element != null;
         }
 
         /// <summary>

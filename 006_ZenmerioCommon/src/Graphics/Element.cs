@@ -225,7 +225,7 @@ namespace Zenmerio.Common.Graphics
 			}
 			else
 			{
-				this.FindAncestor<IHandleDescendantInvalidateElement>()?
+				this.GetParent()?.FindAncestor<IHandleDescendantInvalidateElement>()?
 				.DescendantWasInvalidated(this, type);
 			}
 		}

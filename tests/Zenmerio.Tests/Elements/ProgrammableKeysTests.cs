@@ -43,8 +43,12 @@ namespace Zenmerio.Tests.Elements {
 				Assert.Contains(device.Frame.Texts, t => t.Text == "0" && t.Bounds.Left > 900);
 				device.Quit();
 			} finally {
-				if (Directory.Exists(dataRoot))
-					Directory.Delete(dataRoot, true);
+				// The app may still be writing its leaving save into the folder.
+				try {
+					if (Directory.Exists(dataRoot))
+						Directory.Delete(dataRoot, true);
+				} catch (IOException) {
+				}
 			}
 		}
 	}

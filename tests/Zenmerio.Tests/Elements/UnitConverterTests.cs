@@ -86,7 +86,8 @@ namespace Zenmerio.Tests.Elements {
 			Assert.Contains("Unit Converter", Texts);
 			Assert.DoesNotContain(Texts, t => t.StartsWith("yd"));
 
-			Do("tap e", "tap e");
+			// The converter asks for the same screen again: a screen change the app takes only 500 ms after the last (README).
+			Do("wait 600", "tap e", "tap e");
 			TypeInto(0, "yd3");
 			TypeInto(2, "0.9144");
 			Do("tap Save");
