@@ -22,7 +22,8 @@ namespace Zenmerio.Tests.Elements {
 			typeof(Zenmerio.Calculator.Droid.AndroidStartupTasks).GetField("_FirstCreation", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
 			var device = Device.Start("com.zenmerio.freegraphingcalculator", dataRoot);
 			try {
-				foreach (var step in new[] { "tap units", "tap Mass" })
+				// The next start in this process keeps the app's statics: its first screen change comes 500 ms after this one (README).
+				foreach (var step in new[] { "tap units", "wait 600", "tap Mass" })
 					Assert.Null(device.Step(step));
 				device.Settle();
 				Assert.Equal(0, Looper.MainLooper.RunUntilIdle());
