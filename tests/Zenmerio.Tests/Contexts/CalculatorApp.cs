@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Android.App;
 using Android.Content;
 using Android.Util;
@@ -7,10 +8,12 @@ using AndroidSystem;
 using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Droid;
+using Zenmerio.Calculator.ReferenceResources;
 using System.Drawing;
 using Zenmerio.Common;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Droid;
+using Zenmerio.Model.Export;
 
 namespace Zenmerio.Tests.Contexts {
 	/// <summary>
@@ -42,8 +45,22 @@ namespace Zenmerio.Tests.Contexts {
 			Instrumentation.Launch(Activity);
 			// The app's statics now belong to this package: a later in-process start sets the app up
 			// again, as a new process would.
-			typeof(AndroidStartupTasks).GetField("_FirstCreation", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
+			NewProcess();
 		}
+
+		/// <summary>
+		/// The start sets the app up once per process (AndroidStartupTasks) and reads the installed reference
+		/// packages once: the next start in this process is set up as a new process's.
+		/// </summary>
+		public static void NewProcess() {
+			typeof(AndroidStartupTasks).GetField("_FirstCreation", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+			foreach (var list in new[] { nameof(ReferenceModel.KnownMetas), nameof(ReferenceModel.DeletedMetas) })
+				typeof(ReferenceModel).GetProperty(list).SetValue(null, new System.Collections.Generic.List<Zenmerio.Model.ReferenceEditor.ReferenceMetaModel>());
+		}
+
+		/// <summary>The reference root keeps the paid rows the first start found bought; a new process reads it again.</summary>
+		public static void ForgetReferenceRoot() =>
+			typeof(ExportSubjectModels).GetProperty("_GlobalRoot", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 
 		/// <summary>Runs the main looper, as the app's own thread does, until done() holds (at most 5 s).</summary>
 		public static void Settle(Func<bool> done) {

@@ -10,24 +10,7 @@ namespace Zenmerio.Tests.Contexts {
 	/// The free calculator's Settings tab and crash report, through the system program's start.
 	/// </summary>
 	[Collection("Android")]
-	public class SettingsTabTests : IDisposable {
-		readonly string DataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-settings-" + Guid.NewGuid().ToString("N"));
-		readonly Device Phone;
-
-		public SettingsTabTests() {
-			// Each start here is a new process's: the start sets the app up once per process.
-			typeof(Zenmerio.Calculator.Droid.AndroidStartupTasks).GetField("_FirstCreation", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
-			Phone = Device.Start("com.zenmerio.freegraphingcalculator", DataRoot);
-		}
-
-		public void Dispose() {
-			Phone.Quit();
-			if (Directory.Exists(DataRoot))
-				Directory.Delete(DataRoot, true);
-		}
-
-		System.Collections.Generic.List<string> Texts => Phone.Frame.Texts.Select(t => t.Text).ToList();
-
+	public class SettingsTabTests : SystemProgram {
 		void Do(params string[] steps) {
 			foreach (var step in steps) {
 				var message = Phone.Step(step);

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using SQLitePCL;
@@ -58,26 +57,11 @@ namespace Zenmerio.Tests.Data {
 			}
 		}
 
-		/// <summary>README's start command, its system process on a data folder of its own; answers the screens it printed.</summary>
-		static string RunSystem(string dataFolder, string input) {
-			var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
-			start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "AndroidSystem.dll"));
-			start.ArgumentList.Add("com.zenmerio.freegraphingcalculator");
-			start.Environment["TMPDIR"] = dataFolder;
-			using (var system = Process.Start(start)) {
-				system.StandardInput.Write(input);
-				system.StandardInput.Close();
-				var screens = system.StandardOutput.ReadToEnd();
-				Assert.True(system.WaitForExit(60000));
-				return screens;
-			}
-		}
-
 		[Fact]
 		public void HistoryLeftAtQuitShowsAtTheNextStart() {
 			var dataFolder = Directory.CreateTempSubdirectory().FullName;
-			RunSystem(dataFolder, "tap 2\ntap +\ntap 3\ntap =\nquit\n");
-			var first = RunSystem(dataFolder, "quit\n").Split('\n').Select(l => l.Split(" @ ")[0].Trim()).ToList();
+			SystemProgram.Run(dataFolder, "tap 2\ntap +\ntap 3\ntap =\nquit\n");
+			var first = SystemProgram.Run(dataFolder, "quit\n").Split('\n').Select(l => l.Split(" @ ")[0].Trim()).ToList();
 			// The history's 2+3 and its answer 5, just above the keypad's func key.
 			Assert.Equal(new[] { "2", "+", "3", "5" }, first.TakeWhile(l => l != "func").TakeLast(4));
 			Directory.Delete(dataFolder, true);

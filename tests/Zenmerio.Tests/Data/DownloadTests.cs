@@ -1,14 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using AndroidSystem;
 using Servers;
 using Xunit;
 using Zenmerio.Calculator.Core;
-using Zenmerio.Calculator.Droid;
-using Zenmerio.Calculator.ReferenceResources;
 using Zenmerio.Tests.Contexts;
 
 namespace Zenmerio.Tests.Data {
@@ -41,14 +38,6 @@ namespace Zenmerio.Tests.Data {
 		/// <summary>Where the cat's picture is drawn.</summary>
 		static string Cat(Device device) => string.Join(" ", device.Frame.Ops.Where(o => o.Kind == Android.Graphics.DrawKind.Bitmap).Select(o => o.Bounds.ToString()));
 
-		/// <summary>The start sets the app up once per process (AndroidStartupTasks); each start here is a new process's.</summary>
-		static void NewProcess() {
-			typeof(AndroidStartupTasks).GetField("_FirstCreation", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
-			// Nor has it read the packages installed in another's data.
-			foreach (var list in new[] { nameof(ReferenceModel.KnownMetas), nameof(ReferenceModel.DeletedMetas) })
-				typeof(ReferenceModel).GetProperty(list).SetValue(null, new System.Collections.Generic.List<Zenmerio.Model.ReferenceEditor.ReferenceMetaModel>());
-		}
-
 		/// <summary>
 		/// Reference › Get more › Download lists the store's free package; its About row downloads and
 		/// installs it; its subject opens its pages, and its transform-the-cat row a cat that a
@@ -56,12 +45,10 @@ namespace Zenmerio.Tests.Data {
 		/// </summary>
 		[Fact]
 		public void StorePackageInstallsAndItsSubjectOpensPagesAndTheCat() {
-			var dataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-download-" + Guid.NewGuid().ToString("N"));
 			using (var store = new ReferenceStore(Path.Combine(AppContext.BaseDirectory, "Packages")))
 				WithHosts("reference-store.example=" + store.Address, () => {
-					NewProcess();
-					try {
-						var device = Device.Start("com.zenmerio.freegraphingcalculator", dataRoot);
+					using (var app = new SystemProgram()) {
+						var device = app.Phone;
 						Assert.Null(device.Step("tab Reference"));
 						foreach (var row in new[] { "Get more", "Download", "Matrices and transformations", "Tap to download" })
 							Tap(device, row);
@@ -84,11 +71,6 @@ namespace Zenmerio.Tests.Data {
 						var plus = device.Frame.Texts.First(t => t.Text == "+");
 						Assert.Null(device.Step(FormattableString.Invariant($"tap {plus.Bounds.CenterX()} {plus.Bounds.CenterY()}")));
 						Assert.NotEqual(before, Cat(device));
-						device.Quit();
-					} finally {
-						NewProcess();
-						if (Directory.Exists(dataRoot))
-							Directory.Delete(dataRoot, true);
 					}
 				});
 		}

@@ -1,15 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using AndroidSystem;
 using Xunit;
-using Zenmerio.Calculator.Core;
-using Zenmerio.Calculator.Droid;
 using Zenmerio.Calculator.ReferenceResources;
-using Zenmerio.Common;
-using Zenmerio.Model.Export;
+using Zenmerio.Tests.Contexts;
 
 namespace Zenmerio.Tests.Droid {
 	/// <summary>
@@ -43,37 +39,12 @@ namespace Zenmerio.Tests.Droid {
 					ScrollList(group.GetChildAt(i), pixels);
 		}
 
-		/// <summary>The reference root keeps the paid rows the first start found bought; a new process reads it again.</summary>
-		static void ForgetReferenceRoot() =>
-			typeof(ExportSubjectModels).GetProperty("_GlobalRoot", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-
-		/// <summary>The start sets the app up once per process (AndroidStartupTasks); each start here is a new process's.</summary>
-		static void NewProcess() {
-			typeof(AndroidStartupTasks).GetField("_FirstCreation", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
-			// Nor has it read the packages installed in another's data.
-			foreach (var list in new[] { nameof(ReferenceModel.KnownMetas), nameof(ReferenceModel.DeletedMetas) })
-				typeof(ReferenceModel).GetProperty(list).SetValue(null, new System.Collections.Generic.List<Zenmerio.Model.ReferenceEditor.ReferenceMetaModel>());
-		}
-
 		static string DataRoot;
 
 		static void WithApp(Action<Device> run) {
-			var dataRoot = DataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-billing-" + Guid.NewGuid().ToString("N"));
-			NewProcess();
-			try {
-				var device = Device.Start("com.zenmerio.freegraphingcalculator", dataRoot);
-				run(device);
-				device.Quit();
-			} finally {
-				// What a new process would start from: nothing bought, the upgrade state not yet
-				// known and the reference root not yet read.
-				Billing.AppStore.Reset();
-				if (Zenmerio.Common.AppType.Current is CalculatorAppType app)
-					app.IsProVersionFuzzy = FuzzyBool.Maybe;
-				ForgetReferenceRoot();
-				NewProcess();
-				if (Directory.Exists(dataRoot))
-					Directory.Delete(dataRoot, true);
+			using (var app = new SystemProgram()) {
+				DataRoot = app.DataRoot;
+				run(app.Phone);
 			}
 		}
 
@@ -105,7 +76,7 @@ namespace Zenmerio.Tests.Droid {
 				// As the system program does, the process outlives the activity until its saves end.
 				Thread.Sleep(1000);
 
-				NewProcess();
+				CalculatorApp.NewProcess();
 				var restarted = Device.Start("com.zenmerio.freegraphingcalculator", DataRoot);
 				for (int i = 0; i < 50 && !Shows(restarted, "A"); i++)
 					Thread.Sleep(100);
@@ -122,7 +93,7 @@ namespace Zenmerio.Tests.Droid {
 		[Fact]
 		public void BoughtReferenceSubjectIsDeliveredAndOpens() {
 			Billing.AppStore.MarkBought(SpecialRelativity);
-			ForgetReferenceRoot();
+			CalculatorApp.ForgetReferenceRoot();
 			var hosts = Environment.GetEnvironmentVariable("ANDROID_HOSTS");
 			using (var store = new Servers.ReferenceStore(Path.Combine(AppContext.BaseDirectory, "Packages")))
 				try {

@@ -1,5 +1,3 @@
-using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -20,20 +18,10 @@ namespace Zenmerio.Tests.Elements {
 	public class CalculatorTabTests {
 		/// <summary>Runs the system program on the data folder; answers each screen it printed, as its texts.</summary>
 		static string[][] RunSystem(string dataFolder, string input) {
-			var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
-			start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "AndroidSystem.dll"));
-			start.ArgumentList.Add("com.zenmerio.freegraphingcalculator");
-			start.Environment["TMPDIR"] = dataFolder;
-			using (var system = Process.Start(start)) {
-				system.StandardInput.Write(input);
-				system.StandardInput.Close();
-				var output = system.StandardOutput.ReadToEnd();
-				Assert.True(system.WaitForExit(60000));
-				Assert.Equal(0, system.ExitCode);
-				Assert.DoesNotContain("Crash Report", output);
-				return output.Split("--- screen ---").Skip(1)
-					.Select(s => s.Split('\n').Select(l => l.Split(" @ ")[0].Trim()).Where(l => l.Length > 0 && l != "---").ToArray()).ToArray();
-			}
+			var output = SystemProgram.Run(dataFolder, input);
+			Assert.DoesNotContain("Crash Report", output);
+			return output.Split("--- screen ---").Skip(1)
+				.Select(s => s.Split('\n').Select(l => l.Split(" @ ")[0].Trim()).Where(l => l.Length > 0 && l != "---").ToArray()).ToArray();
 		}
 
 		[Fact]

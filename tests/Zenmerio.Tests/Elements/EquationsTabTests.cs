@@ -1,9 +1,8 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using AndroidSystem;
 using Xunit;
+using Zenmerio.Tests.Contexts;
 
 namespace Zenmerio.Tests.Elements {
 	/// <summary>The Equations tab's modes through the system program, as a user picks them.</summary>
@@ -16,18 +15,8 @@ namespace Zenmerio.Tests.Elements {
 
 		/// <summary>The last screen's lines, each text with its centre.</summary>
 		internal static string[] RunSystemLines(string dataFolder, string input) {
-			var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
-			start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "AndroidSystem.dll"));
-			start.ArgumentList.Add("com.zenmerio.freegraphingcalculator");
-			start.Environment["TMPDIR"] = dataFolder;
-			using (var system = Process.Start(start)) {
-				system.StandardInput.Write(input);
-				system.StandardInput.Close();
-				var screens = system.StandardOutput.ReadToEnd();
-				Assert.True(system.WaitForExit(60000));
-				var last = screens.Substring(screens.LastIndexOf("--- screen ---"));
-				return last.Split('\n');
-			}
+			var screens = SystemProgram.Run(dataFolder, input);
+			return screens.Substring(screens.LastIndexOf("--- screen ---")).Split('\n');
 		}
 
 		[Fact]
@@ -46,9 +35,8 @@ namespace Zenmerio.Tests.Elements {
 
 		[Fact]
 		public void GameShowsOnlyTheMysteryFunctionsLabel() {
-			var dataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-game-" + Guid.NewGuid().ToString("N"));
-			try {
-				var device = Device.Start("com.zenmerio.freegraphingcalculator", dataRoot);
+			using (var app = new SystemProgram()) {
+				var device = app.Phone;
 				foreach (var step in new[] { "tab Equations", "tap Mode", "tap guess my function game" })
 					Assert.Null(device.Step(step));
 				var texts = device.Frame.Texts.ToList();
@@ -56,14 +44,6 @@ namespace Zenmerio.Tests.Elements {
 				Assert.Equal("y1(x) =Mystery function", row.Text);
 				// Nothing else on the row: the function's own tokens are not typeset beside the label.
 				Assert.DoesNotContain(texts, t => t != row && Math.Abs(t.Y - row.Y) < 20 && t.Bounds.Left < 700);
-				device.Quit();
-			} finally {
-				// The app may still be writing its leaving save into the folder.
-				try {
-					if (Directory.Exists(dataRoot))
-						Directory.Delete(dataRoot, true);
-				} catch (IOException) {
-				}
 			}
 		}
 	}

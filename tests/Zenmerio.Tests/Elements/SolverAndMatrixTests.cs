@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using AndroidSystem;
 using Xunit;
-using Zenmerio.Calculator.Core;
-using Zenmerio.Calculator.Droid;
-using Zenmerio.Common;
+using Zenmerio.Tests.Contexts;
 
 namespace Zenmerio.Tests.Elements {
 	/// <summary>
@@ -20,26 +15,13 @@ namespace Zenmerio.Tests.Elements {
 	public class SolverAndMatrixTests {
 		/// <summary>The texts of the last screen printed, each with the vertical centre of its bounds.</summary>
 		static List<(string Text, int Y)> LastScreen(IEnumerable<string> steps) {
-			var start = new ProcessStartInfo("dotnet") {
-				RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
-			};
-			start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "AndroidSystem.dll"));
-			start.ArgumentList.Add("com.zenmerio.freegraphingcalculator");
-			start.Environment["TMPDIR"] = Directory.CreateTempSubdirectory().FullName;
-			using (var system = Process.Start(start)) {
-				foreach (var step in steps)
-					system.StandardInput.WriteLine(step);
-				system.StandardInput.WriteLine("quit");
-				system.StandardInput.Close();
-				var output = system.StandardOutput.ReadToEnd();
-				Assert.True(system.WaitForExit(60000));
-				Assert.DoesNotContain("Crash Report", output);
-				// A step the screen could not take is answered with a line outside any screen.
-				Assert.DoesNotContain("No text", output);
-				var screen = output.Substring(output.LastIndexOf("--- screen ---"));
-				return screen.Split('\n').Where(l => l.Contains(" @ "))
-					.Select(l => (l.Split(" @ ")[0].Trim(), int.Parse(l.Split(" @ ")[1].Split(',')[1]))).ToList();
-			}
+			var output = SystemProgram.Run(Directory.CreateTempSubdirectory().FullName, string.Join("\n", steps.Append("quit")));
+			Assert.DoesNotContain("Crash Report", output);
+			// A step the screen could not take is answered with a line outside any screen.
+			Assert.DoesNotContain("No text", output);
+			var screen = output.Substring(output.LastIndexOf("--- screen ---"));
+			return screen.Split('\n').Where(l => l.Contains(" @ "))
+				.Select(l => (l.Split(" @ ")[0].Trim(), int.Parse(l.Split(" @ ")[1].Split(',')[1]))).ToList();
 		}
 
 		[Fact]
@@ -76,13 +58,9 @@ namespace Zenmerio.Tests.Elements {
 		/// </summary>
 		[Fact]
 		public void MatrixMadeBehindTheUpgradeShowsItsAnswerRow() {
-			// The system program in this process: the stand-in's purchase is marked here. The
-			// start sets the app up once per process (AndroidStartupTasks), so it is let run again.
-			var firstCreation = typeof(AndroidStartupTasks).GetField("_FirstCreation", BindingFlags.NonPublic | BindingFlags.Static);
-			var dataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-matrices-" + Guid.NewGuid().ToString("N"));
-			firstCreation.SetValue(null, true);
-			try {
-				var device = Device.Start("com.zenmerio.freegraphingcalculator", dataRoot);
+			// The system program in this process: the stand-in's purchase is marked here.
+			using (var app = new SystemProgram()) {
+				var device = app.Phone;
 				Assert.Null(device.Step("tap func"));
 				Assert.Null(device.Step("tap Pro upgrade"));
 				Billing.AppStore.MarkBought("pro_upgrade");
@@ -100,15 +78,6 @@ namespace Zenmerio.Tests.Elements {
 				var history = device.Frame.Texts.Where(t => t.Y < 900).ToList();
 				var rows = history.GroupBy(t => Math.Round(t.Y)).Select(g => string.Join(" ", g.OrderBy(t => t.X).Select(t => t.Text))).ToList();
 				Assert.Equal(new[] { "A + 2", "7 2 2", "2 3 2", "2 2 2" }, rows.Skip(rows.IndexOf("A + 2")).Take(4));
-				device.Quit();
-			} finally {
-				// What a new process would start from: nothing bought, the upgrade not yet known.
-				Billing.AppStore.Reset();
-				if (AppType.Current is CalculatorAppType app)
-					app.IsProVersionFuzzy = FuzzyBool.Maybe;
-				firstCreation.SetValue(null, true);
-				if (Directory.Exists(dataRoot))
-					Directory.Delete(dataRoot, true);
 			}
 		}
 	}

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Xunit;
 using Zenmerio.Common.Maths;
+using Zenmerio.Tests.Contexts;
 
 namespace Zenmerio.Tests.Elements {
 	/// <summary>The free calculator's Table tab with y1 = x^2-4, driven as README's start drives it.</summary>
@@ -21,20 +21,8 @@ namespace Zenmerio.Tests.Elements {
 			}).ToList();
 
 		/// <summary>README's start: the built system program on a data folder under tmp, commands on its input; answers the screen after each.</summary>
-		static List<List<(string Text, int X, int Y)>> RunSystem(string tmp, IEnumerable<string> commands) {
-			var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
-			start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "AndroidSystem.dll"));
-			start.ArgumentList.Add("com.zenmerio.freegraphingcalculator");
-			start.Environment["TMPDIR"] = tmp;
-			using (var system = Process.Start(start)) {
-				foreach (var command in commands.Append("quit"))
-					system.StandardInput.WriteLine(command);
-				system.StandardInput.Close();
-				var output = system.StandardOutput.ReadToEnd();
-				Assert.True(system.WaitForExit(60000));
-				return output.Split("--- screen ---").Skip(1).Select(Screen).ToList();
-			}
-		}
+		static List<List<(string Text, int X, int Y)>> RunSystem(string tmp, IEnumerable<string> commands) =>
+			SystemProgram.Run(tmp, string.Join("\n", commands.Append("quit"))).Split("--- screen ---").Skip(1).Select(Screen).ToList();
 
 		/// <summary>A row's value in the right-hand column, level with the given one in the left-hand.</summary>
 		static bool RowReads(List<(string Text, int X, int Y)> screen, string x, string y) =>

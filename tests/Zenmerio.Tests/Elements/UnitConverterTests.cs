@@ -5,30 +5,14 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using AndroidSystem;
 using Xunit;
+using Zenmerio.Tests.Contexts;
 
 namespace Zenmerio.Tests.Elements {
 	/// <summary>
 	/// The unit converter from the free calculator's units key, through the system program's start.
 	/// </summary>
 	[Collection("Android")]
-	public class UnitConverterTests : IDisposable {
-		readonly string DataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-units-" + Guid.NewGuid().ToString("N"));
-		readonly Device Phone;
-
-		public UnitConverterTests() {
-			// Each start here is a new process's: the start sets the app up once per process.
-			typeof(Zenmerio.Calculator.Droid.AndroidStartupTasks).GetField("_FirstCreation", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
-			Phone = Device.Start("com.zenmerio.freegraphingcalculator", DataRoot);
-		}
-
-		public void Dispose() {
-			Phone.Quit();
-			if (Directory.Exists(DataRoot))
-				Directory.Delete(DataRoot, true);
-		}
-
-		System.Collections.Generic.List<string> Texts => Phone.Frame.Texts.Select(t => t.Text).ToList();
-
+	public class UnitConverterTests : SystemProgram {
 		void Do(params string[] steps) {
 			foreach (var step in steps)
 				Assert.Null(Phone.Step(step));

@@ -1,8 +1,7 @@
 using System;
-using System.IO;
 using System.Linq;
-using AndroidSystem;
 using Xunit;
+using Zenmerio.Tests.Contexts;
 
 namespace Zenmerio.Tests.Game {
 	/// <summary>The guess my function game's options, as a user opens them.</summary>
@@ -10,9 +9,8 @@ namespace Zenmerio.Tests.Game {
 	public class GameOptionsTests {
 		[Fact]
 		public void FunctionLevelsDrawTheirSwitchesBesideTheirNames() {
-			var dataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-game-" + Guid.NewGuid().ToString("N"));
-			try {
-				var device = Device.Start("com.zenmerio.freegraphingcalculator", dataRoot);
+			using (var app = new SystemProgram()) {
+				var device = app.Phone;
 				foreach (var step in new[] { "tab Equations", "tap Mode", "tap guess my function game", "tap Options", "tap Functions" }) {
 					Assert.Null(device.Step(step));
 					device.Step("wait 600");
@@ -23,10 +21,6 @@ namespace Zenmerio.Tests.Game {
 				// On the name's line, to its right, as a settings row's switch.
 				Assert.True(toggle.Bounds.Left > name.Bounds.Right);
 				Assert.True(Math.Abs(toggle.Bounds.CenterY() - name.Bounds.CenterY()) < 10);
-				device.Quit();
-			} finally {
-				if (Directory.Exists(dataRoot))
-					Directory.Delete(dataRoot, true);
 			}
 		}
 	}

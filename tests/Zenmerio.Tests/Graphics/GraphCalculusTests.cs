@@ -1,13 +1,8 @@
-using System;
 using System.Globalization;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using AndroidSystem;
 using Xunit;
-using Zenmerio.Calculator.Core;
-using Zenmerio.Calculator.Droid;
-using Zenmerio.Common;
+using Zenmerio.Tests.Contexts;
 
 namespace Zenmerio.Tests.Graphics
 {
@@ -18,10 +13,6 @@ namespace Zenmerio.Tests.Graphics
 	[Collection("Android")]
 	public class GraphCalculusTests
 	{
-		/// <summary>The start sets the app up once per process (AndroidStartupTasks); this start is a new process's.</summary>
-		static void NewProcess() =>
-			typeof(AndroidStartupTasks).GetField("_FirstCreation", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
-
 		static void Steps(Device device, params string[] steps)
 		{
 			foreach (var step in steps)
@@ -40,11 +31,9 @@ namespace Zenmerio.Tests.Graphics
 		[Fact]
 		public void DerivativeAndIntegralTendToTheirLimitsBehindTheUpgrade()
 		{
-			var dataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-calculus-" + Guid.NewGuid().ToString("N"));
-			NewProcess();
-			try
+			using (var app = new SystemProgram())
 			{
-				var device = Device.Start("com.zenmerio.freegraphingcalculator", dataRoot);
+				var device = app.Phone;
 				Steps(device, "tab Equations", "tap y1(x) =", "tap x", "tap ^", "tap 2", "tap save", "tab Graph", "tap Options");
 				Assert.DoesNotContain(device.Frame.Texts, t => t.Text == "Calculus");
 				Steps(device, "tap Cancel");
@@ -71,17 +60,6 @@ namespace Zenmerio.Tests.Graphics
 				Steps(device, "drag 300 900 1000 900", "drag 300 900 1000 900", "drag 300 900 1000 900");
 				Assert.True(Value(device, "Rects: ") > 25);
 				Assert.InRange(Value(device, "∑ area = "), 8.5, 8.99);
-				device.Quit();
-			}
-			finally
-			{
-				// What a new process would start from: nothing bought, the upgrade state not yet known.
-				Billing.AppStore.Reset();
-				if (Zenmerio.Common.AppType.Current is CalculatorAppType app)
-					app.IsProVersionFuzzy = FuzzyBool.Maybe;
-				NewProcess();
-				if (Directory.Exists(dataRoot))
-					Directory.Delete(dataRoot, true);
 			}
 		}
 	}

@@ -1,9 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using AndroidSystem;
 using Xunit;
+using Zenmerio.Tests.Contexts;
 
 namespace Zenmerio.Tests.Start {
 	/// <summary>
@@ -55,24 +55,12 @@ namespace Zenmerio.Tests.Start {
 		[InlineData("com.zenmerio.trianglesolver", "Triangle Solver", "solve")]
 		[InlineData("com.zenmerio.daysbetweendates", "Days between Dates", "weeks+days")]
 		public void PackageStartsToItsFirstScreen(string package, string title, string control) {
-			var start = new ProcessStartInfo("dotnet") {
-				RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
-			};
-			start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "AndroidSystem.dll"));
-			start.ArgumentList.Add(package);
 			// A data folder of its own (the system's default data root is under TMPDIR).
-			start.Environment["TMPDIR"] = Directory.CreateTempSubdirectory().FullName;
-			using (var system = Process.Start(start)) {
-				system.StandardInput.WriteLine("quit");
-				system.StandardInput.Close();
-				var screen = system.StandardOutput.ReadToEnd();
-				Assert.True(system.WaitForExit(60000));
-				Assert.Equal(0, system.ExitCode);
-				Assert.DoesNotContain("Crash Report", screen);
-				var lines = screen.Split('\n').Select(l => l.Split(" @ ")[0].Trim()).ToList();
-				Assert.Contains(title, lines);
-				Assert.Contains(control, lines);
-			}
+			var screen = SystemProgram.Run(Directory.CreateTempSubdirectory().FullName, "quit\n", package);
+			Assert.DoesNotContain("Crash Report", screen);
+			var lines = screen.Split('\n').Select(l => l.Split(" @ ")[0].Trim()).ToList();
+			Assert.Contains(title, lines);
+			Assert.Contains(control, lines);
 		}
 	}
 }

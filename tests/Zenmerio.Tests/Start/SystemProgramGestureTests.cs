@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Xunit;
+using Zenmerio.Tests.Contexts;
 
 namespace Zenmerio.Tests.Start {
 	/// <summary>
@@ -15,33 +15,20 @@ namespace Zenmerio.Tests.Start {
 	public class SystemProgramGestureTests {
 		/// <summary>Runs the package with the commands; answers each screen printed, as (text, x, y) lines, and what else it wrote.</summary>
 		static (List<List<(string text, float x, float y)>> screens, string output) Run(string package, params string[] commands) {
-			var start = new ProcessStartInfo("dotnet") {
-				RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
-			};
-			start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "AndroidSystem.dll"));
-			start.ArgumentList.Add(package);
 			var tmp = Directory.CreateTempSubdirectory().FullName;
-			start.Environment["TMPDIR"] = tmp;
 			try {
-				using (var system = Process.Start(start)) {
-					foreach (var command in commands)
-						system.StandardInput.WriteLine(command);
-					system.StandardInput.WriteLine("quit");
-					system.StandardInput.Close();
-					var output = system.StandardOutput.ReadToEnd();
-					Assert.True(system.WaitForExit(60000));
-					var screens = new List<List<(string, float, float)>>();
-					foreach (var line in output.Split('\n')) {
-						if (line == "--- screen ---")
-							screens.Add(new List<(string, float, float)>());
-						else if (line.Contains(" @ ") && screens.Count > 0) {
-							var at = line.LastIndexOf(" @ ");
-							var xy = line.Substring(at + 3).Split(',');
-							screens[^1].Add((line.Substring(0, at).Trim(), float.Parse(xy[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xy[1], System.Globalization.CultureInfo.InvariantCulture)));
-						}
+				var output = SystemProgram.Run(tmp, string.Join("\n", commands.Append("quit")), package);
+				var screens = new List<List<(string, float, float)>>();
+				foreach (var line in output.Split('\n')) {
+					if (line == "--- screen ---")
+						screens.Add(new List<(string, float, float)>());
+					else if (line.Contains(" @ ") && screens.Count > 0) {
+						var at = line.LastIndexOf(" @ ");
+						var xy = line.Substring(at + 3).Split(',');
+						screens[^1].Add((line.Substring(0, at).Trim(), float.Parse(xy[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xy[1], System.Globalization.CultureInfo.InvariantCulture)));
 					}
-					return (screens, output);
 				}
+				return (screens, output);
 			} finally {
 				Directory.Delete(tmp, true);
 			}
