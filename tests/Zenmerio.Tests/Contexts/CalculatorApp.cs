@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Android.App;
 using Android.Content;
@@ -11,6 +12,7 @@ using Zenmerio.Calculator.Droid;
 using Zenmerio.Calculator.ReferenceResources;
 using System.Drawing;
 using Zenmerio.Common;
+using Zenmerio.Common.Actions;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Droid;
 using Zenmerio.Model.Export;
@@ -79,6 +81,18 @@ namespace Zenmerio.Tests.Contexts {
 			Activity.SetContentView(layout);
 			layout.CreateContentView(screen.GetContentElement(), new SizeF(1080, 1700), true);
 			return screen;
+		}
+
+		/// <summary>Shows the root screen of the window's tab with that title.</summary>
+		public IScreenContext RootOf(string tab) {
+			var window = (ITabbedWindowContext)Window;
+			return Show(window.GetTabContext().Tabs.Single(t => t.DisplayString == tab).GetRootContext(window));
+		}
+
+		/// <summary>Presses the keys on the screen, as the keypad sends them.</summary>
+		public static void Press(IActionContext screen, params string[] keys) {
+			foreach (var key in keys)
+				screen.FireAction(new KeyAction(key), null);
 		}
 
 		public string DataRoot { get; }

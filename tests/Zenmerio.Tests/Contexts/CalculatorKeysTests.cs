@@ -6,27 +6,16 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.TriangleSolver;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Common;
-using Zenmerio.Common.Actions;
-using Zenmerio.Common.Contexts;
+using static Zenmerio.Tests.Contexts.CalculatorApp;
 
 namespace Zenmerio.Tests.Contexts {
 	/// <summary>The jobs: each screen comes from its tab of the started app, keys go through its bindings.</summary>
 	[Collection("Android")]
 	public class CalculatorKeysTests {
-		static void Press(IActionContext screen, params string[] keys) {
-			foreach (var key in keys)
-				screen.FireAction(new KeyAction(key), null);
-		}
-
-		static IScreenContext RootOf(CalculatorApp app, string tab) {
-			var window = (ITabbedWindowContext)app.Window;
-			return app.Show(window.GetTabContext().Tabs.Single(t => t.DisplayString == tab).GetRootContext(window));
-		}
-
 		[Fact]
 		public void KeysTwoPlusThreeTimesFourEqualsLeaveFourteen() {
 			using (var app = new CalculatorApp()) {
-				var calc = (CalculatorContext)RootOf(app, "Calculator");
+				var calc = (CalculatorContext)app.RootOf("Calculator");
 				Press(calc, "key_2", "key_add", "key_3", "key_multiply", "key_4", "key_equal");
 				Assert.Equal("14", calc.DisplayHistory.Value.Last().Answer.GetDisplayString());
 			}
@@ -51,7 +40,7 @@ namespace Zenmerio.Tests.Contexts {
 		[Fact]
 		public void ThreeSidesGiveTheTriangleAngles() {
 			using (var app = new CalculatorApp("com.zenmerio.trianglesolver")) {
-				var solver = (TriangleSolverContext)RootOf(app, "Triangle Solver");
+				var solver = (TriangleSolverContext)app.RootOf("Triangle Solver");
 				Press(solver, "key_3");
 				solver.ButtonPressedOnFieldWithName("b");
 				Press(solver, "key_4");
@@ -67,7 +56,7 @@ namespace Zenmerio.Tests.Contexts {
 		[Fact]
 		public void TwoDatesGiveTheDaysBetween() {
 			using (var app = new CalculatorApp("com.zenmerio.daysbetweendates")) {
-				var days = (DaysBetweenDatesContext)RootOf(app, "Days between Dates");
+				var days = (DaysBetweenDatesContext)app.RootOf("Days between Dates");
 				days.FromButtonPressed();
 				days.DateSelected(new DateTime(2024, 2, 27));
 				days.ToButtonPressed();

@@ -7,23 +7,13 @@ using Zenmerio.Calculator.Core.Contexts.TriangleSolver;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Maths.TriangleSolver;
 using Zenmerio.Common;
-using Zenmerio.Common.Actions;
 using Zenmerio.Common.Contexts;
+using static Zenmerio.Tests.Contexts.CalculatorApp;
 
 namespace Zenmerio.Tests.Contexts {
 	/// <summary>The rules the screens' jobs rest on: Ans, clearing, the solvers' special inputs, date order.</summary>
 	[Collection("Android")]
 	public class ScreenRuleTests {
-		static void Press(IActionContext screen, params string[] keys) {
-			foreach (var key in keys)
-				screen.FireAction(new KeyAction(key), null);
-		}
-
-		static TScreen Root<TScreen>(CalculatorApp app, string tab) {
-			var window = (ITabbedWindowContext)app.Window;
-			return (TScreen)app.Show(window.GetTabContext().Tabs.Single(t => t.DisplayString == tab).GetRootContext(window));
-		}
-
 		[Fact]
 		public void EachCalculatorTabOpensItsRootScreen() {
 			using (var app = new CalculatorApp()) {
@@ -44,7 +34,7 @@ namespace Zenmerio.Tests.Contexts {
 		[Fact]
 		public void AnOperatorAfterEqualsWorksOnTheLastAnswer() {
 			using (var app = new CalculatorApp()) {
-				var calc = Root<CalculatorContext>(app, "Calculator");
+				var calc = (CalculatorContext)app.RootOf("Calculator");
 				Press(calc, "key_2", "key_add", "key_3", "key_equal", "key_multiply", "key_4", "key_equal");
 				// The first launch's tip (settings at their defaults) comes before the answers.
 				Assert.Equal(new[] { "5", "20" }, calc.DisplayHistory.Value.Select(e => e.Answer.GetDisplayString()).TakeLast(2));
@@ -54,7 +44,7 @@ namespace Zenmerio.Tests.Contexts {
 		[Fact]
 		public void ClearEmptiesTheLineAndThreeClearsEmptyTheHistory() {
 			using (var app = new CalculatorApp()) {
-				var calc = Root<CalculatorContext>(app, "Calculator");
+				var calc = (CalculatorContext)app.RootOf("Calculator");
 				// A first launch at default settings starts the history with a tip.
 				var before = calc.DisplayHistory.Value.Count;
 				Press(calc, "key_7", "key_equal", "key_8", "key_clr");
@@ -82,7 +72,7 @@ namespace Zenmerio.Tests.Contexts {
 		[Fact]
 		public void SidesBreakingTheTriangleInequalityHaveNoSolution() {
 			using (var app = new CalculatorApp("com.zenmerio.trianglesolver")) {
-				var solver = Root<TriangleSolverContext>(app, "Triangle Solver");
+				var solver = (TriangleSolverContext)app.RootOf("Triangle Solver");
 				Press(solver, "key_1");
 				solver.ButtonPressedOnFieldWithName("b");
 				Press(solver, "key_2");
@@ -96,7 +86,7 @@ namespace Zenmerio.Tests.Contexts {
 		[Fact]
 		public void AToDateBeforeTheFromDateSwapsThem() {
 			using (var app = new CalculatorApp("com.zenmerio.daysbetweendates")) {
-				var days = Root<DaysBetweenDatesContext>(app, "Days between Dates");
+				var days = (DaysBetweenDatesContext)app.RootOf("Days between Dates");
 				days.ToButtonPressed();
 				days.DateSelected(new DateTime(2000, 1, 1));
 				Assert.Equal(new DateTime(2000, 1, 1), days.FromDate);

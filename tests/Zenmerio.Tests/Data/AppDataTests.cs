@@ -7,7 +7,6 @@ using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Menus;
 using Zenmerio.Common;
-using Zenmerio.Common.Actions;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.UserData;
 using Zenmerio.DataLayer.UserData;
@@ -17,11 +16,6 @@ namespace Zenmerio.Tests.Data {
 	/// <summary>The app's data across a restart: what one start saves, a start on the same data folder reads back.</summary>
 	[Collection("Android")]
 	public class AppDataTests {
-		static IScreenContext RootOf(CalculatorApp app, string tab) {
-			var window = (ITabbedWindowContext)app.Window;
-			return app.Show(window.GetTabContext().Tabs.Single(t => t.DisplayString == tab).GetRootContext(window));
-		}
-
 		/// <summary>Saves the screen to disk as it does when it disappears, and waits until its stores' files are written.</summary>
 		static void SaveToDisk(CalculatorApp app, IScreenContext screen) {
 			screen.HandleDisappeared();
@@ -34,11 +28,10 @@ namespace Zenmerio.Tests.Data {
 		[Fact]
 		public void HistoryAndSettingsComeBackAfterARestart() {
 			using (var first = new CalculatorApp()) {
-				var calc = (CalculatorContext)RootOf(first, "Calculator");
-				foreach (var key in new[] { "key_2", "key_add", "key_3", "key_equal" })
-					calc.FireAction(new KeyAction(key), null);
+				var calc = (CalculatorContext)first.RootOf("Calculator");
+				CalculatorApp.Press(calc, "key_2", "key_add", "key_3", "key_equal");
 				SaveToDisk(first, calc);
-				var settings = RootOf(first, "Settings");
+				var settings = first.RootOf("Settings");
 				settings.OnResume(); // as its fragment does when it shows, which makes the content
 				var angles = ((IGetWindowModel)first.Window).GetAngleModeViaWM().Toggle();
 				CalculatorMenuItems.Angles((IGetWindowModel)first.Window).HandleSelected();
@@ -46,7 +39,7 @@ namespace Zenmerio.Tests.Data {
 
 				TableCache.Global = new GlobalTableCache(); // as in a new process
 				using (var again = new CalculatorApp(dataRoot: first.DataRoot)) {
-					var history = ((CalculatorContext)RootOf(again, "Calculator")).DisplayHistory;
+					var history = ((CalculatorContext)again.RootOf("Calculator")).DisplayHistory;
 					CalculatorApp.Settle(() => history.Value.Count > 0);
 					// The first launch's startup tip (settings at their defaults) is among the loaded entries.
 					Assert.Contains("5", history.Value.Select(e => e.Answer.GetDisplayString()));

@@ -7,7 +7,6 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Keyboard;
 using Zenmerio.Common.Actions;
 using Zenmerio.Common;
-using Zenmerio.Common.Contexts;
 using Zenmerio.Common.Graphics;
 using Zenmerio.Tests.Contexts;
 using K = Zenmerio.Calculator.Core.Keyboard;
@@ -56,8 +55,7 @@ namespace Zenmerio.Tests.Elements {
 		[Fact]
 		public void KeypadKeysAreBoundAndExpressionKeypadsMoveTheCursor() {
 			using (var app = new CalculatorApp()) {
-				var window = (ITabbedWindowContext)app.Window;
-				var calc = (CalculatorContext)app.Show(window.GetTabContext().Tabs.Single(t => t.DisplayString == "Calculator").GetRootContext(window));
+				var calc = (CalculatorContext)app.RootOf("Calculator");
 				var manager = (CalculatorActionManager)typeof(CalculatorContext).GetMethod("GetActionManager", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(calc, null);
 				var groups = new KeyboardGroup[] { new K.Calculator(), new K.CalculatorCalculus(), new K.CalculatorMatrix(), new K.Constant(), new K.Equation(),
 					new K.EquationPolar(), new K.EquationParametric(), new K.EquationXY(), new K.Inequality() };

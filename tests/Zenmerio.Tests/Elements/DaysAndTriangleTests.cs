@@ -1,32 +1,20 @@
 using System;
-using System.Linq;
 using Xunit;
 using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Contexts.TriangleSolver;
 using Zenmerio.Common;
-using Zenmerio.Common.Actions;
-using Zenmerio.Common.Contexts;
 using Zenmerio.Tests.Contexts;
+using static Zenmerio.Tests.Contexts.CalculatorApp;
 
 namespace Zenmerio.Tests.Elements {
 	/// <summary>The days app's months from 29 February and the triangle solver's √ field, through each app's own screen.</summary>
 	[Collection("Android")]
 	public class DaysAndTriangleTests {
-		static IScreenContext RootOf(CalculatorApp app, string tab) {
-			var window = (ITabbedWindowContext)app.Window;
-			return app.Show(window.GetTabContext().Tabs.Single(t => t.DisplayString == tab).GetRootContext(window));
-		}
-
-		static void Press(IActionContext screen, params string[] keys) {
-			foreach (var key in keys)
-				screen.FireAction(new KeyAction(key), null);
-		}
-
 		[Fact]
 		public void MonthsCountFromTheTwentyNinthOfFebruaryItself() {
 			using (var app = new CalculatorApp("com.zenmerio.daysbetweendates")) {
-				var days = (DaysBetweenDatesContext)RootOf(app, "Days between Dates");
+				var days = (DaysBetweenDatesContext)app.RootOf("Days between Dates");
 				days.FromButtonPressed();
 				days.DateSelected(new DateTime(2020, 2, 29));
 				days.ToButtonPressed();
@@ -41,7 +29,7 @@ namespace Zenmerio.Tests.Elements {
 		[Fact]
 		public void SquareRootFieldCountsAsNotEntered() {
 			using (var app = new CalculatorApp("com.zenmerio.trianglesolver")) {
-				var solver = (TriangleSolverContext)RootOf(app, "Triangle Solver");
+				var solver = (TriangleSolverContext)app.RootOf("Triangle Solver");
 				Press(solver, "key_1");
 				solver.ButtonPressedOnFieldWithName("b");
 				Press(solver, "key_1");

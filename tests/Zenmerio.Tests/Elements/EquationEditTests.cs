@@ -5,8 +5,6 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Graphics;
 using Zenmerio.Calculator.Core.Keyboard;
 using Zenmerio.Common;
-using Zenmerio.Common.Actions;
-using Zenmerio.Common.Contexts;
 using Zenmerio.Tests.Contexts;
 
 namespace Zenmerio.Tests.Elements {
@@ -18,8 +16,7 @@ namespace Zenmerio.Tests.Elements {
 			using (var app = new CalculatorApp()) {
 				var model = (IGetWindowModel)app.Window;
 				var equation = app.Show(EquationContext.New(model, new EquationListContext(model).Equations[0]));
-				foreach (var key in new[] { "key_x", "key_power", "key_2" })
-					equation.FireAction(new KeyAction(key), null);
+				CalculatorApp.Press(equation, "key_x", "key_power", "key_2");
 				// The display is laid out again for its new text, not kept at the width of the empty one.
 				var texts = app.Activity.WindowRoot.PerformTraversals().Texts.Select(t => t.Text).ToList();
 				Assert.Contains("x^2", texts);

@@ -7,7 +7,6 @@ using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Maths.GraphDrawing;
 using Zenmerio.Common;
-using Zenmerio.Common.Actions;
 using Zenmerio.Tests.Contexts;
 
 namespace Zenmerio.Tests.Graphics
@@ -26,8 +25,7 @@ namespace Zenmerio.Tests.Graphics
 			for (int i = 0; i < keys.Length; i++)
 			{
 				var equation = EquationContext.New(model, new EquationListContext(model).Equations[i]);
-				foreach (var key in keys[i].Append("key_save"))
-					equation.FireAction(new KeyAction(key), null);
+				CalculatorApp.Press(equation, keys[i].Append("key_save").ToArray());
 			}
 			return app.Show(GraphScreenContext.New(model));
 		}
