@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using SQLitePCL;
@@ -8,7 +7,6 @@ using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Contexts;
 using Zenmerio.Calculator.Core.Menus;
 using Zenmerio.Common;
-using Zenmerio.Common.Actions;
 using Zenmerio.Common.Contexts;
 using Zenmerio.Common.UserData;
 using Zenmerio.DataLayer.UserData;
@@ -18,11 +16,6 @@ namespace Zenmerio.Tests.Data {
 	/// <summary>The app's data across a restart: what one start saves, a start on the same data folder reads back.</summary>
 	[Collection("Android")]
 	public class AppDataTests {
-		static IScreenContext RootOf(CalculatorApp app, string tab) {
-			var window = (ITabbedWindowContext)app.Window;
-			return app.Show(window.GetTabContext().Tabs.Single(t => t.DisplayString == tab).GetRootContext(window));
-		}
-
 		/// <summary>Saves the screen to disk as it does when it disappears, and waits until its stores' files are written.</summary>
 		static void SaveToDisk(CalculatorApp app, IScreenContext screen) {
 			screen.HandleDisappeared();
@@ -35,11 +28,10 @@ namespace Zenmerio.Tests.Data {
 		[Fact]
 		public void HistoryAndSettingsComeBackAfterARestart() {
 			using (var first = new CalculatorApp()) {
-				var calc = (CalculatorContext)RootOf(first, "Calculator");
-				foreach (var key in new[] { "key_2", "key_add", "key_3", "key_equal" })
-					calc.FireAction(new KeyAction(key), null);
+				var calc = (CalculatorContext)first.RootOf("Calculator");
+				CalculatorApp.Press(calc, "key_2", "key_add", "key_3", "key_equal");
 				SaveToDisk(first, calc);
-				var settings = RootOf(first, "Settings");
+				var settings = first.RootOf("Settings");
 				settings.OnResume(); // as its fragment does when it shows, which makes the content
 				var angles = ((IGetWindowModel)first.Window).GetAngleModeViaWM().Toggle();
 				CalculatorMenuItems.Angles((IGetWindowModel)first.Window).HandleSelected();
@@ -47,7 +39,7 @@ namespace Zenmerio.Tests.Data {
 
 				TableCache.Global = new GlobalTableCache(); // as in a new process
 				using (var again = new CalculatorApp(dataRoot: first.DataRoot)) {
-					var history = ((CalculatorContext)RootOf(again, "Calculator")).DisplayHistory;
+					var history = ((CalculatorContext)again.RootOf("Calculator")).DisplayHistory;
 					CalculatorApp.Settle(() => history.Value.Count > 0);
 					// The first launch's startup tip (settings at their defaults) is among the loaded entries.
 					Assert.Contains("5", history.Value.Select(e => e.Answer.GetDisplayString()));
@@ -58,26 +50,11 @@ namespace Zenmerio.Tests.Data {
 			}
 		}
 
-		/// <summary>README's start command, its system process on a data folder of its own; answers the screens it printed.</summary>
-		static string RunSystem(string dataFolder, string input) {
-			var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
-			start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "AndroidSystem.dll"));
-			start.ArgumentList.Add("com.zenmerio.freegraphingcalculator");
-			start.Environment["TMPDIR"] = dataFolder;
-			using (var system = Process.Start(start)) {
-				system.StandardInput.Write(input);
-				system.StandardInput.Close();
-				var screens = system.StandardOutput.ReadToEnd();
-				Assert.True(system.WaitForExit(60000));
-				return screens;
-			}
-		}
-
 		[Fact]
 		public void HistoryLeftAtQuitShowsAtTheNextStart() {
 			var dataFolder = Directory.CreateTempSubdirectory().FullName;
-			RunSystem(dataFolder, "tap 2\ntap +\ntap 3\ntap =\nquit\n");
-			var first = RunSystem(dataFolder, "quit\n").Split('\n').Select(l => l.Split(" @ ")[0].Trim()).ToList();
+			SystemProgram.Run(dataFolder, "tap 2\ntap +\ntap 3\ntap =\nquit\n");
+			var first = SystemProgram.Run(dataFolder, "quit\n").Split('\n').Select(l => l.Split(" @ ")[0].Trim()).ToList();
 			// The history's 2+3 and its answer 5, just above the keypad's func key.
 			Assert.Equal(new[] { "2", "+", "3", "5" }, first.TakeWhile(l => l != "func").TakeLast(4));
 			Directory.Delete(dataFolder, true);

@@ -1,8 +1,6 @@
-using System;
-using System.IO;
 using Android.OS;
-using AndroidSystem;
 using Xunit;
+using Zenmerio.Tests.Contexts;
 
 namespace Zenmerio.Tests.Elements {
 	/// <summary>
@@ -17,26 +15,14 @@ namespace Zenmerio.Tests.Elements {
 		/// </summary>
 		[Fact]
 		public void KeypadWithoutItsViewLeavesTheLooperQuiet() {
-			var dataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-invalidation-" + Guid.NewGuid().ToString("N"));
-			// Each start here is a new process's: the start sets the app up once per process.
-			typeof(Zenmerio.Calculator.Droid.AndroidStartupTasks).GetField("_FirstCreation", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
-			var device = Device.Start("com.zenmerio.freegraphingcalculator", dataRoot);
-			try {
+			using (var app = new SystemProgram()) {
 				// The next start in this process keeps the app's statics: its first screen change comes 500 ms after this one (README).
 				foreach (var step in new[] { "tap units", "wait 600", "tap Mass" })
-					Assert.Null(device.Step(step));
-				device.Settle();
+					app.Step(step);
+				app.Phone.Settle();
 				Assert.Equal(0, Looper.MainLooper.RunUntilIdle());
-				Assert.Null(device.Step("tap cancel"));
-				Assert.Contains(device.Frame.Texts, t => t.Text == "units");
-			} finally {
-				device.Quit();
-				// The app may still be writing its leaving save into the folder.
-				try {
-					if (Directory.Exists(dataRoot))
-						Directory.Delete(dataRoot, true);
-				} catch (IOException) {
-				}
+				app.Step("tap cancel");
+				Assert.Contains("units", app.Texts);
 			}
 		}
 	}
