@@ -34,6 +34,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 			yield return SettingsListItems.ReversibleReset(graph, "regular graph settings", defaultKey, false, true, "includes graph type");
 			yield return SettingsListItems.ReversibleReset(param, "parameteric graph settings", defaultKey, true, true, "");
 			yield return SettingsListItems.ReversibleReset(polar, "polar graph settings", defaultKey, true, true, "");
+			yield return SettingsListItems.ReversibleReset(graph.ScreenshotSettings, "graph image settings", defaultKey, true, true, "");
 			yield return SettingsListItems.ReversibleReset(conv, "unit converter settings", defaultKey, true, true, "");
 			// Complex number and matrix rows are offered only where the environment supports
 			// complex numbers.

@@ -64,6 +64,17 @@ namespace Zenmerio.Tests.Contexts {
 		}
 
 		[Fact]
+		public void AResetRowResetsTheGraphImageOptions() {
+			Do("tab Equations", "tap y1(x) =", "tap x", "tap save", "tab Graph");
+			foreach (var step in new[] { "tap Options", "tap Generate image", "tap Detailed", "tap more choices", "back" })
+				AfterAPause(step);
+			Do("tab Settings", "tap Radians", "tap Degrees");
+			AfterAPause("tap reset");
+			Do("tap Tap to reset calculator settings", "tap Tap to reset graph image settings", "back");
+			Assert.DoesNotContain("reset", Texts);
+		}
+
+		[Fact]
 		public void SendOnACrashReportStartsAnEmailWithTheReport() {
 			Android.Runtime.AndroidEnvironment.RaiseThrowable(new InvalidOperationException("a crash for the report"));
 			Assert.Contains("Crash Report", Texts);
