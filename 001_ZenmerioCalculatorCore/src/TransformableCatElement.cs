@@ -160,7 +160,8 @@ namespace Zenmerio.Calculator.Core
 			{
 				var m = negated;
 				// The translation is shifted by the cat centre on both sides, which conjugates the
-				// map so it acts about the cat's centre rather than the screen origin.
+				// map so it acts about the math origin rather than the cat's centre, about which
+				// DrawBitmapWithTransform applies it.
 				m[0, 2] -= centerXPixels;
 				m[1, 2] -= centerYPixels;
 			}

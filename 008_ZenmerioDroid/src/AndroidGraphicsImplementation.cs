@@ -284,7 +284,8 @@ namespace Zenmerio.Droid
 
         /// <summary>
         /// The bitmap stretched over baseRect, then moved by the transform (2 or 3 rows of x', y',
-        /// 1 in screen pixels).
+        /// 1 in screen pixels), which acts about baseRect's centre (the transform-the-cat element
+        /// composes it so, to act about the math origin).
         /// </summary>
         public override void DrawBitmapWithTransform(Splat.IBitmap bitmap, RectangleF baseRect, MathNet.Numerics.LinearAlgebra.Matrix<double> transform)
         {
@@ -292,8 +293,11 @@ namespace Zenmerio.Droid
             var matrix = new Android.Graphics.Matrix();
             matrix.SetValues(new[] { (float)transform[0, 0], (float)transform[0, 1], (float)transform[0, 2],
                 (float)transform[1, 0], (float)transform[1, 1], (float)transform[1, 2], 0f, 0f, 1f });
+            float centreX = baseRect.Left + baseRect.Width / 2, centreY = baseRect.Top + baseRect.Height / 2;
             _canvas.Save();
+            _canvas.Translate(centreX, centreY);
             _canvas.Concat(matrix);
+            _canvas.Translate(-centreX, -centreY);
             _canvas.DrawBitmap(theBitmap, null, new RectF(baseRect.Left, baseRect.Top, baseRect.Right, baseRect.Bottom), null);
             _canvas.Restore();
         }

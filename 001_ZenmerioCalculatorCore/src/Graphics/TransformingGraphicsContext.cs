@@ -120,8 +120,8 @@ namespace Zenmerio.Common.Graphics
     }
 
     /// <summary>
-    /// The bitmap's transform (rows x' and y' over x, y, 1) is followed by this context's own
-    /// scale and offset.
+    /// The bitmap's transform (rows x' and y' over x, y, 1, about baseRect's centre) is followed by
+    /// this context's own scale and offset.
     /// </summary>
     public override void DrawBitmapWithTransform(IBitmap bitmap, RectangleF baseRect, MathNet.Numerics.LinearAlgebra.Matrix<double> transform)
     {
@@ -133,8 +133,8 @@ namespace Zenmerio.Common.Graphics
         t[0, c] *= sx;
         t[1, c] *= sy;
       }
-      t[0, t.ColumnCount - 1] += x0;
-      t[1, t.ColumnCount - 1] += y0;
+      t[0, t.ColumnCount - 1] += x0 + (sx - 1) * (baseRect.Left + baseRect.Width / 2);
+      t[1, t.ColumnCount - 1] += y0 + (sy - 1) * (baseRect.Top + baseRect.Height / 2);
       InnerContext.DrawBitmapWithTransform(bitmap, baseRect, t);
     }
 

@@ -71,6 +71,8 @@ namespace Zenmerio.Tests.Data {
 						var plus = device.Frame.Texts.First(t => t.Text == "+");
 						Assert.Null(device.Step(FormattableString.Invariant($"tap {plus.Bounds.CenterX()} {plus.Bounds.CenterY()}")));
 						Assert.NotEqual(before, Cat(device));
+						// The matrix acts about the origin, where the axes cross mid-screen (the first cat's centre).
+						Assert.Equal(540, device.Frame.Ops.Single(o => o.Kind == Android.Graphics.DrawKind.Bitmap).Bounds.CenterX(), 1);
 					}
 				});
 		}
