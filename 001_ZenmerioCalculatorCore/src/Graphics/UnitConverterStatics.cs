@@ -30,6 +30,16 @@ namespace Zenmerio.Calculator.Core.Graphics
         static public Color SelectedBackgroundColor { get { return Color.FromArgb(255, 136, 198, 254); } }
 
         /// <summary>
+        /// A unit's row: like a quantity's, it shows the converter's selected background when selected.
+        /// </summary>
+        class UnitTextElement : TextElement
+        {
+            public UnitTextElement(string text, CommonFont font) : base(null, text, font, Color.Black) { }
+
+            public override Color? GetSelectedBackgroundColor() => SelectedBackgroundColor;
+        }
+
+        /// <summary>
         /// Builds one element for each quantity, each with a background colour chosen by its
         /// position in the list.
         /// </summary>
@@ -106,7 +116,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             {
                 var labelText = unit.Name;
                 var font = CalculatorFonts.UnitConverterUnitFont();
-                var textElement = new TextElement(null, labelText, font, Color.Black);
+                var textElement = new UnitTextElement(labelText, font);
 
                 // Styling uses each unit's position in the list.
                 style.StyleUnitElement(textElement, unitIndex);
@@ -203,9 +213,15 @@ namespace Zenmerio.Calculator.Core.Graphics
                         result.UpdateColumn(2, rightUnitList2, true);
                         break;
                     }
-                // SelectedUnit returns the existing picker untouched.
+                // SelectedUnit only moves the unit columns' selection to the picked units.
                 case UnitConverterElement.ConverterPickerUpdateType.SelectedUnit:
                     result = recycleMe;
+                    for (int unitColumn = 1; unitColumn <= 2; unitColumn++)
+                    {
+                        var unitSelection = UnitsElementList(selectedQuantity, quantityContext, unitColumn);
+                        unitSelection.UpdateType = Common.Graphics.ListView.ListViewUpdateType.Selection;
+                        result.UpdateColumn(unitColumn, unitSelection, true);
+                    }
                     break;
                 default:
                     result = recycleMe;

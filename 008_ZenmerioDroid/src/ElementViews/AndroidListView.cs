@@ -138,12 +138,12 @@ namespace Zenmerio.Droid.ElementViews
 
 
         /// <summary>
-        /// Runs once after the first layout: applies the model's scroll without selecting, then
-        /// unregisters so later layouts do not scroll again.
+        /// Runs once after the first layout: applies the model's scroll, then unregisters so later
+        /// layouts do not scroll again. Only a picker column's scroll (to its selected row) selects.
         /// </summary>
         public override void OnGlobalLayout()
         {
-            ScrollFromModel(andSelect: false);
+            ScrollFromModel(andSelect: ListViewModel is Common.Graphics.Picker.IPickerColumnElement);
             ViewTreeObserver.RemoveOnGlobalLayoutListener(this);
             base.OnGlobalLayout();
         }

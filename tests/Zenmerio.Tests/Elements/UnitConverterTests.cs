@@ -106,17 +106,25 @@ namespace Zenmerio.Tests.Elements {
 			Do("tap clr");
 		}
 
-		/// <summary>A tapped quantity (Mass) shows the converter's selected background, and the one before it (Length) no longer does.</summary>
+		/// <summary>
+		/// The converter's selected background shows the quantity and units picked at the start (Length, centimeter in
+		/// both unit columns), then a tapped quantity (Mass) instead of the one before it, and a tapped unit.
+		/// </summary>
 		[Fact]
-		public void TappedQuantityRowIsHighlighted() {
-			bool Highlighted(string quantity) {
-				var row = Phone.Frame.Texts.First(t => t.Text == quantity).Bounds;
+		public void SelectedQuantityAndUnitsAreHighlighted() {
+			bool Highlighted(string text, int column = 0) {
+				var row = Phone.Frame.Texts.Where(t => t.Text == text).OrderBy(t => t.Bounds.Top).ThenBy(t => t.Bounds.Left).ElementAt(column).Bounds;
 				return Phone.Frame.Ops.Any(o => o.Kind == Android.Graphics.DrawKind.Rect && o.Color == new Android.Graphics.Color(136, 198, 254)
 					&& o.Bounds.Top <= row.CenterY() && o.Bounds.Bottom >= row.CenterY() && o.Bounds.Left <= row.CenterX() && o.Bounds.Right >= row.CenterX());
 			}
-			Do("tap units", "tap Mass");
+			Do("tap units");
+			Assert.True(Highlighted("Length") && Highlighted("centimeter", 0) && Highlighted("centimeter", 1));
+			Assert.False(Highlighted("inch", 1));
+			Do("tap Mass");
 			Assert.True(Highlighted("Mass"));
 			Assert.False(Highlighted("Length"));
+			TapOutputUnit("ounce");
+			Assert.True(Highlighted("ounce", 1) && !Highlighted("ounce", 0));
 		}
 	}
 }

@@ -54,7 +54,8 @@ namespace Zenmerio.Common.Graphics.Picker
 			    }
 			    // Applied after any refill, so the index refers to the new items.
 			    column.SetIndexOfSelectedItemWithoutSideEffects(selectedIndex);
-			    if(updateType.ShouldScrollToCenter()) 
+			    // A picker's column also centres when created or refilled (the picker's own rule).
+			    if(updateType.ShouldScrollToCenter() || Zenmerio.Calculator.Core.ListView.ListViewUpdateStatics.ShouldScrollToCenter(updateType)) 
 			    {
 			        column.SuggestScrollSelectionToCenter();
 			    }
