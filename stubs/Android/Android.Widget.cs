@@ -620,7 +620,16 @@ namespace Android.Widget
 
 	public class EditText : TextView
 	{
-		public EditText (Context context) : base (context) { Focusable = true; FocusableInTouchMode = true; Clickable = true; }
+		/// <summary>
+		/// As Android's default edit-text background does (its side insets of 4 dp in the Material theme), an editor
+		/// keeps padding at its sides, so an empty one still has a width to tap.
+		/// </summary>
+		public EditText (Context context) : base (context)
+		{
+			Focusable = true; FocusableInTouchMode = true; Clickable = true;
+			int side = (int)Math.Ceiling (4 * (context?.Resources?.DisplayMetrics.Density ?? 1f));
+			SetPadding (side, 0, side, 0);
+		}
 		public EditText (Context context, IAttributeSet attrs) : this (context) { }
 		public EditText (Context context, IAttributeSet attrs, int defStyle) : this (context) { }
 		protected EditText (IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base (javaReference, transfer) { }

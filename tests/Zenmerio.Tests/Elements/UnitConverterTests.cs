@@ -86,8 +86,11 @@ namespace Zenmerio.Tests.Elements {
 			Assert.Contains("Unit Converter", Texts);
 			Assert.DoesNotContain(Texts, t => t.StartsWith("yd"));
 
-			Do("tap e", "tap e");
-			TypeInto(0, "yd3");
+			// A long press on e defines a unit as the double tap does.
+			Do("longtap e");
+			// The name field, still empty, is tapped where it starts (the row's middle) and typed into as a user does.
+			var nameRow = Phone.Frame.Texts.First(t => t.Text == "Unit name").Bounds;
+			Do(FormattableString.Invariant($"tap 550 {nameRow.CenterY()}"), "type yd3", "enter");
 			TypeInto(2, "0.9144");
 			Do("tap Save");
 			Assert.True(Texts.Contains("Unit Converter"), string.Join("\n", Texts));
@@ -104,6 +107,50 @@ namespace Zenmerio.Tests.Elements {
 			Assert.True(Texts.Contains("(2y/m)"), string.Join("|", Texts));
 			// The expression outlives a start in this process (the app's statics), so it is cleared for the next test.
 			Do("tap clr");
+		}
+
+		/// <summary>
+		/// Behind the upgrade the converter lists Currency once the day's rates are in (served here, 1.25 US
+		/// dollars a euro), and 10 euros convert to 12.5 US dollars.
+		/// </summary>
+		[Fact]
+		public void BoughtConverterConvertsEurosToDollarsAtTheServedRate() {
+			Phone.Quit();
+			var ratesFile = DataRoot + ".rates";
+			File.WriteAllLines(ratesFile, new[] { "USD 1.25" });
+			var hosts = Environment.GetEnvironmentVariable("ANDROID_HOSTS");
+			Billing.AppStore.MarkBought("pro_upgrade");
+			try {
+				using (var rates = new Servers.ExchangeRates(ratesFile)) {
+					Environment.SetEnvironmentVariable("ANDROID_HOSTS", "www.ecb.europa.eu=" + rates.Address);
+					// A new process's start, which has not asked the store about the upgrade yet.
+					typeof(Zenmerio.Calculator.Droid.AndroidStartupTasks).GetField("_FirstCreation", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, true);
+					if (Zenmerio.Common.AppType.Current is Zenmerio.Calculator.Core.CalculatorAppType fresh)
+						fresh.IsProVersionFuzzy = Zenmerio.Common.FuzzyBool.Maybe;
+					var phone = Device.Start("com.zenmerio.freegraphingcalculator", DataRoot);
+					try {
+						Assert.Null(phone.Step("tap units"));
+						// The rates come on another thread.
+						for (int i = 0; i < 100 && !phone.Frame.Texts.Any(t => t.Text == "Currency"); i++)
+							System.Threading.Thread.Sleep(100);
+						Assert.Null(phone.Step("tap Currency"));
+						// The output (right) column's US dollar; the input column keeps its first unit, euro.
+						var dollar = phone.Frame.Texts.Where(t => t.Text == "US dollar").OrderBy(t => t.Bounds.Left).Last();
+						foreach (var step in new[] { FormattableString.Invariant($"tap {dollar.Bounds.CenterX()} {dollar.Bounds.CenterY()}"), "tap 1", "tap 0" })
+							Assert.Null(phone.Step(step));
+						var texts = phone.Frame.Texts.Select(t => t.Text).ToList();
+						Assert.True(texts.Contains("12.5") && texts.Contains("euros"), string.Join("|", texts));
+					} finally {
+						phone.Quit();
+					}
+				}
+			} finally {
+				Environment.SetEnvironmentVariable("ANDROID_HOSTS", hosts);
+				Billing.AppStore.Reset();
+				if (Zenmerio.Common.AppType.Current is Zenmerio.Calculator.Core.CalculatorAppType app)
+					app.IsProVersionFuzzy = Zenmerio.Common.FuzzyBool.Maybe;
+				File.Delete(ratesFile);
+			}
 		}
 
 		/// <summary>
