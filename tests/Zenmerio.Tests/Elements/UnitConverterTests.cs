@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using Android.Views.InputMethods;
 using Android.Widget;
-using AndroidSystem;
 using Xunit;
 using Zenmerio.Tests.Contexts;
 
@@ -70,9 +69,12 @@ namespace Zenmerio.Tests.Elements {
 			Assert.Contains("Unit Converter", Texts);
 			Assert.DoesNotContain(Texts, t => t.StartsWith("yd"));
 
-			// The converter asks for the same screen again: a screen change the app takes only 500 ms after the last (README).
-			Do("wait 600", "tap e", "tap e");
-			TypeInto(0, "yd3");
+			// A long press on e defines a unit as the double tap does; the converter asks for the same screen again,
+			// a screen change the app takes only 500 ms after the last (README).
+			Do("wait 600", "longtap e");
+			// The name field, still empty, is tapped where it starts (the row's middle) and typed into as a user does.
+			var nameRow = Phone.Frame.Texts.First(t => t.Text == "Unit name").Bounds;
+			Do(FormattableString.Invariant($"tap 550 {nameRow.CenterY()}"), "type yd3", "enter");
 			TypeInto(2, "0.9144");
 			Do("tap Save");
 			Assert.True(Texts.Contains("Unit Converter"), string.Join("\n", Texts));
@@ -91,17 +93,59 @@ namespace Zenmerio.Tests.Elements {
 			Do("tap clr");
 		}
 
-		/// <summary>A tapped quantity (Mass) shows the converter's selected background, and the one before it (Length) no longer does.</summary>
+		/// <summary>
+		/// Behind the upgrade the converter lists Currency once the day's rates are in (served here, 1.25 US
+		/// dollars a euro), and 10 euros convert to 12.5 US dollars.
+		/// </summary>
 		[Fact]
-		public void TappedQuantityRowIsHighlighted() {
-			bool Highlighted(string quantity) {
-				var row = Phone.Frame.Texts.First(t => t.Text == quantity).Bounds;
+		public void BoughtConverterConvertsEurosToDollarsAtTheServedRate() {
+			Phone.Quit();
+			var ratesFile = DataRoot + ".rates";
+			File.WriteAllLines(ratesFile, new[] { "USD 1.25" });
+			var hosts = Environment.GetEnvironmentVariable("ANDROID_HOSTS");
+			Billing.AppStore.MarkBought("pro_upgrade");
+			try {
+				using (var rates = new Servers.ExchangeRates(ratesFile)) {
+					Environment.SetEnvironmentVariable("ANDROID_HOSTS", "www.ecb.europa.eu=" + rates.Address);
+					// A new process's start, which has not asked the store about the upgrade yet.
+					using (var app = new SystemProgram()) {
+						app.Step("tap units");
+						// The rates come on another thread.
+						for (int i = 0; i < 100 && !app.Texts.Contains("Currency"); i++)
+							System.Threading.Thread.Sleep(100);
+						app.Step("tap Currency");
+						// The output (right) column's US dollar; the input column keeps its first unit, euro.
+						var dollar = app.Phone.Frame.Texts.Where(t => t.Text == "US dollar").OrderBy(t => t.Bounds.Left).Last();
+						foreach (var step in new[] { FormattableString.Invariant($"tap {dollar.Bounds.CenterX()} {dollar.Bounds.CenterY()}"), "tap 1", "tap 0" })
+							app.Step(step);
+						Assert.True(app.Texts.Contains("12.5") && app.Texts.Contains("euros"), string.Join("|", app.Texts));
+					}
+				}
+			} finally {
+				Environment.SetEnvironmentVariable("ANDROID_HOSTS", hosts);
+				File.Delete(ratesFile);
+			}
+		}
+
+		/// <summary>
+		/// The converter's selected background shows the quantity and units picked at the start (Length, centimeter in
+		/// both unit columns), then a tapped quantity (Mass) instead of the one before it, and a tapped unit.
+		/// </summary>
+		[Fact]
+		public void SelectedQuantityAndUnitsAreHighlighted() {
+			bool Highlighted(string text, int column = 0) {
+				var row = Phone.Frame.Texts.Where(t => t.Text == text).OrderBy(t => t.Bounds.Top).ThenBy(t => t.Bounds.Left).ElementAt(column).Bounds;
 				return Phone.Frame.Ops.Any(o => o.Kind == Android.Graphics.DrawKind.Rect && o.Color == new Android.Graphics.Color(136, 198, 254)
 					&& o.Bounds.Top <= row.CenterY() && o.Bounds.Bottom >= row.CenterY() && o.Bounds.Left <= row.CenterX() && o.Bounds.Right >= row.CenterX());
 			}
-			Do("tap units", "tap Mass");
+			Do("tap units");
+			Assert.True(Highlighted("Length") && Highlighted("centimeter", 0) && Highlighted("centimeter", 1));
+			Assert.False(Highlighted("inch", 1));
+			Do("tap Mass");
 			Assert.True(Highlighted("Mass"));
 			Assert.False(Highlighted("Length"));
+			TapOutputUnit("ounce");
+			Assert.True(Highlighted("ounce", 1) && !Highlighted("ounce", 0));
 		}
 	}
 }
