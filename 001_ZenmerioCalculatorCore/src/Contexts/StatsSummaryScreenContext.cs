@@ -189,6 +189,12 @@ namespace Zenmerio.Calculator.Core.Contexts
         /// </summary>
         public override IEnumerable<IListItem> GetRowsForModel() => this.GetRawRowsForModel().Where(row => row != null);
 
+        /// <summary>
+        /// The rows hold the values of when they were built, so they are built again on return from
+        /// the population mean screen.
+        /// </summary>
+        public override ReloadType GetDefaultReloadTypeOnResume() => ReloadType.ListViewRowsClearCachedElements;
+
         public override TitleBarInfo GetTitleBarInfo(bool tryHard)
         {
             // The column title is used twice: as part of "Summary of ..." and alone, giving the

@@ -21,7 +21,11 @@ namespace Zenmerio.Calculator.Core.Maths.Stats
         {
             // Data goes through the wrapped-string path and the title through the plain one, both
             // defaulting to empty.
-            Data         = op.PerformWrappedString(Data,         DataKey        , () => "");
+            var data     = op.PerformWrappedString(Data,         DataKey        , () => "");
+            // Setting Data rebuilds every column (each with a new population mean), so a save, or a
+            // load of the same text, keeps the columns.
+            if (data != Data)
+                Data     = data;
             EnteredTitle = op.PerformString       (EnteredTitle, EnteredTitleKey, () => "");
         }
 
