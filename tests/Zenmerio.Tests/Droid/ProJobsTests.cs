@@ -10,15 +10,18 @@ namespace Zenmerio.Tests.Droid {
 	/// </summary>
 	[Collection("Android")]
 	public class ProJobsTests {
+		/// <summary>Each step, then the screen drawn, as the system program prints it after each.</summary>
 		static void Steps(Device device, params string[] steps) {
-			foreach (var step in steps)
+			foreach (var step in steps) {
 				Assert.Null(device.Step(step));
+				Assert.NotNull(device.Frame);
+			}
 		}
 
 		/// <summary>Marks the upgrade bought; the purchase screen delivers it as it shows; back on the calculator.</summary>
 		static void Buy(Device device) {
 			Billing.AppStore.MarkBought("pro_upgrade");
-			Steps(device, "tap func", "tap Pro upgrade", "back", "wait 600", "back");
+			Steps(device, "tap func", "tap Pro upgrade", "back", "wait 600", "back", "wait 600");
 		}
 
 		static float Y(Device device, string text) => device.Frame.Texts.First(t => t.Text == text).Y;
@@ -48,6 +51,19 @@ namespace Zenmerio.Tests.Droid {
 				Steps(device, "tab Equations");
 				Steps(device, $"tap 1014 {Y(device, "y1(x) =")}", "tab Graph");
 				Assert.Equal(1, Curves());
+			}
+		}
+
+		[Fact]
+		public void DerivativeKeyDifferentiatesInTheVariable() {
+			using (var app = new SystemProgram()) {
+				var device = app.Phone;
+				Buy(device);
+				Steps(device, "tab Settings", "drag 540 1500 540 300", "tap Keyboard Type", "wait 600", "tap Derivatives", "wait 600",
+					"tab Calculator", "tap d/dx", "tap x", "tap ^", "tap 2", "tap =", "tap =");
+				// The answer, right of the history's d/dx(x²) below the tab bar, one text a token.
+				var answer = device.Frame.Texts.Where(t => t.X > 540 && t.Y > 130 && t.Y < 900).OrderBy(t => t.X).Select(t => t.Text);
+				Assert.Equal("2*x", string.Concat(answer));
 			}
 		}
 

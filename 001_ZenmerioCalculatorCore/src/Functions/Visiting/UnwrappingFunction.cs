@@ -40,10 +40,19 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
         public override void Visit(StringWrapper x) { Fs(x.GetPayload()); }
 
         /// <summary>
-        /// An unevaluated function or a variable is retried on its evaluation backup.
+        /// An unevaluated function or a variable is retried on its evaluation backup; without one
+        /// the function stays unevaluated around it, as d/dx( takes x^2.
         /// </summary>
-        public override void Visit(FunctionWrapper x) { FailedToEvaluate(x); }
-        public override void Visit(VariableWrapper x) { FailedToEvaluate(x); }
+        public override void Visit(FunctionWrapper x) { VisitSymbolic(x); }
+        public override void Visit(VariableWrapper x) { VisitSymbolic(x); }
+
+        void VisitSymbolic(IWrapper x)
+        {
+            if (x.GetEvaluationBackupWithoutAttributes() == null)
+                _SetResult(new UnevaluatedFunction(this, ListWrappers.FromArgs(x)));
+            else
+                FailedToEvaluate(x);
+        }
 
         protected virtual void Fx(double x)
         {
@@ -205,7 +214,8 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
         }
 
         /// <summary>
-        /// Retries on the evaluation backups of unevaluated arguments; without one it is an error.
+        /// Retries on the evaluation backups of unevaluated arguments; without one the function stays
+        /// unevaluated around them.
         /// </summary>
         private void F2FromBackups(IWrapper x, IWrapper y)
         {
@@ -213,7 +223,7 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
             var y2 = (y is FunctionWrapper || y is VariableWrapper) ? y.GetEvaluationBackupWithoutAttributes() : y;
             if (x2 == null || y2 == null)
             {
-                EvaluationError(x, y);
+                _SetResult(new UnevaluatedFunction(this, ListWrappers.FromArgs(x, y)));
                 return;
             }
             F2(x2, y2);
