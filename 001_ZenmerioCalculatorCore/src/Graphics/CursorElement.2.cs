@@ -25,7 +25,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 
         CursorState _State;
 
-        public Timer CursorTimer { get; set; }
+        public static Timer CursorTimer { get; set; }
 
         public Color OnBackgroundColor { get; set; }
 
