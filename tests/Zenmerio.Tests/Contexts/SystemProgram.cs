@@ -28,9 +28,14 @@ namespace Zenmerio.Tests.Contexts {
 		public List<string> Texts => Phone.Frame.Texts.Select(t => t.Text).ToList();
 
 		/// <summary>One command, then the screen drawn, as the system program prints it after each.</summary>
-		public void Step(string step) {
-			Assert.Null(Phone.Step(step));
-			Assert.NotNull(Phone.Frame);
+		public void Step(string step) => Steps(Phone, step);
+
+		/// <summary>Each command in turn on the phone, each answered with its screen drawn.</summary>
+		public static void Steps(Device phone, params string[] steps) {
+			foreach (var step in steps) {
+				Assert.Null(phone.Step(step));
+				Assert.NotNull(phone.Frame);
+			}
 		}
 
 		public void Dispose() {

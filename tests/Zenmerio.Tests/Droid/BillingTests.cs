@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using AndroidSystem;
 using Xunit;
+using static Zenmerio.Tests.Contexts.SystemProgram;
 using Zenmerio.Calculator.ReferenceResources;
 using Zenmerio.Tests.Contexts;
 
@@ -16,11 +17,6 @@ namespace Zenmerio.Tests.Droid {
 	public class BillingTests {
 		/// <summary>The paid reference subject's product id: the Id of its meta (Json.SpecialRelativityMeta.json).</summary>
 		const string SpecialRelativity = "5A0C3E1F8B7D2A41";
-
-		static void Steps(Device device, params string[] steps) {
-			foreach (var step in steps)
-				Assert.Null(device.Step(step));
-		}
 
 		static bool Shows(Device device, string text) => device.Frame.Texts.Any(t => t.Text == text);
 

@@ -1,6 +1,7 @@
 using System.Linq;
 using AndroidSystem;
 using Xunit;
+using static Zenmerio.Tests.Contexts.SystemProgram;
 using Zenmerio.Tests.Contexts;
 
 namespace Zenmerio.Tests.Droid {
@@ -10,14 +11,6 @@ namespace Zenmerio.Tests.Droid {
 	/// </summary>
 	[Collection("Android")]
 	public class ProJobsTests {
-		/// <summary>Each step, then the screen drawn, as the system program prints it after each.</summary>
-		static void Steps(Device device, params string[] steps) {
-			foreach (var step in steps) {
-				Assert.Null(device.Step(step));
-				Assert.NotNull(device.Frame);
-			}
-		}
-
 		/// <summary>Marks the upgrade bought; the purchase screen delivers it as it shows; back on the calculator.</summary>
 		static void Buy(Device device) {
 			Billing.AppStore.MarkBought("pro_upgrade");

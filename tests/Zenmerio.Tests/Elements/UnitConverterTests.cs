@@ -12,15 +12,10 @@ namespace Zenmerio.Tests.Elements {
 	/// </summary>
 	[Collection("Android")]
 	public class UnitConverterTests : SystemProgram {
-		void Do(params string[] steps) {
-			foreach (var step in steps)
-				Assert.Null(Phone.Step(step));
-		}
-
 		/// <summary>Taps the unit in the output (right) column of the picker.</summary>
 		void TapOutputUnit(string unit) {
 			var row = Phone.Frame.Texts.Where(t => t.Text == unit).OrderBy(t => t.Bounds.Left).Last();
-			Do($"tap {row.Bounds.CenterX()} {row.Bounds.CenterY()}");
+			Steps(Phone, $"tap {row.Bounds.CenterX()} {row.Bounds.CenterY()}");
 		}
 
 		/// <summary>Types into the n-th text field of the screen and ends with Done, as the soft keyboard does.</summary>
@@ -47,7 +42,7 @@ namespace Zenmerio.Tests.Elements {
 
 		[Fact]
 		public void AnotherQuantityListsItsOwnUnitsAndConverts() {
-			Do("tap units", "tap Mass");
+			Steps(Phone, "tap units", "tap Mass");
 			var texts = Texts;
 			Assert.Contains("gram", texts);
 			Assert.Contains("ounce", texts);
@@ -55,42 +50,42 @@ namespace Zenmerio.Tests.Elements {
 			TapOutputUnit("ounce");
 			Assert.Contains("0.0352739619", Texts);
 			// Cancel goes back to the calculator and puts nothing into it.
-			Do("tap cancel");
+			Steps(Phone, "tap cancel");
 			Assert.Contains("units", Texts);
 			Assert.DoesNotContain(Texts, t => t.Contains("g/oz"));
 		}
 
 		[Fact]
 		public void DefinedUnitIsListedConvertsAndGoesBackIntoTheCalculator() {
-			Do("tap units", "tap Length", "tap e", "tap e");
+			Steps(Phone, "tap units", "tap Length", "tap e", "tap e");
 			Assert.True(Texts.Contains("Unit of Length"), string.Join("\n", Texts));
 			// Saved with a blank name, nothing is added (AddErrorMessage shows nothing) and the converter is back.
-			Do("tap Save");
+			Steps(Phone, "tap Save");
 			Assert.Contains("Unit Converter", Texts);
 			Assert.DoesNotContain(Texts, t => t.StartsWith("yd"));
 
 			// A long press on e defines a unit as the double tap does; the converter asks for the same screen again,
 			// a screen change the app takes only 500 ms after the last (README).
-			Do("wait 600", "longtap e");
+			Steps(Phone, "wait 600", "longtap e");
 			// The name field, still empty, is tapped where it starts (the row's middle) and typed into as a user does.
 			var nameRow = Phone.Frame.Texts.First(t => t.Text == "Unit name").Bounds;
-			Do(FormattableString.Invariant($"tap 550 {nameRow.CenterY()}"), "type yd3", "enter");
+			Steps(Phone, FormattableString.Invariant($"tap 550 {nameRow.CenterY()}"), "type yd3", "enter");
 			TypeInto(2, "0.9144");
-			Do("tap Save");
+			Steps(Phone, "tap Save");
 			Assert.True(Texts.Contains("Unit Converter"), string.Join("\n", Texts));
 			Assert.True(Texts.Contains("yd3"), string.Join("|", Texts));
 
 			var left = Phone.Frame.Texts.Where(t => t.Text == "yd3").OrderBy(t => t.Bounds.Left).First();
-			Do($"tap {left.Bounds.CenterX()} {left.Bounds.CenterY()}");
+			Steps(Phone, $"tap {left.Bounds.CenterX()} {left.Bounds.CenterY()}");
 			TapOutputUnit("meter");
-			Do("tap 2");
+			Steps(Phone, "tap 2");
 			Assert.Contains("1.8288", Texts);
 
 			// OK puts the converted value, labelled with the units' abbreviations (a defined unit's are its initials), into the calculator.
-			Do("tap OK");
+			Steps(Phone, "tap OK");
 			Assert.True(Texts.Contains("(2y/m)"), string.Join("|", Texts));
 			// The expression outlives a start in this process (the app's statics), so it is cleared for the next test.
-			Do("tap clr");
+			Steps(Phone, "tap clr");
 		}
 
 		/// <summary>
@@ -138,10 +133,10 @@ namespace Zenmerio.Tests.Elements {
 				return Phone.Frame.Ops.Any(o => o.Kind == Android.Graphics.DrawKind.Rect && o.Color == new Android.Graphics.Color(136, 198, 254)
 					&& o.Bounds.Top <= row.CenterY() && o.Bounds.Bottom >= row.CenterY() && o.Bounds.Left <= row.CenterX() && o.Bounds.Right >= row.CenterX());
 			}
-			Do("tap units");
+			Steps(Phone, "tap units");
 			Assert.True(Highlighted("Length") && Highlighted("centimeter", 0) && Highlighted("centimeter", 1));
 			Assert.False(Highlighted("inch", 1));
-			Do("tap Mass");
+			Steps(Phone, "tap Mass");
 			Assert.True(Highlighted("Mass"));
 			Assert.False(Highlighted("Length"));
 			TapOutputUnit("ounce");

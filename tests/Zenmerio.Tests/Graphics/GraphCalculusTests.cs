@@ -2,6 +2,7 @@ using System.Globalization;
 using System.Linq;
 using AndroidSystem;
 using Xunit;
+using static Zenmerio.Tests.Contexts.SystemProgram;
 using Zenmerio.Tests.Contexts;
 
 namespace Zenmerio.Tests.Graphics
@@ -13,12 +14,6 @@ namespace Zenmerio.Tests.Graphics
 	[Collection("Android")]
 	public class GraphCalculusTests
 	{
-		static void Steps(Device device, params string[] steps)
-		{
-			foreach (var step in steps)
-				Assert.Null(device.Step(step));
-		}
-
 		/// <summary>The number after the label's prefix, e.g. 8 in "Δy/Δx=8".</summary>
 		static double Value(Device device, string prefix) =>
 			double.Parse(device.Frame.Texts.Single(t => t.Text.StartsWith(prefix)).Text.Substring(prefix.Length), CultureInfo.InvariantCulture);
