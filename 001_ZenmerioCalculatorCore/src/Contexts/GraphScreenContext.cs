@@ -96,7 +96,10 @@ namespace Zenmerio.Calculator.Core.Contexts
             Dictionary<UserEquation, CoordSpacePlot> cachep = CachePlots;
             // The cache dictionary is shared by reference, so ClearCache empties the cache this
             // element uses.
-            return GraphElements.Create(null, gss, gi, this, this, cachep);
+            var e = GraphElements.Create(null, gss, gi, this, this, cachep);
+            // An element made after OnResume runs as the context does.
+            e.ContextIsRunning = !IsPaused();
+            return e;
         }
         public GraphElement GetGraphElement()
         {
@@ -106,7 +109,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         public override void OnResume()
         {
-            // The element may not exist yet. Then only the base resume runs.
+            // The element may not exist yet. Then only the base resume runs, and CreateElement sets it running.
             var e = GetGraphElement();
             if (e != null)
             {

@@ -76,5 +76,23 @@ namespace Zenmerio.Tests.Graphics
 				Assert.DoesNotContain("y1(x) =", texts);
 			}
 		}
+
+		/// <summary>
+		/// A row with a syntax error is labelled as one from the first showing of the Graph tab after a start:
+		/// the graph element made after the context resumed runs as the context does.
+		/// </summary>
+		[Fact]
+		public void FirstGraphShowingLabelsAParseError()
+		{
+			using (var system = new SystemProgram())
+			{
+				system.Step("tab Equations");
+				system.Step("tap 136 1313");
+				foreach (var key in new[] { "x", "+", "save" })
+					system.Step("tap " + key);
+				system.Step("tab Graph");
+				Assert.Contains("y3(x) =x+ -- parse error", system.Texts);
+			}
+		}
 	}
 }
