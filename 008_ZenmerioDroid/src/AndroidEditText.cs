@@ -134,6 +134,8 @@ namespace Zenmerio.Droid
 		SizeF Native.INativelySizedNativeElement.GetNativeSize()
 		{
 			var size = this.GetNativeSize();
+			// The width is the model's text for width's, not the text shown when measured.
+			size.Width = new Paint { TextSize = TextSize }.MeasureText( Model.GetTextForWidth() ) + PaddingLeft + PaddingRight;
 			return size;
 		}
 		

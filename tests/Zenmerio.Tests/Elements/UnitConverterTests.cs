@@ -71,6 +71,8 @@ namespace Zenmerio.Tests.Elements {
 			var nameRow = Phone.Frame.Texts.First(t => t.Text == "Unit name").Bounds;
 			Steps(Phone, FormattableString.Invariant($"tap 550 {nameRow.CenterY()}"), "type yd3", "enter");
 			TypeInto(2, "0.9144");
+			// The field is as wide as its text for width, so the typed value is drawn whole, not cut to its first digit.
+			Assert.Contains("0.9144", Texts);
 			Steps(Phone, "tap Save");
 			Assert.True(Texts.Contains("Unit Converter"), string.Join("\n", Texts));
 			Assert.True(Texts.Contains("yd3"), string.Join("|", Texts));
