@@ -33,7 +33,11 @@ namespace Zenmerio.Calculator.Core
         /// </summary>
         public ExpressionNodeElement(IElement parent, NailableExpressionUIState state) : base(parent, state,null)
         {
-            
+            CreateRootElements(state);
+        }
+
+        void CreateRootElements(NailableExpressionUIState state)
+        {
             var rootState = state.Root;
             Root = AbstractExpressionElementFactory.CreateExpressionContentElement(this, rootState, _Context);
             RootChildren = new List<IExpressionElement>();
@@ -111,8 +115,14 @@ namespace Zenmerio.Calculator.Core
         }
 
 
+        /// <summary>
+        /// The root and its nailed children are built again from the new state, so e.g. x³ taking
+        /// the place of x² shows its own superscript.
+        /// </summary>
         public override void PrepareUpdate(IExpressionUIState state, InvalidationTime invalidate)
         {
+            ExpressionUIState = state;
+            CreateRootElements(NailableExpressionUIState);
         }
         
         public override IDrawer GetDrawer()

@@ -57,5 +57,34 @@ namespace Zenmerio.Tests.Graphics
 				Assert.InRange(Value(device, "∑ area = "), 8.5, 8.99);
 			}
 		}
+
+		/// <summary>The exponent drawn above and right of the label's name, e.g. 2 in "y1(x) = x²".</summary>
+		static string Power(Device device, string name)
+		{
+			var label = device.Frame.Texts.First(t => t.Text == name);
+			return device.Frame.Texts.First(t => t.X > label.X + 150 && t.X < 300 && t.Y < label.Y && t.Y > label.Y - 40).Text;
+		}
+
+		/// <summary>
+		/// With y1 = x^2 and y2 = x^3, the calculus screens put their hint first and label y1 with
+		/// x², y2 with x³, as the graph does.
+		/// </summary>
+		[Fact]
+		public void CalculusScreensLabelEachEquationWithItsOwnPower()
+		{
+			using (var app = new SystemProgram())
+			{
+				var device = app.Phone;
+				Billing.AppStore.MarkBought("pro_upgrade");
+				Steps(device, "tap func", "tap Pro upgrade", "back", "wait 600", "back", "wait 600",
+					"tab Equations", "tap y1(x) =", "tap x", "tap ^", "tap 2", "tap save", "wait 600",
+					"tap y2(x) =", "tap x", "tap ^", "tap 3", "tap save", "wait 600", "tab Graph",
+					"tap Options", "tap Calculus", "tap Definition of derivative", "tap 3", "tap OK");
+				Assert.Equal(("2", "3"), (Power(device, "y1(x) ="), Power(device, "y2(x) =")));
+				Steps(device, "tap Done", "tap Options", "tap Calculus", "tap Definition of definite integral",
+					"tap 0", "tap OK", "wait 600", "tap 1", "tap OK");
+				Assert.Equal(("2", "3"), (Power(device, "y1(x) ="), Power(device, "y2(x) =")));
+			}
+		}
 	}
 }
