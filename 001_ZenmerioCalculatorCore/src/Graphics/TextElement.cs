@@ -120,6 +120,8 @@ namespace Zenmerio.Calculator.Core.Graphics
         }
         public IAttributedString AttributedText { get; set; }
 
+        public override string CopyText() => Text;
+
         /// <summary>
         /// Other forms of the text, longest first; measuring picks the first that fits the width
         /// on one line, or the last when none does. Empty for an element with one text.

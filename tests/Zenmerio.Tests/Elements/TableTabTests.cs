@@ -57,5 +57,22 @@ namespace Zenmerio.Tests.Elements {
 				Directory.Delete(tmp, true);
 			}
 		}
+
+		[Fact]
+		public void AskModeCopyPastesIntoADatasetAsItsRows() {
+			var tmp = Directory.CreateTempSubdirectory().FullName;
+			try {
+				var askCopyPaste = new[] { "tap Options", "tap Mode", "tap Ask", "back", "tap 3", "tap OK", "tap 1", "tap .", "tap 5", "tap OK",
+					"tap Options", "tap Copy entire table", "back", "tab Equations", "tap Mode", "tap stats", "wait 600", "tap Dataset 1", "tap Options", "tap Paste entire dataset" };
+				var screens = RunSystem(tmp, EnterY1.Concat(askCopyPaste));
+				// The header and the two typed rows; the empty row being typed adds no line.
+				Assert.Contains(screens[EnterY1.Length + 12], t => t.Text == "3 rows copied!");
+				var grid = screens.Last();
+				bool beside(string x, string y) => grid.Any(l => l.Text == x && grid.Any(r => r.Text == y && r.X > l.X && Math.Abs(r.Y - l.Y) < 5));
+				Assert.True(beside("3", "5") && beside("1.5", "-1.75"));
+			} finally {
+				Directory.Delete(tmp, true);
+			}
+		}
 	}
 }
