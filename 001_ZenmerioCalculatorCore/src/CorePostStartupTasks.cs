@@ -160,8 +160,9 @@ namespace Zenmerio.Calculator.Core
             
             yield return (window) =>
             {
-                var store = IGetWindowModelAdditions.GetDatasetStoreViaWM(window);
-                store.Load();
+                // Builds the store, which reads the "Stats" table once; a second read here would
+                // replace the datasets the user has entered since.
+                IGetWindowModelAdditions.GetDatasetStoreViaWM(window);
             };
 
             yield return (window) =>

@@ -39,6 +39,25 @@ namespace Zenmerio.Tests.Stats {
 			}
 		}
 
+		/// <summary>The histogram's bar counts, left to right (the texts between its title and its axis labels).</summary>
+		static string[] Bars(string[] lines) => lines.Select(l => l.Split(" @ ")).Where(p => p.Length == 2)
+			.Select(p => (Text: p[0].Trim(), At: p[1].Split(',').Select(int.Parse).ToArray()))
+			.Where(t => t.At[1] > 250 && t.At[1] < 1700).OrderBy(t => t.At[0]).Select(t => t.Text).ToArray();
+
+		[Fact]
+		public void DatasetTypedRightAfterTheStartOutlastsTheStartupTasks() {
+			var dataFolder = Directory.CreateTempSubdirectory().FullName;
+			try {
+				// Still on the dataset screen when the startup tasks (the dataset store's among them) have run.
+				var plot = EquationsTabTests.RunSystemLines(dataFolder, string.Join("\n", EnterDataset1.SkipLast(1))
+					+ "\nwait 20000\nback\ntab Graph\nscreen\nquit\n");
+				Assert.Equal(new[] { "1", "5", "1", "1" }, Bars(plot));
+				Assert.Equal(new[] { "1", "5", "1", "1" }, Bars(EquationsTabTests.RunSystemLines(dataFolder, "tab Graph\nscreen\nquit\n")));
+			} finally {
+				Directory.Delete(dataFolder, true);
+			}
+		}
+
 		[Fact]
 		public void PickedPlotTypeIsDrawnAndItsSettingsShow() {
 			var dataRoot = Directory.CreateTempSubdirectory().FullName;
