@@ -49,7 +49,7 @@ namespace Zenmerio.Calculator.Droid
 	/// The actual Layout may choose to utilize a ViewGroup for more complex Elements, but ideally, it will
 	/// display the images and text contents of Elements.
 	/// </summary>
-	public class AndroidLayout : AndroidMutableElementParentLayout, INativeContainerElement<View, ViewGroup>, IFocusableNativeElement, IPressableNativeElement, IRecycleView, INativeCopyPasteElement
+	public class AndroidLayout : AndroidMutableElementParentLayout, INativeContainerElement<View, ViewGroup>, IGetModel<IElement>, IFocusableNativeElement, IPressableNativeElement, IRecycleView, INativeCopyPasteElement
 	{
 		/// <summary>
 		/// Maps Android pointer ids to the point where each finger went down, so every finger can

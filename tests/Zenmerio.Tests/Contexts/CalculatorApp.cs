@@ -58,6 +58,9 @@ namespace Zenmerio.Tests.Contexts {
 			typeof(AndroidStartupTasks).GetField("_FirstCreation", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
 			foreach (var list in new[] { nameof(ReferenceModel.KnownMetas), nameof(ReferenceModel.DeletedMetas) })
 				typeof(ReferenceModel).GetProperty(list).SetValue(null, new System.Collections.Generic.List<Zenmerio.Model.ReferenceEditor.ReferenceMetaModel>());
+			// Nor the store's package list, which a new process has not fetched yet.
+			ReferenceModel.MetasAvailableForDownload = null;
+			MathrefDownloadModel.LastUpdateDateTime = default(DateTime);
 		}
 
 		/// <summary>The reference root keeps the paid rows the first start found bought; a new process reads it again.</summary>

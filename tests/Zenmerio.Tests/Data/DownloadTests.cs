@@ -78,6 +78,38 @@ namespace Zenmerio.Tests.Data {
 		}
 
 		/// <summary>
+		/// With the cat's Determinant option on, stepping the matrix entry a22 from 1 to 1.2 and 1.4
+		/// shows each determinant, though each text is wider than the one laid out before it.
+		/// </summary>
+		[Fact]
+		public void TheCatsDeterminantShowsAsItsTextWidens() {
+			using (var store = new ReferenceStore(Path.Combine(AppContext.BaseDirectory, "Packages")))
+				WithHosts("reference-store.example=" + store.Address, () => {
+					using (var app = new SystemProgram()) {
+						var device = app.Phone;
+						Assert.Null(device.Step("tab Reference"));
+						foreach (var row in new[] { "Get more", "Download", "Matrices and transformations", "Tap to download", "Up to date" })
+							Tap(device, row);
+						foreach (var step in new[] { "back", "back", "back" })
+							Assert.Null(device.Step(step));
+						foreach (var row in new[] { "Matrices and transformations", "Transform the Cat (linear)", "Options" })
+							Tap(device, row);
+						// The Determinant row's switch, right of its title.
+						var title = device.Frame.Texts.First(t => t.Text == "Determinant");
+						Assert.Null(device.Step(FormattableString.Invariant($"tap 771 {title.Bounds.CenterY()}")));
+						Assert.Null(device.Step("back"));
+						Assert.Contains("Determinant: 1", app.Texts);
+						foreach (var shown in new[] { "Determinant: 1.2", "Determinant: 1.4" }) {
+							// The + beside the bottom-right entry, a22.
+							var plus = device.Frame.Texts.Last(t => t.Text == "+");
+							Assert.Null(device.Step(FormattableString.Invariant($"tap {plus.Bounds.CenterX()} {plus.Bounds.CenterY()}")));
+							Assert.Contains(shown, app.Texts);
+						}
+					}
+				});
+		}
+
+		/// <summary>
 		/// The daily rates come through the app's connection and parse into the currency quantity:
 		/// 1.25 US dollars per euro makes 10 euros 12.5 dollars; a line the server cannot read and
 		/// a currency the app does not list change nothing.
