@@ -35,6 +35,15 @@ namespace Zenmerio.Tests.Data {
 			Assert.Null(device.Step("tap " + text));
 		}
 
+		/// <summary>Reference › Get more › Download: the store's free package downloaded, back on the Reference tab.</summary>
+		static void DownloadThePackage(Device device) {
+			Assert.Null(device.Step("tab Reference"));
+			foreach (var row in new[] { "Get more", "Download", "Matrices and transformations", "Tap to download", "Up to date" })
+				Tap(device, row);
+			foreach (var step in new[] { "back", "back", "back" })
+				Assert.Null(device.Step(step));
+		}
+
 		/// <summary>Where the cat's picture is drawn.</summary>
 		static string Cat(Device device) => string.Join(" ", device.Frame.Ops.Where(o => o.Kind == Android.Graphics.DrawKind.Bitmap).Select(o => o.Bounds.ToString()));
 
@@ -49,12 +58,7 @@ namespace Zenmerio.Tests.Data {
 				WithHosts("reference-store.example=" + store.Address, () => {
 					using (var app = new SystemProgram()) {
 						var device = app.Phone;
-						Assert.Null(device.Step("tab Reference"));
-						foreach (var row in new[] { "Get more", "Download", "Matrices and transformations", "Tap to download" })
-							Tap(device, row);
-						Tap(device, "Up to date");
-						foreach (var step in new[] { "back", "back", "back" })
-							Assert.Null(device.Step(step));
+						DownloadThePackage(device);
 
 						Tap(device, "Matrices and transformations");
 						Tap(device, "Matrix times a vector");
@@ -87,11 +91,7 @@ namespace Zenmerio.Tests.Data {
 				WithHosts("reference-store.example=" + store.Address, () => {
 					using (var app = new SystemProgram()) {
 						var device = app.Phone;
-						Assert.Null(device.Step("tab Reference"));
-						foreach (var row in new[] { "Get more", "Download", "Matrices and transformations", "Tap to download", "Up to date" })
-							Tap(device, row);
-						foreach (var step in new[] { "back", "back", "back" })
-							Assert.Null(device.Step(step));
+						DownloadThePackage(device);
 						foreach (var row in new[] { "Matrices and transformations", "Transform the Cat (linear)", "Options" })
 							Tap(device, row);
 						// The Determinant row's switch, right of its title.
