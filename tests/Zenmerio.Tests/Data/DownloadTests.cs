@@ -35,13 +35,23 @@ namespace Zenmerio.Tests.Data {
 			Assert.Null(device.Step("tap " + text));
 		}
 
-		/// <summary>Reference › Get more › Download: the store's free package downloaded, back on the Reference tab.</summary>
-		static void DownloadThePackage(Device device) {
-			Assert.Null(device.Step("tab Reference"));
-			foreach (var row in new[] { "Get more", "Download", "Matrices and transformations", "Tap to download", "Up to date" })
-				Tap(device, row);
-			foreach (var step in new[] { "back", "back", "back" })
-				Assert.Null(device.Step(step));
+		/// <summary>
+		/// On a new phone with the reference store served, Reference › Get more › Download: the store's free
+		/// package downloaded, back on the Reference tab; then the job.
+		/// </summary>
+		static void WithThePackageDownloaded(Action<SystemProgram, Device> job) {
+			using (var store = new ReferenceStore(Path.Combine(AppContext.BaseDirectory, "Packages")))
+				WithHosts("reference-store.example=" + store.Address, () => {
+					using (var app = new SystemProgram()) {
+						var device = app.Phone;
+						Assert.Null(device.Step("tab Reference"));
+						foreach (var row in new[] { "Get more", "Download", "Matrices and transformations", "Tap to download", "Up to date" })
+							Tap(device, row);
+						foreach (var step in new[] { "back", "back", "back" })
+							Assert.Null(device.Step(step));
+						job(app, device);
+					}
+				});
 		}
 
 		/// <summary>Where the cat's picture is drawn.</summary>
@@ -54,31 +64,25 @@ namespace Zenmerio.Tests.Data {
 		/// </summary>
 		[Fact]
 		public void StorePackageInstallsAndItsSubjectOpensPagesAndTheCat() {
-			using (var store = new ReferenceStore(Path.Combine(AppContext.BaseDirectory, "Packages")))
-				WithHosts("reference-store.example=" + store.Address, () => {
-					using (var app = new SystemProgram()) {
-						var device = app.Phone;
-						DownloadThePackage(device);
+			WithThePackageDownloaded((app, device) => {
+				Tap(device, "Matrices and transformations");
+				Tap(device, "Matrix times a vector");
+				Tap(device, "y, c x + d y).");
+				foreach (var step in new[] { "back", "back" })
+					Assert.Null(device.Step(step));
 
-						Tap(device, "Matrices and transformations");
-						Tap(device, "Matrix times a vector");
-						Tap(device, "y, c x + d y).");
-						foreach (var step in new[] { "back", "back" })
-							Assert.Null(device.Step(step));
-
-						Tap(device, "Matrices and transformations");
-						Tap(device, "Transform the Cat (linear)");
-						Tap(device, "Transform the Cat (Linear)");
-						var before = Cat(device);
-						Assert.NotEqual("", before);
-						// The + above the matrix's top-left entry.
-						var plus = device.Frame.Texts.First(t => t.Text == "+");
-						Assert.Null(device.Step(FormattableString.Invariant($"tap {plus.Bounds.CenterX()} {plus.Bounds.CenterY()}")));
-						Assert.NotEqual(before, Cat(device));
-						// The matrix acts about the origin, where the axes cross mid-screen (the first cat's centre).
-						Assert.Equal(540, device.Frame.Ops.Single(o => o.Kind == Android.Graphics.DrawKind.Bitmap).Bounds.CenterX(), 1);
-					}
-				});
+				Tap(device, "Matrices and transformations");
+				Tap(device, "Transform the Cat (linear)");
+				Tap(device, "Transform the Cat (Linear)");
+				var before = Cat(device);
+				Assert.NotEqual("", before);
+				// The + above the matrix's top-left entry.
+				var plus = device.Frame.Texts.First(t => t.Text == "+");
+				Assert.Null(device.Step(FormattableString.Invariant($"tap {plus.Bounds.CenterX()} {plus.Bounds.CenterY()}")));
+				Assert.NotEqual(before, Cat(device));
+				// The matrix acts about the origin, where the axes cross mid-screen (the first cat's centre).
+				Assert.Equal(540, device.Frame.Ops.Single(o => o.Kind == Android.Graphics.DrawKind.Bitmap).Bounds.CenterX(), 1);
+			});
 		}
 
 		/// <summary>
@@ -87,26 +91,21 @@ namespace Zenmerio.Tests.Data {
 		/// </summary>
 		[Fact]
 		public void TheCatsDeterminantShowsAsItsTextWidens() {
-			using (var store = new ReferenceStore(Path.Combine(AppContext.BaseDirectory, "Packages")))
-				WithHosts("reference-store.example=" + store.Address, () => {
-					using (var app = new SystemProgram()) {
-						var device = app.Phone;
-						DownloadThePackage(device);
-						foreach (var row in new[] { "Matrices and transformations", "Transform the Cat (linear)", "Options" })
-							Tap(device, row);
-						// The Determinant row's switch, right of its title.
-						var title = device.Frame.Texts.First(t => t.Text == "Determinant");
-						Assert.Null(device.Step(FormattableString.Invariant($"tap 771 {title.Bounds.CenterY()}")));
-						Assert.Null(device.Step("back"));
-						Assert.Contains("Determinant: 1", app.Texts);
-						foreach (var shown in new[] { "Determinant: 1.2", "Determinant: 1.4" }) {
-							// The + beside the bottom-right entry, a22.
-							var plus = device.Frame.Texts.Last(t => t.Text == "+");
-							Assert.Null(device.Step(FormattableString.Invariant($"tap {plus.Bounds.CenterX()} {plus.Bounds.CenterY()}")));
-							Assert.Contains(shown, app.Texts);
-						}
-					}
-				});
+			WithThePackageDownloaded((app, device) => {
+				foreach (var row in new[] { "Matrices and transformations", "Transform the Cat (linear)", "Options" })
+					Tap(device, row);
+				// The Determinant row's switch, right of its title.
+				var title = device.Frame.Texts.First(t => t.Text == "Determinant");
+				Assert.Null(device.Step(FormattableString.Invariant($"tap 771 {title.Bounds.CenterY()}")));
+				Assert.Null(device.Step("back"));
+				Assert.Contains("Determinant: 1", app.Texts);
+				foreach (var shown in new[] { "Determinant: 1.2", "Determinant: 1.4" }) {
+					// The + beside the bottom-right entry, a22.
+					var plus = device.Frame.Texts.Last(t => t.Text == "+");
+					Assert.Null(device.Step(FormattableString.Invariant($"tap {plus.Bounds.CenterX()} {plus.Bounds.CenterY()}")));
+					Assert.Contains(shown, app.Texts);
+				}
+			});
 		}
 
 		/// <summary>
