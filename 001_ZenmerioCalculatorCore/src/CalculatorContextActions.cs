@@ -45,8 +45,8 @@ namespace Zenmerio.Calculator.Core
 			string guid = null;
 			Func<IScreenContext, WebScreenContextSource, IScreenContext> name = (IScreenContext parent, WebScreenContextSource source) =>
 			{
-				var html = source.Html;
-				// Only the Html field is checked here; source itself is assumed to be non-null.
+				var html = source?.Html;
+				// A null source or a null Html field both lead to the missing-file screen.
 				if (html == null)
 					return SpecificTextScreenContexts.MissingFile();
 				var store = ReferenceContexts.ExistingAnyRoot();
