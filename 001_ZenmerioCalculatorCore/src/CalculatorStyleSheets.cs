@@ -13,7 +13,7 @@ namespace Zenmerio.Calculator.Core
 {
 	/// <summary>
 	/// Shared style sheets used when a window supplies none of its own; CalculatorWindowStyleSheets
-	/// falls back to these for input, output and triangle-solver fields.
+	/// falls back to these for input, output, matrix-list and triangle-solver fields.
 	/// </summary>
 	static class CalculatorStyleSheets
 	{
@@ -178,7 +178,7 @@ namespace Zenmerio.Calculator.Core
 	}
 	/// <summary>
 	/// Per-window set of style sheets. Most properties stay null until a window assigns them;
-	/// input, output and triangle-solver fields fall back to the shared sheets.
+	/// input, output, matrix-list and triangle-solver fields fall back to the shared sheets.
 	/// </summary>
 	class CalculatorWindowStyleSheets : IGetWindowStyleSheets
 	{
@@ -219,7 +219,7 @@ namespace Zenmerio.Calculator.Core
 			return new EquationListItemStyleSheet(textColor);
 		}
 		public IStyleSheet Matrix { get; set; }
-		public IStyleSheet MatrixLightBackground { get; }
+		public IStyleSheet MatrixLightBackground { get; } = CalculatorStyleSheets.MatrixLightBackground;
 		public IStyleSheet MatrixOverlay { get; set; }
 		/// <summary>
 		/// Always the shared sheet; these two cannot be overridden per window.
