@@ -118,6 +118,8 @@ namespace Zenmerio.Calculator.Core.Commands
                         cursorIndex -= delta;
                         legal = legalityTester(expression, cursorIndex);
                     }
+
+                    break;
                 }
             }
 
