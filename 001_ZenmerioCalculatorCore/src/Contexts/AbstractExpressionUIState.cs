@@ -175,7 +175,7 @@ namespace Zenmerio.Calculator.Core.Contexts
 		public virtual AbstractExpressionUIState GetParent()
 		{
 			var parentReference = ParentReference;
-			var result = parentReference.TryGetTarget();
+			var result = parentReference == null ? null : parentReference.TryGetTarget();
 			return result;
 		}
 
