@@ -227,6 +227,8 @@ namespace Zenmerio.Calculator.Core.Contexts
                     currentIndex--;
                 }
                 this.ChangeActiveFieldTo(currentIndex, true, true);
+                this.GrowExpressionsCountTo(currentIndex + 1);
+                this.ReloadTable();
             }
             return ret;
         }
