@@ -58,8 +58,11 @@ namespace Zenmerio.Calculator.Core.Contexts {
             var second = expression[1] as StringWrapper;
             var secondString = second?.GetPayload();
             if (secondString == "-") {
-              expression.RemoveAt(0);
-              CalculatorContextAdditions.InsertAns(context, false);
+              var history = context.History.HistoryStore.Value;
+              if (history.Any() && !history.Last().Answer.ContainsError()) {
+                expression.RemoveAt(0);
+                CalculatorContextAdditions.InsertAns(context, false);
+              }
             }
           }
           break;
