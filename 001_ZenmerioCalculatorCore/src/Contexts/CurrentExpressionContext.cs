@@ -71,7 +71,12 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         public override string CopyText()
         {
-            ICopyText display = GetCurrentExpression().GetDisplay();
+            var current = GetCurrentExpression();
+            if (current == null)
+            {
+                return string.Empty;
+            }
+            ICopyText display = current.GetDisplay();
             return display.CopyText();
         }
 
