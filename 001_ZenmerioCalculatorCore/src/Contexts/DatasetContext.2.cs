@@ -328,8 +328,9 @@ namespace Zenmerio.Calculator.Core.Contexts
 			}
 			var state = ExpressionUIStateFactories.Text.SpecificFromToken(datum);
 			element.UpdateText(columnAndRow, state);
-			// Must follow the text update above; setting the cell clears the cached store.
+			// Must follow the text update above; the cached store is cleared even for the same cell.
 			EditingColumnAndRow = columnAndRow;
+			ClearStore();
 			var rect = element.ContentElement.FrameForCell(columnAndRow);
 			var scrollModel = new ScrollViewScrollPosition(rect);
 			var model = new ScrollViewScrollModel(scrollModel, true);

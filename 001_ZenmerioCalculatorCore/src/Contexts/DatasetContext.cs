@@ -223,8 +223,9 @@ namespace Zenmerio.Calculator.Core.Contexts
 
         public void RecoverDataset()
         {
-            // Unlike delete, the store is not cleared here.
+            // As after delete, the store is cleared so typing goes to the recovered data.
             this.DatasetAndFriends.RecoverDataset();
+            this.ClearStore();
             this.SetActiveColumnAndRow(PointAdditions.FromColumnAndRow(0, 1));
             this.UpdateAllContent(true);
         }
