@@ -411,6 +411,7 @@ namespace Zenmerio.Calculator.Core.Contexts.TriangleSolver
         {
             var triangle = this.DataEntryTriangle;
             triangle.ClearCalculatedValues();
+            this.SolverContextState = SolverContextState.EnteringValues;
             UpdateUIFromModel();
         }
 
