@@ -158,9 +158,6 @@ namespace Zenmerio.Calculator.Core
 					}
 				}
 			}
-			// Parsing resets DataDateTime to now, so reading ParsedCurrencyData also changes the
-			// date that Compare uses.
-			DataDateTime = DateTime.Now;
 			return quantity;
 		}
 	}
