@@ -16,7 +16,7 @@ namespace Zenmerio.Calculator.Core
             where TContent : ExpressionContentElement
         {
             // Returns null for a null element or for content that is not text.
-            TextExpressionContentElement textContent = element?.TextContentElement();
+            TextExpressionContentElement textContent = element == null ? null : ExpressionElementAdditions.TextContentElement(element);
 
             if (textContent == null)
             {
