@@ -162,7 +162,7 @@ namespace Zenmerio.Calculator.Core
             rootElement.Arrange(rootRect);
 
             var rootChildCount = RootChildren.Count;
-            var nestedRootStates = NailableExpressionUIState.GetRootChildren().ToList();
+            var nestedRootStates = NailableExpressionUIState.GetRootChildren().Where(child => child.ContentState != null).ToList();
             // The union starts from the root's original measured size at the origin, not from the
             // possibly remeasured rectangle.
             var rootChildRect = rootOriginalSize.ToRectangleF();
