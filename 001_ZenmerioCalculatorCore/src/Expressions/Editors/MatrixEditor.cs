@@ -67,9 +67,9 @@ namespace Zenmerio.Calculator.Core.Expressions.Editors
 
         public static bool InsertColumn(this TokenExpressionMatrix matrix, int atIndex, bool zeroZero)
         {
-            // Index 0 is rejected, so this never inserts before the first column; NColumns itself
+            // Index 0 inserts before the first column; NColumns itself
             // is allowed and appends.
-            bool result = atIndex > 0 && atIndex <= matrix.NColumns;
+            bool result = atIndex >= 0 && atIndex <= matrix.NColumns;
             if (result)
             {
                 foreach (var row in matrix)
@@ -253,7 +253,7 @@ namespace Zenmerio.Calculator.Core.Expressions.Editors
         {
             var rows = TokenExpressionEnumerableFactory.UnwrappedFromList(matrix);
             int width = MatrixWidth(rows);
-            int count = rows.Count();
+            int count = rows?.Count() ?? 0;
             // A single row is never removed, and a zero width or mismatched widths also block
             // removal.
             bool result = width > 0 && count > 1;
