@@ -989,17 +989,17 @@ namespace Zenmerio.Calculator.Core.Expressions.Parser
                     var kInteger = kInt.Value;
                     var nMinusK = nInteger - kInteger;
 
-                    // Negative n uses the extension C(n, k) = (-1)^k C(-n+k-1, k) when k <= n, and
-                    // C(n, k) = (-1)^(n-k) C(-k-1, n-k) when k <= n is false but k >= 0; e.g.
+                    // Negative n uses the extension C(n, k) = (-1)^k C(-n+k-1, k) when k >= 0, and
+                    // C(n, k) = (-1)^(n-k) C(-k-1, n-k) when k >= 0 is false but k <= n; e.g.
                     // C(-1, 2) = C(2, 2) = 1.
                     if (nInteger < 0)
                     {
-                        if (kInteger <= n)
+                        if (kInteger >= 0)
                         {
                             theResult = DoubleAdditions.IntegerPower(-1, kInteger)
                                 * comb(-nInteger + kInteger - 1, kInteger);
                         }
-                        else if (k >= 0)
+                        else if (kInteger <= nInteger)
                         {
                             theResult = DoubleAdditions.IntegerPower(-1, nMinusK)
                                 * comb(-kInteger - 1, nMinusK);
@@ -1238,7 +1238,7 @@ namespace Zenmerio.Calculator.Core.Expressions.Parser
             if (intNDice < 0)
                 return 0;
             if (totalMinusN < 0)
-                return 0;
+                return (exactly || intSides <= 0) ? 0 : 1;
             if (intSides <= 0)
                 return 0;
             if (intTotal > intNDice * intSides)

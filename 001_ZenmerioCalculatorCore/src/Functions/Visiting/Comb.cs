@@ -22,9 +22,9 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
         }
         public override void FBigBig(BigInteger x, BigInteger y)
         {
-            // Larger cases, including x <= y, go to the base handling.
+            // Larger cases, including x <= y and a negative y, go to the base handling.
             if (
-                (x > y) && 
+                (y >= 0) && (x > y) && 
                 ApproximateNumberOfDigits(x, y) < 100_000
             )
             { 
