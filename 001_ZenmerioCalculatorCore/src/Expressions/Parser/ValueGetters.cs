@@ -1,6 +1,7 @@
 namespace Zenmerio.Calculator.Core.Expressions.Parser
 {
     using System;
+    using System.Globalization;
     using System.Numerics;
 
     using Antlr4.Runtime.Misc;
@@ -19,7 +20,7 @@ namespace Zenmerio.Calculator.Core.Expressions.Parser
         {
             try
             {
-                var returnMe = Convert.ToDouble(text);
+                var returnMe = Convert.ToDouble(text, CultureInfo.InvariantCulture);
                 return returnMe;
             }
             catch (Exception ex)

@@ -80,12 +80,13 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
 
         /// <summary>
         /// Returns null, not an error wrapper, when the text does not parse. NumberStyles.Any
-        /// accepts signs, thousands separators and similar, using the current culture.
+        /// accepts signs, thousands separators and similar, in the invariant culture of the
+        /// expression language.
         /// </summary>
         public static BigIntegerWrapper BigInteger(string text)
         {
             BigIntegerWrapper rVal = null;
-            if (System.Numerics.BigInteger.TryParse(text, NumberStyles.Any, null, out BigInteger temp))
+            if (System.Numerics.BigInteger.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out BigInteger temp))
             {
                 rVal = new BigIntegerWrapper(temp);
             }
