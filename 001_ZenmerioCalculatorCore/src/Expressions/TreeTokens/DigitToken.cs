@@ -25,7 +25,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
         /// <summary>
         /// The "R" round-trip format keeps the text enough to parse back to the same double.
         /// </summary>
-        public DigitToken(Double value) : this(value.ToString("R")) { }
+        public DigitToken(Double value) : this(value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)) { }
 
         public DigitToken(Complex z) : this(z.ToString(true)) { }
 
