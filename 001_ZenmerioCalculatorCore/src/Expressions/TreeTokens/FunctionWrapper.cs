@@ -54,14 +54,14 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
         }
 
         /// <summary>
-        /// Encodes as the parser name followed by the comma-separated argument encodings, each
-        /// encoded with the same attribute handling.
+        /// Encodes as the parser name followed by the comma-separated argument encodings in parens,
+        /// each encoded with the same attribute handling; a call with no arguments is its bare name.
         /// </summary>
         public override string GetLocalEncodingAfterSimplificationWithoutAttributes(EncodingAttributeHandling handling)
         {
             UnevaluatedFunction f = GetPayload();
             string args = f.Arguments.ToCommaSeparatedList(w => w.TokenEncoding(handling), ", ");
-            return f.Function.GetParserName() + args;
+            return f.Function.GetParserName() + (f.Arguments.Count() == 0 ? "" : "(" + args + ")");
         }
 
         /// <summary>
@@ -169,9 +169,12 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
                 rVal.AddAll(argTokens);
 
             }
-            // A close paren is added even when there are no arguments, although then the head has
-            // no opening paren.
-            rVal.Add(CalculatorTokens.CreateCloseParenToken());
+            // A close paren is added only when there are arguments, matching the opening paren in
+            // the head.
+            if (!isFirst)
+            {
+                rVal.Add(CalculatorTokens.CreateCloseParenToken());
+            }
             return rVal;
         }
 
