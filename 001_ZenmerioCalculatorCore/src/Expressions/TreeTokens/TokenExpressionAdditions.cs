@@ -154,7 +154,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
 			for (int i = 0; i < count; i++)
 			{
 				var t = insertionTokens[i];
-				expression.Insert(index, t);
+				expression.Insert(index + i, t);
 				if (move)
 				{
 					MoveRight(expression, true);
