@@ -87,8 +87,13 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
         public static TokenExpression Function(string functionNameWithOrWithoutParen, params IWrapper[] arguments)
         {
             string functionOpenName = functionNameWithOrWithoutParen.StringWithSuffix("(");
-            // The arguments are inserted directly as tokens, with no commas placed between them.
-            var arrayStian = arguments.ToList<ITreeToken>();
+            // The arguments are inserted directly as tokens, with commas placed between them.
+            var arrayStian = new List<ITreeToken>();
+            for (int i = 0; i < arguments.Length; i++)
+            {
+                if (i > 0) arrayStian.Add(CalculatorTokens.CreateCommaToken());
+                arrayStian.Add(arguments[i]);
+            }
             ITreeToken first = CalculatorTokens.CreateFunctionToken(functionOpenName);
             arrayStian.Insert(0, first);
             arrayStian.Add(CalculatorTokens.CreateCloseParenToken());
