@@ -274,6 +274,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeVisitors
                 else
                 {
                     // all of this is highly suspicious logic and may be wrong...
+                    ExitStringState();
                     AppendToResult(", ");
                     _PreviousToken = null;
                     // Anything after the comma should start fresh.
@@ -282,6 +283,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeVisitors
                 _State = EncodingVisitorState.Start;
                 child.Accept(this);
             }
+            ExitStringState();
             AppendToResult("}");
         }
 
@@ -350,6 +352,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeVisitors
             // Attributes are appended after the children but before the closing brace.
             if (hasAttributes)
             {
+                ExitStringState();
                 var encoding = visitedToken.Attributes.Encoding(handling);
                 AppendToResult("@" + encoding);
             }
