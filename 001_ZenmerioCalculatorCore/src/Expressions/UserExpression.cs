@@ -214,9 +214,8 @@ namespace Zenmerio.Calculator.Core.Expressions
         public Func<IEvaluationParameter, IWrapper> WrapperFunction(IGetWindowModel store)
         {
             Invalidate(store);
-            // The cached value is captured now; the lambda still calls the field, which may have
-            // been rebuilt since.
-            var cached = _CachedFunction;
+            // The lambda reads the field at each call, so it checks and calls the function as
+            // rebuilt since.
             Func<IEvaluationParameter, IWrapper> result;
             if (store == null)
             {
@@ -229,13 +228,14 @@ namespace Zenmerio.Calculator.Core.Expressions
                     IWrapper toReturn;
                     if (Enter(parameter))
                     {
-                        if (cached == null)
+                        var current = _CachedFunction;
+                        if (current == null)
                         {
                             toReturn = ErrorWrapper;
                         }
                         else
                         {
-                            toReturn = _CachedFunction(parameter);
+                            toReturn = current(parameter);
                         }
                         // Exit must run after every successful Enter, or later evaluations would
                         // report a false cycle.
