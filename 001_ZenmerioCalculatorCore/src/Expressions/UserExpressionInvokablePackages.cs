@@ -106,9 +106,9 @@ namespace Zenmerio.Calculator.Core.Expressions
             UserExpressionInvokablePackage retVal = null;
             if (oneBasedIndex > 0)
             {
-                // The display and parser name for y1 is "y1'" here, while the derivative package
+                // The display and parser name for y1 is "y1" here, while the derivative package
                 // for y1 uses Name "y1" and ParserName "y'1".
-                string name = "y" + oneBasedIndex + "'";
+                string name = "y" + oneBasedIndex;
                 retVal = new UserExpressionInvokablePackage(name, name, 1, delegate (UserExpressionStore store) { return store.YEquations[oneBasedIndex - 1]; });
             }
             return retVal;
