@@ -84,7 +84,7 @@ namespace Zenmerio.Calculator.Core.Expressions.ViewModelFactories
 
         public override string VisitPowRaise(CalculatorExpressionParser.PowRaiseContext context)
         {
-            var left = context.negationExpr().Accept(this);
+            var left = context.powExpr().Accept(this);
             var right = context.negationExpr().Accept(this);
             return WrapInBraces(left) + "^" + WrapInBraces(right);
         }
