@@ -365,12 +365,15 @@ namespace Zenmerio.Calculator.Core
 				backupPath = PathProvider.Current.Combine(directory, backupFilename);
 			}
 
-			// Swaps the file with its backup through a temp name. Both files must exist, or
-			// File.Move throws partway through the swap.
+			// Swaps the file with its backup through a temp name; a missing side is skipped, so a
+			// deleted file comes back from its backup. Without a swap the file becomes the backup.
 			string tempPath = posPath + ".temp";
-			File.Move(posPath, tempPath);
-			File.Move(backupPath, posPath);
-			File.Move(tempPath, backupPath);
+			FileOperations.MoveToBackup(posPath, tempPath);
+			if (swap)
+			{
+				FileOperations.MoveToBackup(backupPath, posPath);
+			}
+			FileOperations.MoveToBackup(tempPath, backupPath);
 
 			directory = Path.GetDirectoryName(posPath);
 			await LoadAvailableFiles(directory, false);
