@@ -181,13 +181,14 @@ namespace Zenmerio.Calculator.Core
         /// </summary>
         public bool InsertY(double y)
         {
-            // YValues itself is never inserted into here, so later inserts and lookups by y index
-            // see the old y list.
+            // YValues itself is inserted into here, so later inserts and lookups by y index
+            // see the new y list.
             int index = InsertionIndex(YValues, y);
             if (index == -1)
             {
                 return false;
             }
+            YValues.Insert(index, y);
             int outerIndex = 0;
             var xValues = XValues;
             var f = F;
