@@ -35,7 +35,7 @@ namespace Zenmerio.Calculator.Core.Functions
 
         /// <summary>
         /// Classifies applying one mapping to the result of another. ParseError still dominates,
-        /// and a Continuous member makes the whole composition Constant.
+        /// and a Constant member makes the whole composition Constant.
         /// </summary>
         public static ContinuityType Compose(this ContinuityType c1, ContinuityType c2)
         {
@@ -50,7 +50,7 @@ namespace Zenmerio.Calculator.Core.Functions
             {
                 result = ContinuityType.ParseError;
             }
-            else if (min == ContinuityType.Continuous)
+            else if (min == ContinuityType.Constant)
             {
                 result = ContinuityType.Constant;
             }
