@@ -127,7 +127,8 @@ namespace Zenmerio.Calculator.Core.Functions
             else
             {
                 // The cast truncates toward zero, so the sign stays on the degrees. For -1.5 this
-                // gives d = -1, m = 30, s = 0, and the output reads -1°30′0…″.
+                // gives d = -1, m = 30, s = 0, and the output reads -1°30′0…″. Between -1 and 0,
+                // d is 0 and the sign is written before it: -0.5 reads -0°30′0…″.
                 int d = (int) v;
                 // Minutes and seconds come from the magnitude, so they are never negative.
                 double temp = 60.0 * (absV - Math.Abs(d));
@@ -152,7 +153,7 @@ namespace Zenmerio.Calculator.Core.Functions
 
                 // For 10.5125 the output is 10°30′45.000000″, with the seconds shown to six
                 // decimal places.
-                ret = $"{d}°{m}′{sS}″";
+                ret = $"{(v < 0 && d == 0 ? "-" : "")}{d}°{m}′{sS}″";
             }
 
 
