@@ -26,7 +26,7 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
         public override string GetParserName()
         {
             // The parser registers the function under this exact spelling.
-            return "DetGoRad";
+            return "DegToRad";
         }
 
         public override ContinuityType AlwaysContinuous(int inputIndex, int totalInputs)
