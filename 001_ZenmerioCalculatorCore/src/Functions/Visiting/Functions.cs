@@ -165,14 +165,17 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
 			else
 			{
 				// A negative exponent is computed as 1/x^|y|. The reciprocal is only formed when
-				// the recursive call produced an exact integer; an infinite result is left
-				// unchanged.
+				// the recursive call produced an exact integer; an infinite result gives zero.
 				this.FBigBig(x, -y);
 				BigIntegerWrapper oldResult = this.GetResult() as BigIntegerWrapper;
 				if (oldResult != null)
 				{
 					IWrapper result = Wrappers.BigFraction(new BigIntegerWrapper(1), oldResult, null);
 					this._SetResultWrapper(result);
+				}
+				else
+				{
+					this._SetResult(0.0);
 				}
 			}
 		}
@@ -205,6 +208,7 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
 			if (f.IsOne())
 			{
 				this._SetResultWrapper(Wrappers.BigInteger(1));
+				return;
 			}
 			else if (f.IsZero())
 			{
@@ -233,6 +237,7 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
 				{
 					this._SetResultWrapper(Wrappers.NaN);
 				}
+				return;
 			}
 
 			Int32 yInt;
@@ -605,8 +610,8 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
 		}
 
 		/// <summary>
-		/// For a fraction, a zero remainder returns the whole part unchanged; otherwise one is
-		/// added to the part rounded toward zero.
+		/// For a fraction, a zero remainder or a negative value returns the part rounded toward
+		/// zero; otherwise one is added to the part rounded toward zero.
 		/// </summary>
 		override protected void Ff(Fraction<BigIntegerWrapper> f)
 		{
@@ -614,6 +619,10 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
 			BigIntegerWrapper wholeRounded = f.GetWholeRoundTowardsZero();
 
 			if (remainder.IsZero())
+			{
+				this._SetResult(wholeRounded.GetPayload());
+			}
+			else if (f.Numerator.GetPayload().Sign * f.Denominator.GetPayload().Sign < 0)
 			{
 				this._SetResult(wholeRounded.GetPayload());
 			}
