@@ -31,7 +31,7 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
             {
                 // Zero and negative integers go to the real path, which yields its own
                 // non-positive result.
-                Fx(-1);
+                Fx((double)big);
             }
         }
 
