@@ -70,17 +70,21 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting {
             if (wrappedArgs.Count == 2) {
                 if (argIndex == 0) {
                     return
-                        FunctionWrappers.Inverse(
-                            FunctionWrappers.Product(
-                                wrappedArgs[0],
-                                FunctionWrappers.NaturalLog(wrappedArgs[1])));
+                        FunctionWrappers.Negate(FunctionWrappers.Product(
+                            FunctionWrappers.NaturalLog(wrappedArgs[1]),
+                            FunctionWrappers.Inverse(
+                                FunctionWrappers.Product(
+                                    wrappedArgs[0],
+                                    FunctionWrappers.Product(
+                                        FunctionWrappers.NaturalLog(wrappedArgs[0]),
+                                        FunctionWrappers.NaturalLog(wrappedArgs[0]))))));
                 }
 
                 return
-                    FunctionWrappers.Negate(FunctionWrappers.Inverse(
+                    FunctionWrappers.Inverse(
                         FunctionWrappers.Product(
                             wrappedArgs[1],
-                            FunctionWrappers.NaturalLog(wrappedArgs[0]))));
+                            FunctionWrappers.NaturalLog(wrappedArgs[0])));
             }
 
             return base.PartialDerivativeInternal(argIndex, wrappedArgs);
