@@ -43,6 +43,6 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting {
             return resultError;
         }
 
-        public override int MinimumNumberOfArguments => 4;
+        public override int MinimumNumberOfArguments => 3;
     }
 }
