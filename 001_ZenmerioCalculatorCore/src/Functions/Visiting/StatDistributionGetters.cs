@@ -167,11 +167,11 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
 		}
 
 		/// <summary>
-		/// The variable may be zero here, unlike the positive-only distributions.
+		/// The variable may take any real value here, unlike the positive-only distributions.
 		/// </summary>
 		public override VariableRestriction GetVariableRestriction()
 		{
-			return VariableRestrictions.NonNegative;
+			return VariableRestrictions.None;
 		}
 
 		public override List<VariableInfo> CreateParameterInfo(Int32 nParameters)
