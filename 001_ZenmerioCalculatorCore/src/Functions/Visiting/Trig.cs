@@ -319,7 +319,7 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting {
         /// mode means adding a case here.
         /// </summary>
         public static Complex StaticRadToSettings(Complex radians, IGetWindowModel getWindowModel) {
-            AngleMode angleMode = IGetWindowModelPublicAdditions.GetSettingsViaWM(getWindowModel).AngleMode;
+            AngleMode angleMode = IGetWindowModelPublicAdditions.GetSettingsViaWM(getWindowModel)?.AngleMode ?? AngleMode.Radians;
             switch (angleMode) {
                 case AngleMode.Radians:
                     return radians;
@@ -462,10 +462,15 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting {
     /// </summary>
     internal class ACsc : TrigFunction {
         protected override void Fx(double x) {
-            Func<double, double> trigRadians = FunctionImplementations.acscRadians;
-            Func<double, double> trigDegrees = FunctionImplementations.acscDegrees;
-            double result = TrigFunctionRadiansOrDegrees(x, trigRadians, trigDegrees);
-            _SetResult(result);
+            bool useReal = Math.Abs(x) >= 1;
+            if (useReal) {
+                Func<double, double> trigRadians = FunctionImplementations.acscRadians;
+                Func<double, double> trigDegrees = FunctionImplementations.acscDegrees;
+                double result = TrigFunctionRadiansOrDegrees(x, trigRadians, trigDegrees);
+                _SetResult(result);
+            } else {
+                Fz(x);
+            }
         }
 
         protected override void Fz(System.Numerics.Complex z) {
@@ -477,8 +482,8 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting {
                 return;
             }
 
-            // Real values with |z| >= 1 belong to the real formula in Fx. Fx never calls back into
-            // Fz, so this cannot recurse.
+            // Real values with |z| >= 1 belong to the real formula in Fx. Fx calls Fz only for
+            // |x| < 1, so this cannot recurse.
             if (IsReal(z) && Math.Abs(z.Real) >= 1) {
                 CommonDebug.ShouldNeverHappenBreakpoint();
                 Fx(z.Real);
