@@ -40,6 +40,9 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting {
             if (xD.IsFinite() && yD.IsFinite()) {
                 Complex ret = 0;
                 var function = Expression.WrapperFunction(this);
+                if (function == null) {
+                    return Expression.ErrorWrapper;
+                }
                 var evaluateHere = EvaluationParameter;
                 evaluateHere.VisitedExpressions = parameter.VisitedExpressions;
 

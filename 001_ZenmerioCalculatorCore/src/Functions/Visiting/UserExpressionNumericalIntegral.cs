@@ -55,6 +55,9 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting {
 
             Complex ret = 0;
             var function = Expression.WrapperFunction(this);
+            if (function == null) {
+                return Expression.ErrorWrapper;
+            }
             var evaluateHere = EvaluationParameter;
             // Carries the caller's visited set, which presumably guards against expressions that
             // refer to themselves.
