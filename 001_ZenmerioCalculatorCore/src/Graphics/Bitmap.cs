@@ -32,9 +32,15 @@ namespace Zenmerio.Calculator.Core.Graphics
 
             lock (namedObject)
             {
-                if (cache.ContainsKey (resourceName))
+                IBitmap cached;
+                bool found;
+                lock (_Lock)
                 {
-                    return cache[resourceName];
+                    found = cache.TryGetValue(resourceName, out cached);
+                }
+                if (found)
+                {
+                    return cached;
                 }
                 else
                 {
