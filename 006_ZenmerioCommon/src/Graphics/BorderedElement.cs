@@ -1,5 +1,6 @@
 using Zenmerio.Common.Debugging;
 using System.Drawing;
+using System.Linq;
 
 namespace Zenmerio.Common.Graphics
 {
@@ -23,11 +24,11 @@ namespace Zenmerio.Common.Graphics
 
 		/// <summary>
 		/// Child frames are given relative to the content area and shifted by this element's
-		/// offset.
+		/// offset; default children are left unshifted, as AdjustChildFrames shifts them later.
 		/// </summary>
 		protected void ArrangeChild(IElement child, RectangleF unadjustedChildFrame)
 		{
-			PointF parentOffset = this.DXY();
+			PointF parentOffset = this.GetDefaultChildren().Contains(child) ? PointF.Empty : this.DXY();
 			RectangleF childFrame =
 				RectangleFAdditions.Plus(unadjustedChildFrame, parentOffset);
 

@@ -27,12 +27,18 @@ namespace Zenmerio.Calculator.Core.Graphics.Framework
 
         /// <summary>
         /// Takes a frame in content coordinates and shifts it by (Padding.Left, Padding.Top) before
-        /// arranging.
+        /// arranging, unless the child is a default child, which AdjustChildFrames shifts later.
         /// </summary>
         protected void ArrangeChild(IElement child, RectangleF unadjustedChildFrame)
         {
             var dxy = this.DXY();
-            var childFrame = unadjustedChildFrame.Plus(dxy);
+            var isDefaultChild = false;
+            foreach (var defaultChild in GetDefaultChildren()) {
+                if (defaultChild == child) {
+                    isDefaultChild = true;
+                }
+            }
+            var childFrame = isDefaultChild ? unadjustedChildFrame : unadjustedChildFrame.Plus(dxy);
 
             child.Arrange (childFrame);
         }
@@ -41,8 +47,8 @@ namespace Zenmerio.Calculator.Core.Graphics.Framework
 
 
         /// <summary>
-        /// Shifts already arranged default children by the padding offset, which is a second offset
-        /// for a frame that was already shifted.
+        /// Shifts already arranged default children by the padding offset; ArrangeChild leaves
+        /// default children unshifted.
         /// </summary>
         protected override void AdjustChildFrames()
         {
