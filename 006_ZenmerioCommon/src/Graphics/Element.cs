@@ -535,7 +535,7 @@ namespace Zenmerio.Common.Graphics
 		{
 			this.ClearDescendantLayouts(childTypes);
 
-			SizeF size = this.Arranged.Size;
+			SizeF size = this.SizeForChildren;
 			
 			this.MeasureChildren(size);
 			this.ArrangeChildrenIfPossible();

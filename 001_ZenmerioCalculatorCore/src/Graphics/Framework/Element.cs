@@ -284,7 +284,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Framework
 			// Descendant layouts are cleared first so measuring and arranging starts from fresh
 			// caches; it reuses this element's current Arranged size without remeasuring itself.
 			this.ClearDescendantLayouts(childTypes);
-			var s = Arranged.Size;
+			var s = SizeForChildren;
 			MeasureChildren(s);
 			ArrangeChildrenIfPossible();
 			if (invalidate)
