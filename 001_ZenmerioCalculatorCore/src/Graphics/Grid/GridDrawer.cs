@@ -461,8 +461,8 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
         }
 
         /// <summary>
-        /// Rows past the data draw nothing. Note that the column index is what gets passed as
-        /// DrawDatum's rowIndex here.
+        /// Rows past the data draw nothing. The row index is passed as DrawDatum's rowIndex, so
+        /// row 0 is the header.
         /// </summary>
         public void DrawRowContent(GraphicsContext g, int iRow, int y)
         {
@@ -477,7 +477,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
             {
                 int columnContentWidth = grid.GetColumnContentWidth(index);
                 RectangleF frame = new RectangleF(x, y, columnContentWidth, dy); 
-                grid.DrawDatum(g, elem, frame, index);
+                grid.DrawDatum(g, elem, frame, iRow);
                 int colDX = grid.GetColumnDX(index);
                 x += colDX;
                 index++;

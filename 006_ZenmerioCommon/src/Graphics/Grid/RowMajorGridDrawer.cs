@@ -37,7 +37,7 @@ namespace Zenmerio.Common.Graphics.Grid {
             foreach (var datum in rowData) {
                 var colWidth = GetColumnContentWidth(iColumn);
                 var rect = new RectangleF(x, y, colWidth, rowHeight);
-                DrawDatum(g, datum, rect, iColumn);
+                DrawDatum(g, datum, rect, iRow);
                 var dx = GetColumnDX(iColumn);
                 x += dx;
                 iColumn++;
