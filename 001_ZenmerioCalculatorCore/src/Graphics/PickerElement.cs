@@ -295,7 +295,7 @@ namespace Zenmerio.Calculator.Core.Graphics
             if (notSame)
             {
                 var selectionHandler = SelectionHandler;
-                selectionHandler.PickerItemSelected(column, row);
+                selectionHandler?.PickerItemSelected(column, row);
             }
         }
 

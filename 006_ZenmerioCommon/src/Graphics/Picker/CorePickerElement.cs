@@ -143,7 +143,7 @@ namespace Zenmerio.Common.Graphics.Picker
 			bool itemIsNew = row != currentRowSelection;
 			if(itemIsNew)
 			{
-				SelectionHandler.PickerItemSelected(column, row);
+				SelectionHandler?.PickerItemSelected(column, row);
 			}
 		}
 
