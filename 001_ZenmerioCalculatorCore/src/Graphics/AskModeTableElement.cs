@@ -73,7 +73,7 @@ namespace Zenmerio.Calculator.Core.Graphics
         public override void UnadjustedArrangeChildren(SizeF internalSize)
         {
             IElement keyboard = this.Keyboard;
-            int heightKeyboard = (int)Math.Min(((int)internalSize.Height) * 0.5f, this.Keyboard.MaxKeyboardHeightForWidth(internalSize.Width));
+            int heightKeyboard = (int)Math.Min(((int)internalSize.Height) * 0.5f, this.Keyboard?.MaxKeyboardHeightForWidth(internalSize.Width) ?? 0f);
             int heightTable = (int)internalSize.Height - heightKeyboard;
             var children = new List<IElement>() { this.TableContent, keyboard };
             this.ArrangeChildrenInColumnPixels(children, new int[] { heightTable, heightKeyboard });

@@ -125,6 +125,10 @@ namespace Zenmerio.Calculator.Core.Graphics.Stats
         public float MaxKeyboardHeightPerKeyboard(SizeF internalSize)
         {
             IGetKeyboardElement keyboard = this.Keyboard;
+            if (keyboard == null)
+            {
+                return 0f;
+            }
             float width = internalSize.Width;
             float keyboardHeightPerKeyboard = keyboard.MaxKeyboardHeightForWidth(width);
             return keyboardHeightPerKeyboard;
@@ -151,8 +155,8 @@ namespace Zenmerio.Calculator.Core.Graphics.Stats
         }
 
         /// <summary>
-        /// This passes the keyboard without a null check, unlike DoGetDefaultChildren, and
-        /// KeyboardHeight calls into the keyboard.
+        /// The keyboard may be null: ArrangeChildrenInColumnPixels skips it and KeyboardHeight
+        /// gives it no height.
         /// </summary>
         public override void UnadjustedArrangeChildren(SizeF internalSize)
         {
