@@ -34,7 +34,7 @@ namespace Zenmerio.Calculator.Core
 					{
 						result = true;
 					}
-					var ourChildSettings = ourSettings.GetChildSettings();
+					var ourChildSettings = ourSettings?.GetChildSettings();
 					if (ourChildSettings != null)
 					{
 						foreach (var otherSettings in ourChildSettings)
