@@ -99,9 +99,9 @@ namespace Zenmerio.Calculator.Core
 
     public static void ApplyKeypresses(this IKeyboardOwner owner, string spaceSeparatedKeyPresses)
     {
-      // Split() with no arguments splits on any whitespace; repeated spaces give empty entries,
-      // which are then passed on as keypresses too.
-      var keyPresses = spaceSeparatedKeyPresses.Split();
+      // A null separator splits on any whitespace; empty entries from repeated spaces are
+      // dropped rather than passed on as keypresses.
+      var keyPresses = spaceSeparatedKeyPresses.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
       foreach (var keyPress in keyPresses)
         owner.ApplyKeypress(keyPress);
     }
