@@ -43,8 +43,8 @@ namespace Zenmerio.Calculator.Core.Json {
             return new Dictionary<string, object> { { InputKey, str1 }, { OutputKey, str2 } };
         }
         public override CalculatorHistoryEntry ConvertFromDictionary(Dictionary<string, object> dict) {
-            var inputObj = dict.GetValueOrDefault(InputKey);
-            var answerObj = dict.GetValueOrDefault(OutputKey);
+            var inputObj = dict.GetValueOrDefault(InputKey) ?? dict.GetValueOrDefault(OldInputKey);
+            var answerObj = dict.GetValueOrDefault(OutputKey) ?? dict.GetValueOrDefault(OldOutputKey);
             var inputStr = AnyType.Cast<object, string>(inputObj);
             var answerStr = AnyType.Cast<object, string>(answerObj);
             // Both values must be strings; the dictionary form holds encodings, not nested
