@@ -55,10 +55,9 @@ namespace Zenmerio.Calculator.Core.Json {
                                 }
                                 Setup(serializer, jObject, target);
                             }
-                            catch (Exception) {
-                                // Any failure in Create or Setup yields a default-constructed T
-                                // rather than propagating.
-                                target = Activator.CreateInstance<T>();
+                            catch (Exception ex) {
+                                // Any failure in Create or Setup is propagated to the caller.
+                                throw new JsonSerializationException("Could not read object of type " + objectType + ".", ex);
                             }
                         }
                     }
