@@ -10,8 +10,8 @@ using static Zenmerio.Calculator.Core.Json.ExpressionAttributeConverters;
 
 namespace Zenmerio.Calculator.Core.Json {
     /// <summary>
-    /// Writes a plain string when the equation is on, and a dictionary only when extra state must
-    /// survive.
+    /// Writes a plain string when the equation is on with default width, and a dictionary only when
+    /// extra state must survive.
     /// </summary>
     internal class UserEquationAttributeConverter : AttributeConverter<UserEquation> {
         public const string ExpressionKey = "Expression";
@@ -34,11 +34,10 @@ namespace Zenmerio.Calculator.Core.Json {
         private bool ShouldSerializeDrawingWidth(UserEquation e) => e.GraphDrawingWidthMultiplier != 1f;
         private bool ShouldSerializeIsOn(UserEquation e) => !e.IsOn;
         /// <summary>
-        /// Only IsOn decides the dictionary form; a changed width alone is written as a bare string
-        /// and the width is lost.
+        /// The dictionary form is used when IsOn or the width differs from its default.
         /// </summary>
         private bool NeedToUseDictionary(UserEquation e) {
-            return ShouldSerializeIsOn(e);
+            return ShouldSerializeIsOn(e) || ShouldSerializeDrawingWidth(e);
         }
         /// <summary>
         /// Copies the decoded expression into the current target's expression rather than replacing
