@@ -510,10 +510,9 @@ namespace Zenmerio.Calculator.Core.Keyboard
                             ApplySpecialCase("key_dotI", "Decimal or i");
                             ApplySpecialCase("key_dot", "decimal point");
                             ApplySpecialCase("key_del", "Delete");
-                            // This entry is keyed by a key name rather than display text.
-                            // KeyAccessibilityLabel looks up by text, so it matches only if a
-                            // key's text is literally "key_matrixList".
-                            _SpecialCaseAccessibilityLabels["key_matrixList"] = "Matrix list";
+                            // This key's display text comes from the hard-coded cases rather
+                            // than the resource, so it is looked up through KeyTextForName.
+                            _SpecialCaseAccessibilityLabels[KeyTextForName("key_matrixList")] = "Matrix list";
                         };
                     }
                 }
