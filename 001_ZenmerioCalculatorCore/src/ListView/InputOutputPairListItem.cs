@@ -25,10 +25,10 @@ namespace Zenmerio.Calculator.Core.ListView
         {
             IExpressionUIState input = Inputs.Last();
             // requireNotNull makes the answer be computed on demand, so the spoken text always
-            // includes an output when a window model is available.
-            IExpressionUIState output = GetOutputs(requireNotNull: true).Last();
+            // includes an output when a window model is available; without one only the input is read.
+            IExpressionUIState output = GetOutputs(requireNotNull: true)?.LastOrDefault();
 
-            return CalculatorAccessibilityInfos.Equation(input, output);            
+            return output == null ? input.GetAccessibilityInfo() : CalculatorAccessibilityInfos.Equation(input, output);            
         }
 
         private CalculatorWindowModel TryGetWindowModel()
