@@ -35,6 +35,7 @@ namespace Zenmerio.Calculator.Core
                 if (value != _MagnifiedElement)
                 {
                     _ScaledCloneOfMagnifiedElement = null;
+                    _CacheOffscreenBitmap = null;
                     _MagnifiedElement = value;
                 }
             }
@@ -66,6 +67,7 @@ namespace Zenmerio.Calculator.Core
                 {
                     _MagnificationRatio = value;
                     _ScaledCloneOfMagnifiedElement = null;
+                    _CacheOffscreenBitmap = null;
                 }
 
             }
@@ -117,8 +119,7 @@ namespace Zenmerio.Calculator.Core
         }
 
         /// <summary>
-        /// Built once and never cleared here, so changing the source or ratio after the first draw
-        /// does not refresh the bitmap.
+        /// Built lazily and cleared when the source or ratio changes, so it is rebuilt on the next draw.
         /// </summary>
         IBitmap _CacheOffscreenBitmap { get; set; }
         public IBitmap GetOffscreenBitmap()

@@ -28,6 +28,7 @@ namespace Zenmerio.Calculator.Core.Graphics
                 if (!ReferenceEquals(value, this._MagnifiedElement))
                 {
                     this._ScaledCloneOfMagnifiedElement = null;
+                    this._CacheOffscreenBitmap = null;
                     this._MagnifiedElement = value;
                 };
             }
@@ -58,6 +59,7 @@ namespace Zenmerio.Calculator.Core.Graphics
                 {
                     _MagnificationRatio = value;
                     _ScaledCloneOfMagnifiedElement = null;
+                    _CacheOffscreenBitmap = null;
                 };
             }
         }
@@ -135,8 +137,8 @@ namespace Zenmerio.Calculator.Core.Graphics
         private Splat.IBitmap _CacheOffscreenBitmap;
 
         /// <summary>
-        /// Built once and cached. Neither setter clears this bitmap, so a changed target or ratio
-        /// keeps the old image.
+        /// Built once and cached; both setters clear it, so a changed target or ratio rebuilds
+        /// it.
         /// </summary>
         public Splat.IBitmap GetOffscreenBitmap()
         {
