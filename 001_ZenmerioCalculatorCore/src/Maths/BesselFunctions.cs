@@ -61,8 +61,7 @@ namespace Zenmerio.Calculator.Core.Maths
         }
 
         /// <summary>
-        /// Uses I_n(x) = i^n * J_n(i x) with the same i^n factor, relying on the evenness of J_n in
-        /// its argument.
+        /// Uses I_n(x) = i^(-n) * J_n(i x), with the factor i^(-n) written as (-i)^n.
         /// </summary>
         public static SysComp BesselI(int n, SysComp x)
         {
@@ -70,7 +69,7 @@ namespace Zenmerio.Calculator.Core.Maths
 
             var jx = BesselJ(n, mx);
 
-            var retVal = ComplexAdditions.IntegerPower(SysComp.ImaginaryOne, n) * jx;
+            var retVal = ComplexAdditions.IntegerPower(-SysComp.ImaginaryOne, n) * jx;
             return retVal;
         }
 
@@ -237,7 +236,7 @@ namespace Zenmerio.Calculator.Core.Maths
 
             retVal *= epsilon;
 
-            if ((nu == 0) && (ComplexAdditions.IsImaginary(x)))
+            if ((nu == 0) && !secondKind && (ComplexAdditions.IsImaginary(x)))
             {
                 // this is just numerical error
                 retVal = (SysComp)ComplexAdditions.RealPart(retVal);
@@ -249,7 +248,7 @@ namespace Zenmerio.Calculator.Core.Maths
         {
             // Starting index for the backward recurrence. It must lie well above both n and |x|,
             // so that the ratios converge before reaching index n.
-            var m = Math.Min(n + 30, (int)(1.6 * Abs(x)) + 30);
+            var m = Math.Max(n + 30, (int)(1.6 * Abs(x)) + 30);
 
             var retList = new List<SysComp>();
 
