@@ -397,9 +397,9 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 
             var count = 0;
             var tLast = tCurrent;
-            // Steps while t is still short of tEnd in the direction of dt; a zero dt would loop
-            // forever.
-            while (Math.Sign(tEnd - tCurrent) == originalSign)
+            // Steps while t is still short of tEnd in the direction of dt; a zero dt takes no
+            // steps.
+            while (originalSign != 0 && Math.Sign(tEnd - tCurrent) == originalSign)
             {
                 tLast = tCurrent;
                 tCurrent += dt;
