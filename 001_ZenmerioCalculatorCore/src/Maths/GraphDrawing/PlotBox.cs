@@ -14,7 +14,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
     {
         private const int _NPiecesForSubdivision = 4;
         /// <summary>
-        /// One bit per refined cell, indexed iX + 4 * iY. A set bit stops the same cell being
+        /// One bit per refined cell, indexed iX + SubdivisionsChecked * iY. A set bit stops the same cell being
         /// refined twice until ClearCache resets it.
         /// </summary>
         private BitArray _BoxesResubdivided;
@@ -308,8 +308,10 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
         /// </summary>
         void TrySubdivideBox(Func<double, double, double> f, bool knownToBeContinuous, int iX, int iY, double x0, double y0, double x1, double y1)
         {
-            var iXY = iX + _NPiecesForSubdivision * iY;
+            var iXY = iX + SubdivisionsChecked * iY;
             var resubs = BoxesResubdivided(true);
+            if (resubs.Length <= iXY)
+                resubs.Length = iXY + 1;
             if (!resubs[iXY])
             {
                 resubs[iXY] = true;
