@@ -375,7 +375,7 @@ namespace Zenmerio.Calculator.Core.Maths
 			{
 				double factor = dXPerScreenX / dYPerScreenY; // > 1.0
 																  // We'll have the math value of Y increase:
-				float fakeScreenY = fixedScreenY / screenHeight;
+				float fakeScreenY = 1f - fixedScreenY / screenHeight;
 				double mathYDelta = deltaMathY * factor;
 
 				double leftOverDeltaY = mathYDelta - deltaMathY;
