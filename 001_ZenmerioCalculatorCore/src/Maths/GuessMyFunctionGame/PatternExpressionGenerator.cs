@@ -49,9 +49,9 @@ namespace Zenmerio.Calculator.Core.Maths.GuessMyFunctionGame
             var goodLines = TrimmedInputArray(inputString);
             var count = goodLines.Count;
             var index = goodLines.IndexOf("%%");
-            // The constants take index - 1 lines, so the line just before "%%" is not included
+            // The constants take index lines, so every line before "%%" is included
             // among them.
-            var constants = goodLines.GetRange(index: 0, count: index - 1);
+            var constants = goodLines.GetRange(index: 0, count: index);
             var levels = goodLines.GetRange(index + 1, goodLines.Count - (index + 1));
             var r = new ConstantExpressionRandomizer(constants);
             ConstantRandomizer = r;
