@@ -20,7 +20,7 @@ namespace Zenmerio.Calculator.Core.Maths
 			var lines = TrimmedInputArray(inputString);
             var separatorIndex = lines.IndexOf("%%");
 
-            var constantStrings = lines.GetRange(0, separatorIndex - 1);
+            var constantStrings = lines.GetRange(0, separatorIndex);
 			var levelPatternStrings = lines.GetRange(separatorIndex + 1, lines.Count - (separatorIndex + 1));
 
 			var randomizer = new ConstantExpressionRandomizer(constantStrings);
