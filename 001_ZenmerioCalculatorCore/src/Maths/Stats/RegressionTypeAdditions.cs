@@ -69,9 +69,9 @@ namespace Zenmerio.Calculator.Core.Maths.Stats
 					var powerPoints = new List<PointD>();
 					foreach (var pt in points)
 					{
-						// Only y is checked, but log of a zero or negative x gives NaN or
-						// -infinity here.
-						if (pt.Y <= 0)
+						// Both x and y are checked, since log of a zero or negative value gives
+						// NaN or -infinity here.
+						if (pt.X <= 0 || pt.Y <= 0)
 						{
 							powerPoints = null;
 							break;
