@@ -101,9 +101,9 @@ namespace Zenmerio.Calculator.Core.Maths
 			var coefficients = payloads.Select(list => list.SkipLast());
 			var coefficientMatrix = Matrix<Complex>.Build.DenseOfRows(coefficients);
 			var rightHandSideVector = MathNet.Numerics.LinearAlgebra.Vector<Complex>.Build.DenseOfEnumerable(rightHandSides);
-			// A determinant above 1E-6 in magnitude is treated as non-singular, giving a unique
+			// A nonzero determinant with full column rank is treated as non-singular, giving a unique
 			// solution.
-			if(Complex.Abs(coefficientMatrix.Determinant()) > 1E-6)
+			if(coefficientMatrix.Determinant() != Complex.Zero && coefficientMatrix.Rank() == coefficientMatrix.ColumnCount)
 			{
 				var rawAnswer = coefficientMatrix.Solve(rightHandSideVector);
 				solution = SystemOfEquationsSolutions.OneSolution(variableNames, rawAnswer.ToList());
