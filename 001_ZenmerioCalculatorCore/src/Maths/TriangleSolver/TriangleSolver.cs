@@ -657,6 +657,11 @@ namespace Zenmerio.Calculator.Core.Maths.TriangleSolver
                         tfs.State = TriangleSolverState.NoSolutionsSSASideTooShortToReach;
                         return false;
                     }
+                    if (AForComputing >= 90 && aForComputing <= bForComputing)
+                    {
+                        tfs.State = TriangleSolverState.NoSolutionsSSASideTooShortToReach;
+                        return false;
+                    }
                     double angleB;
 					if (xComputed > 1 - RoundoffTolerance)
                     {
@@ -728,6 +733,18 @@ namespace Zenmerio.Calculator.Core.Maths.TriangleSolver
 				angles[2] = C;
 				tfs.State = TriangleSolverState.OneSolution;
 				return true;
+            }
+            else if (nAngleMeasurements == 3)
+            { // three angles and no sides
+                var angleSum = (double)angles[0] + (double)angles[1] + (double)angles[2];
+                // Its message says the angles have to add up to 180°, which fits a smaller sum too.
+                if (Abs(angleSum - 180) > RoundoffTolerance)
+                {
+                    tfs.State = TriangleSolverState.NoSolutionsAngleSumGreaterThan180Degrees;
+                    return false;
+                }
+                tfs.State = TriangleSolverState.InfinitelyManySolutions;
+                return true;
             }
             return false;
         }
