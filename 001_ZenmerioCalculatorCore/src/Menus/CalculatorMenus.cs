@@ -73,8 +73,8 @@ namespace Zenmerio.Calculator.Core.Menus
                 items.Add(copyOutputSansComma);
             }
 
-            // Answer may be null when the entry has no list item or history entry. The code does
-            // not guard against that before calling into it below.
+            // Answer may be null when the entry has no list item or history entry. In that case no
+            // all-digits item is added below.
             var answer = entry.ListItem?.HistoryEntry?.Answer;
 
             const string allDigitsLabel = AllDigitsTitle;
@@ -83,7 +83,7 @@ namespace Zenmerio.Calculator.Core.Menus
 
             // When the lossless string is cheap it is built now, and the item is skipped if it
             // would copy the same text as an item already shown.
-            if (answer.CanGetDisplayStringQuickly())
+            if (answer != null && answer.CanGetDisplayStringQuickly())
             {
                 var allDigitsValue = allDigitsValueProvider();
 
@@ -94,7 +94,7 @@ namespace Zenmerio.Calculator.Core.Menus
                     items.Add(copyOutputAllDigits);
                 }
             }
-            else
+            else if (answer != null)
             {
                 //// So this at least doesn't block the UI thread.
 
