@@ -362,6 +362,11 @@ namespace Zenmerio.Calculator.Core
         private IExpressionUIState VisitNegation(Expressions.TreeTokens.IWrapper arg)
         {
             var argVisited = arg.Accept(this);
+            var argPrecedence = ((IGetOperatorPrecedence)arg).GetOperatorPrecedence();
+            if (argPrecedence < OperatorPrecedences.InfixArgument("*", true))
+            {
+                argVisited = Row(WrapInParens(argVisited));
+            }
 
             var startingSymbol = TextExpressionUIStates.Constant("-");
 
