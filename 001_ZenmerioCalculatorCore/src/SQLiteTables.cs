@@ -59,17 +59,21 @@ namespace Zenmerio.Calculator.Core
         /// </summary>
         private static Dictionary<string, KeyValueTable> _KeyValueTables;
 
+        private static readonly object _KeyValueTablesLock = new object();
+
         private static Dictionary<string, KeyValueTable> KeyValueTables
         {
             get
             {
-                // Lazy creation has no lock of its own, so two threads on a first call could each
-                // build a dictionary.
-                if (_KeyValueTables == null)
+                // Lazy creation takes its own lock, so only one dictionary is ever built.
+                lock (_KeyValueTablesLock)
                 {
-                    _KeyValueTables = new Dictionary<string, KeyValueTable>();
+                    if (_KeyValueTables == null)
+                    {
+                        _KeyValueTables = new Dictionary<string, KeyValueTable>();
+                    }
+                    return _KeyValueTables;
                 }
-                return _KeyValueTables;
             }
         }
 
@@ -83,12 +87,18 @@ namespace Zenmerio.Calculator.Core
             var locks = TableGetterLocks;
 
             // The lock is per table name, so loading one table does not block getters for other
-            // names. The dictionary itself is still shared across these separate locks.
+            // names. Reads and writes of the shared dictionary take the dictionary's own lock.
             lock (locks.NamedObject(tableName))
             {
-                if (tables.ContainsKey(tableName))
+                KeyValueTable cached;
+                bool found;
+                lock (tables)
                 {
-                    return tables[tableName];
+                    found = tables.TryGetValue(tableName, out cached);
+                }
+                if (found)
+                {
+                    return cached;
                 }
                 else
                 {
@@ -96,7 +106,10 @@ namespace Zenmerio.Calculator.Core
                     // Load runs before the table is cached, so the first caller receives the table
                     // after its rows have been read.
                     Load(table);
-                    tables[tableName] = table;
+                    lock (tables)
+                    {
+                        tables[tableName] = table;
+                    }
                     return table;
                 }
             }
