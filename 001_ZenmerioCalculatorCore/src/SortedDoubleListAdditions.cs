@@ -100,12 +100,17 @@ namespace Zenmerio.Calculator.Core
 			else
 			{
 				// Takes the median of the lower half, leaving out the middle element when the
-				// count is odd. For count 1 the index is -1, which throws.
+				// count is odd. For count 1 the single value is returned.
 				switch (countMod)
 				{
 					case 0:
 					case 1:
 					{
+						if(count == 1)
+						{
+							ret = list[0];
+							break;
+						}
 						int leftMedian = count/4-1;
 						// Count 8: indexes 1 and 2 are averaged. Count 5: indexes 0 and 1 are
 						// averaged.
@@ -146,8 +151,8 @@ namespace Zenmerio.Calculator.Core
 			}
 			else
 			{
-				// Mirrors LowerQuartile on the upper half. For count 1, case 1 reads index 1,
-				// which throws.
+				// Mirrors LowerQuartile on the upper half. For count 1 the single value is
+				// returned.
 				switch (countMod)
 				{
 					case 0:
@@ -160,6 +165,11 @@ namespace Zenmerio.Calculator.Core
 					case 1:
 					{
 						// Count 5: indexes 3 and 4 are averaged.
+						if(count == 1)
+						{
+							ret = list[0];
+							break;
+						}
 						int leftMedian = 3*(count/4);
 						ret = (list[leftMedian] + list[leftMedian+1])/2.0;
 						break;
