@@ -39,7 +39,10 @@ namespace Zenmerio.Calculator.Core
 					while (true) {
 						var ben = be.MoveNext();
 						var one = oe.MoveNext();
-						if (ben || one) {
+						if (ben != one) {
+							equal = false;
+							break;
+						} else if (ben) {
 							var bc = be.Current;
 							var oc = oe.Current;
 							if (bc == oc) {
