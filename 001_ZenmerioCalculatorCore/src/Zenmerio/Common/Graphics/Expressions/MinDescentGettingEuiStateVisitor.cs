@@ -42,7 +42,7 @@ namespace Zenmerio.Common.Graphics.Expressions {
 		}
 		
 		float GetMinDescentViaRoot(ExpressionNodeElement e) {
-			return ((IGetMinDescent)e.Root).GetMinDescent() + e.Root.Arranged.Y;
+			return ((IGetMinDescent)e.Root).GetMinDescent() + e.Arranged.Height - e.Root.Arranged.Bottom;
 		}
 		
 		/// <summary>
