@@ -146,10 +146,13 @@ namespace Zenmerio.Calculator.Droid
 		}
 
 		/// <summary>
-		/// The finalizer is a fallback in case DestroyAd was never called.
+		/// Disposal is a fallback in case DestroyAd was never called.
 		/// </summary>
-		~AdContainerLayout(){
-			DestroyAd ();
+		protected override void Dispose (bool disposing){
+			if (disposing) {
+				DestroyAd ();
+			}
+			base.Dispose (disposing);
 		}
 	}
 }

@@ -149,7 +149,7 @@ namespace Zenmerio.Droid
 
 		/// <summary>
 		/// DestroyingAd is checked both outside and inside the lock, so Destroy runs at most once
-		/// even when two calls race or the finalizer also runs.
+		/// even when two calls race or disposal also runs.
 		/// </summary>
 		public void DestroyAd()
 		{
@@ -173,9 +173,16 @@ namespace Zenmerio.Droid
 			}
 		}
 
-		~AdContainerLayout()
+		/// <summary>
+		/// Disposal is a fallback in case DestroyAd was never called.
+		/// </summary>
+		protected override void Dispose(bool disposing)
 		{
-			DestroyAd();
+			if (disposing)
+			{
+				DestroyAd();
+			}
+			base.Dispose(disposing);
 		}
 	}
 }
