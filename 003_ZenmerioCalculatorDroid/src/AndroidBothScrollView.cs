@@ -197,13 +197,13 @@ namespace Zenmerio.Calculator.Droid
 		}
 
 		/// <summary>
-		/// Only the horizontal offset of this view is reported. Y is always 0.
+		/// The horizontal offset comes from MiddleLayout and the vertical offset from this view.
 		/// </summary>
 		public PointF GetNativeScrollOffset()
 		{
-			var x = this.ComputeHorizontalScrollOffset ();
+			var x = this.MiddleLayout.ScrollX;
 
-			var result = new PointF (x, 0);
+			var result = new PointF (x, this.ScrollY);
 
 			return result;
 		}
