@@ -158,15 +158,15 @@ namespace Zenmerio.Calculator.Droid
 		}
 
 		/// <summary>
-		/// Back key up while the keyboard is open commits the text and hides the keyboard.
-		/// Returning true consumes the key so it does not also navigate back.
+		/// Back key up commits the text. The key then passes on, so an open keyboard closes itself
+		/// and a hidden keyboard lets the key navigate back.
 		/// </summary>
 		public override bool OnKeyPreIme (Keycode keyCode, KeyEvent e)
 		{
 			if (e.Action == KeyEventActions.Up) {
 				if (keyCode == Keycode.Back) {
-					EditingWillEnd (true);
-					return true;
+					EditingWillEnd (false);
+					return false;
 				}
 			}
 			return false;

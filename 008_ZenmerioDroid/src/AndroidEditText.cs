@@ -204,14 +204,13 @@ namespace Zenmerio.Droid
 		{
 			var action = e.Action;
 		
-			// If this method is not called, the input session may continue after pressing Back,
-			// but the keyboard will not be hidden
+			// Back commits the text and then passes on, so an open keyboard closes itself and a
+			// hidden keyboard lets the key navigate back.
 			if ( keyCode == Keycode.Back && action == KeyEventActions.Up )
 			{
-				EditingWillEnd( forceHideKeyboard: true )
+				EditingWillEnd( forceHideKeyboard: false )
 					;
-				// Returning true consumes Back so it does not also reach the activity.
-				return true;
+				return false;
 			}
 			
 			return false;
