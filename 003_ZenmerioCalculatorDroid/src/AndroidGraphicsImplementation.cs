@@ -359,8 +359,6 @@ namespace Zenmerio.Calculator.Droid
                 //yRanges
                 sWriter.Write(top);
                 sWriter.Write(bottom);
-                //nColors== 1
-                sWriter.Write(1);
                 //colors
                 // xRangeStart, xRangeStop, yRangeStart, yRangeStop
                 sWriter.Write(1);//c0

@@ -83,6 +83,15 @@ namespace Android.Text
 		protected int LineHeight { get; }
 		protected List<string> Lines { get; } = new List<string> ();
 
+		/// <summary>The widest line's width, lines being split at newlines only.</summary>
+		public static float GetDesiredWidth (Java.Lang.ICharSequence source, TextPaint paint)
+		{
+			float width = 0;
+			foreach (var line in source.ToString ().Split ('\n'))
+				width = Math.Max (width, paint.MeasureText (line));
+			return width;
+		}
+
 		public int LineCount => Lines.Count;
 		public int Height => LineHeight * Lines.Count;
 		public string GetLineText (int line) => Lines [line];
