@@ -27,9 +27,13 @@ namespace Zenmerio.Calculator.Droid
 			try {
 				Activity parentActivity = null;
 				try {
-					// A non-activity context makes the cast throw, which is caught and leaves
-					// parentActivity null.
-					parentActivity = (Activity) view.Context;
+					// A context that is still not an activity after unwrapping makes the cast throw,
+					// which is caught and leaves parentActivity null.
+					Context context = view.Context;
+					while (context is ContextWrapper && !(context is Activity)) {
+						context = ((ContextWrapper) context).BaseContext;
+					}
+					parentActivity = (Activity) context;
 				}catch(System.Exception) {
 					//I guess there was no such parent as this type
 				}
