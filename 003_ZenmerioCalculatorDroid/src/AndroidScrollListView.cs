@@ -159,7 +159,7 @@ namespace Zenmerio.Calculator.Droid
         {
             var model = ListContext;
             var current = Model[position];
-            model.SelectItem(current, position, null);
+            model?.SelectItem(current, position, null);
         }
 
         public List<INativeElement> NativeElementChildren
@@ -463,13 +463,14 @@ namespace Zenmerio.Calculator.Droid
         }
 
         /// <summary>
-        /// Removes the content layout itself, not only the cells. CellContainers and Separators are
-        /// not cleared here.
+        /// Removes the content layout itself, not only the cells, and clears CellContainers and
+        /// Separators.
         /// </summary>
         public void RemoveAllRows()
         {
             RemoveAllViews();
-            NativeElementChildren.Clear();
+            CellContainers.Clear();
+            Separators.Clear();
         }
 
         public void SetFrontEndSelectionFromScrollModel(ListViewScrollModel scrollModel)
@@ -485,8 +486,8 @@ namespace Zenmerio.Calculator.Droid
             var width = Width;
             var height = Height;
             var content = ContentLayout;
-            var contentWidth = content.Width;
-            var contentHeight = content.Height;
+            var contentWidth = content?.Width ?? 0;
+            var contentHeight = content?.Height ?? 0;
 
             if (width > 0 && height > 0 && contentWidth > 0 && contentHeight > 0)
             {

@@ -148,7 +148,7 @@ namespace Zenmerio.Droid
 			var listContext = this.ListContext;
 			var model = this.Model[position];
 
-			listContext.SelectItem(model, position);
+			listContext?.SelectItem(model, position);
 		}
 
 		/// <summary>
@@ -500,8 +500,8 @@ namespace Zenmerio.Droid
 			var width = Width;
 			var height = Height;
 			var content = ContentLayout;
-			var contentWidth = content.Width;
-			var contentHeight = content.Height;
+			var contentWidth = content?.Width ?? 0;
+			var contentHeight = content?.Height ?? 0;
 
 			if (width > 0 && height > 0 && contentWidth > 0 && contentHeight > 0)
 			{
