@@ -160,8 +160,8 @@ namespace Zenmerio.Calculator.Droid
 
 		/// <summary>
 		/// Clears the pending action before doing any work, so a later arrangement does not build
-		/// the content a second time. Content creation then runs on the UI thread with canDelay
-		/// false, since the model is arranged by now.
+		/// the content a second time. Content creation then runs on the UI thread, and defers
+		/// again if the model still has no size.
 		/// </summary>
 		public void ModelWasArranged()
 		{
@@ -173,7 +173,7 @@ namespace Zenmerio.Calculator.Droid
 
 			this.RunOnUIThread(() =>
 			{
-				this.CreateContent (false);
+				this.CreateContent (true);
 
 				var contentContainerLayout = this.ContentContainerLayout;
 

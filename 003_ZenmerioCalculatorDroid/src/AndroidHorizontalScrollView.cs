@@ -139,7 +139,7 @@ namespace Zenmerio.Calculator.Droid
 
 		/// <summary>
 		/// Clears PostArrangeAction before rebuilding, so the deferred build happens once. The
-		/// content is built on the UI thread with canDelay false.
+		/// content is built on the UI thread, or deferred again while the model has no size.
 		/// </summary>
 		public void ModelWasArranged()
 		{
@@ -151,7 +151,7 @@ namespace Zenmerio.Calculator.Droid
 
 			this.RunOnUIThread(() =>
 				{
-					this.CreateContent (false);
+					this.CreateContent (true);
 
 					var contentContainerLayout = this.ContentContainerLayout;
 

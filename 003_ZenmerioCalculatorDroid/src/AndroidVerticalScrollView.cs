@@ -120,7 +120,7 @@ namespace Zenmerio.Calculator.Droid
 
 		/// <summary>
 		/// Clears PostArrangeAction first, so the deferred build runs only once. It then updates
-		/// the layout and builds the content on the UI thread; a zero-size model there throws.
+		/// the layout and builds the content on the UI thread; a zero-size model there defers again.
 		/// </summary>
 		public void ModelWasArranged()
 		{
@@ -132,7 +132,7 @@ namespace Zenmerio.Calculator.Droid
 
 			this.RunOnUIThread(() =>
 				{
-					this.CreateContent (false);
+					this.CreateContent (true);
 
 					var contentContainerLayout = this.ContentContainerLayout;
 

@@ -125,8 +125,8 @@ namespace Zenmerio.Calculator.Droid
         }
 
         /// <summary>
-        /// Clears the callback first so it runs once per arrange. The build runs with canDelay
-        /// false, because by now the size is expected to be set.
+        /// Clears the callback first so it runs once per arrange. The build defers again if the
+        /// size is still not set.
         /// </summary>
         public void ModelWasArranged()
         {
@@ -139,7 +139,7 @@ namespace Zenmerio.Calculator.Droid
             (
                 () =>
                 {
-                    CreateContent(false);
+                    CreateContent(true);
                     var container = ContentContainerLayout;
 
                     container.UpdateAllLayouts();

@@ -781,6 +781,9 @@ namespace Android.Views
 		public int ScrollX { get => _ScrollX; set => ScrollTo (value, _ScrollY); }
 		public int ScrollY { get => _ScrollY; set => ScrollTo (_ScrollX, value); }
 
+		/// <summary>No view here draws faded edges, so their length is 0.</summary>
+		public int VerticalFadingEdgeLength => 0;
+
 		public bool HorizontalScrollBarEnabled { get; set; }
 		public bool VerticalScrollBarEnabled { get; set; }
 
