@@ -564,7 +564,7 @@ namespace Zenmerio.Calculator.Droid
                 // its parent is grown by the overflow, and so on up the tree.
                 if (recurseAsNeeded)
                 {
-                    var parentRect = parent.GetFrameF();
+                    var parentRect = new RectangleF(0, 0, parent.Width, parent.Height);
                     if (!parentRect.Contains(bounds))
                     {
                         var inset2 = bounds.InsetToRect(parentRect);
