@@ -46,10 +46,12 @@ namespace Zenmerio.Calculator.Droid
             var element = this[position];
             var containerView = convertView as ElementContainerLayout;
             var context = this.Context;
-            // The background is set only when a new row is made; a recycled row keeps the
-            // background from the element it was made for.
+            // The background is set on every call, so a recycled row takes the background
+            // of the element it now shows.
             if (containerView == null) {
                 containerView = new ElementContainerLayout(context);
+            }
+            {
                 var selectedBackgroundColor = element.GetSelectedBackgroundColor();
                 Android.Graphics.Drawables.Drawable background;
                 if (!selectedBackgroundColor.HasValue) {

@@ -56,16 +56,16 @@ namespace Zenmerio.Droid
 
 			var element = this[position];
 
-			// The background is only set on new layouts; a recycled layout keeps the drawable
-			// built for whichever element it first showed.
+			// The background is set on every call, so a recycled layout takes the drawable of
+			// the element it now shows.
 			layout = convertView as AndroidElementContainerLayout;
 			var c = Context;
 			if (layout == null)
 				{
 				layout = new AndroidElementContainerLayout(c);
-				var d = GetBackgroundDrawable(element);
-				layout.Background = d;
 				}
+			var d = GetBackgroundDrawable(element);
+			layout.Background = d;
 			layout.LayoutParameters = new global::Android.Widget.AbsListView.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
 
 			var width = Model.Arranged.Width;
