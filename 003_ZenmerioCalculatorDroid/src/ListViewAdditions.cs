@@ -13,13 +13,13 @@ namespace Zenmerio.Calculator.Droid
     public static class ListViewAdditions
     {
         /// <summary>
-        /// Only rows whose item ID is above zero are clicked. Any exception from the click is noted
+        /// Only rows with a valid item ID are clicked. Any exception from the click is noted
         /// and not rethrown.
         /// </summary>
         public static void PerformItemClick(this ListView view, int position)
         {
             var id = view.GetItemIdAtPosition(position);
-            if (id > 0) {
+            if (id != AdapterView.InvalidRowId) {
 				try {
 					view.PerformItemClick(view, position, id);
 				}catch(Exception e) {
