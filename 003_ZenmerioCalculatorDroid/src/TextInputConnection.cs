@@ -37,7 +37,7 @@ namespace Zenmerio.Calculator.Droid
         public override bool SendKeyEvent(KeyEvent e)
 		{
 			var ke = e.KeyCode;
-            if (ke == Keycode.Del)
+            if (ke == Keycode.Del && e.Action == KeyEventActions.Down)
             {
                 SendDeleteKeypress();
             }
