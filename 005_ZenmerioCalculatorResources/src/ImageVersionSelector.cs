@@ -131,7 +131,8 @@ namespace Zenmerio.Calculator.Resources
 				{
 
 					var version = ImageVersion.FromPath(entryName, prefix);
-					
+					if (version == null)
+						continue;
 					answer.Add(version);
 				}
 				_KnownVersions[prefix] = answer;

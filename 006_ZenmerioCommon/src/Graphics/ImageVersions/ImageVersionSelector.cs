@@ -103,7 +103,8 @@ namespace Zenmerio.Common.Graphics.ImageVersions
                 foreach (String manifestEntry in manifestEntriesWithPrefix)
                 {
                     ImageVersion v = ImageVersion.FromPath(manifestEntry, prefix);
-                    versions.Add(v);
+                    if (v != null)
+                        versions.Add(v);
                 }
 
                 imageVersions = versions;
