@@ -19,6 +19,7 @@ namespace Zenmerio.Common
 		public CheckIfDefaultState(CheckIfDefaultState cloneMe)
 			: base(cloneMe)
 		{
+			Result = true;
 		}
 
 		public override List<T> PerformList<T>(
