@@ -60,7 +60,12 @@ namespace Zenmerio.Common.Commands
 		//-----------------------------------------------------------------------
 		public static CommonMenuItem ForElement(string title, IElement target, Action<IElement> selection, string keyboardShortcut = null)
 		{
-            return CommonMenuItems.ForElement(ToAttributed(title), target, selection, keyboardShortcut);
+			Action<CommonMenuItem> action = (actionContext) =>
+			{
+				selection(actionContext.Context as IElement);
+			};
+
+            return CommonMenuItems.Create(ToAttributed(title), action, target, null, null, keyboardShortcut);
 		}
 
 		//-----------------------------------------------------------------------
@@ -89,10 +94,10 @@ namespace Zenmerio.Common.Commands
 			Action<CommonMenuItem> action = (itmContext) =>
 			{
                 var context = itmContext.GetContext<IUndoRedo>();
-                context.TryRedo();
+                context.TryUndo();
 			};
 
-			return CommonMenuItems.Create("Redo", action, target, null, null, "Y");
+			return CommonMenuItems.Create("Undo", action, target, null, null, "z");
 		}
     }
 }
