@@ -22,7 +22,10 @@ namespace Zenmerio.Common.Commands
             // Data that is not a ButtonElement makes the command report false.
             if(CommonDebug.ReturningNullCheck(button))
             {
-                button.StartInterruptTimer();
+                if(really)
+                {
+                    button.StartInterruptTimer();
+                }
                 ret = true;
             }
 
