@@ -20,7 +20,7 @@ namespace Zenmerio.Common
         public static CommonFont MutableNotNull(this CommonFont font)
         {
             var result = font.NotNull();
-            return result ?? new CommonFont(result);
+            return new CommonFont(result);
         }
 
         public static float GetProportionalLineStrokeWidth(this CommonFont font, float proportion = 1.0f)
