@@ -35,10 +35,9 @@ namespace Zenmerio.Common
 		{
 			State = URLConnectionState.InProgress;
 
-			WebRequest request = WebRequest.Create(URLString);
-
 			try
 			{
+				WebRequest request = WebRequest.Create(URLString);
 				var response = await request.GetResponseAsync();
 				var responseStream = response.GetResponseStream();
 
@@ -46,6 +45,7 @@ namespace Zenmerio.Common
 				// done with the response.
 				MemoryStream ourStream = new MemoryStream();
 				responseStream.CopyTo(ourStream);
+				ourStream.Position = 0;
 				this.ResponseStream = ourStream;
 				State = URLConnectionState.Completed;
 			}
