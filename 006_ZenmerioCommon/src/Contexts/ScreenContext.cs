@@ -477,7 +477,7 @@ namespace Zenmerio.Common.Contexts
                 meta = GetLastKnownMeta();
             else
                 SetLastKnownMeta(meta);
-            var model = meta.GetTopBarModel(this);
+            var model = meta?.GetTopBarModel(this);
             var content = GetContentElement();
             var barElement = GetTopBarElement(model);
 
