@@ -17,7 +17,7 @@ namespace Zenmerio.Common
         public static CoreFont MutableNotNull(this CoreFont font)
         {
             CoreFont nntFont = NotNull(font); // Local variable for performance
-            CoreFont result = nntFont == null ? new CoreFont(nntFont) : nntFont;
+            CoreFont result = ReferenceEquals(nntFont, LastResorts.Font) ? new CoreFont(nntFont) : nntFont;
             return result;
         }
     }
