@@ -301,9 +301,15 @@ namespace Zenmerio.Common
 
 			foreach (var thekey in allKeys)
 			{
-				// A key found only in storage gives a null value; PerformNested then skips the
-				// child but still creates the sub-dictionary.
+				// A key found only in storage gives a null value; a load then constructs and adds
+				// a new entry, while other operations skip the child but still create the
+				// sub-dictionary.
 				var value = inputValue.GetValueOrDefault(thekey);
+				if (value == null && op.OperationType == FlexibleDictionaryOperationType.Load)
+				{
+					value = constructor();
+					inputValue[thekey] = value;
+				}
 				op.PerformNested(thekey, value, true);
 			}
 
