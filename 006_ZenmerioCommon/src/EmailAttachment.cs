@@ -35,7 +35,7 @@ namespace Zenmerio.Common
 			return null;
 		}
 
-		public string GetMimeType() => "public/png";
+		public string GetMimeType() => "image/png";
 	}
 
 
@@ -46,7 +46,7 @@ namespace Zenmerio.Common
 
 		#region implemented members of IEmailAttachment
 
-		public string GetMimeType() => "public/text";
+		public string GetMimeType() => "text/plain";
 
 		public byte[] GetAttachmentData()
 		{
