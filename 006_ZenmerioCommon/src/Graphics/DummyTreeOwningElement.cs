@@ -178,8 +178,13 @@ namespace Zenmerio.Common.Graphics
         public override SizeF DoArrange(SizeF assigned)
         {
             var content = DummyContent;
-            content.Arrange(assigned);
-            return content.Arranged.Size;
+            SizeF arranged = default;
+            if (AnyType.ReturningNullCheck(content))
+            {
+                content.Arrange(assigned);
+                arranged = content.Arranged.Size;
+            }
+            return arranged;
         }
 
         public bool InvalidationRequested { get; set; }
