@@ -59,7 +59,8 @@ namespace Zenmerio.Common.Graphics.Expressions
 
 		public virtual IExpressionUIState GetParent()
 		{
-			// This throws if no parent was ever set, because ParentReference stays null.
+			// This returns null if no parent was ever set: TryGetTarget (WeakReferenceAdditions) takes
+			// the null ParentReference.
 			return ParentReference.TryGetTarget();
 		}
 
