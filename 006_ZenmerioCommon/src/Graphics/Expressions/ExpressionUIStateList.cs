@@ -14,12 +14,18 @@ namespace Zenmerio.Common.Graphics.Expressions
 		private List<IExpressionUIState> _Children { get; set; }
 
 		/// <summary>
-		/// Returns this same instance, not a copy, so a "clone" shares its children with the
-		/// source.
+		/// Returns a new list of the same type holding a clone of each child, so the source keeps
+		/// its own children.
 		/// </summary>
 		public override AbstractExpressionUIState CloneExpressionUIState ( )
 		{
-			return this;
+			var clone = new ExpressionUIStateList();
+			clone.SetStateType(_StateType);
+			foreach (var child in Children)
+			{
+				clone.Add((IExpressionUIState)((AbstractExpressionUIState)child).CloneExpressionUIState());
+			}
+			return clone;
 		}
 
 		/// <summary>
