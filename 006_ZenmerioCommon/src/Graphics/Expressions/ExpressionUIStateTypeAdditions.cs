@@ -25,6 +25,8 @@ namespace Zenmerio.Common.Graphics.Expressions
 				case ExpressionUIStateType.Nailable:
 				case ExpressionUIStateType.Nailed:
 				case ExpressionUIStateType.Symbol:
+				case ExpressionUIStateType.AdjustableNumber:
+				case ExpressionUIStateType.List:
 					return false;
 				default:
 					throw new BreakingException();
