@@ -37,9 +37,11 @@ namespace Zenmerio.Common.Graphics.Expressions
 
 		public override AbstractExpressionUIState CloneExpressionUIState()
 		{
-			// The clone reuses the same child nodes; the constructor then makes the clone their
-			// parent.
-			return new FractionExpressionUIState(Numerator(), Denominator());
+			// The clone gets its own copies of the child nodes; the constructor then makes the clone
+			// their parent.
+			return new FractionExpressionUIState(
+				(NailedExpressionUIState) Numerator().CloneExpressionUIState(),
+				(NailedExpressionUIState) Denominator().CloneExpressionUIState());
 		}
 
 		public override string GetLocalBriefDescriptor()
@@ -49,8 +51,8 @@ namespace Zenmerio.Common.Graphics.Expressions
 
 		public override string CopyText()
 		{
-			// The parts are joined without brackets, so "1+2" over "3" copies as "1+2/3".
-			return Numerator().CopyText() + "/" + Denominator().CopyText();
+			// Each part is wrapped in brackets, so "1+2" over "3" copies as "(1+2)/(3)".
+			return "(" + Numerator().CopyText() + ")/(" + Denominator().CopyText() + ")";
 		}
 
 		public override string ToDebugString()
