@@ -109,8 +109,8 @@ namespace Zenmerio.Common.Graphics.Expressions
 
 		public override AbstractExpressionUIState CloneExpressionUIState()
 		{
-			// Deep-copies the content but drops the arrange override nail.
-			var result = new NailedExpressionUIState(ContentState.CloneExpressionUIState(), MeasureNail);
+			// Deep-copies the content and keeps both nails.
+			var result = new NailedExpressionUIState(ContentState.CloneExpressionUIState(), MeasureNail, ArrangeOverrideNail);
 			return result;
 		}
 
