@@ -106,7 +106,7 @@ namespace Zenmerio.Common.Graphics.Expressions
 
 		/// <summary>
 		/// The copy's cursor follows the source through a live lookup rather than a snapshot.
-		/// IsConstant is not copied.
+		/// IsConstant is copied.
 		/// </summary>
 		public TextExpressionUIState(TextExpressionUIState otherState)
 			: base(otherState)
@@ -115,6 +115,7 @@ namespace Zenmerio.Common.Graphics.Expressions
 			this.CursorIndexGetter = () => otherState.CursorIndex;
 			this.Editing = otherState.Editing;
 			this.Copyable = otherState.Copyable;
+			this.IsConstant = otherState.IsConstant;
 		}
 
 
