@@ -561,10 +561,10 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
             int r = columnAndRow.Y;
             int additionalColumnCount = grid.GetExtraColumns();
             int additionalRowCount = grid.GetExtraRows();
-            // Each edit resets the minimum drawn size to the edited cell plus the spare rows and
-            // columns, so it can also shrink.
-            MinDrawingRows = r + 1 + additionalRowCount;
-            MinDrawingColumns = c + 1 + additionalColumnCount;
+            // Each edit raises the minimum drawn size to cover the edited cell plus the spare rows
+            // and columns; it never shrinks.
+            MinDrawingRows = Math.Max(MinDrawingRows, r + 1 + additionalRowCount);
+            MinDrawingColumns = Math.Max(MinDrawingColumns, c + 1 + additionalColumnCount);
             // An empty or null value never grows the table. It only overwrites a cell that already
             // exists.
             bool isNil = datum == null || grid.DatumIsEmpty(datum);
@@ -723,8 +723,8 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
             int r = columnAndRow.Y;
             int additionalColumnCount = grid.GetExtraColumns();
             int additionalRowCount = grid.GetExtraRows();
-            MinDrawingRows = r + 1 + additionalRowCount;
-            MinDrawingColumns = c + 1 + additionalColumnCount;
+            MinDrawingRows = Math.Max(MinDrawingRows, r + 1 + additionalRowCount);
+            MinDrawingColumns = Math.Max(MinDrawingColumns, c + 1 + additionalColumnCount);
             bool isNil = datum == null || grid.DatumIsEmpty(datum);
             if (isNil)
             {

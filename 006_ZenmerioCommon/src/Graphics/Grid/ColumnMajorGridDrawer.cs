@@ -120,8 +120,8 @@ namespace Zenmerio.Common.Graphics.Grid
 			int extraColumns = GetExtraColumns();
 			int extraRows = GetExtraRows();
 
-			MinDrawingRows = tmpRow+1+extraRows;
-			MinDrawingColumns = tmpColumn+1+extraColumns;
+			MinDrawingRows = Math.Max(MinDrawingRows, tmpRow+1+extraRows);
+			MinDrawingColumns = Math.Max(MinDrawingColumns, tmpColumn+1+extraColumns);
 
 			bool datumIsNull = datum == null || DatumIsEmpty(datum);
 

@@ -100,8 +100,8 @@ namespace Zenmerio.Common.Graphics.Grid {
             var minRowContent = GetExtraRows();
             // The drawing size is extended to hold the edited cell plus any extra rows and columns
             // the subclass requests.
-            MinDrawingRows = y + 1 + minRowContent;
-            MinDrawingColumns = x + 1 + minColumnContent;
+            MinDrawingRows = Math.Max(MinDrawingRows, y + 1 + minRowContent);
+            MinDrawingColumns = Math.Max(MinDrawingColumns, x + 1 + minColumnContent);
             // An empty datum never grows the data. It only replaces a cell that already exists.
             if (datum is null || DatumIsEmpty(datum)) {
                 if (data.Count > y) {
