@@ -85,7 +85,7 @@ namespace Zenmerio.Common.Graphics
 
             var defaultSize = CommonFonts.TextFont().GetPointSize();
             // Math.Min returns NaN when either argument is NaN, so with no ancestor size the
-            // result is NaN rather than the default text size.
+            // result is NaN, which ButtonElement passes on as "no cap": the text's own font size.
             size = Math.Min(size, defaultSize);
             return size;
         }
@@ -627,24 +627,24 @@ namespace Zenmerio.Common.Graphics
             if (element != null)
             {
                 var nativeElement = element.GetNativeElement();
-                if (nativeElement != null)
+                var canRecycle = (nativeElement as IRecycleView)?.CanRecycle();
+                // A null native element or one not implementing IRecycleView still recycles
+                // its children; only DontRecycleHierarchy stops the descent below this
+                // element.
+                if (canRecycle != RecyclingResult.DontRecycleHierarchy)
                 {
-                    var canRecycle = (nativeElement as IRecycleView)?.CanRecycle();
-                    // A null native element or one not implementing IRecycleView still recycles
-                    // its children; only DontRecycleHierarchy stops the descent below this
-                    // element.
-                    if (canRecycle != RecyclingResult.DontRecycleHierarchy)
+                    foreach (IElement child in element.GetAllChildren())
                     {
-                        foreach (IElement child in element.GetAllChildren())
+                        if (child != null)
                         {
-                            if (child != null)
-                            {
-                                RecycleNativeTree(child);
-                            }
+                            RecycleNativeTree(child);
                         }
+                    }
 
-                        // Children are recycled before their parent so the parent's native view is
-                        // still present while descendants are torn down.
+                    // Children are recycled before their parent so the parent's native view is
+                    // still present while descendants are torn down.
+                    if (nativeElement != null)
+                    {
                         element.RecycleNativeView();
                     }
                 }
