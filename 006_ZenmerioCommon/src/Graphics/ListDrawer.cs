@@ -60,6 +60,8 @@ namespace Zenmerio.Common.Graphics
 			var family = Family;
 			var children = model.GetLayoutNodes(family);
 			var parentNode = new DrawerModelLayoutNode<IDrawerModel, GenericLayoutNode>(family, model, new GenericLayoutNode());
+			parentNode.LayoutNode.Children = children.ToSafeList<ILayoutNode>();
+			parentNode.LayoutNode.Layout(available);
 			var measurer = Measurer;
 			measurer.MeasureChildren(parentNode, available.Size);
 			measurer.UnadjustedArrangeChildren(available.Size, parentNode, children);
