@@ -21,6 +21,10 @@ namespace Zenmerio.Common.Graphics.ListView
             for (int r = 0; r < numRows; r++)
             {
                 var element = model.GetElement(r, true);
+                if (element == null)
+                {
+                    return float.NaN;
+                }
                 var rect = element.Arranged;
                 maxHeight = Math.Max(maxHeight, rect.Height);
             }
