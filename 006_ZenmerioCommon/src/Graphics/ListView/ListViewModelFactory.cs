@@ -102,7 +102,7 @@ namespace Zenmerio.Common.Graphics.ListView
             var maxRowHeight = 0f;
             for(var i = 0; i < cnt; i++)
             {
-                var rowHeight = model.GetElement(i, true).Arranged.Height;
+                var rowHeight = model.GetElement(i, true)?.Arranged.Height ?? 0f;
                 maxRowHeight = Math.Max(maxRowHeight, rowHeight);
             }
             return maxRowHeight;
