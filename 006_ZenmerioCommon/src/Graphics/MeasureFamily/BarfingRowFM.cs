@@ -30,12 +30,13 @@ namespace Zenmerio.Common.Graphics.MeasureFamily
 
             float heightLimit = 100000;
             // Heights above the limit count as unbounded, so the second child's layout is cleared
-            // and it is measured again. Size2 still holds the size from before that.
+            // and it is measured again. Size2 is then read again from the new measurement.
             if (size1.Height > heightLimit || size2.Height > heightLimit)
             {
                 // can't use height as a blame here
                 ((IClearLayout)child2).ClearLayout(true);
                 child2.Measure(internalAvailable);
+                size2 = child2.Measured;
             }
 
             var width = size1.Width + size2.Width;
