@@ -52,8 +52,8 @@ namespace Zenmerio.Common.Graphics.MeasureFamily
 
             foreach (ILayoutNode child in children)
             {
-                // The spacer is always called with index zero because i is never incremented, so
-                // an index-dependent spacer sees the same index for every child.
+                // The spacer is called with the child's index, so an index-dependent spacer sees
+                // each child's position.
                 float spacer = spacerF(internalAvailable, i, n);
                 contentHeight = contentHeight + spacer;
                 var measured = child.Measured;
@@ -77,6 +77,7 @@ namespace Zenmerio.Common.Graphics.MeasureFamily
                 child.Arrange(mappedRect);
 
                 contentHeight = contentHeight + childHeight;
+                i++;
             }
 
             // Unused height, measured from the unmapped positions; negative when content
