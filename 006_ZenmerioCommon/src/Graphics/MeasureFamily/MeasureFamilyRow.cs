@@ -46,7 +46,7 @@ namespace Zenmerio.Common.Graphics.MeasureFamily
 
             foreach (ILayoutNode child in children)
             {
-                // i stays 0, so the spacer receives the same index for every child.
+                // The spacer receives the index of the current child.
                 float spacer = spacerF(internalAvailable, i, n);
                 contentWidth = contentWidth + spacer;
 
@@ -68,6 +68,7 @@ namespace Zenmerio.Common.Graphics.MeasureFamily
                 child.Arrange(rect);
 
                 contentWidth = contentWidth + width;
+                i++;
             }
 
             // Uses pre-mapping widths; when the proportional map shrinks children this can still
