@@ -152,6 +152,7 @@ namespace Zenmerio.Common.Graphics
             AttributedString h = AttributedHint(twh);
             float ty;
             float hy;
+            float lastTy = float.NegativeInfinity;
             while (true)
             {
                 /*Get BOTH positions and calculate the reduction factor after both are calculated,
@@ -164,14 +165,15 @@ namespace Zenmerio.Common.Graphics
                 // by -4.
                 if (ty < -MINSHRINKAT)
                 {
-                    // At least -1 per round, so each round shrinks the fonts and the loop moves
-                    // toward ending.
+                    // At least -1 per round; the loop ends once a round no longer lifts the
+                    // content.
                     reduction = Math.Min(-1, ty * REDUCTIONPER);
                 }
-                if (reduction == 0)
+                if (reduction == 0 || ty <= lastTy)
                 {
                     break;
                 }
+                lastTy = ty;
                 s.ChangeDrawingFontSize(reduction.MultiplyAndRound(REDUCTIONTEXT));
                 h.ChangeDrawingFontSize(reduction.MultiplyAndRound(REDUCTIONHINT));
             }
