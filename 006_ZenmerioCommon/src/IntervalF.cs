@@ -69,7 +69,7 @@ namespace Zenmerio.Common
 				float positionShift = showInteval.Start - initialInterval.Start;
 				float positionShiftEnd = showInteval.End - initialInterval.End;
 				if (positionShift < 0) {
-					result = startPosition - positionShift;
+					result = startPosition + positionShift;
 				} else if (positionShiftEnd > 0) {
 					result = startPosition + positionShiftEnd;
 				}
