@@ -62,7 +62,8 @@ namespace Zenmerio.Common
 		public static LinearMeasure Coalesce(params LinearMeasure[] measures) =>
 			measures.SkipWhile(m => m.IsEmpty).FirstOrDefault();
 
-		public override bool Equals(object obj) => object.Equals(Value, obj);
+		public override bool Equals(object obj) =>
+			obj is LinearMeasure m ? this == m : object.Equals(Value, obj);
 
 		public override int GetHashCode() => Value.GetHashCode();
 
