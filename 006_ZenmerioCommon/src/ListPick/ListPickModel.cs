@@ -153,7 +153,7 @@ namespace Zenmerio.Common.ListPick
 
         internal IDrawerModel GetCurrentElementModel()
         {
-            var index = this.Value;
+            var index = IncreaseIndexToAccountForHiding(this.Value, this.HideFunction);
             var modelFunctions = this._DrawerModels;
             // The clamp keeps a stale or default value in range, but the list must not be empty.
             index = index.RestrictToRange(0, modelFunctions.Count - 1);
