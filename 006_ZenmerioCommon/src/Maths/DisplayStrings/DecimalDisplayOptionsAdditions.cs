@@ -6,9 +6,9 @@ namespace Zenmerio.Common.Maths.DisplayStrings
     {
         public static string IntegerFormatStringWhenBelowSciCutoff(this DecimalDisplayOptions options)
         {
-            // Returns the "N" format for grouped digits when Commas is set, otherwise the default
+            // Returns the "N0" format for grouped digits when Commas is set, otherwise the default
             // format.
-            return options.Commas ? "N" : "";
+            return options.Commas ? "N0" : "";
         }
     }
 }
