@@ -21,7 +21,7 @@ namespace Zenmerio.Common.Maths.DisplayStrings
             if (seconds < 0.000001) { seconds = 0; }
             if (seconds > 59.999999) { seconds = 0; minutes++; }
             var strSeconds = NumberFormatAdditions.DisplayString(seconds, 6, 6, false, false);
-            string result = degrees + "°" + minutes + "′" + strSeconds + "″";
+            string result = (value < 0 && degrees == 0 ? "-" : "") + degrees + "°" + minutes + "′" + strSeconds + "″";
             return result;
         }
 
