@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Numerics;
 using Zenmerio.Common.Maths.DisplayStrings;
 
@@ -232,9 +233,9 @@ namespace Zenmerio.Common.Maths
                     formatString = "F" + maxDecimalPlacesString;
                 }
             }
-            // The format strings follow the current culture, and TrimDisplayString looks only for
-            // '.', so a culture that uses another decimal separator would not be trimmed.
-            var doubleString = value.ToString(formatString);
+            // The format strings use the invariant culture, so the decimal separator is the '.'
+            // that TrimDisplayString looks for.
+            var doubleString = value.ToString(formatString, CultureInfo.InvariantCulture);
             result = NumberFormatAdditions.TrimDisplayString(doubleString, decimalPlaces,
                 trimTrailingZeros: !includeTrailingZeroes);
             return result;
