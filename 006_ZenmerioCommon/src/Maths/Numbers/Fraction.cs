@@ -216,8 +216,10 @@ namespace Zenmerio.Common.Maths.Numbers
 
         public override int GetHashCode()
         {
-            int num = Numerator.GetHashCode();
-            int den = Denominator.GetHashCode();
+            Fraction<T> reduced = Simplify();
+            bool neg = reduced.Denominator.IsNegative();
+            int num = reduced.Numerator.NegateIf(neg).GetHashCode();
+            int den = reduced.Denominator.NegateIf(neg).GetHashCode();
             return num + 23 * den;
         }
 
