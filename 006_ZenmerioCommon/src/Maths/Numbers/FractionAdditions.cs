@@ -28,7 +28,8 @@ namespace Zenmerio.Common.Maths.Numbers
             // Cross-multiplies instead of dividing, so no precision is lost; for 7/2 against 3 it
             // compares 7 with 6.
             T rhs = denominator.Times(t);
-            return lhs.Compare(rhs);
+            int result = lhs.Compare(rhs);
+            return denominator.IsNegative() ? -result : result;
         }
         
         #endregion
@@ -133,7 +134,8 @@ namespace Zenmerio.Common.Maths.Numbers
             }
 
             T rhs = denominator.Times(t);
-            return numerator.Compare(rhs);
+            int result = numerator.Compare(rhs);
+            return denominator.IsNegative() ? -result : result;
         }
 
         /// <summary>
