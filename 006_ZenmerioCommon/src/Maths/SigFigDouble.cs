@@ -53,9 +53,9 @@ namespace Zenmerio.Common.Maths {
             }
             else
             {
-                // The cast to int truncates toward zero, so magnitudes below 1 land one place
-                // higher than the floor would give. Example: 0.05 with 1 sig fig gives -1, not -2.
-                result = (int)System.Math.Log10(System.Math.Abs(mag)) - SigFigs + 1;
+                // Floor before the cast to int, since truncating toward zero would land magnitudes
+                // below 1 one place too high. Example: 0.05 with 1 sig fig gives -2.
+                result = (int)System.Math.Floor(System.Math.Log10(System.Math.Abs(mag))) - SigFigs + 1;
             }
             return result;
         }
