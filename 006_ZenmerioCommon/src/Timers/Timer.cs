@@ -46,7 +46,16 @@ namespace Zenmerio.Common.Timers
                         // runs never overlap; otherwise runs go to the thread pool and can
                         // overlap.
                         if (waitForCallbackBeforeNextPeriod)
-                            tuple.Item1( tuple.Item2 );
+                        {
+                            try
+                            {
+                                tuple.Item1( tuple.Item2 );
+                            }
+                            catch( Exception ex )
+                            {
+                                System.Diagnostics.Trace.TraceError( ex.ToString( ) );
+                            }
+                        }
                         else
                             Task.Run(() => tuple.Item1(tuple.Item2));
                         // Cancelling during this delay faults the awaited task, which ends the
@@ -72,7 +81,7 @@ namespace Zenmerio.Common.Timers
                 DisposeNoted = true;
             }
 
-            if( disposing )
+            if( disposing && !IsCancellationRequested )
             {
                 // Cancel must come before base disposal, because a disposed source throws on
                 // Cancel.
