@@ -108,6 +108,12 @@ namespace Zenmerio.Common
 					{
 						break;
 					}
+					if (moveNext1 != moveNext2)
+					{
+						r = BadResult;
+
+						break;
+					}
 					var val1 = i1.Current;
 					var val2 = i2.Current;
 					if (val1 != val2)
