@@ -49,7 +49,7 @@ namespace Zenmerio.Common
 
          if (baseType != type && baseType != null)
          {
-            result = baseType.IsDescendantOf(possibleAncestor);
+            result = result || baseType.IsDescendantOf(possibleAncestor);
          }
 
          return result;
