@@ -158,7 +158,7 @@ namespace Zenmerio.Common.UserData.KeyValueOps
         {
             
             var index = 0;
-            foreach (var entry in inputValue)
+            foreach (var entry in inputValue ?? new List<T>())
             {
                 var entryEncoded = encode(entry);
                 if (discard != null && discard(entryEncoded))
@@ -169,6 +169,10 @@ namespace Zenmerio.Common.UserData.KeyValueOps
                 Func<GenericAttribute> getDefaultValue = null;
                 PerformAttribute(entryEncoded, key, getDefaultValue);
                 index++;
+            }
+            for (; index < checkDepth; index++)
+            {
+                Target.NullifyIfPresent(memberKey(index));
             }
             return inputValue;
         }
