@@ -339,11 +339,11 @@ namespace Zenmerio.Common.UserData
 		TEntry : TableEntry<TSQLitePayload, TId>, new()
 		{
 
-            // The lock covers only building the lazy query, not its later enumeration.
+            // The lock covers copying the rows, so callers enumerate a snapshot.
             var aTableDict = This.Entries;
             lock (aTableDict)
             {
-                var array = aTableDict.Select(pair => pair.Value);
+                var array = aTableDict.Select(pair => pair.Value).ToList();
                 return array;
             }
 		}

@@ -16,11 +16,10 @@ namespace Zenmerio.DataLayer.SQLite
         public static IEnumerable<TEntry> GetEntriesEnumerable<TPayload, TEntry>(this Table<TPayload, TEntry> This)
             where TEntry : TableEntry<TPayload>, new()
         {
-            // The lock covers only building the query. The pairs are read later, when the caller
-            // enumerates the result.
+            // The lock covers copying the rows, so callers enumerate a snapshot.
             lock (This.Entries)
             {
-                return from pair in This.Entries select pair.Value;
+                return (from pair in This.Entries select pair.Value).ToList();
             }
         }
 
