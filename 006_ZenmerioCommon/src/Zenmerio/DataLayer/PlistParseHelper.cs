@@ -21,15 +21,15 @@ namespace Zenmerio.DataLayer
         private static Dictionary<string, ArrayAttribute> ArrayCache = new Dictionary<string, ArrayAttribute>();
 
         /// <summary>
-        /// When throwExceptionIfNotFound is false and the stream is null, the null reaches
-        /// XDocument.Load.
+        /// When throwExceptionIfNotFound is false and the stream is null, null is returned
+        /// without parsing.
         /// </summary>
         private static DictionaryAttribute ParseResourceFileDictionaryImplementation(string path, bool throwExceptionIfNotFound, ResourceProvider resourceProvider)
         {
             DictionaryAttribute result = null;
             using (Stream stream = getStream(resourceProvider, path, throwExceptionIfNotFound))
             {
-                result = ParseStreamDictionary(stream);
+                result = stream == null ? null : ParseStreamDictionary(stream);
             }
             if (throwExceptionIfNotFound && result == null) throw new IOException("Found a stream at " + path + ", but could not parse to a DictionaryAttribute.");
             return result;
@@ -39,7 +39,7 @@ namespace Zenmerio.DataLayer
         {
             using (Stream stream = getStream(resourceProvider, path, throwExceptionIfNotFound))
             {
-                var plist = ParseStreamArray(stream);
+                var plist = stream == null ? null : ParseStreamArray(stream);
                 if (throwExceptionIfNotFound && plist == null) throw new IOException("Found a stream at " + path + ", but could not parse to an ArrayAttribute.");
                 return plist;
             }
