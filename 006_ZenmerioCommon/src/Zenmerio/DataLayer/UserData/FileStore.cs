@@ -25,6 +25,7 @@ namespace Zenmerio.DataLayer.UserData
 		private string _Filename;
 		private StoreLoadState _LoadState { get; set; }
 		private int IOBusyCount { get; set; }
+		private readonly object _BusyLock = new object();
 
         public string FullPath()
         {
@@ -242,23 +243,22 @@ namespace Zenmerio.DataLayer.UserData
 			{
 				try
 				{
-					var busyCount = IOBusyCount;
-					IOBusyCount = busyCount + 1;
-					if (IOBusyCount == 1)
+					int busyCount;
+					lock (_BusyLock) { busyCount = ++IOBusyCount; }
+					if (busyCount == 1)
 					{
 						FileIOOperation op;
 						if (Queue.TryDequeue(out op))
 						{
 							await _Perform(op);
-							await CheckQueue();
 						}
 					}
 				}
 				finally
 				{
-					var busyCount = IOBusyCount;
-					IOBusyCount = busyCount - 1;
+					lock (_BusyLock) { IOBusyCount--; }
 				}
+				await CheckQueue();
 			}
 		}
 
@@ -317,12 +317,12 @@ namespace Zenmerio.DataLayer.UserData
 		}
 
 		/// <summary>
-		/// Returns true if _Perform was started. That call is not awaited, and the busy count drops
-		/// before it finishes, so the write may overlap later work.
+		/// Returns true if _Perform was run. That call is awaited while the busy count is held,
+		/// so the write does not overlap later work.
 		/// </summary>
 		public async Task<bool> TryPerform(FileIOOperation op)
 		{
-			var result = await Task.Run(() =>
+			var result = await Task.Run(async () =>
 			{
 				CommonDebug.RecordOperation(this, "attempting perform", op);
 				bool result2 = false;
@@ -331,13 +331,13 @@ namespace Zenmerio.DataLayer.UserData
 					{
 						try
 						{
-							var busyCount = IOBusyCount;
-							IOBusyCount = busyCount + 1;
-							if (IOBusyCount == 1)
+							int busyCount;
+							lock (_BusyLock) { busyCount = ++IOBusyCount; }
+							if (busyCount == 1)
 							{
 								result2 = true;
 								CommonDebug.RecordOperation(this, "performing", op);
-								_Perform(op);
+								await _Perform(op);
 							}
 							else
 							{
@@ -348,8 +348,7 @@ namespace Zenmerio.DataLayer.UserData
 						}
 						finally
 						{
-							var busyCount = IOBusyCount;
-							IOBusyCount = busyCount - 1;
+							lock (_BusyLock) { IOBusyCount--; }
 						}
 
 					}
