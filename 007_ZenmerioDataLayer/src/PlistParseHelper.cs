@@ -1,5 +1,6 @@
 using System;
 using System.Xml.Linq;
+using System.Globalization;
 using System.IO;
 using System.Collections.Generic;
 using Zenmerio.Common;
@@ -34,7 +35,7 @@ namespace Zenmerio.DataLayer
 		private static Func<string, bool, ResourceProvider, DictionaryAttribute> ParseResourceFileDictionaryImplementation = (string path, bool throwExceptionIfNotFound, ResourceProvider resourceProvider) =>
 		{
 			Stream stream = getStream(resourceProvider, path, throwExceptionIfNotFound);
-			var returnValue = ParseStreamDictionary(stream);
+			var returnValue = stream == null ? null : ParseStreamDictionary(stream);
 			if (throwExceptionIfNotFound && returnValue == null)
 			{
 				throw new IOException("Found a stream at " + path + ", but could not parse to a DictionaryAttribute.");
@@ -48,7 +49,7 @@ namespace Zenmerio.DataLayer
 		private static Func<string, bool, ResourceProvider, ArrayAttribute> ParseResourceFileArrayImplementation = (string path, bool throwExceptionIfNotFound, ResourceProvider resourceProvider) =>
 		{
 			Stream stream = getStream(resourceProvider, path, throwExceptionIfNotFound);
-			var returnValue = ParseStreamArray(stream);
+			var returnValue = stream == null ? null : ParseStreamArray(stream);
 			if (throwExceptionIfNotFound && returnValue == null)
 			{
 				throw new IOException("Found a stream at " + path + ", but could not parse to an ArrayAttribute.");
@@ -204,9 +205,8 @@ namespace Zenmerio.DataLayer
 					returnValue = new StringAttribute(e.Value);
 					break;
 				case "real":
-					// double.Parse uses the current culture, so a decimal point can be misread
-					// where the comma is the separator.
-					double d = double.Parse(e.Value);
+					// Plist reals always use a dot, so the value is parsed with the invariant culture.
+					double d = double.Parse(e.Value, CultureInfo.InvariantCulture);
 					returnValue = new DoubleAttribute(d);
 					break;
 				case "true":
