@@ -159,6 +159,7 @@ namespace Zenmerio.DataLayer.SQLite
 			{
 				using (var beginStatement = BeginTransactionStatement(connection))
 				{
+					bool rolledBack = false;
 					try
 					{
 						beginStatement.Step();
@@ -171,16 +172,20 @@ namespace Zenmerio.DataLayer.SQLite
 					{
 						using (var rollBackStatement = RollbackTransactionStatement(connection))
 						{
+							rolledBack = true;
 							rollBackStatement.Step();
 						}
 					}
 					finally
 					{
-						// The finally block always commits and disposes every statement, including
-						// after a rollback.
-						using (var commitStatement = CommitTransactionStatement(connection))
+						// The finally block commits unless a rollback ran, and always disposes
+						// every statement.
+						if (!rolledBack)
 						{
-							commitStatement.Step();
+							using (var commitStatement = CommitTransactionStatement(connection))
+							{
+								commitStatement.Step();
+							}
 						}
 						foreach (var statement in statements)
 						{
