@@ -118,6 +118,15 @@ namespace Zenmerio.DataLayer.SQLite
 			else
 			{
 				DeleteAllRows(connection);
+				lock (Entries)
+				{
+					foreach (var entry in Entries.Values)
+					{
+						entry.SyncState = SyncState.New;
+					}
+					HasDirtyRows = true;
+				}
+				Save(connection);
 			}
 		}
 		public virtual void Create(ISQLiteConnection connection)
