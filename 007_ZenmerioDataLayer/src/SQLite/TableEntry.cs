@@ -122,12 +122,18 @@ namespace Zenmerio.DataLayer.SQLite
 
 
             // Example: columns a and b with ID 5 give "UPDATE t SET a=?, b=? WHERE ID = '5'".
+            // A row with no ID set is found by its key instead.
+            bool hasID = ID != -1;
             string queryStr = "UPDATE " + table + " " +
                 "SET " + columnNameAssignments +
-                " WHERE ID = '" + ID + "'";
+                (hasID ? " WHERE ID = '" + ID + "'" : " WHERE key = ?");
 
             ISQLiteStatement statement = connection.Prepare(queryStr);
             BindSQLiteStatement(statement, columns, false);
+            if (!hasID)
+            {
+                statement.Bind(columns.Count + 1, key);
+            }
             return statement;
         }
     }
