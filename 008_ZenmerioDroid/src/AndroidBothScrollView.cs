@@ -186,12 +186,12 @@ namespace Zenmerio.Droid
 		}
 
 		/// <summary>
-		/// Reports this view's horizontal offset; the vertical component is always 0 here.
+		/// Reports the horizontal offset of MiddleLayout and the vertical offset of this view.
 		/// </summary>
 		public PointF GetNativeScrollOffset()
 		{
-			var offsetOfThis = this.ComputeHorizontalScrollOffset();
-			var result = new PointF(offsetOfThis, 0f);
+			var offsetOfThis = this.ScrollY;
+			var result = new PointF(MiddleLayout.ScrollX, offsetOfThis);
 			return result;
 		}
 
