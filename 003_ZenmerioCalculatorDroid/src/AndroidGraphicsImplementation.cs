@@ -124,8 +124,10 @@ namespace Zenmerio.Calculator.Droid
                             }
                         }
                     }
-                    // The layout width is maxWidth truncated plus 1, so 99.6 gives 100.
-                    using (var staticLayout = new StaticLayout(spanText, andPaint, 1 + (int)maxWidth, Android.Text.Layout.Alignment.AlignNormal, 1, 0, false))
+                    // The layout width is maxWidth truncated plus 1, so 99.6 gives 100. A NaN
+                    // maxWidth (an underline alone) uses the text's own desired width instead.
+                    var layoutWidth = Single.IsNaN(maxWidth) ? (int)Math.Ceiling(Android.Text.Layout.GetDesiredWidth(spanText, andPaint)) : (int)maxWidth;
+                    using (var staticLayout = new StaticLayout(spanText, andPaint, 1 + layoutWidth, Android.Text.Layout.Alignment.AlignNormal, 1, 0, false))
                     {
                         var font = attributedText.GetFont(true);
                         var ascent = this.Ascent(font);

@@ -155,8 +155,11 @@ namespace Zenmerio.Droid
                     }
                     // The width is truncated to int, and the +1 keeps text measured at exactly
                     // maxWidth from wrapping. A NaN maxWidth, as happens when the only reason for
-                    // this path is an underline, gives an undefined int width.
-                    using (var layout = new StaticLayout(styledText, textPaint, 1 + (int)maxWidth,
+                    // this path is an underline, uses the text's own desired width instead.
+                    var layoutWidth = Single.IsNaN(maxWidth)
+                        ? (int)Math.Ceiling(Layout.GetDesiredWidth(styledText, textPaint))
+                        : (int)maxWidth;
+                    using (var layout = new StaticLayout(styledText, textPaint, 1 + layoutWidth,
                                Layout.Alignment.AlignNormal, 1.0f, 0.0f, false))
                     {
 	                    var font = attributedText.GetFont(true);
