@@ -27,6 +27,7 @@ namespace Zenmerio.Calculator.Droid
 		}
 
 		public void AddNativeChild (View child){
+			(child.Parent as ViewGroup)?.RemoveView(child);
 			AddView(child);
 		}
 

@@ -36,6 +36,7 @@ namespace Zenmerio.Droid
         public void AddNativeChild (Android.Views.View child)
         {
             var oldParent = child.Parent;
+            (oldParent as ViewGroup)?.RemoveView(child);
             // Android throws if the child already has a parent.
             AddView(child);
         }
