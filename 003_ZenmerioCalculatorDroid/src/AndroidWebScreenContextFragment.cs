@@ -36,8 +36,8 @@ namespace Zenmerio.Calculator.Droid
 		public override void OnPause()
 		{
 			AndroidAdAndContentLayout adAndContent = AdAndContentLayout;
-			AndroidElementContainerLayout layout = adAndContent.ContentView;
-			View currentView = adAndContent.ContentViewContent;
+			AndroidElementContainerLayout layout = adAndContent?.ContentView;
+			View currentView = adAndContent?.ContentViewContent;
 			var angularLayout = currentView as AndroidLayout;
 			if (angularLayout != null)
 			{

@@ -368,8 +368,8 @@ namespace Zenmerio.Droid
 		public override void OnPause()
 		{
 			var androidAdAndContentLayout = AdAndContentLayout;
-			var contentLayout = androidAdAndContentLayout.ContentView;
-			var contentViewContent = androidAdAndContentLayout.ContentViewContent;
+			var contentLayout = androidAdAndContentLayout?.ContentView;
+			var contentViewContent = androidAdAndContentLayout?.ContentViewContent;
 			var asWebLayout = contentViewContent as AndroidLayout;
 			
 			if ( asWebLayout != null )
