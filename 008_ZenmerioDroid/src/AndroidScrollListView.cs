@@ -485,6 +485,8 @@ namespace Zenmerio.Droid
 		{
 			this.RemoveAllViews();
 			NativeElementChildren.Clear();
+			CellContainers.Clear();
+			Separators.Clear();
 		}
 
 		public void SetFrontEndSelectionFromScrollModel(ListViewScrollModel scrollModel)
