@@ -259,7 +259,9 @@ namespace Zenmerio.Calculator.Droid
 				var delta = ComputeScrollDeltaToGetChildRectOnScreen (focusRectNativeVertical);
 					var deltaX = middle.ComputeDX (focusRectIntNativeHorizontal);
 
-				var maxScrollVertical = focusRectNativeVertical.Bottom - this.Height - this.ScrollY;
+				var maxScrollVertical = focusRectInt.Height > this.Height
+					? focusRectNativeVertical.Top - this.ScrollY - this.VerticalFadingEdgeLength
+					: focusRectNativeVertical.Bottom - this.Height - this.ScrollY;
 				var maxScrollHorizontal = focusRectIntNativeHorizontal.Right - this.Width - middle.ScrollX;
 
 				// Example: target Bottom 900, Height 500, ScrollY 100 gives 300. A delta below

@@ -204,7 +204,8 @@ namespace Zenmerio.Calculator.Droid
 
 		/// <summary>
 		/// The suggestion is read and cleared. It is restored when the delta falls short of the
-		/// distance from the visible bottom to the target bottom, so a later pass can retry.
+		/// distance from the visible bottom to the target bottom (to the target top for a target
+		/// taller than the view), so a later pass can retry.
 		/// </summary>
 		public void UpdateScrollPositionFromModel()
 		{
@@ -223,7 +224,9 @@ namespace Zenmerio.Calculator.Droid
 
 				// Example: Bottom 900 - Height 500 - ScrollY 100 = 300. A delta under 300 leaves
 				// the scroll pending.
-				var maxScrollBottom = focusRectInt.Bottom - this.Height - this.ScrollY;
+				var maxScrollBottom = focusRectInt.Height > this.Height
+					? focusRectInt.Top - this.ScrollY - this.VerticalFadingEdgeLength
+					: focusRectInt.Bottom - this.Height - this.ScrollY;
 
 				if (delta < maxScrollBottom) {
 					scroll.SuggestedScroll = clear;

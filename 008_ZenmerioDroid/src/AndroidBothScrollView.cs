@@ -164,7 +164,7 @@ namespace Zenmerio.Droid
 			this.RunOnUIThread(
 				() =>
 				{
-					CreateContent(canDelay: false);
+					CreateContent(canDelay: true);
 					var container = ContentContainerLayout;
 					container.UpdateAllLayouts();
 				});
@@ -249,7 +249,9 @@ namespace Zenmerio.Droid
 				var topDistance = this.ComputeScrollDeltaToGetChildRectOnScreen(visibleRectInNativeElement);
 				var lefthDistance = middle.ComputeDX(visibleRectInMiddle);
 
-				var cannotMoveTopAnyMore = visibleRectInNativeElement.Bottom - Height - ScrollY;
+				var cannotMoveTopAnyMore = height > Height
+					? visibleRectInNativeElement.Top - ScrollY - VerticalFadingEdgeLength
+					: visibleRectInNativeElement.Bottom - Height - ScrollY;
 				var cannotMoveLeftAnyMore = (visibleRectInMiddle.Right - Width) - middle.ScrollX;
 
 				if (topDistance < cannotMoveTopAnyMore ||

@@ -75,8 +75,7 @@ namespace Zenmerio.Droid
 
         /// <summary>
         /// Same lazy creation as the horizontal scroller, but a zero size when delaying is not
-        /// allowed throws NotSupportedException. That happens when ModelWasArranged runs and the
-        /// arrange still gave no size.
+        /// allowed throws NotSupportedException.
         /// </summary>
         public void CreateContent(bool canDelay)
         {
@@ -134,7 +133,7 @@ namespace Zenmerio.Droid
         }
 
         /// <summary>
-        /// The hook is cleared before layout so it runs once. CreateContent(false) throws if the
+        /// The hook is cleared before layout so it runs once. CreateContent defers again if the
         /// model still has no size.
         /// </summary>
         public void ModelWasArranged()
@@ -145,7 +144,7 @@ namespace Zenmerio.Droid
 
             this.RunOnUIThread(() =>
             {
-                CreateContent(false);
+                CreateContent(true);
                 var containerLayout = ContentContainerLayout;
                 containerLayout.UpdateAllLayouts();
             });
@@ -237,7 +236,9 @@ namespace Zenmerio.Droid
 
                     // Example: target Bottom 1200, Height 800, ScrollY 100 gives 300 needed to
                     // show the bottom edge.
-                    var myYBottom = systemRect.Bottom - Height - ScrollY;
+                    var myYBottom = systemRect.Height > Height
+                        ? systemRect.Top - ScrollY - VerticalFadingEdgeLength
+                        : systemRect.Bottom - Height - ScrollY;
 
                     // A delta short of that means layout is incomplete. The request is put back
                     // for the next UpdateScrollPositionFromModel with no retry cap.
