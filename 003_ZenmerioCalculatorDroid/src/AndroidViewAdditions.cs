@@ -168,13 +168,12 @@ namespace Zenmerio.Calculator.Droid
         }
 
         /// <summary>
-        /// Passes WrapContent (-2) as both measure specs. As a spec, that value is not a
-        /// well-formed size-and-mode pair, so the measured result depends on how the view reads it.
+        /// An unspecified measure spec is used for both axes, so the view takes the size it wants.
         /// </summary>
         public static SizeF GetNativeSize(this View This)
         {
-            var wms = ViewGroup.LayoutParams.WrapContent;
-            var hms = ViewGroup.LayoutParams.WrapContent;
+            var wms = View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified);
+            var hms = View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified);
             This.Measure((int)wms, (int)hms);
             var width = This.MeasuredWidth;
             var height = This.MeasuredHeight;

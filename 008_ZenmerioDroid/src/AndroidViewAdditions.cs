@@ -153,13 +153,13 @@ namespace Zenmerio.Droid
 			}
 
 		/// <summary>
-		/// WrapContent is passed directly as the measure spec for both axes, and the measured size
+		/// An unspecified measure spec is used for both axes, and the measured size
 		/// comes back in pixels.
 		/// </summary>
 		public static SizeF GetNativeSize(this Android.Views.View view)
 			{
-			var widthSpec = ViewGroup.LayoutParams.WrapContent;
-			var heightSpec = ViewGroup.LayoutParams.WrapContent;
+			var widthSpec = Android.Views.View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified);
+			var heightSpec = Android.Views.View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified);
 			view.Measure(widthSpec, heightSpec);
 			var s = new SizeF(view.MeasuredWidth, view.MeasuredHeight);
 			return s;
@@ -406,7 +406,7 @@ namespace Zenmerio.Droid
 					{
 					// if we've created a delegate that sticks out beyond the parent's region, 
 					// we need to pad out the parent's request edges as well
-					var parentFrame = parent.GetFrameF();
+					var parentFrame = new RectangleF(0, 0, parent.Width, parent.Height);
 					if (!parentFrame.Contains(arranged))
 						{
 						// The parent is padded by however far the touch area sticks out past its
