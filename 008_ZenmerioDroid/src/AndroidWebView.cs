@@ -111,8 +111,8 @@ namespace Zenmerio.Droid
 		{
 			var keyCode = e.KeyCode;
 			
-			// Delete is reported to the core handler and then still passed to the base connection.
-			if ( keyCode == Keycode.Del )
+			// Delete is reported to the core handler on key-down and then still passed to the base connection.
+			if ( keyCode == Keycode.Del && e.Action == KeyEventActions.Down )
 			{
 				SendDeleteKeypress();
 			}
