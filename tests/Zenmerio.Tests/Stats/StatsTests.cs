@@ -78,6 +78,23 @@ namespace Zenmerio.Tests.Stats {
 			}
 		}
 
+		/// <summary>
+		/// A dataset cleared, typed into (5) and recovered takes the next key into the recovered data: its first
+		/// cell reads 27, also when the dataset is opened again, not 57 (the cleared data's cell).
+		/// </summary>
+		[Fact]
+		public void KeysTypedAfterARecoverGoIntoTheRecoveredDataset() {
+			var dataFolder = Directory.CreateTempSubdirectory().FullName;
+			try {
+				var grid = EquationsTabTests.RunSystem(dataFolder, "tab Equations\ntap Mode\ntap stats\nwait 600\ntap Dataset 1\ntap 242 416\ntap 2\n"
+					+ "tap Options\ntap Clear entire dataset\ntap 5\nwait 600\ntap Options\ntap Recover deleted dataset\ntap 7\n"
+					+ "back\nwait 600\ntap Dataset 1\nscreen\nquit\n");
+				Assert.Contains("27", grid);
+			} finally {
+				Directory.Delete(dataFolder, true);
+			}
+		}
+
 		[Fact]
 		public void SummaryRowShowsTheDatasetsSummary() {
 			var dataRoot = Directory.CreateTempSubdirectory().FullName;
