@@ -88,5 +88,13 @@ namespace Zenmerio.Tests.Engine {
 		public void NegationPowersImplicitProductsAndLeftToRight(string typed, double expected) {
 			Assert.Equal(expected, Evaluate(typed).DoublePayload, 12);
 		}
+
+		[Fact]
+		public void CombinationsOfANegativeNumberTakeTheExtension() {
+			// C(-1, 2) = (-1)^2 C(2, 2) = 1.
+			Assert.Equal(1, Evaluate("comb(-1, 2)").DoublePayload, 12);
+			// C(-3, -5) = (-1)^2 C(4, 2) = 6.
+			Assert.Equal(6, Evaluate("comb(-3, -5)").DoublePayload, 12);
+		}
 	}
 }
