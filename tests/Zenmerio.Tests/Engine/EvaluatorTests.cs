@@ -96,5 +96,15 @@ namespace Zenmerio.Tests.Engine {
 			// C(-3, -5) = (-1)^2 C(4, 2) = 6.
 			Assert.Equal(6, Evaluate("comb(-3, -5)").DoublePayload, 12);
 		}
+
+		[Fact]
+		public void RoundUpOfAFractionGoesUp() {
+			Assert.Equal(-1, Evaluate("roundUp(-3/2)").DoublePayload, 12);
+		}
+
+		[Fact]
+		public void DegreesToDmsKeepsTheSignBelowOneDegree() {
+			Assert.StartsWith("-0°30′0", Evaluate("DegToDMS(-0.5)").StringPayload);
+		}
 	}
 }
