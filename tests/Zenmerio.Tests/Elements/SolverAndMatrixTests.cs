@@ -60,6 +60,19 @@ namespace Zenmerio.Tests.Elements {
 			Assert.True(solutions[0] > lastEquation);
 			Assert.True(solutions[1] > solutions[0] && solutions[2] > solutions[1]);
 		}
+
+		[Fact]
+		public void SmallCoefficientsStillGiveTheUniqueSolution() {
+			// .001x = .002, .001y = .003: the determinant is 1E-6, yet the system is as regular as
+			// x = 2, y = 3 (it showed no solution).
+			var steps = new List<string> { "tab Polynomial Solvers", "tap Linear system solver" };
+			foreach (var cell in new[] { ". 0 0 1", "0", ". 0 0 2", "0", ". 0 0 1", ". 0 0 3" })
+				steps.AddRange(cell.Split(' ').Select(key => "tap " + key).Append("tap next"));
+			steps.Add("tap solve");
+			var screen = LastScreen(steps);
+			Assert.Contains(screen, t => t.Text == "x=2");
+			Assert.Contains(screen, t => t.Text == "y=3");
+		}
 	
 		/// <summary>
 		/// Bought through the app's own purchase path, the matrix keypad's A is resized from 2x2 to
