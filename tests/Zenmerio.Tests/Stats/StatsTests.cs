@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using AndroidSystem;
 using Xunit;
+using Zenmerio.Tests.Contexts;
 using Zenmerio.Tests.Elements;
 
 namespace Zenmerio.Tests.Stats {
@@ -36,6 +37,20 @@ namespace Zenmerio.Tests.Stats {
 				Assert.Equal(new[] { "2", "4", "4", "4", "5", "5", "7", "9" }, column);
 			} finally {
 				Directory.Delete(dataFolder, true);
+			}
+		}
+
+		/// <summary>
+		/// A value typed in Column C brings a spare fourth column (its right border at x 1060), which
+		/// stays when a cell further left is typed in next.
+		/// </summary>
+		[Fact]
+		public void SpareColumnStaysWhenACellFurtherLeftIsTyped() {
+			using (var app = new SystemProgram()) {
+				SystemProgram.Steps(app.Phone, "tab Equations", "tap Mode", "tap stats", "wait 600", "tap Dataset 1",
+					"tap 660 416", "tap 5", "tap 242 416", "tap 6");
+				Assert.Contains(app.Phone.Frame.Ops, o => o.Kind == Android.Graphics.DrawKind.Line
+					&& o.Bounds.Left == 1060 && o.Bounds.Right == 1060);
 			}
 		}
 
