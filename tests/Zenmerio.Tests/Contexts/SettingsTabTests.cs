@@ -63,6 +63,20 @@ namespace Zenmerio.Tests.Contexts {
 			Assert.Contains("no reset", Texts);
 		}
 
+		/// <summary>
+		/// With Sig Figs on, a sum keeps figures down to the coarser last significant digit of its
+		/// terms: 0.52 + 0.013 is good to hundredths, 0.53 (two figures, the underscore after them).
+		/// </summary>
+		[Fact]
+		public void SigFigsSumKeepsTheCoarserLastDigitOfItsTerms() {
+			Do("tab Settings");
+			var sigFigs = Phone.Frame.Texts.Last(t => t.Text == "Sig Figs");
+			Do($"tap 726 {(sigFigs.Bounds.Top + sigFigs.Bounds.Bottom) / 2}", "tab Calculator",
+				"tap 0", "tap .", "tap 5", "tap 2", "longtap π sig", "tap +",
+				"tap 0", "tap .", "tap 0", "tap 1", "tap 3", "longtap π sig", "tap =");
+			Assert.Contains("0.53_3", Texts);
+		}
+
 		[Fact]
 		public void AResetRowResetsTheGraphImageOptions() {
 			Do("tab Equations", "tap y1(x) =", "tap x", "tap save", "tab Graph");
