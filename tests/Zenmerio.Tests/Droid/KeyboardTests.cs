@@ -28,6 +28,18 @@ namespace Zenmerio.Tests.Droid {
 			}
 		}
 
+		/// <summary>A keyboard sends its delete key as a key down and a key up: one character goes.</summary>
+		[Fact]
+		public void DeleteKeyPressedOnceDeletesOnce() {
+			using (var host = new DroidHost()) {
+				var keys = new Keys();
+				var connection = new TextInputConnection(new View(host.Context), true, keys);
+				connection.SendKeyEvent(new KeyEvent(KeyEventActions.Down, Keycode.Del));
+				connection.SendKeyEvent(new KeyEvent(KeyEventActions.Up, Keycode.Del));
+				Assert.Equal(new[] { "<del>" }, keys.Seen);
+			}
+		}
+
 		[Fact]
 		public void HideKeyboardTakesFocusAndKeyboardAway() {
 			using (var host = new DroidHost()) {
