@@ -109,8 +109,8 @@ namespace Zenmerio.Calculator.Droid
 
 		public override float BaseFontSize ()
 		{
-            // The base font scales with the screen size in inches. For example, a 5 inch screen
-            // gives 0.525.
+            // The base font is 0.105 inch, in pixels (ScreenInch is an inch's length in pixels). For
+            // example, 420 pixels per inch gives 44.1.
             float val = Screen.MainScreen.ScreenInch * 0.1050f;
 			return val;
 		}
