@@ -97,9 +97,9 @@ namespace Zenmerio.Calculator.Core {
 		/// </summary>
 		public float GetDrawingFontScaleFactor() {
 			var tempResult = ResolveFontScaleFactor();
-			var calobj = Screen.MainScreen.Scale;
+			var screenScale = Screen.MainScreen.Scale;
 			var divideBy = DivideByScreenScaleMacOnly();
-			var result = tempResult * calobj * divideBy;
+			var result = tempResult * screenScale * divideBy;
 			return result;
 		}
 
@@ -138,12 +138,12 @@ namespace Zenmerio.Calculator.Core {
 			var tempResult = ResolveLineThicknessScaleFactor();
 
 
-			var calobj = Screen.MainScreen.Scale;
+			var screenScale = Screen.MainScreen.Scale;
 
 
 			var divideBy = DivideByScreenScaleMacOnly();
 			
-			var result = tempResult * calobj * divideBy;
+			var result = tempResult * screenScale * divideBy;
 			return result;
 		}
 

@@ -28,9 +28,9 @@ namespace Zenmerio.Calculator.Core.Commands
 		{
 			// Both commands are cast to the shared context type T so that one pair can hold
 			// commands aimed at different context types.
-			var cddT11 = command1.CastTo<T, T1>();
-			var cddT22 = command2.CastTo<T, T2>();
-			return Create<T>(cddT11, cddT22);
+			var castCommand1 = command1.CastTo<T, T1>();
+			var castCommand2 = command2.CastTo<T, T2>();
+			return Create<T>(castCommand1, castCommand2);
 		}
 
 		public static CommandPair<T> Create<T>(ICommandDetails<IActionContext, T> command1

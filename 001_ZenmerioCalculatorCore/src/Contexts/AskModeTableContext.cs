@@ -66,9 +66,9 @@ namespace Zenmerio.Calculator.Core.Contexts
             var settings = this.GetAskModeSettings();
             var expressions = settings.Expressions;
             this.Expressions = expressions;
-            foreach (var tokenie in expressions)
+            foreach (var expression in expressions)
             {
-                tokenie.NotifyDisplay = stateGetter => this.UpdateExpression(stateGetter);
+                expression.NotifyDisplay = stateGetter => this.UpdateExpression(stateGetter);
             }
             var activeFieldIndex = settings.ActiveRowIndex;
             // Growing after choosing the active row makes sure the active index always has a row,

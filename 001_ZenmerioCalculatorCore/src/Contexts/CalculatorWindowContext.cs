@@ -138,9 +138,9 @@ namespace Zenmerio.Calculator.Core.Contexts {
     public static CalculatorWindowContext CreateCasting(IStore autosaveStore, IStore initialLoadStore, ITableCache tables, DictionaryOperationTarget mainSettings) {
       // A tables object that is not a TableCache becomes null here, and the constructor then
       // substitutes a new empty cache.
-      var tablesa = tables as TableCache;
+      var tableCache = tables as TableCache;
       var settings = mainSettings.Cast<DictionaryOperationTarget, Settings>();
-      return Create(autosaveStore, initialLoadStore, tablesa, settings);
+      return Create(autosaveStore, initialLoadStore, tableCache, settings);
     }
     public static CalculatorWindowContext Create(IStore autosaveStore, IStore initialLoadStore, TableCache tables, Settings settings = null) {
       var calcWindowContext = new CalculatorWindowContext(AppType.Current, autosaveStore, initialLoadStore, tables, settings);

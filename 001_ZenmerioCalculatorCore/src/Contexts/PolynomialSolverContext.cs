@@ -269,13 +269,13 @@ namespace Zenmerio.Calculator.Core.Contexts
 
                 var convertedPoly = PolynomialOverC.FromPolynomialOverZ(factorToSolve);
                 var roots = convertedPoly.GetAllRoots();
-                foreach (var ttt in roots)
+                foreach (var complexRoot in roots)
                 {
                     // Tiny parts are rounded away so that near-real or near-imaginary results show
                     // as exact.
-                    var su = ttt.RoundSmallPartsForPolynomialCalculations();
-                    var ffxx = new PolynomialRootOverC(su, i);
-                    listOfRoots.Add(ffxx);
+                    var su = complexRoot.RoundSmallPartsForPolynomialCalculations();
+                    var rootWithMultiplicity = new PolynomialRootOverC(su, i);
+                    listOfRoots.Add(rootWithMultiplicity);
                 }
             }
 

@@ -36,9 +36,9 @@ namespace Zenmerio.Calculator.Core.SettingsUI
             ComplexNumberSettings zs
         ) {
             var zt = ComplexNumberSectionTitleRow();
-            var zana = RoundSmallPartsRow(zs);
-            var zstnotes = ImplementationNotesRow();
-            return new List<IListItem>() { zt, zana, zstnotes };
+            var roundSmallPartsRow = RoundSmallPartsRow(zs);
+            var notesRow = ImplementationNotesRow();
+            return new List<IListItem>() { zt, roundSmallPartsRow, notesRow };
         }
     }
 }
