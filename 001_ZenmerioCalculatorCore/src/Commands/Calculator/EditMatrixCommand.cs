@@ -21,8 +21,7 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
         {
             if (really)
             {
-                string grr = MatrixName;
-                IScreenContext c = EditMatrixContext.New(context, grr);
+                IScreenContext c = EditMatrixContext.New(context, MatrixName);
                 // Pushing a screen leaves the expression unchanged, so no undo is recorded.
                 context.Push(c);
             }
