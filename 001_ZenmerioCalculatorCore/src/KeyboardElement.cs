@@ -112,7 +112,7 @@ namespace Zenmerio.Calculator.Core
             var cols = NColumns;
             // Building the geometry also stores it in the cache, which GetFirstColumnWidth later
             // reads.
-            return (Zenmerio.Calculator.Core.Keyboard.KeyboardGeometry)(_CacheGeometry = new Zenmerio.Calculator.Core.Keyboard.KeyboardGeometry(config, size, rows, cols));
+            return _CacheGeometry = new Zenmerio.Calculator.Core.Keyboard.KeyboardGeometry(config, size, rows, cols);
         }
 
 

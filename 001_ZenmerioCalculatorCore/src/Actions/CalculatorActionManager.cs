@@ -36,12 +36,12 @@ namespace Zenmerio.Calculator.Core.Actions
 
         public void BindActionSequence(List<IAction> actions, IGenericCommand command)
         {
-            ActionCommandDictionary[new ActionSequence(actions)] = (ICommand<IActionContext>) command;
+            ActionCommandDictionary[new ActionSequence(actions)] = command;
         }
 
         public void BindAction(IAction action, IGenericCommand command)
         {
-            ActionCommandDictionary[action] = (ICommand<IActionContext>) command;
+            ActionCommandDictionary[action] = command;
         }
 
         public void ClearRecentActions()

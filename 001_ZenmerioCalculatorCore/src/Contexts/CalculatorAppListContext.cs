@@ -28,7 +28,7 @@ namespace Zenmerio.Calculator.Core.Contexts
  
 			// The app icon is drawn at the bottom with a default size, styled black on white.
 			IDrawerModel imageNoBorderNoEdge = new ImageDrawerModel("AppIcons.CalculatorAppIcon", AppType.Current.GetCalculatorResourceProvider(), default(SizeF), true);
-			((IStylable)imageNoBorderNoEdge).SetStyleSheet(StyleSheets.BlackTextOnWhiteBackground);
+			imageNoBorderNoEdge.SetStyleSheet(StyleSheets.BlackTextOnWhiteBackground);
 			yield return ListItems.Drawer(imageNoBorderNoEdge);
 		}
 

@@ -111,7 +111,7 @@ namespace Zenmerio.Calculator.Core.Contexts {
     public IEnumerable<IGetStore> GetStoresNeededForLoad() {
       var initialLoadStore = _InitialLoadStore as IGetStore;
       if (initialLoadStore != null) yield return initialLoadStore;
-      yield return (IGetStore)WJOperatingSystem.Current;
+      yield return WJOperatingSystem.Current;
     }
     public void LoadSettingsIfNeeded() {
       var settings = this.GetSettingsViaWM();

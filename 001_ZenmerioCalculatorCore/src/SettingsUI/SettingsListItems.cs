@@ -234,7 +234,7 @@ namespace Zenmerio.Calculator.Core.SettingsUI
                 "Output Form", models));
             // The accessory opens help text; the row itself still opens the output-form picker.
             row.SetAccessoryType(AccessoryType.InfoButton);
-            ((IListItem)row).SetAccessoryAction((IScreenContext ctx) => ctx.Push(TextScreenContexts.FromAppProvider("Help.Misc.CalculatorOutputForm.txt", new[] { "Output Forms" }), false));
+            row.SetAccessoryAction((IScreenContext ctx) => ctx.Push(TextScreenContexts.FromAppProvider("Help.Misc.CalculatorOutputForm.txt", new[] { "Output Forms" }), false));
             return row;
         }
 
@@ -272,7 +272,7 @@ namespace Zenmerio.Calculator.Core.SettingsUI
         {
             // The boolean toggles sig figs, while the accessory opens the help text instead.
             var row = ListItems.Boolean(() => settings.SigFigs, (bool b) => settings.SigFigs = b, "Sig Figs", AccessoryType.InfoButton);
-            ((IListItem)row).SetAccessoryAction((IScreenContext ctx0) => ctx0.Push(TextScreenContexts.FromAppProvider("Help.Misc.SigFigs.txt", new[] { "Sig Figs" }), false));
+            row.SetAccessoryAction((IScreenContext ctx0) => ctx0.Push(TextScreenContexts.FromAppProvider("Help.Misc.SigFigs.txt", new[] { "Sig Figs" }), false));
             return row;
         }
 
@@ -280,8 +280,8 @@ namespace Zenmerio.Calculator.Core.SettingsUI
         {
             var title = new TextWithHint(() => settings.EngineeringNotation ? "Engineering notation" : "Scientific notation", () => "");
             var row = ListItems.Drawer<TextWithHint>(title);
-            ((ListItem)row).SetAccessoryType(AccessoryType.Submenu);
-            ((IListItem)row).SetSelectionAction(ContextActions.Push<IWindowScreenContext>((IWindowScreenContext parent) => new ScientificNotationSettingsContext(parent, settings)));
+            row.SetAccessoryType(AccessoryType.Submenu);
+            row.SetSelectionAction(ContextActions.Push<IWindowScreenContext>((IWindowScreenContext parent) => new ScientificNotationSettingsContext(parent, settings)));
             return row;
         }
 
@@ -305,7 +305,7 @@ namespace Zenmerio.Calculator.Core.SettingsUI
                                           (bool b) => settings.ProgrammableKeysEnabled = b,
                                           "Programmable Keys",
                                           AccessoryType.InfoButton);
-            ((IListItem)row).SetAccessoryAction((IScreenContext ctx) => ctx.Push(TextScreenContexts.FromAppProvider("Help.Misc.ProgrammableKeys.txt", new[] { "Programmable keys" }), false));
+            row.SetAccessoryAction((IScreenContext ctx) => ctx.Push(TextScreenContexts.FromAppProvider("Help.Misc.ProgrammableKeys.txt", new[] { "Programmable keys" }), false));
             return row;
         }
 
