@@ -542,12 +542,12 @@ namespace Zenmerio.Calculator.Core.Expressions
         public void CacheUserEquationList(List<UserEquation> list)
         {
             string key = GetKeyForCaching(list);
-            List<UserEquation> didsput = new List<UserEquation>();
+            List<UserEquation> copies = new List<UserEquation>();
             foreach (UserEquation e in list)
             {
-                didsput.Add(new UserEquation(e));
+                copies.Add(new UserEquation(e));
             }
-            _EquationListCache[key] = didsput;
+            _EquationListCache[key] = copies;
 
         }
 

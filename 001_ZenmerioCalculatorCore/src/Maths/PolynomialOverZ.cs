@@ -291,8 +291,8 @@ namespace Zenmerio.Calculator.Core.Maths
 
                 // Subtracts x^dgap times the lower-degree scaled polynomial from the higher one,
                 // cancelling the common leading term.
-                var termToremove = newP1.TimesMonomial(-1, dgap);
-                var newP2prime = newP2.Plus(termToremove);
+                var termToRemove = newP1.TimesMonomial(-1, dgap);
+                var newP2prime = newP2.Plus(termToRemove);
 
                 if (newP2prime.IsZero())
                 {

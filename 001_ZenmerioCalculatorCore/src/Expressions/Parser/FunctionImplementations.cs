@@ -791,9 +791,9 @@ namespace Zenmerio.Calculator.Core.Expressions.Parser
             {
                 //x + x^3/6 + x^5/120
                 var cubed = FunctionImplementations.CalculatorPower(x, 3);
-                var frevedCubed = cubed * x*x;
+                var fifthPower = cubed * x*x;
                 theResult = InverseNaNToZero
-                    (x + cubed/6 + frevedCubed/120);
+                    (x + cubed/6 + fifthPower/120);
             }
             else
             {

@@ -114,11 +114,11 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
                     first = false;
                 }
                 TokenExpression[] tokenLists = tokenExpressions.ToArray();
-                string tLiInstance = i.GetOperatorName();
-                List<ITreeToken> argList = TokenLists.OperatorEnumerable(tLiInstance, tokenLists).ToList();
+                string operatorName = i.GetOperatorName();
+                List<ITreeToken> argList = TokenLists.OperatorEnumerable(operatorName, tokenLists).ToList();
                 // The whole infix expression is wrapped only when its own precedence is lower than
                 // what the enclosing context demands.
-                if (OperatorPrecedences.InfixSelf(tLiInstance) < wrapIfOperatorPrecedenceIsLessThanMe)
+                if (OperatorPrecedences.InfixSelf(operatorName) < wrapIfOperatorPrecedenceIsLessThanMe)
                 {
                     TokenLists.WrapInParens(argList);
                 }

@@ -207,10 +207,10 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
             var otherTreeNodes = otherTreeToken.GetChildren().ToList();
 
             var tnCount = treeNodes.Count;
-            var otohCount = otherTreeNodes.Count;
+            var otherCount = otherTreeNodes.Count;
 
             var encodingsAreEqual = left == right;
-            var countsAreEqual = tnCount == otohCount;
+            var countsAreEqual = tnCount == otherCount;
             var valueToReturn = encodingsAreEqual & countsAreEqual;
 
             // On a mismatch both trees are rendered and a counter is bumped and restored, giving a

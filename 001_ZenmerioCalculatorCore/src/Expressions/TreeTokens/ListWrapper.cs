@@ -684,9 +684,9 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
 
             if (other.IsListWrapper())
             {
-                ListWrapper lWOtherVar = other.ToListWrapper();
+                ListWrapper otherListWrapper = other.ToListWrapper();
                 List<IWrapper> info = this.GetPayload();
-                List<IWrapper> otherInfo = lWOtherVar.GetPayload();
+                List<IWrapper> otherInfo = otherListWrapper.GetPayload();
                 result = comparer.ListsAreMathEqual(info, otherInfo);
             }
             return result;

@@ -88,16 +88,16 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
         {
             string functionOpenName = functionNameWithOrWithoutParen.StringWithSuffix("(");
             // The arguments are inserted directly as tokens, with commas placed between them.
-            var arrayStian = new List<ITreeToken>();
+            var tokens = new List<ITreeToken>();
             for (int i = 0; i < arguments.Length; i++)
             {
-                if (i > 0) arrayStian.Add(CalculatorTokens.CreateCommaToken());
-                arrayStian.Add(arguments[i]);
+                if (i > 0) tokens.Add(CalculatorTokens.CreateCommaToken());
+                tokens.Add(arguments[i]);
             }
             ITreeToken first = CalculatorTokens.CreateFunctionToken(functionOpenName);
-            arrayStian.Insert(0, first);
-            arrayStian.Add(CalculatorTokens.CreateCloseParenToken());
-            return new TokenExpression(arrayStian);
+            tokens.Insert(0, first);
+            tokens.Add(CalculatorTokens.CreateCloseParenToken());
+            return new TokenExpression(tokens);
         }
 
         

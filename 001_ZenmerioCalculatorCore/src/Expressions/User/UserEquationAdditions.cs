@@ -120,7 +120,7 @@ namespace Zenmerio.Calculator.Core.Expressions.User
             var prefix = TextExpressionUIStates.Constant(mutablePrefix2);
             var mutableExpression = ExpressionUIStateFactories.Nailed.FromToken(expression, null);
             var suffix = TextExpressionUIStates.Constant(mutableSuffix2);
-            var nailedExpressioState = new ExpressionUIStateList(new List<IExpressionUIState> { prefix, mutableExpression, suffix }, ExpressionUIStateType.Nailed);
+            var nailedExpressionState = new ExpressionUIStateList(new List<IExpressionUIState> { prefix, mutableExpression, suffix }, ExpressionUIStateType.Nailed);
 
             var immutableExpressionPiece1 = expression.GetDisplayString();
             var immutablePiece = TextExpressionUIStates.Constant(mutablePrefix1 + immutableExpressionPiece1 + mutableSuffix1);
@@ -130,7 +130,7 @@ namespace Zenmerio.Calculator.Core.Expressions.User
             switch(getWindow.GetSettingsViaWM().HistoryFormat)
             {
                 case CalculatorExpressionFormat.Math when !GuessMyFunctionGameStatics.IsMysteryFunctionString(expression.AttributeDisplayString):
-                    result = new List<IExpressionUIState>() { nailedExpressioState, immutablePiece };
+                    result = new List<IExpressionUIState>() { nailedExpressionState, immutablePiece };
                     break;
                 case CalculatorExpressionFormat.Linear:
                 default:
@@ -202,8 +202,8 @@ namespace Zenmerio.Calculator.Core.Expressions.User
             if (userExpression is UserEquation equation && equation.EquationsTabType.IsTwoSided())
             {
                 var mutableExpression = equation.Expression;
-                var lastTokenChallenge = mutableExpression.LastOrDefault();
-                if (!forNailed && lastTokenChallenge != null && lastTokenChallenge.TokenType.IsRelation())
+                var lastToken = mutableExpression.LastOrDefault();
+                if (!forNailed && lastToken != null && lastToken.TokenType.IsRelation())
                 {
                     // A trailing relation shows an implied "0" after it unless the cursor is still
                     // at the end while editing.

@@ -14,13 +14,13 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
         /// </summary>
         public static BigInteger ApproxBinaryDigits(BigInteger n)
         {
-            var spinResult = BigInteger.One;
+            var estimate = BigInteger.One;
             if (n > 10)
                 if (n <= int.MaxValue)
                 {
                     var logged = BigInteger.Log(n);
                     // For n = 1000: 1000 × (6.908 − 1) / 0.693 ≈ 8523 bits.
-                    spinResult = (BigInteger) ((int) n*(logged - 1)/ 0.693147180559945);
+                    estimate = (BigInteger) ((int) n*(logged - 1)/ 0.693147180559945);
                 }
                 else
                 {
@@ -32,10 +32,10 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
                     var logApproxScaled = (long) ((MAX*logApprox)/0.693147180559945);
 
                     BigInteger res = n*logApproxScaled/MAX;
-                    spinResult = res;
+                    estimate = res;
                 }
 
-            return spinResult;
+            return estimate;
         }
 
         protected override void FBig(BigInteger big)

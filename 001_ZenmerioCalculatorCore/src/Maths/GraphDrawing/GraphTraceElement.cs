@@ -71,8 +71,8 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing {
             float height = base.Arranged.Height;
             Color lineColor = this.GetVerticalLineColor();
             // AxisStrokeWidth is truncated before halving, so 3.5 gives 1.
-            float lineThiccness = Math.Max((int)this.GetGraphSettingsViaWM().AxisStrokeWidth / 2, 1);
-            g.SetStrokeWidth(lineThiccness);
+            float lineThickness = Math.Max((int)this.GetGraphSettingsViaWM().AxisStrokeWidth / 2, 1);
+            g.SetStrokeWidth(lineThickness);
             g.DrawLine(middle, 0, middle, height, lineColor);
 
             List<GraphTraceElementCircleModel> circles = this.Circles;

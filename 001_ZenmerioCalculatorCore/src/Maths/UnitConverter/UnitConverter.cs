@@ -326,9 +326,9 @@ namespace Zenmerio.Calculator.Core.Maths.UnitConverter
 
 		public void SetupNotifications()
 		{
-			var centhal = WJNotificationCenter.DefaultCenter;
+			var center = WJNotificationCenter.DefaultCenter;
 			// A change in internet connection triggers a full reload with notification.
-			centhal.ConditionallyAddObserver(this,NotificationKey.InternetConnectionUpdated, () =>
+			center.ConditionallyAddObserver(this,NotificationKey.InternetConnectionUpdated, () =>
 			{
 				Reload(notify:true);
 			});

@@ -91,10 +91,10 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing.Extras
             // dist is never zero here, since dx comes from hashmark spacing; the slope is the
             // secant, not the exact derivative.
             var labelSlope = labelYDiff / dist;
-            const string iconvMidText = "Δx=";
-            const string iconvDiffText = "Δy=";
-            string deltaX = iconvMidText + IGetWindowModelAdditions.DisplayStringWithCurrentSettingsViaWM(graphElement, dist);
-            string deltaY = iconvDiffText + IGetWindowModelAdditions.DisplayStringWithCurrentSettingsViaWM(graphElement, labelYDiff);
+            const string deltaXPrefix = "Δx=";
+            const string deltaYPrefix = "Δy=";
+            string deltaX = deltaXPrefix + IGetWindowModelAdditions.DisplayStringWithCurrentSettingsViaWM(graphElement, dist);
+            string deltaY = deltaYPrefix + IGetWindowModelAdditions.DisplayStringWithCurrentSettingsViaWM(graphElement, labelYDiff);
             var attrDeltaX = graphElement.CreateGraphLabelAsText(deltaX, color);
             var attrDeltaY = graphElement.CreateGraphLabelAsText(deltaY, color);
             string label1 = equation.DisplayInputAndOutput(x, graphElement);
