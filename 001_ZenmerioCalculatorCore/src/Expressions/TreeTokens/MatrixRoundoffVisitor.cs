@@ -11,7 +11,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
         public override IWrapper Visit(ComplexWrapper wrapper)
         {
             Complex dv = wrapper.GetPayload();
-            Complex roundoff = dv.RoundSmallPartsToIntegers(1e-12);
+            Complex roundoff = dv.RoundSmallPartsToIntegers(NumericalTolerances.DoubleCloseToInteger);
             // The original wrapper is returned when nothing changed, so unchanged values keep
             // their identity.
             var ret = dv == roundoff
@@ -23,7 +23,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
         public override IWrapper Visit(DoubleWrapper wrapper)
         {
             double dv = wrapper.GetPayload();
-            double roundoff = dv.RoundIfCloseToInteger(1e-12);
+            double roundoff = dv.RoundIfCloseToInteger(NumericalTolerances.DoubleCloseToInteger);
             IWrapper ret = dv == roundoff
                 ? wrapper
                 : Wrappers.Double(roundoff);

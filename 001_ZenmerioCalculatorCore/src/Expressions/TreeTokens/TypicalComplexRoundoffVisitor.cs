@@ -12,7 +12,7 @@ namespace Zenmerio.Calculator.Core.Expressions.TreeTokens
         {
             Complex dv = wrapper.GetPayload();
             ComplexWrapper ret;
-            Complex roundoff = dv.RoundSmallPartsToIntegers(1e-12);
+            Complex roundoff = dv.RoundSmallPartsToIntegers(NumericalTolerances.DoubleCloseToInteger);
             ret = dv == roundoff
                 ? wrapper
                 : new ComplexWrapper(roundoff);

@@ -20,7 +20,7 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
                 {
                     var logged = BigInteger.Log(n);
                     // For n = 1000: 1000 × (6.908 − 1) / 0.693 ≈ 8523 bits.
-                    estimate = (BigInteger) ((int) n*(logged - 1)/ 0.693147180559945);
+                    estimate = (BigInteger) ((int) n*(logged - 1)/ FunctionImplementations.LnTwo);
                 }
                 else
                 {
@@ -29,7 +29,7 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
                     // Past int range, the factor is scaled to a long so the multiplication stays
                     // exact in BigInteger.
                     long MAX = 1000000000000;
-                    var logApproxScaled = (long) ((MAX*logApprox)/0.693147180559945);
+                    var logApproxScaled = (long) ((MAX*logApprox)/FunctionImplementations.LnTwo);
 
                     BigInteger res = n*logApproxScaled/MAX;
                     estimate = res;
