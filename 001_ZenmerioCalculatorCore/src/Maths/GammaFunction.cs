@@ -59,7 +59,7 @@ namespace Zenmerio.Calculator.Core.Maths {
                     // For example x=5.3 gives offset 4 and y=1.3. The loop further down then
                     // multiplies by 1.3, 2.3, 3.3 and 4.3 to rebuild Gamma(5.3).
                     y_integer_offset = ((int)(Math.Floor(y_plus_integer))) - 1;
-                    y_plus_integer = y_plus_integer - (double)y_integer_offset;
+                    y_plus_integer = y_plus_integer - y_integer_offset;
                 }
 
                 // c First of all, evaluate the fraction from the bottom up.

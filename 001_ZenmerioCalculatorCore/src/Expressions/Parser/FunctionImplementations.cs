@@ -1271,7 +1271,7 @@ namespace Zenmerio.Calculator.Core.Expressions.Parser
                     // is the convolution with one uniform die.
                     if (j >= intSides)
                     {
-                        startVal = (int)(j - intSides + 1);
+                        startVal = j - intSides + 1;
                     }
 
                     for (int k = startVal; k <= j; k++)
@@ -1319,7 +1319,7 @@ namespace Zenmerio.Calculator.Core.Expressions.Parser
 
                 // For at-least, subtracts P(excess < target) from 1; a fractional total is
                 // truncated earlier and then rounded up here.
-                double roundedhighest = FunctionImplementations.roundUp((double) totalMinusN);
+                double roundedhighest = FunctionImplementations.roundUp(totalMinusN);
                 for (int i = 0; i < roundedhighest; i++)
                 {
                     probability -= nextItr[i];

@@ -134,7 +134,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing {
                 if (mode == AngleMode.Radians) {
                     // Line i sits at 2i/n of π and is shown as a reduced fraction; for n 12 and i
                     // 3 that is 6/12, which is 1/2.
-                    s = new global::Zenmerio.Common.Maths.LongFraction((long)(2 * i), (long)n).Simplify().ToString("π");
+                    s = new global::Zenmerio.Common.Maths.LongFraction(2 * i, n).Simplify().ToString("π");
                 } else {
                     s = (i * 360 / n).ToString();
                 }

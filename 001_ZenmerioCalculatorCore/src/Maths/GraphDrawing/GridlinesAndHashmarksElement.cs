@@ -197,7 +197,7 @@ namespace Zenmerio.Calculator.Core.Maths.GraphDrawing
 			// not catch before the int conversion.
 			float strokeRatio = (axisWidth / gridWidth);
 			// Example: axis 2 and grid 1 give 20.4 * 2 = 40.8, rounded to 41.
-			int returnMe = (int)(20.4f * strokeRatio).RoundToInt();
+			int returnMe = (20.4f * strokeRatio).RoundToInt();
 			// Integer division: importance 1 adds 41 / 4 = 10, giving 51; importance 2 adds 20,
 			// giving 61.
 			returnMe = returnMe + ((returnMe * lineImportance) / 4);

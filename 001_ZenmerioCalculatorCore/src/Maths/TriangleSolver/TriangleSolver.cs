@@ -613,10 +613,10 @@ namespace Zenmerio.Calculator.Core.Maths.TriangleSolver
                 { // one known side plus two angles -> one solution
                     // With two angles and one side, the key map puts the side's own vertex first,
                     // so sides[0] pairs with angles[0].
-                    var a = sides[0] as double?;
-                    var A = angles[0] as double?;
-                    var B = angles[1] as double?;
-                    var C = angles[2] as double?;
+                    var a = sides[0];
+                    var A = angles[0];
+                    var B = angles[1];
+                    var C = angles[2];
                     var aForComputing = (double)a;
                     var AForComputing = (double)A;
                     var BForComputing = (double)B;
@@ -636,15 +636,15 @@ namespace Zenmerio.Calculator.Core.Maths.TriangleSolver
             }
             else if (nAngleMeasurements == 1)
             { // known side, known angle and one side
-                var sideA = sides[0] as double?;
+                var sideA = sides[0];
                 var aForComputing = (double)sideA;
-                var sideB = sides[1] as double?;
+                var sideB = sides[1];
                 var bForComputing = (double)sideB;
-                var angleC = angles[2] as double?;
+                var angleC = angles[2];
                 if (angleC == null)
                 { // ssa not necessarily having an answer
                     // law of sines
-                    var angleA = angles[0] as double?;
+                    var angleA = angles[0];
                     var AForComputing = (double)angleA;
                     var sinA = Sin(AForComputing * PI / 180);
                     // This is sin B from the law of sines; above 1 means side a cannot reach the
@@ -672,7 +672,7 @@ namespace Zenmerio.Calculator.Core.Maths.TriangleSolver
                     {
                         // When the side opposite the known angle is the longer side, only the
                         // acute B is possible.
-                        if ((sides[0] as double?) > (sides[1] as double?))
+                        if (sides[0] > sides[1])
                         {
                             angleB = Asin(xComputed) * 180 / PI;
                             tfs.State = TriangleSolverState.OneSolution;
@@ -713,11 +713,11 @@ namespace Zenmerio.Calculator.Core.Maths.TriangleSolver
             }
             else if (nSideMeasurements == 3)
             { // side side side
-                var sideA = sides[0] as double?;
+                var sideA = sides[0];
                 var a = (double)sideA;
-                var sideB = sides[1] as double?;
+                var sideB = sides[1];
                 var b = (double)sideB;
-                var sideC = sides[2] as double?;
+                var sideC = sides[2];
                 var c = (double)sideC;
                 // Strict comparisons admit degenerate flat triangles whose sides sum exactly.
                 if (a + b < c || a + c < b || b + c < a)

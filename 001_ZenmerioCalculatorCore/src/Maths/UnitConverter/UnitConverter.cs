@@ -150,7 +150,7 @@ namespace Zenmerio.Calculator.Core.Maths.UnitConverter
             var key = "unitsArray";
             // Units whose requirements are not met by the current settings are trimmed before
             // loading.
-            var array = (ArrayAttribute)(dictionary[key] as ArrayAttribute).TrimWithMetRequirements(requirements);
+            var array = (dictionary[key] as ArrayAttribute).TrimWithMetRequirements(requirements);
 			Load(dictionary,array);
 		}
 
