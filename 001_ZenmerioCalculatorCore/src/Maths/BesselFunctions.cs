@@ -143,8 +143,7 @@ namespace Zenmerio.Calculator.Core.Maths
                 var sum2 = BesselYHelper.SecondSum(nu, x);
 
 
-                var yval = sub + (sum2 / Math.PI);
-                retVal = yval;
+                retVal = sub + (sum2 / Math.PI);
             }
             return retVal;
         }

@@ -31,8 +31,7 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting
                     long MAX = 1000000000000;
                     var logApproxScaled = (long) ((MAX*logApprox)/FunctionImplementations.LnTwo);
 
-                    BigInteger res = n*logApproxScaled/MAX;
-                    estimate = res;
+                    estimate = n*logApproxScaled/MAX;
                 }
 
             return estimate;
