@@ -301,9 +301,9 @@ namespace Zenmerio.Calculator.Core.Graphics
 
         {
 
-            var curve = programming ? "buttonq" : "buttona";
+            var filename = programming ? "buttonq" : "buttona";
 
-            return curve;
+            return filename;
 
         }
 

@@ -495,10 +495,10 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
             int borderHeight = grid.RowBorderHeight;
             int borderWidth = grid.ColumnBorderWidth;
             int numRows = grid.NDrawingRows;
-            int paddingPainterlyHeight = grid.CellPaddingY;
+            int paddingHeight = grid.CellPaddingY;
             grid.DrawBorder(g);
             var data = grid.Data;
-            int y = borderHeight + paddingPainterlyHeight;
+            int y = borderHeight + paddingHeight;
             int dy = grid.GetRowDY();
             for (int iRow = 0; iRow < numRows; iRow++)
             {

@@ -21,9 +21,9 @@ namespace Zenmerio.Calculator.Core.Graphics.GuessMyFunctionGame
 			// The function title gets more padding on its leading side than the other two, which
 			// share one padding value.
 			functionElement.SetPadding(ThicknessF.ProportionalThicknessCM(0.2f, 0, 0.1f, 0));
-			ThicknessF scored = ThicknessF.ProportionalThicknessCM(0.1f, 0f, 0.1f, 0f);
-			guessedElement.SetPadding(scored);
-			guessesElement.SetPadding(scored);
+			ThicknessF padding = ThicknessF.ProportionalThicknessCM(0.1f, 0f, 0.1f, 0f);
+			guessedElement.SetPadding(padding);
+			guessesElement.SetPadding(padding);
 
 			this.Add(functionElement);
 			this.Add(guessedElement);

@@ -43,11 +43,11 @@ namespace Zenmerio.Calculator.Core.Graphics.Stats
 			float areaW = size.Width;
 			float areaH = size.Height;
 
-			var sortedDatBase= GetSortedData();
+			var sortedData= GetSortedData();
 
 			// Data is sorted, so the first and last items are the min and max.
-			double xMin = sortedDatBase[0];
-			double xMax = sortedDatBase.Last();
+			double xMin = sortedData[0];
+			double xMax = sortedData.Last();
 			// All values equal: one unit to each side gives the plot a width.
 			if (xMax == xMin)
 			{

@@ -157,14 +157,14 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
             foreach (var entry in textOfSidesAndAngles)
             {
                 var dws = entry.Value;
-                var userEntered = !dws.EnteredByUser;
+                var computed = !dws.EnteredByUser;
                 var known = dws.IsKnown;
                 TextExpressionUIState expressionState = null;
                 var key = entry.Key;
                 // Computed values show with five decimals only when the entry is known and
                 // EnteredByUser is false. Otherwise the field shows what its store holds for that
                 // key.
-                if (known && userEntered)
+                if (known && computed)
                 {
                     double value = dws.X.Value;
                     var options = DecimalDisplayOptionsFactory.AlwaysDecimalWithPlaces(5);
