@@ -131,8 +131,8 @@ namespace Zenmerio.Droid
 		public void CreateAdWrapper()
 		{
 			var wantsAd = WantsAd;
-			var yeahNoAd = wantsAd.IsTrue();
-			if (yeahNoAd)
+			var definitelyWantsAd = wantsAd.IsTrue();
+			if (definitelyWantsAd)
 			{
 				var context = Context;
 				var wrapper = new AdContainerLayout(context, (AppEnvironment.PlatformApp as AndroidApp).NewAdViewHolder());
