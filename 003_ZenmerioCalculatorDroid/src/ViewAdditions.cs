@@ -30,12 +30,12 @@ namespace Zenmerio.Calculator.Droid
                 return "null";
             }
             string debugString = This.NameForObject();
-            // Note the variable names are swapped: the output order is left, top, width, height.
-            var width = This.Left;
-            var height = This.Top;
-            var left = This.Width;
-            var top = This.Height;
-            debugString +=  " " + width + " " + height + " " + left + " " + top;
+            // The output order is left, top, width, height.
+            var left = This.Left;
+            var top = This.Top;
+            var width = This.Width;
+            var height = This.Height;
+            debugString +=  " " + left + " " + top + " " + width + " " + height;
             var me = This as INativeElement;
             if (me != null) {
                 var model = me.GetModel();

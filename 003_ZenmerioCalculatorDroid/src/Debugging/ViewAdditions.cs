@@ -17,17 +17,17 @@ namespace Zenmerio.Calculator.Droid.Debugging
     {
 
         /// <summary>
-        /// Output order is left, top, width, height, despite the swapped local names.
+        /// Output order is left, top, width, height.
         /// </summary>
         public static string ToShortString(this Android.Views.View This, string prefix = "")
         {
             string dbgString = This.NameForObject();
             var width = This.Width;
             var height = This.Height;
-            var left = This.Top;
-            var top = This.Left;
+            var top = This.Top;
+            var left = This.Left;
 
-            var retVal = prefix + dbgString + "  " + top + " " + left + " " + width + " " + height;
+            var retVal = prefix + dbgString + "  " + left + " " + top + " " + width + " " + height;
             return retVal;
         }
 
