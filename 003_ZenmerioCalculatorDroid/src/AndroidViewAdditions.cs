@@ -174,7 +174,7 @@ namespace Zenmerio.Calculator.Droid
         {
             var wms = View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified);
             var hms = View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified);
-            This.Measure((int)wms, (int)hms);
+            This.Measure(wms, hms);
             var width = This.MeasuredWidth;
             var height = This.MeasuredHeight;
             var result = new SizeF(width, height);

@@ -336,8 +336,8 @@ namespace Zenmerio.Droid
                 // Right and bottom come in as inset thicknesses and are turned into pixel
                 // coordinates measured from the left and top edges, e.g. width 40 with right 10
                 // gives x = 30.
-                var rightCoord = (int)width - right;
-                var bottomCoord = (int)height - bottom;
+                var rightCoord = width - right;
+                var bottomCoord = height - bottom;
                 DrawNinePatchBitmapWithCoords(canvas, bitmapToStretch, x, y, top, left, rightCoord, bottomCoord, requestedSize, colorForAlphaImages);
             }
         }

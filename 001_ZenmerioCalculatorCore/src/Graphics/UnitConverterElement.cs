@@ -78,7 +78,7 @@ namespace Zenmerio.Calculator.Core.Graphics
 		#endregion
 
 		#region Get
-		public UnitConverterContext GetContext() => (UnitConverterContext)KeyboardAndDisplay.GetContext();
+		public UnitConverterContext GetContext() => KeyboardAndDisplay.GetContext();
 
 		public ConverterPickerUpdateType CreateOrUpdatePicker(UnitConverterContext context, ConverterPickerUpdateType updateType)
 		{

@@ -17,7 +17,7 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// </summary>
         public RectangleF DisplayFrame(SizeF mySize)
         {
-            var display = (UnitConverterDisplayElement)Display;
+            var display = Display;
             var did = display.Measured;
             var didWidth = did.Width;
             var didHeight = did.Height;
@@ -56,7 +56,7 @@ namespace Zenmerio.Calculator.Core.Graphics
         /// </summary>
         public void UpdateDisplay(UnitConverterContext context)
         {
-            var display = (UnitConverterDisplayElement)Display;
+            var display = Display;
 
             var leftSideAmount = context.InputAmountDisplayString;
             display.LeftSide.Amount = leftSideAmount;

@@ -76,7 +76,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
         /// </summary>
         protected override IEnumerable<IElement> DoGetDefaultChildren()
         {
-            var gridElement = this.ContentElement as ColumnMajorTextGridElement;
+            var gridElement = this.ContentElement;
             var expressionElement = this.ActiveElement as IExpressionElement;
             var ret = new List<IElement>();
             ret.Add(gridElement);
@@ -94,7 +94,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
         /// </summary>
         public void MeasureActiveCell()
         {
-            var gridElement = this.ContentElement as ColumnMajorTextGridElement;
+            var gridElement = this.ContentElement;
             var activeCell = this.ActiveCell;
             var expressionElement = this.ActiveElement as IExpressionElement;
             if (activeCell.HasValue && expressionElement != null)
@@ -114,8 +114,8 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
 
         public void ArrangeActiveCell()
         {
-            var gridElement = this.ContentElement as ColumnMajorTextGridElement;
-                var expressionElement = this.ActiveElement as ExpressionElement<DummyTreeOwningExpressionContentElement>;
+            var gridElement = this.ContentElement;
+                var expressionElement = this.ActiveElement;
                 if (expressionElement != null)
                 {
                 var activeCell = this.ActiveCell;
@@ -190,7 +190,7 @@ namespace Zenmerio.Calculator.Core.Graphics.Grid
             }
             else
             {
-                var expressionElement = this.ActiveElement as ExpressionElement<DummyTreeOwningExpressionContentElement>;
+                var expressionElement = this.ActiveElement;
                 var now = InvalidationTimes.Now;
                 expressionElement.Update(state, now);
             }
