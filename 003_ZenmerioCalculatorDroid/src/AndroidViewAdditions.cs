@@ -392,9 +392,7 @@ namespace Zenmerio.Calculator.Droid
         static void SetStateListDrawable
             (this View This, System.Drawing.Color bg, System.Drawing.Color selectedBG)
         {
-            var sldbg = bg;
-            var sldselBG = selectedBG;
-            var selectionDrawable = sldbg.SelectionDrawable(sldselBG);
+            var selectionDrawable = bg.SelectionDrawable(selectedBG);
             This.Background = selectionDrawable;
         }
 
