@@ -94,8 +94,8 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
 			var bisect = (sum.Length() > 1e-3f ? sum : new PointF(dir1.Y, -dir1.X)).Normalized();
 			var size = g.BoundingRectangle(text, false);
 			float diagonal = (float)Math.Sqrt(size.Width * size.Width + size.Height * size.Height);
-			var describeTheLabelsDisplacement = bisect.Times(-diagonal / 2.0f);
-			var labelPoint = myVertex.Plus(describeTheLabelsDisplacement);
+			var labelDisplacement = bisect.Times(-diagonal / 2.0f);
+			var labelPoint = myVertex.Plus(labelDisplacement);
 			text.SetHorizontalAlignmentQ(HorizontalAlignmentEnum.Center);
 			text.SetVerticalAlignmentQ(VerticalAlignmentEnum.Center);
 			g.DrawTextFromPoint(text, labelPoint.X, labelPoint.Y);
