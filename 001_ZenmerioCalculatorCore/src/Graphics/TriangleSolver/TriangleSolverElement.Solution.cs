@@ -70,14 +70,14 @@ namespace Zenmerio.Calculator.Core.Graphics.TriangleSolver
             foreach (var pair in dict)
             {
                 var value = pair.Value;
-                // Despite its name, this flag is true when the value was not entered by the user,
+                // This flag is true when the value was not entered by the user,
                 // that is when it was computed.
-                var userEntered = !value.EnteredByUser;
+                var computed = !value.EnteredByUser;
                 var isKnown = value.IsKnown;
                 TextExpressionUIState expressionUIState = null;
                 if (isKnown)
                 {
-                    if (userEntered)
+                    if (computed)
                     {
                         var x = value.X;
                         var d = x.Value;
