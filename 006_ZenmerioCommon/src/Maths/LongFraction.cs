@@ -139,10 +139,10 @@ namespace Zenmerio.Common.Maths {
         public LongFraction Times(LongFraction otherFraction)
         {
             // These products can overflow long before Simplify gets to reduce them.
-            var nExport = Numerator * otherFraction.Numerator;
-            var dEport = Denominator*otherFraction.Denominator;
-            var exports = new LongFraction(nExport, dEport);
-            return exports.Simplify();
+            var nProduct = Numerator * otherFraction.Numerator;
+            var dProduct = Denominator*otherFraction.Denominator;
+            var product = new LongFraction(nProduct, dProduct);
+            return product.Simplify();
         }
 
         public double ToDouble() {
