@@ -44,12 +44,12 @@ namespace Zenmerio.Common.Graphics.ListView
         /// </summary>
         public ConcreteListItem(IElement element)
         {
-            var earlisher = new Func<IElement, IElement>((e) =>
+            var elementGetter = new Func<IElement, IElement>((e) =>
             {
                 element.SetParent(e);
                 return element;
             });
-            ElementGetter = earlisher;
+            ElementGetter = elementGetter;
         }
     }
 
