@@ -76,11 +76,11 @@ namespace Zenmerio.Common.Graphics.MeasureFamily
             // it.
             var computedLeft = Math.Max(tmp, Math.Min(rightD, leftD));
 
-            var topLevO = ((ih - child2s.Height) / 2).RoundToFloat();
+            var top = ((ih - child2s.Height) / 2).RoundToFloat();
 
-            var xer = new PointF(computedLeft, topLevO);
+            var child2Location = new PointF(computedLeft, top);
 
-            child2.Layout(new RectangleF(xer, child2s));
+            child2.Layout(new RectangleF(child2Location, child2s));
         }
     }
 }
