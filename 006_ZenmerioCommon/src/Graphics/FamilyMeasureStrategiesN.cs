@@ -114,21 +114,21 @@ namespace Zenmerio.Common.Graphics
         {
             var vertical = list.GetVerticalAlignmentViaSS();
             var horizont = list.GetHorizontalAlignmentViaSS();
-            IMeasureFamilyN ihave;
+            IMeasureFamilyN result;
             // Baseline alignment gets the dedicated baseline row, which carries the list's
             // horizontal alignment.
-            if (vertical == VerticalAlignmentEnum.Baseline) ihave = BaselineRow(horizont);
+            if (vertical == VerticalAlignmentEnum.Baseline) result = BaselineRow(horizont);
             else
             {
                 // A fresh row per call, so the assignments below stay local. The Baseline passed
                 // here is overwritten by the list's alignment, which on this branch is never
                 // Baseline.
-                var notebaseline = SpacedAskingRow(0, VerticalAlignmentEnum.Baseline, HorizontalAlignmentEnum.Left, OverflowHandlings.ProportionalWidth);
-                notebaseline.ContentHorizontalAlignment = horizont;
-                notebaseline.ChildVerticalAlignment = vertical;
-                ihave = notebaseline;
+                var notBaselineRow = SpacedAskingRow(0, VerticalAlignmentEnum.Baseline, HorizontalAlignmentEnum.Left, OverflowHandlings.ProportionalWidth);
+                notBaselineRow.ContentHorizontalAlignment = horizont;
+                notBaselineRow.ChildVerticalAlignment = vertical;
+                result = notBaselineRow;
             }
-            return ihave;
+            return result;
         }
     }
 }
