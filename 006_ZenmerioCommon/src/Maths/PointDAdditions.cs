@@ -63,7 +63,7 @@ namespace Zenmerio.Common.Maths
             var x = point.X;
             var y = point.Y;
             var sumSq = x*x + y*y;
-            var result = (double)Math.Sqrt(sumSq);
+            var result = Math.Sqrt(sumSq);
             return result;
         }
 
@@ -71,8 +71,8 @@ namespace Zenmerio.Common.Maths
         {
             var x = point.X;
             var y = point.Y;
-            var newX = x*(double)Math.Cos(counterclockwiseRadians) - y*(double)Math.Sin(counterclockwiseRadians);
-            var newY = x*(double)Math.Sin(counterclockwiseRadians) + y*(double)Math.Cos(counterclockwiseRadians);
+            var newX = x*Math.Cos(counterclockwiseRadians) - y*Math.Sin(counterclockwiseRadians);
+            var newY = x*Math.Sin(counterclockwiseRadians) + y*Math.Cos(counterclockwiseRadians);
             var result = new PointD(newX, newY);
             return result;
         }
