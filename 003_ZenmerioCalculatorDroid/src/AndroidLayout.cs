@@ -370,6 +370,7 @@ namespace Zenmerio.Calculator.Droid
 					for (int i = 0; i < count; ++i) {
 						var iId = ev.GetPointerId (i);
 						var original = mActivePointers [iId];
+						screenPoints.Add (ev.GetPoint (i));
 					}
 					// Only the pointer that went up is forgotten; the others stay tracked.
 					mActivePointers.Remove (id);

@@ -78,5 +78,12 @@ namespace Zenmerio.Tests.Elements {
 			// The long press put the cursor after the 2; the copied 2+3 goes in there.
 			Assert.Contains("22+3+3", screens.Last());
 		}
+
+		[Fact]
+		public void DragAcrossAHistoryRowIsNoTap() {
+			var screens = RunSystem(Directory.CreateTempSubdirectory().FullName, "tap 2\ntap +\ntap 3\ntap =\ndrag 60 420 1000 420\nquit\n");
+			// Lifted far from where it went down, the finger reused neither the row's expression nor its answer.
+			Assert.Equal(screens[4], screens[5]);
+		}
 	}
 }
