@@ -29,6 +29,7 @@ namespace Zenmerio.Calculator.Core
 
         public GlobalCalculatorSettings()
         {
+            RecentsMenus = new CalculatorRecentsMenus();
             LoadSynchronizer loadSync = new LoadSynchronizer(this, true);
             // The synchronizer may notify at once inside its constructor; it is kept only if it is
             // still waiting.
@@ -36,7 +37,6 @@ namespace Zenmerio.Calculator.Core
             {
                 LoadSynchronizer = loadSync;
             }
-            RecentsMenus = new CalculatorRecentsMenus();
         }
 
         internal CalculatorRecentsMenus RecentsMenus { get; set; }

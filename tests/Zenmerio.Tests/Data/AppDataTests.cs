@@ -61,6 +61,17 @@ namespace Zenmerio.Tests.Data {
 		}
 
 		[Fact]
+		public void GlobalSettingsMadeOnceTheStoreIsReadyKeepTheSavedRecents() {
+			using (new CalculatorApp()) {
+				// The app's store is ready now: a new settings object loads as it is made.
+				var first = new GlobalCalculatorSettings();
+				first.RecentsMenus.RecentInsertsMenus["1"].Add("12345");
+				first.SaveToTable();
+				Assert.Contains("12345", new GlobalCalculatorSettings().RecentsMenus.RecentInsertsMenus["1"].ProgrammingStrings);
+			}
+		}
+
+		[Fact]
 		public void UserDatabaseUnderItsOldNameIsReadFromTheAppsFilesFolder() {
 			var dataRoot = Path.Combine(Path.GetTempPath(), "zenmerio-data-" + Guid.NewGuid().ToString("N"));
 			// The stand-in phone's files folder of the free calculator in that data root.
