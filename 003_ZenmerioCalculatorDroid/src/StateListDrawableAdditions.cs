@@ -22,10 +22,10 @@ namespace Zenmerio.Calculator.Droid {
             Android.Graphics.Drawables.ColorDrawable selectedBGdrawable = new Android.Graphics.Drawables.ColorDrawable(nativeSelectedBG);
             // State sets match in the order they are added, and the first whose states all apply
             // wins. A view matching none draws nothing.
-            states.AddState(new int[] { global::Android.Resource.Attribute.StateEnabled }, bgdrawable);
             states.AddState(new int[] { global::Android.Resource.Attribute.StateSelected }, selectedBGdrawable);
             states.AddState(new int[] { global::Android.Resource.Attribute.StateActivated }, selectedBGdrawable);
             states.AddState(new int[] { global::Android.Resource.Attribute.StateChecked }, selectedBGdrawable);
+            states.AddState(new int[] { global::Android.Resource.Attribute.StateEnabled }, bgdrawable);
             return states;
         }
 
