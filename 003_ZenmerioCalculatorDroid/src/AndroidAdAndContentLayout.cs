@@ -162,8 +162,8 @@ namespace Zenmerio.Calculator.Droid
             {
                 Context context = this.Context;
                 var adContainer = new AdContainerLayout(context);
-                adContainer.CreatePlainBackground();
                 adContainer.CreateAd();
+                adContainer.CreatePlainBackground();
                 AdContainer = adContainer;
                 var paramz = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
 

@@ -141,8 +141,8 @@ namespace Zenmerio.Droid
 				var marginCM = mScreen.GetAdTopMarginCoefficient();
 				layoutParams.TopMargin = (int)(Screen.MainScreen.ScreenInch * marginCM);
 				AddView(wrapper, layoutParams);
-				wrapper.CreatePlainBackground();
 				wrapper.CreateAd();
+				wrapper.CreatePlainBackground();
 				AdContainer = wrapper;
 			}
 		}
