@@ -2,6 +2,7 @@ using System.Numerics;
 using Xunit;
 using Zenmerio.Calculator.Core;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
+using Zenmerio.Calculator.Core.Functions.Visiting;
 using Zenmerio.Common;
 
 namespace Zenmerio.Tests.Engine {
@@ -105,6 +106,13 @@ namespace Zenmerio.Tests.Engine {
 		[Fact]
 		public void DegreesToDmsKeepsTheSignBelowOneDegree() {
 			Assert.StartsWith("-0°30′0", Evaluate("DegToDMS(-0.5)").StringPayload);
+		}
+
+		[Fact]
+		public void RiemannSumIsReadBackFromItsParserName() {
+			var sum = (GenericUserExpressionFunction)FunctionLookups.FunctionNamed("riemanny1");
+			sum.ApplyWindowModel(Window());
+			Assert.IsType<UserEquationRiemannSum>(FunctionLookups.FunctionNamed(sum.GetParserName()));
 		}
 	}
 }

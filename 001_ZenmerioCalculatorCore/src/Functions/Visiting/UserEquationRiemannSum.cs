@@ -42,7 +42,7 @@ namespace Zenmerio.Calculator.Core.Functions.Visiting {
         }
 
         public override string GetParserName()
-            => "Sum" + (Expression.DefaultDisplayName);
+            => "Riemann" + (Expression.DefaultDisplayName);
 
         /// <summary>
         /// One sample per piece; the right endpoint is never evaluated. For a=0, b=1, n=4 the
