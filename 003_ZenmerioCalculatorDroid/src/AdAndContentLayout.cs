@@ -157,8 +157,8 @@ namespace Zenmerio.Calculator.Droid
             {
                 var context = this.Context;
                 var adContainer = new AdContainerLayout(context);
-                adContainer.CreatePlainBackground();
                 adContainer.CreateAd();
+                adContainer.CreatePlainBackground();
                 AdContainer = adContainer;
                 // Full width (-1) and wrap-content height (-2) so the banner takes only the height
                 // it needs.
