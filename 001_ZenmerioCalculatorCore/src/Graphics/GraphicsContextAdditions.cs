@@ -138,8 +138,8 @@ namespace Zenmerio.Calculator.Core.Graphics
     }
 
     /// <summary>
-    /// Offset from the anchor to the glyph top. The text is drawn at y minus this value, so
-    /// Baseline (-ascent) moves the top up by the ascent.
+    /// Offset from the baseline to the anchor. The text is drawn at y minus this value, so Top
+    /// (-ascent) puts the baseline one ascent below the anchor.
     /// </summary>
     internal static float TextDY(float height, float ascent, VerticalAlignmentEnum alignment)
     {
@@ -147,10 +147,10 @@ namespace Zenmerio.Calculator.Core.Graphics
       switch (alignment)
       {
         case VerticalAlignmentEnum.Top:
-          ans = 0;
+          ans = -ascent;
           break;
         case VerticalAlignmentEnum.Baseline:
-          ans = -ascent;
+          ans = 0;
           break;
         case VerticalAlignmentEnum.Center:
           // With a height of 30 and an ascent of 20, this gives 15 - 20 = -5.
