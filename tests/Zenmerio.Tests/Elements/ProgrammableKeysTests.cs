@@ -35,5 +35,19 @@ namespace Zenmerio.Tests.Elements {
 				Assert.Contains(device.Frame.Texts, t => t.Text == "0" && t.Bounds.Left > 900);
 			}
 		}
+
+		[Fact]
+		public void ALongPressOnEJustAfterAnEProgramsTheKeyWithTheFunctionBeforeTheE() {
+			using (var app = new SystemProgram()) {
+				var device = app.Phone;
+				foreach (var step in new[] { "drag 900 63 100 63", "tab Settings", "drag 540 1500 540 300" })
+					app.Step(step);
+				var row = device.Frame.Texts.Last(t => t.Text == "Programmable Keys");
+				app.Step($"tap 726 {(row.Bounds.Top + row.Bounds.Bottom) / 2}");
+				foreach (var step in new[] { "drag 100 63 900 63", "tab Calculator", "tap trig", "tap Trig", "wait 600", "tap sin(", "wait 600", "tap e prg", "longtap e prg", "tap ×" })
+					app.Step(step);
+				Assert.Contains("× sin", app.Texts);
+			}
+		}
 	}
 }

@@ -22,12 +22,13 @@ namespace Zenmerio.Calculator.Core.Commands.Calculator
 		void ExecuteProgram( IKeyProgrammingActionContext programContext )
 		{
 			var programmed = EKeyUpdater.GetStringForProgramming ( programContext );
-			// When nothing can be programmed, the command returns without starting programming.
+			// Just after an E key press its token sits left of the cursor, so the token one further left is tried.
 			if ( programmed == null )
 			{
-				programmed = EKeyUpdater.GetStringForProgramming ( programContext );
-				return;
+				programmed = ( programContext.GetCurrentExpression ( ).Value.GetTokenToTheLeftOfCursor ( 1 ) as IProgrammable )?.ProgrammingString;
 			}
+			// When nothing can be programmed, the command returns without starting programming.
+			if ( programmed == null ) return;
 			programContext.BeginKeyProgramming ( programmed );
 		}
 
