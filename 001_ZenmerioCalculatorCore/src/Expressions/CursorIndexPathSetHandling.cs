@@ -62,7 +62,7 @@ namespace Zenmerio.Calculator.Core.Expressions
 
         public override CursorIndexLegalityTester GetLegalityTester()
         {
-            return CursorIndexLegalityTesters.ListEditor;
+            return CursorIndexLegalityTesters.Default;
         }
 
         public override IndexOutOfBoundsHandling GetOutOfBoundsHandling()

@@ -114,5 +114,12 @@ namespace Zenmerio.Tests.Engine {
 			sum.ApplyWindowModel(Window());
 			Assert.IsType<UserEquationRiemannSum>(FunctionLookups.FunctionNamed(sum.GetParserName()));
 		}
+
+		[Fact]
+		public void TheDefaultCursorPathKeepsTheCursorAfterAClosingBrace() {
+			var expression = TokenExpression.Decode("{1,2}+3");
+			expression.SetCursorIndexPath(true, 5);
+			Assert.Equal(5, expression.GetCursorLogicalIndex());
+		}
 	}
 }
