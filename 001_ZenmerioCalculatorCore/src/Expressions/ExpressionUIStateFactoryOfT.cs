@@ -152,13 +152,14 @@ namespace Zenmerio.Calculator.Core.Expressions
         public GridExpressionUIStateFactory InnerFactory { get; set; }
 
         /// <summary>
-        /// A null grid gives a null result. When recycleMe is supplied, it is returned in place of
-        /// a new state.
+        /// A null grid gives a null result. When recycleMe is supplied, it takes the new grid and is
+        /// returned in place of a new state.
         /// </summary>
         public override MatrixExpressionUIState SpecificFromToken (ITreeToken token, IGetWindowModel window, bool editing = true, int? cursorLogicalIndexOverride = default(int?), MatrixExpressionUIState recycleMe = null)
             {
             var grid = InnerFactory.SpecificFromToken(token, window, editing, cursorLogicalIndexOverride);
             MatrixExpressionUIState result = grid == null ? null : recycleMe == null ? new MatrixExpressionUIState(grid) : recycleMe;
+            if (grid != null && recycleMe != null) recycleMe.ContentState = grid;
             return result;
             }
         }

@@ -1,6 +1,7 @@
 using System.Numerics;
 using Xunit;
 using Zenmerio.Calculator.Core;
+using Zenmerio.Calculator.Core.Expressions;
 using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 using Zenmerio.Calculator.Core.Functions.Visiting;
 using Zenmerio.Common;
@@ -120,6 +121,14 @@ namespace Zenmerio.Tests.Engine {
 			var expression = TokenExpression.Decode("{1,2}+3");
 			expression.SetCursorIndexPath(true, 5);
 			Assert.Equal(5, expression.GetCursorLogicalIndex());
+		}
+
+		[Fact]
+		public void ARecycledMatrixDisplayShowsTheNewEntries() {
+			var window = Window();
+			var old = ExpressionUIStateFactories.Matrix.SpecificFromToken(TokenExpression.Decode("{{1,2},{3,4}}"), window, false);
+			var state = ExpressionUIStateFactories.Matrix.SpecificFromToken(TokenExpression.Decode("{{5,2},{3,4}}"), window, false, null, old);
+			Assert.Equal("5", ((IGetText)state.ContentState.Entries[0][0]).GetText());
 		}
 	}
 }
