@@ -214,15 +214,12 @@ namespace Zenmerio.Common.Graphics
         }
 
         /// <summary>
-        /// The size is the wrapped text size (true is passed as the second argument) plus the text
-        /// padding around it.
+        /// The size is the wrapped text size (true is passed as the second argument), which already
+        /// holds the text padding around it.
         /// </summary>
         public override SizeF DoUnadjustedMeasure(ButtonElement button, SizeF available)
         {
-            var size = button.TextSize(available, true);
-            var padding = button.GetTextPadding();
-
-            return size.Plus(padding);
+            return button.TextSize(available, true);
         }
 	}
 

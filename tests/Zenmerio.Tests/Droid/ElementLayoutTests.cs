@@ -255,5 +255,20 @@ namespace Zenmerio.Tests.Droid {
 				Assert.DoesNotContain("Degrees", texts);
 			}
 		}
+
+		/// <summary>A multiline button is its wrapped text with the text padding around it, once.</summary>
+		[Fact]
+		public void MultilineButtonAddsItsTextPaddingOnce() {
+			using (var host = new DroidHost()) {
+				Launch(host);
+				var button = ButtonElements.Measuring(null, new AttributedString("Go", CommonFonts.UnknownFont(), Color.Black), null, strat: ButtonMeasureStrategies.MultilineText);
+				button.Measure(new SizeF(1000, 1000));
+				var bare = button.Measured;
+				button.SetTextPadding(new ThicknessF(10, 10, 10, 10));
+				button.Measure(new SizeF(1000, 1000));
+
+				Assert.Equal(new SizeF(bare.Width + 20, bare.Height + 20), button.Measured);
+			}
+		}
 	}
 }
