@@ -1137,8 +1137,8 @@ namespace Zenmerio.Common.Graphics
         }
 
         /// <summary>
-        /// Only the element and its direct children are visited, not deeper descendants;
-        /// childrenFirst chooses whether the element runs after or before its children.
+        /// The element and all its descendants are visited; childrenFirst chooses whether each
+        /// element runs after or before its children.
         /// </summary>
         public static void ActOnTree(this IElement element, Action<IElement> action,
             ElementChildTypes childTypes, bool childrenFirst)
@@ -1150,7 +1150,7 @@ namespace Zenmerio.Common.Graphics
 
             foreach (var child in element.GetChildren(childTypes))
             {
-                action(child);
+                child.ActOnTree(action, childTypes, childrenFirst);
             }
 
             if (childrenFirst)

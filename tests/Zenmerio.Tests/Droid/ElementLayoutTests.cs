@@ -270,5 +270,19 @@ namespace Zenmerio.Tests.Droid {
 				Assert.Equal(new SizeF(bare.Width + 20, bare.Height + 20), button.Measured);
 			}
 		}
+
+		/// <summary>A window's tree is its content row and the row's buttons.</summary>
+		[Fact]
+		public void ActOnTreeReachesGrandchildren() {
+			using (var host = new DroidHost()) {
+				Launch(host);
+				var row = TwoButtonElements.OKCancel(null, CommonFonts.UnknownFont(), null, null);
+				var window = new WindowElement { Content = row };
+				var visited = new List<IElement>();
+				window.ActOnTree(visited.Add, ElementChildTypes.All, false);
+
+				Assert.Equal(new IElement[] { window, row, row.Button1, row.Button2 }, visited);
+			}
+		}
 	}
 }
