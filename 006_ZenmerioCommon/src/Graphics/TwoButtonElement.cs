@@ -192,9 +192,8 @@ namespace Zenmerio.Common.Graphics
 		public static TwoButtonElement CreateIfAnyNotNull(IElement parent, Func<IElement, ButtonElement> left, Func<IElement, ButtonElement> right)
 		{
 			var result = new TwoButtonElement(parent, left, right);
-			// Only Button1 is checked, so a null Button1 with a non-null Button2 still returns
-			// null.
-			if (result.Button1 == null && result.Button1 == null)
+			// Null only when both factories yield no button.
+			if (result.Button1 == null && result.Button2 == null)
 			{
 				return null;
 			}

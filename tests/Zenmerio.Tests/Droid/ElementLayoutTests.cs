@@ -284,5 +284,17 @@ namespace Zenmerio.Tests.Droid {
 				Assert.Equal(new IElement[] { window, row, row.Button1, row.Button2 }, visited);
 			}
 		}
+
+		/// <summary>A row whose left factory yields no button still holds the right one.</summary>
+		[Fact]
+		public void TwoButtonRowWithOnlyARightButtonIsMade() {
+			using (var host = new DroidHost()) {
+				Launch(host);
+				var cancel = ButtonElements.Measuring(null, new ButtonModel(new AttributedString("Cancel", CommonFonts.UnknownFont()), null, null));
+				var row = TwoButtonElements.CreateIfAnyNotNull(null, _ => null, _ => cancel);
+
+				Assert.Same(cancel, row?.Button2);
+			}
+		}
 	}
 }
