@@ -82,8 +82,8 @@ namespace Zenmerio.Common.Graphics
 
         public override SizeF DoUnadjustedMeasureSelfAfterMeasuringChildren(SizeF available)
         {
-			// Button1 must not be null here, but a missing Button2 counts as height 0.
-			var height1 = Button1.Measured.Height;
+			// A missing button counts as height 0.
+			var height1 = Button1 == null ? 0 : Button1.Measured.Height;
 			var height2 = Button2 == null ? 0 : Button2.Measured.Height;
 			var height = Math.Max(height1, height2);
 			var width = available.Width;
@@ -97,9 +97,9 @@ namespace Zenmerio.Common.Graphics
     		// Each button width is 35% of the available width, capped at 0.9 inch. For example,
     		// with 1000 available and a cap of 200, the width is 200.
     		var buttonWidth = (float)Math.Min(internalAvailable.Width * 0.35f, Screen.MainScreen.ScreenInches(0.9f));
-    		b1.MinWidth = buttonWidth;
+    		b1?.MinWidth = buttonWidth;
     		var padding = ThicknessF.ProportionalThicknessCM(0.15f, 0.12f);
-    		b1.SetTextPadding(padding);
+    		b1?.SetTextPadding(padding);
     		if (b2 != null)
     		{
     			b2.MinWidth = buttonWidth;

@@ -296,5 +296,17 @@ namespace Zenmerio.Tests.Droid {
 				Assert.Same(cancel, row?.Button2);
 			}
 		}
+
+		/// <summary>A row with only its right button lays out and draws that button.</summary>
+		[Fact]
+		public void TwoButtonRowWithOnlyARightButtonIsDrawn() {
+			using (var host = new DroidHost()) {
+				var activity = Launch(host);
+				var cancel = ButtonElements.Measuring(null, new ButtonModel(new AttributedString("Cancel", CommonFonts.UnknownFont()), null, null));
+				Show(activity, new TwoButtonElement(null, (ButtonElement)null, cancel));
+
+				Assert.Contains("Cancel", activity.WindowRoot.LastFrame.Texts.Select(t => t.Text));
+			}
+		}
 	}
 }
