@@ -18,8 +18,8 @@ namespace Zenmerio.DataLayer.UserData
         Dictionary<string, ITable> _AllTables {get;set;} = new Dictionary<string, ITable>();
         public List<Uri> LoadedUris {get;set;} = new List<Uri>();
         /// <summary>
-        /// Per-table-name locks used by the private GetTable, so different names don't block each
-        /// other.
+        /// Per-table-name locks used by the private GetTable. The cache and LoadedUris are shared
+        /// by every name, so GetTable also locks the cache while it loads or stores a table.
         /// </summary>
         NamedLock _LocalLocks = new NamedLock();
         public NamedLock TableGetterLocks = new NamedLock();
@@ -221,14 +221,18 @@ namespace Zenmerio.DataLayer.UserData
 
             // GetOrCreate re-reads the cache inside the lock, so concurrent callers for one name
             // run newTable at most once while the entry is missing.
-            ITable table = LockAdditions.GetOrCreate<ITable>(() => cache.GetValueOrDefault(tableName), lockObject, newTable);
+            ITable table;
+            lock (cache)
+            {
+                table = LockAdditions.GetOrCreate<ITable>(() => cache.GetValueOrDefault(tableName), lockObject, newTable);
+            }
 
             return table.Cast<ITable, TTable>(ErrorHandling.BreakPoint);
         }
 
         /// <summary>
         /// With loadIfNecessary false the cache is read without locking or loading. A null result
-        /// in either path is replaced by an empty table from CreateTable, stored outside any lock.
+        /// in either path is replaced by an empty table from CreateTable, stored under the cache's lock.
         /// </summary>
         public TTable GetTable<TTable> (string tableName, IGetStore store, bool loadIfNecessary = true) where TTable : ITable
         {
@@ -249,7 +253,10 @@ namespace Zenmerio.DataLayer.UserData
                 // The explicit cast throws InvalidCastException if the table built for tableName
                 // is not a TTable.
                 table = (TTable)CreateTable(tableName);
-                cache[tableName] = table;
+                lock (cache)
+                {
+                    cache[tableName] = table;
+                }
             }
 
             return table;
