@@ -40,8 +40,8 @@ namespace Zenmerio.Calculator.Droid
 		}
 
 		/// <summary>
-		/// Reuses a recycled container when one exists. The background is chosen only on creation,
-		/// so a reused row keeps the first element's selection colours.
+		/// Reuses a recycled container when one exists. The background is chosen on every call,
+		/// so a reused row takes the selection colours of the element it now shows.
 		/// </summary>
 		public override View GetView (int position, View convertView, ViewGroup parent)
 		{
@@ -51,19 +51,19 @@ namespace Zenmerio.Calculator.Droid
 			var context = Context;
 			if (layout == null) {
 				layout = new AndroidElementContainerLayout (context);
-				var selectedColor = element.GetSelectedBackgroundColor ();
-				Android.Graphics.Drawables.Drawable drawable;
-				// Without a model selection colour, the resource selector drawable is used.
-				if (selectedColor == null) {
-					var resId = Resource.Drawable.CellBackgroundShapeSelector;
-					drawable = Context.Resources.GetDrawable (resId);
-				} else {
-					var normal = element.GetBackgroundColor ();
-					var selected = selectedColor.Value;
-					drawable = StateListDrawableAdditions.SelectionDrawable (normal, selected);
-				}
-				layout.Background = drawable;
 			}
+			var selectedColor = element.GetSelectedBackgroundColor ();
+			Android.Graphics.Drawables.Drawable drawable;
+			// Without a model selection colour, the resource selector drawable is used.
+			if (selectedColor == null) {
+				var resId = Resource.Drawable.CellBackgroundShapeSelector;
+				drawable = Context.Resources.GetDrawable (resId);
+			} else {
+				var normal = element.GetBackgroundColor ();
+				var selected = selectedColor.Value;
+				drawable = StateListDrawableAdditions.SelectionDrawable (normal, selected);
+			}
+			layout.Background = drawable;
 			layout.LayoutParameters = new AbsListView.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
 
 			var width = this.Model.Arranged.Width;
