@@ -19,11 +19,11 @@ namespace Zenmerio.Calculator.Droid {
         }
 
         /// <summary>
-        /// A non-bold font leaves the paint's current typeface unchanged.
+        /// Sets the bold or the default typeface, so a reused paint takes the font's weight.
         /// </summary>
         public static void SetFont(this Paint paint, CoreFont font) {
             paint.TextSize = font.GetPointSize();
-            if (font.GetBold()) paint.SetTypeface(Typeface.DefaultBold);
+            paint.SetTypeface(font.GetBold() ? Typeface.DefaultBold : Typeface.Default);
         }
 
         /// <summary>

@@ -20,14 +20,12 @@ namespace Zenmerio.Droid
 			}
 
 		/// <summary>
-		/// Bold sets the typeface, but non-bold leaves any earlier typeface on the paint, so a
-		/// reused paint can stay bold.
+		/// Sets the bold or the default typeface, so a reused paint takes the font's weight.
 		/// </summary>
 		public static void SetFont(this AM.Paint paint, Common.CommonFont font)
 			{
 			paint.TextSize = font.GetPointSize();
-			if (font.GetBold())
-				paint.SetTypeface(AM.Typeface.DefaultBold);
+			paint.SetTypeface(font.GetBold() ? AM.Typeface.DefaultBold : AM.Typeface.Default);
 			}
 
 		public static void SetCoreBlendMode(this AM.Paint p, Common.Graphics.BlendMode mode, AM.Color color)

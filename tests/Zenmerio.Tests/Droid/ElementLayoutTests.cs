@@ -308,5 +308,14 @@ namespace Zenmerio.Tests.Droid {
 				Assert.Contains("Cancel", activity.WindowRoot.LastFrame.Texts.Select(t => t.Text));
 			}
 		}
+
+		[Fact]
+		public void PaintReusedForAPlainFontAfterABoldOneIsNotBold() {
+			using (var paint = new Android.Graphics.Paint()) {
+				paint.SetFont(new CommonFont(12, true));
+				paint.SetFont(new CommonFont(12, false));
+				Assert.False(paint.Typeface.IsBold);
+			}
+		}
 	}
 }
