@@ -28,9 +28,10 @@ namespace Zenmerio.Calculator.Droid {
 
         /// <summary>
         /// Multiply sets only the color, the same as Normal. Only Screen sets a color filter; other
-        /// modes leave any earlier filter on the paint.
+        /// modes clear any earlier filter on the paint.
         /// </summary>
         public static void SetCoreBlendMode(this Paint p, BlendMode mode, global::Android.Graphics.Color color) {
+            p.SetColorFilter(null);
             switch (mode)
             {
                 case BlendMode.Normal:

@@ -30,10 +30,11 @@ namespace Zenmerio.Droid
 
 		public static void SetCoreBlendMode(this AM.Paint p, Common.Graphics.BlendMode mode, AM.Color color)
 			{
+			p.SetColorFilter(null);
 			switch (mode)
 				{
 				// Multiply currently draws the same as None. Only Screen adds a Screen colour
-				// filter, and that filter stays on the paint for later draws.
+				// filter; any earlier filter is cleared first, so the other modes draw without one.
 				case Common.Graphics.BlendMode.None:
 				default:
 					{

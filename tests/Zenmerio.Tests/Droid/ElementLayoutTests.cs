@@ -317,5 +317,14 @@ namespace Zenmerio.Tests.Droid {
 				Assert.False(paint.Typeface.IsBold);
 			}
 		}
+
+		[Fact]
+		public void PaintReusedForNoBlendAfterScreenHasNoColourFilter() {
+			using (var paint = new Android.Graphics.Paint()) {
+				paint.SetCoreBlendMode(BlendMode.Screen, Android.Graphics.Color.Red);
+				paint.SetCoreBlendMode(BlendMode.None, Android.Graphics.Color.Blue);
+				Assert.Null(paint.ColorFilter);
+			}
+		}
 	}
 }
