@@ -280,7 +280,9 @@ namespace Zenmerio.Common.UserData
 
 		/// <summary>
 		/// Writes the New rows (insert) and Dirty rows (update) in one transaction. Inserted rows
-		/// then take the ID the database gave them, so a later update of the row finds it.
+		/// then take the ID the database gave them, so a later update of the row finds it. If the
+		/// transaction rolls back, the rows are New or Dirty again and the table stays dirty, so
+		/// the next Save writes them.
 		/// </summary>
 		public void Save(ISQLiteConnection connection)
 		{
@@ -293,6 +295,7 @@ namespace Zenmerio.Common.UserData
 				var info = this.TableInfo;
 				List<ISQLiteStatement> statements = new List<ISQLiteStatement>();
 				List<TEntry> insertedEntries = new List<TEntry>();
+				List<TEntry> updatedEntries = new List<TEntry>();
 				lock (Entries)
 				{
 					var changedEntries = Entries
@@ -305,6 +308,10 @@ namespace Zenmerio.Common.UserData
 						{
 							insertedEntries.Add(entry);
 						}
+						else
+						{
+							updatedEntries.Add(entry);
+						}
 						var statement = entry.UpdateDBStatement(connection, info);
 						if (statement != null)
 						{
@@ -313,7 +320,12 @@ namespace Zenmerio.Common.UserData
 					}
 				}
 
-				SQLiteHelper.ExecuteTransaction(connection, statements);
+				if (!SQLiteHelper.ExecuteTransaction(connection, statements))
+				{
+					insertedEntries.ForEach((entry) => entry.SyncState = SyncState.New);
+					updatedEntries.ForEach((entry) => entry.SyncState = SyncState.Dirty);
+					return;
+				}
 				foreach (var entry in insertedEntries)
 				{
 					using (var idStatement = connection.Prepare("SELECT MAX(ID) FROM " + info.GetName() + " WHERE key = ?"))
@@ -325,8 +337,7 @@ namespace Zenmerio.Common.UserData
 						}
 					}
 				}
-				// The flag is cleared even if the transaction rolled back. Entry sync states are
-				// not reset here.
+				// The flag is cleared only when the transaction did not roll back.
 				HasDirtyRows = false;
 			}
 		}

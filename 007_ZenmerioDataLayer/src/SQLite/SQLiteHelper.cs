@@ -150,22 +150,27 @@ namespace Zenmerio.DataLayer.SQLite
 		}
 		/// <summary>
 		/// Counts the statements once up front, so an empty sequence opens no transaction at all.
+		/// A statement that throws or does not step to DONE rolls the transaction back; the result
+		/// is false then, true otherwise.
 		/// </summary>
-		public static void ExecuteTransaction(ISQLiteConnection connection, IEnumerable<ISQLiteStatement> statements)
+		public static bool ExecuteTransaction(ISQLiteConnection connection, IEnumerable<ISQLiteStatement> statements)
 		{
 			var numberOfStatements = statements.Count();
+			bool rolledBack = false;
 
 			if (numberOfStatements > 0)
 			{
 				using (var beginStatement = BeginTransactionStatement(connection))
 				{
-					bool rolledBack = false;
 					try
 					{
 						beginStatement.Step();
 						foreach (var statement in statements)
 						{
-							statement.Step();
+							if (statement.Step() != SQLiteResult.DONE)
+							{
+								throw new InvalidOperationException("Statement failed in transaction");
+							}
 						}
 					}
 					catch (Exception)
@@ -194,6 +199,7 @@ namespace Zenmerio.DataLayer.SQLite
 					}
 				}
 			}
+			return !rolledBack;
 		}
 	}
 }

@@ -163,6 +163,8 @@ namespace Zenmerio.DataLayer.SQLite
 			{
 				var info = this.TableInfo;
 				List<ISQLiteStatement> statements = new List<ISQLiteStatement>();
+				List<TEntry> insertedEntries = new List<TEntry>();
+				List<TEntry> updatedEntries = new List<TEntry>();
 				lock (Entries)
 				{
 					var changedEntries = Entries
@@ -180,6 +182,7 @@ namespace Zenmerio.DataLayer.SQLite
 						(pair) => { },
 							update: (pair1, pair2) =>
 							{
+								(pair2.SyncState == SyncState.New ? insertedEntries : updatedEntries).Add(pair2);
 								var statement = pair2.UpdateDBStatement(connection, info);
 								if (statement != null)
 								{
@@ -188,9 +191,14 @@ namespace Zenmerio.DataLayer.SQLite
 							});
 				}
 
-				SQLiteHelper.ExecuteTransaction(connection, statements);
-				// The flag is cleared even if the transaction rolled back. Entry sync states are
-				// not reset here.
+				// A rolled-back transaction puts the rows back to New or Dirty and leaves the flag
+				// set, so the next Save writes them.
+				if (!SQLiteHelper.ExecuteTransaction(connection, statements))
+				{
+					insertedEntries.ForEach((entry) => entry.SyncState = SyncState.New);
+					updatedEntries.ForEach((entry) => entry.SyncState = SyncState.Dirty);
+					return;
+				}
 				HasDirtyRows = false;
 			}
 		}

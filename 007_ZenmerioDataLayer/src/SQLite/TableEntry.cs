@@ -213,7 +213,7 @@ namespace Zenmerio.DataLayer
                     break;
             }
             // The state becomes Clean as soon as the statement is prepared, before it runs. If
-            // execution fails, the entry stays marked Clean.
+            // the transaction rolls back, Table.Save puts it back to New or Dirty.
             SyncState = SyncState.Clean;
             return statement;
         }

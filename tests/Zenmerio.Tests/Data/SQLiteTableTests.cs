@@ -96,6 +96,29 @@ namespace Zenmerio.Tests.Data {
 		}
 
 		[Fact]
+		public void ChangesNotSavedWhileAnotherConnectionWritesAreSavedNextTime() {
+			using (var connection = Open()) {
+				var table = new KeyValueTable("Misc");
+				table.Create(connection);
+				table.SetString("Angle", "degrees");
+				table.Save(connection);
+				using (var other = Open()) {
+					using (var begin = other.Prepare("BEGIN IMMEDIATE")) {
+						Assert.Equal(SQLiteResult.DONE, begin.Step());
+					}
+					table.SetString("Angle", "radians");
+					table.SetString("Zoom", "2");
+					table.Save(connection);
+				}
+				table.Save(connection);
+				var loaded = Reload(connection, "Misc");
+				Assert.Equal(2, loaded.RowCount());
+				Assert.Equal("radians", loaded.StringForKey("Angle"));
+				Assert.Equal("2", loaded.StringForKey("Zoom"));
+			}
+		}
+
+		[Fact]
 		public void DefaultTableRowAddedThisSessionTakesASecondChange() {
 			var info = new IntTableInfo("Units",
 				new TableColumnInfo("leftunit", TableColumnType.StringType),
