@@ -3,12 +3,13 @@ namespace Zenmerio.Common
 	public static class IReversibleResetAdditions
 	{
 		/// <summary>
-		/// Undoing a previous reset comes first. Otherwise it resets only when not already at
-		/// defaults, so at defaults with nothing to restore this does nothing.
+		/// Does what GetResetState offers: at defaults it undoes a previous reset; away from
+		/// defaults it resets, even when an earlier reset could be undone; at defaults with nothing
+		/// to restore this does nothing.
 		/// </summary>
 		public static void ToggleResetState(this IReversibleReset resettable, bool recursive)
 		{
-			if (resettable.CanUnreset(recursive))
+			if (resettable.CanUnreset(recursive) && resettable.HasDefaultState(recursive))
 			{
 				resettable.Unreset(recursive);
 			}

@@ -63,6 +63,22 @@ namespace Zenmerio.Tests.Contexts {
 			Assert.Contains("no reset", Texts);
 		}
 
+		/// <summary>A setting changed after an earlier reset: the row says "Tap to reset", so a tap resets, not undoes the earlier reset.</summary>
+		[Fact]
+		public void ASecondResetResetsInsteadOfUndoingTheFirst() {
+			Do("tab Settings", "tap Radians", "tap Degrees");
+			AfterAPause("tap reset");
+			Do("tap Tap to reset calculator settings", "back");
+			AfterAPause("tap Radians");
+			Do("tap Degrees");
+			AfterAPause("tap reset");
+			Do("tap Tap to reset calculator settings");
+			Assert.Contains("Tap to undo", Texts);
+			Do("back");
+			Assert.Contains("Radians", Texts);
+			Assert.DoesNotContain("Degrees", Texts);
+		}
+
 		/// <summary>
 		/// With Sig Figs on, a sum keeps figures down to the coarser last significant digit of its
 		/// terms: 0.52 + 0.013 is good to hundredths, 0.53 (two figures, the underscore after them).
