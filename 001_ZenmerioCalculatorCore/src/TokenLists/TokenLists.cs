@@ -2,7 +2,7 @@ using Zenmerio.Calculator.Core.Expressions.TreeTokens;
 
 namespace Zenmerio.Calculator.Core.TokenLists
 {
-    public static class TokenLists
+    internal static class TokenLists
     {
         /// <summary>
         /// Returns null, so callers get no constants list from this.
